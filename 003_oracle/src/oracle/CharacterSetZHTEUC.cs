@@ -1,0 +1,90 @@
+using java.lang;
+using java.sql;
+using oracle.sql.converter;
+namespace oracle {
+namespace sql {
+internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
+  internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverterZHTEUC";
+
+  internal const int MAX_7BIT = 127;
+
+  internal const int CHARLENGTH = 4;
+
+  internal static Class m_charConvSuperclass;
+
+  internal char[] m_leadingCodes;
+
+  internal static CharacterSetZHTEUC getInstance(int oracleId, CharacterConverter converter) {
+    if (converter.getGroupId() == 5) {
+      return new CharacterSetZHTEUC(oracleId, (CharacterConverterZHTEUC)converter);
+    }
+    return null;
+  }
+
+  internal CharacterSetZHTEUC(int oracleId, CharacterConverterZHTEUC converter) : base(oracleId, converter) {
+    this.m_leadingCodes = converter.getLeadingCodes();
+  }
+
+  /// <summary>
+  /// Reads one character starting at walker.next and advances past it. A leading pair matching
+  /// m_leadingCodes starts a four-byte sequence; otherwise a byte above 127 starts a two-byte
+  /// sequence and anything else is one byte.
+  /// </summary>
+  internal override int decode(CharacterWalker walker) {
+    if (walker.next + 1 < walker.bytes.Length) {
+      // Bytes are sign-extended through sbyte, so a byte with the high bit set fills the upper
+      // bits of num with ones before the OR.
+      int num = ((sbyte)walker.bytes[walker.next] << 8) | (sbyte)walker.bytes[walker.next + 1];
+      for (int i = 0; i < m_leadingCodes.Length; i++) {
+        if (num == m_leadingCodes[i]) {
+          // A matching lead needs four bytes available from next; fewer raises an SQLException
+          // instead of reading past the array.
+          if (walker.bytes.Length - walker.next < 4) {
+            throw new SQLException("destination too small");
+          }
+          int j = 0;
+          for (int k = 0; k < 4; k++) {
+            j <<= 8;
+            j |= (sbyte)walker.bytes[walker.next++];
+          }
+          return j;
+        }
+      }
+    }
+    int num2 = walker.bytes[walker.next];
+    walker.next++;
+    // A high-bit lead byte with no following byte cannot form a pair and raises an SQLException.
+    if (num2 > 127) {
+      if (walker.bytes.Length > walker.next) {
+        num2 = ((num2 << 8) | (sbyte)walker.bytes[walker.next]);
+        walker.next++;
+      } else {
+        throw new SQLException("destination too small");
+      }
+    }
+    return num2;
+  }
+
+  /// <summary>
+  /// Only values whose top 16 bits equal a leading code are written; every other value raises an
+  /// SQLException.
+  /// </summary>
+  internal override void encode(CharacterBuffer buffer, int replacementChar) {
+    int num = replacementChar >> 16;
+    for (int i = 0; i < this.m_leadingCodes.Length; i++) {
+      if (num == this.m_leadingCodes[i]) {
+        CharacterSet.need(buffer, 4);
+        // Bytes are written lowest first, so the four bytes come out in reverse of the order
+        // decode reads them.
+        for (int j = 0; j < 4; j++) {
+          buffer.bytes[buffer.next++] = (byte)replacementChar;
+          replacementChar >>= 8;
+        }
+        return;
+      }
+    }
+    throw new SQLException();
+  }
+}
+}
+}

@@ -1,0 +1,59 @@
+namespace oracle.jdbc.ttc7 {
+    using oracle.jdbc.dbaccess;
+
+    /// <summary>
+    /// Closes a cursor. The function code is set per call in init, so one class serves more than
+    /// one close variant.
+    /// </summary>
+    public class Oclose : TTIfun {
+        private int cursor_id;
+
+        /// <exception cref="T:java.io.IOException">Translated from Java</exception>
+        /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
+        public Oclose(MAREngine mare) : base((byte)3, (int)0)
+        {
+            this.cursor_id = 0;
+            this.setMarshalingEngine(mare);
+            this.oer = new TTIoer(this.meg);
+        }
+
+        /// <exception cref="T:java.io.IOException">Translated from Java</exception>
+        /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
+        public virtual void init(TTCStatement ttcs, byte b) {
+            int num = (int)((sbyte)b);
+            this.oer.init();
+            this.funCode = (byte)num;
+            // The cursor id is taken when init runs, so a later change on the statement is not
+            // sent.
+            this.cursor_id = ttcs.getCursor();
+        }
+
+        /// <exception cref="T:java.io.IOException">Translated from Java</exception>
+        protected internal override void marshal() {
+            this.marshalFunHeader();
+            this.meg.marshalSWORD(this.cursor_id);
+        }
+
+        /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
+        /// <exception cref="T:java.io.IOException">Translated from Java</exception>
+        public virtual void receive() {
+            bool flag = false;
+            while (!flag) {
+                int num = (int)((sbyte)this.meg.unmarshalSB1());
+                switch (num) {
+                    // Only code 9 ends the loop. Every other code, including an error record that
+                    // processError does not throw for, reaches check_error 401.
+                    case 4:
+                        this.oer.init();
+                        this.oer.unmarshal();
+                        this.oer.processError();
+                        break;
+                    case 9:
+                        flag = true;
+                        continue;
+                }
+                DBError.check_error((int)401);
+            }
+        }
+    }
+}

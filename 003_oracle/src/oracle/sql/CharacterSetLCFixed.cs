@@ -1,0 +1,136 @@
+using IKVM.Attributes;
+
+using j = System;
+using java.sql;
+using oracle.sql.converter;
+
+namespace oracle.sql
+{
+	/// <summary>
+	/// Fixed-width set: every character is exactly 4 bytes, and the first 2 bytes must match one of
+	/// the converter's leading codes.
+	/// </summary>
+	[ModifiersAttribute(IKVM.Attributes.Modifiers.Super)]
+	sealed class CharacterSetLCFixed : CharacterSetWithConverter
+	{
+		internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverterLCFixed";
+		internal const int CHARLENGTH = 4;
+		internal static global::java.lang.Class m_charConvSuperclass;
+		internal char[] m_leadingCodes;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public static void buk()
+		{
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[LineNumberTableAttribute(new byte[] {
+			36, 169, 97, 6, 232, 70})]
+		internal static CharacterSetLCFixed getInstance(int oracleId, CharacterConverter converter)
+		{
+			if (converter.getGroupId() == 3)
+				return new CharacterSetLCFixed(oracleId, (CharacterConverterLCFixed)converter);
+			return null;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[LineNumberTableAttribute(new byte[] {
+			25, 106, 236, 61})]
+		internal CharacterSetLCFixed(int oracleId, CharacterConverterLCFixed converter) : base(oracleId, converter)
+		{
+			CharacterSetLCFixed _ = this;
+			// The leading codes are taken from the converter once, here, and are used to validate
+			// every decode and encode call.
+			this.m_leadingCodes = converter.getLeadingCodes();
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[ThrowsAttribute(new string[] {
+			"java.sql.SQLException"})]
+		[LineNumberTableAttribute(new byte[] {
+			51, 113, 144, 111, 47, 130, 132, 171, 98, 132,
+			31, 5, 200, 226, 54, 241, 78
+		})]
+		internal override int decode(CharacterWalker walker)
+		{
+			// Fewer than 4 remaining bytes means a truncated character, so nothing is consumed and
+			// an exception is thrown.
+			if (walker.bytes.Length - walker.next < 4)
+			{
+				string text = "destination too small";
+				throw new SQLException(text);
+			}
+			// The first two bytes form the leading code that is checked against the list. The
+			// walker is not advanced until a match is found.
+			int num = (sbyte)walker.bytes[walker.next] << 8 | (sbyte)walker.bytes[walker.next + 1];
+			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
+			{
+				if (num == (int)this.m_leadingCodes[num2])
+				{
+					int num3 = 0;
+					// On a match, all four bytes are consumed and packed with the first byte
+					// highest.
+					for (int num4 = 0; num4 < 4; num4++)
+					{
+						int num5 = num3 << 8;
+						byte[] array = walker.bytes;
+						CharacterWalker characterWalker = walker;
+						int num6 = characterWalker.next;
+						CharacterWalker current = characterWalker;
+						int num7 = num6;
+						current.next = num6 + 1;
+						num3 = (int)((uint)num5 | (uint)(sbyte)array[num7]);
+					}
+					return num3;
+				}
+			}
+			// If no leading code matches, the input is rejected and the walker position is left
+			// unchanged.
+			string text2 = "Leading code invalid";
+			throw new SQLException(text2);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[ThrowsAttribute(new string[] {
+			"java.sql.SQLException"})]
+		[LineNumberTableAttribute(new byte[] {
+			77, 101, 135, 171, 103, 132, 31, 12, 200, 225,
+			54, 241, 78
+		})]
+		internal override void encode(CharacterBuffer buffer, int ch)
+		{
+			// The upper 16 bits of ch must be a known leading code. For example, a code L with low
+			// half 0x1234 is written as L's two bytes, then 0x12, 0x34.
+			int num = ch >> 16;
+			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
+			{
+				if (num == (int)this.m_leadingCodes[num2])
+				{
+					// Space for all four bytes is reserved before anything is written, so a
+					// rejected character leaves the buffer untouched.
+					CharacterSet.need(buffer, 4);
+					for (int num3 = 3; num3 >= 0; num3--)
+					{
+						byte[] array = buffer.bytes;
+						CharacterBuffer characterBuffer = buffer;
+						int num4 = characterBuffer.next;
+						CharacterBuffer current = characterBuffer;
+						int num5 = num4;
+						current.next = num4 + 1;
+						array[num5] = (byte)(ch >> 8 * num3 & 255);
+					}
+					return;
+				}
+			}
+			string text = "Leading code invalid";
+			throw new SQLException(text);
+		}
+
+		[HideFromJavaAttribute]
+		static CharacterSetLCFixed()
+		{
+			CharacterSetWithConverter.bup();
+		}
+	}
+}

@@ -1,0 +1,181 @@
+using IKVM.Attributes;
+
+using j = System;
+using java.sql;
+using oracle.sql.converter;
+
+namespace oracle.sql
+{
+	/// <summary>
+	/// Shift-in/shift-out set: byte 14 switches the stream to double-byte mode and byte 15 switches
+	/// it back to single-byte mode.
+	/// </summary>
+	[ModifiersAttribute(IKVM.Attributes.Modifiers.Super)]
+	sealed class CharacterSetShift : CharacterSetWithConverter
+	{
+		internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverterShift";
+		internal const short MAX_7BIT = 127;
+		internal const short MIN_8BIT_SB = 161;
+		internal const short MAX_8BIT_SB = 223;
+		internal static global::java.lang.Class m_charConvSuperclass;
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Runtime.CompilerServices.SpecialName]
+		public static void bum()
+		{
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[LineNumberTableAttribute(new byte[] {
+			29, 169, 97, 6, 232, 70})]
+		internal static CharacterSetShift getInstance(int oracleId, CharacterConverter converter)
+		{
+			// Group 7 selects this class, and any other group returns null.
+			if (converter.getGroupId() == 7)
+				return new CharacterSetShift(oracleId, (CharacterConverterShift)converter);
+			return null;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[LineNumberTableAttribute(new byte[] {
+			19, 10})]
+		internal CharacterSetShift(int oracleId, CharacterConverterShift converter) : base(oracleId, converter)
+		{
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[ThrowsAttribute(new string[] {
+			"java.sql.SQLException"})]
+		[LineNumberTableAttribute(new byte[] {
+			44, 110, 110, 104, 173, 143, 114, 238, 61, 226,
+			70, 144
+		})]
+		internal override int decode(CharacterWalker walker)
+		{
+			int i = walker.bytes[walker.next];
+			walker.next++;
+			// Decoding applies the same single-byte ranges as Shift-JIS, 0 to 127 and 161 to 223.
+			// Shift bytes themselves are not treated specially here.
+			if (i > 223 || (i > 127 && i < 161))
+			{
+				// A lead byte with no following byte is reported as too small.
+				if (walker.bytes.Length > walker.next)
+				{
+					i = (i << 8 | (sbyte)walker.bytes[walker.next]);
+					walker.next++;
+				}
+				else
+				{
+					string text = "destination too small";
+					throw new SQLException(text);
+				}
+			}
+			return i;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[ThrowsAttribute(new string[] {
+			"java.sql.SQLException"})]
+		[LineNumberTableAttribute(new byte[] {
+			64, 103, 98, 130, 104, 46, 162, 98, 130, 104,
+			46, 162, 98, 226, 52, 228, 79, 98, 98, 130,
+			101, 229, 61, 232, 69, 100, 112, 99, 99, 135,
+			99, 133, 135, 99, 133, 103, 100, 126, 46, 129,
+			103, 126, 46, 129, 130, 127, 13, 229, 61, 228,
+			17
+		})]
+		internal override void encode(CharacterBuffer buffer, int ch)
+		{
+			int next = buffer.next;
+			int num = 1;
+			// Scans backwards through what has already been written to find the current mode. The
+			// most recent 15 means single-byte mode, and the most recent 14 means double-byte
+			// mode.
+			while (--next >= 0)
+			{
+				if (buffer.bytes[next] == 15)
+				{
+					// When no shift byte is found the stream is taken to be in single-byte mode.
+					num = 1;
+					break;
+				}
+				if (buffer.bytes[next] == 14)
+				{
+					num = 0;
+					break;
+				}
+			}
+			int i = 0;
+			int num2 = 1;
+			while (ch >> i != 0)
+			{
+				i = (short)(i + 8);
+				num2 = (short)(num2 + 1);
+			}
+			// Only one-byte and two-byte characters exist in this set, so longer values are
+			// rejected before anything is written.
+			if (num2 > 2)
+			{
+				string text = "Character invalid, too many bytes";
+				throw new SQLException(text);
+			}
+			int num3 = 0;
+			int num4 = 0;
+			// A single-byte character written while in double-byte mode needs a leading 15, which
+			// also adds one to the reserved length.
+			if (num2 == 1 && num == 0)
+			{
+				num3 = 1;
+				num2 = (short)(num2 + 1);
+			}
+			// A double-byte character written while in single-byte mode needs a leading 14 first.
+			// For example, 0x4142 becomes 14, 0x41, 0x42.
+			if (num2 == 2 && num != 0)
+			{
+				num4 = 1;
+				num2 = (short)(num2 + 1);
+			}
+			// The reservation covers any shift byte as well, so the shift byte and the character
+			// are written together.
+			CharacterSet.need(buffer, num2);
+			if (num3 != 0)
+			{
+				byte[] array = buffer.bytes;
+				CharacterBuffer characterBuffer = buffer;
+				int num5 = characterBuffer.next;
+				CharacterBuffer current = characterBuffer;
+				int num6 = num5;
+				current.next = num5 + 1;
+				array[num6] = 15;
+			}
+			if (num4 != 0)
+			{
+				byte[] array2 = buffer.bytes;
+				CharacterBuffer characterBuffer2 = buffer;
+				int num7 = characterBuffer2.next;
+				CharacterBuffer current2 = characterBuffer2;
+				int num8 = num7;
+				current2.next = num7 + 1;
+				array2[num8] = 14;
+			}
+			// Character bytes follow any shift byte and are written highest first.
+			while (i >= 0)
+			{
+				byte[] array3 = buffer.bytes;
+				CharacterBuffer characterBuffer3 = buffer;
+				int num9 = characterBuffer3.next;
+				CharacterBuffer current3 = characterBuffer3;
+				int num10 = num9;
+				current3.next = num9 + 1;
+				array3[num10] = (byte)(ch >> i & 255);
+				i = (short)(i - 8);
+			}
+		}
+
+		[HideFromJavaAttribute]
+		static CharacterSetShift()
+		{
+			CharacterSetWithConverter.bup();
+		}
+	}
+}

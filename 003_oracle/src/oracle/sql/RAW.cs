@@ -1,0 +1,209 @@
+using java.lang;
+
+namespace oracle.sql
+{
+	/// <summary>
+	/// A binary value. Its text forms show each stored byte as two hex characters.
+	/// </summary>
+	public class RAW : Datum
+	{
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public RAW()
+		{
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		[System.Obsolete]
+		public RAW(object obj) : this()
+		{
+			// A byte array is stored as given. A string is taken as Latin-1, one byte per
+			// character. Any other type raises error 59.
+			if (obj is byte[])
+			{
+				setShareBytes((byte[])obj);
+			}
+			else if (obj is string)
+			{
+				string str = (string)obj;
+				byte[] value = null;
+				try
+				{
+					value = java.lang.String.instancehelper_getBytes(str, "ISO8859_1");
+				}
+				catch (java.io.UnsupportedEncodingException)
+				{
+					oracle.jdbc.dbaccess.DBError.throwSqlException(109, (object)("ISO8859_1 character encoding not found"));
+				}
+				setShareBytes(value);
+			}
+			else
+			{
+				oracle.jdbc.dbaccess.DBError.check_error(59, obj);
+			}
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public RAW(byte[] barr) : base(barr)
+		{
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static int hexDigit2Nibble(char ch)
+		{
+			// Character.digit accepts both upper- and lowercase hex digits. It returns -1 for
+			// anything else, and that case is reported with the offending character.
+			int k = java.lang.Character.digit(ch, (int)16);
+			if (k == -1)
+			{
+				string message = new java.lang.StringBuffer("Invalid hex digit: ").append((char)ch).toString();
+
+				throw new java.sql.SQLException(message);
+			}
+			return k;
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static byte[] hexString2Bytes(string str)
+		{
+			int num = java.lang.String.instancehelper_length(str);
+			char[] array = new char[num];
+			java.lang.String.instancehelper_getChars(str, 0, num, array, 0);
+			int num2 = 0;
+			int num3 = 0;
+			// An empty string gives an empty array.
+			if (num == 0)
+			{
+				return new byte[0];
+			}
+			// An odd-length string gets an implicit leading zero: its first digit forms a byte by
+			// itself. For example, "ABC" gives {0x0A, 0xBC} and "ABCD" gives {0xAB, 0xCD}.
+			byte[] array2 = ((num % 2 <= 0) ? new byte[num / 2] : new byte[(num + 1) / 2]);
+			if (num % 2 > 0)
+			{
+				array2[num2++] = (byte)hexDigit2Nibble(array[num3++]);
+			}
+			while (num2 < array2.Length)
+			{
+				array2[num2++] = (byte)(hexDigit2Nibble(array[num3++]) << 4 | hexDigit2Nibble(array[num3++]));
+			}
+			return array2;
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override java.io.InputStream asciiStreamValue()
+		{
+			// Each byte becomes two hex characters, which are then written as ASCII bytes. A
+			// 3-byte value therefore yields a 6-byte stream.
+			int length = (int)getLength();
+			char[] array = new char[length * 2];
+			byte[] array2 = shareBytes();
+			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(array2, length, array);
+			byte[] array3 = new byte[length * 2];
+			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(array, length * 2, array3);
+			java.io.ByteArrayInputStream result = new java.io.ByteArrayInputStream(array3);
+			return result;
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override java.io.InputStream binaryStreamValue()
+		{
+			return getStream();
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override java.io.Reader characterStreamValue()
+		{
+			// Same hex expansion as asciiStreamValue, but handed out as characters.
+			int length = (int)getLength();
+			char[] buffer = new char[length * 2];
+			byte[] bytes = shareBytes();
+			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(bytes, length, buffer);
+			java.io.CharArrayReader result = new java.io.CharArrayReader(buffer);
+			return result;
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override bool isConvertibleTo(java.lang.Class c)
+		{
+			string name = c.getName();
+			if (java.lang.String.instancehelper_compareTo(name, "java.lang.String") == 0 || java.lang.String.instancehelper_compareTo(name, "java.io.InputStream") == 0 || java.lang.String.instancehelper_compareTo(name, "java.io.Reader") == 0)
+			{
+				return true;
+			}
+			return false;
+		}
+
+		public override object makeJdbcArray(int i)
+		{
+			// Builds byte[i][] with every row null, matching toJdbc returning byte[].
+			int[] dimensions = new int[1]
+			{
+				i
+			};
+			return (byte[][])IKVM.Runtime.ByteCodeHelper.multianewarray(typeof(byte[][]).TypeHandle, dimensions);
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static RAW newRAW(object obj)
+		{
+			RAW result;
+			// A string given here is parsed as hex, so "0A" gives the single byte 10. oldRAW
+			// instead takes the same string as Latin-1 bytes, giving {48, 65}.
+			if (obj is string)
+			{
+				result = new RAW(hexString2Bytes((string)obj));
+			}
+			else
+			{
+				result = new RAW(obj);
+			}
+			return result;
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static RAW oldRAW(object obj)
+		{
+			if (obj is string)
+			{
+				string st = (string)obj;
+				byte[] value = null;
+				try
+				{
+					value = java.lang.String.instancehelper_getBytes(st, "ISO8859_1");
+				}
+				catch (java.io.UnsupportedEncodingException)
+				{
+					oracle.jdbc.dbaccess.DBError.throwSqlException(109, (object)("ISO8859_1 character encoding not found"));
+				}
+				RAW result = new RAW(value);
+				return result;
+			}
+			// Non-string arguments go through the obsolete object constructor, so anything other
+			// than byte[] raises error 59.
+			return new RAW(obj);
+		}
+
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override string stringValue()
+		{
+			string str = oracle.jdbc.util.RepConversion.bArray2String(getBytes());
+			return str;
+		}
+
+		/// <exception cref="java.sql.SQLException"></exception>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public override object toJdbc()
+		{
+			object result = getBytes();
+			return result;
+		}
+	}
+}

@@ -1,0 +1,11 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    /// <summary>
+    /// Has no members. It maps as an empty shape.
+    /// </summary>
+    public class IxdalinTakefullFetchPolicyResult
+    {
+    }
+}

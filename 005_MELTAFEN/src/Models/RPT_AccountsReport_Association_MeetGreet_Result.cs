@@ -1,0 +1,10 @@
+namespace MELTAFEN.Models
+{
+    /// <summary>
+    /// Adds no members of its own; every column comes from
+    /// RPT_AccountsReport_Association_MeetGreetResult.
+    /// </summary>
+    public class RPT_AccountsReport_Association_MeetGreet_Result : RPT_AccountsReport_Association_MeetGreetResult
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace MELTAFEN.Models
+{
+    /// <summary>
+    /// Adds no members of its own; every column comes from
+    /// RPT_TravelRequest_CorporateBookingReason_SummaryResult.
+    /// </summary>
+    public class RPT_TravelRequest_CorporateBookingReason_Summary_Result : RPT_TravelRequest_CorporateBookingReason_SummaryResult
+    {
+    }
+}

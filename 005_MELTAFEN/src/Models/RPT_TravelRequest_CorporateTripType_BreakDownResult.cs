@@ -1,0 +1,57 @@
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace MELTAFEN.Models;
+
+public partial class RPT_TravelRequest_CorporateTripType_BreakDownResult
+{
+    /// <summary>
+    /// No [Column] on TripType, so the column here must be "TripType" with no space, unlike the
+    /// summary's "Trip Type".
+    /// </summary>
+    public string Company { get; set; }
+
+    public string TripType { get; set; }
+
+    /// <summary>
+    /// Each "1" property holds the percentage of this total for the status before it.
+    /// </summary>
+    [Column("Total Travel Request")]
+    public int? TotalTravelRequest { get; set; }
+
+    [Column("In Policy")]
+    public int? InPolicy { get; set; }
+
+    [Column("In Policy %")]
+    public decimal? InPolicy1 { get; set; }
+
+    [Column("Out Policy")]
+    public int? OutPolicy { get; set; }
+
+    [Column("Out Policy %")]
+    public decimal? OutPolicy1 { get; set; }
+
+    public int? Pending { get; set; }
+
+    [Column("Pending %")]
+    public decimal? Pending1 { get; set; }
+
+    public int? Rejected { get; set; }
+
+    [Column("Rejected %")]
+    public decimal? Rejected1 { get; set; }
+
+    public int? Approved { get; set; }
+
+    [Column("Approved %")]
+    public decimal? Approved1 { get; set; }
+
+    public int? NotAvailed { get; set; }
+
+    [Column("NotAvailed %")]
+    public decimal? NotAvailed1 { get; set; }
+
+    public int? Booked { get; set; }
+
+    [Column("Booked %")]
+    public decimal? Booked1 { get; set; }
+}

@@ -1,0 +1,55 @@
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace MELTAFEN.Models;
+
+public partial class RPT_TravelRequest_Corporate_BreakDownResult
+{
+    /// <summary>
+    /// Company-level status breakdown; each count has a percentage column, where the "1" suffix
+    /// avoids a name clash.
+    /// </summary>
+    public string Company { get; set; }
+
+    [Column("Total Travel Request")]
+    public int? TotalTravelRequest { get; set; }
+
+    /// <summary>
+    /// In Policy and Out Policy split the requests on the policy axis.
+    /// </summary>
+    [Column("In Policy")]
+    public int? InPolicy { get; set; }
+
+    [Column("In Policy %")]
+    public decimal? InPolicy1 { get; set; }
+
+    [Column("Out Policy")]
+    public int? OutPolicy { get; set; }
+
+    [Column("Out Policy %")]
+    public decimal? OutPolicy1 { get; set; }
+
+    public int? Pending { get; set; }
+
+    [Column("Pending %")]
+    public decimal? Pending1 { get; set; }
+
+    public int? Rejected { get; set; }
+
+    [Column("Rejected %")]
+    public decimal? Rejected1 { get; set; }
+
+    public int? Approved { get; set; }
+
+    [Column("Approved %")]
+    public decimal? Approved1 { get; set; }
+
+    public int? NotAvailed { get; set; }
+
+    [Column("NotAvailed %")]
+    public decimal? NotAvailed1 { get; set; }
+
+    public int? Booked { get; set; }
+
+    [Column("Booked %")]
+    public decimal? Booked1 { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace MELTAFEN.Models;
+
+public partial class Usp_Booking_Multiple_PaymentResult
+{
+}

@@ -1,0 +1,9 @@
+namespace MELTAFEN.Models;
+
+/// <summary>
+/// Single message column; callers read the outcome from this text.
+/// </summary>
+public class Usp_getApprovalrulehotelResult
+{
+    public string msg { get; set; }
+}

@@ -1,0 +1,12 @@
+using System.Linq.Expressions;
+
+namespace MELTAFEN.Models
+{
+    /// <summary>
+    /// Single-column result that holds only a text message from the procedure.
+    /// </summary>
+    public class Usp_getApprovalrulemngResult
+    {
+        public string msg { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace MELTAFEN.Models;
+
+public partial class aspnet_AnyDataInTablesResult
+{
+
+}

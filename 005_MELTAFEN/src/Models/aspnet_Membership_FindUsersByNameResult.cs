@@ -1,0 +1,5 @@
+namespace MELTAFEN.Models;
+
+public partial class aspnet_Membership_FindUsersByNameResult
+{
+}

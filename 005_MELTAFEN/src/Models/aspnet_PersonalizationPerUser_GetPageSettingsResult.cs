@@ -1,0 +1,9 @@
+namespace MELTAFEN.Models;
+
+public partial class aspnet_PersonalizationPerUser_GetPageSettingsResult
+{
+    /// <summary>
+    /// Raw byte payload; null means no settings row was returned.
+    /// </summary>
+    public byte[]? PageSettings { get; set; }
+}

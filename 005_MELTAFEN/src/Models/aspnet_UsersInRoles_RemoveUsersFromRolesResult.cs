@@ -1,0 +1,9 @@
+namespace MELTAFEN.Models;
+
+public partial class aspnet_UsersInRoles_RemoveUsersFromRolesResult
+{
+    /// <summary>
+    /// Non-nullable without an initialiser, so it stays null until mapped.
+    /// </summary>
+    public string Name { get; set; }
+}

@@ -1,0 +1,12 @@
+using System.ComponentModel.DataAnnotations;
+using MELTAFEN.ViewModels;
+
+namespace MELTAFEN.Models
+{
+    /// <summary>
+    /// Adds no members; every column comes from spCheckEmailResult.
+    /// </summary>
+    public class spCheckEmail_Result : spCheckEmailResult
+    {
+    }
+}

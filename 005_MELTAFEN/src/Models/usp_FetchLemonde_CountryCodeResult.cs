@@ -1,0 +1,9 @@
+namespace MELTAFEN.Models;
+
+public partial class usp_FetchLemonde_CountryCodeResult
+{
+    /// <summary>
+    /// One country code per row.
+    /// </summary>
+    public string CountryCode { get; set; } = null!;
+}

@@ -1,0 +1,9 @@
+namespace MELTAFEN.Models;
+
+public partial class usp_fetchSbraveTecHotelDetailsResult
+{
+    /// <summary>
+    /// One hotel code per row.
+    /// </summary>
+    public string HotelCode { get; set; } = null!;
+}

@@ -1,0 +1,12 @@
+namespace TalviNex
+{
+    /// <summary>
+    /// APIS item codes, used by name.
+    /// </summary>
+    public enum En_APISType
+    {
+        DOCS,
+        DOCO,
+        DOCA
+    }  
+}

@@ -1,0 +1,11 @@
+namespace TalviNex
+{
+    //Response mesage Keyword with ExectionStatus
+    public enum En_ExecutionStatus
+    {
+        /// <summary>
+        /// Sucess is 0, so an unset status reads as success.
+        /// </summary>
+        Sucess = 0, Error = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace TalviNex
+{
+    public enum En_FlightPrefer
+    {
+        Include, Exclude
+    }
+}

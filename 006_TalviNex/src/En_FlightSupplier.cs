@@ -1,0 +1,91 @@
+namespace TalviNex
+{
+    public enum En_FlightSupplier
+    {
+        /// <summary>
+        /// Values are implicit, so a new supplier must go at the end to keep stored numbers;
+        /// NesmaAirline is last.
+        /// </summary>
+        AirArabia,
+        /// <summary>
+        /// These three come right after AirArabia, which is why FlyDubai is 4.
+        /// </summary>
+        AirArabiaE5, AirArabia3L, AirArabia3O,
+        FlyDubai,
+        Sabre,
+        TBO,
+        TravelPort,
+        Amadeus,
+        TravelFusion,
+        AirIndiaExpress,
+        Almenix,
+        Pobeda,
+        Goldmedal,
+        /// <summary>
+        /// STP is 12 by position.
+        /// </summary>
+        STP,
+        Kiwi,
+        NDC,
+        Flybaghdad,
+        ViaCom,
+        AmadeusQuick,
+        FlyaDeal,
+        Pegasus,
+        Jambojet,
+        Flynas,
+        GoFirst,
+        Indigo,
+        Jazeera,
+        MultireisenFlight,
+        Ukraine,
+        IRIX,
+        Akbar,
+        Myanmar,
+        AirSial,
+        SereneAir,
+        Kplus,
+        Spicejet,
+        BraveVo,
+        Emirates,
+        AmadeusNDC,
+        FlyJinnah,
+        Ariana,
+        URAirlines,
+        Paximum,
+        TouraBooking,
+        BilletBank,
+        FlyEgypt,
+        SalamAir,
+        MahanAir,
+        AkasaAir,
+        USBangla,
+        FitsAir,
+        BadrAir,
+        MystiFly,
+        SereneAirQuick,
+        ChamWings,
+        KamAir,
+        PIAHITIT,
+        AegeanAir,
+        PKFares,
+        FlyErbil,
+        TravelPortNDC,
+        Flytoday,
+        IKGlobal,
+        Fly4All,
+        VerteilNDC,
+        OmanAir,
+        CloudFares,
+        Babylon,
+        SQNDC,
+        TKNDC,
+        CounterMan,
+        GTRSystem,
+        CloudFaresTK,
+        Cockpit,
+        SabreNDC,
+        Bookingagora,
+        NesmaAirline
+    }
+}

@@ -1,0 +1,14 @@
+namespace TalviNex
+{
+    /// <summary>
+    /// MultiCity is 2 here, but En_FlightType1 leaves it out, so Nomad is 3 here and 2 there.
+    /// </summary>
+    public enum En_FlightType
+    {
+        OneWay, RoundTrip, MultiCity ,Nomad
+    }
+    public enum En_FlightType1
+    {
+        OneWay, RoundTrip,  Nomad
+    }
+}

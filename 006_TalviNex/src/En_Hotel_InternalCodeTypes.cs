@@ -1,0 +1,10 @@
+namespace TalviNex
+{
+    public enum En_Hotel_InternalCodeTypes
+    {
+        /// <summary>
+        /// The only member, with value 0.
+        /// </summary>
+        Salutations
+    }
+}

@@ -1,0 +1,10 @@
+namespace TalviNex
+{
+    public enum En_IPAddressRuleStatus
+    {
+        /// <summary>
+        /// Active is 0.
+        /// </summary>
+        Active, Include, Exclude
+    }  
+}

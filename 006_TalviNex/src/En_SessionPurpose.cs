@@ -1,0 +1,12 @@
+namespace TalviNex
+{
+    /// <summary>
+    /// Labels what a supplier session is opened for.
+    /// </summary>
+    public enum En_SessionPurpose
+    {
+        Ticketing,
+        Other,
+        Token,
+    }
+}

@@ -1,0 +1,26 @@
+using System.Xml.Serialization;
+
+namespace TalviNex.Insurance
+{
+    /// <summary>
+    /// One trip leg; the Order attribute is text, so its ordering is set by the caller.
+    /// </summary>
+    [XmlRoot(ElementName = "Segment")]
+    public class Segment
+    {
+        public Segment()
+        {
+            this.Origin = new Origin();
+            this.Destination = new Destination();
+        }
+
+        [XmlElement(ElementName = "Origin")]
+        public Origin Origin { get; set; }
+
+        [XmlElement(ElementName = "Destination")]
+        public Destination Destination { get; set; }
+
+        [XmlAttribute(AttributeName = "Order")]
+        public string Order { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using ZendeFen.Areas.Admin.Classes;
+
+namespace ZendeFen.Areas.Admin.Controllers
+{
+    public partial class SettingsController : AdminBaseController
+    {
+    }
+}

@@ -1,0 +1,67 @@
+using MELTAFEN;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using TalviNex.Model;
+using VALDEDOR;
+using System.Data.SqlTypes;
+using ForClosing;
+using MELTAFEN.CreateZXDPDB;
+using Newtonsoft.Json.Linq;
+using System.Web;
+using Newtonsoft.Json;
+using STPSite.RestfulApi;
+using ZendeFen.Models.Customs;
+using MELTAFEN.CreateZXDPDBBLL;
+using TalviNex.ViewModel;
+using static ZendeFen.Models.Customs.Tree;
+using TalviNex;
+using TalviNex.ZXDPTransAccSite;
+using STPSite.Common;
+using static System.Net.Mime.MediaTypeNames;
+using ZendeFen.Models;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using STPSite.BLL;
+using static MELTAFEN.VisitCountHelper;
+using MELTAFEN.ELKNotKeyWordBLL;
+using ELKCommon;
+using Sustainsys.Saml2.Metadata;
+using STPSite.Authentication.Services;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
+
+
+namespace ZendeFen.Controllers
+{
+    public partial class HomeController : Controller
+    {
+        
+    }
+    /// <summary>
+    /// 維修服務頁
+    /// </summary>
+    public class IssueServiceController : Controller
+    {
+        /// <summary>
+        /// Opens the service request page, optionally for a given service record. ServiceId comes
+        /// from the route or query string; when the request omits it, it stays an empty string
+        /// rather than null.
+        /// </summary>
+        public ActionResult Index(string ServiceId = "")
+        {
+            return View(ServiceId);
+        }
+    }
+    /// <summary>
+    /// 即時通頁
+    /// </summary>
+    public class LiveChatController : Controller
+    {
+        /// <summary>
+        /// Renders the default live chat view without a model.
+        /// </summary>
+        public ActionResult Index()
+        {
+            return View();
+        }
+    }
+
+}
