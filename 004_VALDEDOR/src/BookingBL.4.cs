@@ -14,7 +14,7 @@ using System.Data;
 using MELTAFEN.Data;
 using TalviNex;
 using ZentaVik.SMSServiceReference;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using static UniversalTester.IUR;
 using ZentaVik.CreditDebitNote;

@@ -23,7 +23,7 @@ using VALDEDOR.DynamicDropdown;
 using Newtonsoft.Json;
 using ZentaVik;
 using ObbeMex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 namespace VALDEDOR
 {

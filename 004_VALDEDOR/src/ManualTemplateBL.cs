@@ -11,7 +11,7 @@ using TalviNex.APIModels;
 using TalviNex.SabreWebservices.Air;
 using TalviNex.SabreWebservices.Air.SBRAir.BargainFiderExpress;
 using TalviNex.OBVATOCommon;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using System;

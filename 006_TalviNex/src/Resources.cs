@@ -6,7 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using MELTAFEN.Models;
 using TalviNex.Booking_Request;
 using TalviNex;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using MELTAFEN.Models;
 
 namespace TalviNex

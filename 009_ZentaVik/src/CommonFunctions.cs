@@ -621,17 +621,17 @@ namespace ZentaVik
             int digitformat = (format.Substring(format.IndexOf('.') + 1)).Count();
             // A currency format stored in the session overrides the configured one. The digit
             // count is then taken from the session format.
-            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrencyFormat.ToString()) != null)
+            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrencyFormat.ToString()) != null)
             {
-                format = OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrencyFormat.ToString());
+                format = STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrencyFormat.ToString());
                 digitformat = (format.Substring(format.IndexOf('.') + 1)).Count();
             }
 
            // When the session has no rate, the rounded price is shown unconverted. After
            // conversion, only ToString rounds the result again. Example: rate 0.3333 times 9.99
            // gives 3.329667, which shows as "3.33".
-           return  (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString()) != null
-               ? Math.Round(price, digitformat) * Convert.ToDecimal(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString())) 
+           return  (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString()) != null
+               ? Math.Round(price, digitformat) * Convert.ToDecimal(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString())) 
                : Math.Round(price, digitformat)
            ).ToString(format);
         }
@@ -682,9 +682,9 @@ namespace ZentaVik
             }
             if (price != null)
             {
-                if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString()) != null)
+                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CurrentCurrencyRate.ToString()) != null)
                 {
-                    packageprice = ((OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Currency.ToString()) != null ? OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Currency.ToString()) : "")
+                    packageprice = ((STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Currency.ToString()) != null ? STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Currency.ToString()) : "")
                                        + " " + getMyCurrency(Convert.ToDecimal(price)).ToString() + " ");
                     return packageprice;
                 }    

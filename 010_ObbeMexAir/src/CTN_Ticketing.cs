@@ -7,7 +7,7 @@ using System.IO;
 using System.Net;
 using Microsoft.AspNetCore.Http;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using Newtonsoft.Json;
 namespace ObbeMex.Air

@@ -15,7 +15,7 @@ using VALDEDOR.Email;
 using VALDEDOR.Sabre_AirReservations;
 using VALDEDOR.MultiSupplier;
 using Microsoft.EntityFrameworkCore;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Data.SqlTypes;
 using TalviNex.SabreWebservices;
 

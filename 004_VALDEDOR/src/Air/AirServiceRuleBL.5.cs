@@ -8,7 +8,7 @@ using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using ZentaVik;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using AutoMapper;
 using VALDEDOR.Users;
 using System.Data.Entity;

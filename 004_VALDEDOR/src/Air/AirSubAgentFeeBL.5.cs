@@ -6,7 +6,7 @@ using System.Reflection;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using Microsoft.AspNetCore.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 
 namespace VALDEDOR.Air

@@ -7,7 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using VALDEDOR.Flights;

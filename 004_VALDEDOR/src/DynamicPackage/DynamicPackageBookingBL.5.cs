@@ -9,7 +9,7 @@ using ZentaVik;
 using MCPG.CCA.Util;
 using VALDEDOR.WebService;
 using System.Data.OleDb;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.PackageServiceNm;
 using TalviNex.DynamicPackage;

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Converters;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Air;
 using ObbeMex.Air.SelvoroAPISO;

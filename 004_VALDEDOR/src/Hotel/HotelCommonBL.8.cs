@@ -2,7 +2,7 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

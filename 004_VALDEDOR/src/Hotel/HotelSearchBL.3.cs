@@ -14,7 +14,7 @@ using MCPG.CCA.Util;
 using ZentaVik;
 using MELTAFEN.Repository;
 using System.Reflection;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 
 namespace VALDEDOR.Hotel

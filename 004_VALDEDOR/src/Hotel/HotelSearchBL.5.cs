@@ -6,7 +6,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.WindowsAzure.Storage;
 using System.Dynamic;
 using System.Net.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using VALDEDOR.Services;
 using MELTAFEN.Models;
 using TalviNex;

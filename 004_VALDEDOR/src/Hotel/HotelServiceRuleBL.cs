@@ -8,7 +8,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.Model;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using System;

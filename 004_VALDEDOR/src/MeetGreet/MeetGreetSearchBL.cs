@@ -8,7 +8,7 @@ using ZentaVik;
 using ObbeMex.MeetGreet;
 using TalviNex.MeetGreet;
 using MELTAFEN.Data;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet

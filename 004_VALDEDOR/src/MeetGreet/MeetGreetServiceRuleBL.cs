@@ -10,7 +10,7 @@ using VALDEDOR.Buscar;
 using TalviNex.MeetGreet;
 using TalviNex.Model;
 using VALDEDOR.Common;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet

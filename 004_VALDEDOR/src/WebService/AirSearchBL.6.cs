@@ -5,7 +5,7 @@ using System.Text;
 using TalviNex.SabreWebservices;
 using System.Xml.Serialization;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using AutoMapper;
 using ObbeMex;
 using ZentaVik.Utility;

@@ -9,7 +9,7 @@ using MELTAFEN.Audit;
 using OBVATOAuditLog;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System.Text.Json;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using OBVATOLogger;
 
 #nullable disable

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Microsoft.Data.SqlClient;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 
 namespace MELTAFEN.Data

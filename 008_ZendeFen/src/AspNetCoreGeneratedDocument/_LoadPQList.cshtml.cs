@@ -12,7 +12,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 
 namespace AspNetCoreGeneratedDocument

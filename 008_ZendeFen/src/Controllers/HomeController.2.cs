@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 using MELTAFEN.Models;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.Users;
 using ZentaVik;

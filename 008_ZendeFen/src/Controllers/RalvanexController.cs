@@ -9,7 +9,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Models.ViewModels;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Areas.Flight.Controllers;
 using ZendeFen.Models;
 using ZentaVik;

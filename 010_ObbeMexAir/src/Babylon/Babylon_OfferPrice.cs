@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Xml.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using static TalviNex.En_ProBase;
 using static ObbeMex.Air.Babylon.Babylon_Common;

@@ -8,7 +8,7 @@ using System.Xml.Linq;
 using TalviNex.SabreWebservices;
 using TalviNex;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 
 

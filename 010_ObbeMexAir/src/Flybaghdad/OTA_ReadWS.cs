@@ -1,6 +1,6 @@
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ZentaVik.Utility;
 

@@ -3,7 +3,7 @@ using Newtonsoft.Json.Linq;
 using TalviNex;
 using TalviNex.ErrorLog;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ZentaVik.Utility;
 using System.Reflection;

@@ -36,7 +36,7 @@ namespace ObbeMex.Air.IRIX
         /// </summary>
         public static bool BookPNR(TalviNex.SabreWebservices.PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            var Session = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.IRIXFlight_Itinerary.ToString());
+            var Session = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.IRIXFlight_Itinerary.ToString());
             // An empty or missing payment setting falls back to "credit".
             string IRIXFlight_PaymentMethod = (string.IsNullOrEmpty(Shared.Value("IRIXFlight_PaymentMethod")) ? "credit" : Shared.Value("IRIXFlight_PaymentMethod"));
 
@@ -162,7 +162,7 @@ namespace ObbeMex.Air.IRIX
                 // The itinerary is written back to session whenever a response was parsed,
                 // including when IsSuccess is false. A null response still rewrites the session
                 // unchanged.
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.IRIXFlight_Itinerary.ToString(), Session);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.IRIXFlight_Itinerary.ToString(), Session);
 
                 return IsSuccess;
             }

@@ -6,7 +6,7 @@ using TalviNex.SabreWebservices;
 using MELTAFEN;
 using ZentaVik;
 using System.Xml.Linq;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik.Email;
 using ZentaVik.ConstantValues;
 

@@ -5,7 +5,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using System.Xml.Linq;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Linq;
 using System.Reflection;
 using Microsoft.AspNetCore.Http;

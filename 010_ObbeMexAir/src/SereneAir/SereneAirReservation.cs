@@ -10,7 +10,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.ServiceModel;
 using System.Text;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Http;
 using ObbeMex.SereneAirReservation.Client;

@@ -1,5 +1,5 @@
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Spicejet.Air.BookingManager;
 using System;

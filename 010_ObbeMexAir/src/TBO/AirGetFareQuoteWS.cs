@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;

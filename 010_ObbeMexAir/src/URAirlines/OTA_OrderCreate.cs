@@ -7,7 +7,7 @@ using System.Security;
 using System.Xml.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 
 namespace ObbeMex.Air.URAirlines

@@ -10,7 +10,6 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Model;
 using STPSessionHelper;
-using STPSessionHelper.Extensions;
 using ZentaVik;
 using ZentaVik.Json;
 using System;

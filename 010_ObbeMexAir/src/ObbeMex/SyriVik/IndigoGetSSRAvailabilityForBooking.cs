@@ -10,7 +10,7 @@ using ZentaVik;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using log4net;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Xml.Serialization;
 using TalviNex.NGS;
 using ObbeMex.NGS;

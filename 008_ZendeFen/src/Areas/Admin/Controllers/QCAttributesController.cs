@@ -5,7 +5,7 @@ using TalviNex;
 using ZendeFen.Areas.Admin.Classes;
 using TalviNex.QCAttributeModel;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;

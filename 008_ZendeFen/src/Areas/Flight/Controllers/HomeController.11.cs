@@ -32,7 +32,7 @@ using VALDEDOR.Air.Sabre.Bookings;
 using ObbeMex.Air.AirArabia;
 using System.Net.Http;
 using System.Linq.Expressions;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using static System.Collections.Specialized.BitVector32;
 using MvcPager3;

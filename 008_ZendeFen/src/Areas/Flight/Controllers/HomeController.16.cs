@@ -8,7 +8,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using OBVATOCommon;
 using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex.Air.TravelPort;
 using VALDEDOR.BOB;
 using ZentaVik.Utility;

@@ -9,7 +9,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using TalviNex.QCAttributeModel;
 using ZendeFen.Classes;

@@ -16,7 +16,7 @@ using ZentaVik;
 using Microsoft.Extensions.Logging;
 using MELTAFEN.Migrations;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using static VALDEDOR.BAL.SabresService;
 using MELTAFEN;
 using TalviNex.SabreWebservices.BFM;

@@ -6,7 +6,7 @@ using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using MELTAFEN;
 using VALDEDOR;
 using ZendeFen.Classes;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using VALDEDOR.WebService;
 using SQNDC;
 using AmadeusNDCX;

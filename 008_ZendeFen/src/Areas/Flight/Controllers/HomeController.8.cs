@@ -40,7 +40,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             // cleared so they are not mixed into this one.
             if (tripbasket == null)
             {
-                SessionHelper.HttpContextHelper.Current.Session.Remove(En_Session.SessionPNRRecords.ToString());
+                HttpContextHelper.Current.Session.Remove(En_Session.SessionPNRRecords.ToString());
             }
             result.BagAmount = result.BagAmount != null ? result.BagAmount : null;
             result.BagAmount1 = result.BagAmount1 != null ? result.BagAmount1 : null;

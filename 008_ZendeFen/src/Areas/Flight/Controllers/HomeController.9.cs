@@ -1,6 +1,6 @@
 using VALDEDOR;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -31,7 +31,7 @@ using ObbeMex.WebServiceSetting;
 using ObbeMex.Hotel.Supplier.CentralAPI;
 using ObbeMex.Hotel.DC.RenviFen;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 using BillingWebServices;
 using BillingWebServices.Interfaces;

@@ -12,7 +12,7 @@ using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Ticketing_Modify;
 using TalviNex.TripBasket;
 using TalviNex.Views;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 using ObbeMex.SabreServices;
 using System;

@@ -22,7 +22,7 @@ using VALDEDOR.WhiteLabel;
 using VALDEDOR.Users;
 using ZendeFen.Classes.Export;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using MELTAFEN.Models;
 
 using System.Net.Http;

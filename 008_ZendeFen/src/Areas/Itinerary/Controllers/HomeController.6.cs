@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using TalviNex;
 using ZendeFen.Classes;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
 using VALDEDOR.Classes;

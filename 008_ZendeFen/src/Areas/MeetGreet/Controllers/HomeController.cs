@@ -6,7 +6,7 @@ using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Areas.MeetGreet.Models.Search;
 using ZendeFen.Classes;
 using System;

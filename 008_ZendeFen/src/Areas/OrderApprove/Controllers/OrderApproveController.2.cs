@@ -14,7 +14,7 @@ using MvcPager3;
 using VALDEDOR.Users;
 using VALDEDOR.ServicesDetails;
 using Microsoft.AspNetCore.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.IO;
 using VALDEDOR.Booking;
 using VALDEDOR.ApproveOrder;

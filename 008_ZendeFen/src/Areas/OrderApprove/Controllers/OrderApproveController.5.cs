@@ -33,7 +33,7 @@ using Newtonsoft.Json;
 using Quartz;
 using MELTAFEN.Data;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.viewModel;
 using ObbeMex.Air;
 using ObbeMex.siji;

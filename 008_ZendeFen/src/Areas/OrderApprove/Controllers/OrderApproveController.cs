@@ -9,7 +9,7 @@ using VALDEDOR.CommonDtls;
 using VALDEDOR.Fulfill;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 using ZendeFen.Models;
 using System;

@@ -17,7 +17,7 @@ using TalviNex.VCC;
 using ZendeFen.Areas.VCCRequest.Models;
 using ZendeFen.Classes;
 using ZendeFen.ViewModels;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 using System.Data;
 using System.IO;
