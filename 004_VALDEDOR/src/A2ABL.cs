@@ -31,7 +31,7 @@ namespace VALDEDOR
     {
         public static JsonResult FetchA2ATemplate(GridSettings grid, string DepartureLocation, string ArrivalLocation, DateTime? DepartureOn, int ADTPaxCount, int CHDPaxCount,int INFPaxCount)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
 
                 A2ASearch _searchA2A = new A2ASearch();
@@ -119,7 +119,7 @@ namespace VALDEDOR
             List<SelectListItem> listItems = new List<SelectListItem>();           
 
             List<Sp_GetA2AOriginsResult> _a2aorigin = new List<Sp_GetA2AOriginsResult>();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Groups are joined with '#' as in the search; with no groups this is an empty
                 // string.
@@ -155,7 +155,7 @@ namespace VALDEDOR
 
             List<ManualSearchDetails> manualSearchDetails = new List<ManualSearchDetails>();
 
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {               
                  manualSearchDetails = db.ManualSearchDetails.Where(c => c.TemplateType == "A2A" && c.IsTemplateActive == true && c.AirFromCity1 == Departure && c.Lock != true).ToList();                               
             }
@@ -175,7 +175,7 @@ namespace VALDEDOR
                         {
                             var _bookingDetailTemp = new List<BookMaster>();
                             int noofcountdone = 0;
-                            using (OBVATOEntities db = new OBVATOEntities())
+                            using (STPEntities db = new STPEntities())
                             {
                                 // Seats taken are counted as passengers on all bookings for this
                                 // offer, excluding refunded passengers (RefundById null or 0).
@@ -251,7 +251,7 @@ namespace VALDEDOR
                         // users.
                         var _bookingDetailTemp = new List<BookMaster>();
                         int noofcountdone = 0;
-                        using (OBVATOEntities db = new OBVATOEntities())
+                        using (STPEntities db = new STPEntities())
                         {
                             _bookingDetailTemp = db.BookMaster.Where(c => c.ManualId == item.ManualSearchId).ToList();
                             if (_bookingDetailTemp.Count() > 0)
@@ -325,7 +325,7 @@ namespace VALDEDOR
         }
         public static JsonResult FetchA2AViewBooking(GridSettings grid, int id)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // All passenger rows for the offer are loaded before paging is applied in memory.
                 var manualFetch = db.Procedures.Sp_GetA2ABookingPaxDetailsAsync(id).Result.ToList().AsQueryable().GridCommonSettings(grid, out int totalrecords);
@@ -364,7 +364,7 @@ namespace VALDEDOR
         public static List<Sp_GetA2ABookingDetailsFromTemplateIDResult> GetPassengerDetailFromPNR(int ManualId)
         {
             List<Sp_GetA2ABookingDetailsFromTemplateIDResult> PaxDetails = new List<Sp_GetA2ABookingDetailsFromTemplateIDResult>();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Blocks on the async procedure with .Result; the context is disposed only after
                 // the list is materialised.
@@ -381,7 +381,7 @@ namespace VALDEDOR
         {
             List<int> A2aManualids = ManualTemplateBL.FetchA2ATemplateManualIdlst();
 
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 var q = db.BookMaster.AsQueryable();
 

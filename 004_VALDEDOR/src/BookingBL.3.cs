@@ -48,7 +48,7 @@ namespace VALDEDOR
             }
 
             #endregion
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 if (CommonBL.Is_TCUser())
                 {
@@ -205,7 +205,7 @@ namespace VALDEDOR
 
         public static string Is_LoggedInUser_Authorized_ForOrder(int OrderNo)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 #region Redirect to My Booking
                 if (HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyId.ToString()) != null)
@@ -250,7 +250,7 @@ namespace VALDEDOR
         public static string Is_LoggedInUser_Authorized_ForBookingId(int BookingId)
         {
 
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 string BookingType = "";
                 #region Redirect to My Booking
@@ -347,7 +347,7 @@ namespace VALDEDOR
         }
         public static bool Is_LoggedInUser_Authorized_ForMasterPNR(long MasterPNR)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 #region Redirect to My Booking
                 if (CommonBL.Is_TCUser())
@@ -395,7 +395,7 @@ namespace VALDEDOR
 
         public static string Get_PNR_BY_BID(string BID)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.OBVATO_BID == BID).SingleOrDefault();
                 if (objBkMaster == null) return "";
@@ -405,7 +405,7 @@ namespace VALDEDOR
 
         public static string Get_PNRNo_BY_bookingId(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 if (objBkMaster == null) return "";
@@ -417,7 +417,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities objEntity = new OBVATOEntities())
+                using (STPEntities objEntity = new STPEntities())
                 {
                     var objBkMaster = objEntity.BookMaster.Where(c => c.PNRNo == PNRNo).OrderByDescending(c => c.BookingId).First() ?? null;
                     if (objBkMaster == null) return 0;
@@ -433,7 +433,7 @@ namespace VALDEDOR
 
         public static string Get_ProviderCode_BY_bookingId(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 if (objBkMaster == null) return "";
@@ -444,7 +444,7 @@ namespace VALDEDOR
 
         public static BookMaster Get_PNR_BY_bookingId(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 return objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
             }
@@ -452,7 +452,7 @@ namespace VALDEDOR
 
         public static string Get_SupplierBy_bookingId(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 if (objBkMaster == null) return "";
@@ -462,7 +462,7 @@ namespace VALDEDOR
 
         public static int Get_SearchIDBy_bookingId(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 if (objBkMaster == null) return 0;
@@ -472,7 +472,7 @@ namespace VALDEDOR
 
         public static string Get_TotalAmount(int bookingId)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 if (objBkMaster == null) return "";

@@ -29,7 +29,7 @@ namespace VALDEDOR
     {
         public static string Get_TravelDate(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var Data = db.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
                 // An unknown booking gives an empty string rather than null.
@@ -42,7 +42,7 @@ namespace VALDEDOR
         }
         public static List<BookPaxDetails> Get_BookingRefrenceNoBy_bookingId(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Returns null rather than an empty list when the booking has no passengers, so
                 // callers must check for null.
@@ -55,35 +55,35 @@ namespace VALDEDOR
         }
         public static BookMaster FethBy_bookingId(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
             }
         }
         public static OrderApprove FethBy_ApprovedID(int ApprovedId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.OrderApprove.Where(c => c.ApprovedID == ApprovedId).SingleOrDefault();
             }
         }
         public static List<OrderApprove> FethApprovedID(int BookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.OrderApprove.Where(c => c.BookingMasterID == BookingId).ToList();
             }
         }
         public static List<OrderApprove> FethByBookingId(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.OrderApprove.Where(c => c.BookingMasterID == bookingId).ToList();
             }
         }
         public static string Get_TicketNos_By_ProviderPNR(string PNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // SingleOrDefault throws if more than one ticketed booking carries this provider
                 // code. The result joins ticket numbers, not names, with commas, e.g. "111,222";
@@ -103,7 +103,7 @@ namespace VALDEDOR
         }
         public static BookMaster Fetch_By_ProviderPNR(string PNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Several bookings may share a PNR; the newest one by BookingId is returned.
                 return db.BookMaster.Where(c => c.PNRNo == PNR).OrderByDescending(c => c.BookingId).Take(1).SingleOrDefault();
@@ -111,7 +111,7 @@ namespace VALDEDOR
         }
         public static BookMaster FetchOrderNoByPNR(string PNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Picks the oldest booking with this number that has a pending TR request:
                 // IsTRRequest true and IsTRdone explicitly false, not null.
@@ -120,7 +120,7 @@ namespace VALDEDOR
         }
         public static List<BookMaster> FetchBookingBySuperPNR(long SuperPNR, int CorporateId, int SubagencyId, int BookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (BookingId > 0 && SuperPNR > 0)
                 {
@@ -144,7 +144,7 @@ namespace VALDEDOR
         }
         public static void UpdateSuperPNRNoByBookingId(int BookingId, long SuperPNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var Bookobj = db.BookMaster.Where(c => c.BookingId == BookingId).FirstOrDefault();
                 if (Bookobj != null)
@@ -173,7 +173,7 @@ namespace VALDEDOR
         }
         public static BookMaster FetchByPNR(string PNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (db.BookMaster.Any(c => c.PNRNo == PNR))
                 {
@@ -196,7 +196,7 @@ namespace VALDEDOR
         
         public static BookMaster FetchByAirlinePNR(string AirlinePNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // This is a substring match, so a short code can match several universal records;
                 // the same child-first, lowest-id rule then picks one.
@@ -217,14 +217,14 @@ namespace VALDEDOR
         }
         public static BookMaster Fetch_By_BookingId(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
             }
         }
         public static List<BookMaster> Fetch_By_PackageBookingId(int packagebookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Null, not an empty list, when no booking belongs to the package.
                 if (db.BookMaster.Any(c => c.PackagebookingId == packagebookingId))
@@ -237,7 +237,7 @@ namespace VALDEDOR
         }
         public static BookMaster Fetch_By_ParentBookingId(int ParentbookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Throws when a parent has more than one child booking.
                 return db.BookMaster.Where(c => c.ParentbookingId == ParentbookingId).SingleOrDefault();
@@ -245,7 +245,7 @@ namespace VALDEDOR
         }
         public static BookPaxDetails Fetchbookpax_By_BookingId(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // SingleOrDefault throws when the booking has more than one passenger, so this
                 // suits single-passenger bookings only.
@@ -254,7 +254,7 @@ namespace VALDEDOR
         }
         public static BookMaster Fetch_By_BookingId_For_IUR(int bookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Bookings with PaymentType "OrderOnly" are treated as not found.
                 return db.BookMaster.Where(c => c.BookingId == bookingId && c.PaymentType != "OrderOnly").SingleOrDefault();
@@ -262,7 +262,7 @@ namespace VALDEDOR
         }
         public static List<BookMaster> Fetch_By_MasterPNRNo(long MasterPNRNo)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.BookMaster.Where(c => c.MasterPNRNo == MasterPNRNo).ToList();
             }
@@ -270,7 +270,7 @@ namespace VALDEDOR
 
         public static BookMaster Fetch_PNR_ByProvider(string PNR, string Sabre)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // The second argument is compared with Supplier, so any supplier name can be
                 // passed; the newest matching booking is returned.
@@ -280,7 +280,7 @@ namespace VALDEDOR
 
         public static BookMaster Fetch_By_UniversalPNR(string PNR)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Exact match, unlike FetchByAirlinePNR; throws if two bookings share the record.
                 return db.BookMaster.Where(c => c.TP_UniversalRecord == PNR).SingleOrDefault();
@@ -288,14 +288,14 @@ namespace VALDEDOR
         }
         public static List<BookPaxDetails> Fetch_By_BookingID(int BookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.BookPaxDetails.Where(c => c.BookingId == BookingId).ToList();
             }
         }
         public static List<BookPaxQC> FetchBookPaxQCBy_BookingID(int BookingId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.BookPaxQC.Where(c => c.BookingId == BookingId).ToList();
             }
@@ -303,7 +303,7 @@ namespace VALDEDOR
 
         public static List<BookPaxDetails> Fetch_By_LastName(string LastName)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                var PersonList = db.BookPaxDetails.Where(BPD=>BPD.LastName==LastName && (BPD.IsMainPerson??false)==true);
                 // The query is never null, so this branch always runs and an empty list is
@@ -320,7 +320,7 @@ namespace VALDEDOR
 
         public static List<BookPaxDetails> Fetch_By_Phonenumber(string Phonenumber)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var PersonList = db.BookPaxDetails.Where(BPD => BPD.Phone == Phonenumber && (BPD.IsMainPerson ?? false) == true);
                 // Same as the surname search: always a list, possibly empty, limited to main

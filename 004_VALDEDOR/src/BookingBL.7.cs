@@ -37,7 +37,7 @@ namespace VALDEDOR
 
                 if (!string.IsNullOrEmpty(lstSuper_PNR))
                 {
-                    using (OBVATOEntities objDataContext = new OBVATOEntities())
+                    using (STPEntities objDataContext = new STPEntities())
                     {
                         foreach (string MasterPNRNO in lstSuper_PNR.Split(Convert.ToChar(",")).ToArray())
                         {
@@ -132,7 +132,7 @@ namespace VALDEDOR
             {
                 if (!string.IsNullOrEmpty(FieldName))
                 {
-                    using (OBVATOEntities objDataContext = new OBVATOEntities())
+                    using (STPEntities objDataContext = new STPEntities())
                     {
                         BookPaxDetails objBookingpax = objDataContext.BookPaxDetails.Where(s => s.PaxId == PaxId).FirstOrDefault();
                         if (objBookingpax != null)
@@ -185,7 +185,7 @@ namespace VALDEDOR
                 int _IsActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString());
                 bool isPassportNoChanged = false;
                 string OldPassportNo = "";
-                using (OBVATOEntities objDataContext = new OBVATOEntities())
+                using (STPEntities objDataContext = new STPEntities())
                 {
                     BookPaxDetails objBookingpax = objDataContext.BookPaxDetails.Where(s => s.PaxId == mdl.PaxId).FirstOrDefault();
 
@@ -410,7 +410,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities objDataContext = new OBVATOEntities())
+                using (STPEntities objDataContext = new STPEntities())
                 {
                     BookPaxDetails objBookingpax = objDataContext.BookPaxDetails.Where(s => s.PaxId == mdl.PaxId).FirstOrDefault();
                     if (objBookingpax != null)
@@ -441,7 +441,7 @@ namespace VALDEDOR
         public static string fetch_VisaStatusByPaxid(int PaxID)
         {
             string status;
-            using (OBVATOEntities objDataContext = new OBVATOEntities())
+            using (STPEntities objDataContext = new STPEntities())
             {
                 status = objDataContext.BookPaxDetails.Where(x => x.PaxId == PaxID).Select(x => x.gdrfad_status).FirstOrDefault();
             }
@@ -473,7 +473,7 @@ namespace VALDEDOR
                     RefundAmount = RefundAmount * -1;
                     _TotalAmount = _TotalAmount * -1;
 
-                    using (OBVATOEntities objDataContext = new OBVATOEntities())
+                    using (STPEntities objDataContext = new STPEntities())
                     {
                         objBookMaster.TotalAmount = _TotalAmount;
                         objBookMaster.ServiceFee = _ServiceFee;

@@ -29,7 +29,7 @@ namespace VALDEDOR
                 ManualSearchDetails objNewManualSearch = new ManualSearchDetails();
                 #endregion Variable Declaration
 
-                using (OBVATOEntities objEntity = new OBVATOEntities())
+                using (STPEntities objEntity = new STPEntities())
                 {
                     // SingleOrDefault throws if two rows share the id. A missing row gives null,
                     // which makes Attach throw, and the catch below handles it.
@@ -438,7 +438,7 @@ namespace VALDEDOR
                                 // A freshly loaded record receives the entry number, so only that
                                 // column differs from the stored row.
                                 ManualSearchDetails objUpdateEnterNo = FetchManualSearchIdById(objNewManualSearch.ManualSearchId);
-                                using (OBVATOEntities objEntity = new OBVATOEntities())
+                                using (STPEntities objEntity = new STPEntities())
                                 {
                                     objUpdateEnterNo.OtherPurchaseEnterNo = strOtherPurchase;
                                     objEntity.ManualSearchDetails.Update(objUpdateEnterNo);
@@ -455,7 +455,7 @@ namespace VALDEDOR
                                     {
                                         string strOtherPurchaseForSplitPNR = BackOffice.BackOfficeBL.A2ASplitPNRInSTFS(objNewManualSearch.ManualSearchId);//To add other purchase entry for A2A template so that we can generate balance
                                         ManualSearchDetails objUpdateEnterNo = FetchManualSearchIdById(objNewManualSearch.ManualSearchId);
-                                        using (OBVATOEntities objEntity = new OBVATOEntities())
+                                        using (STPEntities objEntity = new STPEntities())
                                         {
                                             objUpdateEnterNo.SplitPNREnterNo = strOtherPurchaseForSplitPNR;
                                             objEntity.ManualSearchDetails.Update(objUpdateEnterNo);
@@ -492,7 +492,7 @@ namespace VALDEDOR
                 // date fails, the copies already made stay in the database.
                 foreach (DateTime dt in dateTimes)
                 {
-                    using (OBVATOEntities objEntity = new OBVATOEntities())
+                    using (STPEntities objEntity = new STPEntities())
                     {
                         // The source row is reloaded in a fresh context for every date. Each copy
                         // therefore starts from the stored values rather than from the changes
@@ -578,7 +578,7 @@ namespace VALDEDOR
         /// </summary>
         public static void AddReSellFlightInManualSearchDetails(ManualSearchDetails ObjSearchDetails)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
 
                 ObjSearchDetails.CreatedOn = DateTime.Now;
@@ -593,7 +593,7 @@ namespace VALDEDOR
         /// </summary>
         public static void AddReSellFlightInTemplatePaxDetail(TemplatePaxDetails temppaxdetails)
         {
-            using (OBVATOEntities objEntity = new OBVATOEntities())
+            using (STPEntities objEntity = new STPEntities())
             {
                 objEntity.TemplatePaxDetails.Add(temppaxdetails);
                 objEntity.SaveChanges();

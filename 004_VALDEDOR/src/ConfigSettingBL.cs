@@ -21,7 +21,7 @@ namespace VALDEDOR
         public static List<Config> FetchAll(string Keyname)
         {
             List<Config> objConfig = new List<Config>();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Substring match anywhere in the key, not a prefix. AsNoTracking because the rows
                 // leave the context when it is disposed.
@@ -30,7 +30,7 @@ namespace VALDEDOR
         }
         public static List<Config> FetchAllByProvider(string Keyname)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Loads the whole Config table and filters in memory. Matching is case-insensitive
                 // on "prefix_". Example: "TBO" matches "TBO_IsActive" but not "TBOHotel_IsActive".
@@ -61,7 +61,7 @@ namespace VALDEDOR
         public static JsonResult FetchGridData(GridSettings grid, String KeyName)
         {
            
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var query = KeyName == null ? db.vw_Config.AsQueryable().OrderBy(c => c.KeyName) : db.vw_Config.Where(c => c.KeyName.StartsWith(KeyName)).AsQueryable().OrderBy(c => c.KeyName);
                 int totalRecords;
@@ -115,14 +115,14 @@ namespace VALDEDOR
         }
         public static List<Config> FetchAllList()
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.Config.ToList();
             }
         }
         public static Config FetchByKeyName(string KeyName)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // SingleOrDefault returns null for an unknown key and throws if the key appears
                 // more than once.
@@ -141,7 +141,7 @@ namespace VALDEDOR
             // are loaded.
             IsDevAdmin = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()).AdminSettings;
             List<spGetConfig_Result> objConfig = new List<spGetConfig_Result>();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 objConfig = db.spGetConfig().ToList();
                 for (int i = 0; i < objConfig.Count; i++)
@@ -175,7 +175,7 @@ namespace VALDEDOR
         }
         public static List<spConfigSettingExport_Result> FetchConfigSettingExport(string lstConfigKeyName)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.spConfigSettingExport(lstConfigKeyName).ToList();
             }
@@ -294,7 +294,7 @@ namespace VALDEDOR
                 var ipaddress = Utility.GetClientIPAddress();
                
                 var USerId = HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()) == null ? "0" : HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()).ToString();
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     // This row comes from a separate, already disposed context. Update below
                     // attaches it to db and marks every column modified.
@@ -360,7 +360,7 @@ namespace VALDEDOR
             var ClientIP = Utility.GetClientIPAddress();
             string ipaddress = Utility.GetClientIPAddress();
             string USerId = HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()) == null ? "0" : HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()).ToString();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -387,7 +387,7 @@ namespace VALDEDOR
             var ClientIP = Utility.GetClientIPAddress();
             string ipaddress = Utility.GetClientIPAddress();
             string USerId = HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()) == null ? "0" : HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()).ToString();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -418,7 +418,7 @@ namespace VALDEDOR
                 string USerId = HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()) == null ? "0" : HttpContextHelper.Current.Session.GetString(En_Session.LoginId.ToString()).ToString(); 
                 if (KeyName != null)
                 {
-                    using (OBVATOEntities db = new OBVATOEntities())
+                    using (STPEntities db = new STPEntities())
                     {
                         MELTAFEN.Models.Config _ConfigOld = FetchByKeyName(KeyName);
                         if (_ConfigOld != null)

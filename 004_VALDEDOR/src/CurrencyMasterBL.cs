@@ -25,35 +25,35 @@ namespace VALDEDOR
     {
         public static List<CurrencyMaster> FetchAll()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
         }
         public static CurrencyMaster FetchById(int Id)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.Id == Id).SingleOrDefault();
             }
         }
         public static List<CurrencyMaster> FetchByToCurrency()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
         }
         public static CurrencyMaster FetchFromINRToAED()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.FromCurrency == "INR" && c.ToCurrency == "AED").FirstOrDefault();
             }
         }
         public static CurrencyMaster FetchFromINRToDefault()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -63,7 +63,7 @@ namespace VALDEDOR
         }
         public static CurrencyMaster FetchFromAEDToINR()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.FromCurrency == "AED" && c.ToCurrency == "INR").FirstOrDefault();
             }
@@ -84,7 +84,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCurrencyList()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -94,7 +94,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCustomerCurrencyList(string DefaultCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -111,7 +111,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCustomerCurrencyListForB2C(string DefaultCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -141,7 +141,7 @@ namespace VALDEDOR
         }
         public static spGetCurrencyRateById_Result GetCurrencyRateById(int Mode, int Id)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.spGetCurrencyRateById(Mode, Id).ToList().FirstOrDefault();
             }
@@ -161,7 +161,7 @@ namespace VALDEDOR
         /// </remarks>
         public static CurrencyMaster IsCurrencyExist(int Id, string FromCurrency, string ToCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 // Id is excluded so an edit does not collide with its own row; pass 0 for a new
                 // record.
@@ -203,7 +203,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     var data = kt.CurrencyMaster.AsNoTracking().ToList();
                     // Disposing inside using is redundant but harmless; the list is already
@@ -289,7 +289,7 @@ namespace VALDEDOR
         }
         public static List<CurrencyMaster> LoadCurrencyMaster()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
@@ -387,7 +387,7 @@ namespace VALDEDOR
         }
         public static List<Sp_GetCurrencyList_Result> GetCurrencyList()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.Sp_GetCurrencyList().ToList();
             }
@@ -396,7 +396,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     CurrencyMaster crObj = kt.CurrencyMaster.Where(c => c.FromCurrency == FromCurrency && c.ToCurrency == ToCurrency).SingleOrDefault();
                     return crObj;
@@ -413,7 +413,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     var fetchUser = UsersBL.FetchUserByUserName(STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     if (fetchUser != null)
@@ -440,7 +440,7 @@ namespace VALDEDOR
         }
         public static void Edit(CurrencyMaster objCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 try
                 {
@@ -477,7 +477,7 @@ namespace VALDEDOR
         }
         public static Microsoft.AspNetCore.Mvc.JsonResult FetchGridData(TalviNex.GridSettings grid)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var query = kt.CurrencyMaster.Select(Currency => new
                 {
@@ -506,7 +506,7 @@ namespace VALDEDOR
             if (crmaster != null)
             {
 
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     // Audit fields are set on a detached object, so the first SaveChanges writes
                     // nothing; the row is then removed and the audit values are not kept.
@@ -522,7 +522,7 @@ namespace VALDEDOR
         }
         public static void ChangeB2CDisplayActivationStatus(bool Status, int CId)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 CurrencyMaster CurrencyMasterMaster = kt.CurrencyMaster.Where(cm => cm.Id == CId).SingleOrDefault();
                 if (CurrencyMasterMaster != null)
@@ -537,7 +537,7 @@ namespace VALDEDOR
         }
         public static CurrencyMaster fetchCountryCurrencyRate(string ToCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -548,7 +548,7 @@ namespace VALDEDOR
         }
         public static List<CurrencyMaster> FetchAllCurrencyByDefaultCurrency()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))

@@ -26,7 +26,7 @@ namespace VALDEDOR
         #region SP use 
         public static JsonResult FetchManualTemplateB2B(GridSettings grid, DateTime? FromDate = null, DateTime? ToDate = null, string Supplier = "", string Customer = "",string StatusMode="",string TemplateType="")
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // A missing start date, or one left at DateTime.MinValue by model binding, becomes
                 // the current time, so the list never starts from the beginning of time. ToDate
@@ -82,7 +82,7 @@ namespace VALDEDOR
         {
 
 
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
 
                 Int32 totalRecordCount;
@@ -136,7 +136,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     var TemplatePaxDetails = AirSearchBL.FetchByTemplatePaxId(SearchId);
                     // Passenger rows are attached so this context tracks them before removal. They
@@ -181,7 +181,7 @@ namespace VALDEDOR
         /// </summary>
         public static List<BookMaster> GetBookDetailsbyManualid(int SearchId)
         {
-            using (OBVATOEntities con = new OBVATOEntities())
+            using (STPEntities con = new STPEntities())
             {
                 return (from m in con.BookMaster
                         where m.ManualId == SearchId
@@ -196,7 +196,7 @@ namespace VALDEDOR
         {
             // Only the IsTemplateActive flag changes. Modified-by and modified-on fields are not
             // touched on this path.
-            using (OBVATOEntities con = new OBVATOEntities())
+            using (STPEntities con = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -211,7 +211,7 @@ namespace VALDEDOR
 
         public static List<spManualTemplateDetailsExport_Result> FetchManualTemplateDetailsExport(int SearchId)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 return context.spManualTemplateDetailsExport(SearchId).ToList();
             }
@@ -221,7 +221,7 @@ namespace VALDEDOR
         /// </summary>
         public static ManualSearchDetails GetManualDetailsbyManualSearchId(int ManualSearchId)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 return   (from m in context.ManualSearchDetails
                         where m.ManualSearchId == ManualSearchId
@@ -233,7 +233,7 @@ namespace VALDEDOR
         {
             List<ManualSearchDetails> objManualSearchDetails = new List<ManualSearchDetails>();
 
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // Contains gives substring matches on both cities, so a short code can match
                 // several cities. Only active templates of type "ManualFlight" are returned, and
@@ -252,7 +252,7 @@ namespace VALDEDOR
         {
             bool Status = false;
             TemplateName = TemplateName.Trim().ToLower();
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 ManualSearchDetails objManualSearchDetails = new ManualSearchDetails();
                 objManualSearchDetails = context.ManualSearchDetails.Where(c => c.TemplateName.Trim().ToLower() == TemplateName).FirstOrDefault();
@@ -274,7 +274,7 @@ namespace VALDEDOR
 
         public static JsonResult GetManualFlightGroup(GridSettings grid)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
 
                 Int32 totalRecordCount;
@@ -303,7 +303,7 @@ namespace VALDEDOR
         /// </summary>
         public static void ManualFlightGroupActive(int ManualFlightGroupId, bool Status)
         {
-            using (OBVATOEntities con = new OBVATOEntities())
+            using (STPEntities con = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -318,7 +318,7 @@ namespace VALDEDOR
 
         public static List<sp_GetManualTemplateResult> getTemplateList()
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // All nulls mean no filter, so every template the procedure returns is listed.
                 return context.Procedures.sp_GetManualTemplateAsync(null, null, null, null, null, null).Result.ToList();
@@ -327,7 +327,7 @@ namespace VALDEDOR
 
         public static void AddNewFlightGroup(TalviNex.AdminModel.ManualFlightGroup objManualFlightGroup)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 var ManualFlight = new MELTAFEN.Models.ManualFlightGroup();
                 ManualFlight.OutBoundTemplate = objManualFlightGroup.OutBoundTemplate;
@@ -345,7 +345,7 @@ namespace VALDEDOR
         /// </summary>
         public static void UpdateNewFlightGroup(TalviNex.AdminModel.ManualFlightGroup objManualFlightGroup)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 var ManualFlight = new MELTAFEN.Models.ManualFlightGroup();
                 ManualFlight = (from m in context.ManualFlightGroup
@@ -372,7 +372,7 @@ namespace VALDEDOR
         public static MELTAFEN.Models.ManualFlightGroup getManualFlightGroup(int ManualFlightGroupId)
         {
             MELTAFEN.Models.ManualFlightGroup objManualFlightGroup = new MELTAFEN.Models.ManualFlightGroup();
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 objManualFlightGroup = (from m in context.ManualFlightGroup
                                         where m.ManualFlightGroupId == ManualFlightGroupId
@@ -384,7 +384,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     // The group is read through its own context and comes back detached. It
                     // therefore has to be attached here before Remove can delete it. An unknown id
@@ -410,7 +410,7 @@ namespace VALDEDOR
             try
             {
                 List<MELTAFEN.Models.ManualFlightGroup> lstFlightGroup = new List<MELTAFEN.Models.ManualFlightGroup>();
-                using (OBVATOEntities con = new OBVATOEntities())
+                using (STPEntities con = new STPEntities())
                 {
                     // Only active groups are returned, and they are not tracked.
                     lstFlightGroup = con.ManualFlightGroup.Where(c => c.IsActive == true).AsNoTracking().ToList();
@@ -428,7 +428,7 @@ namespace VALDEDOR
             try
             {
                 List<MELTAFEN.Models.ManualFlightGroup> lstFlightGroup = new List<MELTAFEN.Models.ManualFlightGroup>();
-                using (OBVATOEntities con = new OBVATOEntities())
+                using (STPEntities con = new STPEntities())
                 {
                     // Inactive groups are included here as well, unlike lstManualFlightGroup.
                     lstFlightGroup = con.ManualFlightGroup.AsNoTracking().ToList();
@@ -449,7 +449,7 @@ namespace VALDEDOR
         public static MELTAFEN.Models.ManualFlightGroup GetFlightGroupFromManualSearchId(int ManualSearchId)
         {
             MELTAFEN.Models.ManualFlightGroup objManualFlightGroup = new MELTAFEN.Models.ManualFlightGroup();
-            using (OBVATOEntities con = new OBVATOEntities())
+            using (STPEntities con = new STPEntities())
             {
                 objManualFlightGroup = (from m in con.ManualFlightGroup
                                         where (m.OutBoundId == ManualSearchId || m.InBoundId == ManualSearchId) && m.IsActive == true
@@ -464,7 +464,7 @@ namespace VALDEDOR
             List<ManualSearchDetails> lstManualSearch = new List<ManualSearchDetails>();
             try
             {
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     // Unlike GetManualDetailsByLocation, the cities must match exactly and the
                     // active flag is not checked. Any failure yields an empty list.
@@ -491,7 +491,7 @@ namespace VALDEDOR
             try
             {
                 ManualSearchDetails objManualSearchDetails = new ManualSearchDetails();
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     using (var transaction = context.Database.BeginTransaction())
                     {
@@ -592,7 +592,7 @@ namespace VALDEDOR
                             // The row is re-read, and only the entry number returned by the back
                             // office is set before it is updated through a fresh context.
                             ManualSearchDetails objManualSearchDetails_Save = CommonSearchDetailsBL.FetchManualSearchIdById(objManualSearchDetails.ManualSearchId);
-                            using (OBVATOEntities context = new OBVATOEntities())
+                            using (STPEntities context = new STPEntities())
                             {
                                 objManualSearchDetails_Save.OtherPurchaseEnterNo = OtherPurchaseEnterNo;
                                 context.ManualSearchDetails.Update(objManualSearchDetails_Save);
@@ -619,7 +619,7 @@ namespace VALDEDOR
             {
                 string OtherPurchaseEnterNo = BackOffice.BackOfficeBL.A2AOtherPurcaseInSTFS(id);
                 ManualSearchDetails objManualSearchDetails_Save = CommonSearchDetailsBL.FetchManualSearchIdById(id);
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     objManualSearchDetails_Save.OtherPurchaseEnterNo = OtherPurchaseEnterNo;
                     context.ManualSearchDetails.Update(objManualSearchDetails_Save);
@@ -639,7 +639,7 @@ namespace VALDEDOR
             {
                 string SplitPNREnterNo = BackOffice.BackOfficeBL.A2ASplitPNRInSTFS(id);
                 ManualSearchDetails objManualSearchDetails_Save = CommonSearchDetailsBL.FetchManualSearchIdById(id);
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     objManualSearchDetails_Save.SplitPNREnterNo = SplitPNREnterNo;
                     context.ManualSearchDetails.Update(objManualSearchDetails_Save);
@@ -653,7 +653,7 @@ namespace VALDEDOR
         /// </summary>
         public static List<int> FetchA2ATemplateManualIdlst()
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 var result = context.ManualSearchDetails.Where(x => x.TemplateType == "A2A").Select(x => x.ManualSearchId).ToList();
                 return result;

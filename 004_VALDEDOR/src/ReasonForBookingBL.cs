@@ -22,7 +22,7 @@ namespace VALDEDOR
         {
             try
             {
-                 using (OBVATOEntities ent = new OBVATOEntities())
+                 using (STPEntities ent = new STPEntities())
                 {
                     return ent.ReasonforBooking.ToList();
                 }
@@ -37,7 +37,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities ent = new OBVATOEntities())
+                using (STPEntities ent = new STPEntities())
                 {
                     // SingleOrDefault throws if two rows share the id, and returns null when none
                     // match.
@@ -55,7 +55,7 @@ namespace VALDEDOR
         /// </summary>
         public static void Add(ReasonforBooking objReason)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 ent.ReasonforBooking.Add(objReason);
                 ent.SaveChanges();
@@ -64,7 +64,7 @@ namespace VALDEDOR
         }
         public static void Update(ReasonforBooking objReason)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 // A null argument is ignored without error, so callers get no signal that nothing
                 // was saved.
@@ -77,7 +77,7 @@ namespace VALDEDOR
         }
         public static void ChangeActivationStatus(bool Status, int Reasonid)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 if (Status)
                 {                    
@@ -101,7 +101,7 @@ namespace VALDEDOR
             var reson = FetchById(ReasonId);
             if (reson != null)
             {
-                using (OBVATOEntities ent = new OBVATOEntities())
+                using (STPEntities ent = new STPEntities())
                 {
                     ent.ReasonforBooking.Attach(reson);
                     ent.ReasonforBooking.Remove(reson);
@@ -112,7 +112,7 @@ namespace VALDEDOR
         }
         public static JsonResult FetchGridData(GridSettings grid)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {                
                 // The stored procedure result is materialised in memory, so the group filter and
                 // paging below run on the client, not in SQL.

@@ -21,7 +21,7 @@ namespace VALDEDOR
             List<MELTAFEN.Models.RefundRequest> objlist = null;
             try
             {
-                using (OBVATOEntities DB = new OBVATOEntities())
+                using (STPEntities DB = new STPEntities())
                 {
                     objlist = DB.RefundRequest.Where(x => x.BookPaxId == paxid).ToList();
                 }
@@ -36,7 +36,7 @@ namespace VALDEDOR
         }
         public static MELTAFEN.Models.RefundRequest FetchRefundRequestByPaxId(int PaxId)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 // The highest RefundRequestId is taken as the latest request; null when the
                 // passenger has none.
@@ -50,7 +50,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities DB = new OBVATOEntities())
+                using (STPEntities DB = new STPEntities())
                 {
                     // Newest first by CreatedOn, so Take(1) below picks the most recent request.
                     var refundRequestQuery = DB.RefundRequest
@@ -83,7 +83,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities DB = new OBVATOEntities())
+                using (STPEntities DB = new STPEntities())
                 {
                     MELTAFEN.Models.RefundRequest refRequest;
                     // An id of zero or less means a new record; any positive id must already exist
@@ -143,7 +143,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities DB = new OBVATOEntities())
+                using (STPEntities DB = new STPEntities())
                 {
                     refundRequest.CreatedOn = DateTime.Now;
                     DB.RefundRequest.Add(refundRequest);

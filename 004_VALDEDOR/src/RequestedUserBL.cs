@@ -16,7 +16,7 @@ namespace VALDEDOR
         //fetch all requested B2B users 
         public static JsonResult FetchGridData_ALL(GridSettings grid)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 int rowCount;
                 // rowCount is the total after filtering, before paging, and drives the page count.
@@ -55,7 +55,7 @@ namespace VALDEDOR
         //change the user activation status
         public static void ChangeUserActivationStatus(bool Status, int B2BRegistrationId)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 if (Status)
                 {
@@ -77,7 +77,7 @@ namespace VALDEDOR
             // The empty object is replaced by the query result, so the method returns null when no
             // row matches.
             B2BRegistration objB2BDetails = new B2BRegistration();
-            using (OBVATOEntities DB = new OBVATOEntities())
+            using (STPEntities DB = new STPEntities())
             {
                 objB2BDetails = (from c in DB.B2BRegistration
                                  where c.B2BRegistrationId == B2BRegistrationId
@@ -90,7 +90,7 @@ namespace VALDEDOR
         //to update B2BRegistration details
         public static void UpdateB2BRegistration(B2BRegistration Obj)
         {
-            using (OBVATOEntities DB = new OBVATOEntities())
+            using (STPEntities DB = new STPEntities())
             {                
                 // Update marks every column modified, so the passed object must carry all current
                 // values.
@@ -104,7 +104,7 @@ namespace VALDEDOR
         {
             // When several requests share a service id, only the first one found is returned.
             B2BRegistration objB2BDetails = new B2BRegistration();
-            using (OBVATOEntities DB = new OBVATOEntities())
+            using (STPEntities DB = new STPEntities())
             {
                 objB2BDetails = (from c in DB.B2BRegistration
                                  where c.Resell_ServiceID == _ServiceID

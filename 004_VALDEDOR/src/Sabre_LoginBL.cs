@@ -12,7 +12,7 @@ namespace VALDEDOR
     {
         public static WS_Details FetchDefault()
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 // Expects exactly one settings row; throws if more than one exists, returns null
                 // if none.
@@ -21,7 +21,7 @@ namespace VALDEDOR
         }
         public static List<Config> FetchGTADefault()
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 return ent.Config.Select(o=>o).ToList();
             }

@@ -25,7 +25,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Ordered by SrNo so that lists are stable between calls.
                     return entity.SupplierWiseLocationDetail.OrderBy(b => b.SrNo).ToList();
@@ -42,7 +42,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Returns the cross-sale rows for one supplier id, as produced by the stored
                     // procedure.
@@ -65,7 +65,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Returns null for an unknown SrNo and throws if SrNo is duplicated.
                     return entity.SupplierWiseLocationDetail.Where(t => t.SrNo == SrNo).SingleOrDefault();
@@ -87,7 +87,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Returns null for an unknown id.
                     return entity.SupplierWiseLocationDate.Where(t => t.SupplierDateId == SupplierDateId).SingleOrDefault();
@@ -109,7 +109,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // First throws if no "Almenix" rule has this origin. The destination lookup
                     // below returns null instead.
@@ -132,7 +132,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Returns null when nothing matches.
                     return (entity.SupplierWiseLocationDetail.Where(t => t.Destination == ArrivalLocation && t.Supplier == "Almenix").FirstOrDefault());
@@ -154,7 +154,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Throws if the city code is unknown; the error is logged and rethrown.
                     return (entity.City.Where(t => t.CityCode == CityCode).First());
@@ -171,7 +171,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // The language id is cast to short to match the procedure parameter. Returns
                     // null when the procedure yields no rows.
@@ -187,7 +187,7 @@ namespace VALDEDOR
 
         public static string FetchLocationForUpdate(string Code)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 // Has no try/catch, so database errors reach the caller without being logged.
                 return entity.Usp_Air_SearchLocation(Code, (short)CommonBL.GetLanguageId(), null).Select(s => s.Location).FirstOrDefault();
@@ -203,7 +203,7 @@ namespace VALDEDOR
 
         public static JsonResult FetchGridData(GridSettings grid)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 int total;
                 // Sorts by SrNo before GridCommonSettings, which applies the grid's paging and
@@ -241,7 +241,7 @@ namespace VALDEDOR
 
         public static JsonResult FetchGridDataWiseSupplierLocation(GridSettings grid)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 int total;
                 // The inner join lists only rules that have at least one date row, with one grid
@@ -299,7 +299,7 @@ namespace VALDEDOR
 
         public static JsonResult FetchOriginDestinationListSupplierLocation(string searchtext)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 // Materialises the procedure result before wrapping it, so the JSON carries a
                 // plain list of names.
@@ -310,7 +310,7 @@ namespace VALDEDOR
 
         public static JsonResult FetchAirlineListSupplierLocation(string searchtext)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 // Calls ToString on each Result, so a null Result throws.
                 return new JsonResult(entity.Usp_Airline_SupplierLocation(searchtext, (short)CommonBL.GetLanguageId(), null).ToList().AsQueryable()
@@ -328,7 +328,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Matches AirlineName despite the parameter name. SingleOrDefault throws if
                     // two airlines share that name.
@@ -351,7 +351,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Matches AirlineCode despite the parameter name. Returns null when there is
                     // no match.
@@ -375,7 +375,7 @@ namespace VALDEDOR
             string CityCode = "";
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Returns null for an unknown airport, and also on any error, because the
                     // exception is logged and not rethrown.
@@ -399,7 +399,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // The entity is saved as given, and no duplicate check is made here. Callers
                     // use checkSupplier to find conflicting rules.
@@ -422,7 +422,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Loads the row in a separate context and then attaches it here. If SrNo does
                     // not exist, sMObj is null and Attach throws; the catch logs and rethrows.
@@ -475,7 +475,7 @@ namespace VALDEDOR
             SupplierWiseLocationDetail Supplierlocation = FetchById(SrNo);
             if (Supplierlocation != null)
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     entity.SupplierWiseLocationDetail.Attach(Supplierlocation);
                     entity.SupplierWiseLocationDetail.Remove(Supplierlocation);
@@ -491,7 +491,7 @@ namespace VALDEDOR
         /// <param name="SrNo"></param>
         public static void ChangeSupplierLocationActivationStatus(bool Status, int SrNo)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -514,7 +514,7 @@ namespace VALDEDOR
         /// <param name="SupplierDateId"></param>
         public static void ChangeDateWiseSupplierLocationActivationStatus(bool Status, int SupplierDateId)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 if (Status == true)
                 {
@@ -538,7 +538,7 @@ namespace VALDEDOR
         /// <param name="SrNo"></param>
         public static void ChangeSupplierLocationAllowStatus(bool Allow, int SrNo)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 if (Allow == true)
                 {
@@ -560,7 +560,7 @@ namespace VALDEDOR
         /// <param name="SupplierDateId"></param>
         public static void ChangeDateWiseSupplierLocationAllowStatus(bool Allow, int SupplierDateId)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 if (Allow == true)
                 {
@@ -578,7 +578,7 @@ namespace VALDEDOR
 
         public static List<SupplierWiseLocationDetail> checkSupplier(int SrNo, string ServiceType, string Supplier, string AppliedTo_Type, string AppliedTo_List, bool? ISAllow, bool? IsActive)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 // Finds other rules (excluding SrNo) for the same service, supplier and applied-to
                 // target with the same IsActive but a different IsAllow, meaning rules that would
@@ -594,7 +594,7 @@ namespace VALDEDOR
 
         public static List<SupplierWiseLocationDate> checkDateWiseLocation(int SupplierDateId, bool? ISAllow, bool? IsActive)
         {
-            using (OBVATOEntities entity = new OBVATOEntities())
+            using (STPEntities entity = new STPEntities())
             {
                 // Has no route or supplier filter, so it returns every other date rule with the
                 // same IsActive and a different IsAllow, across all suppliers.
@@ -681,7 +681,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities entity = new OBVATOEntities())
+                using (STPEntities entity = new STPEntities())
                 {
                     // Blocks on the async procedure call, so its exceptions arrive wrapped in
                     // AggregateException.
@@ -827,14 +827,14 @@ namespace VALDEDOR
                 foreach (var item in supplierWiseLocationDetails)
                 {
                     SupplierWiseLocationDetail checkdata = new SupplierWiseLocationDetail();
-                    using (OBVATOEntities entity = new OBVATOEntities())
+                    using (STPEntities entity = new STPEntities())
                     {
                         // A route is matched on Origin, Destination and Supplier only. The first
                         // match is updated and the item is not inserted, so at most one row per
                         // match is touched for each incoming item.
                         checkdata = entity.SupplierWiseLocationDetail.Where(t => t.Origin == item.Origin && t.Destination == item.Destination && t.Supplier == item.Supplier).FirstOrDefault();
                     }
-                    using (OBVATOEntities entity = new OBVATOEntities())
+                    using (STPEntities entity = new STPEntities())
                     {
                         if (checkdata != null)
                         {

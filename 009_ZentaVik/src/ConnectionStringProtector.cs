@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 namespace ZentaVik
 {
 /// <summary>
-/// Stores the OBVATOEntities connection string in the JSON settings file, either as plain text or
+/// Stores the STPEntities connection string in the JSON settings file, either as plain text or
 /// as "ENC:" followed by Base64 AES-CBC ciphertext. The switch is
 /// AppSettings:IsEncryptConnectionStrings.
 /// </summary>

@@ -11,7 +11,7 @@ namespace VALDEDOR.Air
 		{
 			try
 			{
-				using (OBVATOEntities dbContext = new())
+				using (STPEntities dbContext = new())
 				{
 					return dbContext.BookPaxDetails.Where(w => w.PaxId == PaxId).OrderByDescending(w => w.BookingId).ToList();
 				}
@@ -26,7 +26,7 @@ namespace VALDEDOR.Air
 
 		public static List<BookMaster> FetchTotalManualIdBySeachId(int SearchId)
 		{
-			using (OBVATOEntities obvatoDB = new())
+			using (STPEntities obvatoDB = new())
 			{
 				// The void test runs on the string form of VoidedByUserId, so only rows with no
 				// voiding user are kept.
@@ -36,7 +36,7 @@ namespace VALDEDOR.Air
 
 		public static List<BookMaster> FetchManualBooking()
 		{
-			using (OBVATOEntities obvatoDB = new())
+			using (STPEntities obvatoDB = new())
 			{
 				// Both null and zero ManualId count as unlinked and are left out.
 				return obvatoDB.BookMaster.Where(c => c.BookingType == En_BookingType.Manual.ToString() && c.ManualId != null && c.ManualId != 0).AsNoTracking().ToList();
@@ -47,7 +47,7 @@ namespace VALDEDOR.Air
 		{
 			try
 			{
-				using (OBVATOEntities dbContext = new())
+				using (STPEntities dbContext = new())
 				{
 					return dbContext.BookMaster.Where(w => w.PNRNo == PNR).OrderByDescending(w => w.BookingId).ToList();
 				}
@@ -63,7 +63,7 @@ namespace VALDEDOR.Air
         {
             try
             {
-                using (OBVATOEntities dbContext = new())
+                using (STPEntities dbContext = new())
                 {
 					// A non-numeric or out-of-range MasterPNRNo throws here and is caught below,
 					// giving null rather than an empty list.
@@ -82,7 +82,7 @@ namespace VALDEDOR.Air
 		{
 			string BID = "";
 			bool Found = true;
-			using (OBVATOEntities obvatoDB = new())
+			using (STPEntities obvatoDB = new())
 			{
 				// The loop repeats until no BookMaster row holds the candidate, so the returned
 				// reference is unused as of the last query.

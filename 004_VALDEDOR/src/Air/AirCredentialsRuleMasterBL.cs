@@ -29,7 +29,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static CredentialsRuleMaster FetchCredentialsRuleMasterById(int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 CredentialsRuleMaster routings = (from f in dc.CredentialsRuleMaster
 
@@ -47,7 +47,7 @@ namespace VALDEDOR.Air
         public static JsonResult FetchGridData(GridSettings grid, string AppliedTo,string CustomerId)
         {
 
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var q = from c in dc.CredentialsRuleMaster
                         select new
@@ -119,7 +119,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static void Insert(CredentialsRuleMaster obj)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 obj.CreatedOn = DateTime.Now;
                 obj.ModifiedOn = DateTime.Now;
@@ -133,7 +133,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static void Update(CredentialsRuleMaster incoming)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var original = (from x in dc.CredentialsRuleMaster
 
@@ -166,7 +166,7 @@ namespace VALDEDOR.Air
         }
         public static void ChangeActivation(bool status, int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
 
                 var original = (from dcs in dc.CredentialsRuleMaster
@@ -188,7 +188,7 @@ namespace VALDEDOR.Air
         }
         public static void Delete(int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var original = (from x in dc.CredentialsRuleMaster
 
@@ -218,7 +218,7 @@ namespace VALDEDOR.Air
             List<string> excludedMultiSuppliers = new List<string>();
             try
             {
-                using (OBVATOEntities dbContext = new OBVATOEntities())
+                using (STPEntities dbContext = new STPEntities())
                 {
                     string appliedType = "";
                     int appliedId = 0;

@@ -16,7 +16,7 @@ namespace VALDEDOR.Air
             // value throws.
             int LoggedinBy = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.UserId.ToString()));
             int AirEngineId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.GetActiveAirEngine.ToString()));
-            using (OBVATOEntities SE = new OBVATOEntities())
+            using (STPEntities SE = new STPEntities())
             {
                 // ToList runs the procedure before the using block disposes the context, since
                 // JsonResult is serialized only after this method returns.

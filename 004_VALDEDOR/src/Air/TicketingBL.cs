@@ -734,7 +734,7 @@ namespace VALDEDOR.Air
                     int intMultiSupplierId = 0;
                     MELTAFEN.Models.BookMaster objBookMaster = new MELTAFEN.Models.BookMaster();
                     bool blnOrderOnly = false;
-                    using (MELTAFEN.Data.OBVATOEntities db = new MELTAFEN.Data.OBVATOEntities())
+                    using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
                     {
                         // The SalamAir PNR and payment type come from the BookMaster row with the
                         // highest BookingId. OrderOnly decides how the itinerary is refreshed
@@ -969,7 +969,7 @@ namespace VALDEDOR.Air
                 {
                     string PNR = ticketing_info.PNRNo;
                     MELTAFEN.Models.BookMaster objBookMaster = null;
-                    using (MELTAFEN.Data.OBVATOEntities db = new MELTAFEN.Data.OBVATOEntities())
+                    using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
                     {
                         if (!string.IsNullOrEmpty(PNR))
                         {

@@ -13,7 +13,7 @@ using STPSessionHelper;
 namespace VALDEDOR.CMS
 {
     /// <summary>
-    /// Business layer for destinations. Every method opens its own OBVATOEntities context and
+    /// Business layer for destinations. Every method opens its own STPEntities context and
     /// disposes it before returning, so returned entities are detached and any later change needs
     /// Edit to be saved.
     /// </summary>
@@ -26,7 +26,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> SelectAll(int LanguageId)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // The query runs inside the using block through ToList, because a deferred query
                 // returned past the using would run against a disposed context.
@@ -40,7 +40,7 @@ namespace VALDEDOR.CMS
         public List<Cms_Destination> FetchAll()
         {
 
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // Rows with a null KeyName are left out; everything else is returned unordered and
                 // for every language.
@@ -56,7 +56,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> SelectDestination()
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // No filter on language or visibility, so hidden destinations also show up in the
                 // package dropdown.
@@ -70,7 +70,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Language> FetchLanguage()
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // Only published languages are listed, ordered by LanguageId so the list keeps the
                 // same order from call to call.
@@ -88,7 +88,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> DestinationKeyValue(int LanguageId)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 return appEntities.Cms_Destination
                     .Where(p => p.Visible == true && p.LanguageId == LanguageId)
@@ -103,7 +103,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Sp_PackageDestination_Result> PackageDestination(int LanguageId)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // The stored procedure decides which destinations count as having packages; this
                 // method only passes LanguageId through.
@@ -117,7 +117,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> SelectAllFeaturedDestination()
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // Newest first by DestinationId, and across all languages, since LanguageId is not
                 // filtered.
@@ -139,7 +139,7 @@ namespace VALDEDOR.CMS
             // Gallery rows are shared by several owners, so ImageType has to match the Destination
             // enum name as well as the id; ImageTypeId alone could pick up another owner's images.
             string imagetype = En_GalleryType.Destination.ToString();
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 return appEntities.Cms_Gallery
                     .Where(m => m.ImageTypeId == imagetypeid && m.ImageType == imagetype && m.Visible == true)
@@ -154,7 +154,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public Webdiyer.WebControls.Mvc.PagedList<TalviNex.Model.Topdestination> FetchTopDestination(int PageId)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 string ImageType = En_GalleryType.Destination.ToString();
                 List<TalviNex.Model.Topdestination> topdestination = new List<TalviNex.Model.Topdestination>();
@@ -197,7 +197,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> SelectAllVisibleDestination()
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 return appEntities.Cms_Destination
                 .Where(m => m.Visible == true)
@@ -215,7 +215,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // SingleOrDefault returns null when the id is absent and throws if the id
                     // matches more than one row.
@@ -240,7 +240,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Checking with Any first means an unknown id returns an empty string, never a
                     // null dereference; this costs two round trips for a found id.
@@ -264,7 +264,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Needs an HTTP request with a user, because CreatedBy is read from the
                     // current identity.
@@ -290,7 +290,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Attach followed by Update marks every column as modified. CreatedBy and
                     // CreatedOn must therefore arrive already filled in on objdestination, or they
@@ -317,7 +317,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Single throws when the id does not exist. That exception is logged and
                     // rethrown to the caller rather than treated as a no-op.
@@ -342,7 +342,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public JsonResult FetchDestinationData(GridSettings grid)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // A fixed order by DestinationId is applied before grid paging, so paging stays
                 // stable; GridCommonSettings also returns the total row count through rowcount.
@@ -391,7 +391,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     List<Sp_FeaturedDestination_Result> featdest = new List<Sp_FeaturedDestination_Result>();
                     // Take runs before OrderBy, so it keeps the first Take rows in the procedure's
@@ -428,7 +428,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public List<Cms_Destination> FetchAllDestinationPackage()
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 return appEntities.Cms_Destination
                     .Where(d => d.Visible == true)

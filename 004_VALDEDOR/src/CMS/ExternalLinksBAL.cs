@@ -25,7 +25,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Returns null for an unknown linkid; SingleOrDefault throws if more than one
                     // row matches.
@@ -48,7 +48,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Unlike destinations, no audit fields are set here; the caller supplies the
                     // whole record.
@@ -71,7 +71,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Update on a detached entity writes all of its columns, so the caller must
                     // pass a fully populated link with its LinkId set. An unset key is treated as
@@ -95,7 +95,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities appEntities = new OBVATOEntities())
+                using (STPEntities appEntities = new STPEntities())
                 {
                     // Single throws when linkid is missing, and the exception is logged and
                     // rethrown.
@@ -120,7 +120,7 @@ namespace VALDEDOR.CMS
         /// <returns></returns>
         public JsonResult FetchExternalData(GridSettings grid)
         {
-            using (OBVATOEntities appEntities = new OBVATOEntities())
+            using (STPEntities appEntities = new STPEntities())
             {
                 // No explicit order is set before paging, so the row order on a page depends on
                 // GridCommonSettings or the database.

@@ -17,7 +17,7 @@ namespace VALDEDOR.CMS
 
         public List<Cms_Package_Amenities_Master> SelectAll(int LanguageId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var result = db.Cms_Package_Amenities_Master.Where(m => m.LanguageId == LanguageId).ToList();
                 return result;
@@ -28,7 +28,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     var result = db.Cms_Package_Amenities_Master.Where(m => m.LanguageId == LanguageId).ToList();
                     return result;
@@ -45,7 +45,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     var result = db.Cms_Package_Amenities_Master.Where(m => m.LanguageId == LanguageId).ToList();
                     return result;
@@ -63,7 +63,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     Cms_Package_Amenities_Master result = db.Cms_Package_Amenities_Master.Where(c => c.PAMId == PAMId).SingleOrDefault();
                     return result;
@@ -78,7 +78,7 @@ namespace VALDEDOR.CMS
 
         public List<Language> FetchLanguage()
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 List<Language> result = db.Language.Where(c => c.Published == true).OrderBy(c => c.LanguageId).ToList();
                 return result;
@@ -89,7 +89,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.Cms_Package_Amenities_Master.Add(objCms_Package_Amenities_Master);
                     db.SaveChanges();
@@ -105,7 +105,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     var result = FetchById(objCms_Package_Amenities_Master.PAMId);
                     db.Cms_Package_Amenities_Master.Attach(result);
@@ -134,7 +134,7 @@ namespace VALDEDOR.CMS
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     var result = db.Cms_Package_Amenities_Master.Single(c => c.PAMId == PAMId);
                     db.Cms_Package_Amenities_Master.Remove(result);
@@ -150,7 +150,7 @@ namespace VALDEDOR.CMS
         }
         public JsonResult FetchGridData(GridSettings grid)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 int total_count = 0;
                 var Prod = db.Vw_Package_Amenities.AsQueryable().GridCommonSettings(grid, out total_count);
@@ -180,7 +180,7 @@ namespace VALDEDOR.CMS
         }
         public List<Cms_Package_Amenities_Master> FetchAllPages()
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 List<Cms_Package_Amenities_Master> result = db.Cms_Package_Amenities_Master.ToList();
                 return result;

@@ -27,7 +27,7 @@ namespace VALDEDOR.DynamicPackage
         /// </summary>
         public static bool InsertAirResult(ref ServiceResult ServiceResult, bool PaymentSuccess)
         {
-            OBVATOEntities dbContext = null;
+            STPEntities dbContext = null;
             int bc = 1;
             try
             {
@@ -53,7 +53,7 @@ namespace VALDEDOR.DynamicPackage
                 // Every row below is added to this one context and saved by a single SaveChanges
                 // inside the transaction. The reservation, travellers and segments are therefore
                 // committed together or not at all.
-                using (dbContext = new OBVATOEntities())
+                using (dbContext = new STPEntities())
                 {
                     using (var transaction = dbContext.Database.BeginTransaction())
                     {
@@ -1267,7 +1267,7 @@ namespace VALDEDOR.DynamicPackage
                             {
 
 
-                                using (OBVATOEntities objContextTable = new OBVATOEntities())
+                                using (STPEntities objContextTable = new STPEntities())
                                 {
                                     TicketPrfx = objAirResult.PNRNo + "-" + objBookMaster.BookingId;
                                     foreach (BookPaxDetails objS in objContextTable.BookPaxDetails.Where(d => d.BookingId == objBookMaster.BookingId).ToList())

@@ -65,7 +65,7 @@ namespace VALDEDOR.DynamicPackage
                 // and still returns true.
                 PassengerDetailsRequest UserDetails = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.B2C_Hotel_passengerDetails.ToString());
                 SearchPackageModel RequestSearch = SessionHelper.GetObjectFromJson<SearchPackageModel>(En_Session.RequestSearch.ToString());
-                using (OBVATOEntities objOBVATOEntities = new OBVATOEntities())
+                using (STPEntities objOBVATOEntities = new STPEntities())
                 {
                     // Only the BookMaster and pax inserts up to Commit are covered by this
                     // transaction. QC rows, quotation status and back-office sync are written

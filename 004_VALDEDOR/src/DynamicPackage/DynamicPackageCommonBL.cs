@@ -31,7 +31,7 @@ namespace VALDEDOR.DynamicPackage
             {
                 List<Cms_PackageOperationDays> PackageOpearationDays = new List<Cms_PackageOperationDays>();
 
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
                     PackageOpearationDays = _context.Cms_PackageOperationDays.Where(x => x.PackageID == PackageID).ToList();
                 }
@@ -80,7 +80,7 @@ namespace VALDEDOR.DynamicPackage
             {
                 List<SP_SearchDynamicPackageResult> Packagelst = new List<SP_SearchDynamicPackageResult>();
 
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
 
                     // Blocks on the asynchronous procedure call so the method stays synchronous.
@@ -133,7 +133,7 @@ namespace VALDEDOR.DynamicPackage
             {
                 List<Cms_PackageServiceDetail> PackageOpearationhours = new List<Cms_PackageServiceDetail>();
 
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
                     PackageOpearationhours = _context.Cms_PackageServiceDetail.Where(p => p.PackageId == PackageID).ToList();
                 }
@@ -163,7 +163,7 @@ namespace VALDEDOR.DynamicPackage
 
                 PackagePriceVariants packagePriceVariants = new PackagePriceVariants();           
 
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
                     List<Cms_PackageVariant> packageVariantList  = _context.Cms_PackageVariant.Where(x=> x.PackageId == packageResults.PackageId).ToList();
 
@@ -255,7 +255,7 @@ namespace VALDEDOR.DynamicPackage
             {
                 int BID = Convert.ToInt32(item);
 
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
                     if (_context.BookPaxDetails.Where(x => x.BookingId == BID) != null)
                     {
@@ -314,7 +314,7 @@ namespace VALDEDOR.DynamicPackage
         /// </summary>
         public static List<PackageServiceVourcher> FetchPackageServiceVourcher(int Bookingid)
         {
-            using (OBVATOEntities _context = new OBVATOEntities())
+            using (STPEntities _context = new STPEntities())
             {
                 if (_context.PackageServiceVourcher.Any(p => p.BookingId == Bookingid))
                 {
@@ -329,7 +329,7 @@ namespace VALDEDOR.DynamicPackage
 
         public static void InsertPackageServiceVourcher(PackageServiceVourcher PackageServiceVourcher)
         {
-            using (OBVATOEntities _context = new OBVATOEntities())
+            using (STPEntities _context = new STPEntities())
             {
                 _context.PackageServiceVourcher.Add(PackageServiceVourcher);
                 _context.SaveChanges();
@@ -344,7 +344,7 @@ namespace VALDEDOR.DynamicPackage
         {
             try
             {
-                using (OBVATOEntities _context = new OBVATOEntities())
+                using (STPEntities _context = new STPEntities())
                 {
                     // Attach makes the context track the detached voucher so that Remove can
                     // delete it without loading it first.
@@ -362,7 +362,7 @@ namespace VALDEDOR.DynamicPackage
 
         public static PackageServiceVourcher FetchPackageServiceVourcherbyPackVoucherId(int PackVoucherId)
         {
-            using (OBVATOEntities _context = new OBVATOEntities())
+            using (STPEntities _context = new STPEntities())
             {
               return _context.PackageServiceVourcher.Where(p => p.PackVoucherId == PackVoucherId).FirstOrDefault();
             }

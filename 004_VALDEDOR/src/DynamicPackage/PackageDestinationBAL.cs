@@ -21,7 +21,7 @@ namespace VALDEDOR.DynamicPackage
             try
             {
                 int LanguageId = CommonBL.GetLanguageId();
-                using (var ctx = new OBVATOEntities())
+                using (var ctx = new STPEntities())
                 {
                     return ctx.Cms_Destination.Where(x => x.LanguageId == LanguageId).ToList();
                 }
@@ -43,7 +43,7 @@ namespace VALDEDOR.DynamicPackage
             try
             {
                 int LanguageId = CommonBL.GetLanguageId();
-                using (var ctx = new OBVATOEntities())
+                using (var ctx = new STPEntities())
                 {
                     // Only visible packages offered to "B2B" or "Both" count; the values are
                     // compared as exact strings.
@@ -79,7 +79,7 @@ namespace VALDEDOR.DynamicPackage
             try
             {
                 int LanguageId = CommonBL.GetLanguageId();
-                using (var ctx = new OBVATOEntities())
+                using (var ctx = new STPEntities())
                 {
                     var b2bpackages = ctx.Cms_Package.Where(
                      x => x.Visible

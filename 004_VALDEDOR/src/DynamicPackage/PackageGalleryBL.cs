@@ -29,7 +29,7 @@ namespace VALDEDOR.DynamicPackage
                 List<Cms_Gallery> allGalleryImage = new List<Cms_Gallery>();
                 List<Cms_Gallery> otherGalleryImage = new List<Cms_Gallery>();
 
-                using (var context = new OBVATOEntities())
+                using (var context = new STPEntities())
                 {
                     // Images with a display order come first, sorted ascending.
                     allGalleryImage = context.Cms_Gallery.Where(m => m.ImageTypeId == packageid

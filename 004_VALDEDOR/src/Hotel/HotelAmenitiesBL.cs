@@ -19,7 +19,7 @@ namespace VALDEDOR.Hotel
     {
         public static Hotel_Amenities FetchById(int Id)
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 // Returns null when no row has this id.
                 Hotel_Amenities Model = OBVATOModel.Hotel_Amenities.Where(c => (c.AmenitiesID == Id)).SingleOrDefault();
@@ -43,7 +43,7 @@ namespace VALDEDOR.Hotel
         }
         public static Hotel_Amenities FetchByAmenityName(string AmenityName)
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 // The whole table is loaded and filtered in memory. The name test is a substring
                 // match, so more than one active hit makes SingleOrDefault throw. No hit returns
@@ -54,7 +54,7 @@ namespace VALDEDOR.Hotel
         }
         public static List<Hotel_Amenities> FetchAllAmenities()
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 List<Hotel_Amenities> Model = OBVATOModel.Hotel_Amenities.Where(c => (c.IsActive == true)).ToList();
                 return Model;
@@ -62,7 +62,7 @@ namespace VALDEDOR.Hotel
         }
         public static List<SelectListItem> GetAmenities()
         {
-            using (var Context = new MELTAFEN.Data.OBVATOEntities())
+            using (var Context = new MELTAFEN.Data.STPEntities())
             {
                 // Inactive amenities are included, unlike FetchAllAmenities.
                 var GetAmenities = (from x in Context.Hotel_Amenities
@@ -80,7 +80,7 @@ namespace VALDEDOR.Hotel
 
         public static JsonResult FetchGridData(GridSettings grid)
         {
-            using (var dataContext = new MELTAFEN.Data.OBVATOEntities())
+            using (var dataContext = new MELTAFEN.Data.STPEntities())
             {
                 int total;
 
@@ -111,7 +111,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+                using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
                 {
                     OBVATOModel.Hotel_Amenities.Add(objHotel_Amenities);
                     OBVATOModel.SaveChanges();
@@ -127,7 +127,7 @@ namespace VALDEDOR.Hotel
         }
         public static void Update(Hotel_Amenities objAmenities)
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 // FetchById uses its own context, which is already disposed, so the row comes back
                 // detached and is attached here before its fields are copied. An unknown id gives
@@ -156,7 +156,7 @@ namespace VALDEDOR.Hotel
             Hotel_Amenities Amenity = FetchById(AmenitiesID);
             if (Amenity != null)
             {
-                using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+                using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
                 {
 
                     OBVATOModel.Hotel_Amenities.Attach(Amenity);
@@ -172,7 +172,7 @@ namespace VALDEDOR.Hotel
 
         public static void ChangeHotelAmenityActivationStatus(bool Status, int AmenitiesID)
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
 
                 // The command runs at once against the table. SaveChanges afterwards has no
@@ -190,7 +190,7 @@ namespace VALDEDOR.Hotel
         }
         public static Hotel_Amenities checkAmenityName(int AmenitiesID, string AmenitiesName)
         {
-            using (var OBVATOModel = new MELTAFEN.Data.OBVATOEntities())
+            using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 // The row being edited is excluded so that saving it under its own name is not
                 // counted as a clash. Returns null when no other row has exactly this name.

@@ -679,7 +679,7 @@ namespace VALDEDOR.Hotel
                                 TalviNex.Hotel.Hotel_Search_RQ objHotel_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
                                 
                                 string strHotelGTATransactionNo = SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.HotelGTATransactionNo.ToString());
-                                using (OBVATOEntities dataBase = new OBVATOEntities())
+                                using (STPEntities dataBase = new STPEntities())
                                 {
                                     SearchDetails objResult = dataBase.SearchDetails.Where(a => a.SearchId == objHotel_Search_RQ.SearchId).FirstOrDefault();
                                     objResult.GM_BookingReferenceID = strHotelGTATransactionNo;
@@ -724,7 +724,7 @@ namespace VALDEDOR.Hotel
                             TalviNex.Hotel.Hotel_Search_RQ objHotel_Search_RQ1 = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
 
                             string strHotelGTATransactionNo = SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.HotelGTATransactionNo.ToString());
-                            using (OBVATOEntities dataBase = new OBVATOEntities())
+                            using (STPEntities dataBase = new STPEntities())
                             {
                                 SearchDetails objResult = dataBase.SearchDetails.Where(a => a.SearchId == objHotel_Search_RQ1.SearchId).FirstOrDefault();
                                 objResult.GM_BookingReferenceID = strHotelGTATransactionNo;

@@ -453,7 +453,7 @@ namespace VALDEDOR.Hotel
                     try
                     {
                         decimal totalAmount = 0.0M;
-                        using (var ATWSEntites = new OBVATOEntities())
+                        using (var ATWSEntites = new STPEntities())
                         {
                             var paxlist = ATWSEntites.BookPaxDetails.Where(a => a.BookingId == bookingId && a.Hotel_BookingCode == bookingCode);
                             if (paxlist != null)
@@ -514,7 +514,7 @@ namespace VALDEDOR.Hotel
                     UserId = userinfo.UserId;
                     svfee = HotelServiceRuleBL.HotelCancelVoidServiceFee();
 
-                    using (OBVATOEntities ATWSEntites = new OBVATOEntities())
+                    using (STPEntities ATWSEntites = new STPEntities())
                     {
                         // The ledger view row must exist for this booking id, because its TransNo
                         // is dereferenced below.
@@ -814,7 +814,7 @@ namespace VALDEDOR.Hotel
                             totalrefund = Math.Round(totalrefund, 2);
                             refundreqno = refundreqno.Remove((refundreqno.Length) - 1);
 
-                            using (OBVATOEntities ATWSEntites1 = new OBVATOEntities())
+                            using (STPEntities ATWSEntites1 = new STPEntities())
                             {
                                 // For these suppliers and zero-value voids, only rows with this
                                 // booking code are marked. Otherwise every row of the original

@@ -34,7 +34,7 @@ namespace VALDEDOR.Hotel
                 string bookingCode = string.Empty;
                 string Supplier = string.Empty;
                 decimal deadLineAmount = 0;
-                using (OBVATOEntities _dbContext = new OBVATOEntities())
+                using (STPEntities _dbContext = new STPEntities())
                 {
 
                     BookMaster currentRecord = new BookMaster();
@@ -276,7 +276,7 @@ namespace VALDEDOR.Hotel
                             // This drops the trailing comma. With no matching guests the string is
                             // empty and Remove throws.
                             realBookingCode = realBookingCode.Remove(realBookingCode.Length - 1);
-                            using (OBVATOEntities _dbContext1 = new OBVATOEntities())
+                            using (STPEntities _dbContext1 = new STPEntities())
                             {
                                 // DOTW and LOH bookings, or changed bookings, mark only the lines
                                 // with this booking code. All other suppliers mark every line of

@@ -24,7 +24,7 @@ namespace VALDEDOR.Hotel
         public static List<usp_fetchRateTigerHotelDetailsResult> GetRateTiger_HotelDetails(string CityCode, string Rating, string hotelName)
         {
             List<usp_fetchRateTigerHotelDetailsResult> lstHotel = new List<usp_fetchRateTigerHotelDetailsResult>();
-            var hotelResult = new OBVATOEntities().Procedures.usp_fetchRateTigerHotelDetailsAsync
+            var hotelResult = new STPEntities().Procedures.usp_fetchRateTigerHotelDetailsAsync
                   (CityCode, Rating, hotelName, null);
             // .Result blocks the caller until the stored procedure finishes. A null result gives
             // an empty list.
@@ -37,7 +37,7 @@ namespace VALDEDOR.Hotel
             // An empty setting counts as 0. Any other value must be numeric, or Convert.ToInt32
             // throws.
             int IsGiataActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Giata_IsActive")) ? "0" : Shared.Value("Giata_IsActive"));
-            using (OBVATOEntities objData = new OBVATOEntities())
+            using (STPEntities objData = new STPEntities())
             {
 
                 List<Hotel_Search_Result> lstHotel = new List<Hotel_Search_Result>();
@@ -173,7 +173,7 @@ namespace VALDEDOR.Hotel
 
         public static List<string> FetchTitles()
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 string Type = En_Hotel_InternalCodeTypes.Title.ToString().ToLower();
                 int langId = OBVATOStaticData.ST_Language_English_Id;
@@ -183,7 +183,7 @@ namespace VALDEDOR.Hotel
 
         public static string FetchTitlesByName(string Title)
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 string Type = En_Hotel_InternalCodeTypes.Title.ToString().ToLower();
                 int langId = OBVATOStaticData.ST_Language_English_Id;
@@ -195,7 +195,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Country> FetchCountry()
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 int? langaugeId = CommonBL.GetLanguageId();
                 // Countries with no DisplayNo are ranked as 9999, so they come after numbered
@@ -208,7 +208,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Country> FetchCountry(int LanguageId)
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 List<Country> lstCountry = (from c in _dbContext.Country where c.LanguageId == LanguageId && c.DOTW_CountryCode != null select c).OrderBy(c => c.DisplayNo != null ? c.DisplayNo : 9999).ThenBy(c => c.CountryName).ToList();
                 return lstCountry;
@@ -217,7 +217,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Country> FetchCountry_Nationality()
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 int? langaugeId = CommonBL.GetLanguageId();
                 // Unlike FetchCountry, this filters on CountryCode rather than DOTW_CountryCode.
@@ -228,7 +228,7 @@ namespace VALDEDOR.Hotel
 
         public static string FetchCountryCode_Nationality(string CountryCode)
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 int? langaugeId = CommonBL.GetLanguageId();
                 // SingleOrDefault throws when two rows match. When none match, reading the
@@ -239,7 +239,7 @@ namespace VALDEDOR.Hotel
 
         public static string FetchCountryCode_Residence(string CountryCode)
         {
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 int? langaugeId = CommonBL.GetLanguageId();
                 // This returns the CountryCode it was given once exactly one matching row exists,
@@ -259,7 +259,7 @@ namespace VALDEDOR.Hotel
             Country objCountry = null;
             string cityDetails = "";
             string CountryDetails = "";
-            using (OBVATOEntities _dbContext = new OBVATOEntities())
+            using (STPEntities _dbContext = new STPEntities())
             {
                 int? langaugeId = CommonBL.GetLanguageId();
                 // The city is matched by exact name with no language filter. The country is then
@@ -316,7 +316,7 @@ namespace VALDEDOR.Hotel
                 bool _isflag = false;
 
 
-                OBVATOEntities _dbcontext = new OBVATOEntities();
+                STPEntities _dbcontext = new STPEntities();
                 BookMaster objFilter = STPSessionHelper.SessionHelper.GetObjectFromJson<BookMaster>(En_Session.BookingId.ToString());
                 // The pax rows of the session booking drive the room match. Each pax row names a
                 // room type, a rate basis and a base fare.

@@ -95,7 +95,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Language> FetchLanguage()
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // Only published languages are returned, and the list is materialised before the
                 // context is disposed.
@@ -158,7 +158,7 @@ namespace VALDEDOR.Hotel
         public static List<Sp_FetchResellHotel_Result> GetAllSellHotel()
         {
             List<Sp_FetchResellHotel_Result> ListResell = new List<Sp_FetchResellHotel_Result>();
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 try
                 {
@@ -182,7 +182,7 @@ namespace VALDEDOR.Hotel
         {
             string CityCode = "";
             int Langid = CommonBL.GetLanguageId();
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                  CityCode = context.usp_Fetch_OBVATOHotel_CityCode(CityName.Trim(), Convert.ToInt16(Langid)).Select(s => s.CityCode).FirstOrDefault();
             }
@@ -196,7 +196,7 @@ namespace VALDEDOR.Hotel
         public static HotelCityMapping getIrixLocalData(string cityName, string countryName)
         {
             HotelCityMapping hotelCityMapping = new HotelCityMapping();
-            using(OBVATOEntities context = new OBVATOEntities())
+            using(STPEntities context = new STPEntities())
             {
                 hotelCityMapping = context.HotelCityMapping.Where(c => c.CityName == cityName && c.CityCountry== countryName).FirstOrDefault();
             }
@@ -210,7 +210,7 @@ namespace VALDEDOR.Hotel
                 List<Usp_GetHotelFreecancellationResult> AllHotelFreecancellationresult = new List<Usp_GetHotelFreecancellationResult>();
                 EmailTemplates objEmailtemplate = EmailTemplatesBL.FetchByEmailType("HotelFreecancelNotification_EmailTemplate");
 
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     // Results are materialised before the context is disposed. Mails are sent
                     // afterwards, outside the context.
@@ -298,7 +298,7 @@ namespace VALDEDOR.Hotel
                 // The setting is read twice. An empty or missing value counts as 0 days.
                 int HotelPaymentReminderDays = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2B_HotelPaymentReminderDays")) ? "0" : ObbeMex.Shared.Value("B2B_HotelPaymentReminderDays"));
 
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     ListBookMaster = context.BookMaster.Where(c => c.IsPayLater == true && c.PayLaterStatus == TalviNex.En_PayLater_Status.Pending.ToString()).ToList();
                 }
@@ -404,7 +404,7 @@ namespace VALDEDOR.Hotel
                 MELTAFEN.Models.EmailTemplates objEmailtemplate = EmailTemplatesBL.FetchByEmailType("HotelPayLaterPaymentNotification_EmailTemplate");
                 int HotelPaymentReminderDays = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2B_HotelPaymentReminderDays")) ? "0" : ObbeMex.Shared.Value("B2B_HotelPaymentReminderDays"));
 
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     ListBookMaster = context.BookMaster.Where(c => c.IsPayLater == true && c.PayLaterStatus == TalviNex.En_PayLater_Status.Pending.ToString()).ToList();
                     if (ListBookMaster != null && ListBookMaster.Count() > 0)
@@ -469,7 +469,7 @@ namespace VALDEDOR.Hotel
 
                 List<MELTAFEN.Models.BookMaster> ListBookMaster = new List<MELTAFEN.Models.BookMaster>();
 
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     // Only bookings whose supplier status is exactly the Hold enum name are
                     // picked. Comparing with a differently cased string would not match.

@@ -21,7 +21,7 @@ namespace VALDEDOR.Hotel
         public static List<usp_FetchHotelNameResult> FetchHotelNameFromCity(string city,string term,string supplier)
         {
             List<usp_FetchHotelNameResult> itemList = new List<usp_FetchHotelNameResult>();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 try
                 {
@@ -84,7 +84,7 @@ namespace VALDEDOR.Hotel
 
             usp_FetchGiataHotelByGiataHotelIdResult item = new usp_FetchGiataHotelByGiataHotelIdResult();
             Int32 languageid = CommonBL.GetLanguageId();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 item = db.Procedures.usp_FetchGiataHotelByGiataHotelIdAsync(GiataHotelId).Result.ToList().FirstOrDefault();               
             }
@@ -122,7 +122,7 @@ namespace VALDEDOR.Hotel
             try
             {
                 List<BookMaster> lstBooking = new List<BookMaster>();
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     // Only future or same-day hotel bookings from the three listed suppliers that
                     // still lack a confirmation number and do have booking detail are picked.

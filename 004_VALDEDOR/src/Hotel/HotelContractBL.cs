@@ -23,7 +23,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     // Returns null both when no row matches and when the query fails.
                     return db.Hotel_RoomContract.Where(x => x.RoomContractId == id).FirstOrDefault();
@@ -38,7 +38,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     // A missing room or a null HotelId throws inside the try and the method
                     // returns 0.
@@ -55,7 +55,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     return db.Hotel_Room_Master.Where(x => x.HotelId == _HotelId).ToList();
                 }
@@ -69,7 +69,7 @@ namespace VALDEDOR.Hotel
 
         public static void UpdateHotelContract(Hotel_RoomContract RoomContract)
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 // The contract comes from outside this context, so it is attached and then marked
                 // fully modified; every column is written, including ones the caller left unset.
@@ -88,7 +88,7 @@ namespace VALDEDOR.Hotel
             Hotel_RoomContract objRoomContract = FetchByID(RoomContractID);
             if (objRoomContract != null)
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     db.Hotel_RoomContract.Attach(objRoomContract);
                     db.Hotel_RoomContract.Remove(objRoomContract);
@@ -110,7 +110,7 @@ namespace VALDEDOR.Hotel
                     RoomContract.CreatedBy = HttpContextHelper.Current.User.Identity.Name;
                 }
                 RoomContract.CreatedOn = (DateTime?)(DateTime.Now);
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     db.Hotel_RoomContract.Add(RoomContract);
                     db.SaveChanges();
@@ -135,7 +135,7 @@ namespace VALDEDOR.Hotel
             }
 
 
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 int totalRecords;
                 // The procedure result is fully loaded before paging and sorting are applied in
@@ -177,7 +177,7 @@ namespace VALDEDOR.Hotel
             // that format.
             string modifiedOn = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             string modifiedby = HttpContextHelper.Current.User.Identity.Name;
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 if (Status)
                 {

@@ -28,7 +28,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var obj = new OBVATOEntities())
+                using (var obj = new STPEntities())
                 {
                     return obj.Hotel_Master.ToList();
                 }
@@ -43,14 +43,14 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_Master FetchById(int hotelId)
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 return obj.Hotel_Master.Where(c => c.HotelId == hotelId).SingleOrDefault();
             }
         }
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRule()
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 return obj.Hotel_ServiceRuleTypes.ToList();
             }
@@ -58,7 +58,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRuleType()
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 return obj.Hotel_ServiceRuleTypes.ToList();
             }
@@ -80,7 +80,7 @@ namespace VALDEDOR.Hotel
                     agencyid = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()));
                 }
             }
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 int totalrecords;
                 // The procedure result is loaded into memory with ToList, then sorted, filtered
@@ -126,7 +126,7 @@ namespace VALDEDOR.Hotel
         {
             var languageId = CommonBL.GetLanguageId();
 
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 int totalrecords;
                 var data = reportMonitorEntities.Hotel_Image_Master.Where(u => u.HotelId == HotelId).
@@ -158,7 +158,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var obj = new OBVATOEntities())
+                using (var obj = new STPEntities())
                 {
                     obj.Hotel_Master.Add(objHotel_Master);
                     obj.SaveChanges();
@@ -174,7 +174,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static void Update(Hotel_Master objHotelMaster)
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 // The hotel is loaded in a separate context and then attached here, so only the
                 // fields copied below change. Other stored columns keep their current values. A
@@ -223,7 +223,7 @@ namespace VALDEDOR.Hotel
             var hotel_Master = HotelMasterBL.FetchById(HotelId);
             if (hotel_Master != null)
             {
-                using (var obj = new OBVATOEntities())
+                using (var obj = new STPEntities())
                 {
                     obj.Hotel_Master.Attach(hotel_Master);
                     obj.Hotel_Master.Remove(hotel_Master);
@@ -247,7 +247,7 @@ namespace VALDEDOR.Hotel
                     agencyid = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()));
                 }
             }
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 var bookingData = reportMonitorEntities.sp_GetAllManualHotelRecord(agencyid).ToList().AsQueryable();
 
@@ -311,7 +311,7 @@ namespace VALDEDOR.Hotel
                 }
             }
 
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 bookingDetails = db.sp_GetAllManualHotelRecord(agencyid).ToList();
                 for (int i = 0; i < bookingDetails.Count; i++)
@@ -334,7 +334,7 @@ namespace VALDEDOR.Hotel
                     agencyid = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()));
                 }
             }
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 int totalrecords;
                 var data = reportMonitorEntities.sp_GetAll_ManualHotel_Room_Record(agencyid).ToList().
@@ -365,7 +365,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static string FetchHotelNameById(int? HotelId)
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 if (HotelId != null && HotelId > 0)
                 {
@@ -379,7 +379,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_Master FetchHotel_MasterById(int? HotelId)
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 if (HotelId != null && HotelId > 0)
                 {
@@ -390,7 +390,7 @@ namespace VALDEDOR.Hotel
         }
         public static List<Hotel_Master> GetAllHotelNamelst()
         {
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 return obj.Hotel_Master.ToList();
             }
@@ -401,7 +401,7 @@ namespace VALDEDOR.Hotel
         public static bool CheckHotelExists(string hotelname)
         {
             Hotel_Master objHotels = new Hotel_Master();
-            using (var obj = new OBVATOEntities())
+            using (var obj = new STPEntities())
             {
                 objHotels = obj.Hotel_Master.Where(x => x.HotelName.ToLower() == hotelname.ToLower()).FirstOrDefault();
             }
@@ -422,7 +422,7 @@ namespace VALDEDOR.Hotel
         public static JsonResult FetchGridMappedCityData(GridSettings grid, string Supplier, string MappedorNot)
         {
 
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 // Blocks on the async procedure call with Result, so this method stays synchronous
                 // for the grid caller.
@@ -475,7 +475,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var reportMonitorEntities = new OBVATOEntities())
+                using (var reportMonitorEntities = new STPEntities())
                 {
                     var result = reportMonitorEntities.Procedures.usp_FetchSupplierCityDataInfoBySupplierAsync(Supplier);
                     var output = result.Result;
@@ -491,7 +491,7 @@ namespace VALDEDOR.Hotel
         }
         public static List<usp_FetchHotelCountry_Result> FetchHotelCityCountry()
         {
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 // Calls the procedure with the fixed argument 1 and returns its rows as a list.
                 var result = reportMonitorEntities.usp_FetchHotelCountry(1);
@@ -507,7 +507,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static JsonResult FetchGridUnMappedCityData(GridSettings grid, string Supplier, string Country)
         {
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 var result = reportMonitorEntities.Procedures.usp_FetchUnMappedCityBySupplierAndCountryAsync(Supplier, Country);
                 var output = result.Result;
@@ -538,7 +538,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static JsonResult FetchAllSupplierCityData(GridSettings grid, string Supplier, string Country)
         {
-            using (var reportMonitorEntities = new OBVATOEntities())
+            using (var reportMonitorEntities = new STPEntities())
             {
                 var result = reportMonitorEntities.Procedures.usp_FetchAllSupplierCityBySupplierAndCountryAsync(Supplier, Country);
                 var output = result.Result;

@@ -16,7 +16,7 @@ namespace VALDEDOR.Hotel
     {
         public static Hotel_Meal FetchById(int Id)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 // SingleOrDefault throws if two rows share the MealID, and returns null when none
                 // match.
@@ -25,7 +25,7 @@ namespace VALDEDOR.Hotel
         }
         public static Microsoft.AspNetCore.Mvc.JsonResult FetchGridData(GridSettings grid)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 int totalRecords;
 
@@ -58,14 +58,14 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_Meal checkMealName(int MealID, string MealName)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 return _DbContext.Hotel_Meal.Where(c => c.MealID != MealID && c.MealName == MealName).ToList().FirstOrDefault();
             }
         }
         public static void ChangeHotelMealActivationStatus(bool Status, int MealID)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 if (Status)
                 {
@@ -84,7 +84,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities _DbContext = new OBVATOEntities())
+                using (STPEntities _DbContext = new STPEntities())
                 {
                     _DbContext.Hotel_Meal.Add(objHotel_Meal);
                     _DbContext.SaveChanges();
@@ -97,7 +97,7 @@ namespace VALDEDOR.Hotel
         }
         public static void Update(Hotel_Meal objMeal)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 // FetchById loads the row in a separate context that is already disposed, so it
                 // must be attached here before changes are tracked; a missing MealID makes it null
@@ -122,7 +122,7 @@ namespace VALDEDOR.Hotel
 
             if (objhotelmeal != null)
             {
-                using (OBVATOEntities _DbContext = new OBVATOEntities())
+                using (STPEntities _DbContext = new STPEntities())
                 {
                     _DbContext.Hotel_Meal.Attach(objhotelmeal);
                     _DbContext.Hotel_Meal.Remove(objhotelmeal);
@@ -135,7 +135,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static List<Hotel_Meal> FetchAllMeal()
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 return _DbContext.Hotel_Meal.Where(c => c.IsActive == true).ToList();
             }

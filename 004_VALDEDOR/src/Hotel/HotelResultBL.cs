@@ -107,7 +107,7 @@ namespace VALDEDOR.Hotel
         }
         public static string CheckSearchRules(string Destination)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 // SingleOrDefault gives null when the procedure returns no row, and
                 // null.ToString() would then throw.

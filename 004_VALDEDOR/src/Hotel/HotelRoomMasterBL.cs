@@ -20,7 +20,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities _DBContext = new OBVATOEntities())
+                using (STPEntities _DBContext = new STPEntities())
                 {
                     // Any exception is swallowed and reported as null, so callers cannot tell a
                     // database error from a missing row.
@@ -34,7 +34,7 @@ namespace VALDEDOR.Hotel
         }
         public static void UpdateHotel_RoomMaster(Hotel_Room_Master Obj)
         {
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 // Obj comes from the caller untracked; Update marks every column modified, so
                 // fields left unset on Obj overwrite stored values.
@@ -55,7 +55,7 @@ namespace VALDEDOR.Hotel
 
             if (Hotel_RoomMaster != null)
             {
-                using (OBVATOEntities _DbContext = new OBVATOEntities())
+                using (STPEntities _DbContext = new STPEntities())
                 {
                     _DbContext.Hotel_Room_Master.Attach(Hotel_RoomMaster);
                     _DbContext.Hotel_Room_Master.Remove(Hotel_RoomMaster);
@@ -76,7 +76,7 @@ namespace VALDEDOR.Hotel
                     Obj.CreatedBy = HttpContextHelper.Current.User.Identity.Name;
                 }
                 Obj.CreatedOn = DateTime.Now;
-                using (OBVATOEntities _DbContext = new OBVATOEntities())
+                using (STPEntities _DbContext = new STPEntities())
                 {
 
                     _DbContext.Hotel_Room_Master.Add(Obj);
@@ -105,7 +105,7 @@ namespace VALDEDOR.Hotel
                     UserCommTypeId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.UserCommTypeId.ToString()));
                 }
             }
-            using (OBVATOEntities _DbContext = new OBVATOEntities())
+            using (STPEntities _DbContext = new STPEntities())
             {
                 int totalRecords;
 

@@ -30,7 +30,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     return dba.Hotel_RoomPricing.Where(x => x.RoomPricingId == id).FirstOrDefault();
                 }
@@ -48,7 +48,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     var hotelid = dba.Hotel_Room_Master.Where(x => x.HotelRoomId == _roomid).FirstOrDefault().HotelId;
 
@@ -62,7 +62,7 @@ namespace VALDEDOR.Hotel
         }
         public static void UpdateHotel_RoomPricing(Hotel_RoomPricing ObjHotel_RoomPricing)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 // The row is attached before the audit stamps are set. Update then marks every
                 // column as modified, so the caller must pass a fully populated row, not only the
@@ -84,7 +84,7 @@ namespace VALDEDOR.Hotel
             Hotel_RoomPricing objHotel_RoomPricing = FetchByID(ID);
             if (objHotel_RoomPricing != null)
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {                                  
                     objHotel_RoomPricing.ModifiedOn = System.DateTime.Now;
                     objHotel_RoomPricing.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
@@ -110,7 +110,7 @@ namespace VALDEDOR.Hotel
                 }
                 ObjHotel_RoomPricing.CreatedOn = System.DateTime.Now;
                 ObjHotel_RoomPricing.CreatedIPAddress = Utility.GetClientIPAddress();
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     dba.Hotel_RoomPricing.Add(ObjHotel_RoomPricing);
                     dba.SaveChanges();
@@ -140,7 +140,7 @@ namespace VALDEDOR.Hotel
                     hotelId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.SessionHotelId.ToString()));
                 }
             }
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 int total;
                 // The whole result set is materialised with ToList before GridCommonSettings runs,
@@ -190,7 +190,7 @@ namespace VALDEDOR.Hotel
             DateTime _ModifiedOn = DateTime.Now;
             string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -212,7 +212,7 @@ namespace VALDEDOR.Hotel
             DateTime _ModifiedOn = DateTime.Now;
             string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -234,7 +234,7 @@ namespace VALDEDOR.Hotel
             DateTime _ModifiedOn = DateTime.Now;
             string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -256,7 +256,7 @@ namespace VALDEDOR.Hotel
             DateTime _ModifiedOn = DateTime.Now;
             string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -279,7 +279,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     var _HotelId = dba.Hotel_Room_Master.Where(x => x.HotelRoomId == RoomID).FirstOrDefault().HotelId;
                     if (value.ToLower() == "subagency")
@@ -309,7 +309,7 @@ namespace VALDEDOR.Hotel
             {
                 ObjHotel_RoomDayWisePrice.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 ObjHotel_RoomDayWisePrice.CreatedOn = System.DateTime.Now;
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     dba.Hotel_RoomDayWisePrice.Add(ObjHotel_RoomDayWisePrice);
                     dba.SaveChanges();
@@ -322,7 +322,7 @@ namespace VALDEDOR.Hotel
         }
         public static JsonResult FetchHotelRoomDayWisePriceRecordData(GridSettings grid, int RoomPricingID)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 int total;
                 // Each row on the page runs two more lookups, one for the hotel name and one for
@@ -352,7 +352,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static string FetchRoomPricingNameById(int? RoomPricingId)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                if (RoomPricingId != null && RoomPricingId > 0)
                 {
@@ -369,7 +369,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     return dba.Hotel_RoomDayWisePrice.Where(x => x.DayWisePriceId == id).FirstOrDefault();
                 }
@@ -384,7 +384,7 @@ namespace VALDEDOR.Hotel
             Hotel_RoomDayWisePrice objHotel_RoomDayWisePrice = FetchHotel_RoomDayWisePriceByID(ID);
             if (objHotel_RoomDayWisePrice != null)
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {                    
                     dba.Hotel_RoomDayWisePrice.Attach(objHotel_RoomDayWisePrice);
                     dba.Hotel_RoomDayWisePrice.Remove(objHotel_RoomDayWisePrice);
@@ -402,7 +402,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     DateTime Fromdate = Convert.ToDateTime(FromDate);
                     DateTime Todate = Convert.ToDateTime(ToDate);
@@ -457,7 +457,7 @@ namespace VALDEDOR.Hotel
         public static decimal FetchStrikethrough_AmountByRoomPricingId(int _id)
         {
             decimal Strikethrough_Amount = 0;
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
 
                 // Convert.ToDecimal(null) gives 0, so a missing row and a null

@@ -37,7 +37,7 @@ namespace VALDEDOR.Hotel
 
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     return db.Hotel_ServiceRule.Where(c => c.IsActive).OrderBy(c => c.ExecutionSequence).ToList();
                 }
@@ -54,7 +54,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_ServiceRule FetchById(int RuleId)
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 return db.Hotel_ServiceRule.Where(x => x.ServiceRuleId == RuleId).SingleOrDefault();
             }
@@ -62,7 +62,7 @@ namespace VALDEDOR.Hotel
 
         public static Hotel_ServiceRuleTypes FetchHotelServiceRulesTypeById(int RuleTypeId)
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 return db.Hotel_ServiceRuleTypes.Where(x => x.ServiceRuleTypeId == RuleTypeId).SingleOrDefault();
             }
@@ -70,7 +70,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRule()
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 return db.Hotel_ServiceRuleTypes.ToList();
             }
@@ -78,7 +78,7 @@ namespace VALDEDOR.Hotel
 
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRuleType()
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 return db.Hotel_ServiceRuleTypes.ToList();
             }
@@ -91,7 +91,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static JsonResult FetchGridData(GridSettings grid, string AppliedTo, string CustomerId)
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 string strHotelChain = En_Hotel_ServiceRuleTypes.HotelChains.ToString();
                 // Each of the five rule type names must exist exactly once in
@@ -379,7 +379,7 @@ namespace VALDEDOR.Hotel
             DateTime datetime = DateTime.Now;
             string uname = HttpContextHelper.Current.User.Identity.Name;
             string ip = Utility.GetClientIPAddress();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 var query = (from sr in db.Hotel_ServiceRule
                              where sr.ServiceRuleId == ServiceRuleId
@@ -405,7 +405,7 @@ namespace VALDEDOR.Hotel
             DateTime datetime = DateTime.Now;
             string uname = HttpContextHelper.Current.User.Identity.Name;
             string ip = Utility.GetClientIPAddress();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 var query = (from sr in db.Hotel_ServiceRule
                              where sr.ServiceRuleId == ServiceRuleId
@@ -426,7 +426,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     db.Hotel_ServiceRule.Add(objHotel_ServiceRule);
                     db.SaveChanges();
@@ -444,7 +444,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static void Update(Hotel_ServiceRule objServiceRule)
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 Hotel_ServiceRule Hotel_ServiceRule = FetchById(objServiceRule.ServiceRuleId);
                 db.Hotel_ServiceRule.Attach(Hotel_ServiceRule);
@@ -490,7 +490,7 @@ namespace VALDEDOR.Hotel
             var Hotel_ServiceRule = HotelServiceRuleBL.FetchById(FilterRuleId);
             if (Hotel_ServiceRule != null)
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     Hotel_ServiceRule.ModifiedOn = DateTime.Now;
                     Hotel_ServiceRule.ModifiedBy = HttpContextHelper.Current.User.Identity.Name;
@@ -2250,7 +2250,7 @@ namespace VALDEDOR.Hotel
             {
                 string _CouponCode = CouponCode;
 
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     var CouponCodeMaster = db.CouponCodeMaster.Where(x => x.CouponCodeName == _CouponCode && x.Active == true).FirstOrDefault();
                     int CouponCodeId = CouponCodeMaster != null ? CouponCodeMaster.CouponCodeId : 0;

@@ -169,7 +169,7 @@ namespace VALDEDOR.MeetGreet
             try
             {
                 MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString());
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     //Check In BookMaster
                     bool is_exist_booked = context.BookMaster.Where(w => w.MeetGreet_BookingRefrenceNo == objMeetGreet_Search_RQ.BookingReferenceId).Count() > 0;
@@ -197,7 +197,7 @@ namespace VALDEDOR.MeetGreet
             MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString());
             try
             {
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     using (var transaction = context.Database.BeginTransaction())
                     {
@@ -1067,7 +1067,7 @@ namespace VALDEDOR.MeetGreet
                     // catch, which returns the exception message.
                     userId = user.UserId;
 
-                    using (OBVATOEntities context = new OBVATOEntities())
+                    using (STPEntities context = new STPEntities())
                     {
                         vw_LPODetailBookings objvw_LPODetailBookings = context.vw_LPODetailBookings.Where(b => b.TransNo == bookingId).FirstOrDefault();
 

@@ -142,7 +142,7 @@ namespace VALDEDOR.MeetGreet
         #region GetApprovalRuleMsgMNG
         public static string GetApprovalRuleMsgMNG(int UserId, int TripTypeId, decimal amount)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
 
                 // SingleOrDefault throws if the procedure returns more than one row. If it returns

@@ -336,13 +336,13 @@ namespace VALDEDOR.MeetGreet
             if (!string.IsNullOrEmpty(CouponCode))
             {
                 string _CouponCode = CouponCode;
-                using (OBVATOEntities OBVATOEntities = new OBVATOEntities())
+                using (STPEntities STPEntities = new STPEntities())
                 {
-                    var cpm = OBVATOEntities.CouponCodeMaster.Where(x => x.CouponCodeName == _CouponCode && x.Active == true).FirstOrDefault();
+                    var cpm = STPEntities.CouponCodeMaster.Where(x => x.CouponCodeName == _CouponCode && x.Active == true).FirstOrDefault();
                     if (cpm == null)
                         return b;
                     string CouponId = "#" + cpm.CouponCodeId + "#";
-                    var iris_package_Available_CouponCode = OBVATOEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
+                    var iris_package_Available_CouponCode = STPEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
                     if (!string.IsNullOrEmpty(iris_package_Available_CouponCode) && cpm != null && iris_package_Available_CouponCode.Contains(CouponId))
                     {
                         if (iris_package_Available_CouponCode.Contains(ins_mng_couponcode))

@@ -18,7 +18,7 @@ namespace VALDEDOR.Payment
         public static PaymentRequest PaymentRequestByGUID(string ServiceID)
         {
             var objrq = new PaymentRequest();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 // Returns null when no request has this GUID, because FirstOrDefault replaces the
                 // initial new instance.
@@ -31,7 +31,7 @@ namespace VALDEDOR.Payment
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.PaymentRequest.Add(paymentRequest);
                     db.SaveChanges();
@@ -62,7 +62,7 @@ namespace VALDEDOR.Payment
                 objSearch.SearchDate = paymentRequest.PaymentRequestDate;
                 objSearch.TravelDate = paymentRequest.PaymentExpiryDate;
 
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.SearchDetails.Add(objSearch);
                     db.SaveChanges();
@@ -91,7 +91,7 @@ namespace VALDEDOR.Payment
             PaymentRequest paymentRequest = new PaymentRequest();
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     // The record is read through a separate context inside PaymentRequestByGUID
                     // and then attached to this one with Update, so every column is written back,
@@ -116,7 +116,7 @@ namespace VALDEDOR.Payment
 
         public static JsonResult FetchGriddata(GridSettings grid, DateTime? FromDate = null, DateTime? ToDate = null, string PaymentStatus = "")
         {
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 int AgentId = 0;
                 int CorporateId = 0;
@@ -179,7 +179,7 @@ namespace VALDEDOR.Payment
         public static PaymentRequest PaymentRequestByPaymetRequestid(int PaymetRequestid)
         {
             var objrq = new PaymentRequest();
-            using (var db = new OBVATOEntities())
+            using (var db = new STPEntities())
             {
                 // Returns null when no request has this id, not the empty instance created above.
                 objrq = db.PaymentRequest.Where(x => x.PaymentRequestID == PaymetRequestid).FirstOrDefault();
@@ -194,7 +194,7 @@ namespace VALDEDOR.Payment
             var SearchId = 0;
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     var objrq = db.PaymentRequest.Where(x => x.PaymentRequestID == PaymetRequestid).FirstOrDefault();
                     // A missing request or a null SearchID ends up as 0, either through the empty
@@ -213,7 +213,7 @@ namespace VALDEDOR.Payment
             List<PG_RedirectRecord> list = new List<PG_RedirectRecord>();
             try
             {
-                using (var db = new OBVATOEntities())
+                using (var db = new STPEntities())
                 {
                     // Returns an empty list both when there are no rows and when the query fails.
                     list = db.PG_RedirectRecord.Where(c => c.SearchId == searchid).ToList();

@@ -47,7 +47,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency GetGLAccountNo(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Where(c => c.SubAgencyId == SubAgencyId).SingleOrDefault();
             }
@@ -56,7 +56,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency FetchByGLAccountNo(string GLAccountNo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Where(x => x.GLAccountNo == GLAccountNo).SingleOrDefault();
 
@@ -68,7 +68,7 @@ namespace VALDEDOR.Users
             string alernateGDSPcc = "";
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     var result = obvatoEntities.SubAgency.Where(x => x.SubAgencyId == SubAgencyId).AsNoTracking().SingleOrDefault();
                     if (result != null)
@@ -91,14 +91,14 @@ namespace VALDEDOR.Users
 
         public static SubAgency FetchById(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Include("SubAgency_Lang").Include("Branch").Where(c => c.SubAgencyId == SubAgencyId).SingleOrDefault();
             }
         }
         public static SubAgency FetchByGDSDKNumber(string GDSDKNumber)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Include("SubAgency_Lang").Include(c => c.Branch).Where(c => c.GDSDKNumber == GDSDKNumber).AsNoTracking().FirstOrDefault();
             }
@@ -106,7 +106,7 @@ namespace VALDEDOR.Users
 
         public static vw_SubAgency FetchByIdFromView(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.SubAgencyId == SubAgencyId).AsNoTracking().SingleOrDefault();
             }
@@ -114,7 +114,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_Users> FetchSubAgentListBySubAgent(int SubAgencyId)
         {
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 var SubAgent = En_CustomerTypes.SubAgent.ToString();
                 return obvatoEntities.vw_Users.Where(c => c.SubAgencyId == SubAgencyId && c.UserTypeName == SubAgent).ToList();
@@ -123,7 +123,7 @@ namespace VALDEDOR.Users
 
         public static string GetSubAgencyName(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // This looks up the row with LanguageId 1 directly instead of using
                 // ST_Language_English_Id. A missing row throws a NullReferenceException.
@@ -133,7 +133,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_Users> FetchSubAgencyClientListBySubAgency(int SubAgencyId)
         {
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 var SubAgent = En_CustomerTypes.SubAgClient.ToString();
                 return obvatoEntities.vw_Users.Where(c => c.SubAgencyId == SubAgencyId && c.UserTypeName == SubAgent).ToList();
@@ -144,7 +144,7 @@ namespace VALDEDOR.Users
         {
             int ClientId = 0;
             List<vw_SubAgency> MyCorporateResult = new List<vw_SubAgency>();
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 // A non-numeric ClientId in session makes Convert.ToInt32 throw.
                 if (HttpContextHelper.Current.Session.GetString(En_Session.ClientId.ToString()) != null)
@@ -199,7 +199,7 @@ namespace VALDEDOR.Users
         public static string FetchCurrencyCode(int SubagencyId)
         {
 
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // Returns the customer currency only for agencies flagged as local currency.
                 // Otherwise it returns an empty string.
@@ -216,7 +216,7 @@ namespace VALDEDOR.Users
 
         public static JsonResult FetchSubAgencyListAutocomplete(string term, bool IsHide)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.ClientId.ToString()) != null)
                 {
@@ -284,7 +284,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyListForMyProfile()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).OrderBy(c => c.AgencyName).ToList();
             }
@@ -292,7 +292,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyById(int SubAgenyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.SubAgencyId == SubAgenyId).ToList();
             }
@@ -300,7 +300,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyByIdList(string SubIddList)
         {
-            OBVATOEntities _OBVATOEntities = new OBVATOEntities();
+            STPEntities _OBVATOEntities = new STPEntities();
             // Takes a comma-separated list of ids. Any blank or non-numeric entry makes
             // Convert.ToInt32 throw. Ids with no English row add a null entry, so the result keeps
             // one entry per input id, in order and including duplicates.
@@ -321,7 +321,7 @@ namespace VALDEDOR.Users
         {
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                     var SubAgencyAminList = obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).ToList();
@@ -380,7 +380,7 @@ namespace VALDEDOR.Users
 
         public static int FetchCurrentSubAgencyAdminId()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                 int UserId = int.Parse(HttpContextHelper.Current.Session.GetString(En_Session.UserId.ToString()).ToString());
@@ -390,7 +390,7 @@ namespace VALDEDOR.Users
         }
         public static string FetchCurrentSubAgencyName()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                 int SubAgencyId = FetchCurrentSubAgencyAdminId();
@@ -401,7 +401,7 @@ namespace VALDEDOR.Users
         public static int GetSubAgencyIdFromBackOfficeId(string BackOfficeId)
         {
             int SubAgencyTD = 0;
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var SubAgency = obvatoEntities.SubAgency.Where(c => c.GLAccountNo == BackOfficeId).SingleOrDefault();
                 // Returns 0 when no agency has this GL account number. More than one match makes
@@ -421,7 +421,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static bool Add(SubAgencyModel objSubAgencyModel, IFormFile Englogo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             using (var dbContextTransaction = obvatoEntities.Database.BeginTransaction())
             {
                 SubAgencyAdminModel objSubagencyAdmin = objSubAgencyModel.SubAgencyAdmin;
@@ -556,7 +556,7 @@ namespace VALDEDOR.Users
 
         public static bool Edit(SubAgencyModel objSubAgencyModel, IFormFile Englogo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             using (var dbContextTransaction = obvatoEntities.Database.BeginTransaction())
             {
                 try
@@ -804,7 +804,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency checkEmail(int SubAgencyId, string Email)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // Finds another agency already using this email, excluding the agency being
                 // edited. Returns null when the email is free.
@@ -815,7 +815,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency_Lang checkAgencyName(string CompanyNameEng, int SubAgencyId = 0)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // With an id above zero, the agency's own rows are excluded, so editing an agency
                 // does not clash with its own name. The check covers every language row.
@@ -848,7 +848,7 @@ namespace VALDEDOR.Users
         {
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     SubAgency objSubAgency = FetchById(SubAgencyId);
                     objSubAgency.IsDisable = Status;
@@ -869,7 +869,7 @@ namespace VALDEDOR.Users
 
         {
             string grouptype = string.Empty;
-            using (OBVATOEntities _OBVATOEntities = new OBVATOEntities())
+            using (STPEntities _OBVATOEntities = new STPEntities())
             {
                 // Returns null when the user or their group has no matching row.
                 int? UserGroupId = _OBVATOEntities.User.Where(x => x.UserId == Userid).Select(x => x.UserGroupid).FirstOrDefault();

@@ -27,7 +27,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Add(UsersModel objUsersModel, En_CustomerTypes CustomerType, string UniqueID)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 using (var dbTransaction = context.Database.BeginTransaction())
                 {
@@ -404,7 +404,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Edit(UsersModel objUsersModel, En_CustomerTypes CustomerType, List<string> lstCorporate = null, bool Is_Membership_User = true)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 User objUser = UsersBL.FetchUserById(objUsersModel.UserId);
 

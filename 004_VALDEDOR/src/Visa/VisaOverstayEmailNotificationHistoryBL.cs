@@ -20,7 +20,7 @@ namespace VALDEDOR.Visa
     {
         public static JsonResult FetchGridData(GridSettings grid, string Id, DateTime? fromDate, DateTime? toDate, string emailStatus)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var dal = db.VisaOverstayEmailNotificationHistory.AsQueryable();
 

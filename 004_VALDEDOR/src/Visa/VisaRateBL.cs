@@ -21,7 +21,7 @@ namespace VALDEDOR.Visa
     {
         public static JsonResult FetchGridData(GridSettings grid, int? pVisaType = 0, int? pSupplierId = 0, int? pNationalityGroupID = 0)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 int totalRows;
                 // Null filters become 0, the same as the defaults; the procedure receives 0 in
@@ -65,7 +65,7 @@ namespace VALDEDOR.Visa
 
         public static VisaRateMaster FetchById(int Id)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Returns null when no row has this Id.
                 return db.VisaRateMaster.FirstOrDefault(c => c.Id == Id);
@@ -74,14 +74,14 @@ namespace VALDEDOR.Visa
 
         public static List<VisaRateMaster> FetchAll()
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.VisaRateMaster.ToList();
             }
         }
         public static List<VisaRateMaster> FetchActiveRates()
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // IsDeleted null counts as not deleted; IsActive must be exactly true.
                 return db.VisaRateMaster.Where(v => v.IsActive == true && v.IsDeleted != true).ToList();
@@ -97,7 +97,7 @@ namespace VALDEDOR.Visa
                 obj.CreatedBy = HttpContextHelper.Current.User.Identity.Name;
                 obj.CreatedIPAddress = Utility.GetClientIPAddress();
 
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.VisaRateMaster.Add(obj);
                     db.SaveChanges();
@@ -112,7 +112,7 @@ namespace VALDEDOR.Visa
 
         public static void Update(VisaRateMaster objVisaRate)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 // Loaded by a separate context, so it is attached here before being changed. A
                 // missing Id yields null and the attach throws.
@@ -147,7 +147,7 @@ namespace VALDEDOR.Visa
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     VisaRateMaster objR = db.VisaRateMaster.FirstOrDefault(c => c.Id == Id);
                     // An unknown Id is ignored without error.
@@ -172,7 +172,7 @@ namespace VALDEDOR.Visa
         /// </summary>
         public static bool Exists(int VisaType, int NationalityGroup, string Supplier, int excludeId = 0)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.VisaRateMaster.Any(v => v.VisaType == VisaType && v.NationalityGroup == NationalityGroup && v.Supplier == Supplier && v.Id != excludeId);
             }
@@ -180,7 +180,7 @@ namespace VALDEDOR.Visa
 
         public static void ChangeVisaRateActivationStatus(bool Status, int Id)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status)
                 {
@@ -209,7 +209,7 @@ namespace VALDEDOR.Visa
             {
                 return new List<VisaRateMasterModel>();
             }
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.Procedures.usp_FetchApplicableVisaRatesAsync(visaTypeId, nationalityCode).Result.Select(r => new VisaRateMasterModel
                 {

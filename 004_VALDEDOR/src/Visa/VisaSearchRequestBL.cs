@@ -24,7 +24,7 @@ namespace VALDEDOR.Visa
 
         public static List<Usp_GetVisaDetails_Result> FetchVisaDetails2(VisaPageViewModel objVisaPageVM)
         {
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 string FromDate = objVisaPageVM.FromDate != DateTime.MinValue ? objVisaPageVM.FromDate.ToString("yyyy/MM/dd") : "";
                 string ToDate = objVisaPageVM.ToDate != DateTime.MinValue ? objVisaPageVM.ToDate.ToString("yyyy/MM/dd") : "";
@@ -57,7 +57,7 @@ namespace VALDEDOR.Visa
         public static vw_VisaDetails FetchVisaDetailsById(Int32 visaServiceId)
         {
 
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 return context.vw_VisaDetails.Where(x => x.VisaServiceId == visaServiceId).SingleOrDefault();
             }
@@ -67,7 +67,7 @@ namespace VALDEDOR.Visa
         public static vw_VisaDetails FetchVisaDetailsByDOBPassport(DateTime dob, string passport)
         {
 
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 return context.vw_VisaDetails.Where(x => x.PassportNumber == passport ).SingleOrDefault();
             }

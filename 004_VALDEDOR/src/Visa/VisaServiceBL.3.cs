@@ -33,7 +33,7 @@ namespace VALDEDOR.Visa
                 return;
             }
 
-            using (OBVATOEntities entities = new OBVATOEntities())
+            using (STPEntities entities = new STPEntities())
             {
                 if (Status)
                 {
@@ -65,7 +65,7 @@ namespace VALDEDOR.Visa
             var data = FatchVisaServicByID(FilterRuleId);
             if (data != null)
             {
-                using (OBVATOEntities entities = new OBVATOEntities())
+                using (STPEntities entities = new STPEntities())
                 {
                     data.ModifyOn = DateTime.Now;
                     data.ModifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
@@ -86,7 +86,7 @@ namespace VALDEDOR.Visa
             var data = FatchVisaDynamicField(VisaFieldId);
             if (data != null)
             {
-                using (OBVATOEntities entities = new OBVATOEntities())
+                using (STPEntities entities = new STPEntities())
                 {
                     data.ModifyOn = DateTime.Now;
                     data.ModifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
@@ -181,7 +181,7 @@ namespace VALDEDOR.Visa
                 }
 
                 var output = new List<VisaServicefee>();
-                using (OBVATOEntities entities = new OBVATOEntities())
+                using (STPEntities entities = new STPEntities())
                 {
                     var VisaservicesRules = entities.Usp_GetAppliedVisaserviceRule(appliedTo, appliedtoList, null, visatypeId, CountryCode, NationalityCode).ToList();
 
@@ -242,7 +242,7 @@ namespace VALDEDOR.Visa
         {
             var output = new List<VisaServicefee>();
 
-            using (OBVATOEntities entities = new OBVATOEntities())
+            using (STPEntities entities = new STPEntities())
             {
                 var VisaservicesRules = entities.Usp_GetAppliedVisaserviceRule(ApplyToType, ApplyToId, null, VisatypeId, CountryCode, NationalityCode).ToList();
                 foreach (var visaservicesRule in VisaservicesRules)

@@ -233,7 +233,7 @@ namespace VALDEDOR.Visa
         }
         public static RobotMaster FatchRobotbyID(int id)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.RobotMaster.Where(x => x.RId == id).FirstOrDefault();
             }
@@ -242,7 +242,7 @@ namespace VALDEDOR.Visa
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.RobotMaster.Add(robotMaster);
                     db.SaveChanges();
@@ -260,7 +260,7 @@ namespace VALDEDOR.Visa
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.RobotMaster.Update(robotMaster);
                     db.SaveChanges();
@@ -276,7 +276,7 @@ namespace VALDEDOR.Visa
 
         public static JsonResult FetchVisaRobotGridData(GridSettings grid, string AppliedTo, string CustomerId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var query = db.RobotMaster.AsQueryable();
                 if (!string.IsNullOrEmpty(AppliedTo))
@@ -342,7 +342,7 @@ namespace VALDEDOR.Visa
             string Date = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             string UserName = HttpContextHelper.Current.User.Identity.Name;
             string ClientIP = Utility.GetClientIPAddress();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status)
                 {
@@ -363,7 +363,7 @@ namespace VALDEDOR.Visa
             string Date = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             string UserName = HttpContextHelper.Current.User.Identity.Name;
             string ClientIP = Utility.GetClientIPAddress();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status)
                 {
@@ -380,7 +380,7 @@ namespace VALDEDOR.Visa
         }
         public static List<RobotMaster> FatchRobotsByType(string Type)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.RobotMaster.Where(s => s.RobotType == Type && s.IsActive == true).ToList();
             }
@@ -391,7 +391,7 @@ namespace VALDEDOR.Visa
             RobotMaster visaBot = FatchRobotbyID(FilterRuleId);
             if (visaBot != null)
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     visaBot.ModifyOn = DateTime.Now;
                     visaBot.ModifyBy = HttpContextHelper.Current.User.Identity.Name;
@@ -406,7 +406,7 @@ namespace VALDEDOR.Visa
         public static bool IsVisaRobotNameExists(string RobotName)
         {
             RobotMaster visaBot = new RobotMaster();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 visaBot = db.RobotMaster.Where(x => x.RobotName == RobotName).FirstOrDefault();
             }
@@ -420,7 +420,7 @@ namespace VALDEDOR.Visa
             bool isAny = false;
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     isAny = db.RobotMaster.AsNoTracking().Any(c => c.IsActive == true);
                 }
@@ -440,7 +440,7 @@ namespace VALDEDOR.Visa
 
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     if (!String.IsNullOrEmpty(strEmail))
                     {
@@ -616,7 +616,7 @@ namespace VALDEDOR.Visa
             int FilterbyNationality = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Visa_FilterDynamicFieldbyNationality")) ? "0" : Shared.Value("Visa_FilterDynamicFieldbyNationality").ToString());
             string Nationality = search_Details.CountryOfNationality;
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     List<VisaDynamicFieldMaster> visaDynamicFieldMaster = new List<VisaDynamicFieldMaster>();
                     VisaDynamicFieldMaster visaDynamicField = new VisaDynamicFieldMaster();

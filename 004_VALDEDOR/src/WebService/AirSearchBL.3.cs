@@ -57,7 +57,7 @@ namespace VALDEDOR.WebService
         #endregion
         public static string GetApprovalRuleMsg(int UserId, int AirAdult, int AirChild, int TripTypeId, string airLine, string airClass, string from, string to)
         {
-            using (MELTAFEN.Data.OBVATOEntities con = new MELTAFEN.Data.OBVATOEntities())
+            using (MELTAFEN.Data.STPEntities con = new MELTAFEN.Data.STPEntities())
             {
                 // SingleOrDefault throws when the procedure returns more than one row.
                 var Search = con.Usp_getApprovalrule(UserId, AirAdult, AirChild, TripTypeId, airLine, airClass, from, to, null).SingleOrDefault();
@@ -67,7 +67,7 @@ namespace VALDEDOR.WebService
         public static List<Usp_getApprovalruleList_Result> GetApprovalRuleList(int UserId, int AirAdult, int AirChild, int TripTypeId, string airLine, string airClass, string from, string to)
         {
             List<Usp_getApprovalruleList_Result> Search = new List<Usp_getApprovalruleList_Result>();
-            using (MELTAFEN.Data.OBVATOEntities con = new MELTAFEN.Data.OBVATOEntities())
+            using (MELTAFEN.Data.STPEntities con = new MELTAFEN.Data.STPEntities())
             {
                 // When no rule applies, the list is empty.
                 Search = con.Usp_getApprovalruleList(UserId, AirAdult, AirChild, TripTypeId, airLine, airClass, from, to, null).ToList();

@@ -31,6 +31,13 @@ namespace MELTAFEN.Data
             }
         }
         /// <summary>
+        /// Form taking the SqlParameters one by one.
+        /// </summary>
+        public static Task<List<T>> SqlQueryAsync<T>(this DbContext db, string sql, params object[] parameters) where T : class
+        {
+            return db.SqlQueryAsync<T>(sql, parameters, default(CancellationToken));
+        }
+        /// <summary>
         /// Synchronous twin of SqlQueryAsync; cancellationToken is accepted but never passed on.
         /// </summary>
         public static List<T> SqlQuery<T>(this DbContext db, string sql, object[] parameters = null, CancellationToken cancellationToken = default(CancellationToken)) where T : class

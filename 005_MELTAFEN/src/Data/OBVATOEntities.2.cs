@@ -10,7 +10,7 @@ using System.Data;
 using System.Linq;
 namespace MELTAFEN.Data
 {
-    public partial class OBVATOEntities:RENLERIXContext 
+    public partial class STPEntities:RENLERIXContext 
     {
         /// <summary>
         /// Calls spDashboardTripcount for one user over a number of days and returns the mapped

@@ -11,7 +11,7 @@ using MELTAFEN.Models;
 
 namespace MELTAFEN.Data
 {
-    public partial class OBVATOEntities : RENLERIXContext
+    public partial class STPEntities : RENLERIXContext
     {
         /// <summary>
         /// Runs RPT_TripType_BreakDown and maps its rows to report models. Null arguments go to the

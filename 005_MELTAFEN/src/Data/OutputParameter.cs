@@ -6,6 +6,11 @@ namespace MELTAFEN.Data
         private bool _valueSet;
         public TValue _value;
 
+        /// <summary>
+        /// The output parameter a wrapper may bind in place of its own; null unless the caller sets one.
+        /// </summary>
+        public Microsoft.Data.SqlClient.SqlParameter SqlParameter { get; set; }
+
         public TValue Value => _valueSet
             ? _value
             : throw new System.InvalidOperationException("Value not set.");

@@ -6,11 +6,9 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Configuration;
 using MELTAFEN.Models;
 using MELTAFEN.Audit;
-using OBVATOAuditLog;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using System.Text.Json;
 using STPSessionHelper;
-using OBVATOLogger;
 
 #nullable disable
 
@@ -18,15 +16,6 @@ namespace MELTAFEN.Data
 {
     public partial class RENLERIXContext : DbContext
     {
-        private IRENLERIXContextProcedures _procedures;
-        public RENLERIXContext()
-        {
-        }
-
-        public RENLERIXContext(DbContextOptions<RENLERIXContext> options)
-            : base(options)
-        {
-        }
         protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
         {
             // A connection string from configuration is used only when the context was not already
@@ -35,7 +24,7 @@ namespace MELTAFEN.Data
             {
                 // The stored "OBVATOEntities" connection string is encrypted and must be
                 // decrypted before SQL Server can use it.
-                string ConnectionString = DecryptConnectionString.Decrypt(OBVATOConfigurationAccessor.Configurations.GetConnectionString("OBVATOEntities"));
+                string ConnectionString = DecryptConnectionString.Decrypt(STPConfigurationAccessor.Configurations.GetConnectionString("OBVATOEntities"));
                 optionsBuilder.UseSqlServer(ConnectionString);
             }
         }
@@ -87,15 +76,15 @@ namespace MELTAFEN.Data
             // Each flag is true only when its setting is present, not empty and parses as a
             // boolean; Convert.ToBoolean throws for text other than "true" or "false", in any
             // casing, so a bad value stops the save.
-            if (OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable") != null && OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value != null)
+            if (STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable") != null && STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value != null)
             {
-                IsEFCoreAuditEnable = !string.IsNullOrEmpty(OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value.ToString()) &&
-                    Convert.ToBoolean(OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value.ToString());
+                IsEFCoreAuditEnable = !string.IsNullOrEmpty(STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value.ToString()) &&
+                    Convert.ToBoolean(STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsEFCoreAuditEnable").Value.ToString());
             }
-            if (OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB") != null && OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value != null)
+            if (STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB") != null && STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value != null)
             {
-                IsAuditStoreInDB = !string.IsNullOrEmpty(OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value.ToString()) &&
-                    Convert.ToBoolean(OBVATOConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value.ToString());
+                IsAuditStoreInDB = !string.IsNullOrEmpty(STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value.ToString()) &&
+                    Convert.ToBoolean(STPConfigurationAccessor.Configurations.GetSection("AppSettings:IsAuditStoreInDB").Value.ToString());
             }
             // With auditing off, saving behaves exactly like the base DbContext.
             if (IsEFCoreAuditEnable)

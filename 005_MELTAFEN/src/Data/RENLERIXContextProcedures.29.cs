@@ -204,7 +204,7 @@ namespace MELTAFEN.Data
             return _ret;
         }
 
-        public virtual async Task<List<usp_Fetch_OBVATOHotel_CityCodeResult>> usp_Fetch_OBVATOHotel_CityCodeAsync(string CityName, short? LanguageId, OutputParameter<int> returnValue = null, System.Threading.CancellationToken cancellationToken = default)
+        public virtual async Task<List<usp_Fetch_STPHotel_CityCodeResult>> usp_Fetch_OBVATOHotel_CityCodeAsync(string CityName, short? LanguageId, OutputParameter<int> returnValue = null, System.Threading.CancellationToken cancellationToken = default)
         {
             var parameterreturnValue = new SqlParameter
             {
@@ -230,7 +230,7 @@ namespace MELTAFEN.Data
                 },
                 parameterreturnValue,
             };
-            var _ret = await _context.SqlQueryAsync<usp_Fetch_OBVATOHotel_CityCodeResult>("EXEC @returnValue = [dbo].[usp_Fetch_OBVATOHotel_CityCode] @CityName, @LanguageId", sqlParameters, cancellationToken);
+            var _ret = await _context.SqlQueryAsync<usp_Fetch_STPHotel_CityCodeResult>("EXEC @returnValue = [dbo].[usp_Fetch_OBVATOHotel_CityCode] @CityName, @LanguageId", sqlParameters, cancellationToken);
 
             returnValue?.SetValue(parameterreturnValue.Value);
 

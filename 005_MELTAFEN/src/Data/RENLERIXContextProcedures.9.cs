@@ -15,12 +15,6 @@ namespace MELTAFEN.Data
     public partial class RENLERIXContextProcedures : IRENLERIXContextProcedures
     {
         /// <summary>
-        /// Every procedure call goes through this context, so it uses the context's connection and
-        /// any transaction already open on it.
-        /// </summary>
-        private readonly RENLERIXContext _context;
-
-        /// <summary>
         /// Runs the activity fare and passenger summary procedure and returns its rows. A null
         /// argument is sent as SQL NULL, not skipped, so the procedure decides what a missing
         /// filter means. When returnValue is supplied, it receives the procedure's RETURN code.

@@ -16,8 +16,6 @@ namespace MELTAFEN.Data
 {
     public partial class STPEntities : RENLERIXContext
     {
-        private readonly RENLERIXContext _context;
-
         /// <param name="FromBookingDate">Parameter: FromBookingDate ; Type: System.DateTime </param>
         /// <param name="ToBookingDate">Parameter: ToBookingDate ; Type: System.DateTime </param>
         /// <param name="Branch">Parameter: @Branch ; Type: System.Int32 </param>

@@ -1,9 +1,7 @@
 using Mapster;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
-using MELTAFEN.CustomAttributes;
 using MELTAFEN.Models;
-using MELTAFEN.ResponseModels;
 using STPSessionHelper;
 using System.Data;
 

@@ -10,12 +10,10 @@ using Microsoft.EntityFrameworkCore.ValueGeneration;
 using log4net;
 
 using MELTAFEN.Data;
-using MELTAFEN.Data.ViewModel;
 using STPSessionHelper;
 using Microsoft.Data.SqlClient;
 using Mapster;
 using MELTAFEN.Models;
-using MELTAFEN.Data.Helper;
 using System.Data.Common;
 
 namespace MELTAFEN.Data

@@ -1,4 +1,3 @@
-using MELTAFEN.ViewModels;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Dynamic;

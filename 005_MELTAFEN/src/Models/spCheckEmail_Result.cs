@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations;
-using MELTAFEN.ViewModels;
 
 namespace MELTAFEN.Models
 {

@@ -295,7 +295,7 @@ namespace ZendeFen.Controllers
 
             if (!string.IsNullOrEmpty(InactiveDays) && int.TryParse(InactiveDays, out int inactivityDays))
             {
-              using (MELTAFEN.Data.OBVATOEntities db = new MELTAFEN.Data.OBVATOEntities())
+              using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
               {
                 DateTime lastLoginDate = db.Login_Activity
                              .OrderByDescending(e => e.LoginOn)

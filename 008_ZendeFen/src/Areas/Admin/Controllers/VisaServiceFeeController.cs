@@ -390,7 +390,7 @@ namespace ZendeFen.Areas.Admin.Controllers
           // its file names from local DateTime.Now.
           var CurrentDate = DateTime.UtcNow;
           var currentUser = STPSessionHelper.HttpContextHelper.Current?.User?.Identity?.Name ?? string.Empty;
-          using (var dataContext = new OBVATOEntities())
+          using (var dataContext = new STPEntities())
           {
               if (dataContext.ServiceFeeReportLog.Any())
               {

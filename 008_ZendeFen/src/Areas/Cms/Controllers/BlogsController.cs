@@ -56,7 +56,7 @@ namespace ZendeFen.Areas.Cms.Controllers
         }
         public static Cms_Blog_Category GetBlogCategoryByCategoryName(string CategoryName, int LanguageId)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // Case-insensitive match on active categories of one language; SingleOrDefault
                 // throws if two rows match.

@@ -396,7 +396,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                         if (!IsRefundCheck)
                         {
                             System.DateTime date1 = default(System.DateTime);
-                            using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.OBVATOEntities())
+                            using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.STPEntities())
                             {
                                 var existingreservation = contextWMS.BookMaster
                                     .Where(c => c.PNRNo == PNRno)
@@ -1166,7 +1166,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
 
                     string date = string.Empty;
 
-                    using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.OBVATOEntities())
+                    using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.STPEntities())
                     {
                         var existingreservation = contextWMS.BookMaster
                             .Where(c => c.PNRNo == PNRno)

@@ -590,7 +590,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             try
             {
                 List<Sp_FetchResellHotel_Result> lstresellhotel = VALDEDOR.Hotel.HotelCommonBL.GetAllSellHotel();
-                using (OBVATOEntities _OBVATOEntities = new OBVATOEntities())
+                using (STPEntities _OBVATOEntities = new STPEntities())
                 {
                     results = new JsonResult(lstresellhotel.Select(x => x.HotelLocation).Distinct().Where(x => x != null).ToList());
                 }

@@ -271,7 +271,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         }
                         userId = user.UserId;
 
-                        using (var Atmcontext = new OBVATOEntities())
+                        using (var Atmcontext = new STPEntities())
                         {
                             var objRailDetail = Atmcontext.vw_LPODetailBookings.Where(b => b.TransNo
                                                         == BookingId).FirstOrDefault();

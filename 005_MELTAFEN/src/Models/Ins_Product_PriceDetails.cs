@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Ins_Product_PriceDetails
+    {
+    }
+}

@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Usp_WS_Usage_Summary_ReportResult
+    {
+    }
+}

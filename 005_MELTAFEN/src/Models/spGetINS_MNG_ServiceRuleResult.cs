@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class spGetINS_MNG_ServiceRuleResult
+    {
+    }
+}

@@ -1,0 +1,18 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class spGetRegisteredCompaniesResult
+    {
+        public string PCC { get; set; }
+        public string CompanyType { get; set; }
+        public string CompanyName { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public Nullable<int> TotalRegisteredUser { get; set; }
+        public Nullable<int> TotalBookingGenerated { get; set; }
+        public Nullable<int> TotalDocumentIssued { get; set; }
+        public Nullable<System.DateTime> ActiveSinceDate { get; set; }
+        public string BranchPCC { get; set; }
+    }
+}
