@@ -10,7 +10,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Bookings;
 using TalviNex.Users;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using VALDEDOR.BackOffice;
@@ -27,7 +27,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Add(UsersModel objUsersModel, En_CustomerTypes CustomerType, string UniqueID)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 using (var dbTransaction = context.Database.BeginTransaction())
                 {
@@ -404,7 +404,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Edit(UsersModel objUsersModel, En_CustomerTypes CustomerType, List<string> lstCorporate = null, bool Is_Membership_User = true)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 User objUser = UsersBL.FetchUserById(objUsersModel.UserId);
 
