@@ -5,7 +5,7 @@ using System.Text;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.Data.SqlClient;
 using ZentaVik;
 using Microsoft.AspNetCore.Http;
@@ -30,7 +30,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     return dba.Hotel_RoomPricing.Where(x => x.RoomPricingId == id).FirstOrDefault();
                 }
@@ -48,7 +48,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     var hotelid = dba.Hotel_Room_Master.Where(x => x.HotelRoomId == _roomid).FirstOrDefault().HotelId;
 
@@ -62,14 +62,14 @@ namespace VALDEDOR.Hotel
         }
         public static void UpdateHotel_RoomPricing(Hotel_RoomPricing ObjHotel_RoomPricing)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 // The row is attached before the audit stamps are set. Update then marks every
                 // column as modified, so the caller must pass a fully populated row, not only the
                 // changed fields.
                 dba.Hotel_RoomPricing.Attach(ObjHotel_RoomPricing);
                 ObjHotel_RoomPricing.ModifiedOn = System.DateTime.Now;
-                ObjHotel_RoomPricing.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                ObjHotel_RoomPricing.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 ObjHotel_RoomPricing.ModifiedIPAddress = Utility.GetClientIPAddress();
                 dba.Hotel_RoomPricing.Update(ObjHotel_RoomPricing);
                 dba.SaveChanges();
@@ -84,10 +84,10 @@ namespace VALDEDOR.Hotel
             Hotel_RoomPricing objHotel_RoomPricing = FetchByID(ID);
             if (objHotel_RoomPricing != null)
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {                                  
                     objHotel_RoomPricing.ModifiedOn = System.DateTime.Now;
-                    objHotel_RoomPricing.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    objHotel_RoomPricing.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     objHotel_RoomPricing.ModifiedIPAddress = Utility.GetClientIPAddress();
                     dba.SaveChanges();
                     dba.Hotel_RoomPricing.Attach(objHotel_RoomPricing);
@@ -106,11 +106,11 @@ namespace VALDEDOR.Hotel
                 // only when it is null or empty.
                 if (string.IsNullOrEmpty(ObjHotel_RoomPricing.CreatedBy))
                 {
-                    ObjHotel_RoomPricing.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    ObjHotel_RoomPricing.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 }
                 ObjHotel_RoomPricing.CreatedOn = System.DateTime.Now;
                 ObjHotel_RoomPricing.CreatedIPAddress = Utility.GetClientIPAddress();
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     dba.Hotel_RoomPricing.Add(ObjHotel_RoomPricing);
                     dba.SaveChanges();
@@ -140,7 +140,7 @@ namespace VALDEDOR.Hotel
                     hotelId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.SessionHotelId.ToString()));
                 }
             }
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 int total;
                 // The whole result set is materialised with ToList before GridCommonSettings runs,
@@ -188,9 +188,9 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsRefundable(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -210,9 +210,9 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsMealIncluded(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -232,9 +232,9 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsAllowBookWithLessPax(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -254,9 +254,9 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsActive(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 var item = dba.Hotel_RoomPricing.SingleOrDefault(rp => rp.RoomPricingId == id);
                 if (item != null)
@@ -279,7 +279,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     var _HotelId = dba.Hotel_Room_Master.Where(x => x.HotelRoomId == RoomID).FirstOrDefault().HotelId;
                     if (value.ToLower() == "subagency")
@@ -307,9 +307,9 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                ObjHotel_RoomDayWisePrice.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                ObjHotel_RoomDayWisePrice.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 ObjHotel_RoomDayWisePrice.CreatedOn = System.DateTime.Now;
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     dba.Hotel_RoomDayWisePrice.Add(ObjHotel_RoomDayWisePrice);
                     dba.SaveChanges();
@@ -322,7 +322,7 @@ namespace VALDEDOR.Hotel
         }
         public static JsonResult FetchHotelRoomDayWisePriceRecordData(GridSettings grid, int RoomPricingID)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                 int total;
                 // Each row on the page runs two more lookups, one for the hotel name and one for
@@ -352,7 +352,7 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static string FetchRoomPricingNameById(int? RoomPricingId)
         {
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
                if (RoomPricingId != null && RoomPricingId > 0)
                 {
@@ -369,7 +369,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     return dba.Hotel_RoomDayWisePrice.Where(x => x.DayWisePriceId == id).FirstOrDefault();
                 }
@@ -384,7 +384,7 @@ namespace VALDEDOR.Hotel
             Hotel_RoomDayWisePrice objHotel_RoomDayWisePrice = FetchHotel_RoomDayWisePriceByID(ID);
             if (objHotel_RoomDayWisePrice != null)
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {                    
                     dba.Hotel_RoomDayWisePrice.Attach(objHotel_RoomDayWisePrice);
                     dba.Hotel_RoomDayWisePrice.Remove(objHotel_RoomDayWisePrice);
@@ -402,7 +402,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (OBVATOEntities dba = new OBVATOEntities())
+                using (STPEntities dba = new STPEntities())
                 {
                     DateTime Fromdate = Convert.ToDateTime(FromDate);
                     DateTime Todate = Convert.ToDateTime(ToDate);
@@ -457,7 +457,7 @@ namespace VALDEDOR.Hotel
         public static decimal FetchStrikethrough_AmountByRoomPricingId(int _id)
         {
             decimal Strikethrough_Amount = 0;
-            using (OBVATOEntities dba = new OBVATOEntities())
+            using (STPEntities dba = new STPEntities())
             {
 
                 // Convert.ToDecimal(null) gives 0, so a missing row and a null
