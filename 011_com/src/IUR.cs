@@ -1,7 +1,7 @@
 namespace UniversalTester
 {
     /// <summary>
-    /// Imported by 004 with "using static"; it carries none of the members those files call.
+    /// 004's BookingBL.4.cs imports it with "using static" and calls none of its members.
     /// </summary>
     public static class IUR
     {
