@@ -129,14 +129,13 @@ namespace com.pribevio.plugin
 		
 		public virtual string decryptText(string key, string valueToBeDecrypted)
 		{
-			MAC mac = new MAC();
 			try
 			{
 				string firstKey = TripleDesAlgorithm.alpha2Hex(key.Substring(0, 8));
 				string secondKey = TripleDesAlgorithm.alpha2Hex(key.Substring(8, 8));
 				string thirdKey = TripleDesAlgorithm.alpha2Hex(key.Substring(16, 8));
-				string plainString = mac.getTripleDesValue(valueToBeDecrypted, thirdKey, secondKey, firstKey);
-				plainString = mac.hexToString(plainString);
+				string plainString = DesImpl.getTripleDesValue(valueToBeDecrypted, thirdKey, secondKey, firstKey);
+				plainString = DesImpl.hexToString(plainString);
 				if (plainString.StartsWith("<", StringComparison.Ordinal))
 				{
 					plainString = plainString.Substring(0, plainString.LastIndexOf('>') + 1);
@@ -164,7 +163,6 @@ namespace com.pribevio.plugin
 		
 		public virtual string encryptText(string key, string valueToBeEncrypted)
 		{
-			MAC mac = new MAC();
 			string result = "";
 			try
 			{
@@ -178,7 +176,7 @@ namespace com.pribevio.plugin
 				for (int i = 0; i < valueToBeEncrypted.Length; i += 8)
 				{
 					string part = valueToBeEncrypted.Substring(i, 8);
-					string partEncrypted = mac.getTripleHexValue(TripleDesAlgorithm.alpha2Hex(part), firstKey, secondKey, thirdKey);
+					string partEncrypted = DesImpl.getTripleHexValue(TripleDesAlgorithm.alpha2Hex(part), firstKey, secondKey, thirdKey);
 					result = result + partEncrypted;
 				}
 				return result;

@@ -8,7 +8,6 @@ namespace com.pribevio.plugin
 
 	using global::java.io;
 	using global::java.lang;
-	using global::java.lang.reflect;
 	using global::java.net;
 	using global::java.util;
 	using global::org.apache.log4j;

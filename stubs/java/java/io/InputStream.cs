@@ -1,0 +1,51 @@
+// Stand-in for java.io.InputStream: read() returns 0..255 or -1 at the end.
+namespace java.io
+{
+  public abstract class InputStream : java.lang.Object
+  {
+    public abstract int read();
+
+    public virtual int read(byte[] b) => read(b, 0, b.Length);
+
+    public virtual int read(byte[] b, int off, int len)
+    {
+      if (len == 0)
+        return 0;
+      int c = read();
+      if (c == -1)
+        return -1;
+      b[off] = (byte) c;
+      int i = 1;
+      for (; i < len; i++)
+      {
+        c = read();
+        if (c == -1)
+          break;
+        b[off + i] = (byte) c;
+      }
+      return i;
+    }
+
+    public virtual int available() => 0;
+
+    public virtual void close() { }
+
+    /// <summary>An InputStream reading a .NET stream.</summary>
+    internal static InputStream of(global::System.IO.Stream stream) => new StreamInputStream(stream);
+
+    private sealed class StreamInputStream : InputStream
+    {
+      private readonly global::System.IO.Stream stream;
+      internal StreamInputStream(global::System.IO.Stream stream) => this.stream = stream;
+      public override int read() => stream.ReadByte();
+      public override int read(byte[] b, int off, int len)
+      {
+        if (len == 0)
+          return 0;
+        int n = stream.Read(b, off, len);
+        return n == 0 ? -1 : n;
+      }
+      public override void close() => stream.Dispose();
+    }
+  }
+}

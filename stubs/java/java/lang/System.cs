@@ -1,0 +1,28 @@
+// Stand-in for java.lang.System: array copy, system properties, clock.
+using System.Collections.Concurrent;
+
+namespace java.lang
+{
+  public static class System
+  {
+    private static readonly ConcurrentDictionary<string, string> properties = new ConcurrentDictionary<string, string>();
+
+    public static void arraycopy(object src, int srcPos, object dest, int destPos, int length)
+    {
+      if (src == null || dest == null)
+        throw new NullPointerException();
+      global::System.Array.Copy((global::System.Array) src, srcPos, (global::System.Array) dest, destPos, length);
+    }
+
+    public static string getProperty(string key) => properties.TryGetValue(key, out string value) ? value : null;
+
+    public static string setProperty(string key, string value)
+    {
+      string old = getProperty(key);
+      properties[key] = value;
+      return old;
+    }
+
+    public static long currentTimeMillis() => global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+  }
+}

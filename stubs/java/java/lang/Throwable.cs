@@ -1,0 +1,62 @@
+// Stand-in for java.lang.Throwable: a .NET exception, as IKVM made it, with Java's methods and the
+// static instancehelper_* forms IKVM emits for calls on any System.Exception.
+using System.Runtime.Serialization;
+
+namespace java.lang
+{
+  [global::System.Serializable]
+  public class Throwable : global::System.Exception
+  {
+    private readonly string detailMessage;
+
+    public Throwable() { }
+    public Throwable(string message) : base(message) => detailMessage = message;
+    public Throwable(string message, global::System.Exception cause) : base(message, cause) => detailMessage = message;
+    public Throwable(global::System.Exception cause) : this(cause == null ? null : instancehelper_toString(cause), cause) { }
+    protected Throwable(SerializationInfo info, StreamingContext context) : base(info, context) => detailMessage = base.Message;
+
+    public virtual string getMessage() => detailMessage;
+    public virtual string getLocalizedMessage() => getMessage();
+    public virtual Throwable getCause() => InnerException as Throwable;
+    public virtual string toString()
+    {
+      string message = getLocalizedMessage();
+      return message != null ? Class.of(GetType()).getName() + ": " + message : Class.of(GetType()).getName();
+    }
+    public virtual void printStackTrace() => instancehelper_printStackTrace(this);
+    public virtual StackTraceElement[] getStackTrace() => instancehelper_getStackTrace(this);
+    public override string Message => detailMessage ?? base.Message;
+    public override string ToString() => toString();
+
+    public static string instancehelper_toString(global::System.Exception e)
+    {
+      if (e is Throwable t)
+        return t.toString();
+      return e.Message != null ? e.GetType().FullName + ": " + e.Message : e.GetType().FullName;
+    }
+
+    public static string instancehelper_getMessage(global::System.Exception e) => e is Throwable t ? t.getMessage() : e.Message;
+
+    public static void instancehelper_printStackTrace(global::System.Exception e)
+    {
+      global::System.Console.Error.WriteLine(instancehelper_toString(e));
+      foreach (StackTraceElement element in instancehelper_getStackTrace(e))
+        global::System.Console.Error.WriteLine("\tat " + element);
+      if (e.InnerException != null)
+        global::System.Console.Error.WriteLine("Caused by: " + instancehelper_toString(e.InnerException));
+    }
+
+    public static StackTraceElement[] instancehelper_getStackTrace(global::System.Exception e)
+    {
+      var frames = new global::System.Diagnostics.StackTrace(e, true).GetFrames();
+      var elements = new global::System.Collections.Generic.List<StackTraceElement>();
+      foreach (var frame in frames)
+      {
+        var method = frame.GetMethod();
+        if (method != null)
+          elements.Add(new StackTraceElement(method.DeclaringType?.FullName, method.Name, frame.GetFileName(), frame.GetFileLineNumber()));
+      }
+      return elements.ToArray();
+    }
+  }
+}

@@ -1,0 +1,20 @@
+// Stand-in for java.net.URL: an absolute address whose connection is made with HttpClient.
+namespace java.net
+{
+  public sealed class URL : java.lang.Object
+  {
+    private readonly global::System.Uri uri;
+
+    public URL(string spec)
+    {
+      if (spec == null || !global::System.Uri.TryCreate(spec, global::System.UriKind.Absolute, out uri))
+        throw new MalformedURLException(spec == null ? "null" : "no protocol: " + spec);
+      if (uri.Scheme != "http" && uri.Scheme != "https")
+        throw new MalformedURLException("unknown protocol: " + uri.Scheme);
+    }
+
+    public URLConnection openConnection() => new URLConnection(uri);
+
+    public override string toString() => uri.OriginalString;
+  }
+}

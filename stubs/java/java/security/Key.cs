@@ -1,0 +1,10 @@
+// Stand-in for java.security.Key.
+namespace java.security
+{
+  public interface Key
+  {
+    string getAlgorithm();
+    string getFormat();
+    byte[] getEncoded();
+  }
+}
