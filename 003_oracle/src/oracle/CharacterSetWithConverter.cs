@@ -9,6 +9,9 @@ namespace sql {
 /// </summary>
 internal abstract class CharacterSetWithConverter : CharacterSet {
   internal CharacterConverter m_converter;
+  /// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
+  internal static void bup() { }
+
   public override byte[] convert(string str) {
     return m_converter.toOracleString(str);
   }

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 
 using java.io;
 using java.lang;
-using java.lang.reflect;
 using java.math;
 using java.sql;
 using java.util;

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using ikvm.@internal;
-using ikvm.lang;
 using IKVM.Attributes;
 using IKVM.Runtime;
 using java.io;

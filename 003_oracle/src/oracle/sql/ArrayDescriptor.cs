@@ -1,5 +1,4 @@
 using IKVM.Attributes;
-using IKVM.Internal;
 using IKVM.Runtime;
 using System;
 using System.Runtime;

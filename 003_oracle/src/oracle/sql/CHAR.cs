@@ -120,6 +120,9 @@ namespace oracle.sql
 			return result;
 		}
 
+		/// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
+		internal static void bqm() { }
+
 		static CHAR()
 		{
 			DefaultCharacterSet = CharacterSet.make(-1);

@@ -2,8 +2,6 @@ using System;
 using ikvm.@internal;
 using java.io;
 using java.lang;
-using java.nio;
-using java.nio.charset;
 using java.sql;
 using java.text;
 using oracle.jdbc.driver;

@@ -6,9 +6,7 @@ using java.io;
 using java.lang;
 using java.sql;
 using java.text;
-using java.time;
 using oracle.core.lmx;
-using oracle.i18n.util;
 using oracle.jdbc.driver;
 namespace oracle.sql
 {

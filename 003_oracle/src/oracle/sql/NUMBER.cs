@@ -179,6 +179,9 @@ namespace oracle.sql {
 			LANGID = "AMERICAN";
 		}
 
+		/// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
+		internal static void btl() { }
+
 		#region Constructors
 
 		public NUMBER() : base(_makeZero()) {

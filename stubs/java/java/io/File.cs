@@ -10,6 +10,22 @@ namespace java.io
 
     public virtual string getPath() => path;
     public virtual bool exists() => global::System.IO.File.Exists(path) || global::System.IO.Directory.Exists(path);
+    public virtual bool isFile() => global::System.IO.File.Exists(path);
+
+    public virtual bool renameTo(File dest)
+    {
+      try
+      {
+        global::System.IO.File.Move(path, dest.getPath());
+        return true;
+      }
+      catch (global::System.IO.IOException)
+      {
+        return false;
+      }
+    }
+
+    public virtual bool isDirectory() => global::System.IO.Directory.Exists(path);
     public virtual long length() => global::System.IO.File.Exists(path) ? new global::System.IO.FileInfo(path).Length : 0L;
 
     public virtual bool createNewFile()

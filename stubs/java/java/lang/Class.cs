@@ -14,6 +14,17 @@ namespace java.lang
 
     public string getName() => type.FullName.Replace('+', '$');
 
+    /// <summary>
+    /// A resource beside the program: an absolute name ("/a/b.glb") is looked up under the
+    /// application's base directory, a relative one under the class's package path there.
+    /// </summary>
+    public java.net.URL getResource(string name)
+    {
+      string relative = name.StartsWith("/") ? name.Substring(1) : (type.Namespace ?? "").Replace('.', '/') + "/" + name;
+      string path = global::System.IO.Path.Combine(global::System.AppContext.BaseDirectory, relative);
+      return global::System.IO.File.Exists(path) ? new java.net.URL(new global::System.Uri(path).AbsoluteUri) : null;
+    }
+
     public override string toString() => (type.IsInterface ? "interface " : "class ") + getName();
   }
 }

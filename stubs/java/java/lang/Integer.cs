@@ -6,6 +6,23 @@ namespace java.lang
     public const int MIN_VALUE = int.MinValue;
     public const int MAX_VALUE = int.MaxValue;
 
+    private readonly int value;
+
+    public Integer(int value) => this.value = value;
+
+    public static Integer valueOf(int i) => new Integer(i);
+
+    public int intValue() => value;
+
+    public override bool equals(object obj) => obj is Integer other && other.value == value;
+
+    public override int hashCode() => value;
+
+    public override string toString() => toString(value);
+
+    /// <summary>IKVM's class-initialization trigger (a renamed __&lt;clinit&gt;).</summary>
+    public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
     public static string toString(int i) => String.valueOf(i);
 
     public static string toString(int i, int radix) => Long.toString(i, radix);

@@ -6,6 +6,25 @@ namespace java.lang
     public const long MIN_VALUE = long.MinValue;
     public const long MAX_VALUE = long.MaxValue;
 
+    /// <summary>IKVM's class-initialization trigger (a renamed __&lt;clinit&gt;).</summary>
+    public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
+    private readonly long value;
+
+    public Long(long value) => this.value = value;
+
+    public static Long valueOf(long l) => new Long(l);
+
+    public static Long valueOf(string s) => new Long(parseLong(s));
+
+    public long longValue() => value;
+
+    public override bool equals(object obj) => obj is Long other && other.value == value;
+
+    public override int hashCode() => (int) (value ^ (value >> 32));
+
+    public override string toString() => toString(value);
+
     public static string toString(long i) => String.valueOf(i);
 
     public static string toString(long i, int radix)

@@ -11,6 +11,15 @@ namespace java.lang
 
     public Class getClass() => Class.of(GetType());
 
+    /// <summary>IKVM's form of getClass() for any .NET object.</summary>
+    public static Class instancehelper_getClass(object obj) => Class.of(obj.GetType());
+
+    public static string instancehelper_toString(object obj) => obj is Object o ? o.toString() : obj.GetType().FullName + "@" + Integer.toHexString(obj.GetHashCode());
+
+    public static bool instancehelper_equals(object obj, object other) => obj.Equals(other);
+
+    public static int instancehelper_hashCode(object obj) => obj.GetHashCode();
+
     public override string ToString() => toString();
 
     public override bool Equals(object obj) => equals(obj);

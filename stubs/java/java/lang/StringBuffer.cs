@@ -17,6 +17,18 @@ namespace java.lang
     public StringBuffer append(long l) { sb.Append(String.valueOf(l)); return this; }
     public StringBuffer append(bool b) { sb.Append(String.valueOf(b)); return this; }
 
+    public StringBuffer append(double d) { sb.Append(Double.toString(d)); return this; }
+    public StringBuffer append(char[] str, int offset, int len) { sb.Append(str, offset, len); return this; }
+    public StringBuffer insert(int offset, string str) { sb.Insert(offset, str ?? "null"); return this; }
+    public StringBuffer insert(int offset, char c) { sb.Insert(offset, c); return this; }
+    public char charAt(int index) => sb[index];
+    public void setCharAt(int index, char ch) => sb[index] = ch;
+    public void setLength(int newLength) { if (newLength < sb.Length) sb.Length = newLength; else sb.Append('\0', newLength - sb.Length); }
+    public StringBuffer reverse() { char[] c = sb.ToString().ToCharArray(); global::System.Array.Reverse(c); sb.Clear().Append(c); return this; }
+
+    /// <summary>IKVM's class-initialization trigger (a renamed __&lt;clinit&gt;).</summary>
+    public static void __n3f1040d18b54b1c2cd1e4b5e() { }
+
     public int length() => sb.Length;
 
     public override string toString() => sb.ToString();

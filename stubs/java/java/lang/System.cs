@@ -23,6 +23,11 @@ namespace java.lang
       return old;
     }
 
+    public static readonly java.io.PrintStream @out = new java.io.PrintStream(java.io.OutputStream.of(global::System.Console.OpenStandardOutput()));
+    public static readonly java.io.PrintStream err = new java.io.PrintStream(java.io.OutputStream.of(global::System.Console.OpenStandardError()));
+
+    public static void exit(int status) => global::System.Environment.Exit(status);
+
     public static long currentTimeMillis() => global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
   }
 }

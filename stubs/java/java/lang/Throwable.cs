@@ -35,6 +35,9 @@ namespace java.lang
       return e.Message != null ? e.GetType().FullName + ": " + e.Message : e.GetType().FullName;
     }
 
+    /// <summary>IKVM's hint that the next throw needs no filled-in stack trace (a renamed __&lt;suppressFillInStackTrace&gt;).</summary>
+    public static void __n350b49d78442d68bfb57f494() { }
+
     public static string instancehelper_getMessage(global::System.Exception e) => e is Throwable t ? t.getMessage() : e.Message;
 
     public static void instancehelper_printStackTrace(global::System.Exception e)

@@ -9,9 +9,11 @@ namespace java.net
     {
       if (spec == null || !global::System.Uri.TryCreate(spec, global::System.UriKind.Absolute, out uri))
         throw new MalformedURLException(spec == null ? "null" : "no protocol: " + spec);
-      if (uri.Scheme != "http" && uri.Scheme != "https")
+      if (uri.Scheme != "http" && uri.Scheme != "https" && uri.Scheme != "file")
         throw new MalformedURLException("unknown protocol: " + uri.Scheme);
     }
+
+    public java.io.InputStream openStream() => uri.IsFile ? new java.io.FileInputStream(uri.LocalPath) : openConnection().getInputStream();
 
     public URLConnection openConnection() => new URLConnection(uri);
 

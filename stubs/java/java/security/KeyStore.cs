@@ -3,6 +3,8 @@
 // object encrypted with PBEWithMD5AndTripleDES under the key password.
 using System.Security.Cryptography;
 
+using java.io;
+
 namespace java.security
 {
   public class KeyStore : java.lang.Object

@@ -19,13 +19,15 @@ namespace java.util
     public virtual object set(int index, object element) { object old = items[index]; items[index] = element; return old; }
     public virtual Iterator iterator() => new ListIterator(items);
 
-    internal sealed class ListIterator : java.lang.Object, Iterator
+    internal sealed class ListIterator : java.lang.Object, Iterator, Enumeration
     {
       private readonly global::System.Collections.Generic.IList<object> list;
       private int cursor;
       internal ListIterator(global::System.Collections.Generic.IList<object> list) => this.list = list;
       public bool hasNext() => cursor < list.Count;
       public object next() => cursor < list.Count ? list[cursor++] : throw new NoSuchElementException();
+      public bool hasMoreElements() => hasNext();
+      public object nextElement() => next();
     }
   }
 }

@@ -28,6 +28,21 @@ namespace java.util
 
     public virtual int size() => map.Count;
 
+    public virtual Enumeration keys() => new ArrayList.ListIterator(order.ToArray());
+
+    public virtual Enumeration elements() => new ArrayList.ListIterator(order.ConvertAll(k => map[k]));
+
+    public virtual bool containsKey(object key) => map.ContainsKey(key);
+
+    public virtual object remove(object key)
+    {
+      if (!map.TryGetValue(key, out object old))
+        return null;
+      map.Remove(key);
+      order.Remove(key);
+      return old;
+    }
+
     public virtual Set keySet() => new KeySet(order);
 
     private sealed class KeySet : java.lang.Object, Set

@@ -1,6 +1,5 @@
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
-using IKVM.Internal;
 using IKVM.Runtime;
 using global::java.lang;
 using global::java.util;

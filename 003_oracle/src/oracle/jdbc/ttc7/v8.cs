@@ -3,7 +3,6 @@ using System.Data.SqlTypes;
 using System.Runtime.CompilerServices;
 
 using IKVM.Attributes;
-using ikvm.lang; 
 using oracle.jdbc.driver;
 
 namespace oracle.jdbc.ttc7

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using IKVM.Internal;
 using IKVM.Runtime;
 using global::java.lang;
 #pragma warning disable 1591

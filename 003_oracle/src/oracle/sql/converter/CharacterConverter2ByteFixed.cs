@@ -99,8 +99,8 @@ namespace oracle.sql.converter
 					{
 						// An unpaired high surrogate becomes the replacement code, and only that
 						// one char is consumed.
-						bytes[pos++] = (byte)(CharacterConverter2ByteFixed.m_2ByteOraCharReplacement >> 8 & 255);
-						bytes[pos++] = (byte)(CharacterConverter2ByteFixed.m_2ByteOraCharReplacement & 255);
+						bytes[pos++] = (byte)(this.m_2ByteOraCharReplacement >> 8 & 255);
+						bytes[pos++] = (byte)(this.m_2ByteOraCharReplacement & 255);
 						i++;
 						continue;
 					}

@@ -11,7 +11,6 @@ namespace oracle.sql.converter {
 
     using java.io;
     using java.lang;
-    using java.lang.reflect;
     using java.sql;
     using java.util;
 

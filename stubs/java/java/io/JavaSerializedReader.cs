@@ -1,6 +1,6 @@
-// Part of the java.security stand-in: reads one object written by Java object serialization (the
+// Part of the java.io stand-in: reads one object written by Java object serialization (the
 // stream format the JCEKS key store embeds for its secret-key entries) into class name + field values.
-namespace java.security
+namespace java.io
 {
   internal sealed class JavaSerializedReader
   {
@@ -31,7 +31,7 @@ namespace java.security
     {
       this.@in = @in;
       if (@in.ReadUShort() != 0xACED || @in.ReadUShort() != 5)
-        throw new java.io.IOException("invalid stream header");
+        throw new StreamCorruptedException("invalid stream header");
     }
 
     internal object ReadObject()
@@ -95,7 +95,7 @@ namespace java.security
           return value;
         }
         default:
-          throw new java.io.StreamCorruptedException("invalid type code: " + tc.ToString("X2"));
+          throw new StreamCorruptedException("invalid type code: " + tc.ToString("X2"));
       }
     }
 

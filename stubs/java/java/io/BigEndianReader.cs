@@ -1,6 +1,6 @@
-// Part of the java.security stand-in: big-endian reads over a byte array (Java's DataInput order);
+// Part of the java.io stand-in: big-endian reads over a byte array (Java's DataInput order);
 // running out of bytes is Java's EOFException.
-namespace java.security
+namespace java.io
 {
   internal sealed class BigEndianReader
   {
@@ -13,7 +13,7 @@ namespace java.security
     internal byte[] ReadBytes(int count)
     {
       if (count < 0 || Position + count > data.Length)
-        throw new java.io.EOFException();
+        throw new EOFException();
       byte[] bytes = new byte[count];
       global::System.Array.Copy(data, Position, bytes, 0, count);
       Position += count;

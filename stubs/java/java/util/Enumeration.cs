@@ -1,0 +1,9 @@
+// Stand-in for java.util.Enumeration.
+namespace java.util
+{
+  public interface Enumeration
+  {
+    bool hasMoreElements();
+    object nextElement();
+  }
+}

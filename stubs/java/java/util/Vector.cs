@@ -1,0 +1,20 @@
+// Stand-in for java.util.Vector: a synchronized growable array.
+namespace java.util
+{
+  [global::System.Serializable]
+  public class Vector : ArrayList
+  {
+    public Vector() { }
+    public Vector(int initialCapacity) { }
+    public Vector(int initialCapacity, int capacityIncrement) { }
+
+    public virtual void setElementAt(object obj, int index) { lock (items) items[index] = obj; }
+    public virtual void trimToSize() { lock (items) items.TrimExcess(); }
+    public virtual Enumeration elements() => new ArrayList.ListIterator(items);
+
+    public virtual void addElement(object obj) { lock (items) items.Add(obj); }
+    public virtual object elementAt(int index) { lock (items) return items[index]; }
+    public virtual void removeAllElements() { lock (items) items.Clear(); }
+    public virtual bool isEmpty() => size() == 0;
+  }
+}
