@@ -8,7 +8,7 @@ namespace TalviNex
     public class OBVATOError
     {
         public En_ErrorType Type { get; set; }
-        public En_OBVATO_Module OBVATO_Module { get; set; }
+        public En_STP_Module OBVATO_Module { get; set; }
         public string Message { get; set; }
 
         /// <summary>

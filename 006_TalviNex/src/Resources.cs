@@ -8,7 +8,6 @@ using System.Text;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using MELTAFEN.Models;
-using TalviNex.Booking_Request;
 using TalviNex;
 using LocalizeManager;
 using Microsoft.AspNetCore.Html;

@@ -40,7 +40,7 @@ namespace TalviNex.Classes
         /// Takes the enum's zero value when not set. Strings start null, and decimals and flags
         /// start at zero and false.
         /// </summary>
-        public En_OBVATO_Module ObvatoModule { get; set; }
+        public En_STP_Module ObvatoModule { get; set; }
 
         public bool IsApplyPaymentFee { get; set; }
 

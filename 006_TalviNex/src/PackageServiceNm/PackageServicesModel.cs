@@ -56,7 +56,7 @@ namespace TalviNex.PackageServiceNm
         /// from this file. The entity also carries OriginalAmount and pax names, and the model
         /// carries PackageServiceId.
         /// </summary>
-        public List<ServicePriceCriteria> ServicePriceCriteria { get; set; }
+        public List<TalviNex.PackagesNm.ServicePriceCriteria> ServicePriceCriteria { get; set; }
 
     }
 

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviNex.Models;
-using TalviNex.NDC_ModelR23;
-using TalviNex.IndigoAir_Result;
 using TalviNex.SabreWebservices;
 
 #nullable disable

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using TalviNex.Models;
-using TalviNex.NDC_ModelR23;
-using TalviNex.IndigoAir_Result;
 
 namespace TalviNex.SabreWebservices
 {

@@ -1,4 +1,3 @@
-using TalviNex.FormPaymentGateway;
 using TalviNex.Insurance;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviNex.Visa.Hotels_Models.Request;
 using System.ComponentModel.DataAnnotations;
 
 namespace TalviNex.Visa

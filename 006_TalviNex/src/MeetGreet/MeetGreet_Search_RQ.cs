@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.MeetGreet
+{
+    public class MeetGreet_Search_RQ
+    {
+    }
+}
