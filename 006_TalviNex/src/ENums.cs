@@ -701,7 +701,8 @@ namespace TalviNex
         RazorPay,
         UltraMsg,
         GIATA,
-        NesmaAirline
+        NesmaAirline,
+        OBVATO
     }
 
     #endregion

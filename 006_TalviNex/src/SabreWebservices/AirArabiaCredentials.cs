@@ -5,5 +5,20 @@ namespace TalviNex.SabreWebservices
 {
     public class AirArabiaCredentials
     {
+
+        public AirArabiaCredentials()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists.
+        /// </summary>
+        public AirArabiaCredentials(AirArabiaCredentials obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+        }
     }
 }

@@ -5,5 +5,22 @@ namespace TalviNex.SabreWebservices
 {
     public class AirResult
     {
+        public List<AirResultFromTo> AirResultFromTo { get; set; }
+
+        public AirResult()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists.
+        /// </summary>
+        public AirResult(AirResult obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
+        }
     }
 }

@@ -5,5 +5,20 @@ namespace TalviNex.SabreWebservices
 {
     public class FareLocation
     {
+
+        public FareLocation()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists.
+        /// </summary>
+        public FareLocation(FareLocation obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+        }
     }
 }

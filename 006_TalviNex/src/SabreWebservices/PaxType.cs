@@ -5,5 +5,20 @@ namespace TalviNex.SabreWebservices
 {
     public class PaxType
     {
+
+        public PaxType()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists.
+        /// </summary>
+        public PaxType(PaxType obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+        }
     }
 }

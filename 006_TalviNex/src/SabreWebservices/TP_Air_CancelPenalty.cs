@@ -5,5 +5,20 @@ namespace TalviNex.SabreWebservices
 {
     public class TP_Air_CancelPenalty
     {
+
+        public TP_Air_CancelPenalty()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists.
+        /// </summary>
+        public TP_Air_CancelPenalty(TP_Air_CancelPenalty obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+        }
     }
 }
