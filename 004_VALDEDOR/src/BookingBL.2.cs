@@ -422,9 +422,9 @@ namespace VALDEDOR
             {
                 // A null limit means no limit, so the method returns false. The method assumes the
                 // portal settings list has at least one entry.
-                if (STPStaticData.ST_PORTAL_SETTINGS[0].Air_NoOfBookings_Allowed != null)
+                if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].Air_NoOfBookings_Allowed != null)
                 {
-                    var Max_Allowed = STPStaticData.ST_PORTAL_SETTINGS[0].Air_NoOfBookings_Allowed;
+                    var Max_Allowed = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Air_NoOfBookings_Allowed;
                     // Counts successful flight bookings across all agencies and corporates.
                     var No_Of_Bookings = context.BookMaster.Where(w => w.BookingType == "Flight" && w.Is_Booking_Success == true).Count();
                     // The limit is reached once the count equals the maximum. For example, a
@@ -448,9 +448,9 @@ namespace VALDEDOR
         {
             using (STPEntities context = new STPEntities())
             {
-                if (STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_NoOfBookings_Allowed != null)
+                if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_NoOfBookings_Allowed != null)
                 {
-                    var Max_Allowed = STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_NoOfBookings_Allowed;
+                    var Max_Allowed = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_NoOfBookings_Allowed;
                     var No_Of_Bookings = context.BookMaster.Where(w => w.BookingType == "Hotel" && w.Is_Booking_Success == true).Count();
                     // With a maximum of 50 and 50 successful hotel bookings, this returns true.
                     return Max_Allowed <= No_Of_Bookings;
@@ -472,9 +472,9 @@ namespace VALDEDOR
             using (STPEntities context = new STPEntities())
             {
                 // A null policy limit means no cap applies.
-                if (STPStaticData.ST_PORTAL_SETTINGS[0].Ins_NoOfPolicies_Allowed != null)
+                if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].Ins_NoOfPolicies_Allowed != null)
                 {
-                    var Max_Allowed = STPStaticData.ST_PORTAL_SETTINGS[0].Ins_NoOfPolicies_Allowed;
+                    var Max_Allowed = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Ins_NoOfPolicies_Allowed;
                     var No_Of_Bookings = context.BookMaster.Where(w => w.BookingType == "Insurance" && w.Is_Booking_Success == true).Count();
                     // The limit is reached when the count is at or above the maximum. For example,
                     // a maximum of 10 and 12 policies returns true.

@@ -282,7 +282,7 @@ namespace VALDEDOR
                         // without a null check.
                         if (objbookmasterdata.MultiSupplierId > 0)
                         {
-                            var result = STPStaticData.MultiSupplierInfo.Where(m => m.Id == objbookmasterdata.MultiSupplierId).FirstOrDefault();
+                            var result = OBVATOStaticData.MultiSupplierInfo.Where(m => m.Id == objbookmasterdata.MultiSupplierId).FirstOrDefault();
                             pccsupplierID = result.BackOfficeId.ToString();
                             pccsupplierType = result.BackofficeType;
                         }

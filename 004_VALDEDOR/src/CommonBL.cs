@@ -1472,12 +1472,12 @@ namespace VALDEDOR
                 // The null check skips the copy when the portal settings have not been loaded, so
                 // BccEmailId keeps whatever value it already had. The settings must be loaded
                 // before CommonBL is first used for the copy to happen.
-                if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS != null)
+                if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS != null)
                 {
                     // Reads only the first settings entry. An empty list makes [0] throw; the
                     // catch below logs that and leaves BccEmailId unchanged. Any other entries are
                     // ignored.
-                    Utility.BccEmailId = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].BCC_EmailID;
+                    Utility.BccEmailId = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].BCC_EmailID;
                 }
             }
             catch (Exception ex)

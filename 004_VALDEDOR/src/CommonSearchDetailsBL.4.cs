@@ -475,7 +475,7 @@ namespace VALDEDOR
                 // database error.
                 strException = ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
                 HttpContextHelper.Current.Session.SetString(En_Session.OBVATO_Exception.ToString(), "false");
-                ErrorLogBL.LogError(En_OBVATO_Module.BookNow_Clsass, En_ErrorType.Critical_Error, strException, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.BookNow_Clsass, En_ErrorType.Critical_Error, strException, true, ex);
             }
         }
 
@@ -566,7 +566,7 @@ namespace VALDEDOR
                 string strException;
                 strException = ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
                 HttpContextHelper.Current.Session.SetString(En_Session.OBVATO_Exception.ToString(), "false");
-                ErrorLogBL.LogError(En_OBVATO_Module.BookNow_Clsass, En_ErrorType.Critical_Error, strException, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.BookNow_Clsass, En_ErrorType.Critical_Error, strException, true, ex);
             }
 
 

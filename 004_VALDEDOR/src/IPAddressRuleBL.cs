@@ -75,7 +75,7 @@ namespace VALDEDOR
         }
         public static bool Is_IPAddress_Blocked(string strIPaddress)
         {
-            if (STPStaticData.ST_PORTAL_SETTINGS[0].Air_Is_CERT_Mode || Environment.MachineName.ToLower()=="devhost-a" || Environment.MachineName.ToLower() == "devhost-b")
+            if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].Air_Is_CERT_Mode || Environment.MachineName.ToLower()=="devhost-a" || Environment.MachineName.ToLower() == "devhost-b")
             {
                 return false;
             }

@@ -55,11 +55,11 @@ namespace VALDEDOR
                 int _languageId = 1;
                 if (language == En_Language.Arabic)
                 {
-                    _languageId = STPStaticData.ST_Language_Arabic_Id;
+                    _languageId = OBVATOStaticData.ST_Language_Arabic_Id;
                 }
                 else
                 {
-                    _languageId = STPStaticData.ST_Language_English_Id;
+                    _languageId = OBVATOStaticData.ST_Language_English_Id;
                 }
 
                 // The view is also filtered on CityLangId, so the city name comes back in the same
@@ -80,15 +80,15 @@ namespace VALDEDOR
             }
             else if (language == En_Language.Arabic.ToString())
             {
-                _languageId = STPStaticData.ST_Language_Arabic_Id;
+                _languageId = OBVATOStaticData.ST_Language_Arabic_Id;
             }
             else
             {
-                _languageId = STPStaticData.ST_Language_English_Id;
+                _languageId = OBVATOStaticData.ST_Language_English_Id;
             }
             // This reads the in-memory ST_PORTAL_SETTINGS list, not the database. Edits made
             // through this class appear here only once that list is reloaded.
-            return (from c in STPStaticData.ST_PORTAL_SETTINGS where c.LanguageId == _languageId && c.CityLangId == _languageId select c).SingleOrDefault();
+            return (from c in OBVATOStaticData.ST_PORTAL_SETTINGS where c.LanguageId == _languageId && c.CityLangId == _languageId select c).SingleOrDefault();
         }
 
         public static MELTAFEN.Models.PortalSettings_Lang FetchPortalSetting_LangByLanguageId(int languageId)
@@ -381,7 +381,7 @@ namespace VALDEDOR
             string extension = GetImageExtension(file, img);
 
             string fileName = null;
-            if (langaugeId == STPStaticData.ST_Language_English_Id)
+            if (langaugeId == OBVATOStaticData.ST_Language_English_Id)
             {
                 // Adding the tick count makes each stored name unique, so a new upload never
                 // overwrites an earlier logo. The _Eng or _Arb tag marks the language. The same
@@ -467,7 +467,7 @@ namespace VALDEDOR
             string fileNameSmall = "";
             string fileNameMedium = "";
             string fileNameLarge = "";
-            if (langaugeId == STPStaticData.ST_Language_English_Id)
+            if (langaugeId == OBVATOStaticData.ST_Language_English_Id)
             {
                 // The names are fixed, so each B2C upload replaces the previous logo. Both
                 // language branches produce the same names.

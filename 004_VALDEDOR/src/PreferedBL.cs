@@ -508,7 +508,7 @@ namespace VALDEDOR
         {
             // Only an exact "1" in the static config enables B2C matching; any other value,
             // including missing, becomes "0".
-            string b2cs = ((from c in TalviNex.STPStaticData.StpConfig where c.KeyName == "MISC_B2CPrefered" select c.Val).FirstOrDefault()) != "1" ? "0" : ((from c in TalviNex.STPStaticData.StpConfig where c.KeyName == "MISC_B2CPrefered" select c.Val).FirstOrDefault());
+            string b2cs = ((from c in TalviNex.OBVATOStaticData.ObvatoConfig where c.KeyName == "MISC_B2CPrefered" select c.Val).FirstOrDefault()) != "1" ? "0" : ((from c in TalviNex.OBVATOStaticData.ObvatoConfig where c.KeyName == "MISC_B2CPrefered" select c.Val).FirstOrDefault());
             if (b2cs != "1")
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.User_Detail.ToString()) != null)

@@ -61,7 +61,7 @@ namespace VALDEDOR
                 {
                     // Each service is gated twice: by its portal visibility flag and by whether
                     // the basket holds an entry of that service type.
-                    if (!STPStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide)
+                    if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide)
                     {
                         try
                         {
@@ -107,7 +107,7 @@ namespace VALDEDOR
                         }
                     }
 
-                    if (!STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide)
+                    if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide)
                     {
                         try
                         {
@@ -121,7 +121,7 @@ namespace VALDEDOR
                                 // For a hotel from the SABRE provider, the search session is
                                 // copied under the SabreSession_LORRADEX key. The hotel PNR is read
                                 // back only when an air result also exists in session.
-                                if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == STPStaticData.SABRECode)
+                                if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == OBVATOStaticData.SABRECode)
                                 {
                                     TalviNex.SabreWebservices.SabreSession objSearchSabreSession = null;
                                     if (HttpContextHelper.Current.Session.GetString(En_Session.SabreSession.ToString()) != null)
@@ -168,7 +168,7 @@ namespace VALDEDOR
                         }
                     }
 
-                    if (!STPStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide)
+                    if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide)
                     {
                         try
                         {
@@ -269,7 +269,7 @@ namespace VALDEDOR
             {
                 // Each inner catch logs and rethrows. The outer catch then logs again and returns
                 // the message, so the first failing service stops the ones after it.
-                if (!STPStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide)
+                if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide)
                 {
                     try
                     {
@@ -289,7 +289,7 @@ namespace VALDEDOR
                     }
                 }
 
-                if (!STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide)
+                if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide)
                 {
                     try
                     {
@@ -306,7 +306,7 @@ namespace VALDEDOR
                     }
                 }
 
-                if (!STPStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide)
+                if (!OBVATOStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide)
                 {
                     try
                     {

@@ -3,7 +3,7 @@ using MELTAFEN.Data;
 using TalviNex;
 using TalviNex.Users;
 using STPSessionHelper;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Linq;
 
 namespace VALDEDOR
@@ -21,7 +21,7 @@ namespace VALDEDOR
 
                 // Paging, sorting and filtering come from the grid settings; totalRecords is the
                 // full count before paging, e.g. 45 records with PageSize 20 gives 3 pages.
-                var results = STPStaticData.ST_ActiveSessions.AsQueryable().GridCommonSettings<ActiveSession>(grid, out totalRecords);
+                var results = OBVATOStaticData.ST_ActiveSessions.AsQueryable().GridCommonSettings<ActiveSession>(grid, out totalRecords);
 
                 // The rows are re-sorted by LastAccessOn descending within the page, overriding
                 // the grid's sort order.

@@ -21,7 +21,7 @@ namespace VALDEDOR
                     {
                         // Affects every WS_Details row; the URL is passed as a parameter, not
                         // concatenated into the SQL.
-                        db.Database.ExecuteSqlRaw("update WS_Details set Sabre_ServiceURL={0}", STPStaticData.ST_Sabre_CERT_ModeURL);
+                        db.Database.ExecuteSqlRaw("update WS_Details set Sabre_ServiceURL={0}", OBVATOStaticData.ST_Sabre_CERT_ModeURL);
                     }
                     else
                     {

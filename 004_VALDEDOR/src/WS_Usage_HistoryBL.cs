@@ -25,15 +25,15 @@ namespace VALDEDOR
                         // equal those names exactly.
                         if (item.BookingType == En_STP_Module.Air.ToString())
                         {
-                            STPStaticData.Air_NoOfService_Used = item.UsageCount;
+                            OBVATOStaticData.Air_NoOfService_Used = item.UsageCount;
                         }
                         else if (item.BookingType == En_STP_Module.Hotel.ToString())
                         {
-                            STPStaticData.Hotel_NoOfService_Used = item.UsageCount;
+                            OBVATOStaticData.Hotel_NoOfService_Used = item.UsageCount;
                         }
                         else if (item.BookingType == En_STP_Module.Insurance.ToString())
                         {
-                            STPStaticData.Ins_NoOfService_Used = item.UsageCount;
+                            OBVATOStaticData.Ins_NoOfService_Used = item.UsageCount;
                         }
                     }
                 }

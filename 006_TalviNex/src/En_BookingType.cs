@@ -5,7 +5,11 @@ namespace TalviNex
         /// <summary>
         /// Implicit values; None is 14 and BackOffice is 15, so new members go at the end.
         /// </summary>
-        Flight, Insurance, Hotel, MeetGreet, Package, DynamicPackage, ManualService, BookingInsurance, Visa, Tour, PaymentRequest, PaymentGateWay, TopUp, Activities,None, BackOffice
+        Flight, Insurance, Hotel, MeetGreet, Package, DynamicPackage, ManualService, BookingInsurance, Visa, Tour, PaymentRequest, PaymentGateWay, TopUp, Activities,None, BackOffice,
+        Bus,
+        AppProduct,
+        ServiceFee,
+        MeetingGreeting
     }
 
     /// <summary>

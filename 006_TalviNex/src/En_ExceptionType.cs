@@ -7,6 +7,9 @@ namespace TalviNex
         /// <summary>
         /// Values 0 to 4 are explicit.
         /// </summary>
-        RequestExecution = 1, UserDefine = 2, Technical = 3, RequestBuild = 4
+        RequestExecution = 1, UserDefine = 2, Technical = 3, RequestBuild = 4,
+        CustomizeError,
+        SellError,
+        BookingError
     }
 }

@@ -624,7 +624,19 @@ namespace TalviNex
         /// No trailing comma follows this member, so add one before appending a new member after
         /// it.
         /// </summary>
-        SalamAirFlightExcRate
+        SalamAirFlightExcRate,
+        CurrencyFormat,
+        CurrentCurrencyRate,
+        Currency,
+        ManualServices_Search_RQ,
+        Activities_Search_RQ,
+        UserGrp,
+        LanguageCulture,
+        AIR_SRCH_RQ,
+        AIR_SRCH_RQTTT,
+        SamAdminGroup,
+        SamAdminUser,
+        SamCRTUser
 
         }
 }

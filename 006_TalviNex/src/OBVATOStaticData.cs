@@ -68,6 +68,7 @@ namespace TalviNex
         /// moment.
         /// </summary>
         public static CurrencyMaster ConversionRate;
+        public static En_STP_Module STPModule;
 
         /// <summary>
         /// Supplier keys compared as exact, case-sensitive strings, so "DOTW" and "dotw" do not

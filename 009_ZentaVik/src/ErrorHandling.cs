@@ -11,7 +11,6 @@ using TalviNex.SabreWebservices;
 using TalviNex;
 using TalviNex.MeetGreet;
 using TalviNex.ManualServices;
-using TalviNex.Dynamic;
 using System.Net.Mail;
 using MELTAFEN.Models;
 using TalviNex.PackageBooking;
@@ -136,11 +135,11 @@ namespace ZentaVik
                 UserPermission = new UserGroup();
                 UserPermission.GroupType = "WLK";
             }
-            string CustomizeErrorRole_WL = STPStaticData.StpConfig.Where(c => c.KeyName == "Error_DisplayCustomizeMessageRole").Select(c => c.Val).FirstOrDefault();
+            string CustomizeErrorRole_WL = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_DisplayCustomizeMessageRole").Select(c => c.Val).FirstOrDefault();
             // A missing or empty config value counts as 0. A non-numeric value makes
             // Convert.ToInt32 throw FormatException.
-            int EnableCustomizeError = Convert.ToInt32(string.IsNullOrEmpty(STPStaticData.StpConfig.Where(c => c.KeyName == "Error_EnableCustomizeError").Select(c => c.Val).FirstOrDefault()) ? "0" : STPStaticData.StpConfig.Where(c => c.KeyName == "Error_EnableCustomizeError").Select(c => c.Val).FirstOrDefault());
-            int isShowSupplierError = Convert.ToInt32(string.IsNullOrEmpty(STPStaticData.StpConfig.Where(c => c.KeyName == "Error_SupplierErrorMessage").Select(c => c.Val).FirstOrDefault()) ? "0" : STPStaticData.StpConfig.Where(c => c.KeyName == "Error_SupplierErrorMessage").Select(c => c.Val).FirstOrDefault());
+            int EnableCustomizeError = Convert.ToInt32(string.IsNullOrEmpty(OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_EnableCustomizeError").Select(c => c.Val).FirstOrDefault()) ? "0" : OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_EnableCustomizeError").Select(c => c.Val).FirstOrDefault());
+            int isShowSupplierError = Convert.ToInt32(string.IsNullOrEmpty(OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_SupplierErrorMessage").Select(c => c.Val).FirstOrDefault()) ? "0" : OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_SupplierErrorMessage").Select(c => c.Val).FirstOrDefault());
             if (EnableCustomizeError == 1)
             {
                 showCusRole = true;
@@ -264,7 +263,7 @@ namespace ZentaVik
 
             // Roles listed in B2B_CustomizeErrorRole always get "WLK" added, so an empty or
             // missing value still yields ["WLK"].
-            string CustomizeErrorRoleWise = STPStaticData.StpConfig.Where(c => c.KeyName == "B2B_CustomizeErrorRole")?.Select(c => c.Val).FirstOrDefault();
+            string CustomizeErrorRoleWise = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "B2B_CustomizeErrorRole")?.Select(c => c.Val).FirstOrDefault();
             List<string> allowedRoleForShowError = new List<string>();
             if (!string.IsNullOrEmpty(CustomizeErrorRoleWise))
             {
@@ -349,7 +348,7 @@ namespace ZentaVik
                 }
             }
             //Send the Error exception (Exception type 3) through email
-            string Error_CrashPageEmail = STPStaticData.StpConfig.Where(c => c.KeyName == "Error_CrashPageEmail").Select(c => c.Val).FirstOrDefault();
+            string Error_CrashPageEmail = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_CrashPageEmail").Select(c => c.Val).FirstOrDefault();
             // Only CustomizeError messages are e-mailed, and they are sent as the raw input, not
             // the filtered text.
             if (!string.IsNullOrEmpty(Error_CrashPageEmail) && Enum.TryParse(msg_splitteds[0], out exType))
@@ -418,7 +417,7 @@ namespace ZentaVik
                 {
                     LanguageId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(Convert.ToString(En_Session.LanguageCulture)));
                 }
-                To_Address = STPStaticData.ST_PORTAL_SETTINGS.Where(c => c.LanguageId == LanguageId && c.CityLangId == LanguageId).SingleOrDefault().Air_FlightBookingsEmail;
+                To_Address = OBVATOStaticData.ST_PORTAL_SETTINGS.Where(c => c.LanguageId == LanguageId && c.CityLangId == LanguageId).SingleOrDefault().Air_FlightBookingsEmail;
                 return To_Address;
             }
             catch (Exception)

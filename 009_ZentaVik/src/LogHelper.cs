@@ -36,12 +36,12 @@ namespace ZentaVik
             string _Message = "";
             string _FileName = "";
             string _EnableSystemLog = "0";
-            if (STPStaticData.StpConfig != null)
+            if (OBVATOStaticData.ObvatoConfig != null)
             {
-                bool hasKey = STPStaticData.StpConfig.Any(s => s.KeyName == "Error_IsEnableSystemLog");
+                bool hasKey = OBVATOStaticData.ObvatoConfig.Any(s => s.KeyName == "Error_IsEnableSystemLog");
                 if (hasKey)
                 {
-                    var _EnableSystemLogTemp = STPStaticData.StpConfig.Where(c => c.KeyName == "Error_IsEnableSystemLog").Select(c => c.Val).FirstOrDefault();
+                    var _EnableSystemLogTemp = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_IsEnableSystemLog").Select(c => c.Val).FirstOrDefault();
                     _EnableSystemLog = string.IsNullOrEmpty(_EnableSystemLogTemp) ? "0" : _EnableSystemLogTemp;
                 }
             }

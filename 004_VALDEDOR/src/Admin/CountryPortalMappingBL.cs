@@ -23,7 +23,7 @@ namespace VALDEDOR.Admin
             {
                 // Falls back to English when the session holds no language id, so the cast below
                 // always has a value.
-                int? languageId = STPStaticData.ST_Language_English_Id;
+                int? languageId = OBVATOStaticData.ST_Language_English_Id;
                 if (HttpContextHelper.Current.Session.GetString(En_Session.CurrentLanguageId.ToString()) != null)
                 {
                     languageId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.CurrentLanguageId.ToString()));

@@ -25,7 +25,7 @@ namespace VALDEDOR.Admin
                         .Select(x => new { x.AirlineCode, AirlineName = $"{x.AirlineName} - {x.AirlineCode}" })
                         .ToList();
 
-            var countryList = CommonBL.Fetch_Country(STPStaticData.ST_Language_English_Id);
+            var countryList = CommonBL.Fetch_Country(OBVATOStaticData.ST_Language_English_Id);
 
             using (var db = new MELTAFEN.Data.STPEntities())
             {

@@ -259,7 +259,7 @@ namespace VALDEDOR.Air
                         model.PG_Amount = 0;
                         model.UCCF_ApprovalCode = objCard.ApprovalCode;
                         model.UCCF_Amount = objCard.Amount;
-                        model.CurrencyCode = STPStaticData.ST_Currency;
+                        model.CurrencyCode = OBVATOStaticData.ST_Currency;
                         var passengerDetailsRequest = SessionHelper.GetObjectFromJson<SabreWebservices.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                         model.EmailAddress = passengerDetailsRequest.Email;
                         // The main person's name comes from the first passenger in the request.

@@ -278,7 +278,7 @@ namespace VALDEDOR.Air
                     }
                     else
                     {
-                        Airlines = ctx.Air_Airlines.Where(c => c.LanguageId == STPStaticData.ST_Language_English_Id)
+                        Airlines = ctx.Air_Airlines.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id)
                                  .OrderBy(c => c.AirlineName)
                                  .ToList();
                     }
@@ -318,7 +318,7 @@ namespace VALDEDOR.Air
                 }
                 // SingleOrDefault throws if two English rows share the code, so code plus language
                 // is expected to be unique.
-                var Airline_Commission = ctx.Air_Airlines.Where(c => c.LanguageId == STPStaticData.ST_Language_English_Id
+                var Airline_Commission = ctx.Air_Airlines.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id
                                                                 && c.AirlineCode == airlinecode
                                                                ).SingleOrDefault();
                 if (Airline_Commission == null)
@@ -386,7 +386,7 @@ namespace VALDEDOR.Air
                             .ToList<Air_Airlines>();
                 }
 
-                return ctx.Air_Airlines.Where(i => airLinesList.Contains(i.AirlineCode) && i.LanguageId == STPStaticData.ST_Language_English_Id)
+                return ctx.Air_Airlines.Where(i => airLinesList.Contains(i.AirlineCode) && i.LanguageId == OBVATOStaticData.ST_Language_English_Id)
                                        .AsNoTracking()
                                        .ToList<Air_Airlines>();
             }
@@ -671,7 +671,7 @@ namespace VALDEDOR.Air
             using (STPEntities ctx = new STPEntities())
             {
                 Air_Airlines Data = ctx.Air_Airlines
-                                       .Where(c => c.LanguageId == STPStaticData.ST_Language_English_Id
+                                       .Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id
                                                 && c.AirlineCode == airLinesCode)
                                        .SingleOrDefault();
                 if (Data != null)

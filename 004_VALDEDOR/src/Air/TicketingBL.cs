@@ -318,7 +318,7 @@ namespace VALDEDOR.Air
                                     // through with the issued flag still true.
                                     string strLog = exBookMaster.InnerException == null ? objAirResult.Supplier + " : " + Convert.ToString(exBookMaster.Message) : objAirResult.Supplier + " : " + Convert.ToString(exBookMaster.InnerException.Message);
                                     strLog += " {RnT Final Issue Object filling}";
-                                    ErrorLogBL.LogError(En_OBVATO_Module.Air_API, En_ErrorType.Exception, strLog, true, exBookMaster);
+                                    ErrorLogBL.LogError(En_STP_Module.Air_API, En_ErrorType.Exception, strLog, true, exBookMaster);
                                 }
 
                                 #endregion

@@ -870,7 +870,7 @@ namespace VALDEDOR.DynamicPackage
                                     ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                     : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                                 strMessage += " {DbInsert_AddTripPlannerFlightSummaryBookMaster}";
-                                ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AddTripPlannerFlightSummaryBookMaster_Exception, strMessage, true, LogExcp);
+                                ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AddTripPlannerFlightSummaryBookMaster_Exception, strMessage, true, LogExcp);
 
                             }
 
@@ -935,7 +935,7 @@ namespace VALDEDOR.DynamicPackage
                                 ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                 : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                             strMessage += " {DbInsert_AssignBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AirBookMasterInsert, strMessage, true, LogExcp);
+                            ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AirBookMasterInsert, strMessage, true, LogExcp);
                         }
 
                         //----------------------Insert BookPaxDetails ------------------------------
@@ -1189,7 +1189,7 @@ namespace VALDEDOR.DynamicPackage
                                 ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                 : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                             strMessage += " {DbInsert_objBookPaxDetails}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AirBookingInsert, strMessage, true, LogExcp);
+                            ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AirBookingInsert, strMessage, true, LogExcp);
                         }
 
                         try

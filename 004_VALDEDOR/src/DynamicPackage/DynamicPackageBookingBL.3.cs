@@ -780,7 +780,7 @@ namespace VALDEDOR.DynamicPackage
                         catch (Exception ex) {
                             string Supplier = ex.InnerException == null ? objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.Message) : objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.InnerException.Message);
                             Supplier += " {DbInsert_AddTripPlannerHotelSummaryBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.CrossProduct, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
+                            ErrorLogBL.LogError(En_STP_Module.CrossProduct, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
                         }
                         #region " Issued Ticket No "
 
@@ -1181,7 +1181,7 @@ namespace VALDEDOR.DynamicPackage
                         {
                             if (!CommonBL.Is_CorporateAdmin())
                             {
-                                objHotel_Search.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUser.UserId, objBookMaster.BookingId, En_OBVATO_Module.Hotel.ToString());
+                                objHotel_Search.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUser.UserId, objBookMaster.BookingId, En_STP_Module.Hotel.ToString());
                             }
                         }
                         #endregion
@@ -1300,7 +1300,7 @@ namespace VALDEDOR.DynamicPackage
                 string Supplier = ex.InnerException == null ? objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.Message) : objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.InnerException.Message);
                 string strIssuedTicketNo = string.IsNullOrEmpty(objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode) ? "" : objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode;
                 Supplier = Supplier + " [" + string.Format(Resources.GetResourceString("Error.TicketIssueMessage"), objHotel_Search.CurrentServiceCode, strIssuedTicketNo) + "]";
-                ErrorLogBL.LogError(En_OBVATO_Module.Hotel, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.Hotel, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
                 return true;
             }
         }

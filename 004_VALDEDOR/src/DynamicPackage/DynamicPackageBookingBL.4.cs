@@ -94,7 +94,7 @@ namespace VALDEDOR.DynamicPackage
                         // currency. The same rule fills Currency below, which may later be
                         // replaced by the agency or corporate currency.
                         objBookMaster.CurrencyCode = string.IsNullOrEmpty(Shared.Value("Currency_Default"))
-                                                                                                            ? STPStaticData.ST_Currency
+                                                                                                            ? OBVATOStaticData.ST_Currency
                                                                                                             : Shared.Value("Currency_Default");
                         objBookMaster.BookDate = DateTime.Now;
                         objBookMaster.IssueDate = new DateTime?(DateTime.Now);
@@ -124,7 +124,7 @@ namespace VALDEDOR.DynamicPackage
 
                         objBookMaster.Air_IsTicketIssued = true;
                         objBookMaster.Currency = string.IsNullOrEmpty(Shared.Value("Currency_Default"))
-                                                                                                            ? STPStaticData.ST_Currency
+                                                                                                            ? OBVATOStaticData.ST_Currency
                                                                                                             : Shared.Value("Currency_Default");
 
                         objBookMaster.TicketType = "Confirm";
@@ -269,7 +269,7 @@ namespace VALDEDOR.DynamicPackage
                         }
                         else if (HttpContextHelper.Current.Session.GetString(En_Session.AgencySettings.ToString()) == null && HttpContextHelper.Current.Session.GetString(En_Session.CorporateSettings.ToString()) == null)
                         {
-                            objBookMaster.CorporateId = STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer;
+                            objBookMaster.CorporateId = OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer;
 
                             objBookMaster.MasterPNRNo = new long?((long)searchPackageModel.NewSuperPNRNo);
                         }

@@ -297,7 +297,7 @@ namespace VALDEDOR.Hotel
                                 // below come from Sabre's stored reservation. A failed read is
                                 // only logged, and the room loop then works on the empty response
                                 // object created above.
-                                objTravelItineraryReadRS = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objHotel_Search_RQ.SabreHotelPNRNo, false, false, En_OBVATO_Module.HOTEL.ToString());
+                                objTravelItineraryReadRS = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objHotel_Search_RQ.SabreHotelPNRNo, false, false, En_STP_Module.HOTEL.ToString());
                             }
                             catch (Exception ex)
                             {
@@ -363,7 +363,7 @@ namespace VALDEDOR.Hotel
                                                     // The Sabre status code is turned into display text
                                                     // through the StatusCodes lookup. An unknown code
                                                     // gives null.
-                                                    objHotel_Search_RQ.RoomDetail[i].Room_BookingDetail.Selected_SabreHotelStatus = ZentaVik.OBVATOFunctions.StatusCodes().Where(d => d.Key == objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.Status).Select(d => d.Value).FirstOrDefault();
+                                                    objHotel_Search_RQ.RoomDetail[i].Room_BookingDetail.Selected_SabreHotelStatus = ZentaVik.STPFunctions.StatusCodes().Where(d => d.Key == objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.Status).Select(d => d.Value).FirstOrDefault();
                                                 }
                                                 if (objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.BasicPropertyInfo != null)
                                                 {
@@ -746,7 +746,7 @@ namespace VALDEDOR.Hotel
                     // exception from here to the end is only logged, and the method still returns
                     // "true".
                     InsertHotelBooking(true);
-                    WhatsappBL.WhatsappNotify(En_OBVATO_Module.HOTEL.ToString());
+                    WhatsappBL.WhatsappNotify(En_STP_Module.HOTEL.ToString());
 
 
                     // The trip-planner step runs only when there is a user group in the session.

@@ -144,7 +144,7 @@ namespace VALDEDOR.Hotel
                     {
                         HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.SabreCurrentProvider.ToString(), Convert.ToString(En_Provider.SABRE));
                         ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS oldItinerary = new ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS();
-                        oldItinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(bookDetails.PNRNo, false, false, En_OBVATO_Module.HotelRefund.ToString());
+                        oldItinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(bookDetails.PNRNo, false, false, En_STP_Module.HotelRefund.ToString());
                         if (oldItinerary.TravelItinerary.ItineraryInfo != null && oldItinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count() > 0)
                         {
                             // If several hotel segments are present, the last one with an Id wins.
@@ -498,7 +498,7 @@ namespace VALDEDOR.Hotel
                 // for the ledger steps to run. An empty string counts as a failure.
                 if (!strrefund.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding Hotel booking code. : " + bookingId, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding Hotel booking code. : " + bookingId, true, null);
                 }
                 else
                 {
@@ -578,7 +578,7 @@ namespace VALDEDOR.Hotel
                                         // stays false and the row keeps its insurance price.
                                         try
                                         {
-                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_OBVATO_Module.HotelRefund.ToString());
+                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_STP_Module.HotelRefund.ToString());
                                         }
                                         catch (Exception exInsRefund)
                                         { }
@@ -635,7 +635,7 @@ namespace VALDEDOR.Hotel
                                         };
                                         try
                                         {
-                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_OBVATO_Module.HotelRefund.ToString());
+                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_STP_Module.HotelRefund.ToString());
                                         }
                                         catch (Exception exInsRefund)
                                         { }
@@ -893,7 +893,7 @@ namespace VALDEDOR.Hotel
 
                 if (!strrefund.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding PNR no. : " + pnrNo, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding PNR no. : " + pnrNo, true, null);
                     // A failed void is turned into a role-specific user message before being
                     // returned.
                     strrefund = (ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.SoftFailure, System.Reflection.MethodInfo.GetCurrentMethod(), new Exception(strrefund), ""), true) as string);
@@ -904,7 +904,7 @@ namespace VALDEDOR.Hotel
             {
                 string message = "Booking Ref no. : " + pnrNo;
                 message += (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, message, true, ex);
                 // Any unhandled failure returns the raw exception message, which does not contain
                 // the success marker.
                 return ex.Message;

@@ -175,7 +175,7 @@ namespace VALDEDOR.Hotel
                   
 
                     // All rooms built here are tagged with the Sabre service code.
-                    hsearchrq.CurrentServiceCode = STPStaticData.SABRECode;
+                    hsearchrq.CurrentServiceCode = OBVATOStaticData.SABRECode;
 
                     // The three session keys are written together, so readers see a consistent
                     // set. None of them is written if an exception occurs earlier.
@@ -386,17 +386,17 @@ namespace VALDEDOR.Hotel
 
                             // Each supplier is matched by its static code. A supplier that matches
                             // none of them still causes a save, with HCN_No left unchanged.
-                            if (Hotel_Supplier == TalviNex.STPStaticData.HotelRack.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.HotelRack.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.HotelRack_GetBookingDetail(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;
                             }
-                            if (Hotel_Supplier == TalviNex.STPStaticData.TBOCode.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.TBOCode.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.Retrieve_Booking(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;
                             }
-                            if (Hotel_Supplier == TalviNex.STPStaticData.Ibyta.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.Ibyta.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.Ibyta_GetBookingDetail(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;

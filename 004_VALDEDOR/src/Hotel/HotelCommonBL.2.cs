@@ -116,7 +116,7 @@ namespace VALDEDOR.Hotel
             using (STPEntities context = new STPEntities())
             {
                 // Only English is handled; any other language returns an empty list.
-                if (languageId == STPStaticData.ST_Language_English_Id)
+                if (languageId == OBVATOStaticData.ST_Language_English_Id)
                 {
                     // A named supplier is served only when its own switch is on; if that supplier
                     // is switched off, the later branches are tried.
@@ -171,7 +171,7 @@ namespace VALDEDOR.Hotel
             // Codes become one comma-joined string because the overload matches by substring
             // against it; results are always in English.
             var commaSeperated = string.Join(",", Codes);
-            var languageid = STPStaticData.ST_Language_English_Id;
+            var languageid = OBVATOStaticData.ST_Language_English_Id;
             return FetchChainsByCodes(commaSeperated, languageid);
         }
 
@@ -183,7 +183,7 @@ namespace VALDEDOR.Hotel
             {
                 // For any language other than English, this returns an empty HotelChain rather
                 // than null; in English, an unknown id returns null.
-                if (languageId == STPStaticData.ST_Language_English_Id)
+                if (languageId == OBVATOStaticData.ST_Language_English_Id)
                 {
                     Chains = context.HotelChain.Where(c => c.ChainId == i)
                         .Select(c => new HotelChain()
@@ -209,7 +209,7 @@ namespace VALDEDOR.Hotel
             {
                 // English and Arabic differ only in which name column is used; any other language
                 // returns an empty list.
-                if (languageId == STPStaticData.ST_Language_English_Id)
+                if (languageId == OBVATOStaticData.ST_Language_English_Id)
                 {
                     Chains = context.HotelChain.Where(c => ChainIdCommaSeperated.Contains(c.ChainId))
                         .Select(c => new HotelChain()
@@ -221,7 +221,7 @@ namespace VALDEDOR.Hotel
                         })
                         .ToList();
                 }
-                else if (languageId == STPStaticData.ST_Language_Arabic_Id)
+                else if (languageId == OBVATOStaticData.ST_Language_Arabic_Id)
                 {
                     Chains = context.HotelChain.Where(c => ChainIdCommaSeperated.Contains(c.ChainId))
                         .Select(c => new HotelChain()
@@ -258,7 +258,7 @@ namespace VALDEDOR.Hotel
 
             using (STPEntities context = new STPEntities())
             {
-                if (langaugeId == STPStaticData.ST_Language_English_Id)
+                if (langaugeId == OBVATOStaticData.ST_Language_English_Id)
                 {
                     // String.Contains on the joined list is a substring test, not a list
                     // membership test, so a short code that occurs inside a longer code in the
@@ -274,7 +274,7 @@ namespace VALDEDOR.Hotel
                             ChainName = c.ChainName
                         }).OrderBy(c => c.ChainName).ToList();
                 }
-                else if (langaugeId == STPStaticData.ST_Language_Arabic_Id)
+                else if (langaugeId == OBVATOStaticData.ST_Language_Arabic_Id)
                 {
                     Chains = context.HotelChain.Where(c => ChainCodeCommaSeperated.Contains(c.DotwChainCode) || ChainCodeCommaSeperated.Contains(c.SabreChainCode))
                         .Select(c => new HotelChain()
@@ -316,13 +316,13 @@ namespace VALDEDOR.Hotel
 
         public static string FetchGTACountryCode(String CountryName)
         {
-            if (TalviNex.STPStaticData.ST_Country != null && TalviNex.STPStaticData.ST_Country.Count() > 0)
+            if (TalviNex.OBVATOStaticData.ST_Country != null && TalviNex.OBVATOStaticData.ST_Country.Count() > 0)
             {
                 int langaugeId = CommonBL.GetLanguageId();
                 // SingleOrDefault returns null when no country matches, so reading CountryCode
                 // then throws; two matching rows for the same language also throw. The cached
                 // ST_Country list is used only when it is non-null and non-empty.
-                return TalviNex.STPStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryCode;
+                return TalviNex.OBVATOStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryCode;
             }
             else
             {
@@ -359,13 +359,13 @@ namespace VALDEDOR.Hotel
 
         public static Country FetchDOTWCountry(string dotwCountryCode)
         {
-            if (TalviNex.STPStaticData.ST_Country != null && TalviNex.STPStaticData.ST_Country.Count > 0)
+            if (TalviNex.OBVATOStaticData.ST_Country != null && TalviNex.OBVATOStaticData.ST_Country.Count > 0)
             {
                 int langaugeId = CommonBL.GetLanguageId();
 
                 // FirstOrDefault, unlike the GTA lookups, tolerates duplicates and returns null
                 // when nothing matches, so callers must check for null.
-                return TalviNex.STPStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.DOTW_CountryCode == dotwCountryCode.Trim()).FirstOrDefault();
+                return TalviNex.OBVATOStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.DOTW_CountryCode == dotwCountryCode.Trim()).FirstOrDefault();
 
             }
             else
@@ -380,12 +380,12 @@ namespace VALDEDOR.Hotel
 
         public static String FetchGTACountryName(String CountryName)
         {
-            if (TalviNex.STPStaticData.ST_Country != null && TalviNex.STPStaticData.ST_Country.Count() > 0)
+            if (TalviNex.OBVATOStaticData.ST_Country != null && TalviNex.OBVATOStaticData.ST_Country.Count() > 0)
             {
                 int langaugeId = CommonBL.GetLanguageId();
                 // Same filter as FetchGTACountryCode, but returns the localized name; a missing or
                 // duplicate DOTW code throws rather than returning null.
-                return TalviNex.STPStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
+                return TalviNex.OBVATOStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
             }
             else
             {
@@ -398,12 +398,12 @@ namespace VALDEDOR.Hotel
         }
         public static String FetchCountryCode(String CountryName)
         {
-            if (TalviNex.STPStaticData.ST_Country != null && TalviNex.STPStaticData.ST_Country.Count() > 0)
+            if (TalviNex.OBVATOStaticData.ST_Country != null && TalviNex.OBVATOStaticData.ST_Country.Count() > 0)
             {
                 int langaugeId = CommonBL.GetLanguageId();
                 // Converts a localized country name to CountryCode for the current language; a
                 // missing or duplicate name throws instead of returning null.
-                return TalviNex.STPStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.CountryName == CountryName.Trim()).SingleOrDefault().CountryCode;
+                return TalviNex.OBVATOStaticData.ST_Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.CountryName == CountryName.Trim()).SingleOrDefault().CountryCode;
             }
             else
             {

@@ -66,9 +66,9 @@ namespace VALDEDOR.Hotel
             int LanguageId = CommonBL.GetLanguageId();
             string HoojooZatNationality = "";
 
-            if (STPStaticData.ST_Country != null && STPStaticData.ST_Country.Count > 0)
+            if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                HoojooZatNationality = STPStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().HooJooZat_CountryName;
+                HoojooZatNationality = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().HooJooZat_CountryName;
             }
             else
             {
@@ -183,9 +183,9 @@ namespace VALDEDOR.Hotel
             // The static country cache is used only when it holds at least one row. A null or
             // empty cache falls through to a database query using the same filter, so both paths
             // must keep the same predicate.
-            if (STPStaticData.ST_Country != null && STPStaticData.ST_Country.Count > 0)
+            if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                CountryName = STPStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
             }
             else
             {
@@ -212,9 +212,9 @@ namespace VALDEDOR.Hotel
             int LanguageId = CommonBL.GetLanguageId();
             string DWTCountryCode = "";
 
-            if (STPStaticData.ST_Country != null && STPStaticData.ST_Country.Count > 0)
+            if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                DWTCountryCode = STPStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().DWT_Nationality;
+                DWTCountryCode = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().DWT_Nationality;
             }
             else
             {
@@ -250,9 +250,9 @@ namespace VALDEDOR.Hotel
             Int32 LanguageId = CommonBL.GetLanguageId();
             string HotelBedsCountryCode = "", CountryName = "";
 
-            if (STPStaticData.ST_Country != null && STPStaticData.ST_Country.Count > 0)
+            if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                CountryName = STPStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
             }
             else
             {
@@ -423,14 +423,14 @@ namespace VALDEDOR.Hotel
         {
             string CountryCode = "";
             string RequestCountryName = "";
-            if (STPStaticData.ST_Country != null && STPStaticData.ST_Country.Count > 0)
+            if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
                 Int32 LanguageId = CommonBL.GetLanguageId();
 
                 // SingleOrDefault throws when more than one cached row shares this DOTW code and
                 // language, and returns null when none do. Reading CountryName then throws. The
                 // parameter holds a DOTW code despite its name.
-                RequestCountryName = STPStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
+                RequestCountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
 
             }
             else

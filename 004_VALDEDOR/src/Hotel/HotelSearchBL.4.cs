@@ -164,7 +164,7 @@ namespace VALDEDOR.Hotel
 
                     objCompositeHotelClass.listResult.ForEach(cc =>
                     {
-                        cc.ServiceType = STPStaticData.HotelRack;
+                        cc.ServiceType = OBVATOStaticData.HotelRack;
                     });
                     objCompositeHotelClass.listResult.ForEach(cc =>
                     {
@@ -205,7 +205,7 @@ namespace VALDEDOR.Hotel
                 // Errors are logged and reported here, not rethrown, so the thread ends normally.
                 // listResult keeps whatever value it had before.
                 Log.Error("Error in HotelRackSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, STPStaticData.HotelRack), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, OBVATOStaticData.HotelRack), true);
 
             }
 
@@ -321,7 +321,7 @@ namespace VALDEDOR.Hotel
                 if (CH == null || CH.ContextRef == null || CH.objSearch == null)
                     return;
 
-                string SbravetecCode = STPStaticData.Sbravetec;
+                string SbravetecCode = OBVATOStaticData.Sbravetec;
                 decimal SbravetecHotelExcRate = decimal.One;
 
                 List<TalviNex.Hotel.Hotel_Search_Result> lstresult = Hotel_Search_WS.SearchSbravetec(CH.objSearch, CH.objStaticData);
@@ -350,7 +350,7 @@ namespace VALDEDOR.Hotel
             catch (Exception ex)
             {
                 Log.Error("Error in SbravetecSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, STPStaticData.Sbravetec), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, OBVATOStaticData.Sbravetec), true);
 
             }
 
@@ -461,7 +461,7 @@ namespace VALDEDOR.Hotel
                 //Verify params
                 if (CH == null || CH.ContextRef == null || CH.objSearch == null)
                     return;
-                string WithinEarthCode = STPStaticData.WithinEarth;
+                string WithinEarthCode = OBVATOStaticData.WithinEarth;
                 decimal WithinEarthHotelExcRate = decimal.One;
 
                 // The result is cast with "as", so a return value that is not a List gives null
@@ -489,7 +489,7 @@ namespace VALDEDOR.Hotel
             catch (Exception ex)
             {
                 Log.Error("Error in WithinEarthSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, STPStaticData.WithinEarth), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, OBVATOStaticData.WithinEarth), true);
 
             }
 
@@ -511,7 +511,7 @@ namespace VALDEDOR.Hotel
                 //Verify params
                 if (CH == null || CH.ContextRef == null || CH.objSearch == null)
                     return;
-                string Fly4AllHotelCode = STPStaticData.Fly4AllHotel;
+                string Fly4AllHotelCode = OBVATOStaticData.Fly4AllHotel;
                 decimal Fly4AllHotelExcRate = decimal.One;
 
                 List<TalviNex.Hotel.Hotel_Search_Result> lstresult = Hotel_Search_WS.SearchFly4AllHotel(CH.objSearch) as List<TalviNex.Hotel.Hotel_Search_Result>;
@@ -539,7 +539,7 @@ namespace VALDEDOR.Hotel
             catch (Exception ex)
             {
                 Log.Error("Error in Fly4AllHotelSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, STPStaticData.Fly4AllHotel), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.User_Friendly, MethodBase.GetCurrentMethod(), ex, OBVATOStaticData.Fly4AllHotel), true);
 
             }
 

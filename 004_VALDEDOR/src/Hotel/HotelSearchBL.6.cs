@@ -40,7 +40,7 @@ namespace VALDEDOR.Hotel
             catch (Exception ex)
             {
                 Log.Error("Error in IbytaSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Web_Service, System.Reflection.MethodInfo.GetCurrentMethod(), ex, TalviNex.STPStaticData.Ibyta), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Web_Service, System.Reflection.MethodInfo.GetCurrentMethod(), ex, TalviNex.OBVATOStaticData.Ibyta), true);
             }
         }
 

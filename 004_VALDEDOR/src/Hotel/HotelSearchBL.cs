@@ -130,7 +130,7 @@ namespace VALDEDOR.Hotel
             }
             catch (Exception ex)
             {
-                ErrorLogBL.LogError(En_OBVATO_Module.HOTEL, En_ErrorType.OTHER_ERROR, "GTASearch :" + ex.Message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HOTEL, En_ErrorType.OTHER_ERROR, "GTASearch :" + ex.Message, true, ex);
                 ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(
                  En_ExceptionType.HotelSearch,
                  MethodBase.GetCurrentMethod(),

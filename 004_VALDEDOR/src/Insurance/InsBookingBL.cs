@@ -519,7 +519,7 @@ namespace VALDEDOR.Insurance
                         // Example: NetAmount 100 paid by credit card gives Paid 100 and Remaining
                         // 0. Any other payment type gives Paid 0 and Remaining 100.
                         objBookMaster.Remaining = (objBookMaster.NetAmount - objBookMaster.Paid);
-                        objBookMaster.CurrencyCode = STPStaticData.ST_Currency;
+                        objBookMaster.CurrencyCode = OBVATOStaticData.ST_Currency;
                         if (objIns_Search_RQ.SearchId > 0)
                         {
                             objBookMaster.SearchId = objIns_Search_RQ.SearchId; //SearchId
@@ -858,7 +858,7 @@ namespace VALDEDOR.Insurance
                             if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.WLS_SubAgencyID.ToString()) == null)
                             {
                                 //B2C
-                                objBookMaster.CorporateId = STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer;
+                                objBookMaster.CorporateId = OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer;
 
                                 // Don not generate Master PNR for VISA Insurance
                                 if (objIns_Search_RQ.BookingType != En_BookingType.Visa.ToString())

@@ -697,7 +697,7 @@ namespace VALDEDOR.MeetGreet
                         {
                             string ErrorMesg = ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
                             ErrorMesg += " {DbInsert_AddTripPlannerMeetGreetSummaryBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.PreBooking, En_ErrorType.Business, ErrorMesg, true, ex);
+                            ErrorLogBL.LogError(En_STP_Module.PreBooking, En_ErrorType.Business, ErrorMesg, true, ex);
                         }
                         #endregion
 
@@ -867,7 +867,7 @@ namespace VALDEDOR.MeetGreet
 
                         // This runs after the commit, so it is not part of the transaction; if it
                         // throws, the booking stays saved and the outer catch only logs.
-                        CommonSearchDetailsBL.UpdateSearchDetail(objMeetGreet_Search_RQ.SearchId, "", "", En_Search_TransectionStatus.PaymentDone.ToString(), (int)En_OBVATO_Module.HotelsBookings);
+                        CommonSearchDetailsBL.UpdateSearchDetail(objMeetGreet_Search_RQ.SearchId, "", "", En_Search_TransectionStatus.PaymentDone.ToString(), (int)En_STP_Module.HotelsBookings);
 
                         #region Quote Book Status
                         // Quote book status is recorded only for bookings tied to a quotation and
@@ -914,7 +914,7 @@ namespace VALDEDOR.MeetGreet
                         {
                             if (objPassengerDetailsRequest.PaymentType == En_PaymentType.Invoice && !CommonBL.Is_CorporateAdmin())
                             {
-                                objMeetGreet_Search_RQ.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUsers.UserId, objBookMaster.BookingId, En_OBVATO_Module.MeetNGreet.ToString());
+                                objMeetGreet_Search_RQ.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUsers.UserId, objBookMaster.BookingId, En_STP_Module.MeetNGreet.ToString());
                             }
                             else if (objPassengerDetailsRequest.PaymentType != En_PaymentType.Invoice)
                             {
@@ -1017,7 +1017,7 @@ namespace VALDEDOR.MeetGreet
                 string ClientRefNo = string.IsNullOrEmpty(objMeetGreet_Search_RQ.BookingReferenceId) ? "" : objMeetGreet_Search_RQ.BookingReferenceId;
 
                 ErrorMsg += " [" + string.Format(TalviNex.Resources.GetResourceString("Error.TicketIssueMessage"), En_Provider.INT_MG.ToString(), ClientRefNo) + "]";
-                ErrorLogBL.LogError(En_OBVATO_Module.PostBooking, En_ErrorType.Business, ErrorMsg, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.PostBooking, En_ErrorType.Business, ErrorMsg, true, ex);
 
                 // This returns true even on failure, matching the success path.
                 return true;
@@ -1052,7 +1052,7 @@ namespace VALDEDOR.MeetGreet
                 // letter case.
                 if (!status.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Hotel booking code. : " + bookingId.ToString(), true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Hotel booking code. : " + bookingId.ToString(), true, null);
                 }
                 else
                 {
@@ -1118,7 +1118,7 @@ namespace VALDEDOR.MeetGreet
 
                 if (!status.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Booking: " + CancellationRS, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Booking: " + CancellationRS, true, null);
                 }
 
                 // On success this is "Success"; otherwise it is the supplier status text.
@@ -1128,7 +1128,7 @@ namespace VALDEDOR.MeetGreet
             {
                 string ErrorMsg = "Booking Ref no. : " + CancellationRS;
                 ErrorMsg += ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, ErrorMsg, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, ErrorMsg, true, ex);
                 // Errors return the exception message, which the caller sees as a non-success
                 // status.
                 return ex.Message;
@@ -1150,7 +1150,7 @@ namespace VALDEDOR.MeetGreet
                 objMeetGreet_Search_RQ.Origin = AirportBL.FetchLocation(objMeetGreet_Search_RQ.OriginCode);
                 if (objMeetGreet_Search_RQ.Service == En_MeetGreetFlightType.TRANSFERS.ToString())
                 {
-                    objMeetGreet_Search_RQ.TransferOrigin = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOriginCode);
+                    objMeetGreet_Search_RQ.TransferOrigin = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOriginCode);
                 }
             }
         }

@@ -31,11 +31,11 @@ namespace VALDEDOR.MeetGreet
             try
             {
                 List<MeetGreet_Search_Result> lstMeetGreet_Search_Result = new List<MeetGreet_Search_Result>();
-                objMeetGreet_Search_RQ.OriginCode = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.Origin);
+                objMeetGreet_Search_RQ.OriginCode = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.Origin);
                 
                 if (objMeetGreet_Search_RQ.Service == En_MeetGreetFlightType.ArrivalTransfer.ToString())
                 {
-                    objMeetGreet_Search_RQ.TransferOriginCode = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOrigin);
+                    objMeetGreet_Search_RQ.TransferOriginCode = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOrigin);
                 }
 
                 // Prices come back from the web service before any fee, commission or VAT.
@@ -133,7 +133,7 @@ namespace VALDEDOR.MeetGreet
             }
             catch (Exception ex)
             {
-                ErrorLogBL.LogError(En_OBVATO_Module.MeetGreet, En_ErrorType.COMAd, "Search_MeetGreet :" + ex.Message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.MeetGreet, En_ErrorType.COMAd, "Search_MeetGreet :" + ex.Message, true, ex);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.ServerError, System.Reflection.MethodBase.GetCurrentMethod(), ex));
             }
         }

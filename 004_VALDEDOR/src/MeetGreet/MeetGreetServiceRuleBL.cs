@@ -34,7 +34,7 @@ namespace VALDEDOR.MeetGreet
             MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());
             List<INS_MNG_ServiceRule> getServiceFees = InsMngServiceRuleBL.FetchAllActive();
             List<INS_MNG_ServiceRule> serviceFees = new List<INS_MNG_ServiceRule>();
-            serviceFees = getServiceFees.Where(c => c.ServiceType == En_OBVATO_Module.MeetGreet.ToString()).OrderBy(c => c.ExecutionSequence).ToList();
+            serviceFees = getServiceFees.Where(c => c.ServiceType == En_STP_Module.MeetGreet.ToString()).OrderBy(c => c.ExecutionSequence).ToList();
             decimal NextServiceFee, GrossServiceFee, MarkupFee, AutoDiscount, _NextServiceFee, TotalServiceFee, ApplyOnAmount = 0.0M, MarkupAmount = 0.0M, GrossAmount = 0.0M, DiscountAmount = 0.0M;
             vw_PortalSettings PS = PortalSettingsBL.PortalSettings_User("");
             // Kept outside the loop. When the supplier rule does not match, InputVAT keeps the

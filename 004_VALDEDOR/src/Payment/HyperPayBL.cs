@@ -30,46 +30,46 @@ namespace VALDEDOR.Payment
                 sw = new Stopwatch();
                 string strPGRef = PgParameters["cartid"];
 
-                string _en_obvato_module = Convert.ToString((En_OBVATO_Module)PgParameters["en_obvato_module"]);
+                string _en_obvato_module = Convert.ToString((En_STP_Module)PgParameters["en_obvato_module"]);
                 string strEmail = ""; string strFirstName = ""; string strLastName = "";
 
-                if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Hotel))
+                if (_en_obvato_module == Convert.ToString(En_STP_Module.Hotel))
                 {
                     TalviNex.Hotel.Hotel_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Searched_Object.ToString());
                     TalviNex.Hotel.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.Hotel_CustomerInfo.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Flight))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.Flight))
                 {
                     SabreWebservices.AirResult obj = SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>(En_Session.Flight_OW_Selected_Obj.ToString());
                     SabreWebservices.AirSearch objSearch = SessionHelper.GetObjectFromJson<SabreWebservices.AirSearch>(En_Session.Flight_OW_Searched_Obj.ToString());
                     SabreWebservices.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<SabreWebservices.PassengerDetailsRequest>(En_Session.Flight_OW_CustomerInfo.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Insurance))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.Insurance))
                 {
                     TalviNex.Insurance.Ins_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Searched_Object.ToString()); //return the object after deserialization
                     TalviNex.Insurance.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_Cust_Info.ToString()); //casting string to the Customer Type 
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.MeetGreet))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.MeetGreet))
                 {
                     TalviNex.MeetGreet.MeetGreet_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.MeetGreet_Searched_Object.ToString());
                     TalviNex.MeetGreet.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(En_Session.MeetGreet_CustomerInfo.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Visa))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.Visa))
                 {
                     TalviNex.Visa.Visa_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(En_Session.Visa_Searched_Object.ToString());
                     TalviNex.Visa.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.Visa_CustomerInfo.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Packages))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.Packages))
                 {
                     TalviNex.PackageBooking.PassengerDetails objPAX = SessionHelper.GetObjectFromJson<TalviNex.PackageBooking.PassengerDetails>(En_Session.Package_BookingCustomer.ToString());
                     strEmail = objPAX.Email.Trim(); strFirstName = objPAX.FirstName; strLastName = objPAX.LastName;
                 }
-                else if (_en_obvato_module == Convert.ToString(En_OBVATO_Module.Corporate_Booking))
+                else if (_en_obvato_module == Convert.ToString(En_STP_Module.Corporate_Booking))
                 {
                    TalviNex.Model.PaymentRequestModel objPAX = SessionHelper.GetObjectFromJson<TalviNex.Model.PaymentRequestModel>(En_Session.CMD_PaymentResponse.ToString());
                     strEmail = objPAX.Email.Trim(); strFirstName = objPAX.PaxName; strLastName = objPAX.PaxName;

@@ -43,7 +43,7 @@ namespace VALDEDOR.Payment
                     string ReturnURL = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host.ToString() + PgParameters["redirecturl"];
 
                     HttpClient client = new HttpClient();
-                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : STPStaticData.Currency_Default;
+                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
 
                     var authenticationString = Convert.ToBase64String(Encoding.ASCII.GetBytes("merchant." + _MPGS_MerchantId + ":" + _MPGS_Password));
                     client.DefaultRequestHeaders.Add("Authorization", "Basic " + authenticationString);
@@ -112,7 +112,7 @@ namespace VALDEDOR.Payment
                     string ReturnURL = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host.ToString() + PgParameters["redirecturl"];
 
                     HttpClient client = new HttpClient();
-                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : STPStaticData.Currency_Default;
+                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
 
                     var authenticationString = Convert.ToBase64String(Encoding.ASCII.GetBytes("merchant." + _MPGS_MerchantId + ":" + _MPGS_Password));
                     client.DefaultRequestHeaders.Add("Authorization", "Basic " + authenticationString);

@@ -84,7 +84,7 @@ namespace VALDEDOR.Payment
 
         public static Dictionary<string, string> OrderCreate_Request(Dictionary<string, object> PgParameters)
         {
-            TalviNex.En_OBVATO_Module module = (TalviNex.En_OBVATO_Module)PgParameters["en_obvato_module"];
+            TalviNex.En_STP_Module module = (TalviNex.En_STP_Module)PgParameters["en_obvato_module"];
             String storeOutput = "";
             String AccessToken = "";
             String Email_Address = "";
@@ -143,7 +143,7 @@ namespace VALDEDOR.Payment
             InvoiceNumber = Convert.ToString(PgParameters["cartid"]) + "-" + InvoiceNumber;
 
 
-            if (module == TalviNex.En_OBVATO_Module.Hotel)
+            if (module == TalviNex.En_STP_Module.Hotel)
             {
 
                 Hotel_Search_RQ hotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(((En_Session)En_Session.Hotel_Search_RQ).ToString());
@@ -154,7 +154,7 @@ namespace VALDEDOR.Payment
                 Lname = passengerDetailsRequest.PassengerDetails[0].SurName;
                 Phone_CountryCode = passengerDetailsRequest.CountyISd_Code;
             }
-            else if (module == TalviNex.En_OBVATO_Module.Flight)
+            else if (module == TalviNex.En_STP_Module.Flight)
             {
 
                 AirResult airResultOneWay = SessionHelper.GetObjectFromJson<AirResult>(((En_Session)En_Session.Air_Search_OneWay).ToString());
@@ -166,7 +166,7 @@ namespace VALDEDOR.Payment
                 Lname = passengerDetailsRequest.PassengerDetails[0].SurName;
                 Phone_CountryCode = passengerDetailsRequest.CountyISd_Code;
             }
-            else if (module == TalviNex.En_OBVATO_Module.Insurance)
+            else if (module == TalviNex.En_STP_Module.Insurance)
             {
 
 
@@ -178,7 +178,7 @@ namespace VALDEDOR.Payment
                 Lname = booking_general.PassengerDetails[0].SurName;
                 Phone_CountryCode = booking_general.CountyISd_Code;
             }
-            else if (module == TalviNex.En_OBVATO_Module.Meet_Greet)
+            else if (module == TalviNex.En_STP_Module.Meet_Greet)
             {
 
 
@@ -190,7 +190,7 @@ namespace VALDEDOR.Payment
                 Lname = booking_general.PassengerDetails[0].SurName;
                 Phone_CountryCode = booking_general.Phone_CountryCode;
             }
-            else if (module == TalviNex.En_OBVATO_Module.Visa)
+            else if (module == TalviNex.En_STP_Module.Visa)
             {
 
                 Visa_Search_RQ visaSearchRequest = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(((En_Session)En_Session.VisaSearchRequest).ToString());
@@ -201,7 +201,7 @@ namespace VALDEDOR.Payment
                 Lname = booking_general.PassengerDetails[0].SurName;
                 Phone_CountryCode = booking_general.CountyISd_Code;
             }
-            else if (module == TalviNex.En_OBVATO_Module.Package)
+            else if (module == TalviNex.En_STP_Module.Package)
             {
 
                 TalviNex.PackageBooking.PassengerDetails customerdetails = SessionHelper.GetObjectFromJson<TalviNex.PackageBooking.PassengerDetails>(((En_Session)En_Session.Package_PassengerDetails).ToString());

@@ -19,7 +19,7 @@ namespace VALDEDOR.Payment
             string isNewVersion = ObbeMex.Shared.Value("Ottu_IsNewVersion");
             string Ottu_URL = ObbeMex.Shared.Value("Ottu_URL");
             string Billing_gateway_code = ObbeMex.Shared.Value("Ottu_GatewayCode");
-            string Currency_Default = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.STPStaticData.Currency_Default;
+            string Currency_Default = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.OBVATOStaticData.Currency_Default;
             string strAmt = Convert.ToString(PgParameters["pg_paidAmount"]);
             string billing_gateway_code = Billing_gateway_code;
             string order_no = "";

@@ -43,7 +43,7 @@ namespace VALDEDOR.Payment
                 decimal tabadul_Rate = 1;
 
                 // Falls back to the static default when no Currency_Default setting exists.
-                string sCurrency = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.STPStaticData.Currency_Default;
+                string sCurrency = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.OBVATOStaticData.Currency_Default;
 
                 decimal paymentAmt = (decimal)PgParameters["pg_paidAmount"];
 

@@ -219,7 +219,7 @@ namespace VALDEDOR.Payment
                     User user = SessionHelper.GetObjectFromJson<User>(En_Session.CurrentUser.ToString());
                     // Falls back to the first portal settings phone when the user has none, so the
                     // buyer phone is never empty for groups.
-                    Mobileno = String.IsNullOrEmpty(user.Phone) ? STPStaticData.ST_PORTAL_SETTINGS[0].Phone: user.Phone.Trim();
+                    Mobileno = String.IsNullOrEmpty(user.Phone) ? OBVATOStaticData.ST_PORTAL_SETTINGS[0].Phone: user.Phone.Trim();
                     Email = user.Email.Trim();
                     FirstName = user.FirstName;
                     LastName = user.LastName;
@@ -295,9 +295,9 @@ namespace VALDEDOR.Payment
                             buyer = buyerest,
                             shipping_address = new
                             {
-                                city = STPStaticData.ST_PORTAL_SETTINGS[0].CityName.ToString(),
-                                address = STPStaticData.ST_PORTAL_SETTINGS[0].Address1.ToString(),
-                                zip = STPStaticData.ST_PORTAL_SETTINGS[0].ZipCode.ToString(),
+                                city = OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName.ToString(),
+                                address = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1.ToString(),
+                                zip = OBVATOStaticData.ST_PORTAL_SETTINGS[0].ZipCode.ToString(),
                             },
                             order = new
                             {

@@ -220,7 +220,7 @@ namespace VALDEDOR.Users
                 int userId = int.Parse(HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.UserId.ToString()).ToString());
                // Both the row language and the city language must be English, so a row whose city
                // has no English text is left out.
-               return (from c in ctx.vw_CorporateTraveler where c.LanguageId == TalviNex.STPStaticData.ST_Language_English_Id && c.CityLanguageId == TalviNex.STPStaticData.ST_Language_English_Id
+               return (from c in ctx.vw_CorporateTraveler where c.LanguageId == TalviNex.OBVATOStaticData.ST_Language_English_Id && c.CityLanguageId == TalviNex.OBVATOStaticData.ST_Language_English_Id
                        && ctx.Corporate_User_Link.Where(x => x.UserId == userId).Select(y => y.CorporateId).Contains(c.CorporateId.Value)
                        select c).ToList();
             }
@@ -235,7 +235,7 @@ namespace VALDEDOR.Users
                 int UserTypeId = FetchUserTypeIdByName(TalviNex.En_CustomerTypes.Admin);
                 int userId = int.Parse(HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.UserId.ToString()).ToString());
                 MELTAFEN.Models.vw_CorporateTraveler[] vw = (from c in ctx.vw_CorporateTraveler
-                                                                 where c.LanguageId == TalviNex.STPStaticData.ST_Language_English_Id && c.CityLanguageId == TalviNex.STPStaticData.ST_Language_English_Id
+                                                                 where c.LanguageId == TalviNex.OBVATOStaticData.ST_Language_English_Id && c.CityLanguageId == TalviNex.OBVATOStaticData.ST_Language_English_Id
                                                                  && ctx.Corporate_User_Link.Where(x => x.UserId == userId).Select(y => y.CorporateId).Contains(c.CorporateId.Value)
                                                                  select c).AsQueryable().GridCommonSettings<MELTAFEN.Models.vw_CorporateTraveler>(grid, out total);
 

@@ -381,7 +381,7 @@ namespace VALDEDOR.Users
         {
             using (STPEntities dbContext = new STPEntities())
             {
-                return dbContext.spUserCorporateExport(STPStaticData.ST_Language_English_Id, lstUserId).ToList();
+                return dbContext.spUserCorporateExport(OBVATOStaticData.ST_Language_English_Id, lstUserId).ToList();
 
             }
         }

@@ -46,7 +46,7 @@ namespace VALDEDOR.VCC
                 string currentHost = HttpContextHelper.Current.Request.Host.Host;
                 int currentPort = HttpContextHelper.Current.Request.Host.Port ?? 80;
 
-                string defaultCurrency = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? STPStaticData.Currency_Default : ObbeMex.Shared.Value("Currency_Default");
+                string defaultCurrency = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? OBVATOStaticData.Currency_Default : ObbeMex.Shared.Value("Currency_Default");
 
                 //TEST CASE
                 string cardDetails = string.IsNullOrEmpty(ObbeMex.Shared.Value("VCC_TestCardDetails")) ? "" : ObbeMex.Shared.Value("VCC_TestCardDetails");

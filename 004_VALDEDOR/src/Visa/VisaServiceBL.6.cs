@@ -91,9 +91,9 @@ namespace VALDEDOR.Visa
             VisaDynamicFieldMaster FieldMaster = new VisaDynamicFieldMaster();
             // With an empty or unloaded static cache, FieldMaster stays a new empty object and the
             // empty result is returned.
-            if (!string.IsNullOrEmpty(FieldName) && STPStaticData.ST_VisaDynamicFieldMasters != null && STPStaticData.ST_VisaDynamicFieldMasters.Count() > 0)
+            if (!string.IsNullOrEmpty(FieldName) && OBVATOStaticData.ST_VisaDynamicFieldMasters != null && OBVATOStaticData.ST_VisaDynamicFieldMasters.Count() > 0)
             {
-                VisaDynamicFieldMasters = STPStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
+                VisaDynamicFieldMasters = OBVATOStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
                 if (VisaDynamicFieldMasters.Count > 1)
                 {
                     FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.DestinationCountry.Contains(DestinationCountry) && x.IsActive == true).FirstOrDefault();
@@ -144,7 +144,7 @@ namespace VALDEDOR.Visa
                 VisaDynamicFieldMaster FieldMaster = new VisaDynamicFieldMaster();
                 if (!string.IsNullOrEmpty(FieldName))
                 {
-                    VisaDynamicFieldMasters = STPStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
+                    VisaDynamicFieldMasters = OBVATOStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
                     if (VisaDynamicFieldMasters.Count > 1)
                     {
                         FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.DestinationCountry.Contains(DestinationCountry) && x.IsActive == true).FirstOrDefault();

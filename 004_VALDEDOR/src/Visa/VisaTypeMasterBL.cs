@@ -384,7 +384,7 @@ namespace VALDEDOR.Visa
             bool IsVisiblity = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString()) > 0;
             // The configured default currency is used when set, and the static default is used
             // otherwise. It is only the label placed before the price.
-            string Currencytype = string.IsNullOrEmpty(Shared.Value("Currency_Default")) ? STPStaticData.Currency_Default : Shared.Value("Currency_Default");
+            string Currencytype = string.IsNullOrEmpty(Shared.Value("Currency_Default")) ? OBVATOStaticData.Currency_Default : Shared.Value("Currency_Default");
             string CountryCode = destination;
 
 
@@ -461,7 +461,7 @@ namespace VALDEDOR.Visa
 
             List<VisaTypeMaster> VisaTypeList = new List<VisaTypeMaster>();
             bool IsVisiblity = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString()) > 0;
-            string Currencytype = string.IsNullOrEmpty(Shared.Value("Currency_Default")) ? STPStaticData.Currency_Default : Shared.Value("Currency_Default");
+            string Currencytype = string.IsNullOrEmpty(Shared.Value("Currency_Default")) ? OBVATOStaticData.Currency_Default : Shared.Value("Currency_Default");
             string CountryCode = destination;
 
 

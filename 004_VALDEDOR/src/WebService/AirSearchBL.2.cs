@@ -1695,7 +1695,7 @@ namespace VALDEDOR.WebService
             {
                 // This balance check runs outside the try block, so any failure from it reaches
                 // the caller without clearing IsBestWorkAway.
-                VALDEDOR.MultiWallet.MultiWalletBL.BalanceCheckWalletMaster(En_OBVATO_Module.B2B.ToString());
+                VALDEDOR.MultiWallet.MultiWalletBL.BalanceCheckWalletMaster(En_STP_Module.B2B.ToString());
             }
             try
             {
@@ -1790,7 +1790,7 @@ namespace VALDEDOR.WebService
                         // OBVATO_MultiWalletSupplier. That list uses exact matches.
                         if (objAirResult.Supplier == En_Provider.IndiGo.ToString() && Multiwallet_IsActive == 1 && multiWalletSupplier.Split(",").Any(x => x == objAirResult.Supplier))
                         {
-                            VALDEDOR.MultiWallet.MultiWalletBL.BalanceCheckWalletMaster(En_OBVATO_Module.B2B.ToString());
+                            VALDEDOR.MultiWallet.MultiWalletBL.BalanceCheckWalletMaster(En_STP_Module.B2B.ToString());
                         }
 
                         // GST-related agency and corporate records are cached only for these four

@@ -8,7 +8,7 @@ using TalviNex;
 using STPSessionHelper;
 using AutoMapper;
 using ObbeMex;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using HtmlAgilityPack;
 using System.Net.Mail;
 using MCPG.CCA.Util;

@@ -5,5 +5,6 @@ namespace TalviNex.Hotel
 {
     public class Hotel_Search_RQ
     {
+        public int SearchId { get; set; }
     }
 }

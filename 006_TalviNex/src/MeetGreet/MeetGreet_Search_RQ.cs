@@ -5,5 +5,6 @@ namespace TalviNex.MeetGreet
 {
     public class MeetGreet_Search_RQ
     {
+        public int SearchId { get; set; }
     }
 }

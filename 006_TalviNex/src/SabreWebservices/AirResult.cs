@@ -6,6 +6,8 @@ namespace TalviNex.SabreWebservices
     public class AirResult
     {
         public List<AirResultFromTo> AirResultFromTo { get; set; }
+        public string Supplier { get; set; }
+        public string Amadeus_PriceType { get; set; }
 
         public AirResult()
         {
@@ -21,6 +23,8 @@ namespace TalviNex.SabreWebservices
                 return;
             }
             AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
+            Supplier = obj.Supplier;
+            Amadeus_PriceType = obj.Amadeus_PriceType;
         }
     }
 }

@@ -12,7 +12,7 @@ using System.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.Users;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using STPSessionHelper;
 using System.Data.SqlTypes;
 using System.IO;

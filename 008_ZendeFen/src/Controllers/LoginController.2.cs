@@ -405,7 +405,7 @@ namespace ZendeFen.Controllers
                 });
             }
             ViewBag.Titlelst = Titlelst;
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             TravelAgentRegistration travelAgentRegistration = new TravelAgentRegistration();
             return PartialView("_B2BRegistration");
         }

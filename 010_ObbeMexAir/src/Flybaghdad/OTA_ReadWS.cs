@@ -2,7 +2,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 
 using System;
 using System.Reflection;

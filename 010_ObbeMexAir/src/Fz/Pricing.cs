@@ -1,7 +1,7 @@
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Collections.Generic;
 using System.Linq;
 using System;

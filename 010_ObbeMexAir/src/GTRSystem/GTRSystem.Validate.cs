@@ -5,7 +5,7 @@ using TalviNex.ErrorLog;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Reflection;
 using System.Text.Json;
 

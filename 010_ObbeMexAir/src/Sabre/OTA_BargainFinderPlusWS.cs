@@ -2,7 +2,7 @@ using ObbeMex.Sabre.Air.BargainFinderPlusRQ;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Web;

@@ -4,7 +4,7 @@ using System.Linq;
 using SalamAir.Pricing;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 
 namespace ObbeMex.Air.SalamAir
 {

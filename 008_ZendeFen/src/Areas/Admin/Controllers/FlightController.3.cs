@@ -43,7 +43,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     || selectedType == En_Air_FilterRuleTypes.Mandatory_City.ToString()
                     || selectedType == En_Air_FilterRuleTypes.Mandatory_From_City.ToString())
                 {
-                    ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
                
                 // Stays null for rule types not handled below, or when the matching list is null.

@@ -58,8 +58,8 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
             }
             ViewBag.ServiceFeeDiscountType = objGetResult;
-            ViewBag.ApplyOn = OBVATOFunctions.ApplyOnServiceRule(En_OBVATO_Module.En_Air, VALDEDOR.CommonBL.Is_GSAAdmin());
-            ViewBag.ExecutionSequence = OBVATOFunctions.FetchIntegerList(1, 10);
+            ViewBag.ApplyOn = STPFunctions.ApplyOnServiceRule(En_STP_Module.En_Air, VALDEDOR.CommonBL.Is_GSAAdmin());
+            ViewBag.ExecutionSequence = STPFunctions.FetchIntegerList(1, 10);
             ViewBag.Zone = VALDEDOR.ZoneMasterBL.FetchAll();
             ViewBag.Supplier = VALDEDOR.ConfigSettingBL.GetActiveSupplier("Flight");
             ViewBag.MultiSupplier = new List<SelectListItem>();

@@ -51,7 +51,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             ViewBag.QC_CaptionType = Enum.GetNames(typeof(En_UDID_CaptionType));
             ViewBag.Corporate = CorporateBL.FetchCorporateList();
-            ViewBag.ExecutionSequence = OBVATOFunctions.FetchIntegerList(1, 10);
+            ViewBag.ExecutionSequence = STPFunctions.FetchIntegerList(1, 10);
 
             ViewBag.CorporateAgencyGroup = CorporateAgencyGroupBL.GetCorporateAgencySelectList();
             // Each dependency option is labelled "Caption - Company", so captions with the same

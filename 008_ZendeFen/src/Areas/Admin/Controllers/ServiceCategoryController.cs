@@ -50,7 +50,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult ManaageServiceCategory(int id)
         {
             ServiceCategoryModel model = new ServiceCategoryModel();
-            ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.VisaSupplierlist = VALDEDOR.Supplier.SupplierBL.FetchSupplier();
             if (id != 0)
             {
@@ -80,7 +80,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             ServiceCategoryMaster objModel = new ServiceCategoryMaster();
             if (!ModelState.IsValid)
             {
-                ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 return View(model);
             }
 
@@ -92,7 +92,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // Only the country list is refilled here, so the redisplayed form has no supplier
                 // list in ViewBag.
                 TempData["errormsg"] = Resources.GetResourceString("Admin.Error.ServiceCategoryalreadyexist", true, "B2B");
-                ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 return View(model);
             }
             else

@@ -795,7 +795,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             try
             {
 
-                STPStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
+                OBVATOStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
 
                 return "Refresh Successfully.";
             }

@@ -98,7 +98,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public void FillDropdown()
         {
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.UserTitle = VALDEDOR.Hotel.HotelCommonBL.FetchTitles();
             ViewBag.UserGender = Enum.GetNames(typeof(En_Gender));
         }

@@ -505,7 +505,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
             ViewBag.Corporate = VALDEDOR.Users.CorporateBL.FetchCorporateList();
 
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(TalviNex.STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(TalviNex.OBVATOStaticData.ST_Language_English_Id);
 
             En_Session ES = En_Session.CurrentUser;
             MELTAFEN.Models.vw_Users CurrentUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(ES.ToString());

@@ -80,7 +80,7 @@ namespace ZendeFen.Areas.Cms.Controllers
                     ViewBag.MetaKeywords = fetchByCKey.MetaTag;
                     ViewBag.MetaTitle = fetchByCKey.MetaTitle;
                     // Integer list from 1 to 9 handed to the view.
-                    ViewBag.Adult = OBVATOFunctions.FetchIntegerList(1, 9);
+                    ViewBag.Adult = STPFunctions.FetchIntegerList(1, 9);
                     return View("BlogDetails", fetchByCKey);
                 }
                 else

@@ -193,7 +193,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         room.HotelDetail = roomDetailResult.HotelDetail;
                         hotelSearch.RoomDetail.Add(room);
                     }
-                    hotelSearch.CurrentServiceCode = STPStaticData.SABRECode;
+                    hotelSearch.CurrentServiceCode = OBVATOStaticData.SABRECode;
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelSearchRequest.ToString(), hotelSearch);
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetailResult.ToString(), roomDetailResult);
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelPassengerDetailsRequest.ToString(), hotelPassengers);

@@ -304,7 +304,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         air.AirlineCode = objAirResult.Ticket_VendorPrefCode;
                         air.travelcard = Sessiontravelcard;
                         air.Amount = UCCF_Amount;
-                        air.CurrencyCode = STPStaticData.ST_Currency;
+                        air.CurrencyCode = OBVATOStaticData.ST_Currency;
 
                         SessionHelper.SetObjectAsJson(En_Session.Air_UCCF.ToString(), air);
 

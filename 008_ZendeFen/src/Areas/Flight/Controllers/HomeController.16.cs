@@ -11,7 +11,7 @@ using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ObbeMex.Air.TravelPort;
 using VALDEDOR.BOB;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using ObbeMex.Hotel.Sabre;
 using System.Linq;
 using TalviNex.VoucherLib;

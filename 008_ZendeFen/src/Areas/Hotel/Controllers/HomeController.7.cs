@@ -227,7 +227,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
         [HttpPost]
         public JsonResult GetCouponList(string term)
         {
-            return VALDEDOR.CouponCodeMasterBL.FetchCouponCode(term, En_OBVATO_Module.Hotel.ToString());
+            return VALDEDOR.CouponCodeMasterBL.FetchCouponCode(term, En_STP_Module.Hotel.ToString());
         }
         #endregion
 

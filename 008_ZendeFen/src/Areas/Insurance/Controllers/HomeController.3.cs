@@ -16,7 +16,7 @@ using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Classes;
 using VALDEDOR.TripPlanner;
 using Newtonsoft.Json;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Insurance.Controllers

@@ -12,7 +12,7 @@ using TalviNex.AccountSets;
 using MELTAFEN.Repositories;
 using ZentaVik.Interface;
 using ZentaVik.UtilPayment;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using ObbeMex.Manager_Web_Services.Engine.AccountSets;
 using STPSite_INS.Classes;
 using Microsoft.AspNetCore.Mvc;

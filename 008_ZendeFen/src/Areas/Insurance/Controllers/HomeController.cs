@@ -536,12 +536,12 @@ namespace ZendeFen.Areas.Insurance.Controllers
                         if (req.PaymentType == TalviNex.En_PaymentType.Order)
                         {
 
-                            VALDEDOR.CommonBL.BookingToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, emailCC, SaveAttach, bodyContent);
+                            VALDEDOR.CommonBL.BookingToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, emailCC, SaveAttach, bodyContent);
                         }
                         else
                         {
-                            VALDEDOR.CommonBL.SalesSlipToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, SaveAttach, bodyContent);
-                            VALDEDOR.CommonBL.ServiceVoucherToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, emailCC, ApporverEmail, SaveAttach, bodyContent, false);
+                            VALDEDOR.CommonBL.SalesSlipToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, SaveAttach, bodyContent);
+                            VALDEDOR.CommonBL.ServiceVoucherToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, emailCC, ApporverEmail, SaveAttach, bodyContent, false);
 
                             int B2B_SendItineraryOption = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2B_SendItineraryOption")) ? "0" : ObbeMex.Shared.Value("B2B_SendItineraryOption").ToString());
                             if (B2B_SendItineraryOption == 1)

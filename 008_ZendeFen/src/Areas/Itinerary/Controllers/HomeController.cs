@@ -11,7 +11,7 @@ using ZentaVik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static TalviNex.STPStaticData;
+using static TalviNex.OBVATOStaticData;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
 {

@@ -358,7 +358,7 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 // The first passenger is taken as the lead; an empty passenger list throws and
                 // ends up in the catch below.
                 string Username = _PassengerDetailsRequest.PassengerDetails[0].FirstName + " " + _PassengerDetailsRequest.PassengerDetails[0].SurName;
-                CommonBL.SendEmailToPassengerForSubagent(htmlstring, objSearch_RQ.NewSuperPNRNo.ToString(), _PassengerDetailsRequest.Email, Username, En_OBVATO_Module.Visa, Domain, isWhatsapp);
+                CommonBL.SendEmailToPassengerForSubagent(htmlstring, objSearch_RQ.NewSuperPNRNo.ToString(), _PassengerDetailsRequest.Email, Username, En_STP_Module.Visa, Domain, isWhatsapp);
 
             }
             catch (Exception ex)
@@ -371,8 +371,8 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 {
                     Message = Message + " " + ex.InnerException.Message;
                 }
-                ErrorLogBL.MyLog(En_OBVATO_Module.Visa + "_EmailToPassengerForSubagent", Message, En_OBVATO_Module.Visa.ToString(), "Log", ex);
-                ErrorLogBL.LogError(En_OBVATO_Module.Visa, En_ErrorType.EmailToPassenger, OperationName, true, ex);
+                ErrorLogBL.MyLog(En_STP_Module.Visa + "_EmailToPassengerForSubagent", Message, En_STP_Module.Visa.ToString(), "Log", ex);
+                ErrorLogBL.LogError(En_STP_Module.Visa, En_ErrorType.EmailToPassenger, OperationName, true, ex);
             }
         }
 

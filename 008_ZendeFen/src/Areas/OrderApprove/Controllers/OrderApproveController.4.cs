@@ -109,7 +109,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     if (hdoc.GetElementbyId("spanDispStaus") != null && item.IsCacheDiv)
                     {
                         //clear 
-                        hdoc.GetElementbyId("spanDispStaus").InnerHtml = STPStaticData.ItineraryDivStatus;
+                        hdoc.GetElementbyId("spanDispStaus").InnerHtml = OBVATOStaticData.ItineraryDivStatus;
                     }
 
                     if (item.BookingType == En_BookingType.Air)

@@ -230,7 +230,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         else
                         {
                             string hotelId = string.Empty;
-                            ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS itinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objB.PNRNo, false, false, En_OBVATO_Module.Hotel.ToString());
+                            ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS itinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objB.PNRNo, false, false, En_STP_Module.Hotel.ToString());
                             if (itinerary.TravelItinerary.ItineraryInfo != null && itinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count() > 0)
                             {
                                 for (int i = 0; i < itinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count(); i++)
@@ -257,7 +257,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     {
                         if (objB.BookingType == En_BookingType.HOTEL.ToString())
                         {
-                            ErrorLogBL.LogError(En_OBVATO_Module.Booking, En_ErrorType.System, "Error in Voiding Hotel booking code. : " + objB.PNRNo.ToString(), true, null);
+                            ErrorLogBL.LogError(En_STP_Module.Booking, En_ErrorType.System, "Error in Voiding Hotel booking code. : " + objB.PNRNo.ToString(), true, null);
                             throw new Exception("Service can not be deleted");
                         }
                     }

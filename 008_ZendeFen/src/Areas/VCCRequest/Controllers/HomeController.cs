@@ -414,7 +414,7 @@ namespace ZendeFen.Areas.VCCRequest.Controllers
             catch (Exception ex)
             {
                 string errorMessage = ex.InnerException?.Message ?? ex.Message;
-                ErrorLogBL.LogError(En_OBVATO_Module.VCC, En_ErrorType.Critical, errorMessage, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.VCC, En_ErrorType.Critical, errorMessage, true, ex);
                 return Json(new
                 {
                     success = false,

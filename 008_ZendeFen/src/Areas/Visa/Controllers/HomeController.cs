@@ -51,7 +51,7 @@ public partial class HomeController : BaseController
 
         ViewBag.Title = _title;
         ViewBag.Gender = Enum.GetNames(typeof(En_Gender));
-        ViewBag.Country = CommonBL.Fetch_Country(STPStaticData.ST_Language_English_Id);
+        ViewBag.Country = CommonBL.Fetch_Country(OBVATOStaticData.ST_Language_English_Id);
         ViewBag.CountryISDList = GetCountryIsd_Code();
         GetPaymentGateway();
 
