@@ -70,7 +70,7 @@ namespace ObbeMex.Air
                 // The failed call is always logged in full, whatever the logging setting, before
                 // being rethrown as a custom connection error.
                 iExecationTime = (int)Math.Ceiling(sw.Elapsed.TotalSeconds);
-                DBService.GenerateLog(Request, null, iExecationTime, En_ExecutionStatus.Fail.ToString(), En_OBVATO_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), _RQRSName, ex.Message, PassengerPriceID: 0, AirResultCount: 0);
+                DBService.GenerateLog(Request, null, iExecationTime, En_ExecutionStatus.Fail.ToString(), En_STP_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), _RQRSName, ex.Message, PassengerPriceID: 0, AirResultCount: 0);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WebConnectionForRS, MethodBase.GetCurrentMethod(), ex, En_Provider.RALVANEX.ToString()));
             }
 
@@ -113,13 +113,13 @@ namespace ObbeMex.Air
                 {
                     
                 }
-                DBService.GenerateLog(Request.ToString(), Response, iExecationTime, (string.IsNullOrEmpty(strErrorMessage) ? En_ExecutionStatus.Success.ToString() : En_ExecutionStatus.Fail.ToString()), En_OBVATO_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), _RQRSName, (string.IsNullOrEmpty(strErrorMessage) ? "Successful" : strErrorMessage), PassengerPriceID: 0, AirResultCount: 0);
+                DBService.GenerateLog(Request.ToString(), Response, iExecationTime, (string.IsNullOrEmpty(strErrorMessage) ? En_ExecutionStatus.Success.ToString() : En_ExecutionStatus.Fail.ToString()), En_STP_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), _RQRSName, (string.IsNullOrEmpty(strErrorMessage) ? "Successful" : strErrorMessage), PassengerPriceID: 0, AirResultCount: 0);
             }
             else
             {
-                WSSqlDb.UpdateSearchDetailOnWSCallSupplier(En_OBVATO_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString());
+                WSSqlDb.UpdateSearchDetailOnWSCallSupplier(En_STP_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString());
 
-                WSSqlDb.InsertCustomerWiseWebServiceCall(En_OBVATO_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), RQRSName);
+                WSSqlDb.InsertCustomerWiseWebServiceCall(En_STP_Module.Air_search.ToString(), En_Provider.RALVANEX.ToString(), RQRSName);
             }
 
             return Response;

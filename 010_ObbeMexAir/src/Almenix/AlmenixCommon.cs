@@ -101,18 +101,18 @@ namespace ObbeMex.Air.Almenix
 
                // Every character that is not a digit is removed from the portal phone number
                // before it is sent.
-               string dPhoneNo= rgx.Replace(TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Phone, "");
+               string dPhoneNo= rgx.Replace(TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Phone, "");
                 parametrs.CustomerInfo = new AlmenixWS.CustomerInfo
                 {
-                    CustomerId = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CompanyId.ToString(),
+                    CustomerId = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CompanyId.ToString(),
                     Sex = (objPax.PassengerDetails[0].Gender.ToLower() == "male" ? AlmenixWS.Sex.Male : (objPax.PassengerDetails[0].Gender.ToLower() == "female" ? AlmenixWS.Sex.Female : AlmenixWS.Sex.Male)),
                     FirstName = objPax.PassengerDetails[0].FirstName,
                     LastName = objPax.PassengerDetails[0].SurName,
-                    CompanyName = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CompanyName,
-                    Street = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Address1,
-                    Zip = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
-                    City = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CityName,
-                    CountryCode = GetCountryCode(TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CountryCode),
+                    CompanyName = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CompanyName,
+                    Street = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1,
+                    Zip = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
+                    City = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName,
+                    CountryCode = GetCountryCode(TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CountryCode),
                     PhoneCountry = "1",
                     PhoneArea = "234",
                     PhoneNumber = dPhoneNo,

@@ -12,11 +12,11 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Text.RegularExpressions;
 
-using Request = ObbeMex.FzReservationNew.Reservation.Request;
-using RequestCommon = ObbeMex.FzReservationNew.Request;
-using Response = ObbeMex.FzReservationNew.Reservation.Response;
+using Request = ObbeMex.SalamAirReservation.Request;
+using RequestCommon = ObbeMex.SalamAirReservation.Request;
+using Response = ObbeMex.SalamAirReservation.Request;
 
-using Client = ObbeMex.FzReservationNew.Client;
+using Client = ObbeMex.SalamAirReservation.Request;
 
 #endregion
 
@@ -377,7 +377,7 @@ namespace ObbeMex.Air.Fz
             {
                 // When the failure happens before Start, the elapsed time is zero and 0 is logged.
                 duration = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
-                DBService.GenerateLog(objRequest, null, duration, TalviNex.En_ExecutionStatus.General.ToString(), TalviNex.En_OBVATO_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, ex.Message);
+                DBService.GenerateLog(objRequest, null, duration, TalviNex.En_ExecutionStatus.General.ToString(), TalviNex.En_STP_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, ex.Message);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.ApiResponse, MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.FlyDubai.ToString()));
             }
 
@@ -388,10 +388,10 @@ namespace ObbeMex.Air.Fz
             // and raised as a Concurrency error. Zero or negative counts as success.
             if (objResponse.Exceptions[0].ExceptionCode > 0)
             {
-                DBService.GenerateLog(objRequest, objResponse, duration, TalviNex.En_ExecutionStatus.General.ToString(), TalviNex.En_OBVATO_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, errorCode);
+                DBService.GenerateLog(objRequest, objResponse, duration, TalviNex.En_ExecutionStatus.General.ToString(), TalviNex.En_STP_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, errorCode);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Concurrency, MethodBase.GetCurrentMethod(), new Exception(errorCode), TalviNex.En_Provider.FlyDubai.ToString()));
             }
-            DBService.GenerateLog(objRequest, objResponse, duration, TalviNex.En_ExecutionStatus.Success.ToString(), TalviNex.En_OBVATO_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, "Successful");
+            DBService.GenerateLog(objRequest, objResponse, duration, TalviNex.En_ExecutionStatus.Success.ToString(), TalviNex.En_STP_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, "Successful");
             return objResponse;
         }
 

@@ -56,12 +56,12 @@ namespace ObbeMex.Air.PIAHITIT
                                                             "<!--Optional:-->\r\n\t\t\t\t" +
                                                             "<bookingReferenceID>\r\n\t\t\t\t\t" +
                                                                 "<companyName>\r\n" +
-                                                                    "<cityCode>" + STPStaticData.ST_PORTAL_SETTINGS[0].CityCode + "</cityCode>\r\n" +
-                                                                    "<code>" + STPStaticData.ST_PORTAL_SETTINGS[0].CountryCode + "</code>\r\n" +
+                                                                    "<cityCode>" + OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityCode + "</cityCode>\r\n" +
+                                                                    "<code>" + OBVATOStaticData.ST_PORTAL_SETTINGS[0].CountryCode + "</code>\r\n" +
                                                                     "<codeContext>CRANE</codeContext>\r\n" +
                                                                     "<companyFullName>" + _PIAHITIT_companyFullName + "</companyFullName>\r\n" +
                                                                     "<companyShortName>" + _PIAHITIT_companyShortName + "</companyShortName>\r\n" +
-                                                                    "<countryCode>" + STPStaticData.ST_PORTAL_SETTINGS[0].CountryCode + "</countryCode>\r\n" +
+                                                                    "<countryCode>" + OBVATOStaticData.ST_PORTAL_SETTINGS[0].CountryCode + "</countryCode>\r\n" +
                                                                  "</companyName>\r\n" +
                                                                 "<ID>" + _resultSearch.PNRNo + "</ID>\r\n" +
                                                                  "<referenceID>" + _resultSearch.PIAHITIT_referenceID + "</referenceID>\r\n" +

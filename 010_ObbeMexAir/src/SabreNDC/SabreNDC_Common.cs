@@ -140,7 +140,7 @@ namespace ObbeMex.Air.SabreNDC
                 // rethrown wrapped; nothing after this block runs.
                 TimeElapsed = (int)Math.Ceiling(stopwatch.Elapsed.TotalSeconds);
                 DBService.GenerateLog(requestData, null, TimeElapsed, En_ExecutionStatus.Failed.ToString(),
-                        En_OBVATO_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName, ex.Message);
+                        En_STP_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName, ex.Message);
 
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionMsg, MethodBase.GetCurrentMethod(), ex, En_Provider.SabreNDC.ToString()));
             }
@@ -226,12 +226,12 @@ namespace ObbeMex.Air.SabreNDC
                 // A non-empty ErrorMsg marks the log entry as failed and stores the messages in
                 // place of "Successful".
                 DBService.GenerateLog(requestData, test, TimeElapsed, string.IsNullOrEmpty(ErrorMsg) ? En_ExecutionStatus.Success.ToString() : En_ExecutionStatus.Failed.ToString(),
-                        En_OBVATO_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName, string.IsNullOrEmpty(ErrorMsg) ? "Successful" : ErrorMsg);
+                        En_STP_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName, string.IsNullOrEmpty(ErrorMsg) ? "Successful" : ErrorMsg);
             }
             else
             {
-                WSSqlDb.UpdateSearchDetailOnWSCallSupplier(En_OBVATO_Module.Search.ToString(), En_Provider.SabreNDC.ToString());
-                WSSqlDb.InsertCustomerWiseWebServiceCall(En_OBVATO_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName);
+                WSSqlDb.UpdateSearchDetailOnWSCallSupplier(En_STP_Module.Search.ToString(), En_Provider.SabreNDC.ToString());
+                WSSqlDb.InsertCustomerWiseWebServiceCall(En_STP_Module.Search.ToString(), En_Provider.SabreNDC.ToString(), requestName);
             }
 
             // The response is closed before the error is raised, so a supplier error does not

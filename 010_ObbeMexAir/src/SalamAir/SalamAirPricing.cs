@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SalamAir.Pricing;
+using ObbeMex.FzFareQuote.Pricing.Response;
 using TalviNex.SabreWebservices;
 using ZentaVik;
 using ZentaVik.Utility;

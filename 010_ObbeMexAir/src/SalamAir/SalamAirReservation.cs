@@ -74,14 +74,14 @@ public class SalamAirReservation
             // leading characters.
             string strPhoneNumberTransaction = new string((objPax.Phone_CountryCode + objPax.Phone_AreaCode + objPax.Phone_PhoneNumber).Reverse().Take(12).Reverse().ToArray());
             Regex regex = new Regex("[^0-9]");
-            string phone = regex.Replace(TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Phone, "");
+            string phone = regex.Replace(TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Phone, "");
             objRequest.Address = new Address()
             {
-                Address1 = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Address1,
-                Address2 = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Address2,
-                City = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CityName,
-                State = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CityName,
-                Postal = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
+                Address1 = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1,
+                Address2 = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address2,
+                City = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName,
+                State = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName,
+                Postal = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
                 Country = "AE",
                 CountryCode = string.Empty,
                 AreaCode = "na",
@@ -153,11 +153,11 @@ public class SalamAirReservation
                 objPerson.UseInventory = false;
                 objPerson.Address = new Address()
                 {
-                    Address1 = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Address1,
-                    Address2 = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Address2,
-                    City = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CityName,
-                    State = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].CityName,
-                    Postal = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
+                    Address1 = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1,
+                    Address2 = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address2,
+                    City = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName,
+                    State = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].CityName,
+                    Postal = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].ZipCode,
                     Country = "AE",
                     CountryCode = string.Empty,
                     AreaCode = "na",

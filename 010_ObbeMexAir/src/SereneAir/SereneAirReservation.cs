@@ -13,10 +13,7 @@ using System.Text;
 using STPSessionHelper;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Http;
-using ObbeMex.SereneAirReservation.Client;
-using ObbeMex.SereneAirReservation.Reservation.Request;
-using ObbeMex.SereneAirReservation.Reservation.Response;
-using ObbeMex.SereneAirReservation.Request;
+using ObbeMex.SalamAirReservation.Request;
 using System.Text.RegularExpressions;
 
 namespace ObbeMex.Air.SereneAir
@@ -84,7 +81,7 @@ namespace ObbeMex.Air.SereneAir
                 // Only digits are kept. For example, "+92 (21) 111" becomes "9221111".
                 string StrPortalPhone = rgx.Replace(OBVATOStaticData.ST_PORTAL_SETTINGS[0].Phone, "");
 
-                request.Address = new ObbeMex.SereneAirReservation.Reservation.Request.Address()
+                request.Address = new ObbeMex.SalamAirReservation.Request.Address()
                 {
                     Address1 = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1,
                     Address2 = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address2,
@@ -164,7 +161,7 @@ namespace ObbeMex.Air.SereneAir
                     persondetails.MarketingOptIn = true;
                     persondetails.UseInventory = false;
 
-                    persondetails.Address = new ObbeMex.SereneAirReservation.Reservation.Request.Address()
+                    persondetails.Address = new ObbeMex.SalamAirReservation.Request.Address()
                     {
                         Address1 = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address1,
                         Address2 = OBVATOStaticData.ST_PORTAL_SETTINGS[0].Address2,
@@ -351,7 +348,7 @@ namespace ObbeMex.Air.SereneAir
                 EndpointAddress serviceAddress = new EndpointAddress(strBaseURL);
                 ConnectPoint_ReservationClient client = new ConnectPoint_ReservationClient(EndPoint, serviceAddress);
                 client.ClientCredentials.UserName.UserName = strLogonID;
-                client.ClientCredentials.UserName.Password = Encryptions.Decrypt_AESString(strPassword);
+                client.ClientCredentials.UserName.Password = strPassword;
 
                 stopWatch.Start();
                 // Result blocks until the call finishes. A fault then surfaces wrapped in an
@@ -367,7 +364,7 @@ namespace ObbeMex.Air.SereneAir
                 // logged time is whatever had elapsed.
                 intExtime = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
                 //update obvatoLog and ErrorLog
-                DBService.GenerateLog(request, null, intExtime, En_ExecutionStatus.Failed.ToString(), En_OBVATO_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, ex.Message);
+                DBService.GenerateLog(request, null, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, ex.Message);
 
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WebserviceError, MethodBase.GetCurrentMethod(), ex, En_Provider.Serene_Air.ToString()));
             }
@@ -378,12 +375,12 @@ namespace ObbeMex.Air.SereneAir
             if (response.Exceptions[0].ExceptionCode > 0)
             {
                 // The failed call is logged with its response before the business error is thrown.
-                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Failed.ToString(), En_OBVATO_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, strErrorMsg);
+                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, strErrorMsg);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Business, MethodBase.GetCurrentMethod(), new Exception(strErrorMsg), En_Provider.Serene_Air.ToString()));
             }
             else
             {
-                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Successful.ToString(), En_OBVATO_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, "Successful");
+                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Successful.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, "Successful");
             }
             #endregion
 

@@ -238,5 +238,36 @@ namespace ObbeMex.Air.TBO
             }
             return objAirResult;
         }
+            /// <summary>
+        /// Adds the separately priced return leg (TBO_ReturnAirResult) into the result: each
+        /// passenger type's prices and the itinerary totals.
+        /// </summary>
+        public static void FareAddition(AirResult objAirResult)
+        {
+            AirResult objReturn = objAirResult.TBO_ReturnAirResult;
+            if (objReturn == null)
+            {
+                return;
+            }
+            foreach (PriceInfo objPrice in objAirResult.PriceInfo)
+            {
+                PriceInfo objReturnPrice = objReturn.PriceInfo.FirstOrDefault(p => p.PaxType == objPrice.PaxType);
+                if (objReturnPrice != null)
+                {
+                    objPrice.EquivPrice += objReturnPrice.EquivPrice;
+                    objPrice.TaxFee += objReturnPrice.TaxFee;
+                    objPrice.ServiceFee += objReturnPrice.ServiceFee;
+                    objPrice.VATAmount += objReturnPrice.VATAmount;
+                    objPrice.NetPrice += objReturnPrice.NetPrice;
+                    objPrice.TotalPrice += objReturnPrice.TotalPrice;
+                }
+            }
+            objAirResult.EquivPrice += objReturn.EquivPrice;
+            objAirResult.TaxFee += objReturn.TaxFee;
+            objAirResult.ServiceFee += objReturn.ServiceFee;
+            objAirResult.VATAmount += objReturn.VATAmount;
+            objAirResult.NetPrice += objReturn.NetPrice;
+            objAirResult.TotalPrice += objReturn.TotalPrice;
+        }
     }
 }

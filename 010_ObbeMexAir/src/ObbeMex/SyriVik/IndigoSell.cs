@@ -331,7 +331,7 @@ namespace ObbeMex.SyriVik
 
                 // Elapsed time is rounded up to whole seconds, so 1.2 s is logged as 2.
                 ExecutionTime = (int)Math.Ceiling(stopwatch.Elapsed.TotalSeconds);
-                DBService.SaveServiceCallLogs(dbutil, dbutil.RQFileName, dbutil.RSFileName, ExecutionTime, string.IsNullOrEmpty(ErrorDescription) ? Convert.ToString(En_ExecutionStatus.Success) : Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_OBVATO_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, string.IsNullOrEmpty(ErrorDescription) ? "Successful" : ErrorDescription, 0, 0, "", Provider);
+                DBService.SaveServiceCallLogs(dbutil, dbutil.RQFileName, dbutil.RSFileName, ExecutionTime, string.IsNullOrEmpty(ErrorDescription) ? Convert.ToString(En_ExecutionStatus.Success) : Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_STP_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, string.IsNullOrEmpty(ErrorDescription) ? "Successful" : ErrorDescription, 0, 0, "", Provider);
 
             }
             catch (Exception ex)
@@ -342,11 +342,11 @@ namespace ObbeMex.SyriVik
                 // itself is logged.
                 if ((dbutil.IsReqGenerated && !dbutil.IsResGenerated) || (dbutil.IsResGenerated && dbutil.IsReqGenerated))
                 {
-                    DBService.SaveServiceCallLogs(dbutil, dbutil.RQFileName, dbutil.RSFileName, ExecutionTime, Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_OBVATO_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, ex.Message, 0, 0, "", Provider);
+                    DBService.SaveServiceCallLogs(dbutil, dbutil.RQFileName, dbutil.RSFileName, ExecutionTime, Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_STP_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, ex.Message, 0, 0, "", Provider);
                 }
                 else
                 {
-                    DBService.GenerateLog(indigoReq, "", ExecutionTime, Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_OBVATO_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, ex.Message, "", "", Provider);
+                    DBService.GenerateLog(indigoReq, "", ExecutionTime, Convert.ToString(En_ExecutionStatus.Error), Convert.ToString(En_STP_Module.Air), Convert.ToString(En_Provider.Indigo), strRequestName, ex.Message, "", "", Provider);
                 }
 
                 // Service-call failures are rethrown as WS_Error after logging.

@@ -1,0 +1,7 @@
+namespace ObbeMex.Air.Fz
+{
+    /// <summary>FlyDubai's files name the binding helper under their own namespace.</summary>
+    public class CommonServiceUtility : Air.CommonServiceUtility
+    {
+    }
+}
