@@ -17,12 +17,8 @@ using System.Reflection;
 using TalviNex.SabreWebservices.Air;
 using System.Xml.Serialization;
 using System.ServiceModel;
-using ObbeMex.Services.Air.DBService;
-using ObbeMex.Air.Payment;
 using System.IO.Compression;
 using ObbeMex.Air.Sabre;
-using ObbeMex.Services.Air.BLL;
-using STPAdminWebServices.Logics.AdminWebServices;
 using Microsoft.AspNetCore.Http;
 
 namespace ObbeMex.Air.Almenix

@@ -27,6 +27,71 @@ namespace ObbeMex.Air.Fz
 
         private TalviNex.SabreWebservices.AirSearch objSearch;
 
+        public Reservation(ref TalviNex.SabreWebservices.AirSearch objAirSearch)
+        {
+            objSearch = objAirSearch;
+        }
+
+        /// <summary>The agency's transaction fees for the reservation held under the session's security GUID.</summary>
+        public Response.ViewPNR AssessAgencyTransactionFees()
+        {
+            string currencyCode = string.IsNullOrEmpty(Shared.Value("Currency_Default")) ? OBVATOStaticData.Currency_Default : Shared.Value("Currency_Default");
+            Request.AssessAgencyTransactionFees objRequest = new Request.AssessAgencyTransactionFees
+            {
+                SecurityGUID = objSearch.fz.SecurityGUID,
+                SecurityToken = objSearch.fz.SecurityGUID,
+                CarrierCodes = new RequestCommon.CarrierCode[] { new RequestCommon.CarrierCode { AccessibleCarrierCode = Fz.Shared.CarrierCode } },
+                ClientIPAddress = string.Empty,
+                HistoricUserName = objSearch.fz.LoginName,
+                Currency = (RequestCommon.EnumerationsCurrencyCodeTypes)Enum.Parse(typeof(RequestCommon.EnumerationsCurrencyCodeTypes), currencyCode),
+            };
+            return Call(objRequest, c => c.AssessAgencyTransactionFeesAsync(objRequest).Result);
+        }
+
+        /// <summary>Commits the reservation held under the session's security GUID (ActionType e.g. "SaveReservation").</summary>
+        public Response.ViewPNR createPnr(string ActionType)
+        {
+            Request.CreatePNR objRequest = new Request.CreatePNR
+            {
+                SecurityGUID = objSearch.fz.SecurityGUID,
+                SecurityToken = objSearch.fz.SecurityGUID,
+                CarrierCodes = new RequestCommon.CarrierCode[] { new RequestCommon.CarrierCode { AccessibleCarrierCode = Fz.Shared.CarrierCode } },
+                ClientIPAddress = string.Empty,
+                HistoricUserName = objSearch.fz.LoginName,
+                ActionType = (Request.CreatePNR.ActionTypes)Enum.Parse(typeof(Request.CreatePNR.ActionTypes), ActionType),
+            };
+            return Call(objRequest, c => c.CreatePNRAsync(objRequest).Result);
+        }
+
+        /// <summary>Sends one request to Fz_ReservationURL and logs it as retriveSummaryPNR does.</summary>
+        private Response.ViewPNR Call(object objRequest, Func<Client.ConnectPoint_ReservationClient, Response.ViewPNR> send)
+        {
+            Stopwatch stopWatch = new Stopwatch();
+            Response.ViewPNR objResponse;
+            int duration;
+            try
+            {
+                int timeoutSeconds = Shared.Value<int>("MISC_FlightTimeoutSeconds", "60");
+                BasicHttpBinding binding = Air.Fz.CommonServiceUtility.GetBasicHttpBinding(new TimeSpan(0, 0, timeoutSeconds));
+                Client.ConnectPoint_ReservationClient objClient = new Client.ConnectPoint_ReservationClient(binding, new EndpointAddress(Shared.Value("Fz_ReservationURL")));
+                objClient.ClientCredentials.UserName.UserName = objSearch.fz.LoginName;
+                objClient.ClientCredentials.UserName.Password = objSearch.fz.LoginPwd;
+                stopWatch.Start();
+                objResponse = send(objClient);
+                stopWatch.Stop();
+                duration = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
+            }
+            catch (Exception ex)
+            {
+                duration = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
+                DBService.GenerateLog(objRequest, null, duration, TalviNex.En_ExecutionStatus.General.ToString(), TalviNex.En_STP_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, ex.Message);
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.ApiResponse, MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.FlyDubai.ToString()));
+            }
+            string errorCode = $"{objResponse.Exceptions[0].ExceptionSource},{objResponse.Exceptions[0].ExceptionCode},{objResponse.Exceptions[0].ExceptionDescription}";
+            DBService.GenerateLog(objRequest, objResponse, duration, (objResponse.Exceptions[0].ExceptionCode > 0 ? TalviNex.En_ExecutionStatus.General : TalviNex.En_ExecutionStatus.Success).ToString(), TalviNex.En_STP_Module.Air.ToString(), TalviNex.En_Provider.FlyDubai.ToString(), objRequest.GetType().Name, objResponse.Exceptions[0].ExceptionCode > 0 ? errorCode : "Successful");
+            return objResponse;
+        }
+
         public Response.ViewPNR retriveSummaryPNR(TalviNex.SabreWebservices.PassengerDetailsRequest objPax, TalviNex.SabreWebservices.AirResult objAirResult)
         {
             int duration = 0;

@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalviNex;
-using TalviNex.ErrorLog;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;

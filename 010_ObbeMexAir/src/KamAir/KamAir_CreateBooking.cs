@@ -7,8 +7,6 @@ using MELTAFEN;
 using ZentaVik;
 using System.Xml.Linq;
 using STPSessionHelper;
-using ZentaVik.Email;
-using ZentaVik.ConstantValues;
 
 namespace ObbeMex.Air.KamAir
 {

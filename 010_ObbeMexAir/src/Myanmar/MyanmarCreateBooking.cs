@@ -4,7 +4,6 @@ using System.Net;
 using TalviNex;
 using ZentaVik;
 using System.Text;
-using ObbeMex.Air.TBO.SharedServices;
 using System.Web;
 using Newtonsoft.Json;
 using System.Xml.Serialization;

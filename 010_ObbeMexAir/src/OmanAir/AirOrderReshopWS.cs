@@ -9,8 +9,6 @@ using STPSessionHelper;
 using System.Linq;
 using System.Reflection;
 using Microsoft.AspNetCore.Http;
-using ZentaVik.Logger;
-using ObbeMex.Agency;
 
 #endregion NameSpaces
 

@@ -12,7 +12,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading;
-using static TalviNex.StaticModel;
+using TalviNex;
 
 namespace ObbeMex.Air.SabreNDC
 {

@@ -490,4 +490,109 @@ public class SalamAirReservation
         });
     }
     #endregion
+    #region Retrieve, refresh and commit the PNR
+    /// <summary>Reads the reservation PNRNo from SalamAir_ReservationURL; its cabin is kept for the itinerary refresh.</summary>
+    public static ObbeMex.SalamAirReservation.Request.ViewPNR RetrievePnr(string PNRNo, TalviNex.SabreWebservices.AirResult objAirResult)
+    {
+        RetrievePNR objRequest = new RetrievePNR();
+        FillRequest(objRequest, objAirResult.MultiSupplierId);
+        objRequest.ActionType = RetrievePNR.ActionTypes.GetReservation;
+        objRequest.ReservationInfo = new ReservationInfo() { SeriesNumber = "299", ConfirmationNumber = PNRNo };
+        ObbeMex.SalamAirReservation.Request.ViewPNR objResponse = Call(objRequest, objAirResult.MultiSupplierId, objAirResult.MultiSupplierName, c => c.RetrievePNRAsync(objRequest).Result);
+        Retrieve_PNR_Airline_R10.RetrievePNRResult.Cabin = objResponse.Cabin;
+        return objResponse;
+    }
+
+    /// <summary>
+    /// Puts the retrieved reservation on the booking: its confirmation number as PNR of the result
+    /// and its flights, and on each passenger of the session's completed details a ticket with the
+    /// reservation's flights and baggage. An order-only booking gets no e-ticket numbers.
+    /// </summary>
+    public static void RefreshItinery(ObbeMex.SalamAirReservation.Request.ViewPNR objRetrievePNR, TalviNex.SabreWebservices.AirResult objAirResult, bool OrderOnly)
+    {
+        objAirResult.PNRNo = objRetrievePNR.ConfirmationNumber;
+        objAirResult.AirResultFromTo.ForEach(f => f.FlightDetails.ForEach(d => d.AirlinePNRNo = objRetrievePNR.ConfirmationNumber));
+        TalviNex.SabreWebservices.PassengerDetailsRequest objPaxReq = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString());
+        ObbeMex.SalamAirReservation.Request.LogicalFlight[] logicalFlights = objRetrievePNR.Airlines.SelectMany(a => a.LogicalFlight).ToArray();
+        int paxCount = 0;
+        foreach (TalviNex.SabreWebservices.PassengerDetails objPax in objPaxReq.PassengerDetails)
+        {
+            paxCount++;
+            if (!OrderOnly)
+            {
+                objPax.eTicketNumber = objRetrievePNR.ConfirmationNumber + "-" + paxCount;
+            }
+            TalviNex.SabreWebservices.Air.Ticket objTicket = new TalviNex.SabreWebservices.Air.Ticket();
+            objTicket.TicketNo = objPax.eTicketNumber;
+            objTicket.PaxName = objPax.SurName + "/" + objPax.FirstName + objPax.Title;
+            objTicket.Status = !string.IsNullOrEmpty(objRetrievePNR.ConfirmationNumber) ? En_HotelBookingStatus.Confirm.ToString() : En_HotelBookingStatus.Failed.ToString();
+            objTicket.TicketDetails = new TalviNex.SabreWebservices.Air.Ticket_Detail()
+            {
+                FirstName = objPax.FirstName + " " + objPax.Title,
+                LastName = objPax.SurName,
+                IATA_Number = objRetrievePNR.IATANumber,
+                Flight_List = new List<TalviNex.SabreWebservices.Air.Flight>(),
+            };
+            AssignAirLinePNRModification(objTicket, logicalFlights, objPax);
+            objPax.PNR_Ticket_List = new List<TalviNex.SabreWebservices.Air.Ticket>() { objTicket };
+        }
+        SessionHelper.SetObjectAsJson(En_Session.CompletedPaxDetails.ToString(), objPaxReq);
+    }
+
+    /// <summary>Commits the reservation held under the session token (ActionType e.g. "SaveReservation"); true when SalamAir reports no error.</summary>
+    public static bool createPnr(string ActionType)
+    {
+        TalviNex.SabreWebservices.AirResult objAirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(En_Session.Air_SearchResults.ToString());
+        int multiSupplierId = objAirResult == null ? 0 : objAirResult.MultiSupplierId;
+        CreatePNR objRequest = new CreatePNR();
+        FillRequest(objRequest, multiSupplierId);
+        objRequest.ActionType = (CreatePNR.ActionTypes)Enum.Parse(typeof(CreatePNR.ActionTypes), ActionType);
+        objRequest.ReservationInfo = new ReservationInfo() { SeriesNumber = "299", ConfirmationNumber = "" };
+        ObbeMex.SalamAirReservation.Request.ViewPNR objResponse = Call(objRequest, multiSupplierId, objAirResult?.MultiSupplierName, c => c.CreatePNRAsync(objRequest).Result);
+        return objResponse.Exceptions[0].ExceptionCode == 0;
+    }
+
+    private static void FillRequest(ReservationRequestBase objRequest, int MultiSupplierId)
+    {
+        string securityToken = Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.SalamAir_LogOnTokenSTP.ToString())) ?? "";
+        objRequest.SecurityGUID = securityToken;
+        objRequest.SecurityToken = securityToken;
+        objRequest.CarrierCodes = new CarrierCode[] { new CarrierCode() { AccessibleCarrierCode = Shared.Value("SalamAir_CarrierCode") } };
+        objRequest.ClientIPAddress = Shared.Value("SalamAir_IPAddress", MultiSupplierId);
+        objRequest.HistoricUserName = Shared.Value("SalamAir_TA_Username", MultiSupplierId);
+    }
+
+    /// <summary>Sends one request to SalamAir_ReservationURL, logs it, and raises the airline's error as retriveSummaryPNR does.</summary>
+    private static ObbeMex.SalamAirReservation.Request.ViewPNR Call(ReservationRequestBase objRequest, int MultiSupplierId, string MultisupplierName, Func<ConnectPoint_ReservationClient, ObbeMex.SalamAirReservation.Request.ViewPNR> send)
+    {
+        Stopwatch stopWatch = new Stopwatch();
+        ObbeMex.SalamAirReservation.Request.ViewPNR objResponse;
+        int intTimeTaken;
+        try
+        {
+            int ws_Timeout = Shared.Value<int>("MISC_FlightTimeoutSeconds", "60");
+            ConnectPoint_ReservationClient objReservation = new ConnectPoint_ReservationClient(CommonServiceUtility.GetBasicHttpBinding(new TimeSpan(0, 0, ws_Timeout)), new EndpointAddress(Shared.Value("SalamAir_ReservationURL", MultiSupplierId)));
+            objReservation.ClientCredentials.UserName.UserName = Shared.Value("SalamAir_LogonID", MultiSupplierId);
+            objReservation.ClientCredentials.UserName.Password = Encryptions.Decrypt_AESString(Shared.Value("SalamAir_Password", MultiSupplierId));
+            stopWatch.Start();
+            objResponse = send(objReservation);
+            stopWatch.Stop();
+            intTimeTaken = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
+        }
+        catch (Exception ex)
+        {
+            intTimeTaken = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
+            DBService.GenerateLog(objRequest, null, intTimeTaken, En_ExecutionStatus.Error.ToString(), En_STP_Module.ST_Flights.ToString(), En_Provider.ST_SalamAir.ToString(), objRequest.GetType().Name, ex.Message, "", "", MultisupplierName);
+            throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WS_RESPONESE, MethodBase.GetCurrentMethod(), ex, En_Provider.ST_SalamAir.ToString()));
+        }
+        string strMessage = string.Format("{0},{1},{2}", objResponse.Exceptions[0].ExceptionSource, objResponse.Exceptions[0].ExceptionCode, objResponse.Exceptions[0].ExceptionDescription);
+        if (objResponse.Exceptions[0].ExceptionCode > 0)
+        {
+            DBService.GenerateLog(objRequest, objResponse, intTimeTaken, En_ExecutionStatus.Error.ToString(), En_STP_Module.ST_Flights.ToString(), En_Provider.ST_SalamAir.ToString(), objRequest.GetType().Name, strMessage, "", "", MultisupplierName);
+            throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WS_ENDWITH_ERROR, MethodBase.GetCurrentMethod(), new Exception(strMessage), En_Provider.ST_SalamAir.ToString()));
+        }
+        DBService.GenerateLog(objRequest, objResponse, intTimeTaken, En_ExecutionStatus.OK.ToString(), En_STP_Module.ST_Flights.ToString(), En_Provider.ST_SalamAir.ToString(), objRequest.GetType().Name, "Successful", "", "", MultisupplierName);
+        return objResponse;
+    }
+    #endregion
 }

@@ -1,7 +1,7 @@
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ObbeMex.Spicejet.Air.BookingManager;
+using ObbeMex.Indigo.Air.BookingManager;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using TalviNex;
-using TalviNex.Logic;
 using TalviNex.SabreWebservices;
 using ZentaVik;
 using Newtonsoft.Json;
@@ -12,9 +11,6 @@ using Newtonsoft.Json.Linq;
 using log4net;
 using STPSessionHelper;
 using System.Xml.Serialization;
-using TalviNex.NGS;
-using ObbeMex.NGS;
-using ObbeMex.Logic;
 using ObbeMex.Indigo;
 using ObbeMex.Indigo.Air.BookingManager;
 namespace ObbeMex.SyriVik
