@@ -38,6 +38,12 @@ namespace ObbeMex
             }
         }
 
+        /// <summary>The same, with the step named by an enum member whose value is the step number.</summary>
+        public static void UpdateSearchDetail(int SearchId, string PaymentType, string PNRNo, string TranStatus, Enum Step)
+        {
+            UpdateSearchDetail(SearchId, PaymentType, PNRNo, TranStatus, Convert.ToInt32(Step));
+        }
+
         /// <summary>Records one call of a supplier service for the searching customer (sp_InsertCustomerWiseWebServiceCall).</summary>
         public static void InsertCustomerWiseWebServiceCall(string Module, string Provider, string ServiceName)
         {

@@ -8,7 +8,6 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using static TalviNex.En_ProBase;
 using static ObbeMex.Air.Babylon.Babylon_Common;
 #endregion
 

@@ -6,8 +6,6 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Transactions;
 using System.Xml.Serialization;
-using Microsoft.Web.Services3;
-using Microsoft.Web.Services3.Messaging;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalviNex;

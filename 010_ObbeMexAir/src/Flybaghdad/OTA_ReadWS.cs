@@ -20,6 +20,20 @@ namespace ObbeMex.Air.Flybaghdad
     public static class OTA_ReadWS
     {
         /// <summary>
+        /// Reads the booking PNRNo from Fly Baghdad: an OTA_ReadRQ for the PNR with the
+        /// Flybaghdad_AgentID as requestor, sent to Flybaghdad_URL; the reply text (OTA_AirBookRS),
+        /// which ToMyAirResult maps.
+        /// </summary>
+        public static string OTA_ReadRQ(string PNRNo)
+        {
+            string request = "<OTA_ReadRQ xmlns='http://www.opentravel.org/OTA/2003/05' EchoToken='50987' TimeStamp='" + SabreUtility.ToSabreDateTime(DateTime.Now)
+                + "' Target='" + Shared.Value("Flybaghdad_Target") + "' Version='2.001' SequenceNmbr='1' PrimaryLangID='En-us'>"
+                + "<POS><Source AirlineVendorID='IF' ISOCountry='IQ' ISOCurrency='USD'><RequestorID Type='5' ID='" + Shared.Value("Flybaghdad_AgentID") + "'/></Source></POS>"
+                + "<UniqueID Type='14' ID='" + System.Security.SecurityElement.Escape(PNRNo) + "'/></OTA_ReadRQ>";
+            return FlybaghdadCommon.GetResponse(request, FlybaghdadCommon.En_RequestName.OTA_ReadWS);
+        }
+
+        /// <summary>
         /// The PNR is set only when BookingReferenceID has ID_Context "BookingRef"; otherwise it
         /// stays unset, and so do the segment PNRs copied from it.
         /// </summary>

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Xml.Linq;
-using static ZentaVik.LogHandling;
 using System.Reflection;
 
 

@@ -7,7 +7,6 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
 using ZentaVik;
-using static TalviNex.STPGlobalHeader;
 
 namespace ObbeMex.Air.PIAHITIT
 {

@@ -4,10 +4,11 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.ServiceModel.Dispatcher;
 using TalviNex.SabreWebservices;
-using Indigo = ObbeMex.Indigo.Air.BookingManager;
 
 namespace ObbeMex.SyriVik
 {
+    using Indigo = ObbeMex.Indigo.Air.BookingManager;
+
     /// <summary>The IndiGo BookingManager client, writing each SOAP request and reply to the call's log files.</summary>
     public class IndigoCommon
     {

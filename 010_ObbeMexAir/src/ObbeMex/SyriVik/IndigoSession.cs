@@ -3,10 +3,11 @@ using System.ServiceModel;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using Indigo = ObbeMex.Indigo.Air.BookingManager;
 
 namespace ObbeMex.SyriVik
 {
+    using Indigo = ObbeMex.Indigo.Air.BookingManager;
+
     /// <summary>The IndiGo booking state held under the session's signature.</summary>
     public class IndigoSession
     {
