@@ -12,7 +12,7 @@ using TalviNex.SabreWebservices;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Reflection;
 using TalviNex.SabreWebservices.Air;
 using System.Xml.Serialization;

@@ -3,7 +3,7 @@
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -4,7 +4,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Reflection;
 using System.Text.Json;
 

@@ -4,7 +4,7 @@ using System.Linq;
 using ObbeMex.FzFareQuote.Pricing.Response;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 
 namespace ObbeMex.Air.SalamAir
 {

@@ -3,7 +3,7 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using ObbeMex.Hotel;
 using ObbeMex.SalamAirReservation.Request;
 using System.Diagnostics;
