@@ -7,14 +7,13 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Internal;
 
 using VALDEDOR.Air;
-using VALDEDOR.Utility;
 using VALDEDOR.A2A;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.A2A;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;

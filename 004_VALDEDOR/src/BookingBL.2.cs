@@ -16,7 +16,6 @@ using System.Xml;
 using System.Xml.Linq;
 using VALDEDOR.BackOffice;
 using CRMWebServices.BackOffice;
-using MCPG.CCA.Util;
 using System.Security.Cryptography;
 using System.Diagnostics;
 using System.ServiceModel;

@@ -2,7 +2,7 @@ using MELTAFEN.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using MELTAFEN.Models;

@@ -1,4 +1,3 @@
-using Select.HtmlToPdf;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;
@@ -14,7 +13,7 @@ using System.Data;
 using MELTAFEN.Data;
 using TalviNex;
 using ZentaVik.SMSServiceReference;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using static UniversalTester.IUR;
 using ZentaVik.CreditDebitNote;

@@ -9,13 +9,10 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using VALDEDOR.Air;
 using VALDEDOR.Hotel;
-using VALDEDOR.Teams;
 using VALDEDOR.BackOffice;
 using VALDEDOR.Visa;
 using System.Web;
-using VALDEDOR.Flight;
 using System.Security.Policy;
-using iTextSharp.text.pdf.security;
 using Microsoft.EntityFrameworkCore;
 using MELTAFEN.Transactions;
 using VALDEDOR;
@@ -23,7 +20,7 @@ using VALDEDOR.DynamicDropdown;
 using Newtonsoft.Json;
 using ZentaVik;
 using ObbeMex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 namespace VALDEDOR
 {

@@ -5,7 +5,6 @@ using TalviNex.Visa;
 using MELTAFEN;
 using ZentaVik;
 using MELTAFEN.Data;
-using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,8 +8,6 @@ using System.Text;
 using MELTAFEN.Models;
 using STPSessionHelper;
 
-using ObbeMexNew.IndigoAir;
-using SabreCreateBookingService;
 using TalviNex;
 using TalviNex.Itinerary;
 using TalviNex.SabreWebservices.Air;
@@ -22,7 +20,7 @@ using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR
 {
-    public static class BookingBL
+    public static partial class BookingBL
     {
         public static vw_BookingDetails FetchBookingDetails(int bookingId)
         {

@@ -16,7 +16,6 @@ using ObbeMex;
 using ZentaVik;
 using MELTAFEN;
 using Newtonsoft.Json;
-using VALDEDOR.ServiceCategory;
 using VALDEDOR.Visa;
 using VALDEDOR.VCC;
 using VALDEDOR.CMS;

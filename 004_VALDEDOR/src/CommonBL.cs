@@ -13,7 +13,7 @@ namespace VALDEDOR
     /// Static helper class whose static constructor prepares the site's folders under the web root
     /// once per process, before any member of CommonBL is first used.
     /// </summary>
-    public static class CommonBL
+    public static partial class CommonBL
     {
         /// <summary>
         /// Runs once per process, before CommonBL is first used. Only the BCC step at the end is

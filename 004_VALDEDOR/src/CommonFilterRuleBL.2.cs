@@ -14,7 +14,7 @@ using TalviNex.Insurance;
 
 namespace VALDEDOR
 {
-    public static class CommonFilterRuleBL
+    public static partial class CommonFilterRuleBL
     {
         /// <summary>
         /// Extension on object so any result list can call it. The list's runtime type must match

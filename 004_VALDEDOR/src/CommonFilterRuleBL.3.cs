@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Models;
 using TalviNex;
-using System.Data.Entity;
 using ObbeMex;
 using ZentaVik.CommonUtility;
 using STPSessionHelper;

@@ -9,7 +9,7 @@ namespace VALDEDOR
 	/// comma-separated list, e.g. "3,7,12". A rule threshold of 0 means "no limit", and an
 	/// Air_Class of "Any" matches every class.
 	/// </summary>
-	public static class CommonFilterRuleBL
+	public static partial class CommonFilterRuleBL
 	{
 		/// <summary>
 		/// Returns true when the booking may go straight to a purchase order. Any exception, such

@@ -13,7 +13,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace VALDEDOR
 {
-	public static class CommonFilterRuleBL
+	public static partial class CommonFilterRuleBL
 	{
 		public static int GroupStId
 		{

@@ -12,17 +12,13 @@ using TalviNex.SabreWebservices;
 using TalviNex.Web;
 using TalviNex;
 using static TalviNex.Web.BaseResult;
-using VALDEDOR.Account;
 using ZentaVik;
 using STPSessionHelper;
 using ObbeMex;
 using Newtonsoft.Json;
-using VALDEDOR.Refund;
-using iTextSharp;
 using MELTAFEN.DataAccess;
 using MELTAFEN.Utilities;
 using ZentaVik.ViewModel;
-using VALDEDOR.STFS;
 using VALDEDOR.BackOffice;
 
 namespace VALDEDOR

@@ -4,7 +4,7 @@ using Microsoft.EntityFrameworkCore;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using System.Data;

@@ -1,4 +1,3 @@
-using Google.Protobuf.WellKnownTypes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.EntityFrameworkCore;
@@ -133,9 +132,9 @@ namespace VALDEDOR
         {
             var currency = ObbeMex.Shared.Value("Currency_Default");
             // The session value overrides the configured default; with neither, null is returned.
-            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()) != null)
+            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()) != null)
             {
-                currency = Convert.ToString(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()));
+                currency = Convert.ToString(STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()));
             }
             return currency;
         }
@@ -189,10 +188,10 @@ namespace VALDEDOR
                     crObj.ToCurrency = Currency;
                     crObj.Rate = crate;
                 }
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.Currency.ToString(), crObj.ToCurrency);
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.ExchangeRate.ToString(), crObj.Rate.ToString());
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.Currency.ToString(), crObj.ToCurrency);
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.ExchangeRate.ToString(), crObj.Rate.ToString());
                 // DecimalDigit comes from the row; for the fallback object it is left unset.
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.DecimalDigit.ToString(), crObj.DecimalDigit);
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.DecimalDigit.ToString(), crObj.DecimalDigit);
             }
             catch (Exception ex)
             {
@@ -240,11 +239,11 @@ namespace VALDEDOR
                 int NewWallet = Convert.ToInt32(string.IsNullOrEmpty(wallet) ? "0" : wallet);
                 if (NewWallet == 1)
                 {
-                    if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.SelectedWalletId.ToString()) != null)
+                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.SelectedWalletId.ToString()) != null)
                     {
-                        if (OBVATOSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(OBVATOSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString()) != null)
+                        if (STPSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(STPSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString()) != null)
                         {
-                            WalletMaster wmaster = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(OBVATOSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString());
+                            WalletMaster wmaster = STPSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(STPSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString());
                             if (wmaster != null)
                             {
                                 Currency = wmaster.Currency;
@@ -415,7 +414,7 @@ namespace VALDEDOR
             {
                 using (OBVATOEntities kt = new OBVATOEntities())
                 {
-                    var fetchUser = UsersBL.FetchUserByUserName(OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name);
+                    var fetchUser = UsersBL.FetchUserByUserName(STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     if (fetchUser != null)
                     {
                         objCurrency.Performedby = fetchUser.UserId;
@@ -426,7 +425,7 @@ namespace VALDEDOR
                     objCurrency.ToCurrency = objCurrency.ToCurrency.ToUpper();
                     objCurrency.performeddate = DateTime.Now;
                     objCurrency.CreatedOn = DateTime.Now;
-                    objCurrency.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    objCurrency.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     objCurrency.CreatedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.CurrencyMaster.Add(objCurrency);
                     kt.SaveChanges();
@@ -444,7 +443,7 @@ namespace VALDEDOR
             {
                 try
                 {
-                    var fetchUser = UsersBL.FetchUserByUserName(OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name);
+                    var fetchUser = UsersBL.FetchUserByUserName(STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     // The row is read in a separate context and then attached here, so only the
                     // fields copied below are saved; B2CDisplay and creation audit fields are kept
                     // from the stored row. A missing Id makes Attach fail on null.
@@ -462,7 +461,7 @@ namespace VALDEDOR
                     crmaster.DecimalDigit = objCurrency.DecimalDigit;
                     crmaster.StopAutoSync = objCurrency.StopAutoSync;
                     crmaster.ModifiedOn = DateTime.Now;
-                    crmaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    crmaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     crmaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
 
                     kt.CurrencyMaster.Update(crmaster);
@@ -511,7 +510,7 @@ namespace VALDEDOR
                     // Audit fields are set on a detached object, so the first SaveChanges writes
                     // nothing; the row is then removed and the audit values are not kept.
                     crmaster.ModifiedOn = DateTime.Now;
-                    crmaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    crmaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     crmaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.SaveChanges();
                     kt.CurrencyMaster.Attach(crmaster);
@@ -529,7 +528,7 @@ namespace VALDEDOR
                 {
                     CurrencyMasterMaster.B2CDisplay = Status;
                     CurrencyMasterMaster.ModifiedOn = DateTime.Now;
-                    CurrencyMasterMaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    CurrencyMasterMaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     CurrencyMasterMaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.SaveChanges();
                 }

@@ -3,7 +3,6 @@ using MELTAFEN.Data;
 using TalviNex;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity;
 using System.Linq;
 using ZentaVik;
 using Microsoft.AspNetCore.Mvc;

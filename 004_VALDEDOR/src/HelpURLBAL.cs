@@ -8,7 +8,6 @@ using MELTAFEN.Data;
 using ZentaVik;
 using TalviNex;
 using Microsoft.AspNetCore.Mvc;
-using STPConstants;
 using ObbeMex;
 namespace VALDEDOR
 {

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using MvcPager3;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

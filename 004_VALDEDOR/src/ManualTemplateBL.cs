@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.OBVATOOperation;
 using VALDEDOR.WebService;
 using MELTAFEN.DAL;
 using MELTAFEN.Data;
@@ -11,7 +10,7 @@ using TalviNex.APIModels;
 using TalviNex.SabreWebservices.Air;
 using TalviNex.SabreWebservices.Air.SBRAir.BargainFiderExpress;
 using TalviNex.OBVATOCommon;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using System;

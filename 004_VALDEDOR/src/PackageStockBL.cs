@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZentaVik;
 using TalviNex;
-using MvcPager3;
 using System.Dynamic;
 
 namespace VALDEDOR

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using System.Data.Entity;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.Users;
@@ -18,7 +17,6 @@ using System.Data.SqlClient;
 using VALDEDOR;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using MvcPager;
 
 namespace VALDEDOR
 {

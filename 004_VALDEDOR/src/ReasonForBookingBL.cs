@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
@@ -119,11 +119,11 @@ namespace VALDEDOR
                 var result = ent.spGetReasonforBooking(1).ToList().AsQueryable();
                 // A missing User_Group session value is treated as an empty string, so only users
                 // whose group reads "CRC" in any case are limited to their own companies.
-                if ((OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()) == null ? "" : OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()).ToString()).ToUpper() == "CRC")
+                if ((STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()) == null ? "" : STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()).ToString()).ToUpper() == "CRC")
                 {
                     // Convert.ToInt32 turns a missing user id into 0, which then matches no
                     // corporate links and leaves an empty grid.
-                    int UserId = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Id.ToString()));
+                    int UserId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Id.ToString()));
                     List<int> lstCorp = ent.Corporate_User_Link.Where(u => u.UserId == UserId).Select(c => c.CorporateId).ToList();
                     // The cast assumes Corporateid has a value on every row; a null would throw
                     // here.

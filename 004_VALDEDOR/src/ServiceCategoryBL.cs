@@ -1,5 +1,4 @@
 using VALDEDOR;
-using VALDEDOR.APIModels;
 using MELTAFEN;
 
 using System;
@@ -21,7 +20,6 @@ using STPSessionHelper;
 using ZentaVik;
 using static TalviNex.GlobalDefaultValues;
 
-using FileInfo = Google.Api.Gax.FileInfo;
 
 using ObbeMex;
 using System.Linq.Expressions;

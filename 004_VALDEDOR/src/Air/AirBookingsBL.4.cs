@@ -23,7 +23,7 @@ using System.Reflection;
 
 namespace VALDEDOR.Air
 {
-    public static class AirBookingsBL
+    public static partial class AirBookingsBL
     {
         public static string VoidTicketByNo(string TicketNo, string PNRNo, decimal RefundAmount = 0)
         {

@@ -10,12 +10,9 @@ using VALDEDOR;
 using VALDEDOR.Users;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
-using VALDEDOR.Common;
-using VALDEDOR.Email;
-using VALDEDOR.Sabre_AirReservations;
 using VALDEDOR.MultiSupplier;
 using Microsoft.EntityFrameworkCore;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Data.SqlTypes;
 using TalviNex.SabreWebservices;
 

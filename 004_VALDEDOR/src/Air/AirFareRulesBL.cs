@@ -1,4 +1,3 @@
-using MCPG.CCA.Util;
 using Microsoft.AspNetCore.Http;
 using VALDEDOR.WebService;
 using VALDEDOR.Supplier;

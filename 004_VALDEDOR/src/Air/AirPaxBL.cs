@@ -1,6 +1,6 @@
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 using System.Linq;
 using MELTAFEN.Data;

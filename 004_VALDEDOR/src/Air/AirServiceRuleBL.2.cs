@@ -1,4 +1,3 @@
-using VALDEDOR.Public;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;

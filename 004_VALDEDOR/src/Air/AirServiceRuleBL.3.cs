@@ -6,7 +6,6 @@ using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using System;
 using System.Collections.Generic;
-using System.Data.Entity.Core.Metadata.Edm;
 using System.Linq;
 using System.Web;
 

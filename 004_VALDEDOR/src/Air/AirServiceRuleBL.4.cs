@@ -11,7 +11,7 @@ using System.Xml.Serialization;
 using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using AutoMapper;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex.Framework;
 
 namespace VALDEDOR.Air

@@ -8,10 +8,9 @@ using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using ZentaVik;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using AutoMapper;
 using VALDEDOR.Users;
-using System.Data.Entity;
 
 namespace VALDEDOR.Air
 {

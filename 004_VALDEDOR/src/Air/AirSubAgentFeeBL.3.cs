@@ -1,7 +1,7 @@
 using Microsoft.AspNetCore.Mvc;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Linq;
@@ -17,7 +17,7 @@ namespace VALDEDOR.Air
         {
             // The booking is read from session and changed in memory only; the caller receives the
             // changed object, and nothing here writes it back to session.
-            TalviNex.SabreWebservices.AirResult objAirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(OBVATOSessionHelper.En_Session.ObjAirResult.ToString());
+            TalviNex.SabreWebservices.AirResult objAirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(STPSessionHelper.En_Session.ObjAirResult.ToString());
             try
             {
                 decimal orgNetPrice = 0;

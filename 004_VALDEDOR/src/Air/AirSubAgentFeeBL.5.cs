@@ -6,12 +6,12 @@ using System.Reflection;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using Microsoft.AspNetCore.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 
 namespace VALDEDOR.Air
 {
-    public static class AirSubAgentFeeBL
+    public static partial class AirSubAgentFeeBL
     {
         /// <summary>
         /// Clears the extra-baggage charge of one passenger on one leg and reprices the booking. f

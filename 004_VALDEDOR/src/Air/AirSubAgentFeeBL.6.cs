@@ -15,14 +15,14 @@ namespace VALDEDOR.Air
 
           decimal server = 0;
             decimal A = 0;
-            AirSearch _Sparam = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
+            AirSearch _Sparam = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
             int _n_psg = _Sparam.PaxType[0].Qty;
             int _c_psg = 0;
             if (_Sparam.PaxType.Length > 1 && _Sparam.PaxType[1].Type == En_PaxType.CHD)
             {
                 _c_psg = _Sparam.PaxType[1].Qty;
             }
-            AirResult _fareList = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<AirResult>(En_Session.FareRules_AvailRequest.ToString());
+            AirResult _fareList = STPSessionHelper.SessionHelper.GetObjectFromJson<AirResult>(En_Session.FareRules_AvailRequest.ToString());
             Decimal[] CardAmout = new Decimal[_n_psg + _c_psg];
             String[] PreSelectedCabinBagCode = new String[_n_psg + _c_psg];
 
@@ -107,7 +107,7 @@ namespace VALDEDOR.Air
 
                 _fareList.NetPrice = A + server;
                 _fareList.TotalCabinBaggageAmt = server;
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FareRules_AvailRequest.ToString(), _fareList);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FareRules_AvailRequest.ToString(), _fareList);
                 return _fareList;
             }
             catch (Exception excp)
@@ -123,7 +123,7 @@ namespace VALDEDOR.Air
         {
             decimal NetSubtotalPrice = 0;
             decimal server = 0;
-            AirSearch _Sparam = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
+            AirSearch _Sparam = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
             int _n_psg = _Sparam.PaxType[0].Qty;
             int _c_psg = 0;
             if (_Sparam.PaxType.Length > 1 && _Sparam.PaxType[1].Type == En_PaxType.CHD)
@@ -131,7 +131,7 @@ namespace VALDEDOR.Air
                 _c_psg = _Sparam.PaxType[1].Qty;
             }
 
-            AirResult _fareList = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<AirResult>(En_Session.FareRules_AvailRequest.ToString());
+            AirResult _fareList = STPSessionHelper.SessionHelper.GetObjectFromJson<AirResult>(En_Session.FareRules_AvailRequest.ToString());
             Decimal[] CardAmout = new Decimal[_n_psg + _c_psg];
             String[] PreSelectedCabinBagCode = new String[_n_psg + _c_psg];
 

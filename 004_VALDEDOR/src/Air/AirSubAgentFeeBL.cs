@@ -8,14 +8,13 @@ using TalviNex.SabreWebservices.Air;
 using TalviNex.AirArabia.AirArabia;
 using ZentaVik;
 using STPSessionHelper;
-using VALDEDOR.Entity;
 using TalviNex.Model;
 using ObbeMex;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.Air
 {
-    public static class AirSubAgentFeeBL
+    public static partial class AirSubAgentFeeBL
     {
         /// <summary>
         /// Recomputes every cached flight result in place from its Orginal* fields, so calling it

@@ -15,8 +15,8 @@ namespace VALDEDOR.Air
         public static List<VendorRemark> Get_Vendor_Remarks()
         {
             List<VendorRemark> ls_VendorRemark = new List<VendorRemark>();
-            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString("VendorRemark") != null)
-                ls_VendorRemark = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<VendorRemark>>("VendorRemark");
+            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString("VendorRemark") != null)
+                ls_VendorRemark = STPSessionHelper.SessionHelper.GetObjectFromJson<List<VendorRemark>>("VendorRemark");
             return ls_VendorRemark;
         }
     }

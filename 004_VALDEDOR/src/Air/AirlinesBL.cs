@@ -3,7 +3,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
-using Pagination;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;
@@ -12,7 +12,7 @@ using ObbeMex;
 using Microsoft.AspNetCore.Http;
 
 using VALDEDOR.WebService;
-using HttpContextHelper = OBVATOSessionHelper.HttpContextHelper;
+using HttpContextHelper = STPSessionHelper.HttpContextHelper;
 namespace VALDEDOR.Air
 {
     public static class TicketingBL

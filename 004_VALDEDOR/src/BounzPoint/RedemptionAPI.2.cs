@@ -4,7 +4,7 @@ using System.Data.SqlTypes;
 
 namespace VALDEDOR.BounzPoint
 {
-    public class RedemptionAPI
+    public partial class RedemptionAPI
     {
         #region "ReSendRedemptionOTPAPI"
         /// <summary>

@@ -9,7 +9,6 @@ using TalviNex;
 using VALDEDOR;
 using STPSessionHelper;
 using ZentaVik;
-using MCPG.CCA.Util;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;

@@ -8,7 +8,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Mvc;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 namespace VALDEDOR.CMS
 {

@@ -8,7 +8,6 @@ using STPSessionHelper;
 using ZentaVik;
 using System.Data;
 using System.Data.OleDb;
-using MvcPager;
 
 namespace VALDEDOR.CMS
 {

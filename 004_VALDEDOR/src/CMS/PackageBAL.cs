@@ -10,7 +10,6 @@ using VALDEDOR.Hotel;
 using ZentaVik;
 using STPSessionHelper;
 using System.Data;
-using QueryExtensions;
 using ObbeMex;
 
 namespace VALDEDOR.CMS

@@ -1,4 +1,3 @@
-using VALDEDOR.Partner;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

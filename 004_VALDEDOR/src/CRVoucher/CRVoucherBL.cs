@@ -9,7 +9,6 @@ using TalviNex.Classes;
 using STPSessionHelper;
 using System.Data;
 using ZentaVik;
-using VALDEDOR.MST;
 using VALDEDOR.Users;
 using TalviNex.TerrasysServiceAPI.Models;
 using static TalviNex.Classes.Constants_PartialTicketing;

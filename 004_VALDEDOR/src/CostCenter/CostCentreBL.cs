@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using STPSessionHelper;
 using TalviNex;
 using ZentaVik;
-using VALDEDOR.Common;
 using Microsoft.Extensions.Primitives;
 
 #endregion

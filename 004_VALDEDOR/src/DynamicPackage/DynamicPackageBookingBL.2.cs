@@ -8,7 +8,7 @@ using TalviNex.SabreWebservices;
 using TalviNex.Transfer;
 using TalviNex.TripBasket;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;

@@ -7,10 +7,9 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
-using VALDEDOR.Flights;
 using VALDEDOR.Users;
 using TalviNex.ParameterObject;
 using TalviNex.RefundBooking;
@@ -23,17 +22,13 @@ using TalviNex.TripPlanner;
 using TalviNex.DynamicPackage;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using VALDEDOR.AttributeModel;
 using VALDEDOR.Supplier;
 using TalviNex.QCAttributeModel;
 using VALDEDOR.Quotation;
 using VALDEDOR.BackOffice;
 using CRMWebServices.BackOffice;
-using VALDEDOR.PlanningCategory;
 using TalviNex.CommonResources;
 using TalviNex.HelpDeskLogin;
-using VALDEDOR.HelpDesk;
-using VALDEDOR.CurrencyMaster;
 
 namespace VALDEDOR.DynamicPackage
 {

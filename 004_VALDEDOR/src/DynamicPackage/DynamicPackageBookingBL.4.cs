@@ -19,7 +19,7 @@ namespace VALDEDOR.DynamicPackage
     /// <summary>
     /// Business logic for saving dynamic package bookings.
     /// </summary>
-    public static class DynamicPackageBookingBL
+    public static partial class DynamicPackageBookingBL
     {
 
         /// <summary>

@@ -6,10 +6,9 @@ using TalviNex.SabreWebservices;
 using TalviNex.Cms;
 using System.Data;
 using ZentaVik;
-using MCPG.CCA.Util;
 using VALDEDOR.WebService;
 using System.Data.OleDb;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.PackageServiceNm;
 using TalviNex.DynamicPackage;
@@ -23,7 +22,7 @@ namespace VALDEDOR.DynamicPackage
     /// Rebuilds a stored package booking into the session models used to show or continue a package
     /// booking.
     /// </summary>
-    public static class DynamicPackageBookingBL
+    public static partial class DynamicPackageBookingBL
     {
         /// <summary>
         /// Returns true once both session entries are written, and false if any step throws, since

@@ -1,4 +1,3 @@
-using iTextSharp.text;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
@@ -6,7 +5,7 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.DynamicPackage;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;

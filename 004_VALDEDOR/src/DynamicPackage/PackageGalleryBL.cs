@@ -7,7 +7,6 @@ using System.Linq;
 using System.Web;
 using TalviNex;
 using Newtonsoft.Json;
-using System.Data.Entity;
 using ZentaVik;
 
 

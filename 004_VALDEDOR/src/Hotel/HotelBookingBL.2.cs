@@ -66,7 +66,7 @@ using static ZentaVik.Log;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
 namespace VALDEDOR.Hotel
@@ -767,7 +767,7 @@ namespace VALDEDOR.Hotel
                         }
                         if (resultNbookingId != null)
                         {
-                            vw_Users oUsers = (OBVATOSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserProfile.ToString()));
+                            vw_Users oUsers = (STPSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserProfile.ToString()));
                             if (oUserGroup != null && oUsers != null)
                             {
                                 // Only bookings tied to a corporate account are considered. A null

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore.Storage;
-using MvcPager;
 using Newtonsoft.Json;
 using VALDEDOR.BackOffice;
 using VALDEDOR.Quotation;
@@ -20,7 +19,7 @@ using System.Linq;
 
 namespace VALDEDOR.Hotel
 {
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         /// <summary>
         /// Stores the confirmed hotel booking described by the session objects. It returns true

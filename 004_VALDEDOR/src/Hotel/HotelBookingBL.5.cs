@@ -1,6 +1,3 @@
-using VALDEDOR.Sabre;
-using VALDEDOR.SIM;
-using VALDEDOR.Combine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +11,7 @@ using STPSessionHelper;
 using ObbeMex;
 namespace VALDEDOR.Hotel
 {
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         /// <summary>
         /// Returns false and logs the innermost message on any failure, including missing session

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Converters;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Air;
 using ObbeMex.Air.SelvoroAPISO;
@@ -19,7 +19,7 @@ using System.Reflection;
 
 namespace VALDEDOR.Hotel
 {
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         public static string VoidBookingJobs(int bookingId, bool IsPaymentDone = false)
         {

@@ -7,7 +7,7 @@ using TalviNex.Hotel;
 using TalviNex.HotelWebservices;
 using TalviNex.Models;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air;

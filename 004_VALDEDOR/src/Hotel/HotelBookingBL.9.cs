@@ -17,7 +17,6 @@ using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using MELTAFEN.Models;
-using VALDEDOR.Cockpit;
 using static TalviNex.HotelContants;
 using Hotel = TalviNex.Hotel;
 using System.Data.SqlTypes;
@@ -26,7 +25,6 @@ using MELTAFEN.ViewModel;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rq;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rs;
 using ObbeMex.Hotel;
-using VALDEDOR.Corporate.Tourplan;
 using System.Dynamic;
 
 #endregion
@@ -37,7 +35,7 @@ namespace VALDEDOR.Hotel
     /// Static business-logic helpers for hotel bookings. The state they use comes from session JSON
     /// or from a new STPEntities context opened per call.
     /// </summary>
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         /// <summary>
         /// Turns the hotels attached to the first leg of the selected flight into hotel session

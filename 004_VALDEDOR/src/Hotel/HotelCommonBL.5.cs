@@ -7,7 +7,7 @@ using ZentaVik;
 using ObbeMex;
 using ObbeMex.Hotel;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Webdiyer.WebControls.Mvc;
 using MELTAFEN.Models;
 using System.Data.SqlClient;
@@ -49,18 +49,18 @@ namespace VALDEDOR.Hotel
                     // PreferedNo, highest first.
                     if (Shared.Value("MISC_DefaultSortingbyPrefer") == "1")
                     {
-                        OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotels.ToString(), lstHotel.OrderByDescending(c => c.PreferedNo).ToList());
+                        STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotels.ToString(), lstHotel.OrderByDescending(c => c.PreferedNo).ToList());
 
                     }
                     else
                     {
-                        OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotels.ToString(), lstHotel);
+                        STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotels.ToString(), lstHotel);
 
                     }
                 }
                 else
                 {
-                    lstHotel = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.ALHotels.ToString());
+                    lstHotel = STPSessionHelper.SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.ALHotels.ToString());
                     // The same preference ordering is applied again to the list read back from the
                     // session.
                     if (Shared.Value("MISC_DefaultSortingbyPrefer") == "1")
@@ -72,9 +72,9 @@ namespace VALDEDOR.Hotel
                 // When a filter is stored in the session, the list built above is replaced by
                 // FilterResult's output. Any ordering by preference applied earlier does not carry
                 // over to it.
-                if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.AHotelSearchFilter.ToString()) != null)
+                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.AHotelSearchFilter.ToString()) != null)
                 {
-                    lstHotel = FilterResult(OBVATOSessionHelper.SessionHelper.GetObjectFromJson<HotelSearchFilter>(En_Session.AHotelSearchFilter.ToString()));
+                    lstHotel = FilterResult(STPSessionHelper.SessionHelper.GetObjectFromJson<HotelSearchFilter>(En_Session.AHotelSearchFilter.ToString()));
                 }
 
                 //Sorting with column
@@ -135,9 +135,9 @@ namespace VALDEDOR.Hotel
 
                 // The sorted, unpaged list is saved as ALHotelDetails only when no filter is in
                 // the session. This runs before paging, so the saved copy holds every row.
-                if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.AHotelSearchFilter.ToString()) == null)
+                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.AHotelSearchFilter.ToString()) == null)
                 {
-                    OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotelDetails.ToString(), lstHotel);
+                    STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ALHotelDetails.ToString(), lstHotel);
                 }
 
 
@@ -288,8 +288,8 @@ namespace VALDEDOR.Hotel
 
         public static PagedList<Hotel_Search_Result> FilterOrderResult()
         {
-            BookMaster objFilter = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<BookMaster>(En_Session.BookingId.ToString());
-            List<Hotel_Search_Result> lstHotels = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.ALHotels.ToString());
+            BookMaster objFilter = STPSessionHelper.SessionHelper.GetObjectFromJson<BookMaster>(En_Session.BookingId.ToString());
+            List<Hotel_Search_Result> lstHotels = STPSessionHelper.SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.ALHotels.ToString());
             List<Hotel_Search_Result> lstFilteredhotel = new List<Hotel_Search_Result>();
             foreach (var item in lstHotels)
             {
@@ -308,7 +308,7 @@ namespace VALDEDOR.Hotel
 
         public static Hotel_RoomDetail_Result FilterOrderFromRoomDetails()
         {
-            Hotel_RoomDetail_Result objSessionHotelRoomDetails = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.AHotelRoomDetail.ToString());
+            Hotel_RoomDetail_Result objSessionHotelRoomDetails = STPSessionHelper.SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.AHotelRoomDetail.ToString());
             Hotel_RoomDetail_Result objSessionHotelRoomDetailsFiltered = null;
             string DecimalFormat = string.IsNullOrEmpty(Shared.Value("Currency_DecimalDigit_Format").ToString()) ? "2" : "";
             try
@@ -317,7 +317,7 @@ namespace VALDEDOR.Hotel
 
 
                 OBVATOEntities _dbcontext = new OBVATOEntities();
-                BookMaster objFilter = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<BookMaster>(En_Session.BookingId.ToString());
+                BookMaster objFilter = STPSessionHelper.SessionHelper.GetObjectFromJson<BookMaster>(En_Session.BookingId.ToString());
                 // The pax rows of the session booking drive the room match. Each pax row names a
                 // room type, a rate basis and a base fare.
                 List<BookPaxDetails> lstPax = _dbcontext.BookPaxDetails.Where(c => c.BookingId == objFilter.BookingId).ToList();

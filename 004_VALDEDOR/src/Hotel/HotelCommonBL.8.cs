@@ -2,7 +2,7 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +16,7 @@ namespace VALDEDOR.Hotel
     /// Static helpers for the hotel module; each call opens and disposes its own context, so no
     /// state is kept between calls.
     /// </summary>
-    public class HotelCommonBL
+    public partial class HotelCommonBL
     {
         public static List<usp_FetchHotelNameResult> FetchHotelNameFromCity(string city,string term,string supplier)
         {

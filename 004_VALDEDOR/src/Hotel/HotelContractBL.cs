@@ -10,7 +10,7 @@ using ZentaVik;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 namespace VALDEDOR.Hotel
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using MvcPager;
 using Newtonsoft.Json;
 using MELTAFEN.Common;
 using MELTAFEN.Data;

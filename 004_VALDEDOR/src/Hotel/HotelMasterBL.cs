@@ -6,7 +6,7 @@ using TalviNex.AdminModel;
 using VALDEDOR.Users;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Collections.Generic;
 using System.Linq;
 using System;

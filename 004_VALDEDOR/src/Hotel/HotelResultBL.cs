@@ -8,7 +8,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Microsoft.AspNetCore.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 
 namespace VALDEDOR.Hotel

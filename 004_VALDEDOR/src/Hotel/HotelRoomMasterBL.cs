@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 
 using System.Collections.Generic;

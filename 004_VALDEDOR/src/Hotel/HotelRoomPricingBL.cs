@@ -5,7 +5,7 @@ using System.Text;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.Data.SqlClient;
 using ZentaVik;
 using Microsoft.AspNetCore.Http;
@@ -69,7 +69,7 @@ namespace VALDEDOR.Hotel
                 // changed fields.
                 dba.Hotel_RoomPricing.Attach(ObjHotel_RoomPricing);
                 ObjHotel_RoomPricing.ModifiedOn = System.DateTime.Now;
-                ObjHotel_RoomPricing.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                ObjHotel_RoomPricing.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 ObjHotel_RoomPricing.ModifiedIPAddress = Utility.GetClientIPAddress();
                 dba.Hotel_RoomPricing.Update(ObjHotel_RoomPricing);
                 dba.SaveChanges();
@@ -87,7 +87,7 @@ namespace VALDEDOR.Hotel
                 using (OBVATOEntities dba = new OBVATOEntities())
                 {                                  
                     objHotel_RoomPricing.ModifiedOn = System.DateTime.Now;
-                    objHotel_RoomPricing.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    objHotel_RoomPricing.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     objHotel_RoomPricing.ModifiedIPAddress = Utility.GetClientIPAddress();
                     dba.SaveChanges();
                     dba.Hotel_RoomPricing.Attach(objHotel_RoomPricing);
@@ -106,7 +106,7 @@ namespace VALDEDOR.Hotel
                 // only when it is null or empty.
                 if (string.IsNullOrEmpty(ObjHotel_RoomPricing.CreatedBy))
                 {
-                    ObjHotel_RoomPricing.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    ObjHotel_RoomPricing.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 }
                 ObjHotel_RoomPricing.CreatedOn = System.DateTime.Now;
                 ObjHotel_RoomPricing.CreatedIPAddress = Utility.GetClientIPAddress();
@@ -188,7 +188,7 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsRefundable(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
             using (OBVATOEntities dba = new OBVATOEntities())
             {
@@ -210,7 +210,7 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsMealIncluded(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
             using (OBVATOEntities dba = new OBVATOEntities())
             {
@@ -232,7 +232,7 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsAllowBookWithLessPax(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
             using (OBVATOEntities dba = new OBVATOEntities())
             {
@@ -254,7 +254,7 @@ namespace VALDEDOR.Hotel
         public static void ChangeIsActive(bool Status, int id)
         {
             DateTime _ModifiedOn = DateTime.Now;
-            string _ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            string _ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             string _ModifiedIPAddress = Utility.GetClientIPAddress();
             using (OBVATOEntities dba = new OBVATOEntities())
             {
@@ -307,7 +307,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                ObjHotel_RoomDayWisePrice.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                ObjHotel_RoomDayWisePrice.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                 ObjHotel_RoomDayWisePrice.CreatedOn = System.DateTime.Now;
                 using (OBVATOEntities dba = new OBVATOEntities())
                 {

@@ -10,11 +10,10 @@ using MELTAFEN.Models;
 using System.IO;
 using Newtonsoft.Json;
 using System.Dynamic;
-using MCPG.CCA.Util;
 using ZentaVik;
 using MELTAFEN.Repository;
 using System.Reflection;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 
 namespace VALDEDOR.Hotel

@@ -1,7 +1,7 @@
 using Microsoft.AspNetCore.Http;
 using TalviNex;
 using TalviNex.Hotel;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Hotel;
 using System;

@@ -1,4 +1,4 @@
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 using TalviNex;
 using TalviNex.Hotel;

@@ -1,14 +1,12 @@
-using iTextSharp.text.pdf.qrcode;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using MvcPager3;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.Model;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using System;

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using TalviNex.Insurance;
+using PassengerDetails = TalviNex.Insurance.PassengerDetails;
+using PassengerDetailsRequest = TalviNex.Insurance.PassengerDetailsRequest;
 using MELTAFEN.Models;
 using TalviNex;
 using STPSessionHelper;

@@ -8,8 +8,6 @@ namespace VALDEDOR.Insurance
     using MELTAFEN;
     using ZentaVik;
     using STPSessionHelper;
-    using VALDEDOR.STPMasters;
-    using VALDEDOR.STPe_mail;
     using MELTAFEN.Data;
     using MELTAFEN.Models;
     using Microsoft.AspNetCore.Mvc;

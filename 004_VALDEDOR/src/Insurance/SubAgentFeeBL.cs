@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Http;
 using TalviNex;
 using TalviNex.Model;
 using TalviNex.Insurance;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 
 namespace VALDEDOR.Insurance

@@ -2,7 +2,6 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex.AdminModel;
 using System.Linq.Expressions;
-using System.Data.Entity;
 using TalviNex;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

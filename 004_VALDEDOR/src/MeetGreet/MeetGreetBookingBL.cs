@@ -9,7 +9,7 @@ using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
 using TalviNex.TripBasket;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.MeetGreet;
 using System;

@@ -2,13 +2,12 @@ using TalviNex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VALDEDOR.Common;
 using MELTAFEN.Models;
 using ZentaVik;
 using ObbeMex.MeetGreet;
 using TalviNex.MeetGreet;
 using MELTAFEN.Data;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet

@@ -6,11 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALDEDOR.Insurance;
-using VALDEDOR.Buscar;
 using TalviNex.MeetGreet;
 using TalviNex.Model;
-using VALDEDOR.Common;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet

@@ -72,14 +72,14 @@ namespace VALDEDOR.MeetGreet
             try
             {
                 decimal SubAgentPercentage_Amount = 0;
-                TalviNex.MeetGreet.MeetGreet_Search_RQ objMeetGreet_Search_RQ = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.MEET_GREET_SEARCH_RQ.ToString());
-                List<TalviNex.MeetGreet.MeetGreet_Search_Result> objresult = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<TalviNex.MeetGreet.MeetGreet_Search_Result>>(TalviNex.En_Session.MEET_GREET_RESULT.ToString());
+                TalviNex.MeetGreet.MeetGreet_Search_RQ objMeetGreet_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.MEET_GREET_SEARCH_RQ.ToString());
+                List<TalviNex.MeetGreet.MeetGreet_Search_Result> objresult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<TalviNex.MeetGreet.MeetGreet_Search_Result>>(TalviNex.En_Session.MEET_GREET_RESULT.ToString());
                 decimal VAT_Amount;
                 TalviNex.Model.VATDetail VATDetail = new TalviNex.Model.VATDetail();
                 // When the session holds no VAT setting, a fresh VATDetail is used instead of one
                 // read from the session.
-                if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.GlobalSetting_VAT.ToString()) != null)
-                    VATDetail = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Model.VATDetail>(TalviNex.En_Session.GlobalSetting_VAT.ToString());
+                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.GlobalSetting_VAT.ToString()) != null)
+                    VATDetail = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Model.VATDetail>(TalviNex.En_Session.GlobalSetting_VAT.ToString());
 
                 if (Opration == "+")
                 {
@@ -238,7 +238,7 @@ namespace VALDEDOR.MeetGreet
 
             // This session read is outside the try block, so a failure here is not logged by this
             // method.
-            TalviNex.MeetGreet.MeetGreet_Search_RQ objMeetGreet_Search_RQ = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.MEET_GREET_SEARCH_RQ.ToString());
+            TalviNex.MeetGreet.MeetGreet_Search_RQ objMeetGreet_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.MEET_GREET_SEARCH_RQ.ToString());
             try
             {
 

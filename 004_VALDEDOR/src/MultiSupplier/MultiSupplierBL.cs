@@ -11,7 +11,6 @@ using System.Data.Common;
 using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
 using static MELTAFEN.Helper.Enums.En_Switches;
-using VALDEDOR.EmailModel.MailForm;
 
 namespace VALDEDOR.MultiSupplier
 {

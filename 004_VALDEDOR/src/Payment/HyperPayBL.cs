@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using AMSBAL;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalviNex;
@@ -14,7 +13,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using BAL;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.VisualBasic;
 using STPSessionHelper;

@@ -1,6 +1,3 @@
-using AMSBAL;
-using BEServices.Payment.Request;
-using BEServices.Payment.Response;
 using Newtonsoft.Json;
 using TalviNex;
 using ZentaVik;
@@ -12,7 +9,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
-using BAL;
 using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 using System.Net.Http.Json;

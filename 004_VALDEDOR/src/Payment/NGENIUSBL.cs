@@ -9,7 +9,7 @@ using TalviNex.PackageBooking;
 using TalviNex.SabreWebservices;
 using TalviNex.Visa;
 using TalviNex.WrapUp;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.OBVATOServicesSoapClient;
 using ObbeMex.OBVATOServicesWcfClient;
@@ -132,7 +132,7 @@ namespace VALDEDOR.Payment
 
             Booking_Amount = Math.Round(Booking_Amount, 0);
 
-            var baseURL = OBVATOSessionHelper.HttpContextHelper.Current.Request.Scheme + "://" + OBVATOSessionHelper.HttpContextHelper.Current.Request.Host.ToString();
+            var baseURL = STPSessionHelper.HttpContextHelper.Current.Request.Scheme + "://" + STPSessionHelper.HttpContextHelper.Current.Request.Host.ToString();
 
             var redirecturl = baseURL + Convert.ToString(PgParameters["redirecturl"]);
 

@@ -8,7 +8,7 @@ using MELTAFEN.Data;
 using Microsoft.EntityFrameworkCore;
 using TalviNex;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex.Model;
 
 namespace VALDEDOR.Payment

@@ -9,7 +9,6 @@ using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using Newtonsoft.Json;
-using PesapalLib;
 using ObbeMex;
 
 using System.Net.Http.Headers;

@@ -52,7 +52,7 @@ namespace VALDEDOR.Payment
 
             netPrice = Convert.ToDecimal(netPrice.ToString(decimalFormat));
             Valid_RQ = JsonConvert.SerializeObject(
-               new PaymentRequest
+               new TelrPaymentRequest
                {
                    method= "create",
                    store= Telr_StoreId,
@@ -362,7 +362,7 @@ namespace VALDEDOR.Payment
         #endregion
     }
     #region "PG Classes"
-    public class PaymentRequest
+    public class TelrPaymentRequest
     {
         public string method { get; set; }
         public int store { get; set; }

@@ -1,7 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using STP.Utility;
-using VALDEDOR.Bookings;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

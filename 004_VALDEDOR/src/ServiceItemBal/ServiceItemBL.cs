@@ -5,7 +5,6 @@ using MELTAFEN.Models;
 using TalviNex;
 using MELTAFEN.Data;
 using System.Data.SqlClient;
-using MvcPager3;
 using TalviNex.ServiceItemNm;
 using Microsoft.AspNetCore.Mvc;
 

@@ -5,17 +5,15 @@ using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Mvc;
 using System.Text.Json.Serialization;
-using VALDEDOR.Configuration;
 using TalviNex.Users;
 using static TalviNex.LinqExtensions;
 using ZentaVik;
 using ObbeMex;
-using Select.HtmlToPdf;
 using AutoMapper;
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
@@ -26,7 +24,6 @@ using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
 using System.Data;
 using System.Text;
-using VALDEDOR.Flights.Client;
 
 namespace VALDEDOR.Users
 {

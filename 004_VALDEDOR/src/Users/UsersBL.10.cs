@@ -1,5 +1,4 @@
 using Microsoft.AspNetCore.Mvc;
-using MvcPager3;
 using MELTAFEN.Data;
 using MELTAFEN.Common;
 using MELTAFEN.Models;
@@ -12,7 +11,7 @@ using TalviNex.Payment;
 using TalviNex.Product;
 using ZentaVik;
 using ZentaVik.Common;
-using ZentaVik.ConfigurationAccessor;
+using static ZentaVik.ConfigurationAccessor;
 using ZentaVik.FileStream;
 using ZentaVik.FileUpload;
 using ZentaVik.GoogleBuckets;
@@ -22,7 +21,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN;
-using static Google.Rpc.BadRequest.Types;
 using static MELTAFEN.Common.StpLookups;
 using static ZentaVik.MessageTemplate.En_NotificationTemplateType;
 using static ZentaVik.MessageTemplate.En_SMTPProvider;
@@ -30,24 +28,15 @@ using System.Data.SqlClient;
 using UniversalTester;
 using ZentaVik.Common.hpHelpers;
 using static TalviNex.SiteMessage.En_Screen;
-using VALDEDOR.EmbassyManagement;
-using VALDEDOR.Loginuser;
 using Microsoft.Extensions.Primitives;
 using ObbeMex.API.Services.Common.Notification;
-using Select.HtmlToPdf;
-using VALDEDOR.Common.FileManager;
 using static ZentaVik.LookUpAccessor.LookUpAggregator;
 using VALDEDOR;
-using VALDEDOR.Emirates;
-using VALDEDOR.Client;
-using VALDEDOR.Partner;
 using static TalviNex.PartnerAPI.En_UsersFullList;
 using System.Data.OleDb;
 using System.Data;
-using VALDEDOR.FlightForm;
 using TalviNex.CorporateWebsite;
 using ZentaVik.Cache;
-using VALDEDOR.Agents;
 
 namespace VALDEDOR.Users
 {

@@ -10,7 +10,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Bookings;
 using TalviNex.Users;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using VALDEDOR.BackOffice;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
-using VALDEDOR.Corporate;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
@@ -19,7 +18,7 @@ using System.Text;
 namespace VALDEDOR.Users
 {
 
-    public static class UsersBL
+    public static partial class UsersBL
     {
 
 

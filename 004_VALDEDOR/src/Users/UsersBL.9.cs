@@ -1,7 +1,5 @@
 using AutoMapper;
 using Newtonsoft.Json.Linq;
-using STPAgents;
-using VALDEDOR.Helper;
 using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Dto.Options;

@@ -1,7 +1,4 @@
-using Google.Cloud.Vision.V1;
 using HtmlAgilityPack;
-using IKVM.Runtime;
-using Select.HtmlToPdf;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using System;

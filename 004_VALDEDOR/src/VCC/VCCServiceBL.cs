@@ -14,7 +14,6 @@ using System.Linq;
 using System.Text;
 using ZentaVik;
 using System.Web;
-using Pesapal.APIHelper;
 using TalviNex.VCC;
 using ObbeMex.VCC;
 using TalviNex.SabreWebservices;

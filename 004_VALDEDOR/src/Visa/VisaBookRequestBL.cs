@@ -4,7 +4,6 @@ using System.Linq;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Visa;
-using VALDEDOR.BookingRequest;
 using ZentaVik;
 
 namespace VALDEDOR.Visa

@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using MELTAFEN.Data;
 using System.Data;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Linq.Expressions;
-using System.Data.Entity.Infrastructure;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

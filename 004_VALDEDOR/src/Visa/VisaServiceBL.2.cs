@@ -1,10 +1,7 @@
 using Newtonsoft.Json;
 using VALDEDOR.BackOffice;
-using VALDEDOR.CorporateApprover;
 using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Hotel;
-using VALDEDOR.Purchase;
-using VALDEDOR.HelpDesk;
 using VALDEDOR.Quotation;
 using VALDEDOR.Supplier;
 using VALDEDOR.Users;

@@ -21,7 +21,7 @@ namespace VALDEDOR.Visa
             // ModifyOn is sent to the database as month-first text with a 24-hour clock, not as a
             // DateTime value.
             var modifyOn = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
-            var modifyBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+            var modifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             var modifyIp = Utility.GetClientIPAddress();
 
             // colName is joined into the SQL text rather than passed as a parameter, so only
@@ -68,7 +68,7 @@ namespace VALDEDOR.Visa
                 using (OBVATOEntities entities = new OBVATOEntities())
                 {
                     data.ModifyOn = DateTime.Now;
-                    data.ModifyBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    data.ModifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     data.ModifyIP = Utility.GetClientIPAddress();
                     entities.SaveChanges();
                     // data was loaded by another context, so it must be attached here before
@@ -89,7 +89,7 @@ namespace VALDEDOR.Visa
                 using (OBVATOEntities entities = new OBVATOEntities())
                 {
                     data.ModifyOn = DateTime.Now;
-                    data.ModifyBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    data.ModifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     data.ModifyIP = Utility.GetClientIPAddress();
                     entities.SaveChanges();
                     // The entity came from another context, so it is attached before Remove. The
@@ -128,11 +128,11 @@ namespace VALDEDOR.Visa
 
                 // A corporate ID in the session takes priority over a customer ID. With neither,
                 // appliedTo stays empty and appliedtoList stays 0.
-                if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Sess_CorpID.ToString()) != null)
+                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Sess_CorpID.ToString()) != null)
                 {//agent logged in
 
                     appliedTo = En_ServiceFeeType_Applied_Type.Corporate.ToString();
-                    appliedtoList = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Sess_CorpID.ToString()));
+                    appliedtoList = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Sess_CorpID.ToString()));
                     if (appliedtoList > 0)
                     {
                         Corporate corporate = CorporateBL.FetchById(appliedtoList);
@@ -154,10 +154,10 @@ namespace VALDEDOR.Visa
 
 
                 }
-                else if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.ssUserID.ToString()) != null)//customer logged in
+                else if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.ssUserID.ToString()) != null)//customer logged in
                 {
                     appliedTo = En_ServiceFeeType_Applied_Type.Customer.ToString();
-                    appliedtoList = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.ssUserID.ToString()));
+                    appliedtoList = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.ssUserID.ToString()));
                 }
 
                 // visatypeId is always built from an int, so this conversion cannot fail. When no

@@ -1,8 +1,6 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using VALDEDOR.Diamond;
-using VALDEDOR.FlightAPDAssist;
 using VALDEDOR.Visa;
 using MELTAFEN;
 using MELTAFEN.Models;
@@ -12,7 +10,7 @@ using TalviNex.Model.API;
 using TalviNex.Sabre;
 using TalviNex.Visa;
 using TalviNex.Visa.FlightAPDAssitVisa;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
@@ -43,9 +41,9 @@ namespace VALDEDOR.Visa
             decimal Deposit = 0, SuppDeposit = 0, SupplierDeposit = 0;
 
             string BrandId = string.Empty;
-            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BrandId.ToString()) != null)
+            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BrandId.ToString()) != null)
             {
-                BrandId = OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BrandId.ToString()).ToString();
+                BrandId = STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BrandId.ToString()).ToString();
             }
             if (visa_Search_RQ != null)
             {
@@ -449,7 +447,7 @@ namespace VALDEDOR.Visa
                 //VAT Calculation
 
                 VATDetail vatDetail = new VATDetail();
-                vatDetail = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<VATDetail>(En_Session.VATDetail.ToString());
+                vatDetail = STPSessionHelper.SessionHelper.GetObjectFromJson<VATDetail>(En_Session.VATDetail.ToString());
 
                 if (vatDetail != null)
                 {

@@ -1,7 +1,5 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Data.SqlClient;
-using VALDEDOR.Common;
-using VALDEDOR.Visa.Verify;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

@@ -12,8 +12,8 @@ namespace VALDEDOR.WebService
     {
         public static TalviNex.SabreWebservices.AirResult FetchByAirResultId(int AirResultId, bool IsCallWS = true, string fareFamilyName = "")
         {            
-            List<AirResult> lstAirResult = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.AirSearch.ToString());
-            AirSearch objAirSearch = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.objAirSearch.ToString());
+            List<AirResult> lstAirResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.AirSearch.ToString());
+            AirSearch objAirSearch = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.objAirSearch.ToString());
             // SingleOrDefault throws if two cached results share the id. An unknown id gives null,
             // and the supplier check on the next line then fails.
             AirResult objAirResult = lstAirResult.Where(x => x.AirResultId == AirResultId).SingleOrDefault();
@@ -21,10 +21,10 @@ namespace VALDEDOR.WebService
             {
                 // For Sabre, the trace id and the per-passenger-type fare UUIDs from search go
                 // into the session for the later booking steps.
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(En_Session.Indigotransactionid.ToString(), objAirResult.TPTraceId);
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingalone.ToString(), objAirResult.TPADTUUID);
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingwithchild.ToString(), objAirResult.TPCNNUUID);
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingwithinfant.ToString(), objAirResult.TPINFUUID);
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(En_Session.Indigotransactionid.ToString(), objAirResult.TPTraceId);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingalone.ToString(), objAirResult.TPADTUUID);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingwithchild.ToString(), objAirResult.TPCNNUUID);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.basefarefortravellingwithinfant.ToString(), objAirResult.TPINFUUID);
             }
             // FareFamilyname is overwritten even with an empty argument. Several supplier branches
             // below fill it from the first matching bundle only while it is empty.
@@ -1685,7 +1685,7 @@ namespace VALDEDOR.WebService
 
             // The result is saved once here, before any fare quote, so the chosen bundle survives
             // even if the steps below fail.
-            OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
             // An empty config value becomes "" here and "0" in the settings below. A non-numeric
             // value for B2B_MultiWallet_IsActive throws before the try block, so the catch-side
             // cleanup does not run.
@@ -1783,7 +1783,7 @@ namespace VALDEDOR.WebService
                         }
                         // This is stored as a plain decimal string under the literal key
                         // "PreviousPrice". It is overwritten below when a wallet is present.
-                        OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString("PreviousPrice", PreviousPrice.ToString());
+                        STPSessionHelper.HttpContextHelper.Current.Session.SetString("PreviousPrice", PreviousPrice.ToString());
 
                         // The IndiGo wallet balance check runs only when multi-wallet is active
                         // and this supplier name is one of the comma-separated entries in
@@ -1803,25 +1803,25 @@ namespace VALDEDOR.WebService
                             int CorporateId = 0;
                             // A missing session value leaves the id at 0, and that skips the
                             // lookup below. A non-numeric value makes Convert.ToInt32 throw.
-                            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BalanceAgencyId.ToString()) != null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BalanceAgencyId.ToString()) != null)
                             {
-                                BalanceAgencyId = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BalanceAgencyId.ToString()));
+                                BalanceAgencyId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BalanceAgencyId.ToString()));
                             }
-                            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
                             {
-                                CorporateId = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()));
+                                CorporateId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()));
                             }
                             if (BalanceAgencyId > 0)
                             {
                                 MELTAFEN.Models.vw_SubAgency vw_SubAgencyCached = VALDEDOR.Users.SubAgencyBL.FetchByIdFromView(BalanceAgencyId);
-                                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_SubAgencyCached.ToString(), vw_SubAgencyCached);
+                                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_SubAgencyCached.ToString(), vw_SubAgencyCached);
                             }
                             if (CorporateId > 0)
                             {
                                 MELTAFEN.Models.vw_Corporate vw_CorporateCached = VALDEDOR.Users.CorporateBL.FetchCorporateListAutocompleteById(CorporateId);
-                                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_CorporateCached.ToString(), vw_CorporateCached);
+                                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_CorporateCached.ToString(), vw_CorporateCached);
                                 MELTAFEN.Models.Corporate Corporate = VALDEDOR.Users.CorporateBL.GetGLAccountNo(CorporateId);
-                                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_CorporateAccountCached.ToString(), Corporate);
+                                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.vw_CorporateAccountCached.ToString(), Corporate);
                             }
                         }
 
@@ -1848,7 +1848,7 @@ namespace VALDEDOR.WebService
                             // commas without trimming, so a leading space is part of the entry.
                             if (objAirResult != null && !string.IsNullOrEmpty(objAirResult.Supplier) && listOfsuppliersToValidate.Any(x => objAirResult.Supplier.ToUpper().Contains(x.ToUpper())))
                             {
-                                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(En_Session.IsBackOffice_IQD_Supplier.ToString(), "true");
+                                STPSessionHelper.HttpContextHelper.Current.Session.SetString(En_Session.IsBackOffice_IQD_Supplier.ToString(), "true");
                                 suppliersAreValid = true;
                             }
                         }
@@ -1918,7 +1918,7 @@ namespace VALDEDOR.WebService
                             ObbeMex.Air.TBO.AirGetFareQuoteWS.FareAddition(objAirResult);
                         }
 
-                        if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString("amount") != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString("amount") != null)
                         {
                             decimal totalfareadjust;
                             totalfareadjust = 0;
@@ -1927,8 +1927,8 @@ namespace VALDEDOR.WebService
                             // The session "amount" is an agent adjustment written as an optional
                             // sign and/or percent around a number, such as "+5", "-10%" or "15".
                             // Spaces are stripped before parsing.
-                            string feestring = Convert.ToString(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString("amount")) ?? "";
-                            string pricecount = Convert.ToString(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString("amount")) ?? "";
+                            string feestring = Convert.ToString(STPSessionHelper.HttpContextHelper.Current.Session.GetString("amount")) ?? "";
+                            string pricecount = Convert.ToString(STPSessionHelper.HttpContextHelper.Current.Session.GetString("amount")) ?? "";
                             pricecount = pricecount.Replace(" ", "");
                             if (pricecount != "")
                             {
@@ -1975,12 +1975,12 @@ namespace VALDEDOR.WebService
                                 // agent-fee step. CalculateAgentFeelevel2 is given only the id,
                                 // the amount and the sign, and its return value replaces
                                 // objAirResult.
-                                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
+                                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                                 objAirResult = VALDEDOR.Air.AirSubAgentFeeBL.CalculateAgentFeelevel2(totalfareadjust, AirResultId, identifier);
                             }
                         }
 
-                        if (OBVATOSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.WalletMaster>(OBVATOSessionHelper.HttpContextHelper.Current.Session, En_Session.WalletMaster.ToString()) != null)
+                        if (STPSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.WalletMaster>(STPSessionHelper.HttpContextHelper.Current.Session, En_Session.WalletMaster.ToString()) != null)
                         {
                             PreviousPrice = 0;
                             // When a wallet is in session, PreviousPrice is recomputed after fare
@@ -1991,13 +1991,13 @@ namespace VALDEDOR.WebService
                                 PreviousPrice += (item.TotalPrice * item.PaxQty);
                             }
 
-                            OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString("PreviousPrice", PreviousPrice.ToString());
+                            STPSessionHelper.HttpContextHelper.Current.Session.SetString("PreviousPrice", PreviousPrice.ToString());
                         }
                     }
                 }
                 // This final save replaces the one above with the quoted, converted and
                 // fee-adjusted result.
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                 return objAirResult;
             }
             catch (Exception ex)
@@ -2007,7 +2007,7 @@ namespace VALDEDOR.WebService
                 // the list is saved back. The next call for the same result then skips the
                 // bundle-recalculation block, which runs only when some bundle has that flag.
                 lstAirResult.Where(x => x.AirResultId == AirResultId).ToList().ForEach(x => { x.IsBestWorkAway = false; });
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), lstAirResult);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), lstAirResult);
                 throw new Exception(ZentaVik.ErrorHandling.CustomErrorMessage(En_ExceptionType.LOG, System.Reflection.MethodBase.GetCurrentMethod(), ex, ""));
             }
         }

@@ -1,4 +1,3 @@
-using VALDEDOR.UtilityBL;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.FlightResult;
@@ -19,7 +18,7 @@ namespace VALDEDOR.WebService
 
             // SingleOrDefault throws when the session list holds more than one result with this
             // id, and yields null when none matches.
-            airResult = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FareQuoteSessionAirResult.ToString()).Where(w => w.AirResultId == AirResultId).SingleOrDefault();
+            airResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FareQuoteSessionAirResult.ToString()).Where(w => w.AirResultId == AirResultId).SingleOrDefault();
 
             // && binds tighter than ||, so NRSA needs IsLCC to be true, while AirDubai, AirSial
             // and AirArabia are requoted whatever IsLCC says. Any other supplier skips the requote

@@ -14,7 +14,7 @@ using DateTimeUtil = ZentaVik.Utility.DateTimeUtil;
 
 namespace VALDEDOR.WebService
 {
-    public static class AirSearchBL
+    public static partial class AirSearchBL
     {
         #region Manual Fetch 
         /// <summary>

@@ -5,20 +5,19 @@ using System.Text;
 using TalviNex.SabreWebservices;
 using System.Xml.Serialization;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using AutoMapper;
 using ObbeMex;
 using ZentaVik.Utility;
 using HtmlAgilityPack;
 using System.Net.Mail;
-using MCPG.CCA.Util;
 using MELTAFEN;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.WebService
 {
-    public static class AirSearchBL
+    public static partial class AirSearchBL
     {
         /// <summary>
         /// Narrows the cached or supplied search results by the traveller's filters, then links
