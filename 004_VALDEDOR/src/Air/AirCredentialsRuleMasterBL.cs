@@ -26,7 +26,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static CredentialsRuleMaster FetchCredentialsRuleMasterById(int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 CredentialsRuleMaster routings = (from f in dc.CredentialsRuleMaster
 
@@ -44,7 +44,7 @@ namespace VALDEDOR.Air
         public static JsonResult FetchGridData(GridSettings grid, string AppliedTo,string CustomerId)
         {
 
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var q = from c in dc.CredentialsRuleMaster
                         select new
@@ -116,7 +116,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static void Insert(CredentialsRuleMaster obj)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 obj.CreatedOn = DateTime.Now;
                 obj.ModifiedOn = DateTime.Now;
@@ -130,7 +130,7 @@ namespace VALDEDOR.Air
         /// </summary>
         public static void Update(CredentialsRuleMaster incoming)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var original = (from x in dc.CredentialsRuleMaster
 
@@ -163,7 +163,7 @@ namespace VALDEDOR.Air
         }
         public static void ChangeActivation(bool status, int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
 
                 var original = (from dcs in dc.CredentialsRuleMaster
@@ -185,7 +185,7 @@ namespace VALDEDOR.Air
         }
         public static void Delete(int id)
         {
-            using (OBVATOEntities dc = new OBVATOEntities())
+            using (STPEntities dc = new STPEntities())
             {
                 var original = (from x in dc.CredentialsRuleMaster
 
@@ -215,7 +215,7 @@ namespace VALDEDOR.Air
             List<string> excludedMultiSuppliers = new List<string>();
             try
             {
-                using (OBVATOEntities dbContext = new OBVATOEntities())
+                using (STPEntities dbContext = new STPEntities())
                 {
                     string appliedType = "";
                     int appliedId = 0;

@@ -13,9 +13,7 @@ using ObbeMex;
 using ObbeMex.Hotel;
 using TalviNex.SabreWebservices;
 using SessionHelper = STPSessionHelper.SessionHelper;
-using ConfigHelper = STPSessionHelper.ConfigHelper;
 using HttpContextHelper = STPSessionHelper.HttpContextHelper;
-using ServerMapPathHelper = STPSessionHelper.ServerMapPathHelper;
 using AutoMapper;
 using TalviNex.Hotel;
 using Microsoft.AspNetCore.Http;
@@ -454,7 +452,7 @@ namespace VALDEDOR.Hotel
                     try
                     {
                         decimal totalAmount = 0.0M;
-                        using (var ATWSEntites = new OBVATOEntities())
+                        using (var ATWSEntites = new STPEntities())
                         {
                             var paxlist = ATWSEntites.BookPaxDetails.Where(a => a.BookingId == bookingId && a.Hotel_BookingCode == bookingCode);
                             if (paxlist != null)
@@ -515,7 +513,7 @@ namespace VALDEDOR.Hotel
                     UserId = userinfo.UserId;
                     svfee = HotelServiceRuleBL.HotelCancelVoidServiceFee();
 
-                    using (OBVATOEntities ATWSEntites = new OBVATOEntities())
+                    using (STPEntities ATWSEntites = new STPEntities())
                     {
                         // The ledger view row must exist for this booking id, because its TransNo
                         // is dereferenced below.
@@ -815,7 +813,7 @@ namespace VALDEDOR.Hotel
                             totalrefund = Math.Round(totalrefund, 2);
                             refundreqno = refundreqno.Remove((refundreqno.Length) - 1);
 
-                            using (OBVATOEntities ATWSEntites1 = new OBVATOEntities())
+                            using (STPEntities ATWSEntites1 = new STPEntities())
                             {
                                 // For these suppliers and zero-value voids, only rows with this
                                 // booking code are marked. Otherwise every row of the original

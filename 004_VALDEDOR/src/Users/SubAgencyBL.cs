@@ -44,7 +44,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency GetGLAccountNo(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Where(c => c.SubAgencyId == SubAgencyId).SingleOrDefault();
             }
@@ -53,7 +53,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency FetchByGLAccountNo(string GLAccountNo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Where(x => x.GLAccountNo == GLAccountNo).SingleOrDefault();
 
@@ -65,7 +65,7 @@ namespace VALDEDOR.Users
             string alernateGDSPcc = "";
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     var result = obvatoEntities.SubAgency.Where(x => x.SubAgencyId == SubAgencyId).AsNoTracking().SingleOrDefault();
                     if (result != null)
@@ -88,14 +88,14 @@ namespace VALDEDOR.Users
 
         public static SubAgency FetchById(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Include("SubAgency_Lang").Include("Branch").Where(c => c.SubAgencyId == SubAgencyId).SingleOrDefault();
             }
         }
         public static SubAgency FetchByGDSDKNumber(string GDSDKNumber)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.SubAgency.Include("SubAgency_Lang").Include(c => c.Branch).Where(c => c.GDSDKNumber == GDSDKNumber).AsNoTracking().FirstOrDefault();
             }
@@ -103,7 +103,7 @@ namespace VALDEDOR.Users
 
         public static vw_SubAgency FetchByIdFromView(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.SubAgencyId == SubAgencyId).AsNoTracking().SingleOrDefault();
             }
@@ -111,7 +111,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_Users> FetchSubAgentListBySubAgent(int SubAgencyId)
         {
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 var SubAgent = En_CustomerTypes.SubAgent.ToString();
                 return obvatoEntities.vw_Users.Where(c => c.SubAgencyId == SubAgencyId && c.UserTypeName == SubAgent).ToList();
@@ -120,7 +120,7 @@ namespace VALDEDOR.Users
 
         public static string GetSubAgencyName(int SubAgencyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // This looks up the row with LanguageId 1 directly instead of using
                 // ST_Language_English_Id. A missing row throws a NullReferenceException.
@@ -130,7 +130,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_Users> FetchSubAgencyClientListBySubAgency(int SubAgencyId)
         {
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 var SubAgent = En_CustomerTypes.SubAgClient.ToString();
                 return obvatoEntities.vw_Users.Where(c => c.SubAgencyId == SubAgencyId && c.UserTypeName == SubAgent).ToList();
@@ -141,7 +141,7 @@ namespace VALDEDOR.Users
         {
             int ClientId = 0;
             List<vw_SubAgency> MyCorporateResult = new List<vw_SubAgency>();
-            using (OBVATOEntities obvatoEntities = new OBVATOEntities())
+            using (STPEntities obvatoEntities = new STPEntities())
             {
                 // A non-numeric ClientId in session makes Convert.ToInt32 throw.
                 if (HttpContextHelper.Current.Session.GetString(En_Session.ClientId.ToString()) != null)
@@ -196,7 +196,7 @@ namespace VALDEDOR.Users
         public static string FetchCurrencyCode(int SubagencyId)
         {
 
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // Returns the customer currency only for agencies flagged as local currency.
                 // Otherwise it returns an empty string.
@@ -213,7 +213,7 @@ namespace VALDEDOR.Users
 
         public static JsonResult FetchSubAgencyListAutocomplete(string term, bool IsHide)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.ClientId.ToString()) != null)
                 {
@@ -281,7 +281,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyListForMyProfile()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).OrderBy(c => c.AgencyName).ToList();
             }
@@ -289,7 +289,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyById(int SubAgenyId)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 return obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.SubAgencyId == SubAgenyId).ToList();
             }
@@ -297,7 +297,7 @@ namespace VALDEDOR.Users
 
         public static List<vw_SubAgency> FetchSubAgencyByIdList(string SubIddList)
         {
-            OBVATOEntities _OBVATOEntities = new OBVATOEntities();
+            STPEntities _OBVATOEntities = new STPEntities();
             // Takes a comma-separated list of ids. Any blank or non-numeric entry makes
             // Convert.ToInt32 throw. Ids with no English row add a null entry, so the result keeps
             // one entry per input id, in order and including duplicates.
@@ -318,7 +318,7 @@ namespace VALDEDOR.Users
         {
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                     var SubAgencyAminList = obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).ToList();
@@ -377,7 +377,7 @@ namespace VALDEDOR.Users
 
         public static int FetchCurrentSubAgencyAdminId()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                 int UserId = int.Parse(HttpContextHelper.Current.Session.GetString(En_Session.UserId.ToString()).ToString());
@@ -387,7 +387,7 @@ namespace VALDEDOR.Users
         }
         public static string FetchCurrentSubAgencyName()
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var usertypeid = UsersBL.FetchUserTypeIdByName(En_CustomerTypes.SubAgencyAdmin);
                 int SubAgencyId = FetchCurrentSubAgencyAdminId();
@@ -398,7 +398,7 @@ namespace VALDEDOR.Users
         public static int GetSubAgencyIdFromBackOfficeId(string BackOfficeId)
         {
             int SubAgencyTD = 0;
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 var SubAgency = obvatoEntities.SubAgency.Where(c => c.GLAccountNo == BackOfficeId).SingleOrDefault();
                 // Returns 0 when no agency has this GL account number. More than one match makes
@@ -418,7 +418,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static bool Add(SubAgencyModel objSubAgencyModel, IFormFile Englogo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             using (var dbContextTransaction = obvatoEntities.Database.BeginTransaction())
             {
                 SubAgencyAdminModel objSubagencyAdmin = objSubAgencyModel.SubAgencyAdmin;
@@ -553,7 +553,7 @@ namespace VALDEDOR.Users
 
         public static bool Edit(SubAgencyModel objSubAgencyModel, IFormFile Englogo)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             using (var dbContextTransaction = obvatoEntities.Database.BeginTransaction())
             {
                 try
@@ -801,7 +801,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency checkEmail(int SubAgencyId, string Email)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // Finds another agency already using this email, excluding the agency being
                 // edited. Returns null when the email is free.
@@ -812,7 +812,7 @@ namespace VALDEDOR.Users
 
         public static SubAgency_Lang checkAgencyName(string CompanyNameEng, int SubAgencyId = 0)
         {
-            using (var obvatoEntities = new OBVATOEntities())
+            using (var obvatoEntities = new STPEntities())
             {
                 // With an id above zero, the agency's own rows are excluded, so editing an agency
                 // does not clash with its own name. The check covers every language row.
@@ -845,7 +845,7 @@ namespace VALDEDOR.Users
         {
             try
             {
-                using (var obvatoEntities = new OBVATOEntities())
+                using (var obvatoEntities = new STPEntities())
                 {
                     SubAgency objSubAgency = FetchById(SubAgencyId);
                     objSubAgency.IsDisable = Status;
@@ -866,7 +866,7 @@ namespace VALDEDOR.Users
 
         {
             string grouptype = string.Empty;
-            using (OBVATOEntities _OBVATOEntities = new OBVATOEntities())
+            using (STPEntities _OBVATOEntities = new STPEntities())
             {
                 // Returns null when the user or their group has no matching row.
                 int? UserGroupId = _OBVATOEntities.User.Where(x => x.UserId == Userid).Select(x => x.UserGroupid).FirstOrDefault();

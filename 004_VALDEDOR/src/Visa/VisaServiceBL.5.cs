@@ -232,7 +232,7 @@ namespace VALDEDOR.Visa
         }
         public static RobotMaster FatchRobotbyID(int id)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.RobotMaster.Where(x => x.RId == id).FirstOrDefault();
             }
@@ -241,7 +241,7 @@ namespace VALDEDOR.Visa
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.RobotMaster.Add(robotMaster);
                     db.SaveChanges();
@@ -259,7 +259,7 @@ namespace VALDEDOR.Visa
         {
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     db.RobotMaster.Update(robotMaster);
                     db.SaveChanges();
@@ -275,7 +275,7 @@ namespace VALDEDOR.Visa
 
         public static JsonResult FetchVisaRobotGridData(GridSettings grid, string AppliedTo, string CustomerId)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var query = db.RobotMaster.AsQueryable();
                 if (!string.IsNullOrEmpty(AppliedTo))
@@ -341,7 +341,7 @@ namespace VALDEDOR.Visa
             string Date = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             string UserName = HttpContextHelper.Current.User.Identity.Name;
             string ClientIP = Utility.GetClientIPAddress();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status)
                 {
@@ -362,7 +362,7 @@ namespace VALDEDOR.Visa
             string Date = System.DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
             string UserName = HttpContextHelper.Current.User.Identity.Name;
             string ClientIP = Utility.GetClientIPAddress();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 if (Status)
                 {
@@ -379,7 +379,7 @@ namespace VALDEDOR.Visa
         }
         public static List<RobotMaster> FatchRobotsByType(string Type)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 return db.RobotMaster.Where(s => s.RobotType == Type && s.IsActive == true).ToList();
             }
@@ -390,7 +390,7 @@ namespace VALDEDOR.Visa
             RobotMaster visaBot = FatchRobotbyID(FilterRuleId);
             if (visaBot != null)
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     visaBot.ModifyOn = DateTime.Now;
                     visaBot.ModifyBy = HttpContextHelper.Current.User.Identity.Name;
@@ -405,7 +405,7 @@ namespace VALDEDOR.Visa
         public static bool IsVisaRobotNameExists(string RobotName)
         {
             RobotMaster visaBot = new RobotMaster();
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 visaBot = db.RobotMaster.Where(x => x.RobotName == RobotName).FirstOrDefault();
             }
@@ -419,7 +419,7 @@ namespace VALDEDOR.Visa
             bool isAny = false;
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     isAny = db.RobotMaster.AsNoTracking().Any(c => c.IsActive == true);
                 }
@@ -439,7 +439,7 @@ namespace VALDEDOR.Visa
 
             try
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     if (!String.IsNullOrEmpty(strEmail))
                     {
@@ -615,7 +615,7 @@ namespace VALDEDOR.Visa
             int FilterbyNationality = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Visa_FilterDynamicFieldbyNationality")) ? "0" : Shared.Value("Visa_FilterDynamicFieldbyNationality").ToString());
             string Nationality = search_Details.CountryOfNationality;
             {
-                using (OBVATOEntities db = new OBVATOEntities())
+                using (STPEntities db = new STPEntities())
                 {
                     List<VisaDynamicFieldMaster> visaDynamicFieldMaster = new List<VisaDynamicFieldMaster>();
                     VisaDynamicFieldMaster visaDynamicField = new VisaDynamicFieldMaster();

@@ -24,7 +24,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using MELTAFEN.Data;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.IdentityModel.JsonWebTokens;
 using System.IdentityModel.Tokens.Jwt;
@@ -295,7 +295,7 @@ namespace ZendeFen.Controllers
 
             if (!string.IsNullOrEmpty(InactiveDays) && int.TryParse(InactiveDays, out int inactivityDays))
             {
-              using (MELTAFEN.Data.OBVATOEntities db = new MELTAFEN.Data.OBVATOEntities())
+              using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
               {
                 DateTime lastLoginDate = db.Login_Activity
                              .OrderByDescending(e => e.LoginOn)

@@ -31,7 +31,7 @@ using ObbeMex.WebServiceSetting;
 using ObbeMex.Hotel.Supplier.CentralAPI;
 using ObbeMex.Hotel.DC.RenviFen;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 
 using BillingWebServices;
 using BillingWebServices.Interfaces;
@@ -590,7 +590,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             try
             {
                 List<Sp_FetchResellHotel_Result> lstresellhotel = VALDEDOR.Hotel.HotelCommonBL.GetAllSellHotel();
-                using (OBVATOEntities _OBVATOEntities = new OBVATOEntities())
+                using (STPEntities _OBVATOEntities = new STPEntities())
                 {
                     results = new JsonResult(lstresellhotel.Select(x => x.HotelLocation).Distinct().Where(x => x != null).ToList());
                 }

@@ -33,7 +33,7 @@ using Newtonsoft.Json;
 using Quartz;
 using MELTAFEN.Data;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.viewModel;
 using ObbeMex.Air;
 using ObbeMex.siji;
@@ -271,7 +271,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         }
                         userId = user.UserId;
 
-                        using (var Atmcontext = new OBVATOEntities())
+                        using (var Atmcontext = new STPEntities())
                         {
                             var objRailDetail = Atmcontext.vw_LPODetailBookings.Where(b => b.TransNo
                                                         == BookingId).FirstOrDefault();
