@@ -12,15 +12,12 @@ using AutoMapper;
 using System.Data;
 using MELTAFEN.Data;
 using TalviNex;
-using ZentaVik.SMSServiceReference;
 using STPSessionHelper;
 using ZentaVik;
 using static UniversalTester.IUR;
-using ZentaVik.CreditDebitNote;
 using HtmlAgilityPack;
 using MELTAFEN.Models;
 using System.Net.Http;
-using ZentaVik.CorporatePortal;
 
 namespace VALDEDOR
 {

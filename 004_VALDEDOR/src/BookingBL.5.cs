@@ -3,7 +3,6 @@ using Microsoft.EntityFrameworkCore;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using ZentaVik.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data;

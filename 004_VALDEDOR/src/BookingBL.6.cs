@@ -9,7 +9,6 @@ using ObbeMex;
 using Microsoft.AspNetCore.Mvc;
 using System.Collections.Generic;
 using System.Data.SqlClient;
-using ZentaVik.Miscellaneous;
 
 namespace VALDEDOR
 {

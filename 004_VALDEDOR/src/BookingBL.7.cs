@@ -14,7 +14,6 @@ using VALDEDOR.Visa;
 using System.Web;
 using System.Security.Policy;
 using Microsoft.EntityFrameworkCore;
-using MELTAFEN.Transactions;
 using VALDEDOR;
 using VALDEDOR.DynamicDropdown;
 using Newtonsoft.Json;

@@ -5,7 +5,6 @@ using ZentaVik;
 using MELTAFEN;
 using System.Web;
 using TalviNex;
-using MELTAFEN.STPDOTWService;
 
 namespace VALDEDOR
 {

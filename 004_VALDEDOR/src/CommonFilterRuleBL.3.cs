@@ -4,7 +4,6 @@ using System.Linq;
 using MELTAFEN.Models;
 using TalviNex;
 using ObbeMex;
-using ZentaVik.CommonUtility;
 using STPSessionHelper;
 
 namespace VALDEDOR

@@ -16,9 +16,6 @@ using ZentaVik;
 using STPSessionHelper;
 using ObbeMex;
 using Newtonsoft.Json;
-using MELTAFEN.DataAccess;
-using MELTAFEN.Utilities;
-using ZentaVik.ViewModel;
 using VALDEDOR.BackOffice;
 
 namespace VALDEDOR

@@ -12,7 +12,6 @@ using System.Text;
 using ObbeMex;
 using ZentaVik;
 using Microsoft.EntityFrameworkCore;
-using MELTAFEN.ViewModel;
 
 namespace VALDEDOR
 {

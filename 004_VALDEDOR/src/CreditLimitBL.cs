@@ -6,8 +6,6 @@ using ZentaVik;
 using TalviNex;
 using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
-using MELTAFEN.Common;
-using ZentaVik.Logging;
 using Microsoft.EntityFrameworkCore;
 
 namespace VALDEDOR

@@ -8,8 +8,6 @@ using System.Data;
 using TalviNex;
 using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
-using MELTAFEN.Common;
-using ZentaVik.Logging;
 
 namespace VALDEDOR
 {

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
 using TalviNex;
-using MELTAFEN.ViewModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.WebService;
-using MELTAFEN.DAL;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

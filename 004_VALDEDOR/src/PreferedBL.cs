@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.Users;
 using System.Text;
-using MELTAFEN.ModelManager;
 using ZentaVik;
 using ObbeMex;
 using STPSessionHelper;

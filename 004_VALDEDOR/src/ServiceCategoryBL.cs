@@ -11,7 +11,6 @@ using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
-using MELTAFEN.APIModels;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

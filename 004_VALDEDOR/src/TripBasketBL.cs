@@ -30,7 +30,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using VALDEDOR.Air;
 using ObbeMex;
 using System.Net.Mail;
-using MELTAFEN.DAL;
 using ObbeMex.Insurance;
 
 namespace VALDEDOR

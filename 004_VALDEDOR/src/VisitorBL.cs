@@ -3,7 +3,6 @@ using MELTAFEN.Data;
 using TalviNex;
 using TalviNex.Users;
 using STPSessionHelper;
-using ZentaVik.Utility;
 using System.Linq;
 
 namespace VALDEDOR

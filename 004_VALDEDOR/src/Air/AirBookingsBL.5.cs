@@ -12,7 +12,6 @@ using TalviNex.A2A;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.AMDEUS_Messages.FareCalendar;
 using ObbeMex.Services;
 using System;
 using System.Collections.Generic;

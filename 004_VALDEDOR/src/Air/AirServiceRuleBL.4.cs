@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex.SabreWebservices;
-using ZentaVik.Logger;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -9,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
-using ZentaVik.DapperGenericConnection;
 
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;

@@ -12,9 +12,7 @@ using STPSessionHelper;
 using TalviNex;
 using TalviNex.PackageServiceNm;
 using TalviNex.DynamicPackage;
-using MELTAFEN.DynamicPackage;
 using MELTAFEN.Models;
-using MELTAFEN.SqlManager;
 
 namespace VALDEDOR.DynamicPackage
 {

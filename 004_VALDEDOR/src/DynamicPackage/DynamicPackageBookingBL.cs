@@ -6,7 +6,6 @@ using MELTAFEN.Models;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.TracerService;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,7 +7,6 @@ using System.Text;
 using System.Transactions;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using MELTAFEN.ViewModel;
 using TalviNex;
 using ZentaVik;
 using static TalviNex.Admin.ModuleParameters;

@@ -21,7 +21,6 @@ using static TalviNex.HotelContants;
 using Hotel = TalviNex.Hotel;
 using System.Data.SqlTypes;
 using TalviNex.Payment;
-using MELTAFEN.ViewModel;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rq;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rs;
 using ObbeMex.Hotel;

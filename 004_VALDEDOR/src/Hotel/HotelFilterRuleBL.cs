@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using MELTAFEN.Common;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

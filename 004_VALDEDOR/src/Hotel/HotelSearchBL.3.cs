@@ -11,7 +11,6 @@ using System.IO;
 using Newtonsoft.Json;
 using System.Dynamic;
 using ZentaVik;
-using MELTAFEN.Repository;
 using System.Reflection;
 using STPSessionHelper;
 using ObbeMex;

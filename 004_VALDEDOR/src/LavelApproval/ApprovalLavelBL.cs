@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using STPSessionHelper;
 using static System.Formats.Asn1.AsnWriter;
-using MELTAFEN.VMTripDetails;
 
 namespace VALDEDOR.LavelApproval
 {

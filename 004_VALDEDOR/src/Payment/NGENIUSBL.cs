@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using MELTAFEN.Models;
-using MELTAFEN.Models.OBVATO;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.Insurance;

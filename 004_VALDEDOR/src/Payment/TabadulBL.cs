@@ -13,7 +13,6 @@ using ObbeMex;
 
 using System.Net.Http.Headers;
 using System.Net.Http;
-using MELTAFEN.DAL;
 using MELTAFEN.Models;
 using System.Text;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Models;
 using MELTAFEN.Data;
-using MELTAFEN.DataManager;
 using Microsoft.AspNetCore.Mvc;
 using TalviNex;
 

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Data;
-using MELTAFEN.Common;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Common;
@@ -10,13 +9,7 @@ using TalviNex.User;
 using TalviNex.Payment;
 using TalviNex.Product;
 using ZentaVik;
-using ZentaVik.Common;
 using static ZentaVik.ConfigurationAccessor;
-using ZentaVik.FileStream;
-using ZentaVik.FileUpload;
-using ZentaVik.GoogleBuckets;
-using ZentaVik.Resource;
-using ZentaVik.Common.APIRequest;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +19,6 @@ using static ZentaVik.MessageTemplate.En_NotificationTemplateType;
 using static ZentaVik.MessageTemplate.En_SMTPProvider;
 using System.Data.SqlClient;
 using UniversalTester;
-using ZentaVik.Common.hpHelpers;
 using static TalviNex.SiteMessage.En_Screen;
 using Microsoft.Extensions.Primitives;
 using ObbeMex.API.Services.Common.Notification;
@@ -36,7 +28,6 @@ using static TalviNex.PartnerAPI.En_UsersFullList;
 using System.Data.OleDb;
 using System.Data;
 using TalviNex.CorporateWebsite;
-using ZentaVik.Cache;
 
 namespace VALDEDOR.Users
 {

@@ -2,7 +2,6 @@ using AutoMapper;
 using Newtonsoft.Json.Linq;
 using VALDEDOR.Users;
 using MELTAFEN.Data;
-using MELTAFEN.Dto.Options;
 using MELTAFEN.Models;
 using TalviNex;
 using System;
@@ -18,7 +17,6 @@ using Microsoft.Extensions.Configuration;
 using UniversalTester;
 using System.Security.Cryptography;
 using STPSessionHelper;
-using MELTAFEN.viewmodels;
 namespace VALDEDOR.Users
 {
     public static partial class UsersBL

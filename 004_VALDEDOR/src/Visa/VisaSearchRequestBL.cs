@@ -7,7 +7,6 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel.Report;
-using MELTAFEN.Class;
 using Microsoft.AspNetCore.Mvc;
 
 namespace VALDEDOR.Visa

@@ -8,7 +8,6 @@ using TalviNex;
 using STPSessionHelper;
 using AutoMapper;
 using ObbeMex;
-using ZentaVik.Utility;
 using HtmlAgilityPack;
 using System.Net.Mail;
 using MELTAFEN;
