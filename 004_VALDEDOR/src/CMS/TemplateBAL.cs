@@ -1,4 +1,3 @@
-using VALDEDOR.Partner;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
@@ -10,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
-using ZentaVik.DapperGenericConnection;
 
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;

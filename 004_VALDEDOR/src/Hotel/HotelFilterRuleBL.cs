@@ -1,6 +1,4 @@
-using MvcPager;
 using Newtonsoft.Json;
-using MELTAFEN.Common;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

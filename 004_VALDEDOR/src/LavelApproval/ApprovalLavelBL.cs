@@ -2,13 +2,11 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex.AdminModel;
 using System.Linq.Expressions;
-using System.Data.Entity;
 using TalviNex;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using STPSessionHelper;
 using static System.Formats.Asn1.AsnWriter;
-using MELTAFEN.VMTripDetails;
 
 namespace VALDEDOR.LavelApproval
 {

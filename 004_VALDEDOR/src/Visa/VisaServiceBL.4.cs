@@ -1,8 +1,6 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using VALDEDOR.Diamond;
-using VALDEDOR.FlightAPDAssist;
 using VALDEDOR.Visa;
 using MELTAFEN;
 using MELTAFEN.Models;
