@@ -36,11 +36,11 @@ namespace ZendeFen.AppStart
 
                 Dictionary<string, string> dicAirLines = AirlinesBL.FetchAll();
                 // The airline map is stored per session as JSON, separately from the shared
-                // STPStaticData copy loaded next.
+                // OBVATOStaticData copy loaded next.
                 SessionHelper.SetObjectAsJson(En_CacheKEY.ST_AirLine.ToString(), dicAirLines);
                 dicAirLines = null;
-                STPStaticData.ST_AirLine = AirlinesBL.FetchAirlinesStaticDataList();
-                STPStaticData.ST_Country = CountryMasterBL.FetchAllCountry();
+                OBVATOStaticData.ST_AirLine = AirlinesBL.FetchAirlinesStaticDataList();
+                OBVATOStaticData.ST_Country = CountryMasterBL.FetchAllCountry();
                 HttpContextHelper.Current.Session.SetString(En_Session.IsItin_Visited.ToString(), "0");
                 HttpContextHelper.Current.Session.SetString(En_Session.OtaCode.ToString(), "0");
                 HttpContextHelper.Current.Session.SetString(En_Session.f_loc.ToString(), "0");
@@ -64,42 +64,42 @@ namespace ZendeFen.AppStart
         {
             // IsInitialized is set only after all loads succeed, so a failure causes a full reload
             // on the next call.
-            if (!STPStaticData.IsInitialized)
+            if (!OBVATOStaticData.IsInitialized)
             {
-                STPStaticData.Credentials = Sabre_LoginBL.FetchDefault();
+                OBVATOStaticData.Credentials = Sabre_LoginBL.FetchDefault();
                 // Both holders share the same credentials object loaded from the default Sabre
                 // login.
-                SabreStaticData.SABRE_LOGINDETAILS = STPStaticData.Credentials;
-                STPStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
-                STPStaticData.EmailConfiguration = CommonBL.GetEmailConfiguration();
-                STPStaticData.StpConfig = CommonBL.LoadConfig();
+                SabreStaticData.SABRE_LOGINDETAILS = OBVATOStaticData.Credentials;
+                OBVATOStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
+                OBVATOStaticData.EmailConfiguration = CommonBL.GetEmailConfiguration();
+                OBVATOStaticData.ObvatoConfig = CommonBL.LoadConfig();
 
-                STPStaticData.MultiSupplierInfo = AirCredentialsRuleMasterBL.LoadSupplierCredential();
+                OBVATOStaticData.MultiSupplierInfo = AirCredentialsRuleMasterBL.LoadSupplierCredential();
                 #region For Display Purpose 
                 Dictionary<string, string> dicCommonConfig = new Dictionary<string, string>();
                 dicCommonConfig.Add("Currency_DecimalDigit_Format", ObbeMex.Shared.Value("Currency_DecimalDigit_Format").ToString());
                 dicCommonConfig.Add("B2B_MultiWallet_IsActive", ObbeMex.Shared.Value("B2B_MultiWallet_IsActive").ToString());
-                STPStaticData.CommonConfig = dicCommonConfig;
+                OBVATOStaticData.CommonConfig = dicCommonConfig;
                 #endregion
-                STPStaticData.StpCurrencyMaster = CurrencyMasterBL.LoadCurrencyMaster();
-               STPStaticData.StpManualSearchDetails = CommonBL.LoadManualSearchDetails();
-                STPStaticData.ST_Airports = AirportBL.FetchAllAirportCodes();
+                OBVATOStaticData.ObvatoCurrencyMaster = CurrencyMasterBL.LoadCurrencyMaster();
+               OBVATOStaticData.ObvatoManualSearchDetails = CommonBL.LoadManualSearchDetails();
+                OBVATOStaticData.ST_Airports = AirportBL.FetchAllAirportCodes();
 
-                STPStaticData.AirlineBookingClass = BookingClassBL.FetchAll();
-                STPStaticData.MealDatas = MealBL.FetchAll();
-                STPStaticData.HotelBeds_Master_ds = CommonBL.HotelBeds_Master(); 
+                OBVATOStaticData.AirlineBookingClass = BookingClassBL.FetchAll();
+                OBVATOStaticData.MealDatas = MealBL.FetchAll();
+                OBVATOStaticData.HotelBeds_Master_ds = CommonBL.HotelBeds_Master(); 
 
                 // An empty or missing Currency_Default setting falls back to "AED"; ST_Currency
                 // and Currency_Default always receive the same value.
-                STPStaticData.ST_Currency = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? "AED" : ObbeMex.Shared.Value("Currency_Default");
-                STPStaticData.Currency_Default = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? "AED" : ObbeMex.Shared.Value("Currency_Default");
-                STPStaticData.ST_VisaDynamicFieldMasters = VisaServiceBL.GetVisaDynamicFieldMasterList();
+                OBVATOStaticData.ST_Currency = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? "AED" : ObbeMex.Shared.Value("Currency_Default");
+                OBVATOStaticData.Currency_Default = string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? "AED" : ObbeMex.Shared.Value("Currency_Default");
+                OBVATOStaticData.ST_VisaDynamicFieldMasters = VisaServiceBL.GetVisaDynamicFieldMasterList();
                 ModalValidation ObjModalValidation = new ModalValidation();
                 try
                 {
                     // Any exception here is swallowed, so start-up continues and
                     // WebServiceSupplierWiseLocation keeps its previous value.
-                    STPStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
+                    OBVATOStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
                 }
                 catch (Exception)
                 {
@@ -108,7 +108,7 @@ namespace ZendeFen.AppStart
                 WS_Usage_HistoryBL.Set_CurrnetServiceUsage_Count();
                 // Cron jobs are registered only after the data is marked loaded, once per
                 // successful initialization.
-                STPStaticData.IsInitialized = true;
+                OBVATOStaticData.IsInitialized = true;
                 // Register all the cron job at startup
                 HangfireJobIntializer.RegisterCronJobs();
             }

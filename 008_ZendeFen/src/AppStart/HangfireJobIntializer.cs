@@ -1,6 +1,5 @@
 using Hangfire;
 
-using LCSK;
 
 using Newtonsoft.Json;
 
@@ -8,7 +7,6 @@ using VALDEDOR;
 using VALDEDOR.Payment;
 using VALDEDOR.Visa;
 
-using MELTAFEN.DataSyncDAL;
 using MELTAFEN.Models;
 
 using TalviNex;
@@ -21,7 +19,6 @@ using ObbeMex;
 
 using ZendeFen.Classes;
 using ZendeFen.Job;
-using ZentaVik.Amadeus.Classes;
 using System;
 using System.Linq;
 using ZendeFen.Controllers;
@@ -88,7 +85,7 @@ namespace ZendeFen.AppStart
 
             // The key must exist exactly once in StpConfig. Otherwise SingleOrDefault or .Val
             // throws here, outside the try block, and the exception goes to the caller.
-            var timeToExecuteSessionRefresh = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "Sabre_SecurityToken_TimeOut").SingleOrDefault().Val;
+            var timeToExecuteSessionRefresh = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Sabre_SecurityToken_TimeOut").SingleOrDefault().Val;
 
             int durationToExecuteJobInMinutes = Convert.ToInt32(timeToExecuteSessionRefresh);
             timeToExecuteJob = Convert.ToInt32(durationToExecuteJobInMinutes);
@@ -330,7 +327,7 @@ namespace ZendeFen.AppStart
             string cron = "0 0 0 * * ?"; //everyday at 12 AM
             // Same rule: "Sabre_ProfileSyncScheduler" must exist exactly once, or this throws
             // before the try.
-            var time = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "Sabre_ProfileSyncScheduler").SingleOrDefault().Val;
+            var time = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Sabre_ProfileSyncScheduler").SingleOrDefault().Val;
 
             // "HH:MM" expected. Any other shape keeps 00:00. For example "06:15" gives "0 15 6 * *
             // ?".
@@ -346,7 +343,7 @@ namespace ZendeFen.AppStart
 
             // Hangfire stores the value of reqData with the job when it is registered. Every run
             // calls the URL that was built at startup, not one rebuilt at run time.
-            String reqData = STPStaticData.initialRequest;
+            String reqData = OBVATOStaticData.initialRequest;
             // With a live request the URL is the request's PathBase plus "/api/ProfileSync".
             // Without one it is the configured initial request plus
             // "/api/ProfileSync/ProfileSync".
@@ -386,7 +383,7 @@ namespace ZendeFen.AppStart
             string cron = "0 0 0 * * ?"; //everyday at 12 AM
             // The key must exist once. "HH:MM", such as "04:30", gives "0 30 4 * * ?". Any other
             // shape runs at 00:00.
-            var time = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "Currency_Fixer_RefreshTime").SingleOrDefault().Val;
+            var time = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Currency_Fixer_RefreshTime").SingleOrDefault().Val;
             string[] t = time.Split(':');
             if (t.Length == 2)
             {
@@ -422,7 +419,7 @@ namespace ZendeFen.AppStart
             int mm = 0;
             string cron = "0 0 0 * * ?"; //everyday at 12 AM
             // The key must exist once. A value without exactly one colon leaves 00:00.
-            var time = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "TopDestination_RefreshTime").SingleOrDefault().Val;
+            var time = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "TopDestination_RefreshTime").SingleOrDefault().Val;
             string[] t = time.Split(':');
             if (t.Length == 2)
             {
@@ -585,7 +582,7 @@ namespace ZendeFen.AppStart
             string cron = "0 0 0 * * ?"; //everyday at 12 AM
             // The key must exist once. "HH:MM" sets the daily time; otherwise the job runs at
             // midnight.
-            var time = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "AA_SegmentFileFixerRefreshTime").SingleOrDefault().Val;
+            var time = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "AA_SegmentFileFixerRefreshTime").SingleOrDefault().Val;
             string[] t = time.Split(':');
             if (t.Length == 2)
             {
@@ -669,7 +666,7 @@ namespace ZendeFen.AppStart
             try
             {
                 RecurringJob.RemoveIfExists("Tasks-HotelCancelNotificationMail");
-                RecurringJob.AddOrUpdate("Tasks-HotelCancelNotificationMail", () => ZendeFen.Job.CancelNotification.FetchHotelFreeCancelNotification(), cron);
+                RecurringJob.AddOrUpdate("Tasks-HotelCancelNotificationMail", () => VALDEDOR.Hotel.HotelCommonBL.FetchHotelFreeCancelNotification(), cron);
 
             }
             catch (Exception ex)
@@ -720,7 +717,7 @@ namespace ZendeFen.AppStart
                     RecurringJob.RemoveIfExists("Tasks-PendingPayLaterBookingsNotification");
                     // This overload fires the cron at the given zone's local time on the "default"
                     // queue. The other jobs use Hangfire's default zone.
-                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsNotification", () => ZendeFen.Job.CancelNotification.FetchPendingPayLaterBookingsNotification(), cron, systemTimeInfo, "default");
+                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsNotification", () => VALDEDOR.Hotel.HotelCommonBL.FetchPendingPayLaterBookingsNotification(), cron, systemTimeInfo, "default");
                 }
                 else
                 {
@@ -774,7 +771,7 @@ namespace ZendeFen.AppStart
                     // is logged, and leaves the stored job untouched.
                     TimeZoneInfo systemTimeInfo = TimeZoneInfo.FindSystemTimeZoneById(systemTimeZone);
                     RecurringJob.RemoveIfExists("Tasks-PendingPayLaterBookingsCancel");
-                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsCancel", () => ZendeFen.Job.CancelNotification.FetchPendingPayLaterBookingsCancel(), cron, systemTimeInfo, "default");
+                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsCancel", () => VALDEDOR.Hotel.HotelCommonBL.FetchPendingPayLaterBookingsCancel(), cron, systemTimeInfo, "default");
                 }
                 else
                 {
@@ -806,7 +803,7 @@ namespace ZendeFen.AppStart
             int hh = 0;
             int mm = 0;
             string cron = "0 0 0 * * ?"; //everyday at 12 AM
-            var time = TalviNex.STPStaticData.StpConfig.Where(c => c.KeyName == "Visa_OverStayNotificationRefreshTime").SingleOrDefault().Val;
+            var time = TalviNex.OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Visa_OverStayNotificationRefreshTime").SingleOrDefault().Val;
             // Null or empty time skips registration. Any job that is already stored stays, because
             // the removal happens only further down.
             if (time == "" || time == null)

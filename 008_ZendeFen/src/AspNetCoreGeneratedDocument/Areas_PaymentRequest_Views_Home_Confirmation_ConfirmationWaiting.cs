@@ -10,9 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Rendering;
     using Microsoft.AspNetCore.Mvc.ViewFeatures;
     using Microsoft.AspNetCore.Mvc.Razor.TagHelpers;
-    using PaymentRequest.Models;
     #line 6 "E:\WSProjectsVS2012\SYNOFEN\PaymentRequest\Areas\PaymentRequest\Views\Home\Confirmation\ConfirmationWaiting.cshtml"
-    using PaymentRequest.Helper;
 
     #line default
     #line hidden
@@ -22,7 +20,6 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 5 "E:\WSProjectsVS2012\SYNOFEN\PaymentRequest\Areas\PaymentRequest\Views\Home\Confirmation\ConfirmationWaiting.cshtml"
-    using DAL;
 
     #line default
     #line hidden
@@ -32,17 +29,14 @@ namespace AspNetCoreGeneratedDocument
     #line default
     #line hidden
     #line 3 "E:\WSProjectsVS2012\SYNOFEN\PaymentRequest\Areas\PaymentRequest\Views\Home\Confirmation\ConfirmationWaiting.cshtml"
-    using TalviNex.SEF;
 
     #line default
     #line hidden
     #line 2 "E:\WSProjectsVS2012\SYNOFEN\PaymentRequest\Areas\PaymentRequest\Views\Home\Confirmation\ConfirmationWaiting.cshtml"
-    using TalviNex.SEF.ModelsBinding;
 
     #line default
     #line hidden
     #line 7 "E:\WSProjectsVS2012\SYNOFEN\PaymentRequest\Areas\PaymentRequest\Views\Home\Confirmation\ConfirmationWaiting.cshtml"
-    using MvcPager;
 
     #line default
     #line hidden

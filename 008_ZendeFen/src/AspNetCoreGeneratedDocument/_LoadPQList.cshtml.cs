@@ -11,8 +11,7 @@ using VALDEDOR.Air;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 
 namespace AspNetCoreGeneratedDocument

@@ -10,12 +10,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Razor.Internal;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-    using VALDEDOR.HelperServices.Email;
-    using MELTAFEN.All_Extensions;
-    using MELTAFEN.GlobalIdentityService;
     using Microsoft.AspNetCore.Identity;
-    using VALDEDOR.SabreBookingServices.AirShopping.Enums;
-    using TalviNex.CMSManagementModels;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/Flight/Views/Home/Result/LORRADEX/_ModifySearch.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

@@ -23,9 +23,9 @@ namespace AspNetCoreGeneratedDocument
             TalviNex.OBVATOStaticData.Currency_Default;
             string policy = TalviNex.Resources.GetResourceString("Hotel.HotelCancellationPolicy");
 
-            var CrntUsr = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(TalviNex.En_Session.CurrentUserGroup.ToString());
+            var CrntUsr = STPSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(TalviNex.En_Session.CurrentUserGroup.ToString());
             var portalSetting = VALDEDOR.PortalSettingsBL.PortalSettings_User("");
-            TalviNex.Hotel.Hotel_Search_RQ objhoteldetails = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.Booking_Hotel_DetailRequest.ToString());
+            TalviNex.Hotel.Hotel_Search_RQ objhoteldetails = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.Booking_Hotel_DetailRequest.ToString());
 
             string Currency_DecimalDigit_Format = ObbeMex.Shared.Value("Currency_DecimalDigit_Format").ToString();
             if (string.IsNullOrEmpty(Currency_DecimalDigit_Format))
@@ -42,7 +42,7 @@ namespace AspNetCoreGeneratedDocument
             decimal quotedPrice = 0;
             if (HttpContextAccessor.HttpContext.Session.GetString(TalviNex.En_Session.SelectedQuoteRoom.ToString()) != null && Model.HotelDetail.IsHotelQuote)
             {
-                quoteroom = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Quotation.Quotation_RoomDetail>(TalviNex.En_Session.SelectedQuoteRoom.ToString());
+                quoteroom = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Quotation.Quotation_RoomDetail>(TalviNex.En_Session.SelectedQuoteRoom.ToString());
                 quotedPrice = quoteroom.Price;
             }
             int Is_Design_B2B = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("Is_Design_B2B")) ? "0" : ObbeMex.Shared.Value("Is_Design_B2B").ToString());

@@ -278,7 +278,7 @@ namespace ZendeFen.Classes
                             int B2CAllowReportingPage = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2C_CmsSearchPage_IsDisable")) ? "0" : ObbeMex.Shared.Value("B2C_CmsSearchPage_IsDisable"));
                             // ST_PORTAL_SETTINGS[0] assumes that portal settings are loaded. An
                             // empty array throws here.
-                            if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToLower().Contains("/flight"))
+                            if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToLower().Contains("/flight"))
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
                             }
@@ -286,7 +286,7 @@ namespace ZendeFen.Classes
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
                             }
-                            else if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/hotel")
+                            else if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/hotel")
                                 && !((this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/hotelpackages")) && !((this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("cms/hotel"))
                                 )
                             {
@@ -298,7 +298,7 @@ namespace ZendeFen.Classes
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
                             }
-                            else if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/insurance"))
+                            else if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/insurance"))
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
                             }
@@ -312,7 +312,7 @@ namespace ZendeFen.Classes
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
                             }
-                            else if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/visa")
+                            else if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHideB2C && (this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("/visa")
                                 && !((this.Request.Scheme + "://" + this.Request.Host + ((Request.Path.ToString()))).ToString().ToLower().Contains("cms/visa")))
                             {
                                 filterContext.Result = new RedirectResult(Url.Action("AccessDenied", "Error", new { fromWhere = "" }));
@@ -425,7 +425,7 @@ namespace ZendeFen.Classes
                             !CommonBL.Is_DevAdmin())
                         {
 
-                            if ((groupObj != null) && ((!TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide) && currentActionName.Contains("flight") && (!groupObj.FlightBook && !groupObj.FlightBookIssue)))
+                            if ((groupObj != null) && ((!TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide) && currentActionName.Contains("flight") && (!groupObj.FlightBook && !groupObj.FlightBookIssue)))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
@@ -448,26 +448,26 @@ namespace ZendeFen.Classes
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
                             }
-                            else if ((groupObj != null) && ((!TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide) && (!groupObj.HotelBook && !groupObj.HotelIssue) &&
+                            else if ((groupObj != null) && ((!TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide) && (!groupObj.HotelBook && !groupObj.HotelIssue) &&
                                 currentActionName.Contains("hotel")))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
                             }
-                            else if ((groupObj != null) && ((!TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide) &&
+                            else if ((groupObj != null) && ((!TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide) &&
                                                            (!groupObj.InsuranceBook && !groupObj.InsuranceIssue) && currentActionName.Contains("insurance")))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
                             }
-                            else if ((groupObj != null) && ((!TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Car_IsHide) &&
+                            else if ((groupObj != null) && ((!TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Car_IsHide) &&
                                                            (!groupObj.CarBook && (!groupObj.Carissue)) &&
                                                            currentActionName.Contains("car") && !currentActionName.Contains("viewvccgeneratedcardrequest")))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
                             }
-                            else if ((groupObj != null) && ((TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHide == false) && (!groupObj.VisaBook &&
+                            else if ((groupObj != null) && ((TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHide == false) && (!groupObj.VisaBook &&
                                                            (!groupObj.Visaissue)) && currentActionName.Contains("visa") && !currentActionName.Contains("visastatus")))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
@@ -519,11 +519,11 @@ namespace ZendeFen.Classes
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
                             }
                             else
-                                if ((TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide == true && currentActionName.Contains("hotel")) ||
-                                TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHide == true && currentActionName.Contains("visa") ||
-                                TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide == true && currentActionName.Contains("flight") ||
-                                TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide == true && currentActionName.Contains("insurance") ||
-                                TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].Car_IsHide == true && currentActionName.Contains("car") &&
+                                if ((TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_IsHide == true && currentActionName.Contains("hotel")) ||
+                                TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Visa_IsHide == true && currentActionName.Contains("visa") ||
+                                TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Flight_IsHide == true && currentActionName.Contains("flight") ||
+                                TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Insurance_IsHide == true && currentActionName.Contains("insurance") ||
+                                TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].Car_IsHide == true && currentActionName.Contains("car") &&
                                 !currentActionName.Contains("viewpnr?pnr") && !currentActionName.Contains("pnr") &&
                                  !currentActionName.Contains("viewvccgeneratedcardrequest")
                                 )
@@ -688,7 +688,7 @@ namespace ZendeFen.Classes
         public string SabreServiceException(Exception ex)
         {
             Log.Error("SabreServiceException", ex);
-            STPError error = CommonBL.GetAirErrorMessage(ex);
+            OBVATOError error = CommonBL.GetAirErrorMessage(ex);
             if (error.Type == En_ErrorType.TechnicalError)
             {
                 return "Error_RedirectToSearch";

@@ -1,4 +1,3 @@
-using Interop.e24PaymentPipeLib;
 using VALDEDOR;
 using VALDEDOR.Payment;
 using TalviNex;

@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
 using MELTAFEN.Models;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.Users;
 using ZentaVik;
@@ -21,10 +21,8 @@ using static MELTAFEN.Models.B2C;
 using static MELTAFEN.Models.Config;
 using Microsoft.AspNetCore.Authorization;
 using System.Web;
-using MELTAFEN.Models.MicroServices;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Identity.UI.Services;
-using VALDEDOR.Requests;
 using Newtonsoft.Json;
 
 namespace ZendeFen.Controllers

@@ -12,7 +12,6 @@ using System.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.Users;
-using ZentaVik.Utility;
 using STPSessionHelper;
 using System.Data.SqlTypes;
 using System.IO;

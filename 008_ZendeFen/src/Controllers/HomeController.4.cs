@@ -27,8 +27,6 @@ using System.Security.Claims;
 using MELTAFEN;
 using System.Xml.Serialization;
 using Newtonsoft.Json.Linq;
-using VALDEDOR.HotelProviders;
-using VALDEDOR.Flights;
 
 
 namespace ZendeFen.Controllers

@@ -4,28 +4,15 @@ using Microsoft.AspNetCore.Mvc;
 using TalviNex.Model;
 using VALDEDOR;
 using System.Data.SqlTypes;
-using ForClosing;
-using MELTAFEN.CreateZXDPDB;
 using Newtonsoft.Json.Linq;
 using System.Web;
 using Newtonsoft.Json;
-using STPSite.RestfulApi;
-using ZendeFen.Models.Customs;
-using MELTAFEN.CreateZXDPDBBLL;
-using TalviNex.ViewModel;
 using static ZendeFen.Models.Customs.Tree;
 using TalviNex;
-using TalviNex.ZXDPTransAccSite;
-using STPSite.Common;
 using static System.Net.Mime.MediaTypeNames;
 using ZendeFen.Models;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using STPSite.BLL;
 using static MELTAFEN.VisitCountHelper;
-using MELTAFEN.ELKNotKeyWordBLL;
-using ELKCommon;
-using Sustainsys.Saml2.Metadata;
-using STPSite.Authentication.Services;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 

@@ -16,7 +16,7 @@ using MELTAFEN.Models;
 using TalviNex.TripPlanner;
 using ObbeMex;
 using ZendeFen.Areas.Hotel.Controllers;
-using ZendeFen.Models.HotelApiModel;
+using static ZendeFen.Models.HotelApiModel;
 using ZendeFen.Controllers;
 using System;
 using System.Collections.Generic;
@@ -445,9 +445,9 @@ public partial class HotelApiController : ControllerBase
                                                                         string ToCurrency = headers["currencyCode"].ToString();
                                                                         decimal ex_rate = 1;
 
-                                                                        if (!string.IsNullOrEmpty(ToCurrency) && STPStaticData.StpCurrencyMaster.Any(c => c.FromCurrency.Contains(Currency_Default) && c.ToCurrency.Contains(ToCurrency)))
+                                                                        if (!string.IsNullOrEmpty(ToCurrency) && OBVATOStaticData.ObvatoCurrencyMaster.Any(c => c.FromCurrency.Contains(Currency_Default) && c.ToCurrency.Contains(ToCurrency)))
                                                                         {
-                                                                            ex_rate = STPStaticData.StpCurrencyMaster.Where(c => c.FromCurrency.Contains(Currency_Default) && c.ToCurrency.Contains(ToCurrency)).FirstOrDefault().Rate ?? 1;
+                                                                            ex_rate = OBVATOStaticData.ObvatoCurrencyMaster.Where(c => c.FromCurrency.Contains(Currency_Default) && c.ToCurrency.Contains(ToCurrency)).FirstOrDefault().Rate ?? 1;
                                                                         }
 
                                                                         _result.RequestedCurrencyRate = ex_rate;

@@ -4,8 +4,8 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
 using MELTAFEN.Models;
 using System.Collections.Generic;
-using ZendeFen.Models.HotelApiModel;
-using ZendeFen.Models.InsuranceApiModel;
+using static ZendeFen.Models.HotelApiModel;
+using static ZendeFen.Models.InsuranceApiModel;
 
 namespace ZendeFen.Controllers
 {

@@ -6,8 +6,6 @@ using MELTAFEN.Models;
 using ZendeFen.Models;
 using TalviNex;
 using ObbeMex;
-using MELTAFEN.Repositories;
-using MELTAFEN.Utility;
 using System.IO;
 using Microsoft.Extensions.Caching.Memory;
 using System.Collections.Generic;
@@ -405,7 +403,7 @@ namespace ZendeFen.Controllers
                 });
             }
             ViewBag.Titlelst = Titlelst;
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             TravelAgentRegistration travelAgentRegistration = new TravelAgentRegistration();
             return PartialView("_B2BRegistration");
         }

@@ -427,13 +427,13 @@ namespace ZendeFen.Controllers
                         }
                         else
                         {
-                            currency = HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString()) != null ? Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString())) : STPStaticData.Currency_Default;
+                            currency = HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString()) != null ? Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString())) : OBVATOStaticData.Currency_Default;
                         }
 
                     }
                     else
                     {
-                        currency = HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString()) != null ? Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString())) : STPStaticData.Currency_Default;
+                        currency = HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString()) != null ? Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.AgentCurrency.ToString())) : OBVATOStaticData.Currency_Default;
                     }
                     string Currency_DecimalDigit_Format = Shared.Value("Currency_DecimalDigit_Format").ToString();
                     if (string.IsNullOrEmpty(Currency_DecimalDigit_Format))

@@ -15,7 +15,6 @@ using TalviNex.Model;
 using System.Data;
 using Newtonsoft.Json;
 using System.Collections.Concurrent;
-using ZendeFen.HostedService;
 using ZendeFen.Models;
 using Microsoft.Extensions.DependencyInjection;
 using ObbeMex;
@@ -24,7 +23,7 @@ using Microsoft.Extensions.Logging;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using MELTAFEN.Data;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.IdentityModel.Tokens;
 using Microsoft.IdentityModel.JsonWebTokens;
 using System.IdentityModel.Tokens.Jwt;
@@ -33,9 +32,7 @@ using VALDEDOR;
 using Newtonsoft.Json.Linq;
 using System.Threading.Channels;
 using System.Text;
-using Sustainsys.Saml2.AspNetCore2;
 using Microsoft.AspNetCore.Authentication.Cookies;
-using Sustainsys.Saml2.Saml2P;
 using ObbeMex.Air;
 using System.Xml.Linq;
 using System.Net.Http;
@@ -295,7 +292,7 @@ namespace ZendeFen.Controllers
 
             if (!string.IsNullOrEmpty(InactiveDays) && int.TryParse(InactiveDays, out int inactivityDays))
             {
-              using (MELTAFEN.Data.OBVATOEntities db = new MELTAFEN.Data.OBVATOEntities())
+              using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
               {
                 DateTime lastLoginDate = db.Login_Activity
                              .OrderByDescending(e => e.LoginOn)

@@ -4,12 +4,10 @@ using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using VALDEDOR;
-using MELTAFEN.DataAccess;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Models.ViewModels;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Areas.Flight.Controllers;
 using ZendeFen.Models;
 using ZentaVik;
@@ -653,7 +651,7 @@ namespace ZendeFen.Controllers
                                                         // URL is built once and then split into a desktop
                                                         // link with 0 and a mobile link with 1. Query values
                                                         // are concatenated without URL encoding.
-                                                        outputString = bookingUrl + En_OBVATO_Module.Flight.ToString() + "/Search?RequestType=" + En_OBVATO_Module.Flight.ToString() + "&FlightType=" + backFlightType + "&Class=" + (model.cabin != null && model.cabin != "" ? model.cabin : "Any") + "&DirectFlight=0&ADT=" + model.adultsCount + "&CHD=" + model.childrenCount + "&INF=" + model.infantsCount + bookingUrlOutputString + "&Currency=" + model.currencyCode + "&LanguageId=" + selectedLanguageId + "&MobileAccess=#N#&IsAdvanceSearch=0&IsExternalAccess=1&IsSpecialRq=1";
+                                                        outputString = bookingUrl + En_STP_Module.Flight.ToString() + "/Search?RequestType=" + En_STP_Module.Flight.ToString() + "&FlightType=" + backFlightType + "&Class=" + (model.cabin != null && model.cabin != "" ? model.cabin : "Any") + "&DirectFlight=0&ADT=" + model.adultsCount + "&CHD=" + model.childrenCount + "&INF=" + model.infantsCount + bookingUrlOutputString + "&Currency=" + model.currencyCode + "&LanguageId=" + selectedLanguageId + "&MobileAccess=#N#&IsAdvanceSearch=0&IsExternalAccess=1&IsSpecialRq=1";
                                                         outputString = outputString + "&FlightNo=" + flightNo + "&SearchId=" + flightSearchId + "&AirlineCode=" + airline + "&SuppCode=" + result.Supplier;
 
                                                         deeplinkUrl = outputString.Replace("#N#", "0");

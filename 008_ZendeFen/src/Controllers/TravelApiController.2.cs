@@ -309,7 +309,7 @@ namespace ZendeFen.Controllers
                                                                         // passenger for the email check. It starts at 1, so
                                                                         // the messages read "passenger no 1" onward.
                                                                         int emailcount = 1;
-                                                                        foreach (PassengerRequestApiModel item in model.Passengers)
+                                                                        foreach (PassengerRequestModel item in model.Passengers)
                                                                         {
                                                                             if (string.IsNullOrEmpty(item.FirstName))
                                                                             {
@@ -721,8 +721,8 @@ namespace ZendeFen.Controllers
                                                                                     // the list always holds exactly one entry.
                                                                                     BookingDetails.Add("FlightItineraries", result2);
                                                                                 }
-                                                                                PassengerResponseApiModel PassengerResponse = new PassengerResponseApiModel();
-                                                                                List<PassengerBookDetailsResponseApiModel> lstPassengers = new List<PassengerBookDetailsResponseApiModel>();
+                                                                                PassengerResponseModel PassengerResponse = new PassengerResponseModel();
+                                                                                List<PassengerBookDetailsResponseModel> lstPassengers = new List<PassengerBookDetailsResponseModel>();
                                                                                 // Passenger data is re-read from the stored booking
                                                                                 // so that the response shows saved values such as
                                                                                 // passenger ids and ticket numbers, not the request
@@ -733,7 +733,7 @@ namespace ZendeFen.Controllers
                                                                                     List<BookPaxDetails> bookingpaxmaster = VALDEDOR.Air.AirBookingsBL.Fetch_BookPax_ByBookingId(result.NewBookingId);
                                                                                     foreach (var item1 in bookingpaxmaster)
                                                                                     {
-                                                                                        PassengerBookDetailsResponseApiModel PassengerBookings = new PassengerBookDetailsResponseApiModel();
+                                                                                        PassengerBookDetailsResponseModel PassengerBookings = new PassengerBookDetailsResponseModel();
                                                                                         PassengerBookings.PaxReferenceNo = item1.PaxId;
                                                                                         PassengerBookings.Type = item1.Type;
                                                                                         PassengerBookings.FirstName = item1.FirstName;
@@ -793,7 +793,7 @@ namespace ZendeFen.Controllers
                                                                                         PassengerBookings.TicketStatus = bookingmaster.PaymentType;
                                                                                         lstPassengers.Add(PassengerBookings);
                                                                                     }
-                                                                                    PassengerBookResponseApiModel bookings = new PassengerBookResponseApiModel();
+                                                                                    PassengerBookResponseModel bookings = new PassengerBookResponseModel();
                                                                                     bookings.BookingRefrenceNo = bookingmaster.BookingId;
                                                                                     bookings.BookDate = bookingmaster.BookDate.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss");
                                                                                     bookings.RecordLocator = bookingmaster.PNRNo;

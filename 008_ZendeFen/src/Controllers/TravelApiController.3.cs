@@ -729,8 +729,8 @@ namespace ZendeFen.Controllers
                                                                                     dr2.Add("FlightItineraries", dr);
                                                                                 }
 
-                                                                                PassengerResponseApiModel response1 = new PassengerResponseApiModel();
-                                                                                List<PassengerBookDetailsResponseApiModel> objpass = new List<PassengerBookDetailsResponseApiModel>();
+                                                                                PassengerResponseModel response1 = new PassengerResponseModel();
+                                                                                List<PassengerBookDetailsResponseModel> objpass = new List<PassengerBookDetailsResponseModel>();
 
                                                                                 var bookingdata = VALDEDOR.Air.AirBookingsBL.Fetch_Booking_ByBookingId(objairResult.NewBookingId);
                                                                                 if (bookingdata != null)
@@ -738,7 +738,7 @@ namespace ZendeFen.Controllers
                                                                                     List<MELTAFEN.Models.BookPaxDetails> paxdata = VALDEDOR.Air.AirBookingsBL.Fetch_BookPax_ByBookingId(objairResult.NewBookingId);
                                                                                     foreach (var pax in paxdata)
                                                                                     {
-                                                                                        PassengerBookDetailsResponseApiModel pass = new PassengerBookDetailsResponseApiModel();
+                                                                                        PassengerBookDetailsResponseModel pass = new PassengerBookDetailsResponseModel();
                                                                                         pass.PaxReferenceNo = pax.PaxId;
                                                                                         pass.Type = pax.Type;
                                                                                         pass.FirstName = pax.FirstName;
@@ -816,7 +816,7 @@ namespace ZendeFen.Controllers
                                                                                         }
                                                                                         objpass.Add(pass);
                                                                                     }
-                                                                                    PassengerBookResponseApiModel book = new PassengerBookResponseApiModel();
+                                                                                    PassengerBookResponseModel book = new PassengerBookResponseModel();
                                                                                     book.BookingRefrenceNo = bookingdata.BookingId;
                                                                                     book.BookDate = bookingdata.BookDate.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss");
                                                                                     book.RecordLocator = bookingdata.PNRNo;

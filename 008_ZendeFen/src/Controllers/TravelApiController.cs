@@ -10,26 +10,18 @@ using TalviNex;
 using Microsoft.AspNetCore.Authorization;
 using MELTAFEN;
 using Hangfire;
-using ZendeFen.Models.SpendModel;
-using Sustainsys.Saml2.Metadata;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.AspNetCore.Html;
 using System.Web;
-using ZendeFen.Models.AllBookingAccommodationModel;
 using System.Transactions;
-using Microsoft.CodeAnalysis.CSharp.Syntax;
 using System.Security.Cryptography;
 using Microsoft.CodeAnalysis;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.Extensions.Hosting;
-using Microsoft.Extensions.Protocols;
 using Newtonsoft.Json;
 using Microsoft.Extensions.Configuration;
-using ZendeFen.Models.TravellerModel;
-using ZendeFen.Models.DNBModel;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
-using ZendeFen.Models.NetSuiteModel;
 
 
 namespace ZendeFen.Controllers

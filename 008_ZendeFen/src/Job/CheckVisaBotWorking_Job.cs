@@ -5,7 +5,6 @@ using System.Linq;
 using Microsoft.Extensions.Configuration;
 using Quartz;
 using VALDEDOR;
-using VALDEDOR.Utility;
 using ZendeFen.AppStart;
 using ZendeFen.Controllers;
 using TalviNex;

@@ -4,7 +4,6 @@ using System;
 using Microsoft.Extensions.Configuration;
 using Quartz;
 using VALDEDOR;
-using VALDEDOR.Utility;
 using ZendeFen.AppStart;
 using ZendeFen.Controllers;
 using TalviNex;

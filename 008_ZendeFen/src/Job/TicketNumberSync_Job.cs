@@ -3,7 +3,6 @@
 using Microsoft.Extensions.Configuration;
 using Quartz;
 using VALDEDOR;
-using VALDEDOR.Utility;
 using ZendeFen.AppStart;
 using ZendeFen.Controllers;
 using TalviNex;

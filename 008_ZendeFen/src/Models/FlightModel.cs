@@ -111,7 +111,7 @@ namespace ZendeFen.Models
         public string BotMachineId { get; set; }
 
         public _FlightResults FlightItineraries { get; set; }
-        public List<PassengerRequestApiModel> Passengers { get; set; }
+        public List<PassengerRequestModel> Passengers { get; set; }
     }
     
     /// <summary>
@@ -168,7 +168,7 @@ namespace ZendeFen.Models
     {
         public DateTime CreatedTime { get; set; }
         public _FlightResults FlightItineraries { get; set; }
-        public List<PassengerRequestApiModel> Passengers { get; set; }
+        public List<PassengerRequestModel> Passengers { get; set; }
     }
    
 

@@ -18,7 +18,6 @@ using Ays = Newtonsoft.Json;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using PreMailer.Net;
-using VALDEDOR.Classes;
 using System.Reflection;
 using STPSessionHelper;
 using HtmlAgilityPack;
@@ -1077,9 +1076,9 @@ namespace ZendeFen.Areas.Activities.Controllers
                                 return Json(CRValidation);
                             }
                         }
-                        if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
+                        if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
                         {
-                            Corporate GetCorporate = VALDEDOR.Users.CorporateBL.FetchById(Convert.ToInt32(TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
+                            Corporate GetCorporate = VALDEDOR.Users.CorporateBL.FetchById(Convert.ToInt32(TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
                             if (GetCorporate != null)
                             {
                                 if (GetCorporate.BranchId != null)
@@ -1095,9 +1094,9 @@ namespace ZendeFen.Areas.Activities.Controllers
                     }
                     else
                     {
-                        if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
+                        if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
                         {
-                            Corporate GetCorporate = VALDEDOR.Users.CorporateBL.FetchById(Convert.ToInt32(TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
+                            Corporate GetCorporate = VALDEDOR.Users.CorporateBL.FetchById(Convert.ToInt32(TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
                             if (GetCorporate != null)
                             {
                                 if (GetCorporate.BranchId != null)
@@ -1118,7 +1117,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                     List<TalviNex.Classes.PaymentGateway> objPaymentGateway = ObbeMex.Shared.GetPaymentGatewayList();
                     if (string.IsNullOrEmpty(provider))
                     {
-                        provider = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+                        provider = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
 
                     }
                     else
@@ -1166,7 +1165,7 @@ namespace ZendeFen.Areas.Activities.Controllers
 
                     if (string.IsNullOrEmpty(provider))
                     {
-                        provider = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+                        provider = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
                     }
                     else
                     {

@@ -3,8 +3,6 @@ using VALDEDOR.Air;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AdminModel.Report;
-using TalviNex.Response;
 using ZendeFen.Areas.Admin.Classes;
 using ZentaVik;
 using Microsoft.AspNetCore.Http;

@@ -39,7 +39,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult ManageCorporateAdmin(int? Id)
         {
             // The country list is always loaded in English, whichever form is opened.
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             UsersModel model = new UsersModel();
             if (Id != null)
             {
@@ -93,7 +93,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 // On failure the view is shown again with the posted model, so the country list
                 // has to be loaded once more here.
-                ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 TempData["errormsg"] = "Problem occurred while insert Corporate Admin,Try again.";
                 return View(objUsersModel);
             }

@@ -14,7 +14,6 @@ using static ZentaVik.Utility;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
     public partial class FlightController : ZendeFen.Areas.Admin.Classes.AdminBaseController
     {
         /// <summary>

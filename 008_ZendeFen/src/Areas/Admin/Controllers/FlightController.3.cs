@@ -5,7 +5,6 @@ using TalviNex;
 using TalviNex.AdminModel;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Areas.Admin.Classes;
-using TalviNex.CustomModel;
 using System.Web;
 using System.Linq;
 using System;
@@ -13,8 +12,7 @@ using Microsoft.AspNetCore.Http;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         public ActionResult ManageFilterRule(int FilterRuleId)
         {
@@ -43,7 +41,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     || selectedType == En_Air_FilterRuleTypes.Mandatory_City.ToString()
                     || selectedType == En_Air_FilterRuleTypes.Mandatory_From_City.ToString())
                 {
-                    ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
                
                 // Stays null for rule types not handled below, or when the matching list is null.

@@ -12,8 +12,7 @@ using System.Linq;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         #region Action Methods
 
@@ -22,7 +21,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             // The English language id fixes the country names shown, whatever the admin's own
             // language is.
-            List<Country> Lst = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            List<Country> Lst = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
 
             // The query is deferred, and Json serialises it when the result is written.
             IEnumerable<SelectListItem> SelectList = from m in Lst
@@ -50,7 +49,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // ViewBag.Country.
                 if (SelectedRule == En_Air_FilterRuleTypes.City.ToString() || SelectedRule == En_Air_FilterRuleTypes.Airport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryAirport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryCity.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryFromCity.ToString())
                 {
-                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
 
                 return PartialView("AirFilterRule/_SelectAirFilterRule", new AirFilterRule());
@@ -63,7 +62,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 ViewBag.Selected = SelectedRule;
                 if (SelectedRule == En_Air_FilterRuleTypes.City.ToString() || SelectedRule == En_Air_FilterRuleTypes.Airport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryAirport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryCity.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryFromCity.ToString())
                 {
-                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
                 ViewBag.SelectedList = SelectedList;
                 // Convert.ToInt32 on a null int? gives 0, so a null filterid looks up rule 0 here.
@@ -134,7 +133,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 ViewBag.Selected = SelectedRule;
                 if (SelectedRule == En_Air_FilterRuleTypes.City.ToString() || SelectedRule == En_Air_FilterRuleTypes.Airport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryAirport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryCity.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryFromCity.ToString())
                 {
-                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
 
                 return PartialView("AirFilterRule/_SelectAirFilterRule", new AirFilterRule());
@@ -148,7 +147,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 ViewBag.Selected = SelectedRule;
                 if (SelectedRule == En_Air_FilterRuleTypes.City.ToString() || SelectedRule == En_Air_FilterRuleTypes.Airport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryAirport.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryCity.ToString() || SelectedRule == En_Air_FilterRuleTypes.MandatoryFromCity.ToString())
                 {
-                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
                 ViewBag.SelectedList = SelectedList;
                 Air_FilterRule obj1 = VALDEDOR.Air.AirFilterRuleBL.FetchAirFilterRuleById(Convert.ToInt32(filterid));
@@ -188,11 +187,11 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 if (Selectdata != null)
                 {
-                    return Helper.GetCheckBoxList("countycheckbox", VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id), VALDEDOR.CommonBL.GetSelectedCountryList(Selectdata, STPStaticData.ST_Language_English_Id));
+                    return Helper.GetCheckBoxList("countycheckbox", VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id), VALDEDOR.CommonBL.GetSelectedCountryList(Selectdata, OBVATOStaticData.ST_Language_English_Id));
                 }
                 else
                 {
-                    return Helper.GetCheckBoxList("countycheckbox", VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id));
+                    return Helper.GetCheckBoxList("countycheckbox", VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id));
                 }
             }                
             else if (type == En_Air_FilterRuleTypes.City || type == En_Air_FilterRuleTypes.MandatoryCity || type == En_Air_FilterRuleTypes.MandatoryFromCity)
@@ -206,11 +205,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                         // Helper.GetCheckBoxList, so the city list and its selection land in the
                         // positions that overload expects. The airport and airline calls below
                         // follow the same positional pattern.
-                        return Helper.GetCheckBoxList("citycheckbox", null, null, VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id, ""), VALDEDOR.CommonBL.GetSelectedCityList(Selectdata, STPStaticData.ST_Language_English_Id));
+                        return Helper.GetCheckBoxList("citycheckbox", null, null, VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id, ""), VALDEDOR.CommonBL.GetSelectedCityList(Selectdata, OBVATOStaticData.ST_Language_English_Id));
                     }
                     else
                     {
-                        return Helper.GetCheckBoxList("citycheckbox", null, null, VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id, ""));
+                        return Helper.GetCheckBoxList("citycheckbox", null, null, VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id, ""));
                     }
                 }
                 return null;
@@ -222,11 +221,11 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                     if (Selectdata != null)
                     {
-                        return Helper.GetCheckBoxList("airportcheckbox", null, null, null, null, VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id), VALDEDOR.CommonBL.GetSelectedAirportList(Selectdata, STPStaticData.ST_Language_English_Id));
+                        return Helper.GetCheckBoxList("airportcheckbox", null, null, null, null, VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id), VALDEDOR.CommonBL.GetSelectedAirportList(Selectdata, OBVATOStaticData.ST_Language_English_Id));
                     }
                     else
                     {
-                        return Helper.GetCheckBoxList("airportcheckbox", null, null, null, null, VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id));
+                        return Helper.GetCheckBoxList("airportcheckbox", null, null, null, null, VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id));
                     }
                 }
                 return null;
@@ -265,7 +264,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     // The airport list depends only on the country. Selectdata affects only which
                     // codes are marked.
-                    var allrecord = VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id);                   
+                    var allrecord = VALDEDOR.CommonBL.FetchAirportByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id);                   
 
                     var allrc = allrecord.Select(s => new
                     {
@@ -279,7 +278,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     // client can always iterate it.
                     if (!string.IsNullOrEmpty(Selectdata))
                     {
-                        var selrecord = VALDEDOR.CommonBL.GetSelectedAirportList(Selectdata, STPStaticData.ST_Language_English_Id);
+                        var selrecord = VALDEDOR.CommonBL.GetSelectedAirportList(Selectdata, OBVATOStaticData.ST_Language_English_Id);
                         // Only the codes are sent back for the selection, while allrecord carries
                         // the full objects. The client matches the two by code.
                         selectRc = selrecord.Select(s => s.AirportCode).ToList();
@@ -303,7 +302,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // plain, mandatory and mandatory-from city rules.
                 if (type == En_Air_FilterRuleTypes.City || type == En_Air_FilterRuleTypes.MandatoryCity || type == En_Air_FilterRuleTypes.MandatoryFromCity)
                 {
-                    var allrecord = VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), STPStaticData.ST_Language_English_Id, "");
+                    var allrecord = VALDEDOR.CommonBL.FetchCityByCountryCode(countryCode.ToString(), OBVATOStaticData.ST_Language_English_Id, "");
 
                     var allrc = allrecord.Select(s => new
                     {
@@ -316,7 +315,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                     if (!string.IsNullOrEmpty(Selectdata))
                     {
-                        var selrecord = VALDEDOR.CommonBL.GetSelectedCityList(Selectdata, STPStaticData.ST_Language_English_Id);
+                        var selrecord = VALDEDOR.CommonBL.GetSelectedCityList(Selectdata, OBVATOStaticData.ST_Language_English_Id);
                         selectRc = selrecord.Select(s => s.CityCode).ToList();
                     }
                     return Json(new

@@ -4,35 +4,17 @@ using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Logging;
-using ZendeFen.Classes.Util;
 using VALDEDOR.Users;
-using VALDEDOR.CustomerProfiles;
-using MELTAFEN.Construction;
 using TalviNex;
 using MELTAFEN.Models;
 using VALDEDOR.Air;
-using TalviNex.ViewModels;
 using TalviNex.AdminModel;
 using Microsoft.Extensions.Configuration;
-using TalviNex.SabreWebservices.Air;
-using MELTAFEN.Ado.AdminAdo;
-using MELTAFEN.ADO;
 using VALDEDOR;
-using TalviNex.SabreWebservices.AirBooking;
-using TalviNex.SabreWebservices.AirCancel;
-using MELTAFEN.ADO.AirCancel;
-using VALDEDOR.SMS;
-using TalviNex.SabreWebservices.PaymentGateway;
-using Interop.e24PaymentPipeLib;
 using System.Web;
-using NAB.Core;
 using Microsoft.Extensions.Caching.Memory;
 using ZendeFen.Classes;
 using Microsoft.AspNetCore.Localization;
-using SabreSoap.Classes;
-using MELTAFEN.Ado;
-using MELTAFEN.Ado.UploadFileNameAdo;
-using MELTAFEN.Ado.Supplier;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

@@ -7,14 +7,12 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using ZendeFen.Areas.Admin.Classes;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         #region Common Functions
         /// <summary>
@@ -114,7 +112,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     ManualTemplateBL.Delete(SearchId);
                     // The static template cache is reloaded so later lookups stop returning the
                     // deleted template.
-                    STPStaticData.StpManualSearchDetails = CommonBL.LoadManualSearchDetails();
+                    OBVATOStaticData.ObvatoManualSearchDetails = CommonBL.LoadManualSearchDetails();
                     return "true";
                 }
             }
@@ -269,7 +267,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         [AcceptVerbs("Post")]
         public JsonResult ClearConfig()
         {
-            STPStaticData.StpManualSearchDetails = VALDEDOR.CommonBL.LoadManualSearchDetails();
+            OBVATOStaticData.ObvatoManualSearchDetails = VALDEDOR.CommonBL.LoadManualSearchDetails();
 
             Tuple<int, string> result = new Tuple<int, string>(1, "Cache has been cleared Success.");
             TempData["successmsg"] = "Cache has been cleared Success.";

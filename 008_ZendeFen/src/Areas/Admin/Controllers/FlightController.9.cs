@@ -5,7 +5,6 @@ using VALDEDOR;
 using VALDEDOR.Air;
 using VALDEDOR.Users;
 using VALDEDOR.WebService;
-using VALDEDOR.Corporate;
 using MELTAFEN.Models;
 using ZendeFen.Areas.Admin.Classes;
 using TalviNex;
@@ -16,9 +15,6 @@ using System.Linq;
 using System.Web;
 using Mapster;
 using TalviNex.AdminModel;
-using ZendeFen.Generic;
-using ZendeFen.Helper;
-using ZendeFen.Helper.HttpContextHelper;
 using ObbeMex;
 using VALDEDOR.MultiSupplier;
 
@@ -58,8 +54,8 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
             }
             ViewBag.ServiceFeeDiscountType = objGetResult;
-            ViewBag.ApplyOn = OBVATOFunctions.ApplyOnServiceRule(En_OBVATO_Module.En_Air, VALDEDOR.CommonBL.Is_GSAAdmin());
-            ViewBag.ExecutionSequence = OBVATOFunctions.FetchIntegerList(1, 10);
+            ViewBag.ApplyOn = STPFunctions.ApplyOnServiceRule(En_STP_Module.En_Air, VALDEDOR.CommonBL.Is_GSAAdmin());
+            ViewBag.ExecutionSequence = STPFunctions.FetchIntegerList(1, 10);
             ViewBag.Zone = VALDEDOR.ZoneMasterBL.FetchAll();
             ViewBag.Supplier = VALDEDOR.ConfigSettingBL.GetActiveSupplier("Flight");
             ViewBag.MultiSupplier = new List<SelectListItem>();

@@ -2,17 +2,11 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
 using VALDEDOR.Air;
-using VALDEDOR.AirFareManageBL;
-using VALDEDOR.EmailServices;
 using VALDEDOR.MultiSupplier;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel;
-using TalviNex.FlightModal;
-using TalviNex.HotelModal;
-using TalviNex.MyTripModal;
-using TalviNex.SettingModals;
 using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Areas.Admin.Models;
 using ZendeFen.Classes;
@@ -31,7 +25,7 @@ using Microsoft.Extensions.Logging;
 namespace ZendeFen.Areas.Admin.Controllers
 {
     [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         #region Deal Code
         public ActionResult ManageDealCode()

@@ -5,11 +5,8 @@ using TalviNex;
 using TalviNex.AdminModel;
 using MELTAFEN.Models;
 using ZendeFen.Areas.Admin.Classes;
-using VALDEDOR.Vendors;
 using VALDEDOR.Hotel;
-using VALDEDOR.Module;
 using Newtonsoft.Json;
-using ZendeFen.Classes.RTSLog;
 #endregion
 
 namespace ZendeFen.Areas.Admin.Controllers

@@ -4,7 +4,6 @@ using Microsoft.AspNetCore.Http;
 using VALDEDOR;
 using ZendeFen.Areas.Admin.Classes;
 using TalviNex;
-using STPUtility;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;

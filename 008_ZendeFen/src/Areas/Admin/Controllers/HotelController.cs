@@ -2,9 +2,7 @@
 
 using TalviNex;
 using System;
-using TalviNex.Admin;
 using VALDEDOR.Air;
-using VALDEDOR.Guest;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Areas.Admin.Classes;
 using VALDEDOR.Hotel;

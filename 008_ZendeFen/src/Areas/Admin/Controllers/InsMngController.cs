@@ -13,7 +13,7 @@ using Microsoft.AspNetCore.Authentication;
 using Microsoft.AspNetCore.Authentication.Cookies;
 using System.Security.Claims;
 using ZendeFen.Classes;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using VALDEDOR.Insurance;
 using TalviNex.AdminModel;
@@ -80,10 +80,10 @@ namespace ZendeFen.Areas.Admin.Controllers
             ViewBag.ServiceName = ServiceName;
             ViewBag.ServiceFeeDiscountType =  VALDEDOR.CommonBL.FetchAllServiceFeeDiscountType_Active();
             ViewBag.ServiceFeeDiscountType =  VALDEDOR.CommonBL.FetchAllServiceFeeDiscountType_Active();
-            ViewBag.ApplyOn =  OBVATOFunctions.ApplyOnServiceRule(En_OBVATO_Module.Insurance, VALDEDOR.CommonBL.Is_GSAAdmin());
+            ViewBag.ApplyOn =  STPFunctions.ApplyOnServiceRule(En_STP_Module.Insurance, VALDEDOR.CommonBL.Is_GSAAdmin());
             // Execution sequence choices offered in the form come from this call with bounds 1 and
             // 10.
-            ViewBag.ExecutionSequence =  OBVATOFunctions.FetchIntegerList(1, 10);
+            ViewBag.ExecutionSequence =  STPFunctions.FetchIntegerList(1, 10);
             ViewBag.CorporateAgencyGroup =  VALDEDOR.CorporateAgencyGroupBL.GetCorporateAgencySelectList();
             // An id of zero opens an empty form for a new rule; any other id loads the stored
             // rule, which is then read without a null check.
@@ -175,11 +175,11 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             Dictionary<string, string> ProviderList = new Dictionary<string, string>();
             {
-                if (Service == En_OBVATO_Module.Insurance.ToString())
+                if (Service == En_STP_Module.Insurance.ToString())
                 {
                     ProviderList.Add(En_Provider.GIC.ToString(), En_Provider.GIC.ToString());
                 }
-                if (Service == En_OBVATO_Module.Lounge.ToString())
+                if (Service == En_STP_Module.Lounge.ToString())
                 {
                     ProviderList.Add(En_Provider.AIRPORTLOUNGE.ToString(), En_Provider.AIRPORTLOUNGE.ToString());
                 }
@@ -195,12 +195,12 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             Dictionary<string, string> ApplyWayList = new Dictionary<string, string>();
             {
-                if (Service == En_OBVATO_Module.Insurance.ToString())
+                if (Service == En_STP_Module.Insurance.ToString())
                 {
                     ApplyWayList.Add("FixedAmount", "FixedAmount");
                     ApplyWayList.Add("Percentage", "Percentage");
                 }
-                if (Service == En_OBVATO_Module.Lounge.ToString())
+                if (Service == En_STP_Module.Lounge.ToString())
                 {
                     ApplyWayList.Add("PerItem", "PerItem");
                     ApplyWayList.Add("FixedAmount", "FixedAmount");

@@ -162,7 +162,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // A fresh context is opened and disposed per call; the suppliers are materialised
                 // with ToList before the using block ends, because enumerating the query after
                 // disposal would fail.
-                using (var contect = new MELTAFEN.Data.OBVATOEntities())
+                using (var contect = new MELTAFEN.Data.STPEntities())
                 {
                     var x = contect.Supplier.ToList();
 

@@ -16,17 +16,13 @@ using Quartz;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Runtime.Intrinsics.Arm;
-using MvcPager3;
 using ZentaVik;
 using ZendeFen.Classes;
 using STPSessionHelper;
 using TalviNex.AdminModel;
-using TalviNex.SubAgencyModel;
 using VALDEDOR.Users;
 using Newtonsoft.Json;
 using VALDEDOR.Visa;
-using VALDEDOR.PackageServicesBL;
-using VALDEDOR.PackageServicesBal;
 using ObbeMex;
 using Mapster;
 
@@ -113,7 +109,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public void FillDropdown(int? LanguageId)
         {
-            LanguageId = LanguageId == 0 || LanguageId == null ? STPStaticData.ST_Language_English_Id : STPStaticData.ST_Language_Arabic_Id;
+            LanguageId = LanguageId == 0 || LanguageId == null ? OBVATOStaticData.ST_Language_English_Id : OBVATOStaticData.ST_Language_Arabic_Id;
 
             ViewBag.Language = new PackageBAL().FetchLanguage();
             ViewBag.VisaCountry = VisaTypeMasterBL.FetchActiveVisaCountry();
@@ -133,7 +129,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public ActionResult ManagePackage(int? LanguageId, int packageid = 0)
         {
-            LanguageId = LanguageId == 0 || LanguageId == null ? STPStaticData.ST_Language_English_Id : STPStaticData.ST_Language_Arabic_Id;
+            LanguageId = LanguageId == 0 || LanguageId == null ? OBVATOStaticData.ST_Language_English_Id : OBVATOStaticData.ST_Language_Arabic_Id;
             FillDropdown(LanguageId);
             PackageMetadata objpackage = new PackageMetadata();
             ViewBag.Language = new PackageBAL().FetchLanguage();

@@ -85,7 +85,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public string SelectedPackageNameList(string SelectedPackageName, int? ServiceId, string SelectedList)
         {
             List<Cms_Package> ConsumList = new List<Cms_Package>();
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // The strings "1" to "4" map straight to TypeId. Every branch keeps the same
                 // LanguageId and PackageFor filter, where a null PackageFor counts as CMS.

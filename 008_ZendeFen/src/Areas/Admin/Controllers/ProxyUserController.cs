@@ -5,7 +5,6 @@ using TalviNex.AdminModel;
 using VALDEDOR;
 using MELTAFEN.Models;
 using ZentaVik;
-using ObbeMex.Hotel;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

@@ -5,12 +5,11 @@ using TalviNex;
 using ZendeFen.Areas.Admin.Classes;
 using TalviNex.QCAttributeModel;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MvcPaging;
 using System.Web;
 using System.IO;
 using Microsoft.AspNetCore.Http;
@@ -51,7 +50,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             ViewBag.QC_CaptionType = Enum.GetNames(typeof(En_UDID_CaptionType));
             ViewBag.Corporate = CorporateBL.FetchCorporateList();
-            ViewBag.ExecutionSequence = OBVATOFunctions.FetchIntegerList(1, 10);
+            ViewBag.ExecutionSequence = STPFunctions.FetchIntegerList(1, 10);
 
             ViewBag.CorporateAgencyGroup = CorporateAgencyGroupBL.GetCorporateAgencySelectList();
             // Each dependency option is labelled "Caption - Company", so captions with the same

@@ -8,7 +8,6 @@ using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AdminModel.Report;
 using STPSessionHelper;
 using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Classes.Export;

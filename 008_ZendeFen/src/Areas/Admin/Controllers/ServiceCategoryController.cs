@@ -1,29 +1,13 @@
-using LCSK.Cache;
-using LCSK.Exceptions;
 using Microsoft.AspNetCore.DataProtection.KeyManagement;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.DynamicDropdown;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AccountModel;
 using TalviNex.AdminModel;
-using TalviNex.Admin;
-using TalviNex.APIModel.Account;
-using TalviNex.CrmModel;
-using TalviNex.Error;
-using TalviNex.FlightCase;
-using TalviNex.General;
 using TalviNex.Hotel;
 using TalviNex.Insurance;
-using TalviNex.ItineraryAPI;
 using TalviNex.Model;
-using TalviNex.PaymentPipe;
-using TalviNex.SearchModel;
-using TalviNex.SupplierDetailsModel;
-using TalviNex.Transport;
-using TalviNex.TravelInsurance;
 using System;
 using System.Linq;
 using System.Web;
@@ -50,7 +34,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult ManaageServiceCategory(int id)
         {
             ServiceCategoryModel model = new ServiceCategoryModel();
-            ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.VisaSupplierlist = VALDEDOR.Supplier.SupplierBL.FetchSupplier();
             if (id != 0)
             {
@@ -80,7 +64,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             ServiceCategoryMaster objModel = new ServiceCategoryMaster();
             if (!ModelState.IsValid)
             {
-                ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 return View(model);
             }
 
@@ -92,7 +76,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // Only the country list is refilled here, so the redisplayed form has no supplier
                 // list in ViewBag.
                 TempData["errormsg"] = Resources.GetResourceString("Admin.Error.ServiceCategoryalreadyexist", true, "B2B");
-                ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 return View(model);
             }
             else

@@ -1,13 +1,9 @@
 using System.Collections.Generic;
 using VALDEDOR.Air;
-using VALDEDOR.DynamicDropdown;
 using MELTAFEN.Models;
 using TalviNex;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.ContentParagraphs;
-using TalviNex.Models;
-using VALDEDOR.Extensions;
-using MvcPager3;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

@@ -1,7 +1,4 @@
-using ClosedXML.Excel;
 using CsvHelper;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.InkML;
 using ExcelDataReader;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -9,28 +6,17 @@ using iTextSharp.text.xml.simpleparser;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using OfficeOpenXml;
-using QuickType;
-using QuickType.TBO_AirFare_SSR;
 using VALDEDOR;
 using VALDEDOR.Air;
-using VALDEDOR.BSP;
 using VALDEDOR.Users;
-using VALDEDOR.Utility;
 using MELTAFEN;
-using MELTAFEN.Entities;
 using MELTAFEN.Models;
 using STPSessionHelper;
 using ZendeFen.Areas.Admin.Classes;
-using ZendeFen.Areas.Admin.Models.Requests;
-using ZendeFen.Areas.Admin.Models.Settings;
 using ZendeFen.Classes;
 using ZendeFen.Controllers;
-using STPSite.Utilities;
-using STPSite.Utility;
 using ZentaVik;
 using ObbeMex.Air.TBO;
-using ObbeMex.Air.TBO.Entites;
-using ObbeMex.Air.TravelFusion;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
@@ -41,8 +27,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace ZendeFen.Areas.Admin.Controllers;
 
-[Area("Admin")]
-public class SettingsController : AdminBaseController
+public partial class SettingsController : AdminBaseController
 {
     [HttpPost]
     public IActionResult DownloadUpdatedCity()

@@ -1,4 +1,3 @@
-using LCSK;
 using VALDEDOR;
 using VALDEDOR.CMS;
 using MELTAFEN.Models;
@@ -18,7 +17,6 @@ using System.Linq;
 using System.Web;
 using System.Text;
 using static TalviNex.Attributes;
-using STPSite.Api.Controllers;
 using ZendeFen.Areas.Admin.Classes;
 using Microsoft.AspNetCore.Http;
 using System.Drawing;
@@ -27,8 +25,7 @@ using System.Drawing;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class SettingsController : AdminBaseController
+    public partial class SettingsController : AdminBaseController
     {
         #region Top Desitnation
 

@@ -10,8 +10,7 @@ using System.ComponentModel.Design;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class SettingsController : AdminBaseController
+    public partial class SettingsController : AdminBaseController
     {
         /// <summary>
         /// SrNo 0 opens an empty add form; any other value loads the saved rule with that SrNo for

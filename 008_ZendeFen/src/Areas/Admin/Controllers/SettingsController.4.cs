@@ -2,18 +2,13 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
 using VALDEDOR.Air;
-using VALDEDOR.Common;
 using VALDEDOR.Hotel;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Air;
-using TalviNex.Air.AirAdmin;
-using TalviNex.Common.HotelAdmin;
 using TalviNex.Hotel;
 using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Classes;
 using ZentaVik;
-using ObbeMex.Air.TravelFusion;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -795,7 +790,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             try
             {
 
-                STPStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
+                OBVATOStaticData.WebServiceSupplierWiseLocation = SupplierLocationBL.SpGetWebServiceSupplierWiseLocation();
 
                 return "Refresh Successfully.";
             }

@@ -64,7 +64,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingsDetails(int? Id,string tabindex,bool renderPartial= false)
         {
             PortalSettings obj = new PortalSettings();
-            Id = Id == null || Id == 0 ? STPStaticData.ST_Language_English_Id : Id;
+            Id = Id == null || Id == 0 ? OBVATOStaticData.ST_Language_English_Id : Id;
             // Convert.ToInt16 throws OverflowException for ids outside the Int16 range, so
             // language ids must fit in a short.
             obj.LanguageId = Convert.ToInt16(Id);
@@ -91,7 +91,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSetting(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = new vw_PortalSettings();
             // This fetch replaces the two objects created above, so a missing settings row leaves
             // PortalSetting null and takes the else branch.
@@ -152,7 +152,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingAirDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -208,7 +208,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingInsuranceDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
 
             if (PortalSetting != null)
@@ -259,7 +259,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingHotelDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -290,7 +290,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingCarDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = new vw_PortalSettings();
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
@@ -316,7 +316,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingMNGDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -341,7 +341,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingVisaDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -370,7 +370,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingHotelPackageDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = new vw_PortalSettings();
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
@@ -394,7 +394,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingHolidayPackageDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -416,7 +416,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult PortalSettingTransferPackageDetails(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -439,7 +439,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult ResellHotelTerms(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -464,7 +464,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult ResellFlightTerms(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -487,7 +487,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult GoogleAuthenticatorTerms(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {
@@ -509,7 +509,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public ActionResult B2BDynamicPackage(int? LanguageId)
         {
             vw_PortalSettings PortalSetting = new vw_PortalSettings();
-            LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             PortalSetting = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(LanguageId));
             if (PortalSetting != null)
             {

@@ -4,7 +4,6 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using ZendeFen.Areas.Admin.Classes;
-using ZendeFen.Helpers;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

@@ -190,7 +190,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 // A LanguageId of 0 falls back to the English row. Note that LanguageId is still
                 // set to the posted value further down, which may be 0.
-                MELTAFEN.Models.PortalSettings_Lang responceResult = VALDEDOR.PortalSettingsBL.FetchPortalSetting_LangByLanguageId((objPortalSettings.LanguageId == 0 ? TalviNex.STPStaticData.ST_Language_English_Id : objPortalSettings.LanguageId));
+                MELTAFEN.Models.PortalSettings_Lang responceResult = VALDEDOR.PortalSettingsBL.FetchPortalSetting_LangByLanguageId((objPortalSettings.LanguageId == 0 ? TalviNex.OBVATOStaticData.ST_Language_English_Id : objPortalSettings.LanguageId));
 
 
                 // Convert.ToInt16 throws when the value is outside the short range, and that ends
@@ -322,7 +322,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 // The cached settings are refreshed only after both saves, so readers of the cache
                 // see either the old set or the complete new one.
-                TalviNex.STPStaticData.ST_PORTAL_SETTINGS = VALDEDOR.PortalSettingsBL.FetchAll();
+                TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS = VALDEDOR.PortalSettingsBL.FetchAll();
 
                 TempData["successmsg"] = "Settings have been Saved Successfully.";
                 // Every outcome returns to the same details page for the posted language. The

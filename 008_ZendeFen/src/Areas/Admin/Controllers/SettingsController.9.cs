@@ -7,12 +7,8 @@ using TalviNex.AdminModel;
 using TalviNex;
 using VALDEDOR;
 using MELTAFEN;
-using MELTAFEN.DBHelpers;
-using MELTAFEN.Enumeration;
-using MELTAFEN.ContextModel;
 using MELTAFEN.Models;
 using ZentaVik;
-using TalviNex.Enumeration;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Areas.Admin.Classes;
 using Microsoft.AspNetCore.Http;
@@ -24,8 +20,7 @@ namespace ZendeFen.Areas.Admin.Controllers
     /// refresh the cached settings and redirect back to the settings page with a message in
     /// TempData.
     /// </summary>
-    [Area("Admin")]
-    public class SettingsController : AdminBaseController
+    public partial class SettingsController : AdminBaseController
     {
         [AcceptVerbs("Post")]
         public ActionResult SavePortalSettingsBanner(TalviNex.AdminModel.PortalSettings objPortalSettings, IFormFile Banner1img, IFormFile Banner2img,
@@ -422,7 +417,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 PortalSettingsBL.EditBanner(ST_PORTAL_SETTINGS);
 
                 // A LanguageId of 0 falls back to the English language id from static data.
-                PortalSettings_Lang ST_PORTAL_SETTINGS_Lang = PortalSettingsBL.FetchPortalSetting_LangByLanguageId(objPortalSettings.LanguageId == 0 ? Convert.ToInt32(STPStaticData.ST_Language_English_Id) : objPortalSettings.LanguageId);
+                PortalSettings_Lang ST_PORTAL_SETTINGS_Lang = PortalSettingsBL.FetchPortalSetting_LangByLanguageId(objPortalSettings.LanguageId == 0 ? Convert.ToInt32(OBVATOStaticData.ST_Language_English_Id) : objPortalSettings.LanguageId);
                 if (objPortalSettings.BankDetails != null)
                 {
                     // The placeholder is swapped for the media base URL before saving, so the
@@ -437,9 +432,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                 PortalSettingsBL.EditPortalSettings_Lang(ST_PORTAL_SETTINGS_Lang);
 
                 // The cached settings are reloaded only after both saves succeed. This lets pages
-                // reading STPStaticData see the new values without a restart. On an early return
+                // reading OBVATOStaticData see the new values without a restart. On an early return
                 // or an exception, the cache keeps its earlier contents.
-                STPStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
+                OBVATOStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
 
                 TempData["successmsg"] = "Settings have been Saved Successfully.";
                 // Tab "11" reopens the banner tab of the settings page, on success and on failure
@@ -472,7 +467,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 PortalSettingsBL.EditB2CBGImageIsActive(ST_PORTAL_SETTINGS);
 
-                STPStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
+                OBVATOStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
 
                 TempData["successmsg"] = "Settings have been Saved Successfully.";
                 return RedirectToAction("PortalSettingsDetails", new { CompanyId = CompanyId, tabid = "11" });
@@ -554,7 +549,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 
                 PortalSettingsBL.EditVAT(ST_PORTAL_SETTINGS);
                 
-                STPStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
+                OBVATOStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
 
                 TempData["successmsg"] = "Settings have been Saved Successfully.";
                 // Tab "13" reopens the VAT tab.
@@ -606,7 +601,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 PortalSettingsBL.Edit(ST_PORTAL_SETTINGS);
 
                 // The same English fallback as in the banner save applies when LanguageId is 0.
-                PortalSettings_Lang ST_PORTAL_SETTINGS_Lang = PortalSettingsBL.FetchPortalSetting_LangByLanguageId(objPortalSettings.LanguageId == 0 ? Convert.ToInt32(STPStaticData.ST_Language_English_Id) : objPortalSettings.LanguageId);
+                PortalSettings_Lang ST_PORTAL_SETTINGS_Lang = PortalSettingsBL.FetchPortalSetting_LangByLanguageId(objPortalSettings.LanguageId == 0 ? Convert.ToInt32(OBVATOStaticData.ST_Language_English_Id) : objPortalSettings.LanguageId);
                 ST_PORTAL_SETTINGS_Lang.Air_FareCommonRules = objPortalSettings.Air_FareCommonRules;
                 ST_PORTAL_SETTINGS_Lang.Terms = objPortalSettings.Terms;
                 ST_PORTAL_SETTINGS_Lang.AATerms = objPortalSettings.AATerms;
@@ -619,7 +614,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
 
 
-                STPStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
+                OBVATOStaticData.ST_PORTAL_SETTINGS = PortalSettingsBL.FetchAll();
 
                 TempData["successmsg"] = "Flight-Settings have been Saved Successfully.";
                 // Tab "2" reopens the flight tab.

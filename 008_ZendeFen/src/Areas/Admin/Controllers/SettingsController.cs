@@ -8,7 +8,6 @@ using VALDEDOR;
 using VALDEDOR.Users;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AddDestinationModel;
 using TalviNex.AdminModel;
 using ZendeFen.Areas.Admin.Classes;
 using ZentaVik;
@@ -469,7 +468,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// </summary>
         public ActionResult B2CTheme(int? LanguageId)
         {
-            int? _LanguageId = LanguageId == null || LanguageId == 0 ? STPStaticData.ST_Language_English_Id : LanguageId;
+            int? _LanguageId = LanguageId == null || LanguageId == 0 ? OBVATOStaticData.ST_Language_English_Id : LanguageId;
             vw_PortalSettings objPortalSettings1 = PortalSettingsBL.FetchPortalSettingByLanguageId(Convert.ToInt32(_LanguageId));
             AdminModel.PortalSettings objPortalSettings = new TalviNex.AdminModel.PortalSettings();
             if (objPortalSettings1 != null)

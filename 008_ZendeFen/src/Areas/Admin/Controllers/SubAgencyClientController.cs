@@ -1,9 +1,7 @@
-using LCSK;
 using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Users;
-using TalviNex.Base;
 using System;
 using Microsoft.AspNetCore.Authorization;
 using ZendeFen.Areas.Admin.Classes;
@@ -98,7 +96,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public void FillDropdown()
         {
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.UserTitle = VALDEDOR.Hotel.HotelCommonBL.FetchTitles();
             ViewBag.UserGender = Enum.GetNames(typeof(En_Gender));
         }

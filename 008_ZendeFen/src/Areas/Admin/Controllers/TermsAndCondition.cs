@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.User;
 using TalviNex;
 using TalviNex.AdminModel;
 using MELTAFEN.Models;

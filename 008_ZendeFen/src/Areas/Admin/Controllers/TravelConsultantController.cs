@@ -122,7 +122,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public void FillDropdown()
         {
             // Country names are fetched in English.
-            ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
         }
 
         public JsonResult GetUserByTC(string term)

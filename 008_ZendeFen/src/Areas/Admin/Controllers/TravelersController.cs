@@ -91,7 +91,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public void FillDropdown()
         {
-            ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
         }
 
     }

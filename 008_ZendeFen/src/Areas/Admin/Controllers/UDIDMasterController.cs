@@ -11,7 +11,6 @@ using ZentaVik;
 using System.Reflection.Metadata;
 using System.Data;
 using System.IO;
-using ObbeMex.Hotel;
 using Microsoft.AspNetCore.Http;
 using STPSessionHelper;
 

@@ -1,6 +1,4 @@
-using VALDEDOR.Audit;
 using VALDEDOR.CostCenter;
-using VALDEDOR.EmailAndSms;
 using VALDEDOR.LavelApproval;
 using VALDEDOR.Users;
 using MELTAFEN.Models;
@@ -21,10 +19,8 @@ using System.Data;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Controllers;
 using Microsoft.AspNetCore.Identity.UI.Services;
-using ZendeFen.Areas.Identity.Pages.Account;
 using Microsoft.Extensions.Localization;
 using Microsoft.Extensions.Logging;
-using LCSK;
 using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.WebUtilities;
@@ -505,7 +501,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
             ViewBag.Corporate = VALDEDOR.Users.CorporateBL.FetchCorporateList();
 
-            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(TalviNex.STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(TalviNex.OBVATOStaticData.ST_Language_English_Id);
 
             En_Session ES = En_Session.CurrentUser;
             MELTAFEN.Models.vw_Users CurrentUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(ES.ToString());

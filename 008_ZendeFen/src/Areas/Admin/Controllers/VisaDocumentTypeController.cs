@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.EntityFrameworkCore;
 using VALDEDOR;
-using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Visa;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
@@ -45,7 +44,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             #region Dropdowns
             ViewBag.NationalityGroup = NationalityGroupBL.GetNationalitySelectList();
             ViewBag.VisaGroupList = VisaGroupTypeBL.FetchActiveVisaGroup().Select(v => new KeyValuePair<int, string>(v.Id, v.GroupName)).ToList();
-            ViewBag.AvailableCountryList = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.AvailableCountryList = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.GetCategoryList = VisaDocumentCategoryBL.GetCategoryList(null);
             #endregion
             // An Id of 0 opens an empty form for a new rule. Any other Id loads the existing rule.
@@ -111,7 +110,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 #region Dropdowns
                 ViewBag.NationalityGroup = NationalityGroupBL.GetNationalitySelectList();
                 ViewBag.VisaGroupList = VisaGroupTypeBL.FetchActiveVisaGroup().Select(v => new KeyValuePair<int, string>(v.Id, v.GroupName)).ToList();
-                ViewBag.AvailableCountryList = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.AvailableCountryList = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 ViewBag.GetCategoryList = VisaDocumentCategoryBL.GetCategoryList(null);
                 #endregion
                 return View("manageVisaDocumentType", objvisaDocType);
@@ -126,7 +125,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 #region Dropdowns
                 ViewBag.NationalityGroup = NationalityGroupBL.GetNationalitySelectList();
                 ViewBag.VisaGroupList = VisaGroupTypeBL.FetchActiveVisaGroup().Select(v => new KeyValuePair<int, string>(v.Id, v.GroupName)).ToList();
-                ViewBag.AvailableCountryList = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.AvailableCountryList = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 ViewBag.GetCategoryList = VisaDocumentCategoryBL.GetCategoryList(null);
                 #endregion
                 return View("manageVisaDocumentType", objvisaDocType);
@@ -172,7 +171,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 ViewBag.NationalityGroup = NationalityGroupBL.GetNationalitySelectList();
                 ViewBag.VisaGroupType = DynamicDropdownBL.FetchDropdownValueByNameForVisa(En_DropdownType.Visa.ToString());
-                ViewBag.AvailableCountryList = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                ViewBag.AvailableCountryList = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 ModelState.AddModelError("", "An error occurred while saving. Please try again.");
                 return View("manageVisaDocumentType", objvisaDocType);
             }

@@ -1,16 +1,14 @@
 using VALDEDOR;
 using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Models;
-using MELTAFEN.SqlBaseProvider;
 using TalviNex;
 using TalviNex.AdminModel;
 using ZentaVik;
 using System;
 using STPSessionHelper;
-using ZentaVik.Log;
+using static ZentaVik.Log;
 using VALDEDOR.Users;
 using VALDEDOR.Visa;
-using MELTAFEN.Models.Admin;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {  

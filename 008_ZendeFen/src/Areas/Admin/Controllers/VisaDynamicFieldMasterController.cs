@@ -1,15 +1,13 @@
 using Microsoft.AspNetCore.Http; 
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Visa;
 using MELTAFEN.Models;
-using MELTAFEN.SqlBaseProvider;
 using TalviNex;
 using TalviNex.AdminModel;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Log;
+using static ZentaVik.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -78,7 +78,7 @@ namespace ZendeFen.Areas.Admin.Controllers
               visaservicefee.CreatedOn = DateTime.Now;
               visaservicefee.IsRetain = serviceFeeModel.isRetain;
               visaservicefee.IsActive = serviceFeeModel.isActive;
-              visaservicefee.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+              visaservicefee.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
               visaservicefee.CreateIP = Utility.GetClientIPAddress();
               visaservicefee.Remarks = serviceFeeModel.Remarks; //B2C
 
@@ -131,7 +131,7 @@ namespace ZendeFen.Areas.Admin.Controllers
               visaservicefee.ServiceApplicableType = serviceFeeModel.ServiceApplicableType;
               visaservicefee.Percentage = serviceFeeModel.percentage;
               visaservicefee.ExcecutionSequance = serviceFeeModel.ExcecutionSequance;
-              visaservicefee.ModifyBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+              visaservicefee.ModifyBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
               visaservicefee.ModifyOn = DateTime.Now;
               visaservicefee.ModifyIP = Utility.GetClientIPAddress();
               visaservicefee.IsRetain = serviceFeeModel.isRetain;
@@ -389,8 +389,8 @@ namespace ZendeFen.Areas.Admin.Controllers
           // The stale-row test and the EndDate written here use UtcNow, while the generator builds
           // its file names from local DateTime.Now.
           var CurrentDate = DateTime.UtcNow;
-          var currentUser = OBVATOSessionHelper.HttpContextHelper.Current?.User?.Identity?.Name ?? string.Empty;
-          using (var dataContext = new OBVATOEntities())
+          var currentUser = STPSessionHelper.HttpContextHelper.Current?.User?.Identity?.Name ?? string.Empty;
+          using (var dataContext = new STPEntities())
           {
               if (dataContext.ServiceFeeReportLog.Any())
               {

@@ -49,7 +49,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     objZone = new ZoneMaster();
                     // A new zone shows every English country unchecked.
-                    List<Country> objCountry = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    List<Country> objCountry = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                     ViewBag.Country = Helper.GetCountryCheckBoxList(null, "Country", objCountry);
                 }
                 else
@@ -57,7 +57,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                     objZone = ZoneMasterBL.FetchZoneMasterById(ZoneId);
 
-                    List<Country> objCountry = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+                    List<Country> objCountry = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                     // Zone countries are stored as one comma-separated string. The split values
                     // preselect the matching checkboxes, while the full English country list
                     // supplies the options.

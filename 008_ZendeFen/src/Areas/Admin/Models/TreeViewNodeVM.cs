@@ -1,4 +1,3 @@
-using VALDEDOR.Operations;
 using MELTAFEN.Models;
 using System.Collections.Generic;
 

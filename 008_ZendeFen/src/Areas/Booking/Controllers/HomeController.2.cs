@@ -1,4 +1,3 @@
-using STPWeb;
 using ZentaVik;
 using TalviNex;
 using STPSessionHelper;
@@ -8,12 +7,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using LCSK;
 using VALDEDOR;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex.Model;
-using ObbeMex.ViewModel;
 using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Localization;
@@ -23,7 +20,6 @@ using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 using System.Net.Http;
 
-using TalviNex.Backoffice;
 using VALDEDOR.BackOffice;
 using ZendeFen.Classes;
 

@@ -8,19 +8,16 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using ZendeFen.Classes;
-using STPSite.Resources;
 using TalviNex;
 using MELTAFEN.Models;
 using VALDEDOR.CRVoucher;
 using STPSessionHelper;
 using TalviNex.Classes;
 using Constants = VALDEDOR.Classes.Constants;
-using VALDEDOR.Model;
 using ObbeMex;
 using VALDEDOR.BackOffice;
 using VALDEDOR.Users;
 using Enum = System.Enum;
-using ZentaVik.Classes;
 using VALDEDOR;
 
 namespace ZendeFen.Areas.CRVoucher.Controllers

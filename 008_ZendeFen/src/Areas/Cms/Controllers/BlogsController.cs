@@ -56,7 +56,7 @@ namespace ZendeFen.Areas.Cms.Controllers
         }
         public static Cms_Blog_Category GetBlogCategoryByCategoryName(string CategoryName, int LanguageId)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 // Case-insensitive match on active categories of one language; SingleOrDefault
                 // throws if two rows match.
@@ -80,7 +80,7 @@ namespace ZendeFen.Areas.Cms.Controllers
                     ViewBag.MetaKeywords = fetchByCKey.MetaTag;
                     ViewBag.MetaTitle = fetchByCKey.MetaTitle;
                     // Integer list from 1 to 9 handed to the view.
-                    ViewBag.Adult = OBVATOFunctions.FetchIntegerList(1, 9);
+                    ViewBag.Adult = STPFunctions.FetchIntegerList(1, 9);
                     return View("BlogDetails", fetchByCKey);
                 }
                 else

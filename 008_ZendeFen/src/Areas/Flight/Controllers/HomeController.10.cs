@@ -4,28 +4,22 @@ using System.Linq;
 using System.Reflection;
 using VALDEDOR;
 using VALDEDOR.Air;
-using VALDEDOR.Shared;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
-using ObbeMex.Shared;
 using VALDEDOR.WebService;
 using TalviNex.SabreWebservices;
-using MELTAFEN.SPModel;
 using ObbeMex.Air;
-using ObbeMex.AmadeusServiceReference;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using VALDEDOR.Service;
 namespace ZendeFen.Areas.Flight.Controllers
 {
-       [Area("Flight")]
-    public class HomeController :  ZendeFen.Classes.BaseController
+    public partial class HomeController :  ZendeFen.Classes.BaseController
     {
         #region Air Availability
 

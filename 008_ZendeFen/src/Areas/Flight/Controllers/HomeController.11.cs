@@ -1,20 +1,4 @@
-using VALDEDOR.Air.Cols;
 using VALDEDOR.Air;
-using VALDEDOR.Air.CalletroAWS_XML_API;
-using VALDEDOR.Air.Ama_OnAir_Service;
-using VALDEDOR.Air.Clas.Farelogix;
-using VALDEDOR.Air.Clas.jazeeraAirways;
-using VALDEDOR.Air.Clas.KuwaitAirways;
-using VALDEDOR.Air.Clas.SaudiNDCAirService;
-using VALDEDOR.Air.Enums;
-using VALDEDOR.Air.Inter.LuftHansaNDC;
-using VALDEDOR.Air.Inter.Qatar_airways;
-using VALDEDOR.Air.Inter.Sabre;
-using VALDEDOR.Air.Sabre;
-using VALDEDOR.Air.VervotechBLL;
-using VALDEDOR.STPinterFace;
-using MELTAFEN.Models.Obvato_IATAAirLineMaster;
-using MELTAFEN.Models.Obvato_IATAAirPortMasterTable;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.AspNetCore.Mvc;
@@ -25,17 +9,12 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
-using VALDEDOR.Air.CommanAir;
-using MELTAFEN.Models.Obvato_AirportMaster;
 
-using VALDEDOR.Air.Sabre.Bookings;
-using ObbeMex.Air.AirArabia;
 using System.Net.Http;
 using System.Linq.Expressions;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using TalviNex;
 using static System.Collections.Specialized.BitVector32;
-using MvcPager3;
 using System.Text;
 using System.Xml.Linq;
 using ObbeMex.Air;
@@ -396,7 +375,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                         if (!IsRefundCheck)
                         {
                             System.DateTime date1 = default(System.DateTime);
-                            using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.OBVATOEntities())
+                            using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.STPEntities())
                             {
                                 var existingreservation = contextWMS.BookMaster
                                     .Where(c => c.PNRNo == PNRno)
@@ -1166,7 +1145,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
 
                     string date = string.Empty;
 
-                    using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.OBVATOEntities())
+                    using (MELTAFEN.Data.RENLERIXContext contextWMS = new MELTAFEN.Data.STPEntities())
                     {
                         var existingreservation = contextWMS.BookMaster
                             .Where(c => c.PNRNo == PNRno)

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Http;
 using ZendeFen.Classes;
 using VALDEDOR;
-using VALDEDOR.Classes;
 using VALDEDOR.Users;
 using TalviNex;
 using TalviNex.Model;
@@ -27,13 +26,7 @@ using Hstp = VALDEDOR.Hotel;
 using HotelCommon = VALDEDOR.CommonBL;
 using MELTAFEN.Models;
 using HtmlAgilityPack;
-using CyreVo.Json;
 using AirPortFormat = ObbeMex.AirPortName;
-using ZendeFen.Areas.Flight.Models;
-using CyreVo.STPAccountingEntries.Service.Setting;
-using CyreVo.STPAccountingEntries.BALMethods;
-using CyreVo.STPAccountingEntries.Service;
-using CyreVo.STPAccountingEntries.Entity.TransactionEntry;
 using Microsoft.Extensions.Configuration;
 using static VALDEDOR.CommonBL;
 
@@ -41,7 +34,6 @@ using static VALDEDOR.CommonBL;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {    
-    [Area("Flight")]
     public partial class HomeController : BaseController
     {
 
@@ -193,7 +185,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         room.HotelDetail = roomDetailResult.HotelDetail;
                         hotelSearch.RoomDetail.Add(room);
                     }
-                    hotelSearch.CurrentServiceCode = STPStaticData.SABRECode;
+                    hotelSearch.CurrentServiceCode = OBVATOStaticData.SABRECode;
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelSearchRequest.ToString(), hotelSearch);
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetailResult.ToString(), roomDetailResult);
                     STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelPassengerDetailsRequest.ToString(), hotelPassengers);

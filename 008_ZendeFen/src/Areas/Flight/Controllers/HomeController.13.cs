@@ -12,12 +12,10 @@ using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.QCAttributeModel;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air;
-using ObbeMex.Air.AkasaAir;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -232,7 +230,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 int sabreActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Sabre_IsActive")) ? "0" : Shared.Value("Sabre_IsActive"));
                 int amadeusActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Amadeus_IsActive")) ? "0" : Shared.Value("Amadeus_IsActive"));
                 int travelPortActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("TravelPort_IsActive")) ? "0" : Shared.Value("TravelPort_IsActive"));
-                string defaultSupplier = STPStaticData.StpConfig.Where(c => c.KeyName == "MISC_DefaultSupplier").Select(c => c.Val).FirstOrDefault();
+                string defaultSupplier = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "MISC_DefaultSupplier").Select(c => c.Val).FirstOrDefault();
                 // Precedence is the configured default supplier, then the first active of Sabre,
                 // Amadeus and TravelPort. If none applies, the configured value is kept as it was.
                 defaultSupplier = defaultSupplier != "" ? defaultSupplier

@@ -1,5 +1,4 @@
 #region "Namespace"
-using CookieManager;
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -9,9 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using static SabreWSClasses.BasicFunctions;
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
-using VALDEDOR.Classes;
-using VALDEDOR.SMS;
 using VALDEDOR.Users;
 using VALDEDOR.VCC;
 using VALDEDOR.WebService;
@@ -26,28 +22,17 @@ using STPSessionHelper;
 using ZendeFen.Classes;
 using ZendeFen.Models;
 using ZentaVik;
-using ZentaVik.AWSUtility;
 using ObbeMex;
 using System.IO;
 using ObbeMex.Air;
 using VALDEDOR.BackOffice;
 using VALDEDOR.Air;
-using TalviNex.SabreWebservices.Air;
-using ZendeFen.Classes.APIRequestHeader;
 using System.Net.Http.Json;
 using System.Text;
 using VALDEDOR.LavelApproval;
 using TalviNex.TripPlanner;
 using TalviNex.ItineraryCart;
-using TalviNex.MasterPNR;
 using System.Data.SqlClient;
-using VALDEDOR.CommonAPI;
-using ObbeMex.Hotel;
-using ObbeMex.Air.Reservation;
-using WhatsApp;
-using ZentaVik.EmailUtility;
-using TalviNex.Amadeus;
-using TalviNex.Air;
 #endregion
 
 namespace ZendeFen.Areas.Flight.Controllers
@@ -304,7 +289,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         air.AirlineCode = objAirResult.Ticket_VendorPrefCode;
                         air.travelcard = Sessiontravelcard;
                         air.Amount = UCCF_Amount;
-                        air.CurrencyCode = STPStaticData.ST_Currency;
+                        air.CurrencyCode = OBVATOStaticData.ST_Currency;
 
                         SessionHelper.SetObjectAsJson(En_Session.Air_UCCF.ToString(), air);
 

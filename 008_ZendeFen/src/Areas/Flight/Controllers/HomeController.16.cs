@@ -6,20 +6,11 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOCommon;
-using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
-using ObbeMex.Air.TravelPort;
-using VALDEDOR.BOB;
-using ZentaVik.Utility;
-using ObbeMex.Hotel.Sabre;
+using STPSessionHelper;
 using System.Linq;
-using TalviNex.VoucherLib;
 using VALDEDOR.Air;
-using VALDEDOR.Common;
 using ZendeFen.Classes;
 using ZentaVik;
-using ZendeFen.Models.SessionExpire;
 
 
 namespace ZendeFen.Areas.Flight.Controllers

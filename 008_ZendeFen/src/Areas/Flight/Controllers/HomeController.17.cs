@@ -1,5 +1,3 @@
-using LANVIRO.Apps.General.Handlers;
-using LANVIRO.Service.DAL;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -13,21 +11,10 @@ using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel;
-using TalviNex.ApiModel;
-using TalviNex.AppModel;
-using TalviNex.BookingModel;
-using TalviNex.BookingModel.Sabre;
-using TalviNex.HomeModel;
 using TalviNex.QCAttributeModel;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
-using TalviNex.SabreWebservices.Res;
 using ZendeFen.Classes;
-using ZendeFen.Filters;
-using ZendeFen.Helper;
-using ZendeFen.Hubs;
 using ZendeFen.Models;
-using ZendeFen.Models.Configuration;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +27,6 @@ using Constatnts = TalviNex.Constatnts;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
-    [Area("Flight")]
     public partial class HomeController : BaseController
     {
         #region QCAttribute(/Flight/Home/QCAttribute)

@@ -7,27 +7,19 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using TalviNex.QCAttributeModel;
 using ZendeFen.Classes;
-using ZendeFen.Classes.Air;
 using System.Collections.Generic;
 using System.Text.Json;
 using System.Linq;
-using TalviNex.ServiceFees;
 using VALDEDOR.Air;
-using VALDEDOR.TripPlanner;
-using TalviNex.ViewModel;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json.Linq;
-using TalviNex.SSO;
 using Microsoft.AspNetCore.Hosting;
-using TalviNex.Air_TicketFare;
 using System.Reflection;
-using TalviNex.pq;
 #endregion
 
 namespace ZendeFen.Areas.Flight.Controllers

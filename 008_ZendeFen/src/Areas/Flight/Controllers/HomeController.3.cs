@@ -9,26 +9,19 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Authorization;
 using ZendeFen.Classes;
 using TalviNex;
-using VALDEDOR.BAL;
-using ZendeFen.Areas.Flight.Models;
-using LCSK;
 using ZentaVik;
 using Microsoft.Extensions.Logging;
-using MELTAFEN.Migrations;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using static VALDEDOR.BAL.SabresService;
 using MELTAFEN;
-using TalviNex.SabreWebservices.BFM;
-using ZendeFen.Areas.Rail.Models;
 using VALDEDOR;
 using static ZendeFen.Areas.Flight.ReqRes.ReqRes;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
-    [Area("Flight")]
-    public class HomeController : BaseController
+    public partial class HomeController : BaseController
     {
         /// <summary>
         /// Recalculates the pricing of the stored result and PNR quotes

@@ -7,7 +7,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Model;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 using ZentaVik;
 using ObbeMex;

@@ -5,8 +5,7 @@ using VALDEDOR.Air;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
@@ -16,8 +15,7 @@ using ZendeFen.Classes;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
-	[Area("Flight")]
-	public class HomeController : BaseController
+	public partial class HomeController : BaseController
 	{
 		public ActionResult AddGrossTaxOnTravellers(decimal GrossFee, string Opration, string txtdata)
 		{

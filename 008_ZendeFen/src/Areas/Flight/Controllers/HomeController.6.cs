@@ -10,15 +10,12 @@ using MELTAFEN;
 using VALDEDOR;
 using ZendeFen.Classes;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using VALDEDOR.WebService;
-using SQNDC;
-using AmadeusNDCX;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
-    [Area("Flight")]
-    public class HomeController : BaseController
+    public partial class HomeController : BaseController
     {
         /// <summary>
         /// Renders the availability partial for one stored flight result. Live seat availability is

@@ -20,7 +20,7 @@ using VALDEDOR;
 using VALDEDOR.Air;
 using ZentaVik;
 using System.Web;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZendeFen.Classes;
 using WebService = VALDEDOR.WebService;
 using Air = VALDEDOR.Air;

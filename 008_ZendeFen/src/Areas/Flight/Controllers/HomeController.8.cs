@@ -4,13 +4,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Reflection;
-using MvcPager.Classes;
 using VALDEDOR.Quotation;
-using TCoreBAL.Macros;
 using System.Collections.Generic;
-using VALDEDOR.Sabre_API_Service;
-using VALDEDOR.Email.Forgot_Password;
-using STPGateway;
 using ZendeFen.Classes;
 using TalviNex;
 using TalviNex.TripBasket;
@@ -19,12 +14,10 @@ using STPSessionHelper;
 using TalviNex.SabreWebservices;
 using Microsoft.AspNetCore.Http;
 using VALDEDOR.Air;
-using scff_bal;
 using Microsoft.AspNetCore.Mvc;
 #endregion
 namespace ZendeFen.Areas.Flight.Controllers
 {
-    [Area("Flight")]
     public partial class HomeController : BaseController
     {
         /// <summary>

@@ -1,6 +1,6 @@
 using VALDEDOR;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,8 +12,7 @@ using Microsoft.AspNetCore.Mvc;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
-    [Area("Flight")]
-    public class HomeController : Classes.BaseController
+    public partial class HomeController : Classes.BaseController
     {
         /// <summary>
         /// Returns the fare-rule text for the fare stored in session as HTML, choosing the source

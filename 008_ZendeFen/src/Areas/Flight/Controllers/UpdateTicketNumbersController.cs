@@ -1,5 +1,4 @@
 using System;
-using TalviNex.FlightDeals;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Web;
@@ -8,7 +7,6 @@ using TalviNex;
 using MELTAFEN.Models;
 using VALDEDOR;
 using MELTAFEN;
-using TalviNex.GTA_API.Air.Request;
 using ObbeMex;
 using STPSessionHelper;
 using ZendeFen.Classes;

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.Common;
 using VALDEDOR.Hotel;
 using TalviNex;
 using TalviNex.Hotel;
 using STPSessionHelper;
-using STPUtility;
 using Newtonsoft.Json;
 
 namespace ZendeFen.Areas.Hotel.Controllers

@@ -1,7 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
-using VALDEDOR.Common;
 using VALDEDOR.Hotel;
 using STPSessionHelper;
 using MELTAFEN.Models;

@@ -7,7 +7,6 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;      
 using TalviNex.ItineraryCart;
-using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZendeFen.Classes;
 using ZentaVik;

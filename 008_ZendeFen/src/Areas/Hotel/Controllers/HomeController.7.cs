@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Xml.Linq;
 
+using STPSessionHelper;
 using ZendeFen.Classes;
 
 using VALDEDOR;
@@ -17,26 +18,12 @@ using MELTAFEN.Models;
 
 using TalviNex;
 using TalviNex.Hotel;
-using TalviNex.Hotel.Define;
-using TalviNex.Hotel.Request;
-using TalviNex.Hotel.Services;
-using TalviNex.CommonEntity;
-using TalviNex.Hotel.SharjahService;
 
 using ZentaVik;
 
 using ObbeMex;
-using ObbeMex.WebserviceHelper;
-using ObbeMex.WebServiceSetting;
-using ObbeMex.Hotel.Supplier.CentralAPI;
-using ObbeMex.Hotel.DC.RenviFen;
 
-using OBVATOSessionHelper;
 
-using BillingWebServices;
-using BillingWebServices.Interfaces;
-using BillingWebServices.WebServiceHelper;
-using ObbeMex.Hotel.Supplier.SharjahService;
 
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +37,6 @@ using static ZentaVik.CompressAndDecompress;
 using static TalviNex.Hotel.Hotel_Master_Request;
 using static TalviNex.Hotel.Response.ServiceResponse;
 
-using Interop.e24PaymentPipeLib;
 using static BillingWebServices.EnumHelper.BillingEnums;
 using System.Transactions;
 
@@ -227,7 +213,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
         [HttpPost]
         public JsonResult GetCouponList(string term)
         {
-            return VALDEDOR.CouponCodeMasterBL.FetchCouponCode(term, En_OBVATO_Module.Hotel.ToString());
+            return VALDEDOR.CouponCodeMasterBL.FetchCouponCode(term, En_STP_Module.Hotel.ToString());
         }
         #endregion
 
@@ -590,7 +576,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             try
             {
                 List<Sp_FetchResellHotel_Result> lstresellhotel = VALDEDOR.Hotel.HotelCommonBL.GetAllSellHotel();
-                using (OBVATOEntities _OBVATOEntities = new OBVATOEntities())
+                using (STPEntities _OBVATOEntities = new STPEntities())
                 {
                     results = new JsonResult(lstresellhotel.Select(x => x.HotelLocation).Distinct().Where(x => x != null).ToList());
                 }

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
 using VALDEDOR.Hotel;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;
@@ -19,10 +18,10 @@ using STPSessionHelper;
 using ZendeFen.Classes;
 using ZentaVik;
 using ObbeMex;
-using ObbeMex.Reward;
 
 namespace ZendeFen.Areas.Hotel.Controllers
 {
+    [Area("Hotel")]
     public partial class HomeController : BaseController
     {
         #region Reservation_GuestBooking
@@ -38,7 +37,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             string ReturnResult = "Success";
             try
             {
-                var verifyPayment = CommonBL.VerifyPayment(STPStaticData.STPModule.ToString(), "B2B");
+                var verifyPayment = CommonBL.VerifyPayment(OBVATOStaticData.STPModule.ToString(), "B2B");
                 if (!verifyPayment) { throw new Exception(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.General, MethodBase.GetCurrentMethod(), new Exception("You alerady book hotel."), ""), false)); }
 
                 objPassengerDetailsRequest.TripPlannerGoTo = (string)fc["hdnTripPlannerGoTo"];
@@ -47,7 +46,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                 if (!CommonBL.IsCorporateOrSubAgencyExist()) { throw new Exception(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.General, MethodBase.GetCurrentMethod(), new Exception(Resources.GetErrorResourceString("Corporate or SubAgency id does not exist.", true)), ""), false)); }
 
                 var FL_HotelSearch_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString());
-                if (FL_HotelSearch_RQ.CurrentServiceCode == STPStaticData.RezLive)
+                if (FL_HotelSearch_RQ.CurrentServiceCode == OBVATOStaticData.RezLive)
                 {
 
                     int k = 0;
@@ -339,7 +338,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                                     UsersBL.Update(objUserModel, En_CustomerTypes.UserPropfileAgent);
                                 }
 
-                                var iscustomerIsAlreadyRegisterd = STPStaticData.STPModule;
+                                var iscustomerIsAlreadyRegisterd = OBVATOStaticData.STPModule;
                                 isExistingUser = RegisterCustomer.RegisterCustomerWS(iscustomerIsAlreadyRegisterd.ToString(), countryname);
                                 HttpContext.Session.SetString(En_Session.ExistingUser.ToString(), isExistingUser.ToString());
 
@@ -372,9 +371,9 @@ namespace ZendeFen.Areas.Hotel.Controllers
                     objPassengerDetailsRequest.GDSDKNumber = SubAgencyDetail.GDSDKNumber;
                     objPassengerDetailsRequest.SubCustomerID = SubAgencyDetail.SubCustomerID;
                 }
-                else if(STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
+                else if(OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
                 {
-                    var Corporate = CorporateBL.FetchById(Convert.ToInt32(STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
+                    var Corporate = CorporateBL.FetchById(Convert.ToInt32(OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
                     if (Corporate != null)
                     {
                         objPassengerDetailsRequest.GLAccountNo = Corporate.GLAccountNo;
@@ -529,9 +528,9 @@ namespace ZendeFen.Areas.Hotel.Controllers
                             ReturnResult = CommonBL.ChekCreaditeBalance(invoiceAmount);
                             if (ReturnResult != "Success") { return Json(ReturnResult); }
                         }
-                        if (STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
+                        if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
                         {
-                            var Corporate = CorporateBL.FetchById(Convert.ToInt32(STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
+                            var Corporate = CorporateBL.FetchById(Convert.ToInt32(OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
                             if (Corporate != null)
                             {
                                 if (Corporate.BranchId != null)
@@ -545,9 +544,9 @@ namespace ZendeFen.Areas.Hotel.Controllers
                             }
                         }
                     }
-                    else if (STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
+                    else if (OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer != null)
                     {
-                        var Corporate = CorporateBL.FetchById(Convert.ToInt32(STPStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
+                        var Corporate = CorporateBL.FetchById(Convert.ToInt32(OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer));
                         if (Corporate != null)
                         {
                             if (Corporate.BranchId != null)
@@ -571,7 +570,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
 
                     if (string.IsNullOrEmpty(provider))
                     {
-                        provider = STPStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+                        provider = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
                     }
                     else
                     {
@@ -612,7 +611,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                     paramlist["PaymentType"] = objPassengerDetailsRequest.PaymentType;
                     paramlist["servicefees"] = row.ServiceFees;
                     paramlist["servicecode"] = FL_HotelSearch_RQ.CurrentServiceCode;
-                    paramlist["en_stp_module"] = STPStaticData.STPModule;
+                    paramlist["en_stp_module"] = OBVATOStaticData.STPModule;
                     paramlist["redirecturl"] = "/PaymentGateway/ConfirmationWaiting";
                     paramlist["is_migs_sf_apply"] = true;
                     paramlist["Email"] = objPassengerDetailsRequest.Email;
@@ -709,7 +708,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                         if (!string.IsNullOrEmpty((string)fc["Expire_Date"])) { objCard.Expire_Date = (fc["Expire_Date"].ToString()); }
                         objCard.UCCFLastName = !string.IsNullOrEmpty((string)fc["hdnUCCFLastName"]) ? CommonBL.Decrypt_AESString((string)fc["hdnUCCFLastName"]) : "";
                         objCard.Amount = uccfamt;
-                        objCard.CurrencyCode = STPStaticData.ST_Currency;
+                        objCard.CurrencyCode = OBVATOStaticData.ST_Currency;
                         STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.CC.ToString(), objCard);
                     }
 

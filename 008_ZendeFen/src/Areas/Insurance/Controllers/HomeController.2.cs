@@ -23,9 +23,6 @@ using Microsoft.AspNetCore.Routing;
 using STPSessionHelper;
 using ObbeMex;
 using HtmlAgilityPack;
-using ClosedXML.Excel;
-using ZentaVik.Integration;
-using VALDEDOR.Classes;
 
 namespace ZendeFen.Areas.Insurance.Controllers
 {

@@ -14,9 +14,7 @@ using System.Reflection;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Classes;
-using VALDEDOR.TripPlanner;
 using Newtonsoft.Json;
-using ZentaVik.Utility;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Insurance.Controllers

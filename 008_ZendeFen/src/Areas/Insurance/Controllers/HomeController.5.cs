@@ -7,24 +7,13 @@ using VALDEDOR;
 using VALDEDOR.Insurance;
 using TalviNex.Insurance;
 using ObbeMex;
-using ObbeMex.Interface;
-using TalviNex.AccountSets;
-using MELTAFEN.Repositories;
-using ZentaVik.Interface;
-using ZentaVik.UtilPayment;
-using ZentaVik.Utility;
-using ObbeMex.Manager_Web_Services.Engine.AccountSets;
-using STPSite_INS.Classes;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using ZendeFen.Classes;
 using Microsoft.AspNetCore.Http;
 using STPSessionHelper;
-using LCSK;
 using System.Collections.Concurrent;
 using Newtonsoft.Json;
-using ZentaVik.Classes;
-using ObbeMex.EuroPay;
 
 namespace ZendeFen.Areas.Insurance.Controllers
 {

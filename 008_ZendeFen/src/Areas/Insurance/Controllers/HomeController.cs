@@ -31,7 +31,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             #endregion
 
             TalviNex.Insurance.Ins_Search_RQ objRQ = new TalviNex.Insurance.Ins_Search_RQ();
-            objRQ = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
+            objRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
             string B2C_IsEmailWithAttachment = string.IsNullOrEmpty(ObbeMex.Shared.Value("B2C_IsEmailWithAttachment")) ? "0" : ObbeMex.Shared.Value("B2C_IsEmailWithAttachment");
 
             if (objRQ != null && !string.IsNullOrEmpty(objRQ.Supplier))
@@ -105,7 +105,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             try
             {
 
-                TalviNex.Insurance.PassengerDetailsRequest req = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.InsurCookiesPaxDetailsRequest.ToString());
+                TalviNex.Insurance.PassengerDetailsRequest req = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.InsurCookiesPaxDetailsRequest.ToString());
 
                 #region | Master PNR Itinerary |
                 int LORRADEX_MasterPNR = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("LORRADEX_MasterPNR")) ? "0" : ObbeMex.Shared.Value("LORRADEX_MasterPNR"));
@@ -116,8 +116,8 @@ namespace ZendeFen.Areas.Insurance.Controllers
                         VALDEDOR.Classes.SavePrintHtmlPdf.SaveToHtml(pcontent2, "~/Itinerary/MasterPNRTransections", objRQ.SearchId + "_" + objRQ.NewBookingId, false, TalviNex.En_DocumentName.Itinerary);
                         if (objRQ.SendMailForItinerary)
                         {
-                            TalviNex.ItineraryCart.ItineraryCart itineraryCart = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryCart>(TalviNex.En_Session.BQ_MiddleCartRQ.ToString());
-                            TalviNex.ItineraryCart.ItineraryItem objItineraryItem = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryItem>(TalviNex.En_Session.BQ_MiddleCartPax.ToString());
+                            TalviNex.ItineraryCart.ItineraryCart itineraryCart = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryCart>(TalviNex.En_Session.BQ_MiddleCartRQ.ToString());
+                            TalviNex.ItineraryCart.ItineraryItem objItineraryItem = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryItem>(TalviNex.En_Session.BQ_MiddleCartPax.ToString());
 
                             HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
                             htmlDocument.LoadHtml(pcontent2);
@@ -125,7 +125,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                             objItineraryItem.BookingDiv = segmentNodes[0].OuterHtml;
                             objItineraryItem.TicketingDiv = "";
                             objItineraryItem.RemarksDiv = "";
-                            OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartPax.ToString(), objItineraryItem);
+                            STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartPax.ToString(), objItineraryItem);
 
                             if (itineraryCart.ItineraryItemList == null)
                             {
@@ -136,7 +136,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                             {
                                 itineraryCart.ItineraryItemList.Add(objItineraryItem);
                             }
-                            OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartRQ.ToString(), itineraryCart);
+                            STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartRQ.ToString(), itineraryCart);
                             preUrl = VALDEDOR.ItineraryBal.ItineraryBL.AddToItineraryHtmlString();
                         }
                     }
@@ -158,7 +158,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     AllowApproval = VALDEDOR.Users.CorporateBL.FetchById(Corporateid).IsApprovalProcess ?? false;
                 }
 
-                MELTAFEN.Models.UserGroup userGroup = HttpContext.Session.GetString(TalviNex.En_Session.UserGroup.ToString()) == null ? null : OBVATOSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(TalviNex.En_Session.UserGroup.ToString());
+                MELTAFEN.Models.UserGroup userGroup = HttpContext.Session.GetString(TalviNex.En_Session.UserGroup.ToString()) == null ? null : STPSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(TalviNex.En_Session.UserGroup.ToString());
                 if (AllowApproval && userGroup != null)
                 {
                     if (userGroup.GroupType == "CRT" || userGroup.GroupType == "CRC")
@@ -176,7 +176,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
 
                 #region | AWSS3 Path for pdf|
 
-                TalviNex.Insurance.Ins_Search_RQ InsurResult = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
+                TalviNex.Insurance.Ins_Search_RQ InsurResult = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
                 string pdfPath = "/PDF/" + objRQ.SearchId + "_" + InsurResult.NewBookingId + ".html";
                 string AWSS3_OptionalUrl = string.IsNullOrEmpty(ObbeMex.Shared.Value("AWSS3_OptionalUrl")) ? "" : ObbeMex.Shared.Value("AWSS3_OptionalUrl");
                 int AWSS3_IsActive = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("AWSS3_IsActive")) ? "1" : ObbeMex.Shared.Value("AWSS3_IsActive"));
@@ -506,9 +506,9 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     if (InsurResult.IsTRRequest)
                     {
                         VALDEDOR.BookingBL.UpdateIsTRRequest(objRQ.NewSuperPNRNo);
-                        OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_CRInfo.ToString(), null);
-                        OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartRQ.ToString(), null);
-                        OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartPax.ToString(), null);
+                        STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_CRInfo.ToString(), null);
+                        STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartRQ.ToString(), null);
+                        STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.BQ_MiddleCartPax.ToString(), null);
 
                     }
                 }
@@ -536,20 +536,20 @@ namespace ZendeFen.Areas.Insurance.Controllers
                         if (req.PaymentType == TalviNex.En_PaymentType.Order)
                         {
 
-                            VALDEDOR.CommonBL.BookingToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, emailCC, SaveAttach, bodyContent);
+                            VALDEDOR.CommonBL.BookingToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, emailCC, SaveAttach, bodyContent);
                         }
                         else
                         {
-                            VALDEDOR.CommonBL.SalesSlipToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, SaveAttach, bodyContent);
-                            VALDEDOR.CommonBL.ServiceVoucherToEmail(msg1, BookingRefNo, TalviNex.En_OBVATO_Module.Currency, emailCC, ApporverEmail, SaveAttach, bodyContent, false);
+                            VALDEDOR.CommonBL.SalesSlipToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, SaveAttach, bodyContent);
+                            VALDEDOR.CommonBL.ServiceVoucherToEmail(msg1, BookingRefNo, TalviNex.En_STP_Module.Currency, emailCC, ApporverEmail, SaveAttach, bodyContent, false);
 
                             int B2B_SendItineraryOption = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2B_SendItineraryOption")) ? "0" : ObbeMex.Shared.Value("B2B_SendItineraryOption").ToString());
                             if (B2B_SendItineraryOption == 1)
                             {
                                 if (userGroup.GroupType == "TAM" || userGroup.GroupType == "TAC")
                                 {
-                                    if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Is_ItinerarySession.ToString()) != null &&
-                                    Convert.ToBoolean(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Is_ItinerarySession.ToString())))
+                                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Is_ItinerarySession.ToString()) != null &&
+                                    Convert.ToBoolean(STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Is_ItinerarySession.ToString())))
                                     {
                                         FillItineraryCartWithHtml(URL, true);
                                     }
@@ -577,13 +577,13 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 #endregion
                 HttpContext.Session.Remove(TalviNex.En_Session.TR_GpBookingId.ToString());
                 #region TrRequest Update
-                TalviNex.TripPlanner.TRRequestCart reqCart = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.TripPlanner.TRRequestCart>(TalviNex.En_Session.TRCartRQ.ToString());
+                TalviNex.TripPlanner.TRRequestCart reqCart = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.TripPlanner.TRRequestCart>(TalviNex.En_Session.TRCartRQ.ToString());
                 int TRId = 0;
                 if (reqCart != null)
                     TRId = Convert.ToInt32(reqCart.OrderNo);
 
                 objRQ.IsEmailSend = true;
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsurObjSearchResponse.ToString(), objRQ);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsurObjSearchResponse.ToString(), objRQ);
 
                 #endregion
 

@@ -132,7 +132,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         /// </summary>
         public void FillDropDown()
         {
-            ViewBag.Country = CommonBL.FetchInsuranceCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchInsuranceCountry(OBVATOStaticData.ST_Language_English_Id);
             ViewBag.Senior = STPFunctions.FetchIntegerList(0, 6);
             ViewBag.Adult = STPFunctions.FetchIntegerList(0, 6);
             ViewBag.Children = STPFunctions.FetchIntegerList(0, 6); 

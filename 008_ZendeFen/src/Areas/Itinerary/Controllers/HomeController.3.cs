@@ -12,7 +12,6 @@ using System.Linq;
 using VALDEDOR;
 using HtmlAgilityPack;
 using MELTAFEN.Models;
-using VALDEDOR.ApproveOrder;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
 {

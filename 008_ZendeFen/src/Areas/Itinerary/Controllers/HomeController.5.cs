@@ -2,8 +2,8 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 using VALDEDOR;
 
+using STPSessionHelper;
 using MELTAFEN;
-using MELTAFEN.Common;
 
 using TalviNex;
 using ZendeFen.Classes;
@@ -14,15 +14,11 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Text;
-using TalviNex.ViewModels;
 using VALDEDOR.Visa;
-using VALDEDOR.Forex;
 using System.Dynamic;
-using VALDEDOR.WhiteLabel;
 using VALDEDOR.Users;
 using ZendeFen.Classes.Export;
 
-using OBVATOSessionHelper;
 using MELTAFEN.Models;
 
 using System.Net.Http;

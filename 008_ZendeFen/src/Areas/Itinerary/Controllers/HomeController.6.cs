@@ -4,16 +4,14 @@ using System.Data;
 using System.Linq;
 using TalviNex;
 using ZendeFen.Classes;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.Classes;
 using VALDEDOR.Air;
 using Microsoft.AspNetCore.Http;
 using VALDEDOR.ItineraryBal;
 using TalviNex.ItineraryCart;
 using Microsoft.AspNetCore.Authorization;
-using VALDEDOR.DynamicDropdown;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Itinerary.Controllers

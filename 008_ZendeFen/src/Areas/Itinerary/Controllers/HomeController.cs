@@ -1,7 +1,6 @@
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.Classes;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.ItineraryCart;
@@ -11,10 +10,11 @@ using ZentaVik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static TalviNex.STPStaticData;
+using static TalviNex.OBVATOStaticData;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
 {
+    [Area("Itinerary")]
     public partial class HomeController : BaseController
     {
         /// <summary>

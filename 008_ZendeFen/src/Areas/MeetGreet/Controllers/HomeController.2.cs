@@ -11,7 +11,6 @@ using System.Linq;
 using Microsoft.AspNetCore.Http;
 using ZendeFen.Classes;
 using ZendeFen.Models;
-using Sustainsys.Saml2.AspNetCore2;
 using Microsoft.AspNetCore.Mvc.Filters;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Session;
@@ -43,7 +42,7 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
 
             ViewBag.CountryISDList = GetCountryIsd_Code();
             ViewBag.Title = title;
-            ViewBag.Country = CommonBL.FetchCountry(STPStaticData.ST_Language_English_Id);
+            ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
             // Gender choices use the raw enum names for both text and value, with no resource
             // lookup.
             ViewBag.Gender = Enum.GetNames(typeof(En_Gender)).ToList().Select(s => new SelectListItem { Text = s, Value = s }).ToList();

@@ -1,19 +1,15 @@
 #region Using
 #endregion
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.Extensions;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
-using OBVATOSessionHelper;
-using ZendeFen.Areas.MeetGreet.Models.Search;
+using STPSessionHelper;
 using ZendeFen.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalviNex.PaymentGateWay;
-using VALDEDOR.PaymentGateway.Factory;
 using VALDEDOR;
 using System.Data;
 using System.Web;
@@ -25,6 +21,7 @@ using Newtonsoft.Json.Linq;
 
 namespace ZendeFen.Areas.MeetGreet.Controllers
 {
+    [Area("MeetGreet")]
     public partial class HomeController : BaseController
     {
 
@@ -358,7 +355,7 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 // The first passenger is taken as the lead; an empty passenger list throws and
                 // ends up in the catch below.
                 string Username = _PassengerDetailsRequest.PassengerDetails[0].FirstName + " " + _PassengerDetailsRequest.PassengerDetails[0].SurName;
-                CommonBL.SendEmailToPassengerForSubagent(htmlstring, objSearch_RQ.NewSuperPNRNo.ToString(), _PassengerDetailsRequest.Email, Username, En_OBVATO_Module.Visa, Domain, isWhatsapp);
+                CommonBL.SendEmailToPassengerForSubagent(htmlstring, objSearch_RQ.NewSuperPNRNo.ToString(), _PassengerDetailsRequest.Email, Username, En_STP_Module.Visa, Domain, isWhatsapp);
 
             }
             catch (Exception ex)
@@ -371,8 +368,8 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 {
                     Message = Message + " " + ex.InnerException.Message;
                 }
-                ErrorLogBL.MyLog(En_OBVATO_Module.Visa + "_EmailToPassengerForSubagent", Message, En_OBVATO_Module.Visa.ToString(), "Log", ex);
-                ErrorLogBL.LogError(En_OBVATO_Module.Visa, En_ErrorType.EmailToPassenger, OperationName, true, ex);
+                ErrorLogBL.MyLog(En_STP_Module.Visa + "_EmailToPassengerForSubagent", Message, En_STP_Module.Visa.ToString(), "Log", ex);
+                ErrorLogBL.LogError(En_STP_Module.Visa, En_ErrorType.EmailToPassenger, OperationName, true, ex);
             }
         }
 

@@ -10,15 +10,10 @@ using MELTAFEN.Models;
 using System.Data;
 using ZentaVik;
 using TalviNex;
-using MvcPager3;
 using VALDEDOR.Users;
-using VALDEDOR.ServicesDetails;
 using Microsoft.AspNetCore.Http;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.IO;
-using VALDEDOR.Booking;
-using VALDEDOR.ApproveOrder;
-using VALDEDOR.UserUI;
 using Microsoft.AspNetCore.Identity;
 using static VALDEDOR.CommonBL;
 using ZendeFen.Classes;
@@ -27,10 +22,8 @@ using ObbeMex;
 
 namespace ZendeFen.Areas.OrderApprove.Controllers
 {
-    [Area("OrderApprove")]
-    public class OrderApproveController : BaseController
+    public partial class OrderApproveController : BaseController
     {
-        private readonly SignInManager<CoreIdentityUser> signInManager;
         public string SaveOrderApprove(FormCollection fc)
         {
             try

@@ -1,36 +1,24 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.ApproveOrder;
-using VALDEDOR.CommonClasses;
 using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Admin;
 using STPSessionHelper;
 using ZendeFen.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
-using WebReference;
 using MColl = Microsoft.AspNetCore.Mvc;
 using TalviNex.TripPlanner;
 using System.Runtime.Serialization.Json;
-using VALDEDOR.Common;
 using VALDEDOR;
-using VALDEDOR.BookingEngine;
 using static VALDEDOR.BookingEngine.BookingEngineBL;
 using static VALDEDOR.Common.Delegates;
-using STPSite.BookingEngine.External.ViewModels;
-using VALDEDOR.Access.Demo;
-using VALDEDOR.TripPlanner;
-using ZendeFen.Areas.OrderApprove.Model;
-using STPSite.Booking.External.ViewModels;
 using static MELTAFEN.Data.Enums;
 namespace ZendeFen.Areas.OrderApprove.Controllers
 {
-    [Area("OrderApprove")]
     public partial class OrderApproveController : BaseController
     {
         public JsonResult OrderApprovalDetail(TalviNex.GridSettings grid, string filterOption, string FromDate, string ToDate, string FromTravelDate, string ToTravelDate, string OrderNo, string Corporate = "", string user = "")

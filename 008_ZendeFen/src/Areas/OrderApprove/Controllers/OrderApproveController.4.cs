@@ -5,13 +5,12 @@ using System.Reflection;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using TalviNex.Hotel;
 using VALDEDOR;
 using VALDEDOR.WebService;
 using MELTAFEN.Models;
 using ZentaVik;
-using ZentaVik.HostEnvironmentAccessor;
+using static ZentaVik.HostEnvironmentAccessor;
 using ZendeFen.Classes;
 using STPSessionHelper;
 using HtmlAgilityPack;
@@ -109,7 +108,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     if (hdoc.GetElementbyId("spanDispStaus") != null && item.IsCacheDiv)
                     {
                         //clear 
-                        hdoc.GetElementbyId("spanDispStaus").InnerHtml = STPStaticData.ItineraryDivStatus;
+                        hdoc.GetElementbyId("spanDispStaus").InnerHtml = OBVATOStaticData.ItineraryDivStatus;
                     }
 
                     if (item.BookingType == En_BookingType.Air)

@@ -1,6 +1,4 @@
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
-using VALDEDOR.Common;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;
 using TalviNex;
@@ -8,9 +6,6 @@ using MELTAFEN.Models;
 using ZendeFen.Classes;
 using ZendeFen.Controllers;
 using ZentaVik;
-using ObbeMex.Rail;
-using ObbeMex.Hotel;
-using Interop.e24PaymentPipeLib;
 using System;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
@@ -20,32 +15,22 @@ using System.Threading;
 using System.Collections.Concurrent;
 using System.Web;
 using Hangfire;
-using LCSK;
-using MvcPager3;
 using SignalR;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Routing;
-using ZendeFen.Areas.OrderApprove.Views.OrderApprove.Home.LORRADEX;
 using Newtonsoft.Json;
 using Quartz;
 using MELTAFEN.Data;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
-using ZendeFen.viewModel;
+using STPSessionHelper;
 using ObbeMex.Air;
-using ObbeMex.siji;
 using Microsoft.AspNetCore.Mvc.Razor;
 using System.Dynamic;
 using System.Net.Mail;
 
-using ObbeMex.Sabre.Air.EnhancedAirBookRQ;
-using Sustainsys.Saml2.Metadata;
-using ObbeMex.Sabre.Air.TravelItineraryItineraryRef;
-using ObbeMex.Sabre.Air.TravelItineraryReadRQ;
-using ObbeMex.Air.enums;
 namespace ZendeFen.Areas.OrderApprove.Controllers
 {
     #region OrderApprovecontroller
@@ -230,7 +215,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         else
                         {
                             string hotelId = string.Empty;
-                            ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS itinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objB.PNRNo, false, false, En_OBVATO_Module.Hotel.ToString());
+                            ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS itinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objB.PNRNo, false, false, En_STP_Module.Hotel.ToString());
                             if (itinerary.TravelItinerary.ItineraryInfo != null && itinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count() > 0)
                             {
                                 for (int i = 0; i < itinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count(); i++)
@@ -257,7 +242,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     {
                         if (objB.BookingType == En_BookingType.HOTEL.ToString())
                         {
-                            ErrorLogBL.LogError(En_OBVATO_Module.Booking, En_ErrorType.System, "Error in Voiding Hotel booking code. : " + objB.PNRNo.ToString(), true, null);
+                            ErrorLogBL.LogError(En_STP_Module.Booking, En_ErrorType.System, "Error in Voiding Hotel booking code. : " + objB.PNRNo.ToString(), true, null);
                             throw new Exception("Service can not be deleted");
                         }
                     }
@@ -271,7 +256,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         }
                         userId = user.UserId;
 
-                        using (var Atmcontext = new OBVATOEntities())
+                        using (var Atmcontext = new STPEntities())
                         {
                             var objRailDetail = Atmcontext.vw_LPODetailBookings.Where(b => b.TransNo
                                                         == BookingId).FirstOrDefault();

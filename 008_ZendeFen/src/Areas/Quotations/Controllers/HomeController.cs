@@ -13,7 +13,7 @@ using static TalviNex.Helpers.SsoOpenId;
 namespace ZendeFen.Areas.Quotations.Controllers
 {
     [Area("Quotations")]
-    public class HomeController : BaseController
+    public partial class HomeController : BaseController
     {
         /// <summary>
         /// Zero for CorporateId, UserId, IsAllFilter or Department and an empty status are the

@@ -1,23 +1,17 @@
 using CsvHelper;
-using Interop.e24PaymentPipeLib;
-using LCSK;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
 using VALDEDOR;
-using VALDEDOR.Operation;
-using VALDEDOR.Supplier;
 using VALDEDOR.Users;
 using VALDEDOR.VCC;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.VCC;
-using ZendeFen.Areas.VCCRequest.Models;
 using ZendeFen.Classes;
-using ZendeFen.ViewModels;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 using System.Data;
 using System.IO;
@@ -414,7 +408,7 @@ namespace ZendeFen.Areas.VCCRequest.Controllers
             catch (Exception ex)
             {
                 string errorMessage = ex.InnerException?.Message ?? ex.Message;
-                ErrorLogBL.LogError(En_OBVATO_Module.VCC, En_ErrorType.Critical, errorMessage, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.VCC, En_ErrorType.Critical, errorMessage, true, ex);
                 return Json(new
                 {
                     success = false,

@@ -12,7 +12,6 @@ using Microsoft.Data.SqlClient;
 using System.Data;
 using VALDEDOR;
 using Microsoft.AspNetCore.SignalR;
-using STPSite.Hubs;
 
 namespace ZendeFen.Areas.Visa.Controllers
 {
@@ -102,7 +101,7 @@ namespace ZendeFen.Areas.Visa.Controllers
                                             MimeMessage mail = new MimeMessage();
                                             SmtpClient mailclient = new SmtpClient();
                                             string subject = ilDetail.Subject + "-" + item.TicketNo;
-                                            mail.From.Add(new MailboxAddress(STPStaticData.EmailConfiguration.FromName, STPStaticData.EmailConfiguration.From));
+                                            mail.From.Add(new MailboxAddress(OBVATOStaticData.EmailConfiguration.FromName, OBVATOStaticData.EmailConfiguration.From));
 
                                             var builder = new BodyBuilder();
                                             builder.HtmlBody = newBody;
@@ -144,11 +143,11 @@ namespace ZendeFen.Areas.Visa.Controllers
                                                 mail.Bcc.Add(new MailboxAddress(email.Trim(' '), email.Trim(' ')));
                                             }
 
-                                            mailclient.Connect(STPStaticData.EmailConfiguration.SmtpServer, STPStaticData.EmailConfiguration.Port, MailKit.Security.SecureSocketOptions.Auto);
+                                            mailclient.Connect(OBVATOStaticData.EmailConfiguration.SmtpServer, OBVATOStaticData.EmailConfiguration.Port, MailKit.Security.SecureSocketOptions.Auto);
                                             // XOAUTH2 is removed so that Authenticate signs in
                                             // with the configured user name and password.
                                             mailclient.AuthenticationMechanisms.Remove("XOAUTH2");
-                                            mailclient.Authenticate(STPStaticData.EmailConfiguration.UserName, STPStaticData.EmailConfiguration.Password);
+                                            mailclient.Authenticate(OBVATOStaticData.EmailConfiguration.UserName, OBVATOStaticData.EmailConfiguration.Password);
                                             mailclient.Send(mail);
                                             mailclient.Disconnect(true);
                                             mailclient.Dispose();
@@ -284,7 +283,7 @@ namespace ZendeFen.Areas.Visa.Controllers
                                     MimeMessage mail = new MimeMessage();
                                     SmtpClient mailclient = new SmtpClient();
                                     string subject = ilDetail.Subject + "-" + item.TicketNo;
-                                    mail.From.Add(new MailboxAddress(STPStaticData.EmailConfiguration.FromName, STPStaticData.EmailConfiguration.From));
+                                    mail.From.Add(new MailboxAddress(OBVATOStaticData.EmailConfiguration.FromName, OBVATOStaticData.EmailConfiguration.From));
 
                                     var builder = new BodyBuilder();
                                     builder.HtmlBody = newBody;
@@ -312,10 +311,10 @@ namespace ZendeFen.Areas.Visa.Controllers
                                     {
                                         mail.Bcc.Add(new MailboxAddress(email.Trim(' '), email.Trim(' ')));
                                     }
-                                    mailclient.Connect(STPStaticData.EmailConfiguration.SmtpServer, STPStaticData.EmailConfiguration.Port, MailKit.Security.SecureSocketOptions.Auto);
+                                    mailclient.Connect(OBVATOStaticData.EmailConfiguration.SmtpServer, OBVATOStaticData.EmailConfiguration.Port, MailKit.Security.SecureSocketOptions.Auto);
                                     mailclient.AuthenticationMechanisms.Remove("XOAUTH2");
 
-                                    mailclient.Authenticate(STPStaticData.EmailConfiguration.UserName, STPStaticData.EmailConfiguration.Password);
+                                    mailclient.Authenticate(OBVATOStaticData.EmailConfiguration.UserName, OBVATOStaticData.EmailConfiguration.Password);
                                     mailclient.Send(mail);
                                     mailclient.Disconnect(true);
                                     mailclient.Dispose();
@@ -420,7 +419,7 @@ namespace ZendeFen.Areas.Visa.Controllers
                             MimeMessage mail = new MimeMessage();
                             SmtpClient mailclient = new SmtpClient();
                             string subject = ilDetail.Subject + "-" + item.TicketNo;
-                            mail.From.Add(new MailboxAddress(STPStaticData.EmailConfiguration.FromName, STPStaticData.EmailConfiguration.From));
+                            mail.From.Add(new MailboxAddress(OBVATOStaticData.EmailConfiguration.FromName, OBVATOStaticData.EmailConfiguration.From));
 
                             var builder = new BodyBuilder();
                             builder.HtmlBody = newBody;
@@ -458,10 +457,10 @@ namespace ZendeFen.Areas.Visa.Controllers
 
                             // Passing false connects without SSL, unlike the Auto option used by
                             // the other two passes.
-                            mailclient.Connect(STPStaticData.EmailConfiguration.SmtpServer, STPStaticData.EmailConfiguration.Port, false);
+                            mailclient.Connect(OBVATOStaticData.EmailConfiguration.SmtpServer, OBVATOStaticData.EmailConfiguration.Port, false);
                             mailclient.AuthenticationMechanisms.Remove("XOAUTH2");
 
-                            mailclient.Authenticate(STPStaticData.EmailConfiguration.UserName, STPStaticData.EmailConfiguration.Password);
+                            mailclient.Authenticate(OBVATOStaticData.EmailConfiguration.UserName, OBVATOStaticData.EmailConfiguration.Password);
                             mailclient.Send(mail);
                             mailclient.Disconnect(true);
                             mailclient.Dispose();

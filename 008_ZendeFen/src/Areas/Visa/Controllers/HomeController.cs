@@ -12,6 +12,7 @@ using SessionHelper = STPSessionHelper.SessionHelper;
 
 namespace ZendeFen.Areas.Visa.Controllers;
 
+[Area("Visa")]
 public partial class HomeController : BaseController
 {
     /// <summary>
@@ -51,7 +52,7 @@ public partial class HomeController : BaseController
 
         ViewBag.Title = _title;
         ViewBag.Gender = Enum.GetNames(typeof(En_Gender));
-        ViewBag.Country = CommonBL.Fetch_Country(STPStaticData.ST_Language_English_Id);
+        ViewBag.Country = CommonBL.Fetch_Country(OBVATOStaticData.ST_Language_English_Id);
         ViewBag.CountryISDList = GetCountryIsd_Code();
         GetPaymentGateway();
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
-using MELTAFEN.Repository;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;

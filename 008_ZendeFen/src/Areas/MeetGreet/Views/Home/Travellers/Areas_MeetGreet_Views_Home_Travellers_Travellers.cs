@@ -84,7 +84,7 @@ namespace ZendeFen.Areas.MeetGreet.Views.Home.Travellers
             {
                 // Falls back to the first portal settings entry. This needs ST_PORTAL_SETTINGS to
                 // hold at least one item with a non-null PG_Provider.
-                paymentProvider = STPStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+                paymentProvider = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
             }
             else
             {

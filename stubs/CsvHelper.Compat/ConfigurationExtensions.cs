@@ -1,0 +1,11 @@
+// Stands in for CsvHelper 2.x's Configuration.ClassMapping<TMap, T>(), which CsvHelper 12.2.2 names RegisterClassMap<TMap>().
+namespace CsvHelper.Configuration
+{
+    public static class ConfigurationExtensions
+    {
+        public static void ClassMapping<TMap, T>(this IWriterConfiguration configuration) where TMap : ClassMap<T>
+        {
+            configuration.RegisterClassMap<TMap>();
+        }
+    }
+}
