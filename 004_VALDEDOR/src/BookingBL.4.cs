@@ -1,4 +1,3 @@
-using Select.HtmlToPdf;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;

@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.OBVATOOperation;
 using VALDEDOR.WebService;
 using MELTAFEN.DAL;
 using MELTAFEN.Data;

@@ -11,7 +11,6 @@ using TalviNex;
 using STPSessionHelper;
 using AutoMapper;
 using VALDEDOR.Users;
-using System.Data.Entity;
 
 namespace VALDEDOR.Air
 {

@@ -19,7 +19,7 @@ using System.Reflection;
 
 namespace VALDEDOR.Hotel
 {
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         public static string VoidBookingJobs(int bookingId, bool IsPaymentDone = false)
         {

@@ -10,7 +10,6 @@ using MELTAFEN.Models;
 using System.IO;
 using Newtonsoft.Json;
 using System.Dynamic;
-using MCPG.CCA.Util;
 using ZentaVik;
 using MELTAFEN.Repository;
 using System.Reflection;

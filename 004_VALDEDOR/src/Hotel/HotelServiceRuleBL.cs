@@ -1,7 +1,5 @@
-using iTextSharp.text.pdf.qrcode;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using MvcPager3;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;

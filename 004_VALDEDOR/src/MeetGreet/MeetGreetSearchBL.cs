@@ -2,7 +2,6 @@ using TalviNex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VALDEDOR.Common;
 using MELTAFEN.Models;
 using ZentaVik;
 using ObbeMex.MeetGreet;

@@ -6,10 +6,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALDEDOR.Insurance;
-using VALDEDOR.Buscar;
 using TalviNex.MeetGreet;
 using TalviNex.Model;
-using VALDEDOR.Common;
 using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
