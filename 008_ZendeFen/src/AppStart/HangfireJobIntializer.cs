@@ -1,6 +1,5 @@
 using Hangfire;
 
-using LCSK;
 
 using Newtonsoft.Json;
 
@@ -8,7 +7,6 @@ using VALDEDOR;
 using VALDEDOR.Payment;
 using VALDEDOR.Visa;
 
-using MELTAFEN.DataSyncDAL;
 using MELTAFEN.Models;
 
 using TalviNex;
@@ -21,7 +19,6 @@ using ObbeMex;
 
 using ZendeFen.Classes;
 using ZendeFen.Job;
-using ZentaVik.Amadeus.Classes;
 using System;
 using System.Linq;
 using ZendeFen.Controllers;
@@ -669,7 +666,7 @@ namespace ZendeFen.AppStart
             try
             {
                 RecurringJob.RemoveIfExists("Tasks-HotelCancelNotificationMail");
-                RecurringJob.AddOrUpdate("Tasks-HotelCancelNotificationMail", () => ZendeFen.Job.CancelNotification.FetchHotelFreeCancelNotification(), cron);
+                RecurringJob.AddOrUpdate("Tasks-HotelCancelNotificationMail", () => VALDEDOR.Hotel.HotelCommonBL.FetchHotelFreeCancelNotification(), cron);
 
             }
             catch (Exception ex)
@@ -720,7 +717,7 @@ namespace ZendeFen.AppStart
                     RecurringJob.RemoveIfExists("Tasks-PendingPayLaterBookingsNotification");
                     // This overload fires the cron at the given zone's local time on the "default"
                     // queue. The other jobs use Hangfire's default zone.
-                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsNotification", () => ZendeFen.Job.CancelNotification.FetchPendingPayLaterBookingsNotification(), cron, systemTimeInfo, "default");
+                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsNotification", () => VALDEDOR.Hotel.HotelCommonBL.FetchPendingPayLaterBookingsNotification(), cron, systemTimeInfo, "default");
                 }
                 else
                 {
@@ -774,7 +771,7 @@ namespace ZendeFen.AppStart
                     // is logged, and leaves the stored job untouched.
                     TimeZoneInfo systemTimeInfo = TimeZoneInfo.FindSystemTimeZoneById(systemTimeZone);
                     RecurringJob.RemoveIfExists("Tasks-PendingPayLaterBookingsCancel");
-                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsCancel", () => ZendeFen.Job.CancelNotification.FetchPendingPayLaterBookingsCancel(), cron, systemTimeInfo, "default");
+                    RecurringJob.AddOrUpdate("Tasks-PendingPayLaterBookingsCancel", () => VALDEDOR.Hotel.HotelCommonBL.FetchPendingPayLaterBookingsCancel(), cron, systemTimeInfo, "default");
                 }
                 else
                 {

@@ -16,7 +16,7 @@ using MELTAFEN.Models;
 using TalviNex.TripPlanner;
 using ObbeMex;
 using ZendeFen.Areas.Hotel.Controllers;
-using ZendeFen.Models.HotelApiModel;
+using static ZendeFen.Models.HotelApiModel;
 using ZendeFen.Controllers;
 using System;
 using System.Collections.Generic;

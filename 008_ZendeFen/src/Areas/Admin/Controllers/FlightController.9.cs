@@ -5,7 +5,6 @@ using VALDEDOR;
 using VALDEDOR.Air;
 using VALDEDOR.Users;
 using VALDEDOR.WebService;
-using VALDEDOR.Corporate;
 using MELTAFEN.Models;
 using ZendeFen.Areas.Admin.Classes;
 using TalviNex;
@@ -16,9 +15,6 @@ using System.Linq;
 using System.Web;
 using Mapster;
 using TalviNex.AdminModel;
-using ZendeFen.Generic;
-using ZendeFen.Helper;
-using ZendeFen.Helper.HttpContextHelper;
 using ObbeMex;
 using VALDEDOR.MultiSupplier;
 

@@ -10,7 +10,6 @@ using Microsoft.AspNetCore.Mvc;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MvcPaging;
 using System.Web;
 using System.IO;
 using Microsoft.AspNetCore.Http;

@@ -7,12 +7,8 @@ using TalviNex.AdminModel;
 using TalviNex;
 using VALDEDOR;
 using MELTAFEN;
-using MELTAFEN.DBHelpers;
-using MELTAFEN.Enumeration;
-using MELTAFEN.ContextModel;
 using MELTAFEN.Models;
 using ZentaVik;
-using TalviNex.Enumeration;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Areas.Admin.Classes;
 using Microsoft.AspNetCore.Http;
@@ -24,8 +20,7 @@ namespace ZendeFen.Areas.Admin.Controllers
     /// refresh the cached settings and redirect back to the settings page with a message in
     /// TempData.
     /// </summary>
-    [Area("Admin")]
-    public class SettingsController : AdminBaseController
+    public partial class SettingsController : AdminBaseController
     {
         [AcceptVerbs("Post")]
         public ActionResult SavePortalSettingsBanner(TalviNex.AdminModel.PortalSettings objPortalSettings, IFormFile Banner1img, IFormFile Banner2img,

@@ -1,7 +1,6 @@
 using HtmlAgilityPack;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.Classes;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.ItineraryCart;
@@ -15,6 +14,7 @@ using static TalviNex.OBVATOStaticData;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
 {
+    [Area("Itinerary")]
     public partial class HomeController : BaseController
     {
         /// <summary>

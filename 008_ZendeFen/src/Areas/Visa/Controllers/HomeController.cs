@@ -12,6 +12,7 @@ using SessionHelper = STPSessionHelper.SessionHelper;
 
 namespace ZendeFen.Areas.Visa.Controllers;
 
+[Area("Visa")]
 public partial class HomeController : BaseController
 {
     /// <summary>
