@@ -4,5 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class Air_Aircraft
     {
+        public int AircraftId { get; set; }
+        public string AircraftCode { get; set; }
     }
 }

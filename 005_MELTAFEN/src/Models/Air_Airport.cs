@@ -16,5 +16,6 @@ namespace MELTAFEN.Models
         public string CountryName { get; set; }
         public string CountryNameAE { get; set; }
         public string CountryNameCN { get; set; }
+        public int? LanguageId { get; set; }
     }
 }

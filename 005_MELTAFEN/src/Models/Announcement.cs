@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class Announcement
     {
+        public string Description { get; set; }
     }
 }

@@ -400,5 +400,8 @@ namespace MELTAFEN.Models
         public virtual ICollection<OrderApprove> OrderApprove { get; set; }
         public virtual ICollection<PackagePaxUser> PackagePaxUser { get; set; }
         public virtual ICollection<RefundRequest> RefundRequest { get; set; }
+        public int? ManualSearchId { get; set; }
+        public int? OBVATOReferenceId { get; set; }
+        public string OBVATO_BID { get; set; }
     }
 }

@@ -323,5 +323,7 @@ namespace MELTAFEN.Models
         /// </summary>
         public virtual BookMaster Booking { get; set; }
         public virtual ICollection<RefundRequest> RefundRequest { get; set; }
+        public bool? IsCancelled { get; set; }
+        public bool? IsVoidedByAgent { get; set; }
     }
 }

@@ -4,5 +4,17 @@ namespace MELTAFEN.Models
 {
     public partial class CRRequestApprovalDetails
     {
+        public int ApprovalId { get; set; }
+        public int? CRRequestId { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public string ModifiedBy { get; set; }
+        public DateTime? ModifiedOn { get; set; }
+        public int? ModifyProxyUserId { get; set; }
+        public string Remark { get; set; }
+        public int? ReportedToId { get; set; }
+        public string RequestStatus { get; set; }
+        public decimal? Requested_Amount { get; set; }
+        public int? UserRequestId { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class Cms_ExternalLinks
     {
+        public int? LinkId { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class CorporateOffice
     {
+        public string Latitude { get; set; }
+        public string Longitude { get; set; }
     }
 }

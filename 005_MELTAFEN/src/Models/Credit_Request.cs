@@ -4,5 +4,22 @@ namespace MELTAFEN.Models
 {
     public partial class Credit_Request
     {
+        public string Approval_By { get; set; }
+        public DateTime? Approval_On { get; set; }
+        public string Approval_Remarks { get; set; }
+        public DateTime? Approval_Required_Before { get; set; }
+        public int? CorporateId { get; set; }
+        public int? HelpDeskId { get; set; }
+        public bool? IsDeactive { get; set; }
+        public bool? IsViewed_Request_By { get; set; }
+        public bool? IsViewed_Request_To { get; set; }
+        public int RequestId { get; set; }
+        public string Request_By { get; set; }
+        public DateTime? Request_On { get; set; }
+        public string Request_Remarks { get; set; }
+        public string Request_To { get; set; }
+        public decimal? Requested_Amount { get; set; }
+        public bool? Status { get; set; }
+        public int? SubagencyId { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class DocumentMaster
     {
+        public int id { get; set; }
     }
 }

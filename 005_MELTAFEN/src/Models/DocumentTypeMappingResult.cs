@@ -4,5 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class DocumentTypeMappingResult
     {
+        public string CreatedBy { get; set; }
+        public Guid? GUID { get; set; }
     }
 }

@@ -4,5 +4,11 @@ namespace MELTAFEN.Models
 {
     public partial class ExpenseCategories
     {
+        public string CategoryName { get; set; }
+        public int? CorporateID { get; set; }
+        public DateTime? CreatedAt { get; set; }
+        public string CreatedBy { get; set; }
+        public object[] ExpenseCategoryID { get; set; }
+        public bool? IsActive { get; set; }
     }
 }

@@ -4,5 +4,9 @@ namespace MELTAFEN.Models
 {
     public partial class Hotel_RoomDayWisePrice
     {
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public int? DayWisePriceId { get; set; }
+        public int? RoomPricingId { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class LocaleStringResource
     {
+        public int LocaleStringResourceID { get; set; }
     }
 }

@@ -4,5 +4,13 @@ namespace MELTAFEN.Models
 {
     public partial class ManualFlightGroup
     {
+        public int? InBoundId { get; set; }
+        public string InBoundTemplate { get; set; }
+        public bool? IsActive { get; set; }
+        public int ManualFlightGroupId { get; set; }
+        public string ManualSearchIdOW { get; set; }
+        public string ManualSearchIdRT { get; set; }
+        public int? OutBoundId { get; set; }
+        public string OutBoundTemplate { get; set; }
     }
 }

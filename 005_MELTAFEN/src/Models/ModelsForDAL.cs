@@ -692,5 +692,7 @@ namespace MELTAFEN.Models
         /// </summary>
         public int CityLanguageId { get; set; }
         public string Description { get; set; }
+        public string MobileNumber { get; set; }
+        public string Phone2 { get; set; }
     }
 }

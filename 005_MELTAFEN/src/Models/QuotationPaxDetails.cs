@@ -4,5 +4,21 @@ namespace MELTAFEN.Models
 {
     public partial class QuotationPaxDetails
     {
+        public string CarrierCode { get; set; }
+        public string DOB { get; set; }
+        public string DocumentCountry { get; set; }
+        public DateTime? DocumentExpireDate { get; set; }
+        public string DocumentNationality { get; set; }
+        public string DocumentNumber { get; set; }
+        public string FFNo { get; set; }
+        public string FirstName { get; set; }
+        public string Gender { get; set; }
+        public string LastName { get; set; }
+        public string MealPreference { get; set; }
+        public int? PaxId { get; set; }
+        public int? QuotationId { get; set; }
+        public string Seat { get; set; }
+        public string Title { get; set; }
+        public string Type { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class ServiceFeeDiscountTypes
     {
+        public string ServiceFeeDiscount_Name { get; set; }
     }
 }

@@ -7,5 +7,8 @@ namespace MELTAFEN.Models
         public int SubAgencyId { get; set; }
         public int LanguageId { get; set; }
         public string AgencyName { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string IPAddress { get; set; }
     }
 }

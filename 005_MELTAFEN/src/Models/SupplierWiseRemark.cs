@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class SupplierWiseRemark
     {
+        public string Description { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class UserAppLogin
     {
+        public Guid? LoginTokenId { get; set; }
+        public int? UserUniqueId { get; set; }
     }
 }

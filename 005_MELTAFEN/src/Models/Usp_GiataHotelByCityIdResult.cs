@@ -53,5 +53,6 @@ namespace MELTAFEN.Models
         public string TravelPortHotel { get; set; }
         public string StarRating { get; set; }
         public string CountryCode { get; set; }
+        public string C_24x7 { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace MELTAFEN.Models
         #region Extensibility Method Definitions
         #endregion
 
+        public string Type { get; set; }
     }
 }

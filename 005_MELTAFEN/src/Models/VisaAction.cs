@@ -4,5 +4,17 @@ namespace MELTAFEN.Models
 {
     public partial class VisaAction
     {
+        public string Action { get; set; }
+        public string ActionVisaType { get; set; }
+        public string CreatedBy { get; set; }
+        public string CreatedIPAddress { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public int Id { get; set; }
+        public bool? IsActive { get; set; }
+        public string ModifiedBy { get; set; }
+        public string ModifiedIPAddress { get; set; }
+        public DateTime? ModifiedOn { get; set; }
+        public string TargetVisaType { get; set; }
+        public string TargetVisaTypelist { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class WS_Details
     {
+        public decimal? Migs_Fees { get; set; }
     }
 }

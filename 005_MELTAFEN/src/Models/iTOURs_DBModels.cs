@@ -62,6 +62,7 @@ namespace MELTAFEN.Models
         public string Segment { get; set; }
         public string AirLine_Hotel { get; set; }
         public string Client { get; set; }
+        public int? TemplateTypeId { get; set; }
     }
 
     /// <summary>

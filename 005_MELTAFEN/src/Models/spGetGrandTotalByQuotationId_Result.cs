@@ -7,5 +7,6 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetGrandTotalByQuotationId_Result : spGetGrandTotalByQuotationIdResult
     {
+        public decimal? GrandTotal { get; set; }
     }
 }

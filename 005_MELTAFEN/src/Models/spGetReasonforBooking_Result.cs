@@ -7,5 +7,6 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetReasonforBooking_Result : spGetReasonforBookingResult
     {
+        public int? Corporateid { get; set; }
     }
 }

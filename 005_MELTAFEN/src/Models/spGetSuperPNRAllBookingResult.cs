@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class spGetSuperPNRAllBookingResult
     {
+        public long? SuperPNR { get; set; }
     }
 }

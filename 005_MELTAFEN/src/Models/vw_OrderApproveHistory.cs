@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class vw_OrderApproveHistory
     {
+        public int? BookingMasterID { get; set; }
     }
 }

@@ -1,0 +1,30 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class VisaDocumentTypeMaster
+    {
+        public string CreatedBy { get; set; }
+        public string CreatedIPAddress { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public string DestinationCountryCode { get; set; }
+        public int? DocumentCategoryId { get; set; }
+        public string FromAge { get; set; }
+        public int Id { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsDeleted { get; set; }
+        public bool? IsDisplayedForB2B { get; set; }
+        public bool? IsDisplayedForB2C { get; set; }
+        public bool? IsMandatoryBasedOnAge { get; set; }
+        public bool? IsMandatoryForAdult { get; set; }
+        public bool? IsMandatoryForChild { get; set; }
+        public bool? IsOnlyForAdult { get; set; }
+        public bool? IsOnlyForChild { get; set; }
+        public string ModifiedBy { get; set; }
+        public string ModifiedIPAddress { get; set; }
+        public DateTime? ModifiedOn { get; set; }
+        public int? NationalityGroupId { get; set; }
+        public string ToAge { get; set; }
+        public int? VisaGroupTypeId { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Vw_Package_Amenities
+    {
+    }
+}

@@ -1,0 +1,15 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class vw_GetBookings
+    {
+        public long? MasterPNRNo { get; set; }
+        public DateTime? Book_Issue_Date { get; set; }
+        public int? Branchid { get; set; }
+        public int? CorporateId { get; set; }
+        public int? ReportingTo { get; set; }
+        public int? SubAgencyId { get; set; }
+        public int? UserId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class vw_LoginActivity
+    {
+        public DateTime? LoginOn { get; set; }
+        public int? SubAgencyId { get; set; }
+        public string UserName { get; set; }
+        public string UserTypeName { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class vw_PackageCategoryDestination
+    {
+        public int? CategoryId { get; set; }
+        public int? DestinationId { get; set; }
+        public DateTime? EndDate { get; set; }
+        public bool? Featured { get; set; }
+        public int? LanguageId { get; set; }
+        public int? TypeId { get; set; }
+        public bool? Visible { get; set; }
+        public decimal? Price { get; set; }
+        public decimal? PriceBaseCurrency { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class vw_Packages_Dash
+    {
+        public DateTime? EndDate { get; set; }
+        public bool? Featured { get; set; }
+        public int? LanguageId { get; set; }
+        public bool? SpecialPkg { get; set; }
+        public int? TypeId { get; set; }
+        public bool? Visible { get; set; }
+        public decimal? Price { get; set; }
+        public decimal? PriceBaseCurrency { get; set; }
+    }
+}
