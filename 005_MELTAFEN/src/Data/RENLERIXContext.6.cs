@@ -13,7 +13,7 @@ public partial class RENLERIXContext : DbContext
     {
         modelBuilder.Entity<A2ASearchDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.A2ASearchID);
         });
 
         modelBuilder.Entity<AccountLatestTransaction>(entity =>
@@ -61,11 +61,6 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<AddDestination>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<AddDueDateForSupplier>(entity =>
         {
             entity.HasNoKey();
@@ -78,12 +73,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Air_Aircraft>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AircraftId);
         });
 
         modelBuilder.Entity<Air_Airlines>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AirlineId);
         });
 
         modelBuilder.Entity<Air_Airport>(entity =>
@@ -93,7 +88,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Air_DealCode>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.DealCodeId);
         });
 
         modelBuilder.Entity<Air_FareRules>(entity =>
@@ -103,22 +98,22 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Air_FilterRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FilterRuleId);
         });
 
         modelBuilder.Entity<Air_FilterRuleTypes>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FilterRuleTypeId);
         });
 
         modelBuilder.Entity<Air_ServiceRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServiceRuleId);
         });
 
         modelBuilder.Entity<Air_ServiceRuleTypes>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServiceRuleTypeId);
         });
 
         modelBuilder.Entity<Airportmaster>(entity =>
@@ -143,12 +138,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<AmendmentStatusMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AmendmentID);
         });
 
         modelBuilder.Entity<AmendmentTypeMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AmendmentId);
         });
 
         modelBuilder.Entity<Announcement>(entity =>
@@ -168,15 +163,10 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<ApprovalLevel>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.LevelId);
         });
 
         modelBuilder.Entity<ApprovalLevelDetail>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<ApprovalProcess>(entity =>
         {
             entity.HasNoKey();
         });
@@ -196,6 +186,11 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
+        modelBuilder.Entity<aspnet_Membership>(entity =>
+        {
+            entity.HasKey(e => e.UserId);
+        });
+
         modelBuilder.Entity<AspNetRoleClaims>(entity =>
         {
             entity.HasNoKey();
@@ -212,11 +207,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<AspNetUserLogins>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<AspNetUsers>(entity =>
         {
             entity.HasNoKey();
         });
@@ -468,7 +458,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Cms_ExternalLinks>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.LinkId);
         });
 
         modelBuilder.Entity<Cms_Feedback>(entity =>
@@ -513,7 +503,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Cms_PackageOperationDays>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.PackageOperationDaysId);
         });
 
         modelBuilder.Entity<Cms_PackageServiceDetail>(entity =>
@@ -558,7 +548,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Cms_UserBooking>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.Uid);
         });
 
         modelBuilder.Entity<Codemaster>(entity =>
@@ -568,15 +558,10 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<CommonLists>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => new { e.DropdownId, e.LanguageId });
         });
 
         modelBuilder.Entity<Config>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Corporate>(entity =>
         {
             entity.HasNoKey();
         });
@@ -588,12 +573,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Corporate_User_Link>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.CorporateId);
         });
 
         modelBuilder.Entity<CorporateAgencyGroup>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.GroupID);
         });
 
         modelBuilder.Entity<CorporateCommission>(entity =>
@@ -602,16 +587,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<CorporateOffice>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<CostMaster>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Country>(entity =>
         {
             entity.HasNoKey();
         });
@@ -626,24 +601,14 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<CountryPortalMapping>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<CouponCodeMaster>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<CredentialsRuleMaster>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.CouponCodeId);
         });
 
         modelBuilder.Entity<Credit_Request>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RequestId);
         });
 
         modelBuilder.Entity<CreditDetail>(entity =>
@@ -656,19 +621,9 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<CrossSale>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<CRRequestApprovalDetails>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<CurrencyMaster>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.CRRequestId);
         });
 
         modelBuilder.Entity<CurrencyMaster_H>(entity =>
@@ -728,12 +683,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<CustomerWiseQueue>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<CustomerwiseSearch>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QueueId);
         });
 
         modelBuilder.Entity<CustomerWiseWebServiceCall>(entity =>
@@ -796,22 +746,12 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<DefaultSetting>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<DemoCorporateCommission>(entity =>
         {
             entity.HasNoKey();
         });
 
         modelBuilder.Entity<Demotable>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Department>(entity =>
         {
             entity.HasNoKey();
         });
@@ -831,22 +771,12 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<DocumentMaster>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<DocumentType>(entity =>
         {
             entity.HasNoKey();
         });
 
         modelBuilder.Entity<DocumentTypeMappingResult>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<DocumentTypeReportLog>(entity =>
         {
             entity.HasNoKey();
         });
@@ -863,7 +793,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<EmailTemplates>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.EmailTemplateId);
         });
 
         modelBuilder.Entity<Employee>(entity =>
@@ -908,25 +838,20 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<ExpenseCategories>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ExpenseCategoryID);
         });
 
         modelBuilder.Entity<ExpensePolicies>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.PolicyID);
         });
 
         modelBuilder.Entity<ExpensePolicyRules>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.PolicyID);
         });
 
         modelBuilder.Entity<Expenses>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<ExtraServicesDetails>(entity =>
         {
             entity.HasNoKey();
         });
@@ -958,27 +883,27 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<FavouriteTrip>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.TripId);
         });
 
         modelBuilder.Entity<FlightFieldMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FieldId);
         });
 
         modelBuilder.Entity<FlightFieldValidationRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RuleId);
         });
 
         modelBuilder.Entity<FlightFieldValidationRuleAirline>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RuleId);
         });
 
         modelBuilder.Entity<FlightFieldValidationRuleField>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FieldId);
         });
 
         modelBuilder.Entity<Groupconfiguration>(entity =>
@@ -996,11 +921,6 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<HelpURL>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<Hotel>(entity =>
         {
             entity.HasNoKey();
@@ -1008,7 +928,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Hotel_Amenities>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AmenitiesID);
         });
 
         modelBuilder.Entity<Hotel_Chains>(entity =>
@@ -1023,12 +943,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Hotel_FilterRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FilterRuleId);
         });
 
         modelBuilder.Entity<Hotel_FilterRuleTypes>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FilterRuleTypeId);
         });
 
         modelBuilder.Entity<Hotel_H>(entity =>
@@ -1038,52 +958,52 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Hotel_Image_Master>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.HotelImageId);
         });
 
         modelBuilder.Entity<Hotel_Master>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.HotelId);
         });
 
         modelBuilder.Entity<Hotel_Meal>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.MealID);
         });
 
         modelBuilder.Entity<Hotel_Room_Master>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.HotelRoomId);
         });
 
         modelBuilder.Entity<Hotel_RoomContract>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RoomContractId);
         });
 
         modelBuilder.Entity<Hotel_RoomDayWisePrice>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.DayWisePriceId);
         });
 
         modelBuilder.Entity<Hotel_RoomPricing>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RoomPricingId);
         });
 
         modelBuilder.Entity<Hotel_ServiceRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServiceRuleId);
         });
 
         modelBuilder.Entity<Hotel_ServiceRuleTypes>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServiceRuleTypeId);
         });
 
         modelBuilder.Entity<HotelChain>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ChainId);
         });
 
         modelBuilder.Entity<HotelChainOrigin>(entity =>
@@ -1118,7 +1038,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<INS_MNG_ServiceRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.FilterRuleId);
         });
 
         modelBuilder.Entity<Ins_Product_BenifitDetails>(entity =>
@@ -1128,17 +1048,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Ins_Product_PriceDetails>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<IPAddressRule>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ProductPriceId);
         });
 
         modelBuilder.Entity<IPAddressRule_User_Link>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.IPAddressRuleId);
         });
 
         modelBuilder.Entity<Itinerary>(entity =>
@@ -1148,15 +1063,10 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Journal>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.TransId);
         });
 
         modelBuilder.Entity<JournalEntry>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Language>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1171,17 +1081,7 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<LCSK_Operators>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<LCSK_RealTimeVisits>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<LocaleStringResource>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1301,22 +1201,12 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<ManualFlightGroup>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<ManualSearchDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ManualSearchId);
         });
 
         modelBuilder.Entity<ManualServiceType>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<ManualTemplateGroup>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1332,11 +1222,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<MealData>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<MessagingDetail>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1373,17 +1258,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<MultiSupplierCredentialMaster>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<MultiSupplierMaster>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.MultiSupplierId);
         });
 
         modelBuilder.Entity<NationalityGroup>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.GroupID);
         });
 
         modelBuilder.Entity<NewMenu>(entity =>
@@ -1496,14 +1376,9 @@ public partial class RENLERIXContext : DbContext
             entity.HasKey(e => e.PortalSettingsLangId);
         });
 
-        modelBuilder.Entity<Prefered>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<PriceAlertMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.PricingAlertID);
         });
 
         modelBuilder.Entity<PricebyDate>(entity =>
@@ -1511,54 +1386,39 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<ProxyUserMaster>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<QCAttribute>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.AttributeId);
         });
 
         modelBuilder.Entity<QueMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QueID);
         });
 
         modelBuilder.Entity<QuotationDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QuotationDetailId);
         });
 
         modelBuilder.Entity<QuotationHistory>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QuotationId);
         });
 
         modelBuilder.Entity<QuotationMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QutationId);
         });
 
         modelBuilder.Entity<QuotationPaxDetails>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<QuotationStatus>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.QuotationId);
         });
 
         modelBuilder.Entity<ReasonforBooking>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<RefundRequest>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.Reasonid);
         });
 
         modelBuilder.Entity<Rm>(entity =>
@@ -1568,17 +1428,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<RobotMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RId);
         });
 
         modelBuilder.Entity<SampleAddDetail>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<SAPTravelRequest>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.SampleAddId);
         });
 
         modelBuilder.Entity<Schedule>(entity =>
@@ -1588,12 +1443,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<SearchDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.SearchId);
         });
 
         modelBuilder.Entity<ServiceCategoryMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServiceCategoryId);
         });
 
         modelBuilder.Entity<ServiceCharges>(entity =>
@@ -1602,16 +1457,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<ServiceFeeDiscountTypes>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<ServiceFeeReportLog>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<ServiceItem>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1628,12 +1473,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<ServicePriceCriteria>(entity =>
         {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<SessionPool>(entity =>
-        {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ServicePriceId);
         });
 
         modelBuilder.Entity<Setting>(entity =>
@@ -1676,11 +1516,6 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<SubAgency>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<SubAgency_Lang>(entity =>
         {
             entity.HasKey(e => new { e.SubAgencyId, e.LanguageId });
@@ -1692,11 +1527,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<SuperPNRLinkTrackDetail>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Supplier>(entity =>
         {
             entity.HasNoKey();
         });
@@ -1948,7 +1778,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<TemplatePaxDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.TemplatePaxId);
         });
 
         modelBuilder.Entity<TempPaysTimeThemeMapping>(entity =>
@@ -2016,17 +1846,7 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<TermsAndConditions>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
         modelBuilder.Entity<TestxIs>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<Theme>(entity =>
         {
             entity.HasNoKey();
         });
@@ -2093,12 +1913,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Trips>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.TripID);
         });
 
         modelBuilder.Entity<TripType_ServiceRule>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.TripTypeRuleId);
         });
 
         modelBuilder.Entity<UDIDMaster>(entity =>
@@ -2107,11 +1927,6 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<UploadMeta>(entity =>
-        {
-            entity.HasNoKey();
-        });
-
-        modelBuilder.Entity<User>(entity =>
         {
             entity.HasNoKey();
         });
@@ -2128,7 +1943,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<UserDocument>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.DocumentID);
         });
 
         modelBuilder.Entity<UserPasswordHistory>(entity =>
@@ -2153,22 +1968,22 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<VCCCustomerSetupMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.VCCCustomerId);
         });
 
         modelBuilder.Entity<VCCRequestApprovalDetails>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.VCCRequestId);
         });
 
         modelBuilder.Entity<VCCRequestDocuments>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.VCCRequestId);
         });
 
         modelBuilder.Entity<VCCRequestMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.VCCRequestId);
         });
 
         modelBuilder.Entity<VendorSettlement>(entity =>
@@ -2201,19 +2016,269 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<VisaAction>(entity =>
+        modelBuilder.Entity<VisaDynamicCountry>(entity =>
         {
             entity.HasNoKey();
         });
 
-        modelBuilder.Entity<VisaOverstayEmailNotificationHistory>(entity =>
+        modelBuilder.Entity<VisaDynamicFieldMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.VisaFieldId);
+        });
+
+        modelBuilder.Entity<VisaServicefee>(entity =>
+        {
+            entity.HasKey(e => e.VisaServiceid);
+        });
+
+        modelBuilder.Entity<VisaStatusMaster>(entity =>
+        {
+            entity.HasKey(e => e.VisaStatusId);
+        });
+
+        modelBuilder.Entity<VisaTypeMaster>(entity =>
+        {
+            entity.HasKey(e => e.VisaTypeId);
         });
 
         modelBuilder.Entity<VtigerLead>(entity =>
         {
             entity.HasNoKey();
+        });
+
+        modelBuilder.Entity<Vw_ApprovalLevel>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_ApprovalLevel");
+        });
+
+        modelBuilder.Entity<Vw_Blog>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_Blog");
+        });
+
+        modelBuilder.Entity<vw_BookingDetails>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_BookingDetails");
+        });
+
+        modelBuilder.Entity<Vw_BookMasterAllDetails>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_BookMasterAllDetails");
+        });
+
+        modelBuilder.Entity<Vw_BookMasterDetails>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_BookMasterDetails");
+        });
+
+        modelBuilder.Entity<vw_CallDetail>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_CallDetail");
+        });
+
+        modelBuilder.Entity<vw_Cms_Category>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Category");
+        });
+
+        modelBuilder.Entity<vw_Cms_Destination>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Destination");
+        });
+
+        modelBuilder.Entity<vw_Cms_Menu>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Menu");
+        });
+
+        modelBuilder.Entity<vw_Cms_Package>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Package");
+        });
+
+        modelBuilder.Entity<vw_Cms_Pages>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Pages");
+        });
+
+        modelBuilder.Entity<vw_Cms_Template>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Cms_Template");
+        });
+
+        modelBuilder.Entity<vw_Config>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Config");
+        });
+
+        modelBuilder.Entity<vw_Corporate>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Corporate");
+        });
+
+        modelBuilder.Entity<vw_CorporateTraveler>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_CorporateTraveler");
+        });
+
+        modelBuilder.Entity<vw_CorporateUserList>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_CorporateUserList");
+        });
+
+        modelBuilder.Entity<Vw_CountryDefaultSetting>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_CountryDefaultSetting");
+        });
+
+        modelBuilder.Entity<Vw_CRA_UserList>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_CRA_UserList");
+        });
+
+        modelBuilder.Entity<vw_Credit_Request>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Credit_Request");
+        });
+
+        modelBuilder.Entity<Vw_FetchPackageAmenities>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_FetchPackageAmenities");
+        });
+
+        modelBuilder.Entity<vw_GetBookings>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_GetBookings");
+        });
+
+        modelBuilder.Entity<vw_GetTRNos>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_GetTRNos");
+        });
+
+        modelBuilder.Entity<Vw_HotelRules>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_HotelRules");
+        });
+
+        modelBuilder.Entity<vw_IpAddress>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_IpAddress");
+        });
+
+        modelBuilder.Entity<vw_Journal>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Journal");
+        });
+
+        modelBuilder.Entity<vw_LocaleStringResource>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_LocaleStringResource");
+        });
+
+        modelBuilder.Entity<vw_LoginActivity>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_LoginActivity");
+        });
+
+        modelBuilder.Entity<vw_LPODetailBookings>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_LPODetailBookings");
+        });
+
+        modelBuilder.Entity<Vw_Package_Amenities>(entity =>
+        {
+            entity.HasNoKey().ToView("Vw_Package_Amenities");
+        });
+
+        modelBuilder.Entity<vw_PackageCategoryDestination>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_PackageCategoryDestination");
+        });
+
+        modelBuilder.Entity<vw_Packages>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Packages");
+        });
+
+        modelBuilder.Entity<vw_Packages_Dash>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Packages_Dash");
+        });
+
+        modelBuilder.Entity<vw_PortalSettings>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_PortalSettings");
+        });
+
+        modelBuilder.Entity<vw_Profile>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Profile");
+        });
+
+        modelBuilder.Entity<vw_QC_Attribute>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_QC_Attribute");
+        });
+
+        modelBuilder.Entity<vw_QuotationMaster>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_QuotationMaster");
+        });
+
+        modelBuilder.Entity<vw_SubAgency>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_SubAgency");
+        });
+
+        modelBuilder.Entity<vw_TopDestinations>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_TopDestinations");
+        });
+
+        modelBuilder.Entity<vw_TripType>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_TripType");
+        });
+
+        modelBuilder.Entity<vw_UserDetail>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_UserDetail");
+        });
+
+        modelBuilder.Entity<vw_UserDocuments>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_UserDocuments");
+        });
+
+        modelBuilder.Entity<vw_Users>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_Users");
+        });
+
+        modelBuilder.Entity<vw_VisaDetails>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_VisaDetails");
+        });
+
+        modelBuilder.Entity<WhatsappTemplates>(entity =>
+        {
+            entity.HasKey(e => e.TemplateId);
+        });
+
+        modelBuilder.Entity<WS_Details>(entity =>
+        {
+            entity.HasNoKey();
+        });
+
+        modelBuilder.Entity<WS_Usage_History>(entity =>
+        {
+            entity.HasNoKey();
+        });
+
+        modelBuilder.Entity<ZoneMaster>(entity =>
+        {
+            entity.HasKey(e => e.ZoneId);
         });
 
         OnModelCreatingGeneratedProcedures(modelBuilder);

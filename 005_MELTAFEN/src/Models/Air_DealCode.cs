@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public string CouponCode { get; set; }
         public int? CustomerGroupID { get; set; }
         public string DealCode { get; set; }
-        public int? DealCodeId { get; set; }
+        public int DealCodeId { get; set; }
         public string DealcodeType { get; set; }
         public string Destination { get; set; }
         public string ExcludeInSearch { get; set; }

@@ -5,7 +5,7 @@ namespace MELTAFEN.Models
     public partial class AmendmentStatusMaster
     {
         public string AmendmentDisplayName { get; set; }
-        public int? AmendmentID { get; set; }
+        public int AmendmentID { get; set; }
         public string AmendmentType { get; set; }
         public int? AmendmentTypeID { get; set; }
         public string Corporateids { get; set; }

@@ -16,7 +16,7 @@ namespace MELTAFEN.Models
         public short? CutoffPref_inpolicy { get; set; }
         public short? CutoffPref_strictfilter { get; set; }
         public bool? IsMainAgency { get; set; }
-        public int? LevelId { get; set; }
+        public int LevelId { get; set; }
         public int? LevelNo { get; set; }
         public short? MinPref_DirectIssue { get; set; }
         public short? MinPref_LPOApproval { get; set; }

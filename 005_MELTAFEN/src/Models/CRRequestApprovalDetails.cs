@@ -5,7 +5,7 @@ namespace MELTAFEN.Models
     public partial class CRRequestApprovalDetails
     {
         public int ApprovalId { get; set; }
-        public int? CRRequestId { get; set; }
+        public int CRRequestId { get; set; }
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
         public string ModifiedBy { get; set; }

@@ -4,6 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class Cms_ExternalLinks
     {
-        public int? LinkId { get; set; }
+        public int LinkId { get; set; }
     }
 }

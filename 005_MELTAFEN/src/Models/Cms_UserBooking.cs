@@ -28,6 +28,6 @@ namespace MELTAFEN.Models
         public DateTime? ReturnDate { get; set; }
         public string Telephone { get; set; }
         public DateTime? TravelDate { get; set; }
-        public int? Uid { get; set; }
+        public int Uid { get; set; }
     }
 }

@@ -5,7 +5,7 @@ namespace MELTAFEN.Models
     public partial class CommonLists
     {
         public int DropdownId { get; set; }
-        public int? LanguageId { get; set; }
+        public int LanguageId { get; set; }
         public string Name { get; set; }
         public string Type { get; set; }
         public string Value { get; set; }

@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class Corporate_User_Link
     {
-        public int? CorporateId { get; set; }
+        public int CorporateId { get; set; }
         public int? UserId { get; set; }
     }
 }

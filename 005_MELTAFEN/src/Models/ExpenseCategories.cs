@@ -8,7 +8,7 @@ namespace MELTAFEN.Models
         public int? CorporateID { get; set; }
         public DateTime? CreatedAt { get; set; }
         public string CreatedBy { get; set; }
-        public object[] ExpenseCategoryID { get; set; }
+        public int ExpenseCategoryID { get; set; }
         public bool? IsActive { get; set; }
     }
 }

@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public string Country { get; set; }
         public int? ExpenseCategoryID { get; set; }
         public bool? IsActive { get; set; }
-        public object[] PolicyID { get; set; }
+        public int PolicyID { get; set; }
         public string PolicyName { get; set; }
         public string ValidFrom { get; set; }
         public string ValidTo { get; set; }

@@ -8,8 +8,8 @@ namespace MELTAFEN.Models
         public string FieldName { get; set; }
         public string LogicGroup { get; set; }
         public string Operator { get; set; }
-        public int? PolicyID { get; set; }
-        public object[] RuleID { get; set; }
+        public int PolicyID { get; set; }
+        public int RuleID { get; set; }
         public string Value { get; set; }
     }
 }

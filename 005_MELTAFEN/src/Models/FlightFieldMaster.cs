@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class FlightFieldMaster
     {
-        public int? FieldId { get; set; }
+        public int FieldId { get; set; }
         public bool? IsActive { get; set; }
         public string FieldName { get; set; }
     }

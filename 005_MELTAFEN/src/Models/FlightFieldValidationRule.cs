@@ -9,7 +9,7 @@ namespace MELTAFEN.Models
         public bool? IsActive { get; set; }
         public bool? IsMandatory { get; set; }
         public string PaxType { get; set; }
-        public int? RuleId { get; set; }
+        public int RuleId { get; set; }
         public string Supplier { get; set; }
         public string TransType { get; set; }
         public string CreatedBy { get; set; }

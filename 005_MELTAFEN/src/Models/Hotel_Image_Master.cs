@@ -8,7 +8,7 @@ namespace MELTAFEN.Models
         public DateTime? CreatedOn { get; set; }
         public string Description { get; set; }
         public int? HotelId { get; set; }
-        public int? HotelImageId { get; set; }
+        public int HotelImageId { get; set; }
         public string ImagePath { get; set; }
         public bool? IsDisplayTopImage { get; set; }
         public string ModifiedBy { get; set; }

@@ -8,6 +8,6 @@ namespace MELTAFEN.Models
         public DateTime? CreatedOn { get; set; }
         public string ModifiedBy { get; set; }
         public DateTime? ModifiedOn { get; set; }
-        public int? RoomContractId { get; set; }
+        public int RoomContractId { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace MELTAFEN.Models
     {
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
-        public int? DayWisePriceId { get; set; }
+        public int DayWisePriceId { get; set; }
         public int? RoomPricingId { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace MELTAFEN.Models
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
-        public int? RoomPricingId { get; set; }
+        public int RoomPricingId { get; set; }
         public bool? IsActive { get; set; }
         public bool? IsAllowBookWithLessPax { get; set; }
         public bool? IsMealIncluded { get; set; }

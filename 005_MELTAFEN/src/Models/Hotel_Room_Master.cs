@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
         public int? HotelId { get; set; }
-        public int? HotelRoomId { get; set; }
+        public int HotelRoomId { get; set; }
         public string ModifiedBy { get; set; }
         public DateTime? ModifiedOn { get; set; }
     }

@@ -9,7 +9,7 @@ namespace MELTAFEN.Models
         public short? FromDays { get; set; }
         public bool IsAnnual { get; set; }
         public string ProductName { get; set; }
-        public int? ProductPriceId { get; set; }
+        public int ProductPriceId { get; set; }
         public string Service_Provider { get; set; }
         public int? ToDays { get; set; }
     }

@@ -7,6 +7,6 @@ namespace MELTAFEN.Models
         public string Description { get; set; }
         public string KeyName { get; set; }
         public string KeyValue { get; set; }
-        public int? MultiSupplierId { get; set; }
+        public int MultiSupplierId { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace MELTAFEN.Models
         public string FromAirport { get; set; }
         public bool? IsActive { get; set; }
         public DateTime? LastModifyTime { get; set; }
-        public int? PricingAlertID { get; set; }
+        public int PricingAlertID { get; set; }
         public string RouteDescription { get; set; }
         public string RouteType { get; set; }
         public DateTime? SpecificDate { get; set; }

@@ -60,7 +60,7 @@ namespace MELTAFEN.Models
         public string Other_Service_Rules { get; set; }
         public string Other_To { get; set; }
         public decimal? Price { get; set; }
-        public int? QuotationDetailId { get; set; }
+        public int QuotationDetailId { get; set; }
         public int QuotationId { get; set; }
         public string Rules { get; set; }
         public int? SearchId { get; set; }

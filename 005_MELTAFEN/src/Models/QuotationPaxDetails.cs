@@ -16,7 +16,7 @@ namespace MELTAFEN.Models
         public string LastName { get; set; }
         public string MealPreference { get; set; }
         public int? PaxId { get; set; }
-        public int? QuotationId { get; set; }
+        public int QuotationId { get; set; }
         public string Seat { get; set; }
         public string Title { get; set; }
         public string Type { get; set; }

@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class ReasonforBooking
     {
-        public dynamic Reason { get; set; }
-        public int? Reasonid { get; set; }
+        public string Reason { get; set; }
+        public int Reasonid { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace MELTAFEN.Models
         public string ModifyIP { get; set; }
         public DateTime? ModifyOn { get; set; }
         public int? NextRunTime { get; set; }
-        public int? RId { get; set; }
+        public int RId { get; set; }
         public string RobotName { get; set; }
         public string RobotType { get; set; }
         public string Supplier { get; set; }

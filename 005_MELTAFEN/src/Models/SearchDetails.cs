@@ -84,7 +84,7 @@ namespace MELTAFEN.Models
         public int? Child { get; set; }
         public string Class { get; set; }
         public int? CorporateId { get; set; }
-        public dynamic Cost { get; set; }
+        public decimal? Cost { get; set; }
         public string CouponCode { get; set; }
         public DateTime? CreatedDateTime { get; set; }
         public string CurrencyCode { get; set; }
@@ -163,7 +163,7 @@ namespace MELTAFEN.Models
         public bool? OneWay { get; set; }
         public string PG_PaxContactNo { get; set; }
         public string PG_PaxEmailAddress { get; set; }
-        public dynamic PG_Type { get; set; }
+        public string PG_Type { get; set; }
         public string PNRNo { get; set; }
         public DateTime? PackageFromDate { get; set; }
         public string PackageName { get; set; }

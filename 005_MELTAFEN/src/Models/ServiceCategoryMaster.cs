@@ -17,7 +17,7 @@ namespace MELTAFEN.Models
         public string OtherType { get; set; }
         public string Sector { get; set; }
         public string ServiceCategory { get; set; }
-        public int? ServiceCategoryId { get; set; }
+        public int ServiceCategoryId { get; set; }
         public string ServiceType { get; set; }
         public string Supplier { get; set; }
         public decimal? VATRate { get; set; }

@@ -13,7 +13,7 @@ namespace MELTAFEN.Models
         public ManualSearchDetails Search { get; set; }
         public int? SearchId { get; set; }
         public decimal? Tax { get; set; }
-        public int? TemplatePaxId { get; set; }
+        public int TemplatePaxId { get; set; }
         public decimal? Total { get; set; }
         public string Type { get; set; }
         public string VAT { get; set; }

@@ -13,7 +13,7 @@ namespace MELTAFEN.Models
         public string SupplierName { get; set; }
         public decimal? TotalExpense { get; set; }
         public string TripDescription { get; set; }
-        public object[] TripID { get; set; }
+        public int TripID { get; set; }
         public string TripStatus { get; set; }
         public string TripType { get; set; }
     }

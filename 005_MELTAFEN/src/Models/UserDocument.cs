@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public string AttachmentPath { get; set; }
         public string CountryOfIssue { get; set; }
         public DateTime? DocumentExpDate { get; set; }
-        public int? DocumentID { get; set; }
+        public int DocumentID { get; set; }
         public string DocumentNumber { get; set; }
         public string DocumentType { get; set; }
         public DateTime? Emailsentdatetime { get; set; }

@@ -22,6 +22,6 @@ namespace MELTAFEN.Models
         public DateTime? ModifiedOn { get; set; }
         public string PaymentVia { get; set; }
         public int? SupplierId { get; set; }
-        public int? VCCCustomerId { get; set; }
+        public int VCCCustomerId { get; set; }
     }
 }

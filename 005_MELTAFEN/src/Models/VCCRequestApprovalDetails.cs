@@ -13,6 +13,6 @@ namespace MELTAFEN.Models
         public int? ReportedToId { get; set; }
         public string RequestStatus { get; set; }
         public int? UserRequestId { get; set; }
-        public int? VCCRequestId { get; set; }
+        public int VCCRequestId { get; set; }
     }
 }

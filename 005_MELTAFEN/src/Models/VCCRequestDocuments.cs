@@ -8,6 +8,6 @@ namespace MELTAFEN.Models
         public DateTime? CreatedOn { get; set; }
         public string DocumentName { get; set; }
         public string OriginalDocumentName { get; set; }
-        public int? VCCRequestId { get; set; }
+        public int VCCRequestId { get; set; }
     }
 }

@@ -25,7 +25,7 @@ namespace MELTAFEN.Models
         public int? SubAgencyId { get; set; }
         public int? SupplierId { get; set; }
         public int? UserRequestId { get; set; }
-        public int? VCCRequestId { get; set; }
+        public int VCCRequestId { get; set; }
         public string VCCType { get; set; }
     }
 }

@@ -27,6 +27,6 @@ namespace MELTAFEN.Models
         public string SampleAttachment { get; set; }
         public string SequenceNo { get; set; }
         public string ValidationType { get; set; }
-        public int? VisaFieldId { get; set; }
+        public int VisaFieldId { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace MELTAFEN.Models
         public string SFtype { get; set; }
         public string ServiceApplicableType { get; set; }
         public decimal? VisaSaleAmount { get; set; }
-        public int? VisaServiceid { get; set; }
+        public int VisaServiceid { get; set; }
         public string VisaType { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace MELTAFEN.Models
         public string Name { get; set; }
         public string PreferredTag { get; set; }
         public string ProviderTemplateID { get; set; }
-        public int? TemplateId { get; set; }
+        public int TemplateId { get; set; }
         public string TemplateName { get; set; }
         public string TemplateType { get; set; }
         public string Type { get; set; }
