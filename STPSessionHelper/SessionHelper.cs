@@ -24,8 +24,10 @@ namespace STPSessionHelper
             SetObjectAsJson(HttpContextHelper.Current.Session, key, value);
         }
 
+        /// <summary>Reads from the current request's session; outside a request there is nothing stored.</summary>
         public static T GetObjectFromJson<T>(string key)
         {
+            if (HttpContextHelper.Current == null) return default(T);
             return GetObjectFromJson<T>(HttpContextHelper.Current.Session, key);
         }
 

@@ -1,0 +1,61 @@
+using MELTAFEN;
+using MELTAFEN.Data;
+using MELTAFEN.Models;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Configuration;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.MELTAFEN
+{
+    [Collection("STPConfigurationAccessor")]
+    public class DataModelTests
+    {
+        private static void Configure(params (string Key, string Value)[] settings)
+        {
+            var values = new Dictionary<string, string>
+            {
+                ["ConnectionStrings:OBVATOEntities"] = "Server=127.0.0.1;Database=STP;User Id=sa;Password=unused;TrustServerCertificate=True",
+            };
+            foreach (var (key, value) in settings) values[key] = value;
+            STPConfigurationAccessor.Configure(new ConfigurationBuilder().AddInMemoryCollection(values).Build());
+        }
+
+        [Fact]
+        public void STPEntitiesModelBuildsWithKeysWithoutADatabase()
+        {
+            Configure();
+            using var db = new STPEntities();
+
+            var model = db.Model;
+
+            Assert.Equal("BookingId", model.FindEntityType(typeof(BookMaster)).FindPrimaryKey().Properties.Single().Name);
+            Assert.Equal(new[] { "CityId", "LanguageId" }, model.FindEntityType(typeof(City)).FindPrimaryKey().Properties.Select(p => p.Name));
+            Assert.Null(model.FindEntityType(typeof(vw_Users)).FindPrimaryKey());
+            Assert.Null(model.FindEntityType(typeof(usp_Fetch_STPHotel_CityCodeResult)).FindPrimaryKey());
+        }
+
+        [Fact]
+        public void SaveChangesAuditsAnAddedAndAModifiedRow()
+        {
+            Configure(("AppSettings:IsEFCoreAuditEnable", "true"), ("AppSettings:IsAuditStoreInDB", "true"));
+            var options = new DbContextOptionsBuilder<RENLERIXContext>().UseInMemoryDatabase(Guid.NewGuid().ToString()).Options;
+            using var db = new RENLERIXContext(options);
+
+            var constant = new Cms_Constant { Type = "Footer", Value1 = "Call us" };
+            db.Cms_Constant.Add(constant);
+            db.SaveChanges();
+            constant.Value1 = "Write to us";
+            db.SaveChanges();
+
+            var added = db.AuditLog.Where(a => a.ActionPerformed == "Add").OrderBy(a => a.Fields).ToList();
+            Assert.Equal(new[] { "Type", "Value1" }, added.Select(a => a.Fields));
+            Assert.All(added, a => Assert.Equal(constant.Id.ToString(), a.MainRecord));
+            Assert.Equal("Call us", added[1].NewValue);
+            Assert.Null(added[1].OldValue);
+
+            var updated = Assert.Single(db.AuditLog.Where(a => a.ActionPerformed == "Update"));
+            Assert.Equal(("Value1", "Call us", "Write to us"), (updated.Fields, updated.OldValue, updated.NewValue));
+            Assert.Equal("Cms_Constant", updated.Module);
+        }
+    }
+}
