@@ -184,7 +184,7 @@ namespace VALDEDOR.Hotel
             int Langid = CommonBL.GetLanguageId();
             using (STPEntities context = new STPEntities())
             {
-                 CityCode = context.usp_Fetch_OBVATOHotel_CityCode(CityName.Trim(), Convert.ToInt16(Langid)).Select(s => s.CityCode).FirstOrDefault();
+                 CityCode = context.usp_Fetch_STPHotel_CityCode(CityName.Trim(), Convert.ToInt16(Langid)).Select(s => s.CityCode).FirstOrDefault();
             }
             return CityCode;
         }
