@@ -68,6 +68,8 @@ namespace java.lang
     public static char[] instancehelper_toCharArray(string s) => s.ToCharArray();
     public static string instancehelper_trim(string s) => s.Trim('\0', ' ', '\t', '\n', '\r', '\f', '\v');
     public static int instancehelper_indexOf(string s, int ch) => s.IndexOf((char) ch);
+    public static int instancehelper_indexOf(string s, int ch, int fromIndex) => fromIndex >= s.Length ? -1 : s.IndexOf((char) ch, global::System.Math.Max(0, fromIndex));
+    public static int instancehelper_lastIndexOf(string s, int ch) => s.LastIndexOf((char) ch);
     public static bool instancehelper_startsWith(string s, string prefix) => s.StartsWith(prefix, global::System.StringComparison.Ordinal);
 
     /// <summary>Java's compareTo: the difference of the first differing chars, else of the lengths.</summary>
