@@ -28,6 +28,21 @@ namespace java.io
 
     public virtual int available() => 0;
 
+    /// <summary>Reads and drops up to n bytes; returns how many were dropped.</summary>
+    public virtual long skip(long n)
+    {
+      long remaining = n;
+      byte[] buffer = new byte[(int) global::System.Math.Min(2048, global::System.Math.Max(n, 1))];
+      while (remaining > 0)
+      {
+        int read = this.read(buffer, 0, (int) global::System.Math.Min(buffer.Length, remaining));
+        if (read < 0)
+          break;
+        remaining -= read;
+      }
+      return n - remaining;
+    }
+
     public virtual void close() { }
 
     /// <summary>An InputStream reading a .NET stream.</summary>

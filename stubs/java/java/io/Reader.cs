@@ -11,6 +11,18 @@ namespace java.io
       return read(c, 0, 1) == -1 ? -1 : c[0];
     }
 
+    public virtual bool ready() => false;
+
+    public virtual long skip(long n)
+    {
+      long skipped = 0;
+      while (skipped < n && read() != -1)
+        skipped++;
+      return skipped;
+    }
+
+    public virtual int read(char[] cbuf) => read(cbuf, 0, cbuf.Length);
+
     public abstract void close();
   }
 }

@@ -1,0 +1,7 @@
+// Stand-in for java.util.EventListener (a marker interface).
+namespace java.util
+{
+  public interface EventListener
+  {
+  }
+}
