@@ -129,9 +129,9 @@ namespace ZentaVik
 			try
 			{
 				//craete directoty if does not exist
-				if (!inputFilePath.EndsWith(@"\"))
+				if (!inputFilePath.EndsWith(Path.DirectorySeparatorChar))
 				{
-					inputFilePath = inputFilePath + @"\";
+					inputFilePath = inputFilePath + Path.DirectorySeparatorChar;
 				}
 				string folderPath = inputFilePath + "webp";
 				DirectoryInfo outputDir = new DirectoryInfo(folderPath);
@@ -154,7 +154,7 @@ namespace ZentaVik
 					actualFileName = inputFileName + ".webp";
 				}
 
-				filePath = folderPath + @"\" + actualFileName;
+				filePath = folderPath + Path.DirectorySeparatorChar + actualFileName;
 				using (MagickImage resultImage = new MagickImage(inputFilePath + inputFileName))
 				{
 					resultImage.Quality = 80;

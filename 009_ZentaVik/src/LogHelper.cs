@@ -151,7 +151,7 @@ namespace ZentaVik
             StringBuilder strLog = new StringBuilder();
             try
             {
-                SW = new StreamWriter(new FileStream(Path.Combine(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace("/", @"\"), FileName), FileMode.OpenOrCreate, FileAccess.Write));
+                SW = new StreamWriter(new FileStream(Path.Combine(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace('/', Path.DirectorySeparatorChar), FileName), FileMode.OpenOrCreate, FileAccess.Write));
                 // OpenOrCreate does not truncate the file, so seeking to the end makes the write
                 // an append instead of overwriting existing bytes.
                 SW.BaseStream.Seek(0, SeekOrigin.End);

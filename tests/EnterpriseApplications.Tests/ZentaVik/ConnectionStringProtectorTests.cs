@@ -1,0 +1,33 @@
+using global::ZentaVik;
+using Microsoft.Extensions.Configuration;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.ZentaVik
+{
+    public class ConnectionStringProtectorTests
+    {
+        private const string Plain = "Server=127.0.0.1;Database=STP;User Id=sa;Password=secret;";
+
+        [Fact]
+        public void StoredEncryptedValueReadsBackPlain()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            File.WriteAllText(file, "{\"ConnectionStrings\":{\"OBVATOEntities\":\"" + Plain + "\"},\"AppSettings\":{\"IsEncryptConnectionStrings\":\"true\"}}");
+            var configuration = new ConfigurationBuilder().AddJsonFile(file).Build();
+
+            ConnectionStringProtector.EncryptAndStoreIfNeeded(file, configuration);
+
+            string stored = new ConfigurationBuilder().AddJsonFile(file).Build().GetConnectionString("OBVATOEntities");
+            Assert.StartsWith("ENC:", stored);
+            Assert.DoesNotContain("secret", stored);
+            Assert.Equal(Plain, ConnectionStringProtector.Decrypt(stored));
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void PlainValuePassesThrough()
+        {
+            Assert.Equal(Plain, ConnectionStringProtector.Decrypt(Plain));
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System.Drawing;
+using System.Drawing.Imaging;
+using global::ZentaVik;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.ZentaVik
+{
+    public class ImageFunctionsTests
+    {
+        [Fact]
+        public void WideImageIsScaledDownKeepingItsProportions()
+        {
+            using var original = new Bitmap(400, 200);
+
+            using var resized = ImageFunctions.ResizeImage(original, 100, 300, true);
+
+            Assert.Equal(100, resized.Width);
+            Assert.Equal(50, resized.Height);
+        }
+
+        [Fact]
+        public void ImageIsConvertedToWebpBesideIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            using (var image = new Bitmap(40, 30))
+            {
+                image.Save(Path.Combine(folder, "logo.png"), ImageFormat.Png);
+            }
+
+            string name = ImageFunctions.ConvertToWebpImage(folder, "logo.png", true);
+
+            Assert.Equal("logo.webp", name);
+            byte[] bytes = File.ReadAllBytes(Path.Combine(folder, "webp", "logo.webp"));
+            Assert.Equal("WEBP", System.Text.Encoding.ASCII.GetString(bytes, 8, 4));
+            Directory.Delete(folder, true);
+        }
+    }
+}
