@@ -12,6 +12,12 @@ namespace TalviNex
         ITX,
         SRC,
         STU,
-        LBR
+        LBR,
+        Adult,
+        Male,
+        Female,
+        Old,
+        Passenger,
+        Alien
     }
 }

@@ -7,5 +7,9 @@ namespace TalviNex
     {
         VmsFileNo = 0,
         VisaNumber = 1,
+        VisaFileNo,
+        VMSFileNo,
+        VISA,
+        APP
     }
 }

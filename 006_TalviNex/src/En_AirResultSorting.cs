@@ -5,6 +5,8 @@ namespace TalviNex
         /// <summary>
         /// Sort keys for air results; order sets the numeric values.
         /// </summary>
-        Price, Departure, Return, Airline, Prefered
+        Price, Departure, Return, Airline, Prefered,
+        Amount,
+        FlightRanking
     }  
 }

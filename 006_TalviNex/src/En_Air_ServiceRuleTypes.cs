@@ -48,6 +48,25 @@ namespace TalviNex
         /// <summary>
         /// DisplaySupplierName for Get Supplier Name Other Then Source from database
         /// </summary>
-        DisplaySupplierName
+        DisplaySupplierName,
+        General,
+        Route,
+        Site,
+        Nationality,
+        Domestic,
+        International,
+        FareRule,
+        FareClassRule,
+        AIRLINES,
+        Airline,
+        ValidatingAirline,
+        pricealertSuplier,
+        SKY_AirportList,
+        Visa,
+        Brand,
+        VisaTypeForVisaCode,
+        gdfra_VisaDocumentTypes,
+        MultiSupplier,
+        FareBasisCode
     }  
 }

@@ -7,6 +7,8 @@ namespace TalviNex
         /// Description gives the display text "Customer Group" for this member.
         /// </summary>
         [System.ComponentModel.Description("Customer Group")]
-        CustomerGroup
+        CustomerGroup,
+        All,
+        NationalityCustomers
     }
 }

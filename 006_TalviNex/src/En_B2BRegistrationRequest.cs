@@ -5,6 +5,9 @@ namespace TalviNex
     /// </summary>
     public enum En_B2BRegistrationRequest
     {
-        SubAgency=0, Corporate, ReSellHotel, ReSellFlight
+        SubAgency=0, Corporate, ReSellHotel, ReSellFlight,
+        SubAgent,
+        ResellHotel,
+        ResellFlight
     }
 }

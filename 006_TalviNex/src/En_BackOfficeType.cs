@@ -5,6 +5,9 @@ namespace TalviNex
         /// <summary>
         /// Parent is 0, so an unset value reads as Parent.
         /// </summary>
-        Parent, Own, SubAgency
+        Parent, Own, SubAgency,
+        CFCI,
+        Kerala,
+        Standard
     }  
 }

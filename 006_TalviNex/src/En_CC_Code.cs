@@ -5,6 +5,7 @@ namespace TalviNex
         /// <summary>
         /// Two-letter card codes, in the same order as En_CC_Type.
         /// </summary>
-        VI, CA, AX, DC,  TP, MD
+        VI, CA, AX, DC,  TP, MD,
+        EB
     }
 }

@@ -5,6 +5,7 @@ namespace TalviNex
         /// <summary>
         /// Position matches En_CC_Code; for example VISA and VI are both 0.
         /// </summary>
-        VISA, MASTERCARD, AmericanExpress, Diner, AirPlus, MADA
+        VISA, MASTERCARD, AmericanExpress, Diner, AirPlus, MADA,
+        MASTER
     }
 }

@@ -5,6 +5,8 @@ namespace TalviNex
         /// <summary>
         /// Starts at 1, so PartialUsed is 5.
         /// </summary>
-        Requested = 1, Approved, Rejected, Used, PartialUsed
+        Requested = 1, Approved, Rejected, Used, PartialUsed,
+        Pending,
+        Inprogress
     }
 }

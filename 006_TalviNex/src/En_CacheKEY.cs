@@ -10,6 +10,10 @@ namespace TalviNex
         AIR_SERVICE_RULES,
         LOCAL_STRING_RESOURCE,
         Usp_GetAppliedAirserviceRule,
-        Air_CustomerWiseQueue
+        Air_CustomerWiseQueue,
+        CorporatesQueueTaken,
+        FareRules,
+        Air_Airline_Code,
+        ST_AirLine
     }
 }

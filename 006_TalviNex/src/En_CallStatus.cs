@@ -5,7 +5,13 @@ namespace TalviNex
         /// <summary>
         /// Ringing is 0; the order follows the call flow.
         /// </summary>
-        Ringing,Answered,Transfered,Disconnect
+        Ringing,Answered,Transfered,Disconnect,
+        RingOut,
+        OnCall,
+        OffCall,
+        Connected,
+        Anonymous,
+        Incoming
     }
 
 }

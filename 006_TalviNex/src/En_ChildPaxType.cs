@@ -5,6 +5,9 @@ namespace TalviNex
         /// <summary>
         /// Child fare types, used by name.
         /// </summary>
-        CNN, INN, UNN
+        CNN, INN, UNN,
+        Child,
+        Male,
+        Female
     }
 }

@@ -9,6 +9,8 @@ namespace TalviNex
         AirFareClass, AirFareBasis, 
         Services, 
         TransactionType, 
-        EmdType
+        EmdType,
+        FareClass,
+        Air_RBD
     }
 }

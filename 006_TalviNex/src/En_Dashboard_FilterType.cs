@@ -5,6 +5,11 @@ namespace TalviNex
         /// <summary>
         /// Daily is 0.
         /// </summary>
-        Daily, Weekly, Monthly
+        Daily, Weekly, Monthly,
+        Today,
+        Week,
+        Month,
+        ThisWeek,
+        ThisMonth
     }
 }

@@ -5,6 +5,17 @@ namespace TalviNex
         /// <summary>
         /// ServiceVoucher is 0.
         /// </summary>
-        ServiceVoucher, SalesSlip, Itinerary, TravelRequest
+        ServiceVoucher, SalesSlip, Itinerary, TravelRequest,
+        Default,
+        AirFlightHotelItinerary,
+        PaxInformationItinerary,
+        VISA,
+        NLS_Confirmation_Request,
+        None,
+        Confirmation,
+        ManualPrice,
+        ItineraryMasterConfirmation_Html,
+        b2c_Htmlconfirmation,
+        b2b_Htmlconfirmation
     }  
 }

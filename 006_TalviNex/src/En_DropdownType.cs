@@ -27,6 +27,12 @@ namespace TalviNex
         Offline_OtherServiceType,
         Offline_ServiceType,
         PaymentMethod,
-        Visa_Faith
+        Visa_Faith,
+        Booking_ServiceType,
+        PageName,
+        Visa,
+        PAYMENT_VIA,
+        OtherServiceType,
+        OtherType
     }
 }

@@ -5,6 +5,10 @@ namespace TalviNex
         /// <summary>
         /// Recommended is 0.
         /// </summary>
-        Recommended, Price, Duration, Departure, Arrival
+        Recommended, Price, Duration, Departure, Arrival,
+        FlightNo,
+        FlightTime,
+        DepartureTime,
+        ArrivalTime
     }
 }

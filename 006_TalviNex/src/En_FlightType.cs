@@ -5,7 +5,17 @@ namespace TalviNex
     /// </summary>
     public enum En_FlightType
     {
-        OneWay, RoundTrip, MultiCity ,Nomad
+        OneWay, RoundTrip, MultiCity ,Nomad,
+        ReturnTrip,
+        Roundtrip,
+        Multisector,
+        RT,
+        Sector,
+        Return,
+        MultiStops,
+        Normal,
+        One_Way,
+        OpenJaw
     }
     public enum En_FlightType1
     {

@@ -5,6 +5,10 @@ namespace TalviNex
         /// <summary>
         /// FzPayToChangeRule is 0.
         /// </summary>
-        FzPayToChangeRule, FzFreeToChangeRule, FzBusinessRule, FzSpecialOfferRule 
+        FzPayToChangeRule, FzFreeToChangeRule, FzBusinessRule, FzSpecialOfferRule,
+        HB,
+        HF,
+        FB,
+        FF 
     }  
 }

@@ -5,6 +5,7 @@ namespace TalviNex
         /// <summary>
         /// Destination is 0.
         /// </summary>
-        Destination, Package, Category, Hotel, Room, Blog, Activities
+        Destination, Package, Category, Hotel, Room, Blog, Activities,
+        Category_Or_Package
     }
 }

@@ -5,6 +5,8 @@ namespace TalviNex
         /// <summary>
         /// Flight is 0.
         /// </summary>
-        Flight, Insurance, Hotel, Car, Quotation, CMS
+        Flight, Insurance, Hotel, Car, Quotation, CMS,
+        Air,
+        Corporate
     }
 }

@@ -5,6 +5,9 @@ namespace TalviNex
         /// <summary>
         /// Explicit: Confirm is 0, NotConfirm is 1 and Cancel is 2.
         /// </summary>
-        Confirm=0,NotConfirm=1,Cancel=2
+        Confirm=0,NotConfirm=1,Cancel=2,
+        Failed,
+        OnRequest,
+        OnhHold
     }
 }

@@ -5,6 +5,9 @@ namespace TalviNex
         /// <summary>
         /// Price is 0.
         /// </summary>
-        Price, Category, HotelName, Preferred
+        Price, Category, HotelName, Preferred,
+        IsPreferred,
+        Hotel,
+        Rating
     }
 }

@@ -36,7 +36,23 @@ namespace TalviNex
         GRN,        
         Almosafer,
         Ibyta,
-        Giata
+        Giata,
+        SabreHotel,
+        Attiko,
+        ViaComHotel,
+        Hotelbeds,
+        Hotelsell,
+        RATESPRO,
+        OBVATO,
+        TravelGatex,
+        Multireisen,
+        IRIXHotels,
+        Manual,
+        Amartha,
+        Offline,
+        Internal,
+        TravelPort,
+        Yatra
 
     }
 }

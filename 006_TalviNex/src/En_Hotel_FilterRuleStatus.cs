@@ -5,6 +5,8 @@ namespace TalviNex
         /// <summary>
         /// Active is 0.
         /// </summary>
-        Active, Include, Exclude
+        Active, Include, Exclude,
+        INS_MNG,
+        Activation
     }
 }

@@ -5,6 +5,15 @@ namespace TalviNex
         /// <summary>
         /// Country is 0.
         /// </summary>
-        Country, City, Airport, MandatoryCity, MandatoryAirport
+        Country, City, Airport, MandatoryCity, MandatoryAirport,
+        ROOM_WISE,
+        CITY_WISE,
+        COUNTRY_WISE,
+        HOTEL_WISE,
+        AGENT_WISE,
+        DisplayCity,
+        DisplayAirport,
+        AirportOriginDestination,
+        CityOriginDestination
     }
 }

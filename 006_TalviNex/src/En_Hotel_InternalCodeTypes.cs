@@ -5,6 +5,7 @@ namespace TalviNex
         /// <summary>
         /// The only member, with value 0.
         /// </summary>
-        Salutations
+        Salutations,
+        Title
     }
 }

@@ -5,6 +5,8 @@ namespace TalviNex
         /// <summary>
         /// All is 0.
         /// </summary>
-        All,Country, City, Category, HotelChains,CouponCode,Amenities
+        All,Country, City, Category, HotelChains,CouponCode,Amenities,
+        Chain,
+        Nation
     }
 }

@@ -5,6 +5,7 @@ namespace TalviNex
         /// <summary>
         /// Active is 0.
         /// </summary>
-        Active, Include, Exclude
+        Active, Include, Exclude,
+        Exlude
     }  
 }

@@ -6,6 +6,7 @@ namespace TalviNex
         /// Explicit: subagencyid is 0 and corporateid is 1.
         /// </summary>
         subagencyid = 0,
-        corporateid = 1
+        corporateid = 1,
+        SubAgency
     }
 }

@@ -8,5 +8,11 @@ namespace TalviNex
         Ticketing,
         Other,
         Token,
+        HotelCancel,
+        ReadBooking,
+        BOOKING_TICKETING,
+        booking,
+        ReadPNR,
+        New
     }
 }

@@ -8,5 +8,7 @@ namespace TalviNex
         Hold,
         Confirmed,
         Cancelled,
+        OnHold,
+        Paynow
     }
 }

@@ -7,5 +7,8 @@ namespace TalviNex
     {
         FareRules,
         Description,
+        AirFareCommonRules,
+        Air,
+        FareRule
     }
 }

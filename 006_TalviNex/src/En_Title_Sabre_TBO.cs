@@ -4,5 +4,7 @@ namespace TalviNex {
 	/// </summary>
 	public enum En_Title_Sabre_TBO {
 		MR, MRS, MISS, MS, MSTR,
+		Mr,
+		Mrs
 	}
 }

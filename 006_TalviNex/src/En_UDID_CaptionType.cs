@@ -9,5 +9,10 @@ namespace TalviNex {
 		Text = 3,
 
 		StaffId = 4,
+		DropDown,
+		RadioButton,
+		File,
+		CheckBox,
+		TextBox
 	}
 }

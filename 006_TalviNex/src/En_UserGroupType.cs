@@ -17,6 +17,18 @@ namespace TalviNex {
         SAC,
         WLK,
         CMS,
-        GAD
+        GAD,
+        Counsellor,
+        Corporate_User,
+        GDS,
+        Corporate,
+        SubAgency,
+        GSA,
+        SubAgencyMaster,
+        SuperAdmin,
+        DSRAdmin,
+        BackOffice,
+        Developer,
+        Staff
 	}
 }

@@ -9,6 +9,12 @@ namespace TalviNex {
 		SubAgency,
 		SuperAdmin,
 
-		SSO
+		SSO,
+		Step1,
+		TMCcomp,
+		CRPcomp,
+		Credential,
+		One,
+		EnterUserName
 	}
 }

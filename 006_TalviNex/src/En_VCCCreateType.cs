@@ -10,6 +10,8 @@ namespace TalviNex {
 		/// <summary>
 		/// Online (Create VCC request allowed - view or pay online)
 		/// </summary>
-		Online = 1
+		Online = 1,
+		Now,
+		Later
 	}
 }

@@ -7,6 +7,7 @@ namespace TalviNex {
 		Pending = 1,
 		Approved = 2,
 		Rejected = 3,
-		Cancelled = 4
+		Cancelled = 4,
+		Created
 	}
 }

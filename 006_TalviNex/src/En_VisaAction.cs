@@ -19,6 +19,13 @@ namespace TalviNex {
 		[System.ComponentModel.Description("Absconding Removal")]
 		Absconding_Removal = 5,
 		[System.ComponentModel.Description("Visa Correction")]
-		Visa_Correction = 6
+		Visa_Correction = 6,
+		Refund,
+		Exchange,
+		Change,
+		ReUpload,
+		RejectPreviousVisa,
+		Ban,
+		Reissue
 	}
 }

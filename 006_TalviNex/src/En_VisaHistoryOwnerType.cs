@@ -5,6 +5,11 @@ namespace TalviNex {
 	public enum En_VisaHistoryOwnerType {
 		TravelAgency = 0,
 		SubAgency = 1,
-		VisaBot = 2
+		VisaBot = 2,
+		Customer,
+		A,
+		C,
+		Subagency,
+		Monitor
 	}
 }
