@@ -1,10 +1,76 @@
 using System;
 using System.Collections.Generic;
+using TalviNex.SabreWebservices;
 
 namespace TalviNex.Hotel
 {
     public class Hotel_Search_Result
     {
+        public string ServiceType { get; set; }
+        public bool Refundable { get; set; }
+        public string HotelCode { get; set; }
+        public string Meal { get; set; }
+        public string PriceFrom { get; set; }
+        public bool Is_InPolicy { get; set; }
+        public string HotelCategory { get; set; }
+        public string HotelName { get; set; }
+        public string HotelDescription { get; set; }
+        public bool HotelChainCode { get; set; }
+        public string HotelChainName { get; set; }
+        public string Latitude { get; set; }
+        public string Longitude { get; set; }
+        public string Thumb_Image { get; set; }
+        public List<string> ImageCollection { get; set; }
+        public string AmenitiesList { get; set; }
+        public string AmenitiesWithImageList { get; set; }
+        public string RoomTypeName { get; set; }
+        public string PropertyType { get; set; }
+        public string Address { get; set; }
+        public string Location { get; set; }
+        public string FirstLocation { get; set; }
+        public string HotelCityCode { get; set; }
+        public bool HotelCountryCode { get; set; }
+        public string HotelDestinationCode { get; set; }
+        public int PreferedNo { get; set; }
+        public bool Is_OutPolicy { get; set; }
+        public string NightPriceWithTax { get; set; }
+        public string NightPriceWithoutTax { get; set; }
+        public decimal NetPrice { get; set; }
+        public List<AirResultFromTo> AirResultFromTo { get; set; }
+        public decimal Price { get; set; }
+        public string ProductName { get; set; }
+        public string Duration { get; set; }
+        public decimal TotalBasePrice { get; set; }
+        public string AirlineName { get; set; }
+        public List<FlightDetails> FlightDetails { get; set; }
+        public int Stops { get; set; }
+        public DateTime DepartureDateTime { get; set; }
+        public DateTime ArrivalDateTime { get; set; }
+        public string Remark { get; set; }
+        public string ProductCode { get; set; }
+        public bool Is_DisableSFinResellHotel { get; set; }
+        public string HotelcityId { get; set; }
+        public string HotelcountryId { get; set; }
+        public string CouponCode { get; set; }
+        public decimal CouponAmount { get; set; }
+        public bool isCouponCodeapplied { get; set; }
+        public decimal GrossServiceFee { get; set; }
+        public decimal OrginalGrossServiceFee { get; set; }
+        public decimal MarkupFee { get; set; }
+        public decimal AdditionalFee { get; set; }
+        public decimal AutoDiscount { get; set; }
+        public string CurrencyCode { get; set; }
+        public List<RoomType> RoomTypeList { get; set; }
+        public int GiataHotelId { get; set; }
+        public string ParentGiataHotelId { get; set; }
+        public string GiataPrice { get; set; }
+        public int ApprovalRuleId { get; set; }
+        public decimal SubAgentFee { get; set; }
+        public string SereviceFee { get; set; }
+        public decimal AgencyFee { get; set; }
+        public decimal OrignalPrice { get; set; }
+        public List<RateBasis> RateBasisList { get; set; }
+        public decimal ManualDiscount { get; set; }
 
         public Hotel_Search_Result()
         {
@@ -19,6 +85,71 @@ namespace TalviNex.Hotel
             {
                 return;
             }
+            ServiceType = obj.ServiceType;
+            Refundable = obj.Refundable;
+            HotelCode = obj.HotelCode;
+            Meal = obj.Meal;
+            PriceFrom = obj.PriceFrom;
+            Is_InPolicy = obj.Is_InPolicy;
+            HotelCategory = obj.HotelCategory;
+            HotelName = obj.HotelName;
+            HotelDescription = obj.HotelDescription;
+            HotelChainCode = obj.HotelChainCode;
+            HotelChainName = obj.HotelChainName;
+            Latitude = obj.Latitude;
+            Longitude = obj.Longitude;
+            Thumb_Image = obj.Thumb_Image;
+            ImageCollection = obj.ImageCollection == null ? null : new List<string>(obj.ImageCollection);
+            AmenitiesList = obj.AmenitiesList;
+            AmenitiesWithImageList = obj.AmenitiesWithImageList;
+            RoomTypeName = obj.RoomTypeName;
+            PropertyType = obj.PropertyType;
+            Address = obj.Address;
+            Location = obj.Location;
+            FirstLocation = obj.FirstLocation;
+            HotelCityCode = obj.HotelCityCode;
+            HotelCountryCode = obj.HotelCountryCode;
+            HotelDestinationCode = obj.HotelDestinationCode;
+            PreferedNo = obj.PreferedNo;
+            Is_OutPolicy = obj.Is_OutPolicy;
+            NightPriceWithTax = obj.NightPriceWithTax;
+            NightPriceWithoutTax = obj.NightPriceWithoutTax;
+            NetPrice = obj.NetPrice;
+            AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
+            Price = obj.Price;
+            ProductName = obj.ProductName;
+            Duration = obj.Duration;
+            TotalBasePrice = obj.TotalBasePrice;
+            AirlineName = obj.AirlineName;
+            FlightDetails = obj.FlightDetails == null ? null : new List<FlightDetails>(obj.FlightDetails);
+            Stops = obj.Stops;
+            DepartureDateTime = obj.DepartureDateTime;
+            ArrivalDateTime = obj.ArrivalDateTime;
+            Remark = obj.Remark;
+            ProductCode = obj.ProductCode;
+            Is_DisableSFinResellHotel = obj.Is_DisableSFinResellHotel;
+            HotelcityId = obj.HotelcityId;
+            HotelcountryId = obj.HotelcountryId;
+            CouponCode = obj.CouponCode;
+            CouponAmount = obj.CouponAmount;
+            isCouponCodeapplied = obj.isCouponCodeapplied;
+            GrossServiceFee = obj.GrossServiceFee;
+            OrginalGrossServiceFee = obj.OrginalGrossServiceFee;
+            MarkupFee = obj.MarkupFee;
+            AdditionalFee = obj.AdditionalFee;
+            AutoDiscount = obj.AutoDiscount;
+            CurrencyCode = obj.CurrencyCode;
+            RoomTypeList = obj.RoomTypeList == null ? null : new List<RoomType>(obj.RoomTypeList);
+            GiataHotelId = obj.GiataHotelId;
+            ParentGiataHotelId = obj.ParentGiataHotelId;
+            GiataPrice = obj.GiataPrice;
+            ApprovalRuleId = obj.ApprovalRuleId;
+            SubAgentFee = obj.SubAgentFee;
+            SereviceFee = obj.SereviceFee;
+            AgencyFee = obj.AgencyFee;
+            OrignalPrice = obj.OrignalPrice;
+            RateBasisList = obj.RateBasisList == null ? null : new List<RateBasis>(obj.RateBasisList);
+            ManualDiscount = obj.ManualDiscount;
         }
     }
 }

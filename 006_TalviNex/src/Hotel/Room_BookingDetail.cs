@@ -5,6 +5,8 @@ namespace TalviNex.Hotel
 {
     public class Room_BookingDetail
     {
+        public int Selected_RateBasis_AgencyFee { get; set; }
+        public int Selected_RateBasis_ManualDiscount { get; set; }
 
         public Room_BookingDetail()
         {
@@ -19,6 +21,8 @@ namespace TalviNex.Hotel
             {
                 return;
             }
+            Selected_RateBasis_AgencyFee = obj.Selected_RateBasis_AgencyFee;
+            Selected_RateBasis_ManualDiscount = obj.Selected_RateBasis_ManualDiscount;
         }
     }
 }

@@ -6,5 +6,7 @@ namespace TalviNex.ManualServices
     public class ManualService
     {
         public int SearchId { get; set; }
+        public int NewBookingId { get; set; }
+        public En_PaymentType PaymentType { get; set; }
     }
 }

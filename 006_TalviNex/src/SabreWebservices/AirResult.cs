@@ -8,6 +8,286 @@ namespace TalviNex.SabreWebservices
         public List<AirResultFromTo> AirResultFromTo { get; set; }
         public string Supplier { get; set; }
         public string Amadeus_PriceType { get; set; }
+        public int AirResultId { get; set; }
+        public string Currency { get; set; }
+        public List<PriceInfo> PriceInfo { get; set; }
+        public decimal NetPrice { get; set; }
+        public int NewBookingId { get; set; }
+        public string RefundRules { get; set; }
+        public string FirstName { get; set; }
+        public string SurName { get; set; }
+        public string Title { get; set; }
+        public string Type { get; set; }
+        public string DocumentIssueCountry { get; set; }
+        public string DocumentNationalityCountry { get; set; }
+        public string DocumentNumber { get; set; }
+        public string DocumentType { get; set; }
+        public DateTime? DocumentIssueDate { get; set; }
+        public string MembershipID { get; set; }
+        public string TravelingCarrierCode { get; set; }
+        public DateTime? DocumentExpireDate { get; set; }
+        public DateTime DateOfBirth { get; set; }
+        public string Gender { get; set; }
+        public string Email { get; set; }
+        public string PhoneCountryCode { get; set; }
+        public string PhoneNumber { get; set; }
+        public decimal TotalPrice { get; set; }
+        public string BounzMobileCountrycode { get; set; }
+        public string BounzMobileNumber { get; set; }
+        public string BounzMembershipName { get; set; }
+        public string BounzMembershipNo { get; set; }
+        public decimal BounzTotalPoint { get; set; }
+        public decimal BounzPointRate { get; set; }
+        public string BounzTotalAmount { get; set; }
+        public decimal BounzMinAllowPoint { get; set; }
+        public decimal BounzMaxAllowPoint { get; set; }
+        public int BounzAppliedAmount { get; set; }
+        public int BounzAppliedPoint { get; set; }
+        public int Commission_Percentage { get; set; }
+        public List<string> BagAmount { get; set; }
+        public List<string> BagAmount1 { get; set; }
+        public List<string> PreSelectedBagCode { get; set; }
+        public List<string> PreSelectedBagCode1 { get; set; }
+        public bool IsBaggae { get; set; }
+        public List<string> CabinBagAmount { get; set; }
+        public List<string> CabinBagAmount1 { get; set; }
+        public List<string> PreSelectedCabinBagCode { get; set; }
+        public List<string> PreSelectedCabinBagCode1 { get; set; }
+        public bool IsCabinBaggae { get; set; }
+        public int QuotationDetailId { get; set; }
+        public bool Is_UCCF_Supported { get; set; }
+        public bool IsFlyDubai { get; set; }
+        public string Ticket_VendorPrefCode { get; set; }
+        public string OfflineAllPaxBankCharge { get; set; }
+        public string SelectedPQ { get; set; }
+        public string PNRNo { get; set; }
+        public bool IsNoCreditLimitCheck { get; set; }
+        public string BookCurrency { get; set; }
+        public decimal? BookCurrencyRate { get; set; }
+        public string VCAirLine { get; set; }
+        public decimal ServiceFee { get; set; }
+        public string TicketType { get; set; }
+        public decimal NetRemitAmount { get; set; }
+        public bool IsForBookingOnly { get; set; }
+        public bool IsGDSissue { get; set; }
+        public string PG_CreditCardNo { get; set; }
+        public string PG_ReceiptNo { get; set; }
+        public string PG_TransactionNo { get; set; }
+        public decimal PG_Amount { get; set; }
+        public bool IsAllowLPO { get; set; }
+        public List<BundleFareDetails> BundleFareDetailsList { get; set; }
+        public bool IsStaticFareRule { get; set; }
+        public string GM_ForReqBook { get; set; }
+        public string GM_TotalFare { get; set; }
+        public string GM_tripid { get; set; }
+        public string GM_BookingReferenceID { get; set; }
+        public AkasaAirCredentials AkasaAirCredentials { get; set; }
+        public string FlyDubai_FareBaggage { get; set; }
+        public string Manual_MasterPNRNo { get; set; }
+        public string ManualSupplier { get; set; }
+        public bool ManualId { get; set; }
+        public bool ManualIdRT { get; set; }
+        public string AirlinePNRNo { get; set; }
+        public string AirIndiaExpress_Price { get; set; }
+        public int TotalBaggageAmt { get; set; }
+        public string BraveVo_StatusCode { get; set; }
+        public string A3_StatusCode { get; set; }
+        public string Airavail_PaxDetail { get; set; }
+        public bool IsFailed { get; set; }
+        public decimal AvgPrice { get; set; }
+        public decimal TaxFee { get; set; }
+        public decimal EquivPrice { get; set; }
+        public string IsFlightSegmentBooked { get; set; }
+        public bool Booking_Is_HK_Status { get; set; }
+        public List<AvailabilitySearchResult> AvailabilitySearchResult { get; set; }
+        public string TP_ProviderCode { get; set; }
+        public bool Is_GetBrandedFaresCall { get; set; }
+        public string GTRSystem_branded_fare { get; set; }
+        public int ResultType { get; set; }
+        public string GroupedBundleFares { get; set; }
+        public bool Is_EmiratesConversation { get; set; }
+        public int TotalCabinBaggageAmt { get; set; }
+        public int ANVCPrice { get; set; }
+        public int SeatsPrice { get; set; }
+        public string GrossTaxOpration { get; set; }
+        public decimal GrossTaxFee { get; set; }
+        public decimal CancelAmount { get; set; }
+        public int MultiSupplierId { get; set; }
+        public string Indigo_Signature { get; set; }
+        public string EK_StatusCode { get; set; }
+        public List<string> ClassList { get; set; }
+        public string IsA2A { get; set; }
+        public string PIAHITIT_referenceID { get; set; }
+        public decimal PIAHITIT_Price { get; set; }
+        public bool HasMultipleAirlines { get; set; }
+        public int AiravailSegmentId { get; set; }
+        public string Cockpit_fareId { get; set; }
+        public string FareFamilyname { get; set; }
+        public List<BagInfo> BaggageDetails { get; set; }
+        public int fzFareTypeId { get; set; }
+        public string fzFareType { get; set; }
+        public bool Is_Refundable { get; set; }
+        public string DealCode { get; set; }
+        public string OrderID { get; set; }
+        public int PC_Price { get; set; }
+        public string ViaComitinKey { get; set; }
+        public decimal Indigo_Price { get; set; }
+        public string AvailableAncillaryServices { get; set; }
+        public string MultiSupplierName { get; set; }
+        public string Indigo_ProductClass { get; set; }
+        public string KamAir_WithoutBeyondFare { get; set; }
+        public string KamAir_InternalID { get; set; }
+        public string KamAir_bookingReferenceID { get; set; }
+        public string KamAir_referenceID { get; set; }
+        public string KamAir_CRSPNR { get; set; }
+        public string Myanmar_bookingReferenceID { get; set; }
+        public string Myanmar_referenceID { get; set; }
+        public string Flybaghdad_ItinTotalFare { get; set; }
+        public string Flybaghdad_OriginDestinationOptions { get; set; }
+        public string IsDocumentInfoReqOnHold { get; set; }
+        public string IsDocumentFullInfoReq { get; set; }
+        public string IsDocumentFullDetailRequiredAtBook { get; set; }
+        public string IsDocumentInfoReqOnTicket { get; set; }
+        public string IsPassportInfoReqOnHold { get; set; }
+        public string IsPassportFullInfoReq { get; set; }
+        public string IsBaggageChanged { get; set; }
+        public string IsPassportFullDetailRequiredAtBook { get; set; }
+        public string IsPassportInfoReqOnTicket { get; set; }
+        public string LastTicketDate { get; set; }
+        public decimal VATAmount { get; set; }
+        public decimal VATPercentage { get; set; }
+        public string SalamAir_FareTypeId { get; set; }
+        public string SalamAir_FareType { get; set; }
+        public string EKOrderItems { get; set; }
+        public string Babylon_ListPax { get; set; }
+        public string Babylon_OfferID { get; set; }
+        public string Babylon_ShoppingResponseID { get; set; }
+        public string Babylon_OwnerCode { get; set; }
+        public string Babylon_ListOfferItemID { get; set; }
+        public bool Babylon_HoldPNR { get; set; }
+        public string RePriceOfferID { get; set; }
+        public bool TF_IsProcessTermsExecuted { get; set; }
+        public string ResultIndex { get; set; }
+        public decimal PG_ServiceFee { get; set; }
+        public string TBOSessionId { get; set; }
+        public string GM_CreationDate { get; set; }
+        public string GTRSystem_flight_key { get; set; }
+        public string GTRSystem_tracking_id { get; set; }
+        public string URAirlines_ItinTotalFare { get; set; }
+        public string URAirlines_OriginDestinationOptions { get; set; }
+        public List<string> AirlineRemark { get; set; }
+        public string IRIX_AvailabilityToken { get; set; }
+        public string IRIX_srk { get; set; }
+        public string IRIX_ID { get; set; }
+        public int PreferedNo { get; set; }
+        public bool Is_InPolicy { get; set; }
+        public bool Is_OutPolicy { get; set; }
+        public string IsStaxImportPNR { get; set; }
+        public string EmployeeID { get; set; }
+        public string PriceFrom { get; set; }
+        public string HotelName { get; set; }
+        public string HotelCategory { get; set; }
+        public string Address { get; set; }
+        public decimal Price { get; set; }
+        public string ProductName { get; set; }
+        public string Duration { get; set; }
+        public decimal TotalBasePrice { get; set; }
+        public string TBO_ReturnAirResult { get; set; }
+        public string TPTraceId { get; set; }
+        public string TPADTUUID { get; set; }
+        public string TPCNNUUID { get; set; }
+        public string TPINFUUID { get; set; }
+        public decimal ParentSubagencyServiceFee { get; set; }
+        public decimal NetDiscount { get; set; }
+        public decimal CouponAmount { get; set; }
+        public int EK_Price { get; set; }
+        public string Class { get; set; }
+        public string OfferIDRound { get; set; }
+        public string OfferID_MultiCity_2 { get; set; }
+        public string OfferID { get; set; }
+        public string ResponseID { get; set; }
+        public decimal FN_Price { get; set; }
+        public string FN_ServiceBundleCode { get; set; }
+        public int F3_Price { get; set; }
+        public string GTRSystem_brand_option { get; set; }
+        public string AS_Price { get; set; }
+        public int Spicejet_Price { get; set; }
+        public string Spicejet_ProductClass { get; set; }
+        public int OmanAir_Price { get; set; }
+        public int BraveVo_Price { get; set; }
+        public string FlyErbil_ItinTotalFare { get; set; }
+        public string CatalogProductIdentifier { get; set; }
+        public List<string> TPNDC_CombinabilityCode { get; set; }
+        public int SQNDC_Price { get; set; }
+        public int AkasaAir_Price { get; set; }
+        public decimal CloudFares_Price { get; set; }
+        public string CloudFares_fareFamilyname { get; set; }
+        public string OfferItemID { get; set; }
+        public string Verteil_FareGroup_ListKey { get; set; }
+        public string Verteil_OfferID { get; set; }
+        public string AirlineOffer_refs { get; set; }
+        public string Verteil_PriceMetadata { get; set; }
+        public string Verteil_SHOPPING_RESPONSE_ID { get; set; }
+        public string Verteil_OwnerCode { get; set; }
+        public string PKFares_solutionId { get; set; }
+        public string PKFares_Tag { get; set; }
+        public string AJ_IsINFRePrice { get; set; }
+        public string AkasaAir_IsINFRePrice { get; set; }
+        public string Myanmar_FlightSector { get; set; }
+        public string PseudoCityCode { get; set; }
+        public string OBVATOMainURL { get; set; }
+        public string ParentAirResultId { get; set; }
+        public string ParentBCAirResultId { get; set; }
+        public string ParentRoundTripAirResultId { get; set; }
+        public string ParentAirResultIdByFlightNo { get; set; }
+        public string MaxFlightStopBySegment { get; set; }
+        public string CurrencyRate { get; set; }
+        public string CancelPenaltyAmount { get; set; }
+        public string ChangePenaltyAmount { get; set; }
+        public string CancelPenaltyPA { get; set; }
+        public string CancelPenaltyPR { get; set; }
+        public string ChangePenaltyPA { get; set; }
+        public string ChangePenaltyPR { get; set; }
+        public string AJ_CurrancyRate { get; set; }
+        public string BilletBank_CurrancyRate { get; set; }
+        public bool IsDisableSFInResellFlight { get; set; }
+        public string EmdType { get; set; }
+        public string Manual_AirlinePNRNo { get; set; }
+        public string BounzLockID { get; set; }
+        public string BounzRedeemStatus { get; set; }
+        public Air_PNR_FiledInfo Air_PNR_FiledInfo { get; set; }
+        public string Vcn_PublicToken { get; set; }
+        public string CRRequestStatus { get; set; }
+        public bool ISAdditionalFeeInServiceFee { get; set; }
+        public string CouponCode { get; set; }
+        public DateTime IssueDate { get; set; }
+        public int TRNo { get; set; }
+        public bool DoNotPrintTicketNumber { get; set; }
+        public Travel_Insurance Travel_Insurance { get; set; }
+        public string TP_AccountingCode { get; set; }
+        public string TourCode { get; set; }
+        public string OldTourCode { get; set; }
+        public string IsSeatIssue { get; set; }
+        public bool isRT { get; set; }
+        public int PG_ReceiptId { get; set; }
+        public string TBOSegmentKey { get; set; }
+        public string FlyaDealSearchFileCreateDate { get; set; }
+        public string GM_SearchId { get; set; }
+        public string JM_ClassOfService { get; set; }
+        public string ViaComFlightKey { get; set; }
+        public string Multireisen_ItemId { get; set; }
+        public string Spicejet_ClassOfService { get; set; }
+        public string GoFirst_ClassOfService { get; set; }
+        public string Indigo_ClassOfService { get; set; }
+        public string Emirates_FareRefKey { get; set; }
+        public string OmanAir_FareRefKey { get; set; }
+        public string PurchaseId { get; set; }
+        public string SQNDCFareRules { get; set; }
+        public string FareRules { get; set; }
+        public int ManualTemplateGroupID { get; set; }
+        public bool isCouponCodeapplied { get; set; }
+        public bool IsCommissionApplied { get; set; }
+        public string FlightStopForMinPrice { get; set; }
 
         public AirResult()
         {
@@ -25,6 +305,286 @@ namespace TalviNex.SabreWebservices
             AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
             Supplier = obj.Supplier;
             Amadeus_PriceType = obj.Amadeus_PriceType;
+            AirResultId = obj.AirResultId;
+            Currency = obj.Currency;
+            PriceInfo = obj.PriceInfo == null ? null : new List<PriceInfo>(obj.PriceInfo);
+            NetPrice = obj.NetPrice;
+            NewBookingId = obj.NewBookingId;
+            RefundRules = obj.RefundRules;
+            FirstName = obj.FirstName;
+            SurName = obj.SurName;
+            Title = obj.Title;
+            Type = obj.Type;
+            DocumentIssueCountry = obj.DocumentIssueCountry;
+            DocumentNationalityCountry = obj.DocumentNationalityCountry;
+            DocumentNumber = obj.DocumentNumber;
+            DocumentType = obj.DocumentType;
+            DocumentIssueDate = obj.DocumentIssueDate;
+            MembershipID = obj.MembershipID;
+            TravelingCarrierCode = obj.TravelingCarrierCode;
+            DocumentExpireDate = obj.DocumentExpireDate;
+            DateOfBirth = obj.DateOfBirth;
+            Gender = obj.Gender;
+            Email = obj.Email;
+            PhoneCountryCode = obj.PhoneCountryCode;
+            PhoneNumber = obj.PhoneNumber;
+            TotalPrice = obj.TotalPrice;
+            BounzMobileCountrycode = obj.BounzMobileCountrycode;
+            BounzMobileNumber = obj.BounzMobileNumber;
+            BounzMembershipName = obj.BounzMembershipName;
+            BounzMembershipNo = obj.BounzMembershipNo;
+            BounzTotalPoint = obj.BounzTotalPoint;
+            BounzPointRate = obj.BounzPointRate;
+            BounzTotalAmount = obj.BounzTotalAmount;
+            BounzMinAllowPoint = obj.BounzMinAllowPoint;
+            BounzMaxAllowPoint = obj.BounzMaxAllowPoint;
+            BounzAppliedAmount = obj.BounzAppliedAmount;
+            BounzAppliedPoint = obj.BounzAppliedPoint;
+            Commission_Percentage = obj.Commission_Percentage;
+            BagAmount = obj.BagAmount == null ? null : new List<string>(obj.BagAmount);
+            BagAmount1 = obj.BagAmount1 == null ? null : new List<string>(obj.BagAmount1);
+            PreSelectedBagCode = obj.PreSelectedBagCode == null ? null : new List<string>(obj.PreSelectedBagCode);
+            PreSelectedBagCode1 = obj.PreSelectedBagCode1 == null ? null : new List<string>(obj.PreSelectedBagCode1);
+            IsBaggae = obj.IsBaggae;
+            CabinBagAmount = obj.CabinBagAmount == null ? null : new List<string>(obj.CabinBagAmount);
+            CabinBagAmount1 = obj.CabinBagAmount1 == null ? null : new List<string>(obj.CabinBagAmount1);
+            PreSelectedCabinBagCode = obj.PreSelectedCabinBagCode == null ? null : new List<string>(obj.PreSelectedCabinBagCode);
+            PreSelectedCabinBagCode1 = obj.PreSelectedCabinBagCode1 == null ? null : new List<string>(obj.PreSelectedCabinBagCode1);
+            IsCabinBaggae = obj.IsCabinBaggae;
+            QuotationDetailId = obj.QuotationDetailId;
+            Is_UCCF_Supported = obj.Is_UCCF_Supported;
+            IsFlyDubai = obj.IsFlyDubai;
+            Ticket_VendorPrefCode = obj.Ticket_VendorPrefCode;
+            OfflineAllPaxBankCharge = obj.OfflineAllPaxBankCharge;
+            SelectedPQ = obj.SelectedPQ;
+            PNRNo = obj.PNRNo;
+            IsNoCreditLimitCheck = obj.IsNoCreditLimitCheck;
+            BookCurrency = obj.BookCurrency;
+            BookCurrencyRate = obj.BookCurrencyRate;
+            VCAirLine = obj.VCAirLine;
+            ServiceFee = obj.ServiceFee;
+            TicketType = obj.TicketType;
+            NetRemitAmount = obj.NetRemitAmount;
+            IsForBookingOnly = obj.IsForBookingOnly;
+            IsGDSissue = obj.IsGDSissue;
+            PG_CreditCardNo = obj.PG_CreditCardNo;
+            PG_ReceiptNo = obj.PG_ReceiptNo;
+            PG_TransactionNo = obj.PG_TransactionNo;
+            PG_Amount = obj.PG_Amount;
+            IsAllowLPO = obj.IsAllowLPO;
+            BundleFareDetailsList = obj.BundleFareDetailsList == null ? null : new List<BundleFareDetails>(obj.BundleFareDetailsList);
+            IsStaticFareRule = obj.IsStaticFareRule;
+            GM_ForReqBook = obj.GM_ForReqBook;
+            GM_TotalFare = obj.GM_TotalFare;
+            GM_tripid = obj.GM_tripid;
+            GM_BookingReferenceID = obj.GM_BookingReferenceID;
+            AkasaAirCredentials = obj.AkasaAirCredentials;
+            FlyDubai_FareBaggage = obj.FlyDubai_FareBaggage;
+            Manual_MasterPNRNo = obj.Manual_MasterPNRNo;
+            ManualSupplier = obj.ManualSupplier;
+            ManualId = obj.ManualId;
+            ManualIdRT = obj.ManualIdRT;
+            AirlinePNRNo = obj.AirlinePNRNo;
+            AirIndiaExpress_Price = obj.AirIndiaExpress_Price;
+            TotalBaggageAmt = obj.TotalBaggageAmt;
+            BraveVo_StatusCode = obj.BraveVo_StatusCode;
+            A3_StatusCode = obj.A3_StatusCode;
+            Airavail_PaxDetail = obj.Airavail_PaxDetail;
+            IsFailed = obj.IsFailed;
+            AvgPrice = obj.AvgPrice;
+            TaxFee = obj.TaxFee;
+            EquivPrice = obj.EquivPrice;
+            IsFlightSegmentBooked = obj.IsFlightSegmentBooked;
+            Booking_Is_HK_Status = obj.Booking_Is_HK_Status;
+            AvailabilitySearchResult = obj.AvailabilitySearchResult == null ? null : new List<AvailabilitySearchResult>(obj.AvailabilitySearchResult);
+            TP_ProviderCode = obj.TP_ProviderCode;
+            Is_GetBrandedFaresCall = obj.Is_GetBrandedFaresCall;
+            GTRSystem_branded_fare = obj.GTRSystem_branded_fare;
+            ResultType = obj.ResultType;
+            GroupedBundleFares = obj.GroupedBundleFares;
+            Is_EmiratesConversation = obj.Is_EmiratesConversation;
+            TotalCabinBaggageAmt = obj.TotalCabinBaggageAmt;
+            ANVCPrice = obj.ANVCPrice;
+            SeatsPrice = obj.SeatsPrice;
+            GrossTaxOpration = obj.GrossTaxOpration;
+            GrossTaxFee = obj.GrossTaxFee;
+            CancelAmount = obj.CancelAmount;
+            MultiSupplierId = obj.MultiSupplierId;
+            Indigo_Signature = obj.Indigo_Signature;
+            EK_StatusCode = obj.EK_StatusCode;
+            ClassList = obj.ClassList == null ? null : new List<string>(obj.ClassList);
+            IsA2A = obj.IsA2A;
+            PIAHITIT_referenceID = obj.PIAHITIT_referenceID;
+            PIAHITIT_Price = obj.PIAHITIT_Price;
+            HasMultipleAirlines = obj.HasMultipleAirlines;
+            AiravailSegmentId = obj.AiravailSegmentId;
+            Cockpit_fareId = obj.Cockpit_fareId;
+            FareFamilyname = obj.FareFamilyname;
+            BaggageDetails = obj.BaggageDetails == null ? null : new List<BagInfo>(obj.BaggageDetails);
+            fzFareTypeId = obj.fzFareTypeId;
+            fzFareType = obj.fzFareType;
+            Is_Refundable = obj.Is_Refundable;
+            DealCode = obj.DealCode;
+            OrderID = obj.OrderID;
+            PC_Price = obj.PC_Price;
+            ViaComitinKey = obj.ViaComitinKey;
+            Indigo_Price = obj.Indigo_Price;
+            AvailableAncillaryServices = obj.AvailableAncillaryServices;
+            MultiSupplierName = obj.MultiSupplierName;
+            Indigo_ProductClass = obj.Indigo_ProductClass;
+            KamAir_WithoutBeyondFare = obj.KamAir_WithoutBeyondFare;
+            KamAir_InternalID = obj.KamAir_InternalID;
+            KamAir_bookingReferenceID = obj.KamAir_bookingReferenceID;
+            KamAir_referenceID = obj.KamAir_referenceID;
+            KamAir_CRSPNR = obj.KamAir_CRSPNR;
+            Myanmar_bookingReferenceID = obj.Myanmar_bookingReferenceID;
+            Myanmar_referenceID = obj.Myanmar_referenceID;
+            Flybaghdad_ItinTotalFare = obj.Flybaghdad_ItinTotalFare;
+            Flybaghdad_OriginDestinationOptions = obj.Flybaghdad_OriginDestinationOptions;
+            IsDocumentInfoReqOnHold = obj.IsDocumentInfoReqOnHold;
+            IsDocumentFullInfoReq = obj.IsDocumentFullInfoReq;
+            IsDocumentFullDetailRequiredAtBook = obj.IsDocumentFullDetailRequiredAtBook;
+            IsDocumentInfoReqOnTicket = obj.IsDocumentInfoReqOnTicket;
+            IsPassportInfoReqOnHold = obj.IsPassportInfoReqOnHold;
+            IsPassportFullInfoReq = obj.IsPassportFullInfoReq;
+            IsBaggageChanged = obj.IsBaggageChanged;
+            IsPassportFullDetailRequiredAtBook = obj.IsPassportFullDetailRequiredAtBook;
+            IsPassportInfoReqOnTicket = obj.IsPassportInfoReqOnTicket;
+            LastTicketDate = obj.LastTicketDate;
+            VATAmount = obj.VATAmount;
+            VATPercentage = obj.VATPercentage;
+            SalamAir_FareTypeId = obj.SalamAir_FareTypeId;
+            SalamAir_FareType = obj.SalamAir_FareType;
+            EKOrderItems = obj.EKOrderItems;
+            Babylon_ListPax = obj.Babylon_ListPax;
+            Babylon_OfferID = obj.Babylon_OfferID;
+            Babylon_ShoppingResponseID = obj.Babylon_ShoppingResponseID;
+            Babylon_OwnerCode = obj.Babylon_OwnerCode;
+            Babylon_ListOfferItemID = obj.Babylon_ListOfferItemID;
+            Babylon_HoldPNR = obj.Babylon_HoldPNR;
+            RePriceOfferID = obj.RePriceOfferID;
+            TF_IsProcessTermsExecuted = obj.TF_IsProcessTermsExecuted;
+            ResultIndex = obj.ResultIndex;
+            PG_ServiceFee = obj.PG_ServiceFee;
+            TBOSessionId = obj.TBOSessionId;
+            GM_CreationDate = obj.GM_CreationDate;
+            GTRSystem_flight_key = obj.GTRSystem_flight_key;
+            GTRSystem_tracking_id = obj.GTRSystem_tracking_id;
+            URAirlines_ItinTotalFare = obj.URAirlines_ItinTotalFare;
+            URAirlines_OriginDestinationOptions = obj.URAirlines_OriginDestinationOptions;
+            AirlineRemark = obj.AirlineRemark == null ? null : new List<string>(obj.AirlineRemark);
+            IRIX_AvailabilityToken = obj.IRIX_AvailabilityToken;
+            IRIX_srk = obj.IRIX_srk;
+            IRIX_ID = obj.IRIX_ID;
+            PreferedNo = obj.PreferedNo;
+            Is_InPolicy = obj.Is_InPolicy;
+            Is_OutPolicy = obj.Is_OutPolicy;
+            IsStaxImportPNR = obj.IsStaxImportPNR;
+            EmployeeID = obj.EmployeeID;
+            PriceFrom = obj.PriceFrom;
+            HotelName = obj.HotelName;
+            HotelCategory = obj.HotelCategory;
+            Address = obj.Address;
+            Price = obj.Price;
+            ProductName = obj.ProductName;
+            Duration = obj.Duration;
+            TotalBasePrice = obj.TotalBasePrice;
+            TBO_ReturnAirResult = obj.TBO_ReturnAirResult;
+            TPTraceId = obj.TPTraceId;
+            TPADTUUID = obj.TPADTUUID;
+            TPCNNUUID = obj.TPCNNUUID;
+            TPINFUUID = obj.TPINFUUID;
+            ParentSubagencyServiceFee = obj.ParentSubagencyServiceFee;
+            NetDiscount = obj.NetDiscount;
+            CouponAmount = obj.CouponAmount;
+            EK_Price = obj.EK_Price;
+            Class = obj.Class;
+            OfferIDRound = obj.OfferIDRound;
+            OfferID_MultiCity_2 = obj.OfferID_MultiCity_2;
+            OfferID = obj.OfferID;
+            ResponseID = obj.ResponseID;
+            FN_Price = obj.FN_Price;
+            FN_ServiceBundleCode = obj.FN_ServiceBundleCode;
+            F3_Price = obj.F3_Price;
+            GTRSystem_brand_option = obj.GTRSystem_brand_option;
+            AS_Price = obj.AS_Price;
+            Spicejet_Price = obj.Spicejet_Price;
+            Spicejet_ProductClass = obj.Spicejet_ProductClass;
+            OmanAir_Price = obj.OmanAir_Price;
+            BraveVo_Price = obj.BraveVo_Price;
+            FlyErbil_ItinTotalFare = obj.FlyErbil_ItinTotalFare;
+            CatalogProductIdentifier = obj.CatalogProductIdentifier;
+            TPNDC_CombinabilityCode = obj.TPNDC_CombinabilityCode == null ? null : new List<string>(obj.TPNDC_CombinabilityCode);
+            SQNDC_Price = obj.SQNDC_Price;
+            AkasaAir_Price = obj.AkasaAir_Price;
+            CloudFares_Price = obj.CloudFares_Price;
+            CloudFares_fareFamilyname = obj.CloudFares_fareFamilyname;
+            OfferItemID = obj.OfferItemID;
+            Verteil_FareGroup_ListKey = obj.Verteil_FareGroup_ListKey;
+            Verteil_OfferID = obj.Verteil_OfferID;
+            AirlineOffer_refs = obj.AirlineOffer_refs;
+            Verteil_PriceMetadata = obj.Verteil_PriceMetadata;
+            Verteil_SHOPPING_RESPONSE_ID = obj.Verteil_SHOPPING_RESPONSE_ID;
+            Verteil_OwnerCode = obj.Verteil_OwnerCode;
+            PKFares_solutionId = obj.PKFares_solutionId;
+            PKFares_Tag = obj.PKFares_Tag;
+            AJ_IsINFRePrice = obj.AJ_IsINFRePrice;
+            AkasaAir_IsINFRePrice = obj.AkasaAir_IsINFRePrice;
+            Myanmar_FlightSector = obj.Myanmar_FlightSector;
+            PseudoCityCode = obj.PseudoCityCode;
+            OBVATOMainURL = obj.OBVATOMainURL;
+            ParentAirResultId = obj.ParentAirResultId;
+            ParentBCAirResultId = obj.ParentBCAirResultId;
+            ParentRoundTripAirResultId = obj.ParentRoundTripAirResultId;
+            ParentAirResultIdByFlightNo = obj.ParentAirResultIdByFlightNo;
+            MaxFlightStopBySegment = obj.MaxFlightStopBySegment;
+            CurrencyRate = obj.CurrencyRate;
+            CancelPenaltyAmount = obj.CancelPenaltyAmount;
+            ChangePenaltyAmount = obj.ChangePenaltyAmount;
+            CancelPenaltyPA = obj.CancelPenaltyPA;
+            CancelPenaltyPR = obj.CancelPenaltyPR;
+            ChangePenaltyPA = obj.ChangePenaltyPA;
+            ChangePenaltyPR = obj.ChangePenaltyPR;
+            AJ_CurrancyRate = obj.AJ_CurrancyRate;
+            BilletBank_CurrancyRate = obj.BilletBank_CurrancyRate;
+            IsDisableSFInResellFlight = obj.IsDisableSFInResellFlight;
+            EmdType = obj.EmdType;
+            Manual_AirlinePNRNo = obj.Manual_AirlinePNRNo;
+            BounzLockID = obj.BounzLockID;
+            BounzRedeemStatus = obj.BounzRedeemStatus;
+            Air_PNR_FiledInfo = obj.Air_PNR_FiledInfo;
+            Vcn_PublicToken = obj.Vcn_PublicToken;
+            CRRequestStatus = obj.CRRequestStatus;
+            ISAdditionalFeeInServiceFee = obj.ISAdditionalFeeInServiceFee;
+            CouponCode = obj.CouponCode;
+            IssueDate = obj.IssueDate;
+            TRNo = obj.TRNo;
+            DoNotPrintTicketNumber = obj.DoNotPrintTicketNumber;
+            Travel_Insurance = obj.Travel_Insurance;
+            TP_AccountingCode = obj.TP_AccountingCode;
+            TourCode = obj.TourCode;
+            OldTourCode = obj.OldTourCode;
+            IsSeatIssue = obj.IsSeatIssue;
+            isRT = obj.isRT;
+            PG_ReceiptId = obj.PG_ReceiptId;
+            TBOSegmentKey = obj.TBOSegmentKey;
+            FlyaDealSearchFileCreateDate = obj.FlyaDealSearchFileCreateDate;
+            GM_SearchId = obj.GM_SearchId;
+            JM_ClassOfService = obj.JM_ClassOfService;
+            ViaComFlightKey = obj.ViaComFlightKey;
+            Multireisen_ItemId = obj.Multireisen_ItemId;
+            Spicejet_ClassOfService = obj.Spicejet_ClassOfService;
+            GoFirst_ClassOfService = obj.GoFirst_ClassOfService;
+            Indigo_ClassOfService = obj.Indigo_ClassOfService;
+            Emirates_FareRefKey = obj.Emirates_FareRefKey;
+            OmanAir_FareRefKey = obj.OmanAir_FareRefKey;
+            PurchaseId = obj.PurchaseId;
+            SQNDCFareRules = obj.SQNDCFareRules;
+            FareRules = obj.FareRules;
+            ManualTemplateGroupID = obj.ManualTemplateGroupID;
+            isCouponCodeapplied = obj.isCouponCodeapplied;
+            IsCommissionApplied = obj.IsCommissionApplied;
+            FlightStopForMinPrice = obj.FlightStopForMinPrice;
         }
     }
 }

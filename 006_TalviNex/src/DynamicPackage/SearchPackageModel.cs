@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using TalviNex.SabreWebservices;
+
+namespace TalviNex.DynamicPackage
+{
+    public class SearchPackageModel
+    {
+        public int NewBookingId { get; set; }
+        public List<FareLocation> FareLocations { get; set; }
+        public string SelectedPackage { get; set; }
+        public List<string> PackageRoom { get; set; }
+        public int SearchID { get; set; }
+        public int PG_ReceiptId { get; set; }
+        public long NewSuperPNRNo { get; set; }
+        public string FromDestinationId { get; set; }
+        public decimal Selected_PG_ServiceFee { get; set; }
+        public int TRNo { get; set; }
+        public bool BookingCheck { get; set; }
+    }
+}

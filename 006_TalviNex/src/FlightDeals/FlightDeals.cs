@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using TalviNex.SabreWebservices;
+
+namespace TalviNex.FlightDeals
+{
+    public class FlightDeals
+    {
+        public AirSearch AirSearch { get; set; }
+        public string FlightDealsList { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.Model
+{
+    public class LoginInfo
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.Model
+{
+    public class PaymentRequestModel
+    {
+        public string Email { get; set; }
+        public string LastName { get; set; }
+        public string PaxName { get; set; }
+        public string Phone { get; set; }
+    }
+}

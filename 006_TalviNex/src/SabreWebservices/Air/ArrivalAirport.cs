@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class ArrivalAirport
+    {
+        public string LocationCode { get; set; }
+        public string Terminal { get; set; }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class Flight
+    {
+        public DateTime DepartureDateTime { get; set; }
+        public DateTime ArrivalDateTime { get; set; }
+        public string RPH { get; set; }
+        public string InfoSource { get; set; }
+        public string TPAExtensions { get; set; }
+        public string OperatingAirline { get; set; }
+        public string DepartureAirport { get; set; }
+        public string ArrivalAirport { get; set; }
+        public string MarketingAirline { get; set; }
+        public string Marketing_Airline { get; set; }
+        public string FlightNumber { get; set; }
+        public string BookingClass { get; set; }
+        public DateTime deptdate { get; set; }
+        public DateTime depttime { get; set; }
+        public bool Origin_Location { get; set; }
+        public string Destination_Location { get; set; }
+        public int StatusCode { get; set; }
+        public string baggage { get; set; }
+        public string CodedStatus { get; set; }
+    }
+}

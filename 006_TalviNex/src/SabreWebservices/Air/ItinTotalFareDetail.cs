@@ -1,0 +1,22 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class ItinTotalFareDetail
+    {
+        public decimal BaseFare { get; set; }
+        public string Taxes { get; set; }
+        public decimal TotalFare { get; set; }
+        public string EquivFare { get; set; }
+        public string TotalFareInfo { get; set; }
+        public string MarkupPrices { get; set; }
+        public string Fees { get; set; }
+        public string FeeDetails { get; set; }
+        public string TransactionFee { get; set; }
+        public string ValueAddedTax { get; set; }
+        public string PassengerFare { get; set; }
+        public string taxDetails { get; set; }
+        public decimal NetFare { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class PNR_info
+    {
+        public List<PQ> PQ_List { get; set; }
+        public List<string> Ticket_List { get; set; }
+        public List<string> Passenger_List { get; set; }
+        public string Segment_List { get; set; }
+    }
+}

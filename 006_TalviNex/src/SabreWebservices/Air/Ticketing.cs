@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class Ticketing
+    {
+        public string PNRNo { get; set; }
+        public string FSCode_Destination { get; set; }
+        public string FSCode_TravelType { get; set; }
+        public string TKT_CMD_1 { get; set; }
+        public string TKT_CMD_2 { get; set; }
+        public string PrinterNumber { get; set; }
+        public string TicketCount { get; set; }
+        public List<string> Ticket_List { get; set; }
+        public string Validating_Carrier { get; set; }
+        public string TKT_CMD { get; set; }
+        public string PCC_AAA { get; set; }
+        public List<string> PassengerDetails { get; set; }
+        public string QNameNumber { get; set; }
+        public string SegmentNumber { get; set; }
+        public string AirDealCode { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.TripPlanner
+{
+    public enum ComparisonType
+    {
+        Min,
+        Max
+    }
+}
