@@ -14,6 +14,12 @@ namespace ObbeMex.Air.Fz
     public class Pricing
     {
         AirSearch objSearch;
+
+        public Pricing(ref AirSearch objAirSearch)
+        {
+            objSearch = objAirSearch;
+        }
+
         /// <summary>
         /// Parses the raw fare quote envelope into results. Each segment and fare type pair becomes
         /// one result, and round trips are paired afterwards.

@@ -45,9 +45,9 @@ namespace ObbeMex.Air.SalamAir
                                     // a supplier that exists in the static list.
                                     if (objAirSearch.MultiSupplierId > 0 && multiSupplierInfo != null)
                                     {
-                                        if (multiSupplierInfo.Any(i => i.SupplierId == objAirSearch.MultiSupplierId))
+                                        if (multiSupplierInfo.Any(i => i.Id == objAirSearch.MultiSupplierId))
                                         {                                            
-                                            objAirResult.MultiSupplierName = multiSupplierInfo.FirstOrDefault(i => i.SupplierId == objAirSearch.MultiSupplierId).DisplaySupplierName;
+                                            objAirResult.MultiSupplierName = multiSupplierInfo.FirstOrDefault(i => i.Id == objAirSearch.MultiSupplierId).DisplaySupplierName;
                                             objAirResult.MultiSupplierId = objAirSearch.MultiSupplierId;
                                         }
                                     }
@@ -336,9 +336,9 @@ namespace ObbeMex.Air.SalamAir
                                     AirResult cr = new AirResult(t);
                                     if (objAirSearch.MultiSupplierId > 0 && multiSupplierInfo != null)
                                     {
-                                        if (multiSupplierInfo.Any(i => i.SupplierId == objAirSearch.MultiSupplierId))
+                                        if (multiSupplierInfo.Any(i => i.Id == objAirSearch.MultiSupplierId))
                                         {                                            
-                                            cr.MultiSupplierName = multiSupplierInfo.FirstOrDefault(i => i.SupplierId == objAirSearch.MultiSupplierId).DisplaySupplierName;
+                                            cr.MultiSupplierName = multiSupplierInfo.FirstOrDefault(i => i.Id == objAirSearch.MultiSupplierId).DisplaySupplierName;
                                             cr.MultiSupplierId = objAirSearch.MultiSupplierId;
                                         }
                                     }

@@ -12,7 +12,6 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using System.Net.Mail;
 using STPSessionHelper;
-using static TalviNex.SabreWebservices.Air.AirV4;
 using ObbeMex.Air.Ukraine;
 using TBO.Air.WebServiceDetails;
 using TalviNex.SabreWebservices.Air;

@@ -89,6 +89,7 @@ namespace ObbeMex.FzFareQuote.Pricing.Response
         public string OperatingCarrier { get; set; }
         public string FromTerminal { get; set; }
         public string ToTerminal { get; set; }
+        public string AircraftType { get; set; }
         public int FlightTime { get; set; }
     }
 }
