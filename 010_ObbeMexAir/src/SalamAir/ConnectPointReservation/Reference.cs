@@ -14,7 +14,7 @@ namespace ObbeMex.SalamAirReservation.Request
         AED, AFN, BDT, BHD, CAD, CHF, CNY, EGP, ETB, EUR, GBP, INR, IQD, IRR, JOD, KES, KWD, KZT, LBP, LKR, NPR, OMR, PKR, QAR, RUB, SAR, SDG, SYP, TRY, TZS, UAH, USD, YER
     }
 
-    public enum EnumerationsGenderTypes { Male, Female, Unspecified, NotSpecified }
+    public enum EnumerationsGenderTypes { Male, Female, Unspecified, NotSpecified, Unknown }
 
     public enum EnumerationsRelationshipTypes { Self, Spouse, Child, Parent, Other }
 
