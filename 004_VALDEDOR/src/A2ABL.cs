@@ -7,7 +7,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Internal;
 
 using VALDEDOR.Air;
-using VALDEDOR.Utility;
 using VALDEDOR.A2A;
 using MELTAFEN;
 using MELTAFEN.Data;

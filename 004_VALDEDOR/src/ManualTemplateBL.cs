@@ -1,8 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.OBVATOOperation;
 using VALDEDOR.WebService;
-using MELTAFEN.DAL;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

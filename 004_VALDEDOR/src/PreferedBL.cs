@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using System.Data.Entity;
 using System.Linq.Expressions;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.Users;
 using System.Text;
-using MELTAFEN.ModelManager;
 using ZentaVik;
 using ObbeMex;
 using STPSessionHelper;
@@ -18,7 +16,6 @@ using System.Data.SqlClient;
 using VALDEDOR;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using MvcPager;
 
 namespace VALDEDOR
 {

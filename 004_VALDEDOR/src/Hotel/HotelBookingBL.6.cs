@@ -12,7 +12,6 @@ using ZentaVik;
 using ObbeMex;
 using ObbeMex.Hotel;
 using TalviNex.SabreWebservices;
-using MCPG.CCA.Util;
 using SessionHelper = STPSessionHelper.SessionHelper;
 using HttpContextHelper = STPSessionHelper.HttpContextHelper;
 using AutoMapper;

@@ -9,12 +9,10 @@ using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using Newtonsoft.Json;
-using PesapalLib;
 using ObbeMex;
 
 using System.Net.Http.Headers;
 using System.Net.Http;
-using MELTAFEN.DAL;
 using MELTAFEN.Models;
 using System.Text;
 

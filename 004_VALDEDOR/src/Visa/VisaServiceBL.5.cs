@@ -1,4 +1,3 @@
-using MCPG.CCA.Util;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using MELTAFEN.Data;

@@ -1,4 +1,3 @@
-using VALDEDOR.UtilityBL;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.FlightResult;

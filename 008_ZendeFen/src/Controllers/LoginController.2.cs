@@ -6,8 +6,6 @@ using MELTAFEN.Models;
 using ZendeFen.Models;
 using TalviNex;
 using ObbeMex;
-using MELTAFEN.Repositories;
-using MELTAFEN.Utility;
 using System.IO;
 using Microsoft.Extensions.Caching.Memory;
 using System.Collections.Generic;

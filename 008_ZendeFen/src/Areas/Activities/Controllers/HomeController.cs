@@ -18,7 +18,6 @@ using Ays = Newtonsoft.Json;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using PreMailer.Net;
-using VALDEDOR.Classes;
 using System.Reflection;
 using STPSessionHelper;
 using HtmlAgilityPack;

@@ -5,7 +5,6 @@ using TalviNex;
 using TalviNex.AdminModel;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Areas.Admin.Classes;
-using TalviNex.CustomModel;
 using System.Web;
 using System.Linq;
 using System;
@@ -13,8 +12,7 @@ using Microsoft.AspNetCore.Http;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         public ActionResult ManageFilterRule(int FilterRuleId)
         {

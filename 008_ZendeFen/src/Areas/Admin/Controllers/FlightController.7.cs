@@ -7,14 +7,12 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using ZendeFen.Areas.Admin.Classes;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         #region Common Functions
         /// <summary>

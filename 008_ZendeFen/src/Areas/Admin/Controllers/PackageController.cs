@@ -16,17 +16,13 @@ using Quartz;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using System.Runtime.Intrinsics.Arm;
-using MvcPager3;
 using ZentaVik;
 using ZendeFen.Classes;
 using STPSessionHelper;
 using TalviNex.AdminModel;
-using TalviNex.SubAgencyModel;
 using VALDEDOR.Users;
 using Newtonsoft.Json;
 using VALDEDOR.Visa;
-using VALDEDOR.PackageServicesBL;
-using VALDEDOR.PackageServicesBal;
 using ObbeMex;
 using Mapster;
 

@@ -1,9 +1,7 @@
-using LCSK;
 using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Users;
-using TalviNex.Base;
 using System;
 using Microsoft.AspNetCore.Authorization;
 using ZendeFen.Areas.Admin.Classes;

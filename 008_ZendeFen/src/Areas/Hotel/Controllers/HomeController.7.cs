@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Reflection;
 using System.Xml.Linq;
 
+using STPSessionHelper;
 using ZendeFen.Classes;
 
 using VALDEDOR;
@@ -17,26 +18,12 @@ using MELTAFEN.Models;
 
 using TalviNex;
 using TalviNex.Hotel;
-using TalviNex.Hotel.Define;
-using TalviNex.Hotel.Request;
-using TalviNex.Hotel.Services;
-using TalviNex.CommonEntity;
-using TalviNex.Hotel.SharjahService;
 
 using ZentaVik;
 
 using ObbeMex;
-using ObbeMex.WebserviceHelper;
-using ObbeMex.WebServiceSetting;
-using ObbeMex.Hotel.Supplier.CentralAPI;
-using ObbeMex.Hotel.DC.RenviFen;
 
-using STPSessionHelper;
 
-using BillingWebServices;
-using BillingWebServices.Interfaces;
-using BillingWebServices.WebServiceHelper;
-using ObbeMex.Hotel.Supplier.SharjahService;
 
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +37,6 @@ using static ZentaVik.CompressAndDecompress;
 using static TalviNex.Hotel.Hotel_Master_Request;
 using static TalviNex.Hotel.Response.ServiceResponse;
 
-using Interop.e24PaymentPipeLib;
 using static BillingWebServices.EnumHelper.BillingEnums;
 using System.Transactions;
 

@@ -14,7 +14,6 @@ using System.Reflection;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Classes;
-using VALDEDOR.TripPlanner;
 using Newtonsoft.Json;
 using static ZentaVik.Utility;
 using ObbeMex;

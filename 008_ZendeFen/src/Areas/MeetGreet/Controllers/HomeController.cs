@@ -1,19 +1,15 @@
 #region Using
 #endregion
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.Extensions;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
 using STPSessionHelper;
-using ZendeFen.Areas.MeetGreet.Models.Search;
 using ZendeFen.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalviNex.PaymentGateWay;
-using VALDEDOR.PaymentGateway.Factory;
 using VALDEDOR;
 using System.Data;
 using System.Web;
@@ -25,6 +21,7 @@ using Newtonsoft.Json.Linq;
 
 namespace ZendeFen.Areas.MeetGreet.Controllers
 {
+    [Area("MeetGreet")]
     public partial class HomeController : BaseController
     {
 
