@@ -8,6 +8,7 @@ using TalviNex;
 using STPSessionHelper;
 using AutoMapper;
 using ObbeMex;
+using static ZentaVik.Utility;
 using HtmlAgilityPack;
 using System.Net.Mail;
 using MELTAFEN;

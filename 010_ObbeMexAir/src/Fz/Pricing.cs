@@ -1,12 +1,11 @@
 using TalviNex;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Xml.Linq;
-using static ZentaVik.LogHandling;
 using System.Reflection;
 
 
