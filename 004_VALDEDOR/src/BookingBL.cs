@@ -9,7 +9,6 @@ using MELTAFEN.Models;
 using STPSessionHelper;
 
 using TalviNex;
-using TalviNex.Itinerary;
 using TalviNex.SabreWebservices.Air;
 using System.Data.SqlClient;
 using TalviNexSabreCreateBooking=TalviNex.SabreWebserviceCreateBooking;

@@ -1,6 +1,5 @@
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.MealAndBaggage;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using System;

@@ -5,7 +5,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
-using TalviNex.Models.CustomModels;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using ObbeMex;

@@ -4,7 +4,6 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.Insurance;
-using TalviNex.SIP;
 using STPSessionHelper;
 using ZentaVik;
 using System;

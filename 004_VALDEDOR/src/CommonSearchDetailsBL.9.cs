@@ -4,7 +4,6 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Activities;
-using TalviNex.DynamicPackage;
 using TalviNex.ManualServices;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;

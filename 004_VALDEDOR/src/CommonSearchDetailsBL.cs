@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Models;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;

@@ -4,7 +4,6 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using ZentaVik;
 using TalviNex;
-using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
 using Microsoft.EntityFrameworkCore;
 

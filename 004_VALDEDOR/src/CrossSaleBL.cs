@@ -6,7 +6,6 @@ using MELTAFEN.Models;
 using ZentaVik;
 using System.Data;
 using TalviNex;
-using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
 
 namespace VALDEDOR

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.RefundRequest;
 using STPSessionHelper;
 using ZentaVik;
 using System;

@@ -14,10 +14,8 @@ using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.WebServices.LogFileWriter;
 using STPSessionHelper;
 using ZentaVik;
-using static TalviNex.GlobalDefaultValues;
 
 
 using ObbeMex;

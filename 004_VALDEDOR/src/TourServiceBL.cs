@@ -7,10 +7,8 @@ using MELTAFEN.Models;
 using AutoMapper;
 using System.Web;
 using TalviNex;
-using TalviNex.ErrorLog;
 using STPSessionHelper;
 using ZentaVik;
-using TalviNex.Sightseeing;
 using MELTAFEN;
 using MELTAFEN.Data;
 using System.Security.Claims;
@@ -18,15 +16,12 @@ using System.IdentityModel.Tokens.Jwt;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Data.SqlClient;
-using TalviNex.EmailModel;
-using TalviNex.UtilitiesEntity;
 using TalviNex.PackageBooking;
 using System.Net;
 using Newtonsoft.Json;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
 using ObbeMex;
-using TalviNex.Sales_Onboarding;
 using TalviNex.QCAttributeModel;
 #endregion
 namespace VALDEDOR

@@ -10,7 +10,6 @@ using System.Linq.Expressions;
 using System.IO;
 using STPSessionHelper;
 using TalviNex.TripBasket;
-using static TalviNex.TalviNexData;
 using ZentaVik;
 using System.Web;
 

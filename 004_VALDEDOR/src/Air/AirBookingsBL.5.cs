@@ -31,8 +31,6 @@ using System.Text.RegularExpressions;
 using System.ServiceModel;
 using static VALDEDOR.Air.AirEnums;
 using static VALDEDOR.Services.Common;
-using TalviNex.RQ;
-using TalviNex.RS;
 using ObbeMex.TMX.BookingService;
 using static VALDEDOR.Air.HandBaggage.Validation.NewHandBaggageModel;
 using ObbeMex;

@@ -11,7 +11,6 @@ using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using AutoMapper;
 using STPSessionHelper;
-using TalviNex.Framework;
 
 namespace VALDEDOR.Air
 {

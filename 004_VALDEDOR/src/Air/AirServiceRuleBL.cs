@@ -12,7 +12,6 @@ using STPSessionHelper;
 using System.Web;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using TalviNex.SabreWebservices.Response;
 
 using VALDEDOR;
 using ObbeMex;

@@ -1,8 +1,6 @@
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AirRules.Marine;
-using TalviNex.Payment;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;

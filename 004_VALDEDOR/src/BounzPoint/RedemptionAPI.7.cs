@@ -6,7 +6,6 @@ using System;
 using System.Net.Http;
 
 using TalviNex.SabreWebservices;
-using TalviNex.BounzPoint;
 using System.Reflection;
 using static ZentaVik.ErrorHandling;
 

@@ -7,7 +7,6 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Blog;
-using TalviNex.Column;
 using STPSessionHelper;
 using ZentaVik;
 namespace VALDEDOR.CMS

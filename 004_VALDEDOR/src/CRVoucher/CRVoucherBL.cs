@@ -10,7 +10,6 @@ using STPSessionHelper;
 using System.Data;
 using ZentaVik;
 using VALDEDOR.Users;
-using TalviNex.TerrasysServiceAPI.Models;
 using static TalviNex.Classes.Constants_PartialTicketing;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

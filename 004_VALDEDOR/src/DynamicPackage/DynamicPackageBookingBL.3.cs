@@ -11,15 +11,9 @@ using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using VALDEDOR.Users;
-using TalviNex.ParameterObject;
-using TalviNex.RefundBooking;
 using TalviNex.Hotel;
-using TalviNex.Flight;
-using TalviNex.Booking;
-using TalviNex.BookingDossier;
 using TalviNex.ItineraryCart;
 using TalviNex.TripPlanner;
-using TalviNex.DynamicPackage;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using VALDEDOR.Supplier;
@@ -27,8 +21,6 @@ using TalviNex.QCAttributeModel;
 using VALDEDOR.Quotation;
 using VALDEDOR.BackOffice;
 using CRMWebServices.BackOffice;
-using TalviNex.CommonResources;
-using TalviNex.HelpDeskLogin;
 
 namespace VALDEDOR.DynamicPackage
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TalviNex.Hotel;
 using TalviNex.SabreWebservices;
-using TalviNex.Cms;
 using System.Data;
 using ZentaVik;
 using VALDEDOR.WebService;
@@ -11,7 +10,6 @@ using System.Data.OleDb;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.PackageServiceNm;
-using TalviNex.DynamicPackage;
 using MELTAFEN.Models;
 
 namespace VALDEDOR.DynamicPackage

@@ -9,7 +9,6 @@ using ZentaVik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TalviNex.DynamicPackage;
 using VALDEDOR.Quotation;
 using TalviNex.TripPlanner;
 using static TalviNex.TripPlanner.TRRequestCart;

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using System;

@@ -4,8 +4,6 @@ using VALDEDOR.WebService;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
-using TalviNex.HotelWebservices;
-using TalviNex.Models;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;

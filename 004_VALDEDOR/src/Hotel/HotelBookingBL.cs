@@ -1,5 +1,4 @@
 using TalviNex;
-using TalviNex.Common;
 using TalviNex.Hotel;
 using ZentaVik;
 using ObbeMex.Hotel;

@@ -13,7 +13,6 @@ using MELTAFEN.Models;
 using System.Data.SqlClient;
 using Microsoft.EntityFrameworkCore;
 using System.Data.OleDb;
-using TalviNex.Shared;
 using MELTAFEN.Data;
 using Microsoft.AspNetCore.Http;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using TalviNex.Hotel;
 using TalviNex;
 using ZentaVik;
-using TalviNex.Flight;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using MELTAFEN.Data;

@@ -4,7 +4,6 @@ using VALDEDOR.Quotation;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.ApproveOrder;
 using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
 using TalviNex.TripBasket;

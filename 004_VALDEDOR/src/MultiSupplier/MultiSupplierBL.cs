@@ -10,7 +10,6 @@ using System.Runtime;
 using System.Data.Common;
 using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore;
-using static MELTAFEN.Helper.Enums.En_Switches;
 
 namespace VALDEDOR.MultiSupplier
 {

@@ -7,7 +7,6 @@ using TalviNex.MeetGreet;
 using TalviNex.PackageBooking;
 using TalviNex.SabreWebservices;
 using TalviNex.Visa;
-using TalviNex.WrapUp;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.OBVATOServicesSoapClient;

@@ -2,32 +2,19 @@ using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Common;
-using TalviNex.Corporate;
-using TalviNex.Partner;
-using TalviNex.User;
-using TalviNex.Payment;
-using TalviNex.Product;
 using ZentaVik;
 using static ZentaVik.ConfigurationAccessor;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN;
-using static MELTAFEN.Common.StpLookups;
-using static ZentaVik.MessageTemplate.En_NotificationTemplateType;
-using static ZentaVik.MessageTemplate.En_SMTPProvider;
 using System.Data.SqlClient;
 using UniversalTester;
-using static TalviNex.SiteMessage.En_Screen;
 using Microsoft.Extensions.Primitives;
 using ObbeMex.API.Services.Common.Notification;
-using static ZentaVik.LookUpAccessor.LookUpAggregator;
 using VALDEDOR;
-using static TalviNex.PartnerAPI.En_UsersFullList;
 using System.Data.OleDb;
 using System.Data;
-using TalviNex.CorporateWebsite;
 
 namespace VALDEDOR.Users
 {

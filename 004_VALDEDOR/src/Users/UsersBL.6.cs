@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Bookings;
 using TalviNex.Users;
 using STPSessionHelper;
 using ZentaVik;

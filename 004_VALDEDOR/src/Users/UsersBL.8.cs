@@ -12,8 +12,6 @@ using System.IO;
 using System.Linq;
 using VALDEDOR;
 using VALDEDOR.Users;
-using TalviNex.Airline;
-using TalviNex.Common;
 using TalviNex.Users;
 
 namespace VALDEDOR.Users

@@ -4,7 +4,6 @@ using VALDEDOR.Admin;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Enums;
 using TalviNex.Visa;
 using STPSessionHelper;
 using ZentaVik;

@@ -5,8 +5,6 @@ using AutoMapper;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.ApiInsertModel;
-using TalviNex.Trips;
 using TalviNex.Visa;
 using STPSessionHelper;
 using ZentaVik;

@@ -1,9 +1,6 @@
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.FlightResult;
-using TalviNex.General;
 using TalviNex.SabreWebservices;
-using TalviNex.Webdesk;
 using System.Collections.Generic;
 using System.Linq;
 
