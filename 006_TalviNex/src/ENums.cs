@@ -1007,7 +1007,11 @@ namespace TalviNex
         CR = 21,
         BackOffice = 22,
         TripPlanner = 23,
-        STP_Flight
+        STP_Flight,
+        Default,
+        PG_Unknown,
+        ALL,
+        IPDEntry
     }
 
     #endregion STP Modules

@@ -5,6 +5,7 @@ using MELTAFEN.Data;
 using System.Linq;
 using ObbeMex;
 using MELTAFEN.Models;
+using HotelChain = MELTAFEN.Models.HotelChain;
 using STPSessionHelper;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;

@@ -1,0 +1,11 @@
+namespace GetCreditLimit {
+    
+    
+    /// <summary>Message of the GetConsultantList operation of the back-office WebService1 (see WebService1Soap).</summary>
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetConsultantListResponse", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
+    public partial class GetConsultantListResponse {
+        
+        public GetConsultantListResponse() {
+        }
+    }
+}

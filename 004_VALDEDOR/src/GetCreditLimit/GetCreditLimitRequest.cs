@@ -1,0 +1,11 @@
+namespace GetCreditLimit {
+    
+    
+    /// <summary>Message of the GetCreditLimit operation of the back-office WebService1 (see WebService1Soap).</summary>
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetCreditLimit", WrapperNamespace="http://tempuri.org/", IsWrapped=true)]
+    public partial class GetCreditLimitRequest {
+        
+        public GetCreditLimitRequest() {
+        }
+    }
+}
