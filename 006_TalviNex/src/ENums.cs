@@ -1011,7 +1011,8 @@ namespace TalviNex
         Default,
         PG_Unknown,
         ALL,
-        IPDEntry
+        IPDEntry,
+        Flights
     }
 
     #endregion STP Modules
