@@ -688,7 +688,7 @@ namespace ZendeFen.Classes
         public string SabreServiceException(Exception ex)
         {
             Log.Error("SabreServiceException", ex);
-            STPError error = CommonBL.GetAirErrorMessage(ex);
+            OBVATOError error = CommonBL.GetAirErrorMessage(ex);
             if (error.Type == En_ErrorType.TechnicalError)
             {
                 return "Error_RedirectToSearch";

@@ -12,8 +12,7 @@ using System.Linq;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
-    [Area("Admin")]
-    public class FlightController : AdminBaseController
+    public partial class FlightController : AdminBaseController
     {
         #region Action Methods
 

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
 using VALDEDOR.Hotel;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;
@@ -19,10 +18,10 @@ using STPSessionHelper;
 using ZendeFen.Classes;
 using ZentaVik;
 using ObbeMex;
-using ObbeMex.Reward;
 
 namespace ZendeFen.Areas.Hotel.Controllers
 {
+    [Area("Hotel")]
     public partial class HomeController : BaseController
     {
         #region Reservation_GuestBooking
