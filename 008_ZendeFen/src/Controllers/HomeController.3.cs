@@ -12,6 +12,7 @@ using System.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.Users;
+using static ZentaVik.Utility;
 using STPSessionHelper;
 using System.Data.SqlTypes;
 using System.IO;

@@ -1,11 +1,10 @@
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalviNex;
-using TalviNex.ErrorLog;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 using System.Reflection;
 using System.Text.Json;
 

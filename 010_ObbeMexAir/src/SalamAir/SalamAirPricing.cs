@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SalamAir.Pricing;
+using ObbeMex.FzFareQuote.Pricing.Response;
 using TalviNex.SabreWebservices;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 
 namespace ObbeMex.Air.SalamAir
 {

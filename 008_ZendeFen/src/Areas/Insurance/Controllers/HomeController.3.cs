@@ -15,6 +15,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using ZendeFen.Classes;
 using Newtonsoft.Json;
+using static ZentaVik.Utility;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Insurance.Controllers

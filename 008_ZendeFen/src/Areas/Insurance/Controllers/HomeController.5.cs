@@ -7,6 +7,7 @@ using VALDEDOR;
 using VALDEDOR.Insurance;
 using TalviNex.Insurance;
 using ObbeMex;
+using static ZentaVik.Utility;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using ZendeFen.Classes;
