@@ -13,6 +13,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.SabreWebservices;
+using PassengerDetailsRequest = TalviNex.Hotel.PassengerDetailsRequest;
 using TalviNex.TripPlanner;
 using STPSessionHelper;
 using ZendeFen.Classes;
