@@ -1,7 +1,17 @@
 using CacheManager;
 using CacheManager.Hubs;
+using Hangfire;
+using Hangfire.InMemory;
+using MELTAFEN;
+using MELTAFEN.Data;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.SignalR;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
+using STPSessionHelper;
+using ZendeFen.Data;
+using ZendeFen.Models;
+using ZentaVik;
 
 var builder = WebApplication.CreateBuilder(args);
 
@@ -12,8 +22,23 @@ builder.Services.AddSession();
 builder.Services.AddMemoryCache();
 builder.Services.AddSignalR();
 
+// The portal database (005) and the Identity store: SQL Server, opened only when a request needs them.
+builder.Services.AddDbContext<RENLERIXContext>(o => o.UseSqlServer(builder.Configuration.GetConnectionString("STPEntities")));
+builder.Services.AddDbContext<ApplicationDbContext>(o => o.UseSqlServer(builder.Configuration.GetConnectionString("ApplicationServices")));
+builder.Services.AddIdentity<CoreIdentityUser, IdentityRole>()
+    .AddEntityFrameworkStores<ApplicationDbContext>()
+    .AddDefaultTokenProviders();
+
+// Hangfire on in-memory storage: runs here without a server.
+builder.Services.AddHangfire(c => c.UseInMemoryStorage());
+builder.Services.AddHangfireServer();
+
 var app = builder.Build();
 
+HttpContextHelper.Configure(app.Services.GetRequiredService<IHttpContextAccessor>());
+ConfigurationAccessor.Configure(app.Configuration);
+STPConfigurationAccessor.Configure(app.Configuration);
+HostEnvironmentAccessor.Configure(app.Environment);
 MemoryCacheAccessor.Configure(app.Services.GetRequiredService<IMemoryCache>());
 ResultHubAccessor.Configure(app.Services.GetRequiredService<IHubContext<ResultHub>>());
 
@@ -22,8 +47,10 @@ app.UseStatusCodePagesWithReExecute("/CustomError", "?code={0}");
 app.UseStaticFiles();
 app.UseRouting();
 app.UseSession();
+app.UseAuthentication();
 app.UseAuthorization();
 
+app.MapControllers();
 app.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");
 app.MapControllerRoute("default", "{controller=Home}/{action=Index}/{id?}");
 app.MapHub<ResultHub>("/resultHub");
