@@ -397,7 +397,7 @@ namespace VALDEDOR
         {
             using (STPEntities objEntity = new STPEntities())
             {
-                var objBkMaster = objEntity.BookMaster.Where(c => c.OBVATO_BID == BID).SingleOrDefault();
+                var objBkMaster = objEntity.BookMaster.Where(c => c.STP_BID == BID).SingleOrDefault();
                 if (objBkMaster == null) return "";
                 return objBkMaster.TP_ProviderCode;
             }

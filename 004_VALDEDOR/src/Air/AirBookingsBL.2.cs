@@ -90,7 +90,7 @@ namespace VALDEDOR.Air
 				{
 					Random ran = new();
 					BID = ran.Next(9999999).ToString();
-					Found = obvatoDB.BookMaster.Where(w => w.OBVATO_BID == "BID" + BID).Count() > 0;
+					Found = obvatoDB.BookMaster.Where(w => w.STP_BID == "BID" + BID).Count() > 0;
 				}
 			}
 

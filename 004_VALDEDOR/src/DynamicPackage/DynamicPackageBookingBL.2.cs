@@ -78,7 +78,7 @@ namespace VALDEDOR.DynamicPackage
                             bool liveBooking = false;
                             liveBooking = CommonBL.Is_LiveBooking();
                             objBookMaster.IsLiveUrlBooking = liveBooking;
-                            objBookMaster.OBVATO_BID = Air.AirBookingsBL.Get_New_BID();
+                            objBookMaster.STP_BID = Air.AirBookingsBL.Get_New_BID();
                             objBookMaster.BookingType = Enum.GetName(typeof(En_BookingType), 0);
                             objBookMaster.PackagebookingId = packageDetail.NewBookingId;
 

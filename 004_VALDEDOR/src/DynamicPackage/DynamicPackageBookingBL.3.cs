@@ -106,7 +106,7 @@ namespace VALDEDOR.DynamicPackage
                             // Supplier-side and descriptive strings are cut to the column widths
                             // used throughout this method: 50 characters for most fields, 10 for
                             // destination code and currency, and 20 for booking codes.
-                            objBookMaster.OBVATOReferenceId = objHotel_Search.ClientRefrence.Length < 50 ? objHotel_Search.ClientRefrence : objHotel_Search.ClientRefrence.Substring(0, 50); ;
+                            objBookMaster.STPReferenceId = objHotel_Search.ClientRefrence.Length < 50 ? objHotel_Search.ClientRefrence : objHotel_Search.ClientRefrence.Substring(0, 50); ;
                         }
                         objBookMaster.GrossServiceFee = objHotel_Search.Selected_GrossServiceFee;
                         objBookMaster.MarkupFee = objHotel_Search.Selected_MarkupFee;

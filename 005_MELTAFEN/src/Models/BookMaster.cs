@@ -401,7 +401,5 @@ namespace MELTAFEN.Models
         public virtual ICollection<PackagePaxUser> PackagePaxUser { get; set; }
         public virtual ICollection<RefundRequest> RefundRequest { get; set; }
         public int? ManualSearchId { get; set; }
-        public int? OBVATOReferenceId { get; set; }
-        public string OBVATO_BID { get; set; }
     }
 }

@@ -264,32 +264,5 @@ namespace MELTAFEN.Models
         public string Banner10LinkUrl { get; set; }
 
         public virtual ICollection<PortalSettings_Lang> PortalSettings_Lang { get; set; }
-        public string AATerms { get; set; }
-        public bool? Air_PaymentFee_Apply { get; set; }
-        public short? Air_ResultCount { get; set; }
-        public string Car_CommonRules { get; set; }
-        public string HolidayPacakge_Terms { get; set; }
-        public string HotelPacakge_Terms { get; set; }
-        public string Hotel_FareCommonRules { get; set; }
-        public bool? Hotel_PaymentFee_Apply { get; set; }
-        public string Hotel_Terms { get; set; }
-        public string Ins_FareCommonRules { get; set; }
-        public bool? Ins_PaymentFee_Apply { get; set; }
-        public string Ins_SF_Amount_Percentage { get; set; }
-        public string Ins_Terms { get; set; }
-        public string IsAmountPercentage { get; set; }
-        public string LanguageName { get; set; }
-        public string MNG_FareCommonRules { get; set; }
-        public bool? MNG_PaymentFee_Apply { get; set; }
-        public string MNG_Terms { get; set; }
-        public string PobedaTerms { get; set; }
-        public int? PortalSettingsLangId { get; set; }
-        public string ResellFlight_Terms { get; set; }
-        public string ResellFlight_TermsBuyers { get; set; }
-        public string ResellHotel_Terms { get; set; }
-        public string ResellHotel_TermsBuyers { get; set; }
-        public string SiteURL { get; set; }
-        public string TabIndex { get; set; }
-        public bool? Visa_PaymentFee_Apply { get; set; }
     }
 }

@@ -10,7 +10,5 @@ namespace MELTAFEN.Models
         #region Extensibility Method Definitions
         #endregion
 
-        public string CreatedBy { get; set; }
-        public string Type { get; set; }
     }
 }

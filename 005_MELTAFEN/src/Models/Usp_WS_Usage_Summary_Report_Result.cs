@@ -10,6 +10,5 @@ namespace MELTAFEN.Models
         #region Extensibility Method Definitions
         #endregion
 
-        public string Type { get; set; }
     }
 }

@@ -7,8 +7,5 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetConfig_Result : spGetConfigResult
     {
-        public bool? DisplayForOther { get; set; }
-        public bool? Is_Encrypt { get; set; }
-        public string Val { get; set; }
     }
 }

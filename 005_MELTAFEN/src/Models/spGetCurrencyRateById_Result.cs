@@ -7,8 +7,5 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetCurrencyRateById_Result : spGetCurrencyRateByIdResult
     {
-        public string Currency { get; set; }
-        public string DecimalDigit { get; set; }
-        public decimal? Rate { get; set; }
     }
 }

@@ -7,7 +7,5 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetFavouriteSearchResult_Result : spGetFavouriteSearchResultResult
     {
-        public string HotelName { get; set; }
-        public int? TripId { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class spGetGrandTotalByQuotationIdResult
     {
+        public decimal? GrandTotal { get; set; }
     }
 }

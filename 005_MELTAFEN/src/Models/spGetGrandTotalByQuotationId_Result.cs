@@ -7,6 +7,5 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetGrandTotalByQuotationId_Result : spGetGrandTotalByQuotationIdResult
     {
-        public decimal? GrandTotal { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace MELTAFEN.Models
 {
     public partial class spGetReasonforBookingResult
     {
+        public int? Corporateid { get; set; }
     }
 }

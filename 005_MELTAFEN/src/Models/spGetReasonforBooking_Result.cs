@@ -7,6 +7,5 @@ namespace MELTAFEN.Models
     /// </summary>
     public class spGetReasonforBooking_Result : spGetReasonforBookingResult
     {
-        public int? Corporateid { get; set; }
     }
 }
