@@ -9,10 +9,10 @@ namespace MELTAFEN.Models
         public string CompanyName { get; set; }
         public string Address1 { get; set; }
         public string Address2 { get; set; }
-        public Nullable<int> TotalRegisteredUser { get; set; }
-        public Nullable<int> TotalBookingGenerated { get; set; }
-        public Nullable<int> TotalDocumentIssued { get; set; }
-        public Nullable<System.DateTime> ActiveSinceDate { get; set; }
+        public int? TotalRegisteredUser { get; set; }
+        public int? TotalBookingGenerated { get; set; }
+        public int? TotalDocumentIssued { get; set; }
+        public DateTime? ActiveSinceDate { get; set; }
         public string BranchPCC { get; set; }
     }
 }

@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public string LastName { get; set; }
         public string DisplayName { get; set; }
         public string Role { get; set; }
-        public Nullable<System.DateTime> LastActivityDate { get; set; }
-        public Nullable<bool> UserStatus { get; set; }
+        public DateTime? LastActivityDate { get; set; }
+        public bool? UserStatus { get; set; }
     }
 }

@@ -9,13 +9,13 @@ namespace MELTAFEN.Models
         public string CompanyName { get; set; }
         public string GDSDKNumber { get; set; }
         public string Branch { get; set; }
-        public Nullable<long> BookingId { get; set; }
-        public Nullable<int> PaxId { get; set; }
+        public long? BookingId { get; set; }
+        public int? PaxId { get; set; }
         public string ServiceType { get; set; }
-        public Nullable<System.DateTime> BookDate { get; set; }
-        public Nullable<System.DateTime> ServiceDate { get; set; }
+        public DateTime? BookDate { get; set; }
+        public DateTime? ServiceDate { get; set; }
         public string TripType { get; set; }
-        public Nullable<short> PaxCount { get; set; }
+        public short? PaxCount { get; set; }
         public string PaxType { get; set; }
         public string PaxName { get; set; }
         public string DeptCode { get; set; }
@@ -26,12 +26,12 @@ namespace MELTAFEN.Models
         public string DeptCountryCode { get; set; }
         public string ProviderName { get; set; }
         public string Currency { get; set; }
-        public Nullable<decimal> TotalAmount { get; set; }
-        public Nullable<decimal> NetAmount { get; set; }
+        public decimal? TotalAmount { get; set; }
+        public decimal? NetAmount { get; set; }
         public string PaymentType { get; set; }
         public string TicketType { get; set; }
-        public Nullable<long> MasterPNRNo { get; set; }
-        public Nullable<System.DateTime> CreatedOn { get; set; }
+        public long? MasterPNRNo { get; set; }
+        public DateTime? CreatedOn { get; set; }
         public string CreatedBy { get; set; }
         public string UserGroup { get; set; }
         public string DocumentNo { get; set; }
@@ -41,8 +41,8 @@ namespace MELTAFEN.Models
         public string FlightNumber { get; set; }
         public string ClassName { get; set; }
         public string ClassCode { get; set; }
-        public Nullable<System.DateTime> DepartDateTime { get; set; }
-        public Nullable<System.DateTime> ArrivalDateTime { get; set; }
+        public DateTime? DepartDateTime { get; set; }
+        public DateTime? ArrivalDateTime { get; set; }
         public string TicketNo { get; set; }
         public string HotelCity { get; set; }
         public string HotelName { get; set; }
@@ -50,18 +50,18 @@ namespace MELTAFEN.Models
         public string HotelChain { get; set; }
         public string RoomType { get; set; }
         public string RoomCategory { get; set; }
-        public Nullable<int> Hotel_RoomNo { get; set; }
-        public Nullable<System.DateTime> CheckInDate { get; set; }
-        public Nullable<System.DateTime> CheckOutDate { get; set; }
-        public Nullable<int> NoOfNight { get; set; }
-        public Nullable<decimal> PerNightRate { get; set; }
+        public int? Hotel_RoomNo { get; set; }
+        public DateTime? CheckInDate { get; set; }
+        public DateTime? CheckOutDate { get; set; }
+        public int? NoOfNight { get; set; }
+        public decimal? PerNightRate { get; set; }
         public string Hotel_BookingRefNo { get; set; }
         public string Ins_Product { get; set; }
         public string Ins_AreaOfCover { get; set; }
-        public Nullable<int> Ins_Duration { get; set; }
-        public Nullable<System.DateTime> Ins_FromDate { get; set; }
-        public Nullable<System.DateTime> Ins_ToDate { get; set; }
-        public Nullable<System.DateTime> PolicyExpiryDate { get; set; }
+        public int? Ins_Duration { get; set; }
+        public DateTime? Ins_FromDate { get; set; }
+        public DateTime? Ins_ToDate { get; set; }
+        public DateTime? PolicyExpiryDate { get; set; }
         public string Ins_policyId { get; set; }
         public string Ins_PolicyNumber { get; set; }
         public string Ins_CertificationNo { get; set; }
@@ -71,27 +71,27 @@ namespace MELTAFEN.Models
         public string MeetGreet_ServiceName { get; set; }
         public string ServiceCityName { get; set; }
         public string ServiceTypeName { get; set; }
-        public Nullable<decimal> BaseFare { get; set; }
-        public Nullable<decimal> Tax { get; set; }
-        public Nullable<decimal> MarkupFee { get; set; }
-        public Nullable<decimal> ServiceFee { get; set; }
-        public Nullable<decimal> AgentFee { get; set; }
-        public Nullable<decimal> AutoDiscount { get; set; }
-        public Nullable<decimal> ManualDiscount { get; set; }
-        public Nullable<decimal> Cost { get; set; }
-        public Nullable<decimal> NetSF { get; set; }
-        public Nullable<decimal> SaleAmount { get; set; }
-        public Nullable<decimal> Cash { get; set; }
-        public Nullable<decimal> Cheque { get; set; }
-        public Nullable<decimal> OfflineCC { get; set; }
-        public Nullable<decimal> UCCFCustomer { get; set; }
-        public Nullable<decimal> UCCFAgency { get; set; }
-        public Nullable<decimal> B2CCC { get; set; }
-        public Nullable<decimal> InvoiceAmount { get; set; }
-        public Nullable<decimal> CRVoucherAmount { get; set; }
+        public decimal? BaseFare { get; set; }
+        public decimal? Tax { get; set; }
+        public decimal? MarkupFee { get; set; }
+        public decimal? ServiceFee { get; set; }
+        public decimal? AgentFee { get; set; }
+        public decimal? AutoDiscount { get; set; }
+        public decimal? ManualDiscount { get; set; }
+        public decimal? Cost { get; set; }
+        public decimal? NetSF { get; set; }
+        public decimal? SaleAmount { get; set; }
+        public decimal? Cash { get; set; }
+        public decimal? Cheque { get; set; }
+        public decimal? OfflineCC { get; set; }
+        public decimal? UCCFCustomer { get; set; }
+        public decimal? UCCFAgency { get; set; }
+        public decimal? B2CCC { get; set; }
+        public decimal? InvoiceAmount { get; set; }
+        public decimal? CRVoucherAmount { get; set; }
         public string CRApproval { get; set; }
         public string HelpDeskUser { get; set; }
-        public Nullable<bool> IsAgencyPayment { get; set; }
+        public bool? IsAgencyPayment { get; set; }
         public string Ins_Destination { get; set; }
     }
 }
