@@ -2236,6 +2236,11 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey().ToView("vw_TopDestinations");
         });
 
+        modelBuilder.Entity<vw_TransectionDetail>(entity =>
+        {
+            entity.HasNoKey().ToView("vw_TransectionDetail");
+        });
+
         modelBuilder.Entity<vw_TripType>(entity =>
         {
             entity.HasNoKey().ToView("vw_TripType");

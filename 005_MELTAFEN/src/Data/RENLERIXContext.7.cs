@@ -111,6 +111,8 @@ public partial class RENLERIXContext : DbContext
 
     public virtual DbSet<vw_TopDestinations> vw_TopDestinations { get; set; }
 
+    public virtual DbSet<vw_TransectionDetail> vw_TransectionDetail { get; set; }
+
     public virtual DbSet<vw_TripType> vw_TripType { get; set; }
 
     public virtual DbSet<vw_UserDetail> vw_UserDetail { get; set; }
