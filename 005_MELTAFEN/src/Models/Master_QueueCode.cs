@@ -1,0 +1,8 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Master_QueueCode
+    {
+    }
+}
