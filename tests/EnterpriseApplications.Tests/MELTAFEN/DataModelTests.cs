@@ -7,6 +7,10 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.MELTAFEN
 {
+    /// <summary>STPConfigurationAccessor is process-wide; these tests run alone so a starting program cannot swap it mid-test.</summary>
+    [CollectionDefinition("STPConfigurationAccessor", DisableParallelization = true)]
+    public class STPConfigurationAccessorCollection { }
+
     [Collection("STPConfigurationAccessor")]
     public class DataModelTests
     {
