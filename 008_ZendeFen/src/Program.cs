@@ -23,7 +23,7 @@ builder.Services.AddMemoryCache();
 builder.Services.AddSignalR();
 
 // The portal database (005) and the Identity store: SQL Server, opened only when a request needs them.
-builder.Services.AddDbContext<RENLERIXContext>(o => o.UseSqlServer(builder.Configuration.GetConnectionString("STPEntities")));
+builder.Services.AddDbContext<RENLERIXContext>(o => o.UseSqlServer(DecryptConnectionString.Decrypt(builder.Configuration.GetConnectionString("OBVATOEntities"))));
 builder.Services.AddDbContext<ApplicationDbContext>(o => o.UseSqlServer(builder.Configuration.GetConnectionString("ApplicationServices")));
 builder.Services.AddIdentity<CoreIdentityUser, IdentityRole>()
     .AddEntityFrameworkStores<ApplicationDbContext>()
