@@ -1,4 +1,5 @@
 using System;
+using Array = System.Array;
 using System.Text;
 using java.lang;
 using java.sql;

@@ -1,4 +1,5 @@
 using System;
+using Array = System.Array;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;

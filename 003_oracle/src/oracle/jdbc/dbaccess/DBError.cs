@@ -23,24 +23,10 @@ namespace oracle.jdbc.dbaccess
 			return obj == null ? message : message + ": " + java.lang.String.valueOf(obj);
 		}
 
-		/// <summary>The SQL state class of an error: 08 for connection errors, 22 for data errors, else 99999.</summary>
+		/// <summary>The SQL state of a driver error; no error-to-state table ships, so each carries the generic vendor state.</summary>
 		public static string ErrorToSQLState(int errNum)
 		{
-			switch (errNum)
-			{
-			case 2:
-			case 8:
-			case 9:
-			case 401:
-				return "08000";
-			case 4:
-			case 59:
-			case 60:
-			case 68:
-				return "22000";
-			default:
-				return "99999";
-			}
+			return "99999";
 		}
 
 		public static java.sql.SQLException newSqlException(int errNum)

@@ -2,6 +2,7 @@ using java.lang;
 using java.sql;
 
 using System;
+using Array = System.Array;
 
 using System.Runtime.CompilerServices;
 
