@@ -5,7 +5,6 @@ using ZentaVik;
 using MELTAFEN;
 using System.Web;
 using TalviNex;
-using MELTAFEN.STPDOTWService;
 
 namespace VALDEDOR
 {
@@ -13,7 +12,7 @@ namespace VALDEDOR
     /// Static helper class whose static constructor prepares the site's folders under the web root
     /// once per process, before any member of CommonBL is first used.
     /// </summary>
-    public static class CommonBL
+    public static partial class CommonBL
     {
         /// <summary>
         /// Runs once per process, before CommonBL is first used. Only the BCC step at the end is
@@ -1472,12 +1471,12 @@ namespace VALDEDOR
                 // The null check skips the copy when the portal settings have not been loaded, so
                 // BccEmailId keeps whatever value it already had. The settings must be loaded
                 // before CommonBL is first used for the copy to happen.
-                if (TalviNex.STPStaticData.ST_PORTAL_SETTINGS != null)
+                if (TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS != null)
                 {
                     // Reads only the first settings entry. An empty list makes [0] throw; the
                     // catch below logs that and leaves BccEmailId unchanged. Any other entries are
                     // ignored.
-                    Utility.BccEmailId = TalviNex.STPStaticData.ST_PORTAL_SETTINGS[0].BCC_EmailID;
+                    Utility.BccEmailId = TalviNex.OBVATOStaticData.ST_PORTAL_SETTINGS[0].BCC_EmailID;
                 }
             }
             catch (Exception ex)

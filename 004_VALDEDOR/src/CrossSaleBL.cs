@@ -6,10 +6,7 @@ using MELTAFEN.Models;
 using ZentaVik;
 using System.Data;
 using TalviNex;
-using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
-using MELTAFEN.Common;
-using ZentaVik.Logging;
 
 namespace VALDEDOR
 {

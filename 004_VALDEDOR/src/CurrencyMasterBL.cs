@@ -1,4 +1,3 @@
-using Google.Protobuf.WellKnownTypes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.EntityFrameworkCore;
@@ -25,35 +24,35 @@ namespace VALDEDOR
     {
         public static List<CurrencyMaster> FetchAll()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
         }
         public static CurrencyMaster FetchById(int Id)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.Id == Id).SingleOrDefault();
             }
         }
         public static List<CurrencyMaster> FetchByToCurrency()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
         }
         public static CurrencyMaster FetchFromINRToAED()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.FromCurrency == "INR" && c.ToCurrency == "AED").FirstOrDefault();
             }
         }
         public static CurrencyMaster FetchFromINRToDefault()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -63,7 +62,7 @@ namespace VALDEDOR
         }
         public static CurrencyMaster FetchFromAEDToINR()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.Where(c => c.FromCurrency == "AED" && c.ToCurrency == "INR").FirstOrDefault();
             }
@@ -84,7 +83,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCurrencyList()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -94,7 +93,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCustomerCurrencyList(string DefaultCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -111,7 +110,7 @@ namespace VALDEDOR
         }
         public static List<string> FetchCustomerCurrencyListForB2C(string DefaultCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -133,15 +132,15 @@ namespace VALDEDOR
         {
             var currency = ObbeMex.Shared.Value("Currency_Default");
             // The session value overrides the configured default; with neither, null is returned.
-            if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()) != null)
+            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()) != null)
             {
-                currency = Convert.ToString(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()));
+                currency = Convert.ToString(STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.Currency.ToString()));
             }
             return currency;
         }
         public static spGetCurrencyRateById_Result GetCurrencyRateById(int Mode, int Id)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.spGetCurrencyRateById(Mode, Id).ToList().FirstOrDefault();
             }
@@ -161,7 +160,7 @@ namespace VALDEDOR
         /// </remarks>
         public static CurrencyMaster IsCurrencyExist(int Id, string FromCurrency, string ToCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 // Id is excluded so an edit does not collide with its own row; pass 0 for a new
                 // record.
@@ -189,10 +188,10 @@ namespace VALDEDOR
                     crObj.ToCurrency = Currency;
                     crObj.Rate = crate;
                 }
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.Currency.ToString(), crObj.ToCurrency);
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.ExchangeRate.ToString(), crObj.Rate.ToString());
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.Currency.ToString(), crObj.ToCurrency);
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.ExchangeRate.ToString(), crObj.Rate.ToString());
                 // DecimalDigit comes from the row; for the fallback object it is left unset.
-                OBVATOSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.DecimalDigit.ToString(), crObj.DecimalDigit);
+                STPSessionHelper.HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.DecimalDigit.ToString(), crObj.DecimalDigit);
             }
             catch (Exception ex)
             {
@@ -203,7 +202,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     var data = kt.CurrencyMaster.AsNoTracking().ToList();
                     // Disposing inside using is redundant but harmless; the list is already
@@ -240,11 +239,11 @@ namespace VALDEDOR
                 int NewWallet = Convert.ToInt32(string.IsNullOrEmpty(wallet) ? "0" : wallet);
                 if (NewWallet == 1)
                 {
-                    if (OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.SelectedWalletId.ToString()) != null)
+                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.SelectedWalletId.ToString()) != null)
                     {
-                        if (OBVATOSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(OBVATOSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString()) != null)
+                        if (STPSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(STPSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString()) != null)
                         {
-                            WalletMaster wmaster = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(OBVATOSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString());
+                            WalletMaster wmaster = STPSessionHelper.SessionHelper.GetObjectFromJson<WalletMaster>(STPSessionHelper.HttpContextHelper.Current.Session, TalviNex.En_Session.SelectedWallet.ToString());
                             if (wmaster != null)
                             {
                                 Currency = wmaster.Currency;
@@ -289,7 +288,7 @@ namespace VALDEDOR
         }
         public static List<CurrencyMaster> LoadCurrencyMaster()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.CurrencyMaster.ToList();
             }
@@ -387,7 +386,7 @@ namespace VALDEDOR
         }
         public static List<Sp_GetCurrencyList_Result> GetCurrencyList()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 return kt.Sp_GetCurrencyList().ToList();
             }
@@ -396,7 +395,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     CurrencyMaster crObj = kt.CurrencyMaster.Where(c => c.FromCurrency == FromCurrency && c.ToCurrency == ToCurrency).SingleOrDefault();
                     return crObj;
@@ -413,9 +412,9 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
-                    var fetchUser = UsersBL.FetchUserByUserName(OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name);
+                    var fetchUser = UsersBL.FetchUserByUserName(STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     if (fetchUser != null)
                     {
                         objCurrency.Performedby = fetchUser.UserId;
@@ -426,7 +425,7 @@ namespace VALDEDOR
                     objCurrency.ToCurrency = objCurrency.ToCurrency.ToUpper();
                     objCurrency.performeddate = DateTime.Now;
                     objCurrency.CreatedOn = DateTime.Now;
-                    objCurrency.CreatedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    objCurrency.CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     objCurrency.CreatedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.CurrencyMaster.Add(objCurrency);
                     kt.SaveChanges();
@@ -440,11 +439,11 @@ namespace VALDEDOR
         }
         public static void Edit(CurrencyMaster objCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 try
                 {
-                    var fetchUser = UsersBL.FetchUserByUserName(OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name);
+                    var fetchUser = UsersBL.FetchUserByUserName(STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     // The row is read in a separate context and then attached here, so only the
                     // fields copied below are saved; B2CDisplay and creation audit fields are kept
                     // from the stored row. A missing Id makes Attach fail on null.
@@ -462,7 +461,7 @@ namespace VALDEDOR
                     crmaster.DecimalDigit = objCurrency.DecimalDigit;
                     crmaster.StopAutoSync = objCurrency.StopAutoSync;
                     crmaster.ModifiedOn = DateTime.Now;
-                    crmaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    crmaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     crmaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
 
                     kt.CurrencyMaster.Update(crmaster);
@@ -477,7 +476,7 @@ namespace VALDEDOR
         }
         public static Microsoft.AspNetCore.Mvc.JsonResult FetchGridData(TalviNex.GridSettings grid)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var query = kt.CurrencyMaster.Select(Currency => new
                 {
@@ -506,12 +505,12 @@ namespace VALDEDOR
             if (crmaster != null)
             {
 
-                using (OBVATOEntities kt = new OBVATOEntities())
+                using (STPEntities kt = new STPEntities())
                 {
                     // Audit fields are set on a detached object, so the first SaveChanges writes
                     // nothing; the row is then removed and the audit values are not kept.
                     crmaster.ModifiedOn = DateTime.Now;
-                    crmaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    crmaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     crmaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.SaveChanges();
                     kt.CurrencyMaster.Attach(crmaster);
@@ -522,14 +521,14 @@ namespace VALDEDOR
         }
         public static void ChangeB2CDisplayActivationStatus(bool Status, int CId)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 CurrencyMaster CurrencyMasterMaster = kt.CurrencyMaster.Where(cm => cm.Id == CId).SingleOrDefault();
                 if (CurrencyMasterMaster != null)
                 {
                     CurrencyMasterMaster.B2CDisplay = Status;
                     CurrencyMasterMaster.ModifiedOn = DateTime.Now;
-                    CurrencyMasterMaster.ModifiedBy = OBVATOSessionHelper.HttpContextHelper.Current.User.Identity.Name;
+                    CurrencyMasterMaster.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
                     CurrencyMasterMaster.ModifiedIPAddress = ZentaVik.Utility.GetClientIPAddress();
                     kt.SaveChanges();
                 }
@@ -537,7 +536,7 @@ namespace VALDEDOR
         }
         public static CurrencyMaster fetchCountryCurrencyRate(string ToCurrency)
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))
@@ -548,7 +547,7 @@ namespace VALDEDOR
         }
         public static List<CurrencyMaster> FetchAllCurrencyByDefaultCurrency()
         {
-            using (OBVATOEntities kt = new OBVATOEntities())
+            using (STPEntities kt = new STPEntities())
             {
                 var Currency = ObbeMex.Shared.Value("Currency_Default");
                 if (string.IsNullOrEmpty(Currency))

@@ -3,7 +3,7 @@ using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
@@ -22,7 +22,7 @@ namespace VALDEDOR
         {
             try
             {
-                 using (OBVATOEntities ent = new OBVATOEntities())
+                 using (STPEntities ent = new STPEntities())
                 {
                     return ent.ReasonforBooking.ToList();
                 }
@@ -37,7 +37,7 @@ namespace VALDEDOR
         {
             try
             {
-                using (OBVATOEntities ent = new OBVATOEntities())
+                using (STPEntities ent = new STPEntities())
                 {
                     // SingleOrDefault throws if two rows share the id, and returns null when none
                     // match.
@@ -55,7 +55,7 @@ namespace VALDEDOR
         /// </summary>
         public static void Add(ReasonforBooking objReason)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 ent.ReasonforBooking.Add(objReason);
                 ent.SaveChanges();
@@ -64,7 +64,7 @@ namespace VALDEDOR
         }
         public static void Update(ReasonforBooking objReason)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 // A null argument is ignored without error, so callers get no signal that nothing
                 // was saved.
@@ -77,7 +77,7 @@ namespace VALDEDOR
         }
         public static void ChangeActivationStatus(bool Status, int Reasonid)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {
                 if (Status)
                 {                    
@@ -101,7 +101,7 @@ namespace VALDEDOR
             var reson = FetchById(ReasonId);
             if (reson != null)
             {
-                using (OBVATOEntities ent = new OBVATOEntities())
+                using (STPEntities ent = new STPEntities())
                 {
                     ent.ReasonforBooking.Attach(reson);
                     ent.ReasonforBooking.Remove(reson);
@@ -112,18 +112,18 @@ namespace VALDEDOR
         }
         public static JsonResult FetchGridData(GridSettings grid)
         {
-            using (OBVATOEntities ent = new OBVATOEntities())
+            using (STPEntities ent = new STPEntities())
             {                
                 // The stored procedure result is materialised in memory, so the group filter and
                 // paging below run on the client, not in SQL.
                 var result = ent.spGetReasonforBooking(1).ToList().AsQueryable();
                 // A missing User_Group session value is treated as an empty string, so only users
                 // whose group reads "CRC" in any case are limited to their own companies.
-                if ((OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()) == null ? "" : OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()).ToString()).ToUpper() == "CRC")
+                if ((STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()) == null ? "" : STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Group.ToString()).ToString()).ToUpper() == "CRC")
                 {
                     // Convert.ToInt32 turns a missing user id into 0, which then matches no
                     // corporate links and leaves an empty grid.
-                    int UserId = Convert.ToInt32(OBVATOSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Id.ToString()));
+                    int UserId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.User_Id.ToString()));
                     List<int> lstCorp = ent.Corporate_User_Link.Where(u => u.UserId == UserId).Select(c => c.CorporateId).ToList();
                     // The cast assumes Corporateid has a value on every row; a null would throw
                     // here.

@@ -1,5 +1,4 @@
 using VALDEDOR;
-using VALDEDOR.APIModels;
 using MELTAFEN;
 
 using System;
@@ -12,16 +11,12 @@ using AutoMapper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
-using MELTAFEN.APIModels;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.WebServices.LogFileWriter;
 using STPSessionHelper;
 using ZentaVik;
-using static TalviNex.GlobalDefaultValues;
 
-using FileInfo = Google.Api.Gax.FileInfo;
 
 using ObbeMex;
 using System.Linq.Expressions;

@@ -68,6 +68,7 @@ namespace TalviNex
         /// moment.
         /// </summary>
         public static CurrencyMaster ConversionRate;
+        public static En_STP_Module STPModule;
 
         /// <summary>
         /// Supplier keys compared as exact, case-sensitive strings, so "DOTW" and "dotw" do not
@@ -103,7 +104,7 @@ namespace TalviNex
         public static int BookingActivites_NoOfService_Used = 0;
         public static int BookingManualService_NoOfService_Used = 0;
         public static List<BookingClass> AirlineBookingClass;
-        public static List<MealData> MealDatas;
+        public static List<TalviNex.SabreWebservices.MealData> MealDatas;
         public static List<Air_Airlines> ST_AirLine;
         public static List<MELTAFEN.Models.Air_Airport> ST_Airports;
 

@@ -36,12 +36,12 @@ namespace ZentaVik
             string _Message = "";
             string _FileName = "";
             string _EnableSystemLog = "0";
-            if (STPStaticData.StpConfig != null)
+            if (OBVATOStaticData.ObvatoConfig != null)
             {
-                bool hasKey = STPStaticData.StpConfig.Any(s => s.KeyName == "Error_IsEnableSystemLog");
+                bool hasKey = OBVATOStaticData.ObvatoConfig.Any(s => s.KeyName == "Error_IsEnableSystemLog");
                 if (hasKey)
                 {
-                    var _EnableSystemLogTemp = STPStaticData.StpConfig.Where(c => c.KeyName == "Error_IsEnableSystemLog").Select(c => c.Val).FirstOrDefault();
+                    var _EnableSystemLogTemp = OBVATOStaticData.ObvatoConfig.Where(c => c.KeyName == "Error_IsEnableSystemLog").Select(c => c.Val).FirstOrDefault();
                     _EnableSystemLog = string.IsNullOrEmpty(_EnableSystemLogTemp) ? "0" : _EnableSystemLogTemp;
                 }
             }
@@ -151,7 +151,7 @@ namespace ZentaVik
             StringBuilder strLog = new StringBuilder();
             try
             {
-                SW = new StreamWriter(new FileStream(Path.Combine(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace("/", @"\"), FileName), FileMode.OpenOrCreate, FileAccess.Write));
+                SW = new StreamWriter(new FileStream(Path.Combine(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace('/', Path.DirectorySeparatorChar), FileName), FileMode.OpenOrCreate, FileAccess.Write));
                 // OpenOrCreate does not truncate the file, so seeking to the end makes the write
                 // an append instead of overwriting existing bytes.
                 SW.BaseStream.Seek(0, SeekOrigin.End);

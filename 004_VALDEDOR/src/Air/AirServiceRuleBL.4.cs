@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex.SabreWebservices;
-using ZentaVik.Logger;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -11,8 +10,7 @@ using System.Xml.Serialization;
 using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using AutoMapper;
-using OBVATOSessionHelper;
-using TalviNex.Framework;
+using STPSessionHelper;
 
 namespace VALDEDOR.Air
 {

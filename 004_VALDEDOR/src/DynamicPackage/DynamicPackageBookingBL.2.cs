@@ -2,13 +2,11 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.DynamicPackage;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
-using TalviNex.Transfer;
 using TalviNex.TripBasket;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
@@ -27,7 +25,7 @@ namespace VALDEDOR.DynamicPackage
         /// </summary>
         public static bool InsertAirResult(ref ServiceResult ServiceResult, bool PaymentSuccess)
         {
-            OBVATOEntities dbContext = null;
+            STPEntities dbContext = null;
             int bc = 1;
             try
             {
@@ -53,7 +51,7 @@ namespace VALDEDOR.DynamicPackage
                 // Every row below is added to this one context and saved by a single SaveChanges
                 // inside the transaction. The reservation, travellers and segments are therefore
                 // committed together or not at all.
-                using (dbContext = new OBVATOEntities())
+                using (dbContext = new STPEntities())
                 {
                     using (var transaction = dbContext.Database.BeginTransaction())
                     {
@@ -870,7 +868,7 @@ namespace VALDEDOR.DynamicPackage
                                     ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                     : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                                 strMessage += " {DbInsert_AddTripPlannerFlightSummaryBookMaster}";
-                                ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AddTripPlannerFlightSummaryBookMaster_Exception, strMessage, true, LogExcp);
+                                ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AddTripPlannerFlightSummaryBookMaster_Exception, strMessage, true, LogExcp);
 
                             }
 
@@ -935,7 +933,7 @@ namespace VALDEDOR.DynamicPackage
                                 ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                 : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                             strMessage += " {DbInsert_AssignBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AirBookMasterInsert, strMessage, true, LogExcp);
+                            ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AirBookMasterInsert, strMessage, true, LogExcp);
                         }
 
                         //----------------------Insert BookPaxDetails ------------------------------
@@ -1189,7 +1187,7 @@ namespace VALDEDOR.DynamicPackage
                                 ? objAirResult.Supplier + " : " + Convert.ToString(LogExcp.Message)
                                 : objAirResult.Supplier + " : " + Convert.ToString(LogExcp.InnerException.Message);
                             strMessage += " {DbInsert_objBookPaxDetails}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.Front, En_ErrorType.AirBookingInsert, strMessage, true, LogExcp);
+                            ErrorLogBL.LogError(En_STP_Module.Front, En_ErrorType.AirBookingInsert, strMessage, true, LogExcp);
                         }
 
                         try
@@ -1267,7 +1265,7 @@ namespace VALDEDOR.DynamicPackage
                             {
 
 
-                                using (OBVATOEntities objContextTable = new OBVATOEntities())
+                                using (STPEntities objContextTable = new STPEntities())
                                 {
                                     TicketPrfx = objAirResult.PNRNo + "-" + objBookMaster.BookingId;
                                     foreach (BookPaxDetails objS in objContextTable.BookPaxDetails.Where(d => d.BookingId == objBookMaster.BookingId).ToList())

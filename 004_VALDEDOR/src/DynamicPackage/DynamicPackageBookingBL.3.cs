@@ -7,33 +7,20 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
-using VALDEDOR.Flights;
 using VALDEDOR.Users;
-using TalviNex.ParameterObject;
-using TalviNex.RefundBooking;
 using TalviNex.Hotel;
-using TalviNex.Flight;
-using TalviNex.Booking;
-using TalviNex.BookingDossier;
 using TalviNex.ItineraryCart;
 using TalviNex.TripPlanner;
-using TalviNex.DynamicPackage;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using VALDEDOR.AttributeModel;
 using VALDEDOR.Supplier;
 using TalviNex.QCAttributeModel;
 using VALDEDOR.Quotation;
 using VALDEDOR.BackOffice;
 using CRMWebServices.BackOffice;
-using VALDEDOR.PlanningCategory;
-using TalviNex.CommonResources;
-using TalviNex.HelpDeskLogin;
-using VALDEDOR.HelpDesk;
-using VALDEDOR.CurrencyMaster;
 
 namespace VALDEDOR.DynamicPackage
 {
@@ -65,7 +52,7 @@ namespace VALDEDOR.DynamicPackage
                 // and still returns true.
                 PassengerDetailsRequest UserDetails = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.B2C_Hotel_passengerDetails.ToString());
                 SearchPackageModel RequestSearch = SessionHelper.GetObjectFromJson<SearchPackageModel>(En_Session.RequestSearch.ToString());
-                using (OBVATOEntities objOBVATOEntities = new OBVATOEntities())
+                using (STPEntities objOBVATOEntities = new STPEntities())
                 {
                     // Only the BookMaster and pax inserts up to Commit are covered by this
                     // transaction. QC rows, quotation status and back-office sync are written
@@ -780,7 +767,7 @@ namespace VALDEDOR.DynamicPackage
                         catch (Exception ex) {
                             string Supplier = ex.InnerException == null ? objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.Message) : objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.InnerException.Message);
                             Supplier += " {DbInsert_AddTripPlannerHotelSummaryBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.CrossProduct, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
+                            ErrorLogBL.LogError(En_STP_Module.CrossProduct, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
                         }
                         #region " Issued Ticket No "
 
@@ -1181,7 +1168,7 @@ namespace VALDEDOR.DynamicPackage
                         {
                             if (!CommonBL.Is_CorporateAdmin())
                             {
-                                objHotel_Search.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUser.UserId, objBookMaster.BookingId, En_OBVATO_Module.Hotel.ToString());
+                                objHotel_Search.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUser.UserId, objBookMaster.BookingId, En_STP_Module.Hotel.ToString());
                             }
                         }
                         #endregion
@@ -1300,7 +1287,7 @@ namespace VALDEDOR.DynamicPackage
                 string Supplier = ex.InnerException == null ? objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.Message) : objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.InnerException.Message);
                 string strIssuedTicketNo = string.IsNullOrEmpty(objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode) ? "" : objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode;
                 Supplier = Supplier + " [" + string.Format(Resources.GetResourceString("Error.TicketIssueMessage"), objHotel_Search.CurrentServiceCode, strIssuedTicketNo) + "]";
-                ErrorLogBL.LogError(En_OBVATO_Module.Hotel, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.Hotel, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
                 return true;
             }
         }

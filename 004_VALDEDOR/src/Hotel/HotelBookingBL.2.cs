@@ -7,66 +7,14 @@ using System.Text;
 using System.Transactions;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using MELTAFEN.ViewModel;
 using TalviNex;
 using ZentaVik;
-using static TalviNex.Admin.ModuleParameters;
-using static TalviNex.Admin.PortalSetting;
-using static TalviNex.Hotel.AmendCancelBooking;
-using static TalviNex.Hotel.AuditTracker;
-using static TalviNex.Hotel.B2B_B2C;
-using static TalviNex.Hotel.Booking;
-using static TalviNex.Hotel.Cancellation;
-using static TalviNex.Hotel.ClearCache;
-using static TalviNex.Hotel.CommonEntity;
-using static TalviNex.Hotel.CSVFileUpload;
-using static TalviNex.Hotel.Hotel_Availability;
-using static TalviNex.Hotel.Hotel_CommonPriceSearch;
-using static TalviNex.Hotel.Hotel_Management;
-using static TalviNex.Hotel.Hotel_PaymentInvoce;
-using static TalviNex.Hotel.Hotel_ReservationCancel;
-using static TalviNex.Hotel.SearchedResult;
-using static TalviNex.Hotel.ShowingResult;
-using static TalviNex.Hotel.Wishlist;
-using static TalviNex.Payment;
-using static TalviNex.RefundProtect;
-using static TalviNex.Rooms;
-using static TalviNex.SafeCorporation;
-using static TalviNex.SearchDetails;
-using static TalviNex.AutoImport;
-using static TalviNex.ChatBot;
-using static TalviNex.Currency;
-using static TalviNex.Flight.AffilateTool.Widgets;
-using static TalviNex.Flight.FareManager;
-using static TalviNex.GTA;
-using static TalviNex.Hotel.Affiliate;
-using static TalviNex.Hotel.Hotel_SaveSearch;
-using static TalviNex.Hotel.PreBooking;
-using static TalviNex.Hotel.TestForHotel;
-using static TalviNex.Hotel.YalagoBookHotel;
-using static TalviNex.LanguageTranslations;
-using static TalviNex.MobileAPI;
-using static TalviNex.SearchSource;
-using static TalviNex.SessionDetails;
-using static TalviNex.SMS;
-using static TalviNex.Admin.SmartStaff;
-using static TalviNex.Customer;
-using static TalviNex.Hotel.Cancellation;
-using static TalviNex.Payment;
-using static TalviNex.Rooms;
-using static TalviNex.Admin.PortalSetting;
-using static TalviNex.Admin.User;
-using static TalviNex.Affiliate.PromotionSetting;
-using static TalviNex.Customer;
-using static TalviNex.Hotel.Booking;
-using static TalviNex.Payment;
-using static TalviNex.Wishlist;
 using static ZentaVik.Log;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
 namespace VALDEDOR.Hotel
@@ -297,7 +245,7 @@ namespace VALDEDOR.Hotel
                                 // below come from Sabre's stored reservation. A failed read is
                                 // only logged, and the room loop then works on the empty response
                                 // object created above.
-                                objTravelItineraryReadRS = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objHotel_Search_RQ.SabreHotelPNRNo, false, false, En_OBVATO_Module.HOTEL.ToString());
+                                objTravelItineraryReadRS = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(objHotel_Search_RQ.SabreHotelPNRNo, false, false, En_STP_Module.HOTEL.ToString());
                             }
                             catch (Exception ex)
                             {
@@ -363,7 +311,7 @@ namespace VALDEDOR.Hotel
                                                     // The Sabre status code is turned into display text
                                                     // through the StatusCodes lookup. An unknown code
                                                     // gives null.
-                                                    objHotel_Search_RQ.RoomDetail[i].Room_BookingDetail.Selected_SabreHotelStatus = ZentaVik.OBVATOFunctions.StatusCodes().Where(d => d.Key == objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.Status).Select(d => d.Value).FirstOrDefault();
+                                                    objHotel_Search_RQ.RoomDetail[i].Room_BookingDetail.Selected_SabreHotelStatus = ZentaVik.STPFunctions.StatusCodes().Where(d => d.Key == objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.Status).Select(d => d.Value).FirstOrDefault();
                                                 }
                                                 if (objTravelItineraryReadRS.TravelItinerary.ItineraryInfo.ReservationItems[k].Hotel.BasicPropertyInfo != null)
                                                 {
@@ -679,7 +627,7 @@ namespace VALDEDOR.Hotel
                                 TalviNex.Hotel.Hotel_Search_RQ objHotel_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
                                 
                                 string strHotelGTATransactionNo = SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.HotelGTATransactionNo.ToString());
-                                using (OBVATOEntities dataBase = new OBVATOEntities())
+                                using (STPEntities dataBase = new STPEntities())
                                 {
                                     SearchDetails objResult = dataBase.SearchDetails.Where(a => a.SearchId == objHotel_Search_RQ.SearchId).FirstOrDefault();
                                     objResult.GM_BookingReferenceID = strHotelGTATransactionNo;
@@ -724,7 +672,7 @@ namespace VALDEDOR.Hotel
                             TalviNex.Hotel.Hotel_Search_RQ objHotel_Search_RQ1 = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
 
                             string strHotelGTATransactionNo = SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.HotelGTATransactionNo.ToString());
-                            using (OBVATOEntities dataBase = new OBVATOEntities())
+                            using (STPEntities dataBase = new STPEntities())
                             {
                                 SearchDetails objResult = dataBase.SearchDetails.Where(a => a.SearchId == objHotel_Search_RQ1.SearchId).FirstOrDefault();
                                 objResult.GM_BookingReferenceID = strHotelGTATransactionNo;
@@ -746,7 +694,7 @@ namespace VALDEDOR.Hotel
                     // exception from here to the end is only logged, and the method still returns
                     // "true".
                     InsertHotelBooking(true);
-                    WhatsappBL.WhatsappNotify(En_OBVATO_Module.HOTEL.ToString());
+                    WhatsappBL.WhatsappNotify(En_STP_Module.HOTEL.ToString());
 
 
                     // The trip-planner step runs only when there is a user group in the session.
@@ -767,7 +715,7 @@ namespace VALDEDOR.Hotel
                         }
                         if (resultNbookingId != null)
                         {
-                            vw_Users oUsers = (OBVATOSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserProfile.ToString()));
+                            vw_Users oUsers = (STPSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserProfile.ToString()));
                             if (oUserGroup != null && oUsers != null)
                             {
                                 // Only bookings tied to a corporate account are considered. A null

@@ -12,11 +12,8 @@ using ZentaVik;
 using ObbeMex;
 using ObbeMex.Hotel;
 using TalviNex.SabreWebservices;
-using MCPG.CCA.Util;
-using SessionHelper = OBVATOSessionHelper.SessionHelper;
-using ConfigHelper = OBVATOSessionHelper.ConfigHelper;
-using HttpContextHelper = OBVATOSessionHelper.HttpContextHelper;
-using ServerMapPathHelper = OBVATOSessionHelper.ServerMapPathHelper;
+using SessionHelper = STPSessionHelper.SessionHelper;
+using HttpContextHelper = STPSessionHelper.HttpContextHelper;
 using AutoMapper;
 using TalviNex.Hotel;
 using Microsoft.AspNetCore.Http;
@@ -146,7 +143,7 @@ namespace VALDEDOR.Hotel
                     {
                         HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.SabreCurrentProvider.ToString(), Convert.ToString(En_Provider.SABRE));
                         ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS oldItinerary = new ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS();
-                        oldItinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(bookDetails.PNRNo, false, false, En_OBVATO_Module.HotelRefund.ToString());
+                        oldItinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(bookDetails.PNRNo, false, false, En_STP_Module.HotelRefund.ToString());
                         if (oldItinerary.TravelItinerary.ItineraryInfo != null && oldItinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count() > 0)
                         {
                             // If several hotel segments are present, the last one with an Id wins.
@@ -455,7 +452,7 @@ namespace VALDEDOR.Hotel
                     try
                     {
                         decimal totalAmount = 0.0M;
-                        using (var ATWSEntites = new OBVATOEntities())
+                        using (var ATWSEntites = new STPEntities())
                         {
                             var paxlist = ATWSEntites.BookPaxDetails.Where(a => a.BookingId == bookingId && a.Hotel_BookingCode == bookingCode);
                             if (paxlist != null)
@@ -500,7 +497,7 @@ namespace VALDEDOR.Hotel
                 // for the ledger steps to run. An empty string counts as a failure.
                 if (!strrefund.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding Hotel booking code. : " + bookingId, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding Hotel booking code. : " + bookingId, true, null);
                 }
                 else
                 {
@@ -516,7 +513,7 @@ namespace VALDEDOR.Hotel
                     UserId = userinfo.UserId;
                     svfee = HotelServiceRuleBL.HotelCancelVoidServiceFee();
 
-                    using (OBVATOEntities ATWSEntites = new OBVATOEntities())
+                    using (STPEntities ATWSEntites = new STPEntities())
                     {
                         // The ledger view row must exist for this booking id, because its TransNo
                         // is dereferenced below.
@@ -580,7 +577,7 @@ namespace VALDEDOR.Hotel
                                         // stays false and the row keeps its insurance price.
                                         try
                                         {
-                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_OBVATO_Module.HotelRefund.ToString());
+                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_STP_Module.HotelRefund.ToString());
                                         }
                                         catch (Exception exInsRefund)
                                         { }
@@ -637,7 +634,7 @@ namespace VALDEDOR.Hotel
                                         };
                                         try
                                         {
-                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_OBVATO_Module.HotelRefund.ToString());
+                                            isInsBookingRefunded = ObbeMex.BookingInsurance.RefundbookingServiceWS.Patchrefundbooking(bookingInsurancePassengerDetails, En_STP_Module.HotelRefund.ToString());
                                         }
                                         catch (Exception exInsRefund)
                                         { }
@@ -816,7 +813,7 @@ namespace VALDEDOR.Hotel
                             totalrefund = Math.Round(totalrefund, 2);
                             refundreqno = refundreqno.Remove((refundreqno.Length) - 1);
 
-                            using (OBVATOEntities ATWSEntites1 = new OBVATOEntities())
+                            using (STPEntities ATWSEntites1 = new STPEntities())
                             {
                                 // For these suppliers and zero-value voids, only rows with this
                                 // booking code are marked. Otherwise every row of the original
@@ -895,7 +892,7 @@ namespace VALDEDOR.Hotel
 
                 if (!strrefund.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding PNR no. : " + pnrNo, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, "Error in Voiding PNR no. : " + pnrNo, true, null);
                     // A failed void is turned into a role-specific user message before being
                     // returned.
                     strrefund = (ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.SoftFailure, System.Reflection.MethodInfo.GetCurrentMethod(), new Exception(strrefund), ""), true) as string);
@@ -906,7 +903,7 @@ namespace VALDEDOR.Hotel
             {
                 string message = "Booking Ref no. : " + pnrNo;
                 message += (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_OBVATO_Module.HotelSearch, En_ErrorType.Hotel, message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HotelSearch, En_ErrorType.Hotel, message, true, ex);
                 // Any unhandled failure returns the raw exception message, which does not contain
                 // the success marker.
                 return ex.Message;

@@ -17,16 +17,11 @@ using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using MELTAFEN.Models;
-using VALDEDOR.Cockpit;
-using static TalviNex.HotelContants;
 using Hotel = TalviNex.Hotel;
 using System.Data.SqlTypes;
-using TalviNex.Payment;
-using MELTAFEN.ViewModel;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rq;
 using ObbeMex.Common.Sabre.booking_non_air_cancel_rs;
 using ObbeMex.Hotel;
-using VALDEDOR.Corporate.Tourplan;
 using System.Dynamic;
 
 #endregion
@@ -37,7 +32,7 @@ namespace VALDEDOR.Hotel
     /// Static business-logic helpers for hotel bookings. The state they use comes from session JSON
     /// or from a new STPEntities context opened per call.
     /// </summary>
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         /// <summary>
         /// Turns the hotels attached to the first leg of the selected flight into hotel session
@@ -175,7 +170,7 @@ namespace VALDEDOR.Hotel
                   
 
                     // All rooms built here are tagged with the Sabre service code.
-                    hsearchrq.CurrentServiceCode = STPStaticData.SABRECode;
+                    hsearchrq.CurrentServiceCode = OBVATOStaticData.SABRECode;
 
                     // The three session keys are written together, so readers see a consistent
                     // set. None of them is written if an exception occurs earlier.
@@ -386,17 +381,17 @@ namespace VALDEDOR.Hotel
 
                             // Each supplier is matched by its static code. A supplier that matches
                             // none of them still causes a save, with HCN_No left unchanged.
-                            if (Hotel_Supplier == TalviNex.STPStaticData.HotelRack.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.HotelRack.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.HotelRack_GetBookingDetail(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;
                             }
-                            if (Hotel_Supplier == TalviNex.STPStaticData.TBOCode.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.TBOCode.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.Retrieve_Booking(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;
                             }
-                            if (Hotel_Supplier == TalviNex.STPStaticData.Ibyta.ToString())
+                            if (Hotel_Supplier == TalviNex.OBVATOStaticData.Ibyta.ToString())
                             {
                                 ObbeMex.Hotel.Hotel_ConfirmBookingWS.Ibyta_GetBookingDetail(ObjBPD, Bmdetails, IsBooking);
                                 ObjBM.HCN_No = Bmdetails.HCN_No;

@@ -4,7 +4,6 @@ using System.Linq;
 using TalviNex.Hotel;
 using TalviNex;
 using ZentaVik;
-using TalviNex.Flight;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using MELTAFEN.Data;
@@ -40,7 +39,7 @@ namespace VALDEDOR.Hotel
             catch (Exception ex)
             {
                 Log.Error("Error in IbytaSearch", ex);
-                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Web_Service, System.Reflection.MethodInfo.GetCurrentMethod(), ex, TalviNex.STPStaticData.Ibyta), true);
+                ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Web_Service, System.Reflection.MethodInfo.GetCurrentMethod(), ex, TalviNex.OBVATOStaticData.Ibyta), true);
             }
         }
 

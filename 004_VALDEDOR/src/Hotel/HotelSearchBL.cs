@@ -1,4 +1,4 @@
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ObbeMex;
 using TalviNex;
 using TalviNex.Hotel;
@@ -13,11 +13,9 @@ using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Converters;
-using TalviNex.GTA;
 using static TalviNex.OBVATOStaticData;
 using ObbeMex;
 using ObbeMex.Hotel;
-using TalviNex.TravellanceV2;
 using MELTAFEN.Models;
 using ZentaVik;
 using System.Dynamic;
@@ -130,7 +128,7 @@ namespace VALDEDOR.Hotel
             }
             catch (Exception ex)
             {
-                ErrorLogBL.LogError(En_OBVATO_Module.HOTEL, En_ErrorType.OTHER_ERROR, "GTASearch :" + ex.Message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HOTEL, En_ErrorType.OTHER_ERROR, "GTASearch :" + ex.Message, true, ex);
                 ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(
                  En_ExceptionType.HotelSearch,
                  MethodBase.GetCurrentMethod(),

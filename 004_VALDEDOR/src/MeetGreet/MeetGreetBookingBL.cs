@@ -4,12 +4,11 @@ using VALDEDOR.Quotation;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.ApproveOrder;
 using TalviNex.ItineraryCart;
 using TalviNex.MeetGreet;
 using TalviNex.TripBasket;
 using TalviNex.TripPlanner;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.MeetGreet;
 using System;
@@ -169,7 +168,7 @@ namespace VALDEDOR.MeetGreet
             try
             {
                 MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString());
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     //Check In BookMaster
                     bool is_exist_booked = context.BookMaster.Where(w => w.MeetGreet_BookingRefrenceNo == objMeetGreet_Search_RQ.BookingReferenceId).Count() > 0;
@@ -197,7 +196,7 @@ namespace VALDEDOR.MeetGreet
             MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString());
             try
             {
-                using (OBVATOEntities context = new OBVATOEntities())
+                using (STPEntities context = new STPEntities())
                 {
                     using (var transaction = context.Database.BeginTransaction())
                     {
@@ -697,7 +696,7 @@ namespace VALDEDOR.MeetGreet
                         {
                             string ErrorMesg = ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
                             ErrorMesg += " {DbInsert_AddTripPlannerMeetGreetSummaryBookMaster}";
-                            ErrorLogBL.LogError(En_OBVATO_Module.PreBooking, En_ErrorType.Business, ErrorMesg, true, ex);
+                            ErrorLogBL.LogError(En_STP_Module.PreBooking, En_ErrorType.Business, ErrorMesg, true, ex);
                         }
                         #endregion
 
@@ -867,7 +866,7 @@ namespace VALDEDOR.MeetGreet
 
                         // This runs after the commit, so it is not part of the transaction; if it
                         // throws, the booking stays saved and the outer catch only logs.
-                        CommonSearchDetailsBL.UpdateSearchDetail(objMeetGreet_Search_RQ.SearchId, "", "", En_Search_TransectionStatus.PaymentDone.ToString(), (int)En_OBVATO_Module.HotelsBookings);
+                        CommonSearchDetailsBL.UpdateSearchDetail(objMeetGreet_Search_RQ.SearchId, "", "", En_Search_TransectionStatus.PaymentDone.ToString(), (int)En_STP_Module.HotelsBookings);
 
                         #region Quote Book Status
                         // Quote book status is recorded only for bookings tied to a quotation and
@@ -914,7 +913,7 @@ namespace VALDEDOR.MeetGreet
                         {
                             if (objPassengerDetailsRequest.PaymentType == En_PaymentType.Invoice && !CommonBL.Is_CorporateAdmin())
                             {
-                                objMeetGreet_Search_RQ.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUsers.UserId, objBookMaster.BookingId, En_OBVATO_Module.MeetNGreet.ToString());
+                                objMeetGreet_Search_RQ.AllowLPO = CommonFilterRuleBL.IsLPOAllow(objUsers.UserId, objBookMaster.BookingId, En_STP_Module.MeetNGreet.ToString());
                             }
                             else if (objPassengerDetailsRequest.PaymentType != En_PaymentType.Invoice)
                             {
@@ -1017,7 +1016,7 @@ namespace VALDEDOR.MeetGreet
                 string ClientRefNo = string.IsNullOrEmpty(objMeetGreet_Search_RQ.BookingReferenceId) ? "" : objMeetGreet_Search_RQ.BookingReferenceId;
 
                 ErrorMsg += " [" + string.Format(TalviNex.Resources.GetResourceString("Error.TicketIssueMessage"), En_Provider.INT_MG.ToString(), ClientRefNo) + "]";
-                ErrorLogBL.LogError(En_OBVATO_Module.PostBooking, En_ErrorType.Business, ErrorMsg, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.PostBooking, En_ErrorType.Business, ErrorMsg, true, ex);
 
                 // This returns true even on failure, matching the success path.
                 return true;
@@ -1052,7 +1051,7 @@ namespace VALDEDOR.MeetGreet
                 // letter case.
                 if (!status.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Hotel booking code. : " + bookingId.ToString(), true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Hotel booking code. : " + bookingId.ToString(), true, null);
                 }
                 else
                 {
@@ -1067,7 +1066,7 @@ namespace VALDEDOR.MeetGreet
                     // catch, which returns the exception message.
                     userId = user.UserId;
 
-                    using (OBVATOEntities context = new OBVATOEntities())
+                    using (STPEntities context = new STPEntities())
                     {
                         vw_LPODetailBookings objvw_LPODetailBookings = context.vw_LPODetailBookings.Where(b => b.TransNo == bookingId).FirstOrDefault();
 
@@ -1118,7 +1117,7 @@ namespace VALDEDOR.MeetGreet
 
                 if (!status.ToLower().Contains("success"))
                 {
-                    ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Booking: " + CancellationRS, true, null);
+                    ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, "Error in Voiding Booking: " + CancellationRS, true, null);
                 }
 
                 // On success this is "Success"; otherwise it is the supplier status text.
@@ -1128,7 +1127,7 @@ namespace VALDEDOR.MeetGreet
             {
                 string ErrorMsg = "Booking Ref no. : " + CancellationRS;
                 ErrorMsg += ex.InnerException == null ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_OBVATO_Module.HotelsVoucher, En_ErrorType.WebService, ErrorMsg, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.HotelsVoucher, En_ErrorType.WebService, ErrorMsg, true, ex);
                 // Errors return the exception message, which the caller sees as a non-success
                 // status.
                 return ex.Message;
@@ -1150,7 +1149,7 @@ namespace VALDEDOR.MeetGreet
                 objMeetGreet_Search_RQ.Origin = AirportBL.FetchLocation(objMeetGreet_Search_RQ.OriginCode);
                 if (objMeetGreet_Search_RQ.Service == En_MeetGreetFlightType.TRANSFERS.ToString())
                 {
-                    objMeetGreet_Search_RQ.TransferOrigin = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOriginCode);
+                    objMeetGreet_Search_RQ.TransferOrigin = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOriginCode);
                 }
             }
         }

@@ -2,13 +2,12 @@ using TalviNex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VALDEDOR.Common;
 using MELTAFEN.Models;
 using ZentaVik;
 using ObbeMex.MeetGreet;
 using TalviNex.MeetGreet;
 using MELTAFEN.Data;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet
@@ -31,11 +30,11 @@ namespace VALDEDOR.MeetGreet
             try
             {
                 List<MeetGreet_Search_Result> lstMeetGreet_Search_Result = new List<MeetGreet_Search_Result>();
-                objMeetGreet_Search_RQ.OriginCode = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.Origin);
+                objMeetGreet_Search_RQ.OriginCode = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.Origin);
                 
                 if (objMeetGreet_Search_RQ.Service == En_MeetGreetFlightType.ArrivalTransfer.ToString())
                 {
-                    objMeetGreet_Search_RQ.TransferOriginCode = OBVATOFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOrigin);
+                    objMeetGreet_Search_RQ.TransferOriginCode = STPFunctions.GetAirlinesCode(objMeetGreet_Search_RQ.TransferOrigin);
                 }
 
                 // Prices come back from the web service before any fee, commission or VAT.
@@ -133,7 +132,7 @@ namespace VALDEDOR.MeetGreet
             }
             catch (Exception ex)
             {
-                ErrorLogBL.LogError(En_OBVATO_Module.MeetGreet, En_ErrorType.COMAd, "Search_MeetGreet :" + ex.Message, true, ex);
+                ErrorLogBL.LogError(En_STP_Module.MeetGreet, En_ErrorType.COMAd, "Search_MeetGreet :" + ex.Message, true, ex);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.ServerError, System.Reflection.MethodBase.GetCurrentMethod(), ex));
             }
         }
@@ -142,7 +141,7 @@ namespace VALDEDOR.MeetGreet
         #region GetApprovalRuleMsgMNG
         public static string GetApprovalRuleMsgMNG(int UserId, int TripTypeId, decimal amount)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
 
                 // SingleOrDefault throws if the procedure returns more than one row. If it returns

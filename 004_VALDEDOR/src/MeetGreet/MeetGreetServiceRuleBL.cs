@@ -6,11 +6,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALDEDOR.Insurance;
-using VALDEDOR.Buscar;
 using TalviNex.MeetGreet;
 using TalviNex.Model;
-using VALDEDOR.Common;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.MeetGreet
@@ -34,7 +32,7 @@ namespace VALDEDOR.MeetGreet
             MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());
             List<INS_MNG_ServiceRule> getServiceFees = InsMngServiceRuleBL.FetchAllActive();
             List<INS_MNG_ServiceRule> serviceFees = new List<INS_MNG_ServiceRule>();
-            serviceFees = getServiceFees.Where(c => c.ServiceType == En_OBVATO_Module.MeetGreet.ToString()).OrderBy(c => c.ExecutionSequence).ToList();
+            serviceFees = getServiceFees.Where(c => c.ServiceType == En_STP_Module.MeetGreet.ToString()).OrderBy(c => c.ExecutionSequence).ToList();
             decimal NextServiceFee, GrossServiceFee, MarkupFee, AutoDiscount, _NextServiceFee, TotalServiceFee, ApplyOnAmount = 0.0M, MarkupAmount = 0.0M, GrossAmount = 0.0M, DiscountAmount = 0.0M;
             vw_PortalSettings PS = PortalSettingsBL.PortalSettings_User("");
             // Kept outside the loop. When the supplier rule does not match, InputVAT keeps the
@@ -336,13 +334,13 @@ namespace VALDEDOR.MeetGreet
             if (!string.IsNullOrEmpty(CouponCode))
             {
                 string _CouponCode = CouponCode;
-                using (OBVATOEntities OBVATOEntities = new OBVATOEntities())
+                using (STPEntities STPEntities = new STPEntities())
                 {
-                    var cpm = OBVATOEntities.CouponCodeMaster.Where(x => x.CouponCodeName == _CouponCode && x.Active == true).FirstOrDefault();
+                    var cpm = STPEntities.CouponCodeMaster.Where(x => x.CouponCodeName == _CouponCode && x.Active == true).FirstOrDefault();
                     if (cpm == null)
                         return b;
                     string CouponId = "#" + cpm.CouponCodeId + "#";
-                    var iris_package_Available_CouponCode = OBVATOEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
+                    var iris_package_Available_CouponCode = STPEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
                     if (!string.IsNullOrEmpty(iris_package_Available_CouponCode) && cpm != null && iris_package_Available_CouponCode.Contains(CouponId))
                     {
                         if (iris_package_Available_CouponCode.Contains(ins_mng_couponcode))

@@ -1,6 +1,3 @@
-using AMSBAL;
-using BEServices.Payment.Request;
-using BEServices.Payment.Response;
 using Newtonsoft.Json;
 using TalviNex;
 using ZentaVik;
@@ -12,7 +9,6 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
-using BAL;
 using STPSessionHelper;
 using Microsoft.AspNetCore.Http;
 using System.Net.Http.Json;
@@ -43,7 +39,7 @@ namespace VALDEDOR.Payment
                     string ReturnURL = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host.ToString() + PgParameters["redirecturl"];
 
                     HttpClient client = new HttpClient();
-                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : STPStaticData.Currency_Default;
+                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
 
                     var authenticationString = Convert.ToBase64String(Encoding.ASCII.GetBytes("merchant." + _MPGS_MerchantId + ":" + _MPGS_Password));
                     client.DefaultRequestHeaders.Add("Authorization", "Basic " + authenticationString);
@@ -112,7 +108,7 @@ namespace VALDEDOR.Payment
                     string ReturnURL = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host.ToString() + PgParameters["redirecturl"];
 
                     HttpClient client = new HttpClient();
-                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : STPStaticData.Currency_Default;
+                    string CurrencyCode = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
 
                     var authenticationString = Convert.ToBase64String(Encoding.ASCII.GetBytes("merchant." + _MPGS_MerchantId + ":" + _MPGS_Password));
                     client.DefaultRequestHeaders.Add("Authorization", "Basic " + authenticationString);

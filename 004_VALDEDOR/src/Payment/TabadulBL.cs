@@ -9,12 +9,10 @@ using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using Newtonsoft.Json;
-using PesapalLib;
 using ObbeMex;
 
 using System.Net.Http.Headers;
 using System.Net.Http;
-using MELTAFEN.DAL;
 using MELTAFEN.Models;
 using System.Text;
 
@@ -43,7 +41,7 @@ namespace VALDEDOR.Payment
                 decimal tabadul_Rate = 1;
 
                 // Falls back to the static default when no Currency_Default setting exists.
-                string sCurrency = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.STPStaticData.Currency_Default;
+                string sCurrency = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : TalviNex.OBVATOStaticData.Currency_Default;
 
                 decimal paymentAmt = (decimal)PgParameters["pg_paidAmount"];
 

@@ -8,9 +8,8 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.Bookings;
 using TalviNex.Users;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using VALDEDOR.BackOffice;
@@ -27,7 +26,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Add(UsersModel objUsersModel, En_CustomerTypes CustomerType, string UniqueID)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 using (var dbTransaction = context.Database.BeginTransaction())
                 {
@@ -404,7 +403,7 @@ namespace VALDEDOR.Users
         /// </summary>
         public static void Edit(UsersModel objUsersModel, En_CustomerTypes CustomerType, List<string> lstCorporate = null, bool Is_Membership_User = true)
         {
-            using (OBVATOEntities context = new OBVATOEntities())
+            using (STPEntities context = new STPEntities())
             {
                 User objUser = UsersBL.FetchUserById(objUsersModel.UserId);
 

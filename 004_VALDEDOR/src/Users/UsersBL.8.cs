@@ -12,8 +12,6 @@ using System.IO;
 using System.Linq;
 using VALDEDOR;
 using VALDEDOR.Users;
-using TalviNex.Airline;
-using TalviNex.Common;
 using TalviNex.Users;
 
 namespace VALDEDOR.Users
@@ -381,7 +379,7 @@ namespace VALDEDOR.Users
         {
             using (STPEntities dbContext = new STPEntities())
             {
-                return dbContext.spUserCorporateExport(STPStaticData.ST_Language_English_Id, lstUserId).ToList();
+                return dbContext.spUserCorporateExport(OBVATOStaticData.ST_Language_English_Id, lstUserId).ToList();
 
             }
         }

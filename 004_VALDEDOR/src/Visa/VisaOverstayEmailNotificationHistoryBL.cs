@@ -6,7 +6,7 @@ using System.Data.SqlClient;
 using MELTAFEN.Data;
 using System.Data;
 using TalviNex;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
 
@@ -20,7 +20,7 @@ namespace VALDEDOR.Visa
     {
         public static JsonResult FetchGridData(GridSettings grid, string Id, DateTime? fromDate, DateTime? toDate, string emailStatus)
         {
-            using (OBVATOEntities db = new OBVATOEntities())
+            using (STPEntities db = new STPEntities())
             {
                 var dal = db.VisaOverstayEmailNotificationHistory.AsQueryable();
 

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Linq.Expressions;
-using System.Data.Entity.Infrastructure;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel.Report;
-using MELTAFEN.Class;
 using Microsoft.AspNetCore.Mvc;
 
 namespace VALDEDOR.Visa
@@ -24,7 +22,7 @@ namespace VALDEDOR.Visa
 
         public static List<Usp_GetVisaDetails_Result> FetchVisaDetails2(VisaPageViewModel objVisaPageVM)
         {
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 string FromDate = objVisaPageVM.FromDate != DateTime.MinValue ? objVisaPageVM.FromDate.ToString("yyyy/MM/dd") : "";
                 string ToDate = objVisaPageVM.ToDate != DateTime.MinValue ? objVisaPageVM.ToDate.ToString("yyyy/MM/dd") : "";
@@ -57,7 +55,7 @@ namespace VALDEDOR.Visa
         public static vw_VisaDetails FetchVisaDetailsById(Int32 visaServiceId)
         {
 
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 return context.vw_VisaDetails.Where(x => x.VisaServiceId == visaServiceId).SingleOrDefault();
             }
@@ -67,7 +65,7 @@ namespace VALDEDOR.Visa
         public static vw_VisaDetails FetchVisaDetailsByDOBPassport(DateTime dob, string passport)
         {
 
-            using (var context = new OBVATOEntities())
+            using (var context = new STPEntities())
             {
                 return context.vw_VisaDetails.Where(x => x.PassportNumber == passport ).SingleOrDefault();
             }

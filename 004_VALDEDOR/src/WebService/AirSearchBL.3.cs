@@ -1,10 +1,6 @@
-using VALDEDOR.UtilityBL;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.FlightResult;
-using TalviNex.General;
 using TalviNex.SabreWebservices;
-using TalviNex.Webdesk;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -19,7 +15,7 @@ namespace VALDEDOR.WebService
 
             // SingleOrDefault throws when the session list holds more than one result with this
             // id, and yields null when none matches.
-            airResult = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FareQuoteSessionAirResult.ToString()).Where(w => w.AirResultId == AirResultId).SingleOrDefault();
+            airResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FareQuoteSessionAirResult.ToString()).Where(w => w.AirResultId == AirResultId).SingleOrDefault();
 
             // && binds tighter than ||, so NRSA needs IsLCC to be true, while AirDubai, AirSial
             // and AirArabia are requoted whatever IsLCC says. Any other supplier skips the requote
@@ -57,7 +53,7 @@ namespace VALDEDOR.WebService
         #endregion
         public static string GetApprovalRuleMsg(int UserId, int AirAdult, int AirChild, int TripTypeId, string airLine, string airClass, string from, string to)
         {
-            using (MELTAFEN.Data.OBVATOEntities con = new MELTAFEN.Data.OBVATOEntities())
+            using (MELTAFEN.Data.STPEntities con = new MELTAFEN.Data.STPEntities())
             {
                 // SingleOrDefault throws when the procedure returns more than one row.
                 var Search = con.Usp_getApprovalrule(UserId, AirAdult, AirChild, TripTypeId, airLine, airClass, from, to, null).SingleOrDefault();
@@ -67,7 +63,7 @@ namespace VALDEDOR.WebService
         public static List<Usp_getApprovalruleList_Result> GetApprovalRuleList(int UserId, int AirAdult, int AirChild, int TripTypeId, string airLine, string airClass, string from, string to)
         {
             List<Usp_getApprovalruleList_Result> Search = new List<Usp_getApprovalruleList_Result>();
-            using (MELTAFEN.Data.OBVATOEntities con = new MELTAFEN.Data.OBVATOEntities())
+            using (MELTAFEN.Data.STPEntities con = new MELTAFEN.Data.STPEntities())
             {
                 // When no rule applies, the list is empty.
                 Search = con.Usp_getApprovalruleList(UserId, AirAdult, AirChild, TripTypeId, airLine, airClass, from, to, null).ToList();

@@ -6,9 +6,8 @@ using System.Reflection;
 using System.Xml.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
-using static TalviNex.En_ProBase;
 using static ObbeMex.Air.Babylon.Babylon_Common;
 #endregion
 

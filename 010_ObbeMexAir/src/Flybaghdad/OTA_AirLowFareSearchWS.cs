@@ -1,8 +1,8 @@
 using TalviNex;
 using TalviNex.SabreWebservices;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Utility;
+using static ZentaVik.Utility;
 
 using System;
 using System.Collections.Generic;

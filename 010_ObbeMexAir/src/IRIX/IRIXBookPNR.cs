@@ -1,21 +1,5 @@
 using log4net;
-using MELTAFEN.DataBase;
 using TalviNex;
-using TalviNex.Shared;
-using TalviNex.SqlOperation;
-using TalviNex.SqlOperation.Haj;
-using TalviNex.SwaggerReqRes.Air;
-using TalviNex.SwaggerReqRes.CustomerAuthentication;
-using TalviNex.SwaggerReqRes.Shared;
-using TalviNex.SwaggerReqRes.Travel;
-using TalviNex.SwaggerReqRes.Visa;
-using TalviNex.SwaggerReqRes.Tour;
-using ObbeMex.Operations;
-using ObbeMex.PriceLogic;
-using ObbeMex.Shared;
-using ObbeMex.SqlOperation.SaveBooking;
-using ObbeMex.SqlOperation.VisaSaveBooking;
-using ObbeMex.Visa.TBO;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +20,7 @@ namespace ObbeMex.Air.IRIX
         /// </summary>
         public static bool BookPNR(TalviNex.SabreWebservices.PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            var Session = OBVATOSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.IRIXFlight_Itinerary.ToString());
+            var Session = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.IRIXFlight_Itinerary.ToString());
             // An empty or missing payment setting falls back to "credit".
             string IRIXFlight_PaymentMethod = (string.IsNullOrEmpty(Shared.Value("IRIXFlight_PaymentMethod")) ? "credit" : Shared.Value("IRIXFlight_PaymentMethod"));
 
@@ -162,7 +146,7 @@ namespace ObbeMex.Air.IRIX
                 // The itinerary is written back to session whenever a response was parsed,
                 // including when IsSuccess is false. A null response still rewrites the session
                 // unchanged.
-                OBVATOSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.IRIXFlight_Itinerary.ToString(), Session);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.IRIXFlight_Itinerary.ToString(), Session);
 
                 return IsSuccess;
             }

@@ -6,9 +6,7 @@ using TalviNex.SabreWebservices;
 using MELTAFEN;
 using ZentaVik;
 using System.Xml.Linq;
-using OBVATOSessionHelper;
-using ZentaVik.Email;
-using ZentaVik.ConstantValues;
+using STPSessionHelper;
 
 namespace ObbeMex.Air.KamAir
 {

@@ -5,12 +5,10 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using System.Xml.Linq;
 using ZentaVik;
-using OBVATOSessionHelper;
+using STPSessionHelper;
 using System.Linq;
 using System.Reflection;
 using Microsoft.AspNetCore.Http;
-using ZentaVik.Logger;
-using ObbeMex.Agency;
 
 #endregion NameSpaces
 

@@ -1,0 +1,10 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class CorporateOffice
+    {
+        public string Latitude { get; set; }
+        public string Longitude { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class DocumentMaster
+    {
+        public int id { get; set; }
+    }
+}

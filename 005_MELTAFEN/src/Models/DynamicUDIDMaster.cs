@@ -1,0 +1,14 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class DynamicUDIDMaster
+    {
+        public decimal? Corporate { get; set; }
+        public bool? IsActive { get; set; }
+        public int? UDID { get; set; }
+        public string UDIDSET { get; set; }
+        public string UDIDSETValue { get; set; }
+        public string UDIDValue { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Hotel_FilterRuleTypes
+    {
+        public string FilterRuleName { get; set; }
+        public int FilterRuleTypeId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class LocaleStringResource
+    {
+        public int LocaleStringResourceID { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class SupplierWiseRemark
+    {
+        public string Description { get; set; }
+    }
+}

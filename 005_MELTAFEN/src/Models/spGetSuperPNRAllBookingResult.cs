@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class spGetSuperPNRAllBookingResult
+    {
+        public long? SuperPNR { get; set; }
+    }
+}
