@@ -3,5 +3,7 @@ namespace javax.sql
 {
   public interface ConnectionEventListener : java.util.EventListener
   {
+    void connectionClosed(ConnectionEvent @event);
+    void connectionErrorOccurred(ConnectionEvent @event);
   }
 }
