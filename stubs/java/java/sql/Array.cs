@@ -3,5 +3,6 @@ namespace java.sql
 {
   public interface Array
   {
+    void free();
   }
 }

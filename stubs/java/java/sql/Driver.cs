@@ -3,5 +3,6 @@ namespace java.sql
 {
   public interface Driver
   {
+    java.util.logging.Logger getParentLogger();
   }
 }
