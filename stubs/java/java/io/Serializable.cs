@@ -9,9 +9,5 @@ namespace java.io
     public object __n419d09ce27d40ccf8a2fb2a7;
 
     public static Serializable Cast(object obj) => new Serializable { __n419d09ce27d40ccf8a2fb2a7 = obj };
-
-    public static implicit operator Serializable(string s) => Cast(s);
-
-    public object ToObject() => __n419d09ce27d40ccf8a2fb2a7;
   }
 }
