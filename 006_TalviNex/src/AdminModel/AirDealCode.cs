@@ -32,10 +32,7 @@ namespace TalviNex.AdminModel
         public string Remark { get; set; }
         public short Priority { get; set; }
         public string Supplier { get; set; }
-        public string DealCodeId { get; set; }
-        public string DealcodeType { get; set; }
-        public string OnlyPCCChange { get; set; }
-        public string SegmentType { get; set; }
         public string CouponCode { get; set; }
+        public string DealCodeId { get; set; }
     }
 }

@@ -12,10 +12,6 @@ namespace TalviNex.AdminModel
         public string PlanName { get; set; }
         public string Description { get; set; }
         public decimal Price { get; set; }
-        public string ModifiedBy { get; set; }
-        public DateTime? ModifiedOn { get; set; }
-        public DateTime? CreatedOn { get; set; }
-        public string CreatedBy { get; set; }
 
         public ExtraService()
         {
@@ -37,10 +33,6 @@ namespace TalviNex.AdminModel
             PlanName = obj.PlanName;
             Description = obj.Description;
             Price = obj.Price;
-            ModifiedBy = obj.ModifiedBy;
-            ModifiedOn = obj.ModifiedOn;
-            CreatedOn = obj.CreatedOn;
-            CreatedBy = obj.CreatedBy;
         }
     }
 }

@@ -5,6 +5,7 @@ namespace TalviNex.AdminModel
 {
     public class PortalSettings
     {
+        public string CompanyId { get; set; }
         public string Banner1IsActive { get; set; }
         public string Banner2IsActive { get; set; }
         public string Banner3IsActive { get; set; }
@@ -15,27 +16,18 @@ namespace TalviNex.AdminModel
         public string Banner8IsActive { get; set; }
         public string Banner9IsActive { get; set; }
         public string Banner10IsActive { get; set; }
-        public string Banner1ImageUrl { get; set; }
         public string Banner1LinkUrl { get; set; }
-        public string Banner2ImageUrl { get; set; }
         public string Banner2LinkUrl { get; set; }
-        public string Banner3ImageUrl { get; set; }
         public string Banner3LinkUrl { get; set; }
-        public string Banner4ImageUrl { get; set; }
         public string Banner4LinkUrl { get; set; }
-        public string Banner5ImageUrl { get; set; }
         public string Banner5LinkUrl { get; set; }
-        public string Banner6ImageUrl { get; set; }
         public string Banner6LinkUrl { get; set; }
-        public string Banner7ImageUrl { get; set; }
         public string Banner7LinkUrl { get; set; }
-        public string Banner8ImageUrl { get; set; }
         public string Banner8LinkUrl { get; set; }
-        public string Banner9ImageUrl { get; set; }
         public string Banner9LinkUrl { get; set; }
-        public string Banner10ImageUrl { get; set; }
         public string Banner10LinkUrl { get; set; }
-        public string B2CBackgroundImageIsActive { get; set; }
+        public int LanguageId { get; set; }
+        public string BankDetails { get; set; }
         public string VATModule { get; set; }
         public string VATName { get; set; }
         public string VATAgencyNumber { get; set; }
@@ -88,17 +80,25 @@ namespace TalviNex.AdminModel
         public string Air_SF_On { get; set; }
         public string Air_Ticketing_QueueNo { get; set; }
         public string Air_EmergencyEmail { get; set; }
-        public string Air_Is_PaymentFee_Apply { get; set; }
-        public string Air_Max_Results { get; set; }
-        public string CompanyId { get; set; }
-        public int LanguageId { get; set; }
-        public string BankDetails { get; set; }
         public string Air_PaymentFee_Apply { get; set; }
         public string Air_ResultCount { get; set; }
         public string Air_FareCommonRules { get; set; }
         public bool Terms { get; set; }
         public string AATerms { get; set; }
         public string PobedaTerms { get; set; }
+        public string Banner1ImageUrl { get; set; }
+        public string Banner2ImageUrl { get; set; }
+        public string Banner3ImageUrl { get; set; }
+        public string Banner4ImageUrl { get; set; }
+        public string Banner5ImageUrl { get; set; }
+        public string Banner6ImageUrl { get; set; }
+        public string Banner7ImageUrl { get; set; }
+        public string Banner8ImageUrl { get; set; }
+        public string Banner9ImageUrl { get; set; }
+        public string Banner10ImageUrl { get; set; }
+        public string B2CBackgroundImageIsActive { get; set; }
+        public string Air_Is_PaymentFee_Apply { get; set; }
+        public string Air_Max_Results { get; set; }
         public string LanguageName { get; set; }
         public string TabIndex { get; set; }
         public string CompanyName { get; set; }
@@ -169,16 +169,17 @@ namespace TalviNex.AdminModel
         public string ResellFlight_TermsBuyers { get; set; }
         public string Google_Authenticator_Terms { get; set; }
         public string B2BDynamicPackage_Terms { get; set; }
-        public string HolidayPackage_Terms { get; set; }
         public decimal Ins_SF_Percentage { get; set; }
         public decimal Ins_SF_Amount { get; set; }
         public string Ins_Is_PaymentFee_Apply { get; set; }
-        public string MNG_Is_PaymentFee_Apply { get; set; }
-        public string Visa_Is_PaymentFee_Apply { get; set; }
-        public string HotelPackage_Terms { get; set; }
         public string Hotel_Is_PaymentFee_Apply { get; set; }
+        public string Visa_Is_PaymentFee_Apply { get; set; }
+        public string MNG_Is_PaymentFee_Apply { get; set; }
+        public string HotelPackage_Terms { get; set; }
+        public string HolidayPackage_Terms { get; set; }
         public string SiteUrl { get; set; }
         public string Theme_IsHide { get; set; }
+        public string VAT_FreeZoneCity { get; set; }
         public string Air_IsApply_ChangeAAA { get; set; }
         public string Air_Is_CERT_Mode { get; set; }
         public string Is_SMS_Verification_Required { get; set; }
@@ -204,7 +205,6 @@ namespace TalviNex.AdminModel
         public string Ins_NoOfPolicies_Allowed { get; set; }
         public string AppIsB2C { get; set; }
         public int? BCC_EmailID { get; set; }
-        public string VAT_FreeZoneCity { get; set; }
         public string HolidayPackage_IsHide { get; set; }
         public string HotelPackage_IsHide { get; set; }
         public string TransferPackage_IsHide { get; set; }

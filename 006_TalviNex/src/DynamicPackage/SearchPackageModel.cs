@@ -7,7 +7,6 @@ namespace TalviNex.DynamicPackage
     public class SearchPackageModel
     {
         public int NewBookingId { get; set; }
-        public List<FareLocation> FareLocations { get; set; }
         public string SelectedPackage { get; set; }
         public List<string> PackageRoom { get; set; }
         public int SearchID { get; set; }
@@ -15,7 +14,7 @@ namespace TalviNex.DynamicPackage
         public long NewSuperPNRNo { get; set; }
         public string FromDestinationId { get; set; }
         public decimal Selected_PG_ServiceFee { get; set; }
-        public int TRNo { get; set; }
+        public long TRNo { get; set; }
         public bool BookingCheck { get; set; }
     }
 }

@@ -7,15 +7,15 @@ namespace TalviNex.Hotel
     public class Hotel_Search_RQ
     {
         public int SearchId { get; set; }
-        public List<string> HotelCodeFilter { get; set; }
-        public List<RoomDetail> RoomDetail { get; set; }
         public int TripTypeId { get; set; }
         public string Destination { get; set; }
         public string CountryOfResidence_DOTWCode { get; set; }
         public string Nationality_DOTWCode { get; set; }
+        public List<RoomDetail> RoomDetail { get; set; }
         public DateTime CheckInDate { get; set; }
         public DateTime CheckOutDate { get; set; }
         public string SearchFrom { get; set; }
+        public List<string> HotelCodeFilter { get; set; }
         public string SelectedSupplier { get; set; }
         public int Night { get; set; }
         public string Tbo_Version { get; set; }
@@ -24,52 +24,37 @@ namespace TalviNex.Hotel
         public string CurrentServiceCode { get; set; }
         public string HCN_No { get; set; }
         public int NewBookingId { get; set; }
-        public short NumberOfAdult { get; set; }
-        public short NumberOfChildren { get; set; }
-        public short NumberOfSenior { get; set; }
-        public Ins_Selected_Product SelectedProduct { get; set; }
-        public string Supplier { get; set; }
-        public string DestinationName { get; set; }
-        public long NewSuperPNRNo { get; set; }
-        public string Duration { get; set; }
-        public string WIS_Region { get; set; }
-        public DateTime ReturnDate { get; set; }
-        public string Visa_ConfirmVisa { get; set; }
-        public string ApplicationNo { get; set; }
-        public string VisaType { get; set; }
-        public string VisaDownload { get; set; }
-        public DateTime VisaDepartureDate { get; set; }
-        public string Selected_HotelCode { get; set; }
-        public string CopyManualHotelID { get; set; }
         public decimal RefundBookingServiceRate { get; set; }
         public string RefundBookingSupplier { get; set; }
+        public string Selected_HotelCode { get; set; }
+        public string CopyManualHotelID { get; set; }
         public string PriceBudget_From { get; set; }
         public string PriceBudget_To { get; set; }
         public string PreferedHotelChains { get; set; }
         public string Rating { get; set; }
         public string Manual_HotelDeal { get; set; }
+        public decimal Selected_NetTotal { get; set; }
+        public decimal Selected_TotalAmount { get; set; }
+        public decimal Selected_ServiceFee { get; set; }
+        public string Selected_OrginalServiceFee { get; set; }
         public string InvoiceType { get; set; }
         public string HotelCityName { get; set; }
         public decimal minprice { get; set; }
         public string minpricedescription { get; set; }
         public decimal maxprice { get; set; }
         public string maxpricedescription { get; set; }
-        public decimal Selected_NetTotal { get; set; }
         public bool SendMailForItinerary { get; set; }
         public bool IsTRRequest { get; set; }
         public decimal Selected_OrginalNetTotal { get; set; }
         public bool IsNoCreditLimitCheck { get; set; }
         public bool Is_UCCF_Supported { get; set; }
-        public decimal Selected_ServiceFee { get; set; }
-        public decimal Selected_TotalAmount { get; set; }
-        public string Selected_OrginalServiceFee { get; set; }
         public string SabreHotelPNRNo { get; set; }
+        public short NumberOfAdult { get; set; }
+        public short NumberOfChildren { get; set; }
         public string Rooms { get; set; }
-        public string AvailableOnly { get; set; }
         public string Budget { get; set; }
         public string HotelName { get; set; }
         public string PreferredOnly { get; set; }
-        public string QuotationNo { get; set; }
         public string HotelChains { get; set; }
         public string HotelAddress { get; set; }
         public string HotelPhoneNo { get; set; }
@@ -79,6 +64,8 @@ namespace TalviNex.Hotel
         public string VAT { get; set; }
         public string TerrifNote { get; set; }
         public string ManualPNRNo { get; set; }
+        public string AvailableOnly { get; set; }
+        public string QuotationNo { get; set; }
         public decimal Selected_PG_ServiceFee { get; set; }
         public decimal Selected_SubAgentFee { get; set; }
         public string ClientRefrence { get; set; }
@@ -96,6 +83,7 @@ namespace TalviNex.Hotel
         public string OfflineAllPaymentFee { get; set; }
         public string DestinationCode { get; set; }
         public int PG_ReceiptId { get; set; }
+        public long NewSuperPNRNo { get; set; }
         public string GTA_DestinationCode { get; set; }
         public string LOH_DestinationCode { get; set; }
         public string GTE_DestinationCode { get; set; }
@@ -119,12 +107,9 @@ namespace TalviNex.Hotel
         public string Selected_Sabre_RateSource { get; set; }
         public string Expedia_AffiliateReferenceId { get; set; }
         public string IsDataEntry_Hotel { get; set; }
-        public int TRNo { get; set; }
+        public long TRNo { get; set; }
         public bool AllowLPO { get; set; }
         public decimal PG_Amount { get; set; }
-        public string PlanCode { get; set; }
-        public string DepartureDate { get; set; }
-        public DateTime TravelDate { get; set; }
         public string Hotel_CouponCode { get; set; }
         public TravelPort_Hotel TravelPort_Hotel { get; set; }
         public string RateTiger_Hotel { get; set; }

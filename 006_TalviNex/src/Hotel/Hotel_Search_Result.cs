@@ -35,19 +35,6 @@ namespace TalviNex.Hotel
         public bool Is_OutPolicy { get; set; }
         public string NightPriceWithTax { get; set; }
         public string NightPriceWithoutTax { get; set; }
-        public decimal NetPrice { get; set; }
-        public List<AirResultFromTo> AirResultFromTo { get; set; }
-        public decimal Price { get; set; }
-        public string ProductName { get; set; }
-        public string Duration { get; set; }
-        public decimal TotalBasePrice { get; set; }
-        public string AirlineName { get; set; }
-        public List<FlightDetails> FlightDetails { get; set; }
-        public int Stops { get; set; }
-        public DateTime DepartureDateTime { get; set; }
-        public DateTime ArrivalDateTime { get; set; }
-        public string Remark { get; set; }
-        public string ProductCode { get; set; }
         public bool Is_DisableSFinResellHotel { get; set; }
         public string HotelcityId { get; set; }
         public string HotelcountryId { get; set; }
@@ -60,17 +47,16 @@ namespace TalviNex.Hotel
         public decimal AdditionalFee { get; set; }
         public decimal AutoDiscount { get; set; }
         public string CurrencyCode { get; set; }
-        public List<RoomType> RoomTypeList { get; set; }
         public int GiataHotelId { get; set; }
         public string ParentGiataHotelId { get; set; }
         public string GiataPrice { get; set; }
         public int ApprovalRuleId { get; set; }
+        public decimal AgencyFee { get; set; }
+        public decimal ManualDiscount { get; set; }
         public decimal SubAgentFee { get; set; }
         public string SereviceFee { get; set; }
-        public decimal AgencyFee { get; set; }
         public decimal OrignalPrice { get; set; }
         public List<RateBasis> RateBasisList { get; set; }
-        public decimal ManualDiscount { get; set; }
 
         public Hotel_Search_Result()
         {
@@ -114,19 +100,6 @@ namespace TalviNex.Hotel
             Is_OutPolicy = obj.Is_OutPolicy;
             NightPriceWithTax = obj.NightPriceWithTax;
             NightPriceWithoutTax = obj.NightPriceWithoutTax;
-            NetPrice = obj.NetPrice;
-            AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
-            Price = obj.Price;
-            ProductName = obj.ProductName;
-            Duration = obj.Duration;
-            TotalBasePrice = obj.TotalBasePrice;
-            AirlineName = obj.AirlineName;
-            FlightDetails = obj.FlightDetails == null ? null : new List<FlightDetails>(obj.FlightDetails);
-            Stops = obj.Stops;
-            DepartureDateTime = obj.DepartureDateTime;
-            ArrivalDateTime = obj.ArrivalDateTime;
-            Remark = obj.Remark;
-            ProductCode = obj.ProductCode;
             Is_DisableSFinResellHotel = obj.Is_DisableSFinResellHotel;
             HotelcityId = obj.HotelcityId;
             HotelcountryId = obj.HotelcountryId;
@@ -139,17 +112,16 @@ namespace TalviNex.Hotel
             AdditionalFee = obj.AdditionalFee;
             AutoDiscount = obj.AutoDiscount;
             CurrencyCode = obj.CurrencyCode;
-            RoomTypeList = obj.RoomTypeList == null ? null : new List<RoomType>(obj.RoomTypeList);
             GiataHotelId = obj.GiataHotelId;
             ParentGiataHotelId = obj.ParentGiataHotelId;
             GiataPrice = obj.GiataPrice;
             ApprovalRuleId = obj.ApprovalRuleId;
+            AgencyFee = obj.AgencyFee;
+            ManualDiscount = obj.ManualDiscount;
             SubAgentFee = obj.SubAgentFee;
             SereviceFee = obj.SereviceFee;
-            AgencyFee = obj.AgencyFee;
             OrignalPrice = obj.OrignalPrice;
             RateBasisList = obj.RateBasisList == null ? null : new List<RateBasis>(obj.RateBasisList);
-            ManualDiscount = obj.ManualDiscount;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace TalviNex.Hotel
         public string TravelingCarrierCode { get; set; }
         public string MembershipID { get; set; }
         public DateTime? DocumentExpireDate { get; set; }
-        public DateTime? DateOfBirth { get; set; }
+        public DateTime DateOfBirth { get; set; }
         public string Gender { get; set; }
         public string Email { get; set; }
         public string Phone_CountryCode { get; set; }
@@ -45,11 +45,8 @@ namespace TalviNex.Hotel
         public int paxid { get; set; }
         public string Visa_ConfirmVisa { get; set; }
         public string Applicationno { get; set; }
-        public string SpecialRequest { get; set; }
-        public En_PaymentType PaymentType { get; set; }
-        public int TripType { get; set; }
-        public string BookCurrency { get; set; }
         public string MiddelName { get; set; }
+        public En_PaymentType PaymentType { get; set; }
         public string JourneyName { get; set; }
         public string DocumentIssuePlace { get; set; }
         public string PassportNumber { get; set; }
@@ -75,6 +72,7 @@ namespace TalviNex.Hotel
         public string CRVoucherNo { get; set; }
         public string Remark { get; set; }
         public string TripPlannerGoTo { get; set; }
+        public string BookCurrency { get; set; }
         public decimal InvoiceAmount { get; set; }
         public decimal CRVoucherAmount { get; set; }
         public DateTime CRApprovalOn { get; set; }
@@ -82,7 +80,7 @@ namespace TalviNex.Hotel
         public decimal Cash { get; set; }
         public decimal OfflineCC { get; set; }
         public string QuoteNo { get; set; }
-        public int TRNo { get; set; }
+        public long TRNo { get; set; }
         public bool IsTrDone { get; set; }
         public decimal NetCCAmt { get; set; }
         public decimal CCPayment1Amt { get; set; }
@@ -97,25 +95,11 @@ namespace TalviNex.Hotel
         public string ReferenceNo { get; set; }
         public string PersonOrgID { get; set; }
         public string BaggageAllowance { get; set; }
-        public string Phone_AreaCode { get; set; }
         public string eTicketId { get; set; }
         public string DocumentIssueCity { get; set; }
-        public decimal EquivPrice { get; set; }
-        public decimal OriginalEquivPrice { get; set; }
-        public decimal NetPrice { get; set; }
-        public decimal TotalPrice { get; set; }
-        public decimal OriginalBaseFare { get; set; }
-        public decimal MarkupFee { get; set; }
-        public decimal ServiceFee { get; set; }
-        public string Outbound { get; set; }
-        public string Inbound { get; set; }
-        public string FlightId { get; set; }
-        public string Birthday { get; set; }
-        public string Sex { get; set; }
-        public string PassportDetails { get; set; }
         public string GM_TravelerId { get; set; }
         public string _DocumentNumber { get; set; }
-        public int Takaful_CivilID { get; set; }
+        public string Takaful_CivilID { get; set; }
         public string Family_RelationShip { get; set; }
         public string ProductCode { get; set; }
         public string ServiceRemarks { get; set; }
@@ -133,7 +117,6 @@ namespace TalviNex.Hotel
         public string PassportSizePhote { get; set; }
         public string AttachmentPassport { get; set; }
         public string AttchmentExtra1 { get; set; }
-        public string PaxName { get; set; }
         public bool IsAttachmentVerified { get; set; }
         public string MiddleName { get; set; }
         public string Attachment { get; set; }
@@ -167,7 +150,7 @@ namespace TalviNex.Hotel
         public int? Visa_Faith_GenericID { get; set; }
         public int? Visa_Religion_GenericID { get; set; }
         public int? Visa_Relationship_GenericID { get; set; }
-        public List<UploadAttachment> UploadAttachments { get; set; }
+        public List<AdvanceUploadAttachment> UploadAttachments { get; set; }
         public string Ixdalin_PolicyID { get; set; }
         public string PassportFilePath { get; set; }
         public int AdultCount { get; set; }

@@ -9,12 +9,9 @@ namespace TalviNex.MeetGreet
         public int SearchId { get; set; }
         public DateTime TravelDate { get; set; }
         public Ins_Selected_Product SelectedProduct { get; set; }
-        public string keyPNRNo { get; set; }
-        public string keyDate { get; set; }
-        public string HtmlString { get; set; }
+        public long NewSuperPNRNo { get; set; }
         public string Airport { get; set; }
         public string Service { get; set; }
-        public long NewSuperPNRNo { get; set; }
         public decimal Selected_NetTotal { get; set; }
         public short NumberOfAdult { get; set; }
         public short NumberOfChildren { get; set; }
@@ -29,7 +26,6 @@ namespace TalviNex.MeetGreet
         public string minpricedescription { get; set; }
         public decimal maxprice { get; set; }
         public string maxpricedescription { get; set; }
-        public short NumberOfSenior { get; set; }
         public string TransferAirport { get; set; }
         public string TransferOrigin { get; set; }
         public string TransferFlightNumber { get; set; }
@@ -55,23 +51,12 @@ namespace TalviNex.MeetGreet
         public bool Is_InPolicy { get; set; }
         public bool Is_OutPolicy { get; set; }
         public int QuotationDetailId { get; set; }
-        public int TRNo { get; set; }
+        public long TRNo { get; set; }
         public bool AllowLPO { get; set; }
         public string CouponCode { get; set; }
         public decimal CouponAmount { get; set; }
         public string OriginCode { get; set; }
         public string TransferOriginCode { get; set; }
         public decimal PG_Amount { get; set; }
-        public decimal Selected_TotalAmount { get; set; }
-        public string HotelName { get; set; }
-        public string HotelAddress { get; set; }
-        public string HotelCityName { get; set; }
-        public DateTime CheckInDate { get; set; }
-        public DateTime CheckOutDate { get; set; }
-        public string Rooms { get; set; }
-        public string PlanCode { get; set; }
-        public string DepartureDate { get; set; }
-        public string ReturnDate { get; set; }
-        public DateTime VisaDepartureDate { get; set; }
     }
 }

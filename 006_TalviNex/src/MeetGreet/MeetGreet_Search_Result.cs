@@ -12,21 +12,8 @@ namespace TalviNex.MeetGreet
         public bool Is_InPolicy { get; set; }
         public bool Is_OutPolicy { get; set; }
         public decimal NetPrice { get; set; }
-        public List<AirResultFromTo> AirResultFromTo { get; set; }
-        public string PriceFrom { get; set; }
-        public string HotelName { get; set; }
-        public string HotelCategory { get; set; }
-        public string Address { get; set; }
-        public decimal Price { get; set; }
-        public string Duration { get; set; }
-        public string AirlineName { get; set; }
-        public List<FlightDetails> FlightDetails { get; set; }
-        public int Stops { get; set; }
-        public DateTime DepartureDateTime { get; set; }
-        public DateTime ArrivalDateTime { get; set; }
-        public string Location { get; set; }
-        public string Remark { get; set; }
         public decimal OriginalTotalBasePrise { get; set; }
+        public string Remark { get; set; }
         public string CouponCode { get; set; }
         public decimal CouponAmount { get; set; }
         public bool isCouponCodeapplied { get; set; }
@@ -39,9 +26,8 @@ namespace TalviNex.MeetGreet
         public decimal VATRate { get; set; }
         public int VATCode { get; set; }
         public decimal VATAmount { get; set; }
-        public decimal SubAgentFee { get; set; }
         public decimal AgencyFee { get; set; }
         public decimal ManualDiscount { get; set; }
-        public decimal OriginalPrice { get; set; }
+        public decimal SubAgentFee { get; set; }
     }
 }

@@ -6,7 +6,6 @@ namespace TalviNex.Model
     public class PaymentRequestModel
     {
         public string Email { get; set; }
-        public string LastName { get; set; }
         public string PaxName { get; set; }
         public string Phone { get; set; }
     }

@@ -9,7 +9,6 @@ namespace TalviNex.SabreWebservices
         public string Error { get; set; }
         public string creationDate { get; set; }
         public string remark { get; set; }
-        public int UserId { get; set; }
         public string PassangerDetails { get; set; }
     }
 }

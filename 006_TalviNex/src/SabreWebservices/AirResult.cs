@@ -38,12 +38,13 @@ namespace TalviNex.SabreWebservices
         public string BounzMembershipNo { get; set; }
         public decimal BounzTotalPoint { get; set; }
         public decimal BounzPointRate { get; set; }
-        public string BounzTotalAmount { get; set; }
+        public decimal BounzTotalAmount { get; set; }
         public decimal BounzMinAllowPoint { get; set; }
         public decimal BounzMaxAllowPoint { get; set; }
         public int BounzAppliedAmount { get; set; }
         public int BounzAppliedPoint { get; set; }
         public int Commission_Percentage { get; set; }
+        public int QuotationDetailId { get; set; }
         public List<string> BagAmount { get; set; }
         public List<string> BagAmount1 { get; set; }
         public List<string> PreSelectedBagCode { get; set; }
@@ -54,7 +55,6 @@ namespace TalviNex.SabreWebservices
         public List<string> PreSelectedCabinBagCode { get; set; }
         public List<string> PreSelectedCabinBagCode1 { get; set; }
         public bool IsCabinBaggae { get; set; }
-        public int QuotationDetailId { get; set; }
         public bool Is_UCCF_Supported { get; set; }
         public bool IsFlyDubai { get; set; }
         public string Ticket_VendorPrefCode { get; set; }
@@ -184,14 +184,6 @@ namespace TalviNex.SabreWebservices
         public bool Is_OutPolicy { get; set; }
         public string IsStaxImportPNR { get; set; }
         public string EmployeeID { get; set; }
-        public string PriceFrom { get; set; }
-        public string HotelName { get; set; }
-        public string HotelCategory { get; set; }
-        public string Address { get; set; }
-        public decimal Price { get; set; }
-        public string ProductName { get; set; }
-        public string Duration { get; set; }
-        public decimal TotalBasePrice { get; set; }
         public string TBO_ReturnAirResult { get; set; }
         public string TPTraceId { get; set; }
         public string TPADTUUID { get; set; }
@@ -240,7 +232,6 @@ namespace TalviNex.SabreWebservices
         public string ParentBCAirResultId { get; set; }
         public string ParentRoundTripAirResultId { get; set; }
         public string ParentAirResultIdByFlightNo { get; set; }
-        public string MaxFlightStopBySegment { get; set; }
         public string CurrencyRate { get; set; }
         public string CancelPenaltyAmount { get; set; }
         public string ChangePenaltyAmount { get; set; }
@@ -261,7 +252,7 @@ namespace TalviNex.SabreWebservices
         public bool ISAdditionalFeeInServiceFee { get; set; }
         public string CouponCode { get; set; }
         public DateTime IssueDate { get; set; }
-        public int TRNo { get; set; }
+        public long TRNo { get; set; }
         public bool DoNotPrintTicketNumber { get; set; }
         public Travel_Insurance Travel_Insurance { get; set; }
         public string TP_AccountingCode { get; set; }
@@ -341,6 +332,7 @@ namespace TalviNex.SabreWebservices
             BounzAppliedAmount = obj.BounzAppliedAmount;
             BounzAppliedPoint = obj.BounzAppliedPoint;
             Commission_Percentage = obj.Commission_Percentage;
+            QuotationDetailId = obj.QuotationDetailId;
             BagAmount = obj.BagAmount == null ? null : new List<string>(obj.BagAmount);
             BagAmount1 = obj.BagAmount1 == null ? null : new List<string>(obj.BagAmount1);
             PreSelectedBagCode = obj.PreSelectedBagCode == null ? null : new List<string>(obj.PreSelectedBagCode);
@@ -351,7 +343,6 @@ namespace TalviNex.SabreWebservices
             PreSelectedCabinBagCode = obj.PreSelectedCabinBagCode == null ? null : new List<string>(obj.PreSelectedCabinBagCode);
             PreSelectedCabinBagCode1 = obj.PreSelectedCabinBagCode1 == null ? null : new List<string>(obj.PreSelectedCabinBagCode1);
             IsCabinBaggae = obj.IsCabinBaggae;
-            QuotationDetailId = obj.QuotationDetailId;
             Is_UCCF_Supported = obj.Is_UCCF_Supported;
             IsFlyDubai = obj.IsFlyDubai;
             Ticket_VendorPrefCode = obj.Ticket_VendorPrefCode;
@@ -481,14 +472,6 @@ namespace TalviNex.SabreWebservices
             Is_OutPolicy = obj.Is_OutPolicy;
             IsStaxImportPNR = obj.IsStaxImportPNR;
             EmployeeID = obj.EmployeeID;
-            PriceFrom = obj.PriceFrom;
-            HotelName = obj.HotelName;
-            HotelCategory = obj.HotelCategory;
-            Address = obj.Address;
-            Price = obj.Price;
-            ProductName = obj.ProductName;
-            Duration = obj.Duration;
-            TotalBasePrice = obj.TotalBasePrice;
             TBO_ReturnAirResult = obj.TBO_ReturnAirResult;
             TPTraceId = obj.TPTraceId;
             TPADTUUID = obj.TPADTUUID;
@@ -537,7 +520,6 @@ namespace TalviNex.SabreWebservices
             ParentBCAirResultId = obj.ParentBCAirResultId;
             ParentRoundTripAirResultId = obj.ParentRoundTripAirResultId;
             ParentAirResultIdByFlightNo = obj.ParentAirResultIdByFlightNo;
-            MaxFlightStopBySegment = obj.MaxFlightStopBySegment;
             CurrencyRate = obj.CurrencyRate;
             CancelPenaltyAmount = obj.CancelPenaltyAmount;
             ChangePenaltyAmount = obj.ChangePenaltyAmount;

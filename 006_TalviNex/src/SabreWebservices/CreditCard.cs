@@ -6,11 +6,10 @@ namespace TalviNex.SabreWebservices
     public class CreditCard
     {
         public string Card_VenderCode { get; set; }
-        public string Expire_Year { get; set; }
         public string CardNumber { get; set; }
-        public string ApprovalCode { get; set; }
-        public decimal Amount { get; set; }
         public string Expire_Month { get; set; }
+        public string Expire_Year { get; set; }
+        public string ApprovalCode { get; set; }
         public string AirlineCode { get; set; }
         public string PersonalId { get; set; }
         public string CostAccountNo { get; set; }
@@ -24,6 +23,7 @@ namespace TalviNex.SabreWebservices
         public long OrderNo { get; set; }
         public string NameNumber { get; set; }
         public string travelcard { get; set; }
+        public decimal Amount { get; set; }
         public string CurrencyCode { get; set; }
         public string CardSecurityCode { get; set; }
         public string NameOnCard { get; set; }

@@ -14,16 +14,6 @@ namespace TalviNex.SabreWebservices
         public string CountyISd_Code { get; set; }
         public bool IsInsertedInDB { get; set; }
         public string TripPlannerGoTo { get; set; }
-        public string gdrfad_status { get; set; }
-        public DateTime VisaEnteredDate { get; set; }
-        public DateTime VisaExitedDate { get; set; }
-        public string VisaApplicationNo { get; set; }
-        public string VisaCurrentFileNo { get; set; }
-        public string ImmigrationRVNo { get; set; }
-        public string DepositIIMID { get; set; }
-        public string DepositTrackingNo { get; set; }
-        public string VisaReceiveDate { get; set; }
-        public string VisaRemark { get; set; }
         public string JourneyName { get; set; }
         public string FSCode_Destination { get; set; }
         public string FSCode_TravelType { get; set; }
@@ -39,7 +29,7 @@ namespace TalviNex.SabreWebservices
         public string UCCF { get; set; }
         public string QuoteNo { get; set; }
         public string Remarks { get; set; }
-        public int TRNo { get; set; }
+        public string TRNo { get; set; }
         public bool IsTrDone { get; set; }
         public decimal NetCCAmt { get; set; }
         public decimal CCCharge { get; set; }
@@ -71,18 +61,14 @@ namespace TalviNex.SabreWebservices
         public string CcEmailId { get; set; }
         public string SpecialRequest { get; set; }
         public string BookCurrency { get; set; }
-        public string FirstName { get; set; }
-        public string LastName { get; set; }
-        public string MiddelName { get; set; }
-        public string Type { get; set; }
-        public string Title { get; set; }
-        public GuarantorDetails GuarantorDetails { get; set; }
+        public VisaGuarantorDto GuarantorDetails { get; set; }
         public decimal? BookCurrencyRate { get; set; }
         public string UccfAmount { get; set; }
         public decimal CCPayment1Amt { get; set; }
         public bool IsPayLater { get; set; }
         public string Phone_CountryCode { get; set; }
         public string Phone_AreaCode { get; set; }
+        public string FirstName { get; set; }
         public string BaggageAllowance { get; set; }
         public string AuthorizeBy { get; set; }
         public string ParentVisaBookingCountry { get; set; }
@@ -93,7 +79,6 @@ namespace TalviNex.SabreWebservices
         public string BanVMSFileNO { get; set; }
         public string VisaAction { get; set; }
         public string IxdalinPolicyID { get; set; }
-        public List<TicketDetail> TicketDetails { get; set; }
         public string ConfirmationNumber { get; set; }
         public string VccRequest { get; set; }
     }

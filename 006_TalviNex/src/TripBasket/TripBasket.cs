@@ -13,7 +13,6 @@ namespace TalviNex.TripBasket
         public bool IsTripBasket { get; set; }
         public string TB_Hotel_Search_RQ { get; set; }
         public string TB_AirResult { get; set; }
-        public List<ItineraryItem> ItineraryItemList { get; set; }
         public string MasterPNRNo { get; set; }
         public string TB_ItineraryItem { get; set; }
         public string TB_Ins_Search_RQ { get; set; }

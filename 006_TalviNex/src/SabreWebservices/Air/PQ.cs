@@ -5,10 +5,10 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class PQ
     {
+        public string ValidatingCarrier { get; set; }
         public string IsItineraryChanged { get; set; }
         public string PQNo { get; set; }
         public string TicketingRemark { get; set; }
-        public string ValidatingCarrier { get; set; }
         public bool IsCommissionAdded { get; set; }
         public decimal Commission { get; set; }
         public string Fare { get; set; }
@@ -41,8 +41,6 @@ namespace TalviNex.SabreWebservices.Air
         public decimal YQ { get; set; }
         public string OriginalFare { get; set; }
         public decimal OfflinePaxBankCharge { get; set; }
-        public decimal TotalPrice { get; set; }
-        public decimal NetPrice { get; set; }
         public string TPPriceInfoKey { get; set; }
         public string TP_SvcSegmentRef { get; set; }
         public string EmailRefKey { get; set; }
