@@ -97,6 +97,7 @@ namespace TalviNex.Hotel
         #endregion
 
 
+        public string SetPolicyInHotelDetail { get; set; }
     }
     [Serializable()]
 

@@ -16,6 +16,15 @@ namespace TalviNex.Insurance
 
         [XmlElement(ElementName = "ISOCountry")]
         public string ISOCountry { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string State { get; set; }
+        public string Postal { get; set; }
+        public string Country { get; set; }
+        public string CountryCode { get; set; }
+        public string AreaCode { get; set; }
+        public string PhoneNumber { get; set; }
+        public string Display { get; set; }
     }
 
 }

@@ -500,6 +500,11 @@ namespace TalviNex.Insurance
         public object GIG_Covers { get; set; }
         public decimal GIG_Price { get; set; }
         public decimal CommissionAMT { get; set; }
+        public string Remark { get; set; }
+        public decimal Qty { get; set; }
+        public string ServiceRemark { get; set; }
+        public decimal OriginalPrice { get; set; }
+        public string ProductName { get; set; }
     }
 
     /// <summary>

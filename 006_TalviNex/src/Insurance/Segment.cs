@@ -22,5 +22,12 @@ namespace TalviNex.Insurance
 
         [XmlAttribute(AttributeName = "Order")]
         public string Order { get; set; }
+        public int PersonOrgID { get; set; }
+        public string FareInformationID { get; set; }
+        public string MarketingCode { get; set; }
+        public string StoreFrontID { get; set; }
+        public string SpecialServices { get; set; }
+        public string Seats { get; set; }
+        public string SegmentNo { get; set; }
     }
 }

@@ -19,5 +19,7 @@ namespace TalviNex.Insurance
 
         [XmlAttribute(AttributeName = "TripType")]
         public string TripType { get; set; }
+        public string FlightNumber { get; set; }
+        public string AirlineCode { get; set; }
     }
 }

@@ -168,5 +168,9 @@ namespace TalviNex.QCAttributeModel
         /// here stops a cycle or bounds its depth.
         /// </summary>
         public List<QCAttributeViewModel> UDIDMasterModelList { get; set; }
+        public bool IsImportByGLAccount { get; set; }
+        public string ImpAppliedTo_List { get; set; }
+        public string ImpBookingType { get; set; }
+        public string ImpService { get; set; }
     }
 }

@@ -370,6 +370,30 @@ namespace TalviNex.SabreWebservices
 
         }
 
+        public decimal Price { get; set; }
+        public string DepartAirportCode { get; set; }
+        public string ArriveAirportCode { get; set; }
+        public string OperatingAirlineCode { get; set; }
+        public string ItemCode { get; set; }
+        public string ItemName { get; set; }
+        public string ServicesSubType { get; set; }
+        public decimal TotalAmount { get; set; }
+        public string CharacteristicCode { get; set; }
+        public string QuantityId { get; set; }
+        public string Size { get; set; }
+        public string Size1 { get; set; }
+        public string Size2 { get; set; }
+        public string Size3 { get; set; }
+        public string Size4 { get; set; }
+        public string seatColumn { get; set; }
+        public string seatRow { get; set; }
+        public string seatType { get; set; }
+        public string TravelerCode { get; set; }
+        public string errorCode { get; set; }
+        public string errorDesc { get; set; }
+        public string Uren { get; set; }
+        public string RetryAttempt { get; set; }
+        public string ImageURL { get; set; }
     }
 
 

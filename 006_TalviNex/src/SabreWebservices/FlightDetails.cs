@@ -610,6 +610,7 @@ namespace TalviNex.SabreWebservices
                 seats = tempvar;
             }
         }
+        public string FareSearchReferenceCode { get; set; }
     }
 
     /// <summary>

@@ -69,5 +69,7 @@ namespace TalviNex.SabreWebservices
             SabreHotelPhone = objHotelDetails.SabreHotelPhone;
         }
 
+        public string HotelCode { get; set; }
+        public string SourceCode { get; set; }
     }
 }

@@ -24,5 +24,11 @@ namespace TalviNex.SabreWebservices
             this.SegmentCode = objPaxBaggageDetails.SegmentCode;
             this.PaxBaggage = objPaxBaggageDetails.PaxBaggage;
         }
+        public decimal BaggageAmount { get; set; }
+        public string BaggageKg { get; set; }
+        public string BaggCode { get; set; }
+        public string Origin { get; set; }
+        public string Destination { get; set; }
+        public bool ISExtraservice { get; set; }
     }
 }

@@ -47,6 +47,8 @@ namespace TalviNex.Visa
             public string Message { get; set; }
             public string Status { get; set; }
             public int StatusCode { get; set; }
+		public string CurrentDoc { get; set; }
+		public string DocumentType { get; set; }
         }
     }
 }
