@@ -6,7 +6,7 @@ namespace TalviNex.AdminModel
     public class AirFilterRule
     {
         public int FilterRuleId { get; set; }
-        public short? FilterRuleTypeId { get; set; }
+        public short FilterRuleTypeId { get; set; }
         public bool IsActive { get; set; }
         public bool IsRuleInclude { get; set; }
         public string CountryList { get; set; }

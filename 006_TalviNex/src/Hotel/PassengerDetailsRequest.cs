@@ -19,7 +19,7 @@ namespace TalviNex.Hotel
         public string FSCode_TravelType { get; set; }
         public string GLAccountNo { get; set; }
         public string GDSDKNumber { get; set; }
-        public string? SubCustomerID { get; set; }
+        public string SubCustomerID { get; set; }
         public string IsUpdateContactDetails { get; set; }
         public decimal InvoiceAmount { get; set; }
         public string CRVoucherNo { get; set; }

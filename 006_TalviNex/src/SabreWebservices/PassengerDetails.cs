@@ -92,7 +92,7 @@ namespace TalviNex.SabreWebservices
         public int StatusCode { get; set; }
         public string IATA_Number { get; set; }
         public string ReferenceNo { get; set; }
-        public string PersonOrgID { get; set; }
+        public int PersonOrgID { get; set; }
         public string BaggageAllowance { get; set; }
         public string eTicketId { get; set; }
         public string DocumentIssueCity { get; set; }

@@ -5,6 +5,6 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class AirItinerary
     {
-        public string OriginDestinationOptions { get; set; }
+        public OriginDestinationOptions OriginDestinationOptions { get; set; }
     }
 }

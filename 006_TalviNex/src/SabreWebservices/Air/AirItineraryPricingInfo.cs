@@ -5,8 +5,8 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class AirItineraryPricingInfo
     {
-        public string ItinTotalFare { get; set; }
-        public string FareInfo { get; set; }
-        public TPPassengerType TPPassengerType { get; set; }
+        public ItinTotalFareDetail ItinTotalFare { get; set; }
+        public FareInfo FareInfo { get; set; }
+        public List<TPPassengerType> TPPassengerType { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class OriginDestinationOptions
     {
-        public string OriginDestinationOption { get; set; }
+        public OriginDestinationOption OriginDestinationOption { get; set; }
     }
 }

@@ -6,8 +6,8 @@ namespace TalviNex.SabreWebservices.Air
     public class PNR_info
     {
         public List<PQ> PQ_List { get; set; }
-        public List<string> Ticket_List { get; set; }
-        public List<string> Passenger_List { get; set; }
+        public List<Ticket> Ticket_List { get; set; }
+        public List<Passenger> Passenger_List { get; set; }
         public string Segment_List { get; set; }
     }
 }

@@ -24,8 +24,8 @@ namespace TalviNex.SabreWebservices.Air
         public decimal NetTotal { get; set; }
         public string PCC { get; set; }
         public string DealCode { get; set; }
-        public string PriceQuote { get; set; }
-        public string PricedItinerary { get; set; }
+        public AirItineraryPricingInfo PriceQuote { get; set; }
+        public PricedItinerary PricedItinerary { get; set; }
         public string SupplierCode { get; set; }
         public decimal ServiceFee { get; set; }
         public decimal OrginalServiceFee { get; set; }

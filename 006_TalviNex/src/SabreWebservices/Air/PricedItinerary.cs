@@ -5,7 +5,7 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class PricedItinerary
     {
-        public string AirItinerary { get; set; }
+        public AirItinerary AirItinerary { get; set; }
         public string TPAExtensions { get; set; }
     }
 }

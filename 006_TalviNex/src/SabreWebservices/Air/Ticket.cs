@@ -5,7 +5,7 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class Ticket
     {
-        public string? TicketNo { get; set; }
+        public string TicketNo { get; set; }
         public string NameNumber { get; set; }
         public bool IsNewTicket { get; set; }
         public string PriceRef { get; set; }

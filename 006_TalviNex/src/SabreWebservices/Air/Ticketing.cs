@@ -12,7 +12,7 @@ namespace TalviNex.SabreWebservices.Air
         public string TKT_CMD_2 { get; set; }
         public string PrinterNumber { get; set; }
         public string TicketCount { get; set; }
-        public List<string> Ticket_List { get; set; }
+        public List<Ticket> Ticket_List { get; set; }
         public string Validating_Carrier { get; set; }
         public string TKT_CMD { get; set; }
         public string PCC_AAA { get; set; }
