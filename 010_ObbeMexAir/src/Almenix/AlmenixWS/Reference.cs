@@ -194,7 +194,7 @@ namespace ObbeMex.Air.Almenix.AlmenixWS
     [MessageContract(IsWrapped = false)]
     public class PrepareBookFlightsRequest1
     {
-        [MessageBodyMember(Order = 0)]
+        [MessageBodyMember(Name = "PrepareBookFlights", Order = 0)]
         public PrepareBookFlights SoapMessage;
 
         public PrepareBookFlightsRequest1() { }

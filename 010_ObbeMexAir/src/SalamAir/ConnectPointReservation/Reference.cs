@@ -46,6 +46,7 @@ namespace ObbeMex.SalamAirReservation.Request
 
     public class SummaryPNR : ReservationRequestBase
     {
+        [XmlType("SummaryPNRActionTypes")]
         public enum ActionTypes { GetSummary, SaveReservation }
         public ActionTypes ActionType { get; set; }
         public EnumerationsCurrencyCodeTypes CarrierCurrency { get; set; }
@@ -64,12 +65,14 @@ namespace ObbeMex.SalamAirReservation.Request
 
     public class RetrievePNR : ReservationRequestBase
     {
+        [XmlType("RetrievePNRActionTypes")]
         public enum ActionTypes { GetReservation }
         public ActionTypes ActionType { get; set; }
     }
 
     public class CreatePNR : ReservationRequestBase
     {
+        [XmlType("CreatePNRActionTypes")]
         public enum ActionTypes { SaveReservation, CommitSummary }
         public ActionTypes ActionType { get; set; }
     }

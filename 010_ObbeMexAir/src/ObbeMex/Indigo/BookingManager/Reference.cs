@@ -46,7 +46,7 @@ namespace ObbeMex.Indigo.Air.BookingManager
     public class SellRequestData
     {
         public SellBy SellBy { get; set; }
-        public bool SellBySpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool SellBySpecified { get; set; }
         public SellSSR SellSSR { get; set; }
     }
 
@@ -60,18 +60,18 @@ namespace ObbeMex.Indigo.Air.BookingManager
         public SegmentSSRRequest[] SegmentSSRRequests { get; set; }
         public string CurrencyCode { get; set; }
         public bool CancelFirstSSR { get; set; }
-        public bool CancelFirstSSRSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool CancelFirstSSRSpecified { get; set; }
         public bool SSRFeeForceWaiveOnSell { get; set; }
-        public bool SSRFeeForceWaiveOnSellSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool SSRFeeForceWaiveOnSellSpecified { get; set; }
         public SellSSRMode SellSSRMode { get; set; }
-        public bool SellSSRModeSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool SellSSRModeSpecified { get; set; }
     }
 
     public class SegmentSSRRequest
     {
         public FlightDesignator FlightDesignator { get; set; }
         public DateTime STD { get; set; }
-        public bool STDSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool STDSpecified { get; set; }
         public string DepartureStation { get; set; }
         public string ArrivalStation { get; set; }
         public PaxSSR[] PaxSSRs { get; set; }
@@ -86,19 +86,19 @@ namespace ObbeMex.Indigo.Air.BookingManager
     public class PaxSSR
     {
         public MessageState State { get; set; }
-        public bool StateSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool StateSpecified { get; set; }
         public string ActionStatusCode { get; set; }
         public string ArrivalStation { get; set; }
         public string DepartureStation { get; set; }
         public short PassengerNumber { get; set; }
-        public bool PassengerNumberSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool PassengerNumberSpecified { get; set; }
         public string SSRCode { get; set; }
         public short SSRNumber { get; set; }
-        public bool SSRNumberSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool SSRNumberSpecified { get; set; }
         public short SSRValue { get; set; }
-        public bool SSRValueSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool SSRValueSpecified { get; set; }
         public bool IsInServiceBundle { get; set; }
-        public bool IsInServiceBundleSpecified { get; set; }
+        [System.Xml.Serialization.XmlIgnore] public bool IsInServiceBundleSpecified { get; set; }
     }
 
     public class BookingUpdateResponseData
