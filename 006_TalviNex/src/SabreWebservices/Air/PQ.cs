@@ -5,10 +5,10 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class PQ
     {
+        public string ValidatingCarrier { get; set; }
         public string IsItineraryChanged { get; set; }
         public string PQNo { get; set; }
         public string TicketingRemark { get; set; }
-        public string ValidatingCarrier { get; set; }
         public bool IsCommissionAdded { get; set; }
         public decimal Commission { get; set; }
         public string Fare { get; set; }
@@ -24,8 +24,8 @@ namespace TalviNex.SabreWebservices.Air
         public decimal NetTotal { get; set; }
         public string PCC { get; set; }
         public string DealCode { get; set; }
-        public string PriceQuote { get; set; }
-        public string PricedItinerary { get; set; }
+        public AirItineraryPricingInfo PriceQuote { get; set; }
+        public PricedItinerary PricedItinerary { get; set; }
         public string SupplierCode { get; set; }
         public decimal ServiceFee { get; set; }
         public decimal OrginalServiceFee { get; set; }
@@ -41,8 +41,6 @@ namespace TalviNex.SabreWebservices.Air
         public decimal YQ { get; set; }
         public string OriginalFare { get; set; }
         public decimal OfflinePaxBankCharge { get; set; }
-        public decimal TotalPrice { get; set; }
-        public decimal NetPrice { get; set; }
         public string TPPriceInfoKey { get; set; }
         public string TP_SvcSegmentRef { get; set; }
         public string EmailRefKey { get; set; }
