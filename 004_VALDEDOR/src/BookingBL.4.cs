@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing.Printing;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using AutoMapper;
 using System.Data;
 using MELTAFEN.Data;

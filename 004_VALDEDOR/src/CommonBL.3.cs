@@ -94,5 +94,31 @@ namespace VALDEDOR
         public static bool Is_CorporateTraveler() => IsGroupType(En_UserGroupType.CRT);
         /// <summary>Walk-in (individual) customer.</summary>
         public static bool Is_Individual() => IsGroupType(En_UserGroupType.WLK);
+
+        /// <summary>The logged-in user's id from the session; 0 when no one is logged in.</summary>
+        public static int Get_CurrentUserId()
+        {
+            string userId = HttpContextHelper.Current?.Session?.GetString(En_Session.UserId.ToString());
+            return int.TryParse(userId, out int id) ? id : 0;
+        }
+
+        /// <summary>
+        /// True when the logged-in user is one of the payment test users listed (comma separated
+        /// ids) in the PaymentByPass_UserId setting. With the setting unset no one is, so every
+        /// payment goes through the gateway's own answer.
+        /// </summary>
+        public static bool VerifyPaymentByPassUserId()
+        {
+            int userId = Get_CurrentUserId();
+            string users = Shared.Value("PaymentByPass_UserId");
+            if (userId <= 0 || string.IsNullOrWhiteSpace(users))
+                return false;
+            foreach (string id in users.Split(','))
+            {
+                if (id.Trim() == userId.ToString())
+                    return true;
+            }
+            return false;
+        }
     }
 }

@@ -8,7 +8,6 @@ using TalviNex.Insurance;
 using TalviNex.MeetGreet;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
-using ObbeMex.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -16,6 +16,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
+using Utility = ZentaVik.Utility;
 
 
 using ObbeMex;

@@ -1,5 +1,6 @@
 using MELTAFEN.Data;
 using MELTAFEN.Models;
+using Microsoft.EntityFrameworkCore;
 using TalviNex;
 using ZentaVik;
 

@@ -4,7 +4,6 @@ using TalviNex;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
 using ZentaVik;
-using ObbeMex.SabreWS;
 using System.Collections.Generic;
 using System.Text;
 

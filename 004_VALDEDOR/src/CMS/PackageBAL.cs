@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Web;
 using MELTAFEN.Models;
 using MELTAFEN.Data;

@@ -10,7 +10,6 @@ using ZentaVik;
 using ObbeMex.Air;
 using ObbeMex.Air.SelvoroAPISO;
 using ObbeMex.Hotel;
-using ObbeMex.Tickets.Madinah;
 using System;
 using System.Collections.Generic;
 using System.Data;

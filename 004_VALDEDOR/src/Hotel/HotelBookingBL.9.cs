@@ -19,8 +19,6 @@ using System.Data.SqlClient;
 using MELTAFEN.Models;
 using Hotel = TalviNex.Hotel;
 using System.Data.SqlTypes;
-using ObbeMex.Common.Sabre.booking_non_air_cancel_rq;
-using ObbeMex.Common.Sabre.booking_non_air_cancel_rs;
 using ObbeMex.Hotel;
 using System.Dynamic;
 

@@ -9,8 +9,6 @@ using TalviNex.SabreWebservices;
 using TalviNex.Visa;
 using STPSessionHelper;
 using ZentaVik;
-using ObbeMex.OBVATOServicesSoapClient;
-using ObbeMex.OBVATOServicesWcfClient;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

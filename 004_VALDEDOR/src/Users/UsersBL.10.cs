@@ -11,7 +11,6 @@ using MELTAFEN;
 using System.Data.SqlClient;
 using UniversalTester;
 using Microsoft.Extensions.Primitives;
-using ObbeMex.API.Services.Common.Notification;
 using VALDEDOR;
 using System.Data.OleDb;
 using System.Data;

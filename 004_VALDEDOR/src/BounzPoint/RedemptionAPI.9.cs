@@ -1,0 +1,31 @@
+using System;
+using System.Net.Http;
+using System.Text;
+using ObbeMex;
+
+namespace VALDEDOR.BounzPoint
+{
+    public partial class RedemptionAPI
+    {
+        /// <summary>
+        /// Sends one request to the loyalty service: the body is posted as JSON to the operation
+        /// named by apiName under the BounzPoint_URL setting, and the reply body is returned as
+        /// it came. Transport errors surface as an exception tagged with the BounzPoint provider.
+        /// </summary>
+        private static string ExecuteApiRequest(string apiName, string request)
+        {
+            try
+            {
+                string url = (Shared.Value("BounzPoint_URL") ?? "").TrimEnd('/') + "/" + apiName;
+                using var client = new HttpClient();
+                using var content = new StringContent(request ?? "", Encoding.UTF8, "application/json");
+                var response = client.PostAsync(url, content).Result;
+                return response.Content.ReadAsStringAsync().Result;
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ZentaVik.ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.DataAccess, System.Reflection.MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.BounzPoint.ToString()));
+            }
+        }
+    }
+}

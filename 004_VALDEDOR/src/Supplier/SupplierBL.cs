@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace VALDEDOR.Supplier
+{
+    public class SupplierBL
+    {
+        /// <summary>
+        /// Fetch all suppliers
+        /// </summary>
+        public static List<MELTAFEN.Models.Supplier> FetchSupplier()
+        {
+            using (var db = new MELTAFEN.Data.STPEntities())
+            {
+                return db.Supplier.OrderBy(s => s.SupplierName).ToList();
+            }
+        }
+
+        /// <summary>
+        /// Id of the supplier with this name; 0 when there is none.
+        /// </summary>
+        public static int FetchBySupplierName(string SupplierName, string GroupType = "", bool IsGroup = false)
+        {
+            using (var db = new MELTAFEN.Data.STPEntities())
+            {
+                return db.Supplier.Where(s => s.SupplierName == SupplierName).Select(s => s.SupplierId).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Fetch the visa supplier by its id
+        /// </summary>
+        public static MELTAFEN.Models.Supplier FetchVisaSupplierByID(int SupplierId)
+        {
+            using (var db = new MELTAFEN.Data.STPEntities())
+            {
+                return db.Supplier.Where(s => s.SupplierId == SupplierId).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Fetch the visa supplier by its name
+        /// </summary>
+        public static MELTAFEN.Models.Supplier FetchVisaSupplierBySupplierName(string SupplierName)
+        {
+            using (var db = new MELTAFEN.Data.STPEntities())
+            {
+                return db.Supplier.Where(s => s.SupplierName == SupplierName).FirstOrDefault();
+            }
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Collections.Generic;
+using System.Linq;
+using MELTAFEN.Data;
+using MELTAFEN.Models;
+
+namespace VALDEDOR.Users
+{
+    public static partial class UsersBL
+    {
+        /// <summary>
+        /// Fetch the user by UserId; null when there is none.
+        /// </summary>
+        public static User FetchUserById(int UserId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.User.Where(u => u.UserId == UserId).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Fetch the user by UserId (same row as FetchUserById).
+        /// </summary>
+        public static User FetchUserByUserId(int UserId)
+        {
+            return FetchUserById(UserId);
+        }
+
+        /// <summary>
+        /// Display name of the user; null when there is no such user.
+        /// </summary>
+        public static string FetchNameByUserId(int UserId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.User.Where(u => u.UserId == UserId).Select(u => u.DisplayName).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Fetch all users (the user view)
+        /// </summary>
+        public static List<vw_Users> FetchAll()
+        {
+            using (var db = new STPEntities())
+            {
+                return db.vw_Users.ToList();
+            }
+        }
+    }
+}
