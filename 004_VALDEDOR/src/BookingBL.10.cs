@@ -28,5 +28,16 @@ namespace VALDEDOR
                 return db.BookMaster.Where(b => b.BookingId == BookingId).FirstOrDefault();
             }
         }
+
+        /// <summary>
+        /// Fetch the passport/visa documents of a booking's passengers
+        /// </summary>
+        public static List<BookPaxDocumentDetails> FetchBookPaxDocumentDetailsByBookingID(int BookingId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.BookPaxDocumentDetails.Where(d => d.BookingId == BookingId).ToList();
+            }
+        }
     }
 }

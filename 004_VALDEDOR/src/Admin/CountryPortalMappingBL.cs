@@ -28,7 +28,7 @@ namespace VALDEDOR.Admin
                 {
                     languageId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.CurrentLanguageId.ToString()));
                 }
-                CommonBL.Fetch_Country((int)languageId);
+                Hotel.HotelCommonBL.FetchCountry((int)languageId);
                 // Left join on country code and language keeps mappings that have no country row
                 // in the chosen language; their CountryName comes back null.
                 var cpmQ = from cpm in _stp.CountryPortalMapping

@@ -180,9 +180,9 @@ namespace VALDEDOR.Payment
 							// In a basket, the payment fee is added only when the current module
 							// is Flight and the air fee flag is on. The same percentage is applied
 							// to the item whichever service it is.
-							if (dblPgServiceFee > 0 && MELTAFEN.PortalSettingsBL.PortalSettings_User("").Air_Is_PaymentFee_Apply)
+							if (dblPgServiceFee > 0 && VALDEDOR.PortalSettingsBL.PortalSettings_User("").Air_Is_PaymentFee_Apply)
 							{
-								if (MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
+								if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
 								{
 
 									// Percentage fee on the stored total. For example, 200 × 2.5 /
@@ -280,11 +280,11 @@ namespace VALDEDOR.Payment
 						// as in the basket path.
 						if (dblPgServiceFee > 0)
 						{
-							MELTAFEN.Models.vw_PortalSettings _PortalSetting = MELTAFEN.PortalSettingsBL.PortalSettings_User("");
-							if ((_PortalSetting.Air_Is_PaymentFee_Apply && MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
-								|| (_PortalSetting.Hotel_Is_PaymentFee_Apply && MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Hotel)
-								|| (_PortalSetting.Ins_Is_PaymentFee_Apply && MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Insurance)
-								|| (_PortalSetting.MNG_Is_PaymentFee_Apply && MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.MeetGreet)
+							MELTAFEN.Models.vw_PortalSettings _PortalSetting = VALDEDOR.PortalSettingsBL.PortalSettings_User("");
+							if ((_PortalSetting.Air_Is_PaymentFee_Apply && VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
+								|| (_PortalSetting.Hotel_Is_PaymentFee_Apply && VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Hotel)
+								|| (_PortalSetting.Ins_Is_PaymentFee_Apply && VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Insurance)
+								|| (_PortalSetting.MNG_Is_PaymentFee_Apply && VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.MeetGreet)
 							   )
 							{
 
@@ -308,7 +308,7 @@ namespace VALDEDOR.Payment
 							}
 							// Only the session object of the current module is updated with the
 							// fee and the gateway amount.
-							if (MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
+							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
 							{
 								TalviNex.SabreWebservices.AirResult _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.sessAirResult.ToString());
 								_Result.PG_ServiceFee = dblPG_ServiceFee;
@@ -317,7 +317,7 @@ namespace VALDEDOR.Payment
 								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessAirResult.ToString(), _Result);
 							}
 
-							if (MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Insurance)
+							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Insurance)
 							{
 								TalviNex.Insurance.Ins_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.sessInsSearchRQ.ToString());
 								_searchRQ.SelectedProduct.PG_ServiceFee = dblPG_ServiceFee;
@@ -326,7 +326,7 @@ namespace VALDEDOR.Payment
 								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessInsSearchRQ.ToString(), _searchRQ);
 							}
 
-							if (MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Hotel)
+							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Hotel)
 							{
 								TalviNex.Hotel.Hotel_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.sessHotelSearch_RQ.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;
@@ -335,7 +335,7 @@ namespace VALDEDOR.Payment
 								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessHotelSearch_RQ.ToString(), _searchRQ);
 							}
 
-							if (MELTAFEN.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.MeetGreet)
+							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.MeetGreet)
 							{
 								TalviNex.MeetGreet.MeetGreet_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.sessMeetGreetSearch_RQ.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;

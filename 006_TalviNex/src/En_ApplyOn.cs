@@ -1,0 +1,11 @@
+namespace TalviNex
+{
+    /// <summary>What a percentage service fee is taken on.</summary>
+    public enum En_ApplyOn
+    {
+        BaseFare,
+        Cost,
+        Net,
+        WithMarkup
+    }
+}
