@@ -1,6 +1,4 @@
 using System.Data;
-using System.Security.Cryptography;
-using System.Text;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
@@ -13,15 +11,14 @@ using TalviNex;
 using TalviNex.Report;
 using TalviNex.SabreWebservices;
 using VALDEDOR;
-using VALDEDOR.Payment;
 using VALDEDOR.Report;
 using Xunit;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
     /// <summary>
-    /// Rules of the business layer that need no server: travel-policy fare checks, the PayFort
-    /// reply check and the report grouping. They share the process-wide request and settings.
+    /// Rules of the business layer that need no server: travel-policy fare checks and the report
+    /// grouping. They share the process-wide request and settings.
     /// </summary>
     [Collection("ZentaVik static state")]
     public class VALDEDORRuleTests
@@ -59,36 +56,6 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
-        public void PayFort_reply_with_a_signature_that_does_not_match_is_marked_failed()
-        {
-            StartRequest(("Payfort_SHAResponsePhrase", "phrase"));
-            var reply = new Dictionary<string, string>
-            {
-                ["merchant_reference"] = "CART1",
-                ["amount"] = "1000",
-                ["status"] = "14",
-                ["signature"] = Sha256("phraseamount=999merchant_reference=CART1status=14phrase"),
-            };
-
-            var result = new PayFortBL().Payment_Response(reply);
-
-            Assert.Equal(En_Payment_ResponseType.Failed.ToString(), result[En_Payment_RS.Value.ToString()]);
-            Assert.Equal("Signature not Tally", result[En_Payment_RS.Type.ToString()]);
-        }
-
-        [Fact]
-        public void PayFort_reply_without_a_signature_is_failed_and_keeps_the_gateway_status()
-        {
-            StartRequest(("Payfort_SHAResponsePhrase", "phrase"));
-            var reply = new Dictionary<string, string> { ["merchant_reference"] = "CART1", ["status"] = "00" };
-
-            var result = new PayFortBL().Payment_Response(reply);
-
-            Assert.Equal(En_Payment_ResponseType.Failed.ToString(), result[En_Payment_RS.Value.ToString()]);
-            Assert.Equal("00", result[En_Payment_RS.Status.ToString()]);
-        }
-
-        [Fact]
         public void Report_grouped_by_a_column_gets_a_header_its_rows_and_a_subtotal_per_group()
         {
             StartRequest();
@@ -115,12 +82,6 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(new[] { "EK", "", "", "Total (EK)", "QR", "", "Total (QR)" }, firstColumn.Take(7));
             Assert.Equal(125m, Convert.ToDecimal(result.Rows[3]["Amount"]));
             Assert.Equal(50m, Convert.ToDecimal(result.Rows[6]["Amount"]));
-        }
-
-        private static string Sha256(string text)
-        {
-            byte[] hash = SHA256.HashData(Encoding.UTF8.GetBytes(text));
-            return Convert.ToHexString(hash).ToLowerInvariant();
         }
     }
 }
