@@ -120,5 +120,11 @@ namespace VALDEDOR
             }
             return false;
         }
+
+        /// <summary>The logged-in user's role name from the session; null when none is set.</summary>
+        public static string GetRolename()
+        {
+            return HttpContextHelper.Current?.Session?.GetString(En_Session.RoleName.ToString());
+        }
     }
 }

@@ -220,7 +220,7 @@ namespace VALDEDOR
                             // saved to the database.
                             Templates.Subject = portalSettings.CompanyName + " " + Templates.Subject + (string.IsNullOrEmpty(SearchId) ? "" : " -Search Id " + SearchId);
 
-                            Utility.SendMail(MailBody, ToMailId, Templates.Subject);
+                            CommonFunctions.SendMail(MailBody, ToMailId, Templates.Subject);
                         }
                     }
 

@@ -49,5 +49,17 @@ namespace VALDEDOR.Supplier
                 return db.Supplier.Where(s => s.SupplierName == SupplierName).FirstOrDefault();
             }
         }
+
+        /// <summary>
+        /// The supplier's remark of this type (En_SupplierWiceRemark), active or not as asked;
+        /// null when the supplier has none.
+        /// </summary>
+        public static MELTAFEN.Models.SupplierWiseRemark SupplierWiseRemarkDescription(int SupplierId, int CompanyId, string RemarkType, bool IsActive)
+        {
+            using (var db = new MELTAFEN.Data.STPEntities())
+            {
+                return db.SupplierWiseRemark.Where(r => r.SupplierId == SupplierId && r.RemarkType == RemarkType && r.IsActive == IsActive).FirstOrDefault();
+            }
+        }
     }
 }
