@@ -16,10 +16,10 @@ namespace TalviNex.Hotel
         public string DocumentNationalityCountry { get; set; }
         public string DocumentNumber { get; set; }
         public string DocumentType { get; set; }
-        public DateTime? DocumentIssueDate { get; set; }
+        public DateTime DocumentIssueDate { get; set; }
         public string TravelingCarrierCode { get; set; }
         public string MembershipID { get; set; }
-        public DateTime? DocumentExpireDate { get; set; }
+        public DateTime DocumentExpireDate { get; set; }
         public DateTime DateOfBirth { get; set; }
         public string Gender { get; set; }
         public string Email { get; set; }
@@ -90,7 +90,7 @@ namespace TalviNex.Hotel
         public decimal OfflinePaymentFee { get; set; }
         public decimal Cheque { get; set; }
         public decimal CreditLimit { get; set; }
-        public int StatusCode { get; set; }
+        public string StatusCode { get; set; }
         public string IATA_Number { get; set; }
         public string ReferenceNo { get; set; }
         public int PersonOrgID { get; set; }

@@ -10,7 +10,7 @@ namespace TalviNex.SabreWebservices
         public string Amadeus_PriceType { get; set; }
         public int AirResultId { get; set; }
         public string Currency { get; set; }
-        public List<PriceInfo> PriceInfo { get; set; }
+        public PriceInfo[] PriceInfo { get; set; }
         public decimal NetPrice { get; set; }
         public int NewBookingId { get; set; }
         public string RefundRules { get; set; }
@@ -22,10 +22,10 @@ namespace TalviNex.SabreWebservices
         public string DocumentNationalityCountry { get; set; }
         public string DocumentNumber { get; set; }
         public string DocumentType { get; set; }
-        public DateTime? DocumentIssueDate { get; set; }
+        public DateTime DocumentIssueDate { get; set; }
         public string MembershipID { get; set; }
         public string TravelingCarrierCode { get; set; }
-        public DateTime? DocumentExpireDate { get; set; }
+        public DateTime DocumentExpireDate { get; set; }
         public DateTime DateOfBirth { get; set; }
         public string Gender { get; set; }
         public string Email { get; set; }
@@ -104,7 +104,7 @@ namespace TalviNex.SabreWebservices
         public bool Is_GetBrandedFaresCall { get; set; }
         public string GTRSystem_branded_fare { get; set; }
         public int ResultType { get; set; }
-        public string GroupedBundleFares { get; set; }
+        public Dictionary<string, List<BundleFareDetails>> GroupedBundleFares { get; set; }
         public bool Is_EmiratesConversation { get; set; }
         public int TotalCabinBaggageAmt { get; set; }
         public int ANVCPrice { get; set; }
@@ -123,7 +123,7 @@ namespace TalviNex.SabreWebservices
         public int AiravailSegmentId { get; set; }
         public string Cockpit_fareId { get; set; }
         public string FareFamilyname { get; set; }
-        public List<BagInfo> BaggageDetails { get; set; }
+        public string BaggageDetails { get; set; }
         public int fzFareTypeId { get; set; }
         public string fzFareType { get; set; }
         public bool Is_Refundable { get; set; }
@@ -135,7 +135,7 @@ namespace TalviNex.SabreWebservices
         public string AvailableAncillaryServices { get; set; }
         public string MultiSupplierName { get; set; }
         public string Indigo_ProductClass { get; set; }
-        public string KamAir_WithoutBeyondFare { get; set; }
+        public bool KamAir_WithoutBeyondFare { get; set; }
         public string KamAir_InternalID { get; set; }
         public string KamAir_bookingReferenceID { get; set; }
         public string KamAir_referenceID { get; set; }
@@ -158,12 +158,12 @@ namespace TalviNex.SabreWebservices
         public decimal VATPercentage { get; set; }
         public string SalamAir_FareTypeId { get; set; }
         public string SalamAir_FareType { get; set; }
-        public string EKOrderItems { get; set; }
-        public string Babylon_ListPax { get; set; }
+        public List<string> EKOrderItems { get; set; }
+        public List<Babylon_Pax> Babylon_ListPax { get; set; }
         public string Babylon_OfferID { get; set; }
         public string Babylon_ShoppingResponseID { get; set; }
         public string Babylon_OwnerCode { get; set; }
-        public string Babylon_ListOfferItemID { get; set; }
+        public List<Babylon_OfferItemID> Babylon_ListOfferItemID { get; set; }
         public bool Babylon_HoldPNR { get; set; }
         public string RePriceOfferID { get; set; }
         public bool TF_IsProcessTermsExecuted { get; set; }
@@ -298,7 +298,7 @@ namespace TalviNex.SabreWebservices
             Amadeus_PriceType = obj.Amadeus_PriceType;
             AirResultId = obj.AirResultId;
             Currency = obj.Currency;
-            PriceInfo = obj.PriceInfo == null ? null : new List<PriceInfo>(obj.PriceInfo);
+            PriceInfo = obj.PriceInfo;
             NetPrice = obj.NetPrice;
             NewBookingId = obj.NewBookingId;
             RefundRules = obj.RefundRules;
@@ -411,7 +411,7 @@ namespace TalviNex.SabreWebservices
             AiravailSegmentId = obj.AiravailSegmentId;
             Cockpit_fareId = obj.Cockpit_fareId;
             FareFamilyname = obj.FareFamilyname;
-            BaggageDetails = obj.BaggageDetails == null ? null : new List<BagInfo>(obj.BaggageDetails);
+            BaggageDetails = obj.BaggageDetails;
             fzFareTypeId = obj.fzFareTypeId;
             fzFareType = obj.fzFareType;
             Is_Refundable = obj.Is_Refundable;
@@ -446,12 +446,12 @@ namespace TalviNex.SabreWebservices
             VATPercentage = obj.VATPercentage;
             SalamAir_FareTypeId = obj.SalamAir_FareTypeId;
             SalamAir_FareType = obj.SalamAir_FareType;
-            EKOrderItems = obj.EKOrderItems;
-            Babylon_ListPax = obj.Babylon_ListPax;
+            EKOrderItems = obj.EKOrderItems == null ? null : new List<string>(obj.EKOrderItems);
+            Babylon_ListPax = obj.Babylon_ListPax == null ? null : new List<Babylon_Pax>(obj.Babylon_ListPax);
             Babylon_OfferID = obj.Babylon_OfferID;
             Babylon_ShoppingResponseID = obj.Babylon_ShoppingResponseID;
             Babylon_OwnerCode = obj.Babylon_OwnerCode;
-            Babylon_ListOfferItemID = obj.Babylon_ListOfferItemID;
+            Babylon_ListOfferItemID = obj.Babylon_ListOfferItemID == null ? null : new List<Babylon_OfferItemID>(obj.Babylon_ListOfferItemID);
             Babylon_HoldPNR = obj.Babylon_HoldPNR;
             RePriceOfferID = obj.RePriceOfferID;
             TF_IsProcessTermsExecuted = obj.TF_IsProcessTermsExecuted;

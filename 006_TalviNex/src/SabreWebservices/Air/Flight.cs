@@ -17,11 +17,11 @@ namespace TalviNex.SabreWebservices.Air
         public string Marketing_Airline { get; set; }
         public string FlightNumber { get; set; }
         public string BookingClass { get; set; }
-        public DateTime deptdate { get; set; }
-        public DateTime depttime { get; set; }
-        public bool Origin_Location { get; set; }
+        public string deptdate { get; set; }
+        public string depttime { get; set; }
+        public string Origin_Location { get; set; }
         public string Destination_Location { get; set; }
-        public int StatusCode { get; set; }
+        public string StatusCode { get; set; }
         public string baggage { get; set; }
         public string CodedStatus { get; set; }
     }

@@ -13,8 +13,8 @@ namespace TalviNex.SabreWebservices.Air
         public string SegmentNo { get; set; }
         public string Status { get; set; }
         public string Type { get; set; }
-        public DateTime DateOfIssue { get; set; }
-        public string TicketDetails { get; set; }
+        public string DateOfIssue { get; set; }
+        public Ticket_Detail TicketDetails { get; set; }
         public string PaxName { get; set; }
     }
 }

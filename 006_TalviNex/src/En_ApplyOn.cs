@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex
+{
+    public enum En_ApplyOn
+    {
+        BaseFare,
+        Cost,
+        WithMarkup,
+        Net
+    }
+}

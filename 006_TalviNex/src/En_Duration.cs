@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex
+{
+    public enum En_Duration
+    {
+        Annual
+    }
+}

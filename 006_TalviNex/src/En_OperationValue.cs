@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex
+{
+    public enum En_OperationValue
+    {
+        NotEqual,
+        NotEqualTo
+    }
+}

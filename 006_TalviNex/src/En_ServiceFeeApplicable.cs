@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex
+{
+    public enum En_ServiceFeeApplicable
+    {
+        PerPassenger,
+        Fixed,
+        PassengerType
+    }
+}
