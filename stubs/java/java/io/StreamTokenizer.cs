@@ -32,7 +32,10 @@ namespace java.io
       return reader.read();
     }
 
-    private static bool isWord(int c) => c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z' || c >= 0xA0 && c <= 0xFF;
+    private readonly global::System.Collections.Generic.HashSet<int> words = new global::System.Collections.Generic.HashSet<int>();
+    public virtual void wordChars(int low, int hi) { for (int c = low; c <= hi; c++) { words.Add(c); comments.Remove(c); quotes.Remove(c); } }
+
+    private bool isWord(int c) => words.Contains(c) || c >= 'a' && c <= 'z' || c >= 'A' && c <= 'Z' || c >= 0xA0 && c <= 0xFF;
 
     public virtual int nextToken()
     {

@@ -25,6 +25,8 @@ namespace java.lang
 
     public override string toString() => toString(value);
 
+    public static string toHexString(long i) => i.ToString("x");
+
     public static string toString(long i) => String.valueOf(i);
 
     public static string toString(long i, int radix)

@@ -7,6 +7,7 @@ namespace java.util
     private readonly global::System.Collections.Generic.List<object> order = new global::System.Collections.Generic.List<object>();
 
     public Hashtable() { }
+    public Hashtable(int initialCapacity) { }
 
     public virtual object get(object key)
     {

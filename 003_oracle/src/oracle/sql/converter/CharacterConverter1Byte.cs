@@ -6,16 +6,16 @@ namespace oracle.sql.converter
 {
     /// <summary>
     /// Converter for a single-byte character set: m_ucsChar maps each byte to its Unicode char
-    /// (0xFFFF where the byte has none); the reverse map is built from it.
+    /// (-1 where the byte has none); the reverse map is built from it.
     /// </summary>
     [Serializable]
     public class CharacterConverter1Byte : CharacterConverter
     {
-        public char[] m_ucsChar;
+        public int[] m_ucsChar;
 
-        public char m_1ByteOraCharReplacement;
+        public byte m_oraCharReplacement;
 
-        public char m_ucsCharReplacement;
+        public int m_ucsReplacement;
 
         [NonSerialized]
         private java.util.Hashtable m_oraChar;
@@ -23,9 +23,10 @@ namespace oracle.sql.converter
         public CharacterConverter1Byte()
         {
             this.m_groupId = 0;
-            this.m_ucsChar = new char[256];
-            this.m_1ByteOraCharReplacement = '?';
-            this.m_ucsCharReplacement = '\uFFFD';
+            this.m_ucsChar = new int[256];
+            System.Array.Fill(this.m_ucsChar, -1);
+            this.m_oraCharReplacement = (byte) '?';
+            this.m_ucsReplacement = '\uFFFD';
         }
 
         protected CharacterConverter1Byte(SerializationInfo info, StreamingContext context) : base(info, context)
@@ -37,9 +38,12 @@ namespace oracle.sql.converter
             java.util.Hashtable map = new java.util.Hashtable();
             for (int b = 0; b < this.m_ucsChar.Length; b++)
             {
-                if (this.m_ucsChar[b] != '\uFFFF' && map.get(java.lang.Integer.valueOf(this.m_ucsChar[b])) == null)
+                if (this.m_ucsChar[b] != -1 && map.get(java.lang.Integer.valueOf(this.m_ucsChar[b])) == null)
                     map.put(java.lang.Integer.valueOf(this.m_ucsChar[b]), java.lang.Integer.valueOf(b));
             }
+            if (this.extraUnicodeToOracleMapping != null)
+                foreach (int[] row in this.extraUnicodeToOracleMapping)
+                    map.put(java.lang.Integer.valueOf(row[0]), java.lang.Integer.valueOf(row[1]));
             this.m_oraChar = map;
         }
 
@@ -56,9 +60,10 @@ namespace oracle.sql.converter
             char[] chars = new char[i2];
             for (int i = 0; i < i2; i++)
             {
-                chars[i] = this.m_ucsChar[barr[i1 + i]];
-                if (chars[i] == '\uFFFF')
+                int c = this.m_ucsChar[barr[i1 + i]];
+                if (c == -1)
                     throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(oracle.core.lmx.CoreException.CONVERSIONERROR));
+                chars[i] = (char) c;
             }
             return new string(chars);
         }
@@ -68,8 +73,8 @@ namespace oracle.sql.converter
             char[] chars = new char[i2];
             for (int i = 0; i < i2; i++)
             {
-                char c = this.m_ucsChar[barr[i1 + i]];
-                chars[i] = c == '\uFFFF' ? this.m_ucsCharReplacement : c;
+                int c = this.m_ucsChar[barr[i1 + i]];
+                chars[i] = (char) (c == -1 ? this.m_ucsReplacement : c);
             }
             return new string(chars);
         }
@@ -93,7 +98,7 @@ namespace oracle.sql.converter
             for (int i = 0; i < str.Length; i++)
             {
                 int code = this.toOracle(str[i]);
-                bytes[i] = (byte) (code < 0 ? this.m_1ByteOraCharReplacement : code);
+                bytes[i] = (byte) (code < 0 ? this.m_oraCharReplacement : code);
             }
             return bytes;
         }
@@ -102,23 +107,26 @@ namespace oracle.sql.converter
         {
             for (int b = 0; b < this.m_ucsChar.Length; b++)
             {
-                if (this.m_ucsChar[b] != '\uFFFF')
+                if (this.m_ucsChar[b] != -1)
                     v.addElement(new int[] { b, this.m_ucsChar[b] });
             }
         }
 
         public override void extractExtraMappings(java.util.Vector v)
         {
+            if (this.extraUnicodeToOracleMapping != null)
+                foreach (int[] row in this.extraUnicodeToOracleMapping)
+                    v.addElement(new int[] { row[0], row[1] });
         }
 
         public override bool hasExtraMappings()
         {
-            return false;
+            return this.extraUnicodeToOracleMapping != null;
         }
 
         public override char getOraChar1ByteRep()
         {
-            return this.m_1ByteOraCharReplacement;
+            return (char) this.m_oraCharReplacement;
         }
 
         public override char getOraChar2ByteRep()
@@ -128,7 +136,7 @@ namespace oracle.sql.converter
 
         public override int getUCS2CharRep()
         {
-            return this.m_ucsCharReplacement;
+            return this.m_ucsReplacement;
         }
     }
 }

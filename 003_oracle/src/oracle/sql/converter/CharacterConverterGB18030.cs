@@ -6,10 +6,11 @@ namespace oracle.sql.converter
 {
     /// <summary>
     /// Converter for GB18030 (group 9), whose mapping to Unicode is algorithmic over its four-byte
-    /// ranges; the conversion is done by .NET's GB18030 encoding.
+    /// ranges; the conversion is done by .NET's GB18030 encoding. The 1-2 byte tables and
+    /// replacements inherited from CharacterConverter12Byte are what its builder fills.
     /// </summary>
     [Serializable]
-    public class CharacterConverterGB18030 : CharacterConverter
+    public class CharacterConverterGB18030 : CharacterConverter12Byte
     {
         [NonSerialized]
         private System.Text.Encoding m_strict;
@@ -67,38 +68,6 @@ namespace oracle.sql.converter
         public override byte[] toOracleStringWithReplacement(string str)
         {
             return this.encoding(false).GetBytes(str);
-        }
-
-        public override void buildUnicodeToOracleMapping()
-        {
-        }
-
-        public override void extractCodepoints(java.util.Vector v)
-        {
-        }
-
-        public override void extractExtraMappings(java.util.Vector v)
-        {
-        }
-
-        public override bool hasExtraMappings()
-        {
-            return false;
-        }
-
-        public override char getOraChar1ByteRep()
-        {
-            return '?';
-        }
-
-        public override char getOraChar2ByteRep()
-        {
-            return '\0';
-        }
-
-        public override int getUCS2CharRep()
-        {
-            return 0xFFFD;
         }
     }
 }

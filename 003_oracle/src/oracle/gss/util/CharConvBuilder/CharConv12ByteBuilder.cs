@@ -30,7 +30,7 @@ namespace oracle.gss.util.CharConvBuilder
 			// The first pass reads only the header fields. The file is reopened below because the
 			// parser does not rewind the stream.
 			global::java.io.FileInputStream fileInputStream = new global::java.io.FileInputStream(str3);
-			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser((global::java.io.InputStream)fileInputStream);
+			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser(fileInputStream);
 			string charSetName = charDataParser.getCharSetName();
 			int charSetId = charDataParser.getCharSetId();
 			// A zero id counts as missing, so id 0 can never be built. Nothing is written and the
@@ -71,11 +71,11 @@ namespace oracle.gss.util.CharConvBuilder
 			// before the extra mappings, which are added on top of it.
 			fileInputStream.close();
 			fileInputStream = new global::java.io.FileInputStream(str3);
-			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			// The 1 is the converter kind passed to the setter, and the file's raw UCS replacement
 			// is passed along as well.
 			global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter multiByte12MapSetter = new global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter(cc, charConv12ByteObj, 1, ucsReplacement);
-			global::oracle.gss.util.TokenParser.MappingParser mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("character_data", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)multiByte12MapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)multiByte12MapSetter);
 			// A failed parse returns silently. The stream is left open and no output is produced.
 			if (!mappingParser.parseMapping())
 			{
@@ -87,9 +87,9 @@ namespace oracle.gss.util.CharConvBuilder
 				// consumed the file to its end.
 				fileInputStream.close();
 				fileInputStream = new global::java.io.FileInputStream(str3);
-				tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConv12ByteObj, 1);
-				mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;
@@ -110,7 +110,7 @@ namespace oracle.gss.util.CharConvBuilder
 					// for packaging.
 					if (b)
 					{
-						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), (global::java.io.Serializable)charConv12ByteObj);
+						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), charConv12ByteObj);
 					}
 					else
 					{

@@ -27,7 +27,7 @@ namespace oracle.gss.util.CharConvBuilder
 			// The header pass happens here; the file is reopened for each later pass because the
 			// parser does not rewind.
 			global::java.io.FileInputStream fileInputStream = new global::java.io.FileInputStream(str3);
-			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser((global::java.io.InputStream)fileInputStream);
+			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser(fileInputStream);
 			string charSetName = charDataParser.getCharSetName();
 			int charSetId = charDataParser.getCharSetId();
 			// Both a name and a nonzero id are required. Otherwise a message goes to stderr and
@@ -62,9 +62,9 @@ namespace oracle.gss.util.CharConvBuilder
 			fileInputStream.close();
 			fileInputStream = new global::java.io.FileInputStream(str3);
 			// The tokenizer needs a new stream positioned at the start of the file.
-			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			global::oracle.gss.util.CharConvBuilder.SingleByteMapSetter singleByteMapSetter = new global::oracle.gss.util.CharConvBuilder.SingleByteMapSetter(cc, charConv1ByteObj, 0);
-			global::oracle.gss.util.TokenParser.MappingParser mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("character_data", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)singleByteMapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)singleByteMapSetter);
 			// A parse failure ends the build with no output and no exception.
 			if (!mappingParser.parseMapping())
 			{
@@ -75,9 +75,9 @@ namespace oracle.gss.util.CharConvBuilder
 			{
 				fileInputStream.close();
 				fileInputStream = new global::java.io.FileInputStream(str3);
-				tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConv1ByteObj, 0);
-				mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;
@@ -97,7 +97,7 @@ namespace oracle.gss.util.CharConvBuilder
 					// is added to the str2 archive and the charset id is registered.
 					if (b)
 					{
-						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), (global::java.io.Serializable)charConv1ByteObj);
+						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), charConv1ByteObj);
 					}
 					else
 					{

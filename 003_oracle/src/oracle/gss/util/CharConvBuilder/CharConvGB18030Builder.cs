@@ -22,7 +22,7 @@ namespace oracle.gss.util.CharConvBuilder
         public virtual void buildGLB(global::oracle.sql.converter.CharacterConverter cc, string str1, string str2, string str3, bool b)
 		{
 			global::java.io.FileInputStream fileInputStream = new global::java.io.FileInputStream(str3);
-			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser((global::java.io.InputStream)fileInputStream);
+			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser(fileInputStream);
 			string charSetName = charDataParser.getCharSetName();
 			int charSetId = charDataParser.getCharSetId();
 			// A missing name or an id of 0 aborts the build before anything is written.
@@ -62,11 +62,11 @@ namespace oracle.gss.util.CharConvBuilder
 			// stream.
 			fileInputStream.close();
 			fileInputStream = new global::java.io.FileInputStream(str3);
-			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			// The cast to CharacterConverter12Byte is required by the setter's parameter type.
 			// Kind 9 selects GB18030 handling.
 			global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter multiByte12MapSetter = new global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter(cc, (global::oracle.sql.converter.CharacterConverter12Byte)charConvGB18030Obj, 9, ucsReplacement);
-			global::oracle.gss.util.TokenParser.MappingParser mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("character_data", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)multiByte12MapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)multiByte12MapSetter);
 			// A parse failure returns without output or any error raised.
 			if (!mappingParser.parseMapping())
 			{
@@ -78,9 +78,9 @@ namespace oracle.gss.util.CharConvBuilder
 				// in place.
 				fileInputStream.close();
 				fileInputStream = new global::java.io.FileInputStream(str3);
-				tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConvGB18030Obj, 9);
-				mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;
@@ -100,7 +100,7 @@ namespace oracle.gss.util.CharConvBuilder
 					// into the str2 archive and the charset is registered.
 					if (b)
 					{
-						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), (global::java.io.Serializable)charConvGB18030Obj);
+						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), charConvGB18030Obj);
 					}
 					else
 					{

@@ -24,7 +24,7 @@ namespace oracle.gss.util.CharConvBuilder
         public virtual void buildGLB(global::oracle.sql.converter.CharacterConverter cc, string str1, string str2, string str3, bool b)
 		{
 			global::java.io.FileInputStream fileInputStream = new global::java.io.FileInputStream(str3);
-			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser((global::java.io.InputStream)fileInputStream);
+			global::oracle.gss.util.CharConvBuilder.CharDataParser charDataParser = new global::oracle.gss.util.CharConvBuilder.CharDataParser(fileInputStream);
 			string charSetName = charDataParser.getCharSetName();
 			int charSetId = charDataParser.getCharSetId();
 			// The name and a nonzero id must both be present, or the build stops with a message on
@@ -64,9 +64,9 @@ namespace oracle.gss.util.CharConvBuilder
 			// A second stream from the start of the file is needed for the tokenizer pass.
 			fileInputStream.close();
 			fileInputStream = new global::java.io.FileInputStream(str3);
-			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			global::oracle.gss.util.CharConvBuilder.JAEUCMapSetter jAEUCMapSetter = new global::oracle.gss.util.CharConvBuilder.JAEUCMapSetter(cc, charConvJAEUCObj, 2, ucsReplacement);
-			global::oracle.gss.util.TokenParser.MappingParser mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("character_data", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)jAEUCMapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)jAEUCMapSetter);
 			// A failed parse returns silently with nothing written.
 			if (!mappingParser.parseMapping())
 			{
@@ -77,9 +77,9 @@ namespace oracle.gss.util.CharConvBuilder
 				// The replacement_chars pass needs its own stream and runs after character_data.
 				fileInputStream.close();
 				fileInputStream = new global::java.io.FileInputStream(str3);
-				tokenizer = global::oracle.gss.util.TokenParser.TokenParser.getTokenizer(fileInputStream);
+				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConvJAEUCObj, 2);
-				mappingParser = new global::oracle.gss.util.TokenParser.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.TokenParser.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;
@@ -100,7 +100,7 @@ namespace oracle.gss.util.CharConvBuilder
 					// registered.
 					if (b)
 					{
-						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), (global::java.io.Serializable)charConvJAEUCObj);
+						converterArchive.insertObjtoFile(str1, new global::java.lang.StringBuffer().append(className).append(".glb").toString(), charConvJAEUCObj);
 					}
 					else
 					{
