@@ -22,7 +22,7 @@ namespace org.apache.jasper.compiler{
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 162, 99, 105 })]
-		internal override void  accept(org.apache.jasper.compiler.Node.Visitor v)
+		internal override void  accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// This is double dispatch. Because this has the static type AttributeDirective, the
 			// visitor overload for this node type is chosen. A JasperException thrown by the
@@ -101,7 +101,7 @@ namespace org.apache.jasper.compiler{
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal new org.apache.jasper.compiler.Node.Nodes body
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -210,7 +210,7 @@ namespace org.apache.jasper.compiler{
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal new org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -404,7 +404,7 @@ namespace org.apache.jasper.compiler{
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			// The lookup happens in Node. This type adds no fallback, so whatever Node returns for
 			// a missing name reaches the caller unchanged.
@@ -412,46 +412,46 @@ namespace org.apache.jasper.compiler{
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((org.apache.jasper.compiler.Node) this).getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public org.apache.jasper.compiler.Node.Nodes getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((org.apache.jasper.compiler.Node) this).getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.Node.Nodes baseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public void  setBody(org.apache.jasper.compiler.Node.Nodes a)
+		public void  setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((org.apache.jasper.compiler.Node) this).setBody(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void  baseSetBody(org.apache.jasper.compiler.Node.Nodes a)
+		protected internal void  baseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
@@ -567,13 +567,13 @@ namespace org.apache.jasper.compiler{
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public org.apache.jasper.compiler.Node.Root getRoot()
+		public global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((org.apache.jasper.compiler.Node) this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.Node.Root baseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}

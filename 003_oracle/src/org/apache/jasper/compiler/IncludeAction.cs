@@ -28,9 +28,9 @@ namespace org.apache.jasper.compiler
 		/// <summary>
 		/// page stays null until setPage is called. getPage returns null before then.
 		/// </summary>
-		private global::org.apache.jasper.compiler.JspAttribute page;
+		private global::org.apache.jasper.compiler.Node.JspAttribute page;
 		
-		public virtual global::org.apache.jasper.compiler.JspAttribute getPage()
+		public virtual global::org.apache.jasper.compiler.Node.JspAttribute getPage()
 		{
 			return page;
 		}
@@ -52,12 +52,12 @@ namespace org.apache.jasper.compiler
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 164, 105 })]
-		internal override void accept(global::org.apache.jasper.compiler.NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			v.visit(this);
 		}
 		
-		public virtual void setPage(global::org.apache.jasper.compiler.JspAttribute page)
+		public virtual void setPage(global::org.apache.jasper.compiler.Node.JspAttribute page)
 		{
 			// Replaces any earlier value without checks, and null is accepted.
 			this.page = page;
@@ -69,7 +69,7 @@ namespace org.apache.jasper.compiler
 			{
 				// The static constructor runs once, before the first use of IncludeAction, so this
 				// Node call always happens before any IncludeAction member runs.
-				global::org.apache.jasper.compiler.Node.dea();
+				global::org.apache.jasper.compiler.Node.initializeClass();
 			}
 		}
 		
@@ -139,7 +139,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[IKVM.Attributes.HideFromReflection()]
-		protected internal global::org.apache.jasper.compiler.NodeList body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[HideFromJava]
 			get
@@ -263,7 +263,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[IKVM.Attributes.HideFromReflection()]
-		protected internal global::org.apache.jasper.compiler.NodeList namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[HideFromJava]
 			get
@@ -463,49 +463,49 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[HideFromReflection, NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.ap" + "ache.jasper.compiler.Node$NamedAttribu" + "te;")]
-		public global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			return ((global::org.apache.jasper.compiler.Node) this).getNamedAttributeNode(a);
 		}
 		
 		[HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NamedAttribute GetBaseNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute GetBaseNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 		
 		[HideFromReflection, NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compi" + "ler.Node$Nodes;")]
-		public global::org.apache.jasper.compiler.NodeList getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((global::org.apache.jasper.compiler.Node) this).getNamedAttributeNodes();
 		}
 		
 		[HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NodeList GetBaseNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes GetBaseNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[HideFromReflection, NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public global::org.apache.jasper.compiler.NodeList getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((global::org.apache.jasper.compiler.Node) this).getBody();
 		}
 		
 		[HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NodeList GetBaseBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes GetBaseBody()
 		{
 			return base.getBody();
 		}
 		
 		[HideFromReflection, NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public void setBody(global::org.apache.jasper.compiler.NodeList a)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((global::org.apache.jasper.compiler.Node) this).setBody(a);
 		}
 		
 		[HideFromJava]
-		protected internal void SetBaseBody(global::org.apache.jasper.compiler.NodeList a)
+		protected internal void SetBaseBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}

@@ -25,7 +25,7 @@ namespace org.apache.jasper.compiler
 			// Node must be initialised before this type is used, so the static constructor forces
 			// Node's class setup first. If this call is removed, IncludeDirective could be used
 			// while Node is still uninitialised.
-			org.apache.jasper.compiler.Node.ClassInit();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 
 		/// <summary>
@@ -49,7 +49,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[Throws(new string[]{"org.apache.jasper.JasperException"}), MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void  accept(org.apache.jasper.compiler.NodeVisitor v)
+		internal override void  accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Double dispatch: a plain Node reference reaches the IncludeDirective overload of
 			// visit. A JasperException raised by the visitor passes straight to the caller.
@@ -269,31 +269,31 @@ namespace org.apache.jasper.compiler
 		}
 
 		[NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;"), HideFromReflection]
-		public new org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string p0)
+		public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string p0)
 		{
 			return base.getNamedAttributeNode(p0);
 		}
 
 		[HideFromJava]
-		protected internal org.apache.jasper.compiler.NamedAttribute __getNamedAttributeNode(string p0)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute __getNamedAttributeNode(string p0)
 		{
 			return base.getNamedAttributeNode(p0);
 		}
 
 		[NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;"), HideFromReflection]
-		public new org.apache.jasper.compiler.Nodes getNamedAttributeNodes()
+		public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
 		[HideFromJava]
-		protected internal org.apache.jasper.compiler.Nodes __getNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes __getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
         [HideFromReflection]
-        protected internal new org.apache.jasper.compiler.Nodes namedAttributeNodes
+        protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
         {
             [HideFromJava]
             get
@@ -309,31 +309,31 @@ namespace org.apache.jasper.compiler
         }
 
 		[NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;"), HideFromReflection]
-		public new org.apache.jasper.compiler.Nodes getBody()
+		public new global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return base.getBody();
 		}
 
 		[HideFromJava]
-		protected internal org.apache.jasper.compiler.Nodes __getBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes __getBody()
 		{
 			return base.getBody();
 		}
 
 		[NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V"), HideFromReflection]
-		public new void  setBody(org.apache.jasper.compiler.Nodes p0)
+		public new void  setBody(global::org.apache.jasper.compiler.Node.Nodes p0)
 		{
 			base.setBody(p0);
 		}
 
 		[HideFromJava]
-		protected internal void  __setBody(org.apache.jasper.compiler.Nodes p0)
+		protected internal void  __setBody(global::org.apache.jasper.compiler.Node.Nodes p0)
 		{
 			base.setBody(p0);
 		}
 
         [HideFromReflection]
-        protected internal new org.apache.jasper.compiler.Nodes body
+        protected internal new global::org.apache.jasper.compiler.Node.Nodes body
         {
             [HideFromJava]
             get
@@ -544,13 +544,13 @@ namespace org.apache.jasper.compiler
 		}
 
 		[NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;"), HideFromReflection]
-		public new org.apache.jasper.compiler.Root getRoot()
+		public new global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return base.getRoot();
 		}
 
 		[HideFromJava]
-		protected internal org.apache.jasper.compiler.Root __getRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot __getRoot()
 		{
 			return base.getRoot();
 		}

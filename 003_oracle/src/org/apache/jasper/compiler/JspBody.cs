@@ -51,7 +51,7 @@ namespace org.apache.jasper.compiler
 		[Throws(new string[]{"org.apache.jasper.JasperException"})]
 		[LineNumberTable(new byte[]{167, 70, 105})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void accept(NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Double dispatch: passing this as a JspBody picks the visitor's overload for this
 			// node type. Any JasperException from the visitor goes straight to the caller.
@@ -63,7 +63,7 @@ namespace org.apache.jasper.compiler
 		{
 			// Runs Node's class setup before this type is first used, so base-class static state
 			// is ready before any JspBody exists.
-			Node.InitNodeClass();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 		
 		/// <summary>
@@ -119,7 +119,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[HideFromReflection]
-		protected internal new Nodes body
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[HideFromJava]
 			get
@@ -218,7 +218,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[HideFromReflection]
-		protected internal new Nodes namedAttributeNodes
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[HideFromJava]
 			get
@@ -401,52 +401,52 @@ namespace org.apache.jasper.compiler
 		
 		[NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
 		[HideFromReflection]
-		public new NamedAttribute getNamedAttributeNode(String a)
+		public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(String a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 		
 		[HideFromJava]
-		protected internal NamedAttribute BaseGetNamedAttributeNode(String a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute BaseGetNamedAttributeNode(String a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 		
 		[NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[HideFromReflection]
-		public new Nodes getNamedAttributeNodes()
+		public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[HideFromJava]
-		protected internal Nodes BaseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[HideFromReflection]
-		public new Nodes getBody()
+		public new global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return base.getBody();
 		}
 		
 		[HideFromJava]
-		protected internal Nodes BaseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
 		[HideFromReflection]
-		public new void setBody(Nodes a)
+		public new void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
 		
 		[HideFromJava]
-		protected internal void BaseSetBody(Nodes a)
+		protected internal void BaseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
@@ -562,13 +562,13 @@ namespace org.apache.jasper.compiler
 		
 		[NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
 		[HideFromReflection]
-		public new Root getRoot()
+		public new global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return base.getRoot();
 		}
 		
 		[HideFromJava]
-		protected internal Root BaseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot BaseGetRoot()
 		{
 			return base.getRoot();
 		}

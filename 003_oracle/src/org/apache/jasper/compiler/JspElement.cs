@@ -57,7 +57,7 @@ namespace org.apache.jasper.compiler
 		})]
 		[Throws(new string[] { "org.apache.jasper.JasperException" })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void accept(NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Calling visit with this lets overload resolution pick the visitor's
 			// JspElement-specific handler, so each node type reaches its own visit method.

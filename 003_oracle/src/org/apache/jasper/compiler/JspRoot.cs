@@ -111,7 +111,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 119, 105 })]
-		internal override void accept(org.apache.jasper.compiler.NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Whether the body is walked is up to the visitor; nothing here descends into
 			// children.
@@ -164,7 +164,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJava]
 		static JspRoot()
 		{
-			org.apache.jasper.compiler.Node.dea();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 
 		/// <summary>
@@ -217,7 +217,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal org.apache.jasper.compiler.NodeList body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -315,7 +315,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal org.apache.jasper.compiler.NodeList namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -484,52 +484,52 @@ namespace org.apache.jasper.compiler
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>8|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.NamedAttribute GetBaseNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute GetBaseNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>9|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public org.apache.jasper.compiler.NodeList getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.NodeList GetBaseNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes GetBaseNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>10|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public org.apache.jasper.compiler.NodeList getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getBody();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal org.apache.jasper.compiler.NodeList GetBaseBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes GetBaseBody()
 		{
 			return base.getBody();
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>11|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public void setBody(org.apache.jasper.compiler.NodeList a)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((global::org.apache.jasper.compiler.Node)this).setBody(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void SetBaseBody(org.apache.jasper.compiler.NodeList a)
+		protected internal void SetBaseBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}

@@ -15,7 +15,7 @@ namespace org.apache.jasper.compiler
 			this.type = type;
 		}
 
-		internal override void accept(NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			v.visit(this);
 		}

@@ -20,7 +20,7 @@ namespace org.apache.jasper.compiler
 		{
 		}
 
-		internal override void accept(NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			v.visit(this);
 		}

@@ -11,7 +11,7 @@ namespace org.apache.jasper.compiler {
         static FallBackAction() {
             // Node's static state must be set up before any FallBackAction exists, so the static
             // constructor forces it first.
-            Node.ensureNodeInitialized();
+            global::org.apache.jasper.compiler.Node.initializeClass();
         }
         
         /// <summary>
@@ -83,7 +83,7 @@ namespace org.apache.jasper.compiler {
         }
 
         [HideFromReflection]
-        protected internal new global::org.apache.jasper.compiler.Nodes body {
+        protected internal new global::org.apache.jasper.compiler.Node.Nodes body {
             [HideFromJava]
             get {
                 return base.body;
@@ -166,7 +166,7 @@ namespace org.apache.jasper.compiler {
         }
 
         [HideFromReflection]
-        protected internal new global::org.apache.jasper.compiler.Nodes namedAttributeNodes {
+        protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes {
             [HideFromJava]
             get {
                 return base.namedAttributeNodes;
@@ -341,35 +341,35 @@ namespace org.apache.jasper.compiler {
 
         [NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(
+        public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(
             string name) {
             return ((Node)this).getNamedAttributeNode(name);
         }
 
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.NamedAttribute baseGetNamedAttributeNode(string name) {
+        protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string name) {
             return base.getNamedAttributeNode(name);
         }
 
         [NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Nodes getNamedAttributeNodes() {
+        public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes() {
             return ((Node)this).getNamedAttributeNodes();
         }
 
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Nodes baseGetNamedAttributeNodes() {
+        protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes() {
             return base.getNamedAttributeNodes();
         }
 
         [NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Nodes getBody() {
+        public new global::org.apache.jasper.compiler.Node.Nodes getBody() {
             return ((Node)this).getBody();
         }
 
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Nodes baseGetBody() {
+        protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody() {
             return base.getBody();
         }
 
@@ -379,12 +379,12 @@ namespace org.apache.jasper.compiler {
         /// </summary>
         [NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
         [HideFromReflection]
-        public new void setBody(global::org.apache.jasper.compiler.Nodes body) {
+        public new void setBody(global::org.apache.jasper.compiler.Node.Nodes body) {
             ((Node)this).setBody(body);
         }
 
         [HideFromJava]
-        protected internal void baseSetBody(global::org.apache.jasper.compiler.Nodes body) {
+        protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes body) {
             base.setBody(body);
         }
 
@@ -497,12 +497,12 @@ namespace org.apache.jasper.compiler {
         /// </summary>
         [NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Root getRoot() {
+        public new global::org.apache.jasper.compiler.JspRoot getRoot() {
             return ((Node)this).getRoot();
         }
 
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Root baseGetRoot() {
+        protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot() {
             return base.getRoot();
         }
 
@@ -536,7 +536,7 @@ namespace org.apache.jasper.compiler {
         [Throws(new string[] { "org.apache.jasper.JasperException" })]
         [LineNumberTable(new byte[] {
         163, 141, 105})]
-        internal override void accept(Visitor visitor) {
+        internal override void accept(global::org.apache.jasper.compiler.Node.Visitor visitor) {
             // This is double dispatch. The visitor picks its overload for FallBackAction, so a
             // visitor that does not handle fallback falls through to whatever general visit it
             // defines. Any JasperException the visitor raises propagates to the caller.

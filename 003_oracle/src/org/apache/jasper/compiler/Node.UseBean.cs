@@ -47,7 +47,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 164, 22, 105 })]
-		internal override void accept(Visitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Passing this typed as UseBean selects the visitor's UseBean overload, so each node
 			// type gets its own handler. Any JasperException the visitor throws reaches the caller
@@ -106,7 +106,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal Nodes body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get { return base.body; }
@@ -168,7 +168,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal Nodes namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get { return base.namedAttributeNodes; }
@@ -335,52 +335,52 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			return ((Node)this).getNamedAttributeNode(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal NamedAttribute baseGetNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public Nodes getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((Node)this).getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal Nodes baseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public Nodes getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((Node)this).getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal Nodes baseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public void setBody(Nodes a)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((Node)this).setBody(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void baseSetBody(Nodes a)
+		protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
@@ -493,13 +493,13 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public Root getRoot()
+		public global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((Node)this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal Root baseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}

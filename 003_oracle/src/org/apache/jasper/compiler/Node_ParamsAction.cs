@@ -50,7 +50,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[]{"org.apache.jasper.JasperException"})]
 		[global::IKVM.Attributes.LineNumberTable(new byte[]{163, 121, 105})]
-		internal override void accept(global::org.apache.jasper.compiler.Node_Visitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// The visitor may throw JasperException, which passes straight out to whoever walks
 			// the tree.
@@ -64,7 +64,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJava]
 		static Node_ParamsAction()
 		{
-			global::org.apache.jasper.compiler.Node.__clinit();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 
 		/// <summary>
@@ -120,7 +120,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.Node_Nodes body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -228,7 +228,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.Node_Nodes namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -436,39 +436,39 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public global::org.apache.jasper.compiler.Node_NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node_NamedAttribute __getNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute __getNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public global::org.apache.jasper.compiler.Node_Nodes getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node_Nodes __getNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes __getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public global::org.apache.jasper.compiler.Node_Nodes getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getBody();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node_Nodes __getBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes __getBody()
 		{
 			return base.getBody();
 		}
@@ -478,13 +478,13 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public void setBody(global::org.apache.jasper.compiler.Node_Nodes a)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((global::org.apache.jasper.compiler.Node)this).setBody(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void __setBody(global::org.apache.jasper.compiler.Node_Nodes a)
+		protected internal void __setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
@@ -613,13 +613,13 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public global::org.apache.jasper.compiler.Node_Root getRoot()
+		public global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getRoot();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node_Root __getRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot __getRoot()
 		{
 			return base.getRoot();
 		}

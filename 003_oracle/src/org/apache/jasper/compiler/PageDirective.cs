@@ -73,7 +73,7 @@ namespace org.apache.jasper.compiler
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 161, 220, 105 })]
-		internal override void accept(global::org.apache.jasper.compiler.NodeVisitor visitor)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor visitor)
 		{
 			// Double dispatch: the overload chosen is the visitor's PageDirective one. Any
 			// JasperException from the visitor propagates to the caller.
@@ -96,7 +96,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJava]
 		static PageDirective()
 		{
-			global::org.apache.jasper.compiler.Node.ResetStatics();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 
 		/// <summary>
@@ -149,7 +149,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.NodeList body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -249,7 +249,7 @@ namespace org.apache.jasper.compiler
 		}
 
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.NodeList namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -439,52 +439,52 @@ namespace org.apache.jasper.compiler
 
 		[global::IKVM.Attributes.NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string a)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NamedAttribute BaseGetNamedAttributeNode(string a)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute BaseGetNamedAttributeNode(string a)
 		{
 			return base.getNamedAttributeNode(a);
 		}
 
 		[global::IKVM.Attributes.NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.NodeList getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NodeList BaseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 
 		[global::IKVM.Attributes.NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.NodeList getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return base.getBody();
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.NodeList BaseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetBody()
 		{
 			return base.getBody();
 		}
 
 		[global::IKVM.Attributes.NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public void setBody(global::org.apache.jasper.compiler.NodeList a)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}
 
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void BaseSetBody(global::org.apache.jasper.compiler.NodeList a)
+		protected internal void BaseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			base.setBody(a);
 		}

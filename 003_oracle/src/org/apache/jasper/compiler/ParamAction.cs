@@ -30,7 +30,7 @@ namespace org.apache.jasper.compiler
 		/// <summary>
 		/// Double dispatch: calls the visitor's ParamAction overload.
 		/// </summary>
-		internal override void accept(Visitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			v.visit(this);
 		}

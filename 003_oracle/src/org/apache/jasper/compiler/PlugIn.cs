@@ -9,13 +9,13 @@ namespace org.apache.jasper.compiler
 	[global::IKVM.Attributes.SourceFileAttribute("Node.java")]
 	public class PlugIn : global::org.apache.jasper.compiler.Node
     {
-		private global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute width;
-		private global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute height;
-		public virtual global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute getHeight() {
+		private global::org.apache.jasper.compiler.Node.NamedAttribute width;
+		private global::org.apache.jasper.compiler.Node.NamedAttribute height;
+		public virtual global::org.apache.jasper.compiler.Node.NamedAttribute getHeight() {
 			return height;
 		}
 
-		public virtual global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute getWidth() {
+		public virtual global::org.apache.jasper.compiler.Node.NamedAttribute getWidth() {
 			return width;
 		}
 
@@ -48,12 +48,12 @@ namespace org.apache.jasper.compiler
 			v.visit(this);
 		}
 
-		public virtual void setHeight(global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute height)
+		public virtual void setHeight(global::org.apache.jasper.compiler.Node.NamedAttribute height)
 		{
 			this.height = height;
 		}
 
-		public virtual void setWidth(global::org.apache.jasper.compiler.Node.PageInfoNamedAttribute width)
+		public virtual void setWidth(global::org.apache.jasper.compiler.Node.NamedAttribute width)
 		{
 			this.width = width;
 		}

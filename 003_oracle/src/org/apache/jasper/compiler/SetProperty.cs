@@ -598,13 +598,13 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflection]
 		[global::IKVM.Attributes.NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public global::org.apache.jasper.compiler.Node.Root getRoot()
+		public global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node.Root getRoot_Accessor_22()
+		protected internal global::org.apache.jasper.compiler.JspRoot getRoot_Accessor_22()
 		{
 			return base.getRoot();
 		}
@@ -641,7 +641,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJava]
 		static SetProperty()
 		{
-			global::org.apache.jasper.compiler.Node.__clinit();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 	}
 }

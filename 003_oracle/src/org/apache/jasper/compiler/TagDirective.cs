@@ -17,7 +17,7 @@ namespace org.apache.jasper.compiler
         /// Runs Node.dea before any static member or instance of this type is used.
         /// </summary>
         [HideFromJava]
-        static TagDirective() { global::org.apache.jasper.compiler.Node.dea(); }
+        static TagDirective() { global::org.apache.jasper.compiler.Node.initializeClass(); }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
@@ -73,7 +73,7 @@ namespace org.apache.jasper.compiler
 
         [Throws(new string[] { "org.apache.jasper.JasperException" })]
         [LineNumberTable(new byte[] { 162, 50, 105 })]
-        internal override void accept(NodeVisitor v)
+        internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
         {
             // this is typed TagDirective here, so overload resolution picks the visitor's
             // TagDirective overload.
@@ -121,7 +121,7 @@ namespace org.apache.jasper.compiler
         }
 
         [HideFromReflection]
-        protected internal NodeList body
+        protected internal global::org.apache.jasper.compiler.Node.Nodes body
         {
             [HideFromJava]
             get { return base.body; }
@@ -179,7 +179,7 @@ namespace org.apache.jasper.compiler
         }
 
         [HideFromReflection]
-        protected internal NodeList namedAttributeNodes
+        protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
         {
             [HideFromJava]
             get { return base.namedAttributeNodes; }
@@ -337,48 +337,48 @@ namespace org.apache.jasper.compiler
 
         [HideFromReflection]
         [NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-        public NamedAttribute getNamedAttributeNode(string a)
+        public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
         {
             return base.getNamedAttributeNode(a);
         }
         [HideFromJava]
-        protected internal NamedAttribute BaseGetNamedAttributeNode(string a)
+        protected internal global::org.apache.jasper.compiler.Node.NamedAttribute BaseGetNamedAttributeNode(string a)
         {
             return base.getNamedAttributeNode(a);
         }
 
         [HideFromReflection]
         [NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-        public NodeList getNamedAttributeNodes()
+        public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
         {
             return base.getNamedAttributeNodes();
         }
         [HideFromJava]
-        protected internal NodeList BaseGetNamedAttributeNodes()
+        protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetNamedAttributeNodes()
         {
             return base.getNamedAttributeNodes();
         }
 
         [HideFromReflection]
         [NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-        public NodeList getBody()
+        public global::org.apache.jasper.compiler.Node.Nodes getBody()
         {
             return base.getBody();
         }
         [HideFromJava]
-        protected internal NodeList BaseGetBody()
+        protected internal global::org.apache.jasper.compiler.Node.Nodes BaseGetBody()
         {
             return base.getBody();
         }
 
         [HideFromReflection]
         [NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-        public void setBody(NodeList a)
+        public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
         {
             base.setBody(a);
         }
         [HideFromJava]
-        protected internal void BaseSetBody(NodeList a)
+        protected internal void BaseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
         {
             base.setBody(a);
         }

@@ -34,7 +34,7 @@ namespace org.apache.jasper.compiler
         [LineNumberTable(new byte[] { 162, 27, 105 })]
         [ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal override void accept(org.apache.jasper.compiler.Visitor v)
+        internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
         {
             // Double dispatch: the overload resolved here is the visitor's visit for
             // TaglibDirective. Keeping `this` statically typed as this class is what selects that
@@ -49,7 +49,7 @@ namespace org.apache.jasper.compiler
         [HideFromJava]
         static TaglibDirective()
         {
-            Node.EnsureClassInitialized();
+            global::org.apache.jasper.compiler.Node.initializeClass();
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace org.apache.jasper.compiler
         protected internal global::org.xml.sax.Attributes nonTaglibXmlnsAttrs { [HideFromJava] get { return base.nonTaglibXmlnsAttrs; } [HideFromJava] set { base.nonTaglibXmlnsAttrs = value; } }
         
         [HideFromReflection]
-        protected internal global::org.apache.jasper.compiler.Nodes body { [HideFromJava] get { return base.body; } [HideFromJava] set { base.body = value; } }
+        protected internal global::org.apache.jasper.compiler.Node.Nodes body { [HideFromJava] get { return base.body; } [HideFromJava] set { base.body = value; } }
         
         [HideFromReflection]
         protected internal global::System.String text { [HideFromJava] get { return base.text; } [HideFromJava] set { base.text = value; } }
@@ -100,7 +100,7 @@ namespace org.apache.jasper.compiler
         protected internal object parent { [HideFromJava] get { return base.parent; } [HideFromJava] set { base.parent = (global::org.apache.jasper.compiler.Node)value; } }
         
         [HideFromReflection]
-        protected internal global::org.apache.jasper.compiler.Nodes namedAttributeNodes { [HideFromJava] get { return base.namedAttributeNodes; } [HideFromJava] set { base.namedAttributeNodes = value; } }
+        protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes { [HideFromJava] get { return base.namedAttributeNodes; } [HideFromJava] set { base.namedAttributeNodes = value; } }
         
         /// <summary>
         /// `new` hides a member of the same name inherited from Node. Reads and writes through this
@@ -230,52 +230,52 @@ namespace org.apache.jasper.compiler
     
         [NameSig("<accessstub>9|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string a)
+        public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
         {
             return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNode(a);
         }
         
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.NamedAttribute baseGetNamedAttributeNode(global::System.String a)
+        protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(global::System.String a)
         {
             return base.getNamedAttributeNode(a);
         }
     
         [NameSig("<accessstub>10|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Nodes getNamedAttributeNodes()
+        public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
         {
             return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNodes();
         }
         
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Nodes baseGetNamedAttributeNodes()
+        protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
         {
             return base.getNamedAttributeNodes();
         }
     
         [NameSig("<accessstub>11|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Nodes getBody()
+        public new global::org.apache.jasper.compiler.Node.Nodes getBody()
         {
             return ((global::org.apache.jasper.compiler.Node)this).getBody();
         }
         
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Nodes baseGetBody()
+        protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
         {
             return base.getBody();
         }
     
         [NameSig("<accessstub>12|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
         [HideFromReflection]
-        public new void setBody(global::org.apache.jasper.compiler.Nodes a)
+        public new void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
         {
             ((global::org.apache.jasper.compiler.Node)this).setBody(a);
         }
         
         [HideFromJava]
-        protected internal void baseSetBody(global::org.apache.jasper.compiler.Nodes a)
+        protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
         {
             base.setBody(a);
         }
@@ -394,13 +394,13 @@ namespace org.apache.jasper.compiler
     
         [NameSig("<accessstub>21|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
         [HideFromReflection]
-        public new global::org.apache.jasper.compiler.Root getRoot()
+        public new global::org.apache.jasper.compiler.JspRoot getRoot()
         {
             return ((global::org.apache.jasper.compiler.Node)this).getRoot();
         }
         
         [HideFromJava]
-        protected internal global::org.apache.jasper.compiler.Root baseGetRoot()
+        protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
         {
             return base.getRoot();
         }

@@ -24,13 +24,13 @@ namespace org.apache.jasper.compiler
 		/// <summary>
 		/// Stays null until setJspAttributes is called, so getJspAttributes can return null.
 		/// </summary>
-		private global::org.apache.jasper.compiler.JspAttribute[] jspAttrs;
+		private global::org.apache.jasper.compiler.Node.JspAttribute[] jspAttrs;
 
 		/// <summary>
 		/// Returns the stored array itself, not a copy. Changes made through the result also change
 		/// this node's state.
 		/// </summary>
-		public virtual global::org.apache.jasper.compiler.JspAttribute[] getJspAttributes()
+		public virtual global::org.apache.jasper.compiler.Node.JspAttribute[] getJspAttributes()
 		{
 			return jspAttrs;
 		}
@@ -51,7 +51,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 164, 90, 105 })]
-		internal override void accept(global::org.apache.jasper.compiler.Visitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// The call picks the visit overload for UninterpretedTag's static type. Removing that
 			// overload from the visitor would route this node to a more general one. A null
@@ -63,7 +63,7 @@ namespace org.apache.jasper.compiler
 		/// Keeps the caller's array by reference. Changes the caller makes afterwards show through
 		/// getJspAttributes, and null is accepted.
 		/// </summary>
-		public virtual void setJspAttributes(global::org.apache.jasper.compiler.JspAttribute[] jspAttrs)
+		public virtual void setJspAttributes(global::org.apache.jasper.compiler.Node.JspAttribute[] jspAttrs)
 		{
 			this.jspAttrs = jspAttrs;
 		}
@@ -75,7 +75,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
 		static UninterpretedTag()
 		{
-			Node.EnsureClassInitialized();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 		
 		/// <summary>
@@ -128,7 +128,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
-		protected internal global::org.apache.jasper.compiler.Nodes body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJavaAttribute()]
 			get
@@ -229,7 +229,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
-		protected internal global::org.apache.jasper.compiler.Nodes namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJavaAttribute()]
 			get
@@ -417,52 +417,52 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>9|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public new global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(string name)
+		public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string name)
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNode(name);
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.NamedAttribute baseGetNamedAttributeNode(string name)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>10|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new global::org.apache.jasper.compiler.Nodes getNamedAttributeNodes()
+		public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.Nodes baseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>11|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new global::org.apache.jasper.compiler.Nodes getBody()
+		public new global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.Nodes baseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>12|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public new void setBody(global::org.apache.jasper.compiler.Nodes body)
+		public new void setBody(global::org.apache.jasper.compiler.Node.Nodes body)
 		{
 			((global::org.apache.jasper.compiler.Node)this).setBody(body);
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal void baseSetBody(global::org.apache.jasper.compiler.Nodes body)
+		protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes body)
 		{
 			base.setBody(body);
 		}
@@ -584,13 +584,13 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>21|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public new global::org.apache.jasper.compiler.Root getRoot()
+		public new global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.Root baseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}

@@ -50,7 +50,7 @@ namespace org.apache.jasper.compiler
 				162, 121, 105
 			})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal override void accept(jd v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Passing this typed as VariableDirective is what selects the variable-directive
 			// overload; moving this call into a base class would lose that selection.
@@ -78,7 +78,7 @@ namespace org.apache.jasper.compiler
 		[HideFromJava]
 		static VariableDirective()
 		{
-			dea();
+			initializeClass();
 		}
 		
 		[HideFromReflection]
@@ -127,7 +127,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[HideFromReflection]
-		protected internal hz body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[HideFromJava]
 			get
@@ -229,7 +229,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[HideFromReflection]
-		protected internal hz namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[HideFromJava]
 			get
@@ -426,52 +426,52 @@ namespace org.apache.jasper.compiler
 		
 		[HideFromReflection]
 		[NameSig("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public new hy getNamedAttributeNode(string name)
+		public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
 		
 		[HideFromJava]
-		protected internal hy baseGetNamedAttributeNode(string name)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
 		
 		[HideFromReflection]
 		[NameSig("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new hz getNamedAttributeNodes()
+		public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[HideFromJava]
-		protected internal hz baseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[HideFromReflection]
 		[NameSig("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new hz getBody()
+		public new global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return base.getBody();
 		}
 		
 		[HideFromJava]
-		protected internal hz baseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[HideFromReflection]
 		[NameSig("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public new void setBody(hz nodes)
+		public new void setBody(global::org.apache.jasper.compiler.Node.Nodes nodes)
 		{
 			base.setBody(nodes);
 		}
 		
 		[HideFromJava]
-		protected internal void baseSetBody(hz nodes)
+		protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes nodes)
 		{
 			base.setBody(nodes);
 		}
@@ -597,13 +597,13 @@ namespace org.apache.jasper.compiler
 		
 		[HideFromReflection]
 		[NameSig("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public new ik getRoot()
+		public new global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return base.getRoot();
 		}
 		
 		[HideFromJava]
-		protected internal ik baseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}

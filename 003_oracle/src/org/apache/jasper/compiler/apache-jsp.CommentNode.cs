@@ -13,7 +13,7 @@ namespace org.apache.jasper.compiler
 	{
 		/// <summary>
 		/// Empty on purpose. Calling any static member forces the static constructor to run first,
-		/// so calling this guarantees Node.dea() has run before the type is otherwise used.
+		/// so calling this guarantees global::org.apache.jasper.compiler.Node.initializeClass() has run before the type is otherwise used.
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static void RunStaticInit()
@@ -37,7 +37,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 162, 177, 105 })]
-		internal override void accept(global::org.apache.jasper.compiler.NodeVisitor v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Here this is typed as CommentNode, so overload resolution picks a visit overload
 			// declared for comments if the visitor has one, and a more general overload otherwise.
@@ -51,7 +51,7 @@ namespace org.apache.jasper.compiler
       	static CommentNode()
       	{
         	// Runs before any CommentNode member can be used, including RunStaticInit.
-        	global::org.apache.jasper.compiler.Node.dea();
+        	global::org.apache.jasper.compiler.Node.initializeClass();
       	}
       	
       	/// <summary>
@@ -104,7 +104,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-      	protected internal new global::org.apache.jasper.compiler.NodeList body
+      	protected internal new global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -204,7 +204,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-      	protected internal new global::org.apache.jasper.compiler.NodeList namedAttributeNodes
+      	protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -392,39 +392,39 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
       	[global::IKVM.Attributes.NameSigAttribute("<accessstub>9|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-      	public new global::org.apache.jasper.compiler.NamedAttribute getNamedAttributeNode(global::System.String name)
+      	public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(global::System.String name)
       	{
         	return base.getNamedAttributeNode(name);
       	}
       	
 		[global::IKVM.Attributes.HideFromJava]
-      	protected internal global::org.apache.jasper.compiler.NamedAttribute GetNamedAttributeNodeBase(global::System.String name)
+      	protected internal global::org.apache.jasper.compiler.Node.NamedAttribute GetNamedAttributeNodeBase(global::System.String name)
       	{
         	return base.getNamedAttributeNode(name);
       	}
       	
 		[global::IKVM.Attributes.HideFromReflection]
       	[global::IKVM.Attributes.NameSigAttribute("<accessstub>10|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-      	public new global::org.apache.jasper.compiler.NodeList getNamedAttributeNodes()
+      	public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
       	{
         	return base.getNamedAttributeNodes();
       	}
       	
 		[global::IKVM.Attributes.HideFromJava]
-      	protected internal global::org.apache.jasper.compiler.NodeList GetNamedAttributeNodesBase()
+      	protected internal global::org.apache.jasper.compiler.Node.Nodes GetNamedAttributeNodesBase()
       	{
         	return base.getNamedAttributeNodes();
       	}
       	
 		[global::IKVM.Attributes.HideFromReflection]
       	[global::IKVM.Attributes.NameSigAttribute("<accessstub>11|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-      	public new global::org.apache.jasper.compiler.NodeList getBody()
+      	public new global::org.apache.jasper.compiler.Node.Nodes getBody()
       	{
         	return base.getBody();
       	}
       	
 		[global::IKVM.Attributes.HideFromJava]
-      	protected internal global::org.apache.jasper.compiler.NodeList GetBodyBase()
+      	protected internal global::org.apache.jasper.compiler.Node.Nodes GetBodyBase()
       	{
         	return base.getBody();
       	}
@@ -435,13 +435,13 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
       	[global::IKVM.Attributes.NameSigAttribute("<accessstub>12|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-      	public new void setBody(global::org.apache.jasper.compiler.NodeList nodes)
+      	public new void setBody(global::org.apache.jasper.compiler.Node.Nodes nodes)
       	{
         	base.setBody(nodes);
       	}
       	
 		[global::IKVM.Attributes.HideFromJava]
-      	protected internal void SetBodyBase(global::org.apache.jasper.compiler.NodeList nodes)
+      	protected internal void SetBodyBase(global::org.apache.jasper.compiler.Node.Nodes nodes)
       	{
         	base.setBody(nodes);
       	}

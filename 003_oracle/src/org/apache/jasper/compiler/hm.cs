@@ -46,7 +46,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "org.apache.jasper.JasperException" })]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 224, 105 })]
-		internal override void accept(global::org.apache.jasper.compiler.jd v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Double dispatch: passing this typed as hm selects the visitor overload for this
 			// element kind. Dropping the override would send the node to the base handling
@@ -60,7 +60,7 @@ namespace org.apache.jasper.compiler
 		{
 			// Forces the base class's static setup to run before any hm is used. Removing it could
 			// leave Node's static state uninitialised when the first node of this kind is built.
-			global::org.apache.jasper.compiler.Node.dea();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
-		protected internal new global::org.apache.jasper.compiler.hz body
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJavaAttribute()]
 			get
@@ -212,7 +212,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
-		protected internal new global::org.apache.jasper.compiler.hz namedAttributeNodes
+		protected internal new global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJavaAttribute()]
 			get
@@ -409,7 +409,7 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>10|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-		public new global::org.apache.jasper.compiler.hy getNamedAttributeNode(string a)
+		public new global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
 		{
 			// Returns the named attribute child matching the given name, as resolved by the base
 			// node.
@@ -417,46 +417,46 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.hy baseGetNamedAttributeNode(string name)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>11|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new global::org.apache.jasper.compiler.hz getNamedAttributeNodes()
+		public new global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.hz baseGetNamedAttributeNodes()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>12|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-		public new global::org.apache.jasper.compiler.hz getBody()
+		public new global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((global::org.apache.jasper.compiler.Node)this).getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.hz baseGetBody()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>13|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-		public new void setBody(global::org.apache.jasper.compiler.hz a)
+		public new void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
 		{
 			((global::org.apache.jasper.compiler.Node)this).setBody(a);
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal void baseSetBody(global::org.apache.jasper.compiler.hz nodes)
+		protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes nodes)
 		{
 			base.setBody(nodes);
 		}
@@ -583,14 +583,14 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.HideFromReflectionAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<accessstub>22|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-		public new global::org.apache.jasper.compiler.ik getRoot()
+		public new global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			// Walks up through the parent chain in the base class to the root of the tree.
 			return ((global::org.apache.jasper.compiler.Node)this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		protected internal global::org.apache.jasper.compiler.ik baseGetRoot()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}

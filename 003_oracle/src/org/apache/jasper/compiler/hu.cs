@@ -23,7 +23,7 @@ namespace org.apache.jasper.compiler
     [LineNumberTable(new byte[] {164, 162, 105})]
     [MethodImpl(MethodImplOptions.NoInlining)]
     [global::IKVM.Attributes.Throws(new string[] {"org.apache.jasper.JasperException"})]
-    internal override void accept(jd v)
+    internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
     {
       // The overload of visit is picked at compile time from the static type hu, so the visitor
       // gets its hu-specific handling. A JasperException thrown by the visitor propagates out of
@@ -34,9 +34,9 @@ namespace org.apache.jasper.compiler
     [HideFromJava]
     static hu()
     {
-      // Runs Node.dea() inside hu's type initializer. The runtime runs it once, before the first
+      // Runs global::org.apache.jasper.compiler.Node.initializeClass() inside hu's type initializer. The runtime runs it once, before the first
       // instance of hu is created or a static member of hu is used.
-      Node.dea();
+      global::org.apache.jasper.compiler.Node.initializeClass();
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromReflection]
-    protected internal hz body
+    protected internal global::org.apache.jasper.compiler.Node.Nodes body
     {
       [HideFromJava] get
       {
@@ -174,7 +174,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromReflection]
-    protected internal hz namedAttributeNodes
+    protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
     {
       [HideFromJava] get
       {
@@ -349,54 +349,54 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal hy dsq(string a)
+    protected internal global::org.apache.jasper.compiler.Node.NamedAttribute dsq(string a)
     {
       return base.getNamedAttributeNode(a);
     }
 
     [HideFromReflection]
     [NameSig("<accessstub>9|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
-    public hy getNamedAttributeNode(string a)
+    public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string a)
     {
       return ((Node) this).getNamedAttributeNode(a);
     }
 
     [HideFromJava]
-    protected internal hz dsr()
+    protected internal global::org.apache.jasper.compiler.Node.Nodes dsr()
     {
       return base.getNamedAttributeNodes();
     }
 
     [HideFromReflection]
     [NameSig("<accessstub>10|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-    public hz getNamedAttributeNodes()
+    public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
     {
       return ((Node) this).getNamedAttributeNodes();
     }
 
     [HideFromJava]
-    protected internal hz dss()
+    protected internal global::org.apache.jasper.compiler.Node.Nodes dss()
     {
       return base.getBody();
     }
 
     [HideFromReflection]
     [NameSig("<accessstub>11|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
-    public hz getBody()
+    public global::org.apache.jasper.compiler.Node.Nodes getBody()
     {
       return ((Node) this).getBody();
     }
 
     [HideFromJava]
-    protected internal void dsu(hz a)
+    protected internal void dsu(global::org.apache.jasper.compiler.Node.Nodes a)
     {
-      // The given hz is passed on as is and is not copied, so the caller and this node share it.
+      // The given global::org.apache.jasper.compiler.Node.Nodes is passed on as is and is not copied, so the caller and this node share it.
       base.setBody(a);
     }
 
     [HideFromReflection]
     [NameSig("<accessstub>12|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
-    public void setBody(hz a)
+    public void setBody(global::org.apache.jasper.compiler.Node.Nodes a)
     {
       ((Node) this).setBody(a);
     }
@@ -511,14 +511,14 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal ik dtd()
+    protected internal global::org.apache.jasper.compiler.JspRoot dtd()
     {
       return base.getRoot();
     }
 
     [HideFromReflection]
     [NameSig("<accessstub>21|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
-    public ik getRoot()
+    public global::org.apache.jasper.compiler.JspRoot getRoot()
     {
       return ((Node) this).getRoot();
     }

@@ -31,7 +31,7 @@ namespace org.apache.jasper.compiler
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 161, 196, 105 })]
 		[global::IKVM.Attributes.Throws(new string[] { "org.apache.jasper.JasperException" })]
-		internal override void accept(global::org.apache.jasper.compiler.jd v)
+		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
 			// Passes this node, typed as hv, to v.visit, so overload resolution on v picks the
 			// visit method for this node type. If this body moved up into Node, the call would
@@ -93,7 +93,7 @@ namespace org.apache.jasper.compiler
 		/// The body is the same node list getBody and setBody use.
 		/// </summary>
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.hz body
+		protected internal global::org.apache.jasper.compiler.Node.Nodes body
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -194,7 +194,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromReflection]
-		protected internal global::org.apache.jasper.compiler.hz namedAttributeNodes
+		protected internal global::org.apache.jasper.compiler.Node.Nodes namedAttributeNodes
 		{
 			[global::IKVM.Attributes.HideFromJava]
 			get
@@ -382,39 +382,39 @@ namespace org.apache.jasper.compiler
 		
 		[global::IKVM.Attributes.NameSig("<accessstub>9|getNamedAttributeNode", "(Ljava.lang.String;)Lorg.apache.jasper.compiler.Node$NamedAttribute;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.hy getNamedAttributeNode(string name)
+		public global::org.apache.jasper.compiler.Node.NamedAttribute getNamedAttributeNode(string name)
 		{
 			return ((Node)this).getNamedAttributeNode(name);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.hy dtp(string name)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute dtp(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
 		
 		[global::IKVM.Attributes.NameSig("<accessstub>10|getNamedAttributeNodes", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.hz getNamedAttributeNodes()
+		public global::org.apache.jasper.compiler.Node.Nodes getNamedAttributeNodes()
 		{
 			return ((Node)this).getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.hz dtq()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes dtq()
 		{
 			return base.getNamedAttributeNodes();
 		}
 		
 		[global::IKVM.Attributes.NameSig("<accessstub>11|getBody", "()Lorg.apache.jasper.compiler.Node$Nodes;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.hz getBody()
+		public global::org.apache.jasper.compiler.Node.Nodes getBody()
 		{
 			return ((Node)this).getBody();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.hz dtr()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes dtr()
 		{
 			return base.getBody();
 		}
@@ -425,13 +425,13 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.NameSig("<accessstub>12|setBody", "(Lorg.apache.jasper.compiler.Node$Nodes;)V")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public void setBody(global::org.apache.jasper.compiler.hz body)
+		public void setBody(global::org.apache.jasper.compiler.Node.Nodes body)
 		{
 			((Node)this).setBody(body);
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void dts(global::org.apache.jasper.compiler.hz body)
+		protected internal void dts(global::org.apache.jasper.compiler.Node.Nodes body)
 		{
 			base.setBody(body);
 		}
@@ -562,13 +562,13 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.NameSig("<accessstub>21|getRoot", "()Lorg.apache.jasper.compiler.Node$Root;")]
 		[global::IKVM.Attributes.HideFromReflection]
-		public global::org.apache.jasper.compiler.ik getRoot()
+		public global::org.apache.jasper.compiler.JspRoot getRoot()
 		{
 			return ((Node)this).getRoot();
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.ik duc()
+		protected internal global::org.apache.jasper.compiler.JspRoot duc()
 		{
 			return base.getRoot();
 		}
@@ -606,7 +606,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.HideFromJava]
 		static hv()
 		{
-			Node.dea();
+			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
 	}
 }
