@@ -61,7 +61,7 @@ namespace TalviNex.Hotel
         public string HotelRoomType { get; set; }
         public string HotelRateBasis { get; set; }
         public decimal Cost { get; set; }
-        public string VAT { get; set; }
+        public decimal VAT { get; set; }
         public string TerrifNote { get; set; }
         public string ManualPNRNo { get; set; }
         public string AvailableOnly { get; set; }

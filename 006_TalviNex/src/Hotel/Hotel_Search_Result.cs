@@ -10,7 +10,7 @@ namespace TalviNex.Hotel
         public bool Refundable { get; set; }
         public string HotelCode { get; set; }
         public string Meal { get; set; }
-        public string PriceFrom { get; set; }
+        public decimal PriceFrom { get; set; }
         public bool Is_InPolicy { get; set; }
         public string HotelCategory { get; set; }
         public string HotelName { get; set; }
@@ -48,8 +48,8 @@ namespace TalviNex.Hotel
         public decimal AutoDiscount { get; set; }
         public string CurrencyCode { get; set; }
         public int GiataHotelId { get; set; }
-        public string ParentGiataHotelId { get; set; }
-        public string GiataPrice { get; set; }
+        public int ParentGiataHotelId { get; set; }
+        public decimal GiataPrice { get; set; }
         public int ApprovalRuleId { get; set; }
         public decimal AgencyFee { get; set; }
         public decimal ManualDiscount { get; set; }
@@ -57,6 +57,12 @@ namespace TalviNex.Hotel
         public string SereviceFee { get; set; }
         public decimal OrignalPrice { get; set; }
         public List<RateBasis> RateBasisList { get; set; }
+        public string SequenceNo { get; set; }
+        public int? DmcHotelId { get; set; }
+        public List<string> Images { get; set; }
+        public List<ImageData> ImageData { get; set; }
+        public int FavouriteTripId { get; set; }
+        public bool IsFavourite { get; set; }
 
         public Hotel_Search_Result()
         {
@@ -122,6 +128,12 @@ namespace TalviNex.Hotel
             SereviceFee = obj.SereviceFee;
             OrignalPrice = obj.OrignalPrice;
             RateBasisList = obj.RateBasisList == null ? null : new List<RateBasis>(obj.RateBasisList);
+            SequenceNo = obj.SequenceNo;
+            DmcHotelId = obj.DmcHotelId;
+            Images = obj.Images == null ? null : new List<string>(obj.Images);
+            ImageData = obj.ImageData == null ? null : new List<ImageData>(obj.ImageData);
+            FavouriteTripId = obj.FavouriteTripId;
+            IsFavourite = obj.IsFavourite;
         }
     }
 }

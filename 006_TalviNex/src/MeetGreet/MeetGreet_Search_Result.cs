@@ -29,5 +29,6 @@ namespace TalviNex.MeetGreet
         public decimal AgencyFee { get; set; }
         public decimal ManualDiscount { get; set; }
         public decimal SubAgentFee { get; set; }
+        public string ProductCategory { get; set; }
     }
 }

@@ -8,5 +8,6 @@ namespace TalviNex.Model
         public string Email { get; set; }
         public string PaxName { get; set; }
         public string Phone { get; set; }
+        public string RequestGUID { get; set; }
     }
 }

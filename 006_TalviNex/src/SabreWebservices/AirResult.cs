@@ -232,15 +232,15 @@ namespace TalviNex.SabreWebservices
         public string ParentBCAirResultId { get; set; }
         public string ParentRoundTripAirResultId { get; set; }
         public string ParentAirResultIdByFlightNo { get; set; }
-        public string CurrencyRate { get; set; }
+        public decimal CurrencyRate { get; set; }
         public string CancelPenaltyAmount { get; set; }
         public string ChangePenaltyAmount { get; set; }
         public string CancelPenaltyPA { get; set; }
         public string CancelPenaltyPR { get; set; }
         public string ChangePenaltyPA { get; set; }
         public string ChangePenaltyPR { get; set; }
-        public string AJ_CurrancyRate { get; set; }
-        public string BilletBank_CurrancyRate { get; set; }
+        public decimal AJ_CurrancyRate { get; set; }
+        public decimal BilletBank_CurrancyRate { get; set; }
         public bool IsDisableSFInResellFlight { get; set; }
         public string EmdType { get; set; }
         public string Manual_AirlinePNRNo { get; set; }

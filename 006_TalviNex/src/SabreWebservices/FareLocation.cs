@@ -8,13 +8,13 @@ namespace TalviNex.SabreWebservices
         public string DepartureLocation { get; set; }
         public string ArrivalLocation { get; set; }
         public DateTime DepartureOn { get; set; }
-        public string ArrivalOn { get; set; }
+        public DateTime? ArrivalOn { get; set; }
         public string Segment { get; set; }
         public int Hrs { get; set; }
         public int Mins { get; set; }
         public string DepartureTime { get; set; }
         public string AirLine { get; set; }
-        public string ArrivalTime { get; set; }
+        public DateTime? ArrivalTime { get; set; }
         public string ReturnSegment { get; set; }
         public string ReturnAirLine { get; set; }
         public string FlightNo { get; set; }
@@ -41,10 +41,10 @@ namespace TalviNex.SabreWebservices
         public decimal BaseFare { get; set; }
         public decimal Tax { get; set; }
         public string ExtraBaggage { get; set; }
-        public string BaggageAmt { get; set; }
-        public string VAT { get; set; }
+        public decimal BaggageAmt { get; set; }
+        public decimal VAT { get; set; }
         public string Total { get; set; }
-        public string Penalty { get; set; }
+        public decimal Penalty { get; set; }
         public string ChildPaxType { get; set; }
 
         public FareLocation()

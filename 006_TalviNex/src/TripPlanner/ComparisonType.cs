@@ -1,11 +1,11 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex.TripPlanner
 {
-    public enum ComparisonType
+    /// <summary>
+    /// Values of the comparison details' Type: the cheapest or the dearest option.
+    /// </summary>
+    public static class ComparisonType
     {
-        Min,
-        Max
+        public const int Min = 1;
+        public const int Max = 2;
     }
 }
