@@ -11,6 +11,7 @@ using VALDEDOR.Supplier;
 using VALDEDOR.Users;
 using VALDEDOR.Visa;
 using TalviNex.BackOffice;
+using EtravelWSModel = TalviNex.BackOffice.EtravelWSModel;
 using Newtonsoft.Json;
 
 namespace VALDEDOR.BackOffice

@@ -12,7 +12,7 @@ using TalviNex.Payment;
 using TalviNex.Product;
 using ZentaVik;
 using ZentaVik.Common;
-using ZentaVik.ConfigurationAccessor;
+using static ZentaVik.ConfigurationAccessor;
 using ZentaVik.FileStream;
 using ZentaVik.FileUpload;
 using ZentaVik.GoogleBuckets;

@@ -2,7 +2,7 @@ using System;
 using MELTAFEN;
 using TalviNex;
 using TalviNex.Visa;
-using TalviNex.Visa.VMSModel;
+using static TalviNex.Visa.VMSModel;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Visa;

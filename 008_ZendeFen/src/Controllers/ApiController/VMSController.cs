@@ -18,7 +18,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Payment;
 using TalviNex.Visa;
-using TalviNex.Visa.VMSModel;
+using static TalviNex.Visa.VMSModel;
 using STPSessionHelper;
 using ZendeFen.Areas.Visa.Controllers;
 using ZendeFen.Classes.Log;

@@ -10,7 +10,7 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Visa;
-using TalviNex.Visa.VMSModel;
+using static TalviNex.Visa.VMSModel;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;

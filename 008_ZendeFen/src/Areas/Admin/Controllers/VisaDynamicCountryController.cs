@@ -7,7 +7,7 @@ using TalviNex.AdminModel;
 using ZentaVik;
 using System;
 using STPSessionHelper;
-using ZentaVik.Log;
+using static ZentaVik.Log;
 using VALDEDOR.Users;
 using VALDEDOR.Visa;
 using MELTAFEN.Models.Admin;

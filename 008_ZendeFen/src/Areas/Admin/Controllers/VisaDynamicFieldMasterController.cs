@@ -9,7 +9,7 @@ using TalviNex;
 using TalviNex.AdminModel;
 using STPSessionHelper;
 using ZentaVik;
-using ZentaVik.Log;
+using static ZentaVik.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;

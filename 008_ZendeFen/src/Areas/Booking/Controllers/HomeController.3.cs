@@ -67,7 +67,7 @@ using STPSite.Utilities.PdfDoc.InvoiceFormats;
 using STPSessionHelper;
 using ZentaVik;
 using ZentaVik.ErrorLogging;
-using ZentaVik.HostEnvironmentAccessor;
+using static ZentaVik.HostEnvironmentAccessor;
 using ZentaVik.ViewHelpers;
 using ObbeMex;
 using ObbeMex.Helper.Amadeus.Command;

@@ -11,7 +11,7 @@ using VALDEDOR;
 using VALDEDOR.WebService;
 using MELTAFEN.Models;
 using ZentaVik;
-using ZentaVik.HostEnvironmentAccessor;
+using static ZentaVik.HostEnvironmentAccessor;
 using ZendeFen.Classes;
 using STPSessionHelper;
 using HtmlAgilityPack;
