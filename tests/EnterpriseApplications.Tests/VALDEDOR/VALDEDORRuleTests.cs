@@ -1,4 +1,6 @@
 using System.Data;
+using System.Security.Cryptography;
+using System.Text;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
@@ -11,14 +13,15 @@ using TalviNex;
 using TalviNex.Report;
 using TalviNex.SabreWebservices;
 using VALDEDOR;
+using VALDEDOR.Payment;
 using VALDEDOR.Report;
 using Xunit;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
     /// <summary>
-    /// Rules of the business layer that need no server: travel-policy fare checks and the report
-    /// grouping. They share the process-wide request and settings.
+    /// Rules of the business layer that need no server: travel-policy fare checks, the KNET
+    /// reply check and the report grouping. They share the process-wide request and settings.
     /// </summary>
     [Collection("ZentaVik static state")]
     public class VALDEDORRuleTests
@@ -56,6 +59,31 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void Knet_reply_decrypted_with_the_terminal_key_and_CAPTURED_is_a_success()
+        {
+            StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
+            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=CAPTURED&trackid=T1") };
+
+            var result = KnetBL.GetPaymentStatus(reply);
+
+            Assert.Equal(En_Payment_ResponseType.success.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
+            Assert.Equal("CAPTURED", result[En_Payment_RS.Status.ToString()]);
+            Assert.Equal("T1", result["trackid"]);
+        }
+
+        [Fact]
+        public void Knet_reply_with_any_other_result_is_an_error()
+        {
+            StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
+            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=NOT CAPTURED&trackid=T1") };
+
+            var result = KnetBL.GetPaymentStatus(reply);
+
+            Assert.Equal(En_Payment_ResponseType.error.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
+            Assert.Equal("NOT CAPTURED", result[En_Payment_RS.Paid.ToString()]);
+        }
+
+        [Fact]
         public void Report_grouped_by_a_column_gets_a_header_its_rows_and_a_subtotal_per_group()
         {
             StartRequest();
@@ -82,6 +110,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(new[] { "EK", "", "", "Total (EK)", "QR", "", "Total (QR)" }, firstColumn.Take(7));
             Assert.Equal(125m, Convert.ToDecimal(result.Rows[3]["Amount"]));
             Assert.Equal(50m, Convert.ToDecimal(result.Rows[6]["Amount"]));
+        }
+
+        private const string KnetKey = "0123456789ABCDEF";
+
+        // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
+        private static string KnetTrandata(string clearText)
+        {
+            using var aes = Aes.Create();
+            aes.Key = aes.IV = Encoding.UTF8.GetBytes(KnetKey);
+            byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(clearText), aes.IV, PaddingMode.PKCS7);
+            return Convert.ToHexString(cipher);
         }
     }
 }
