@@ -126,5 +126,13 @@ namespace VALDEDOR
         {
             return HttpContextHelper.Current?.Session?.GetString(En_Session.RoleName.ToString());
         }
+
+        /// <summary>The [Description] text of an enum member; its name when it has none.</summary>
+        public static string GetDescription(Enum value)
+        {
+            var field = value.GetType().GetField(value.ToString());
+            var attribute = field == null ? null : (System.ComponentModel.DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(System.ComponentModel.DescriptionAttribute));
+            return attribute == null ? value.ToString() : attribute.Description;
+        }
     }
 }

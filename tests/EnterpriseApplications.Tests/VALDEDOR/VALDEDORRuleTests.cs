@@ -7,12 +7,14 @@ using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Session;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Hosting.Internal;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.Report;
 using TalviNex.SabreWebservices;
 using VALDEDOR;
+using VALDEDOR.Air;
 using VALDEDOR.Payment;
 using VALDEDOR.Report;
 using Xunit;
@@ -20,8 +22,8 @@ using Xunit;
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
     /// <summary>
-    /// Rules of the business layer that need no server: travel-policy fare checks, the KNET
-    /// reply check and the report grouping. They share the process-wide request and settings.
+    /// Rules of the business layer that need no server: travel-policy fare checks, the agent-fee
+    /// arithmetic, the KNET reply check and the report grouping. They share the process-wide request and settings.
     /// </summary>
     [Collection("ZentaVik static state")]
     public class VALDEDORRuleTests
@@ -34,7 +36,11 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
             STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = context });
             OBVATOStaticData.ObvatoConfig = settings.Select(s => new Config { KeyName = s.Key, Val = s.Val }).ToList();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = ContentRoot });
         }
+
+        private static readonly string ContentRoot = Path.Combine(Path.GetTempPath(), "valdedor-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
 
         private static usp_GetTravelPolicyCheckList_ByCorporate_Result Rule(string attribute, string operation, string value) =>
             new usp_GetTravelPolicyCheckList_ByCorporate_Result { Attribute = attribute, Operation = operation, AttributeValue = value, IsSuccess = true, IsChecked = true };
@@ -56,6 +62,39 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             var rule = Rule(En_CommonAttributes.FareEqualOrLessThan.ToString(), "LessThanOrEqualTo", "#abc");
 
             Assert.False(rule.CheckAttributeValueForFlight(new AirResult { NetPrice = 1m }));
+        }
+
+        [Fact]
+        public void Fixed_agent_fee_is_added_per_passenger_on_top_of_the_rebuilt_service_fee()
+        {
+            StartRequest();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 3, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 30m, MarkupFee = 10m, ServiceFee = 999m };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new List<PriceInfo> { adult } } });
+
+            List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
+
+            PriceInfo price = result[0].PriceInfo[0];
+            Assert.Equal(40m, price.ServiceFee);
+            Assert.Equal(500m, price.TotalPrice);
+            Assert.Equal(1560m, price.NetPrice);
+            Assert.Equal(1560m, result[0].NetPrice);
+        }
+
+        [Fact]
+        public void Fixed_agent_fee_is_not_charged_on_infants_when_the_setting_excludes_them()
+        {
+            StartRequest(("MISC_DisableSFforInfant", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 1, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 40m };
+            var infant = new PriceInfo { PaxType = En_PaxType.INF.ToString(), PaxQty = 1, EquivPrice = 40m, TaxFee = 10m };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new List<PriceInfo> { adult, infant } } });
+
+            List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
+
+            Assert.Equal(520m, result[0].PriceInfo[0].NetPrice);
+            Assert.Equal(50m, result[0].PriceInfo[1].NetPrice);
+            Assert.Equal(570m, result[0].NetPrice);
         }
 
         [Fact]
