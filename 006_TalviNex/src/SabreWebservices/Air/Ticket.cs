@@ -5,7 +5,7 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class Ticket
     {
-        public string? TicketNo { get; set; }
+        public string TicketNo { get; set; }
         public string NameNumber { get; set; }
         public bool IsNewTicket { get; set; }
         public string PriceRef { get; set; }
@@ -13,8 +13,8 @@ namespace TalviNex.SabreWebservices.Air
         public string SegmentNo { get; set; }
         public string Status { get; set; }
         public string Type { get; set; }
-        public DateTime DateOfIssue { get; set; }
-        public string TicketDetails { get; set; }
+        public string DateOfIssue { get; set; }
+        public Ticket_Detail TicketDetails { get; set; }
         public string PaxName { get; set; }
     }
 }
