@@ -10,6 +10,7 @@ SKIP = ('AspNetCoreGeneratedDocument', 'STPProject', 'PreviewAirTicket2', 'syvet
 
 # type index: short name -> set of namespaces, over every part's sources
 types = {}
+methods = {}  # method name -> {(return type, usings of its file)}
 for f in glob.glob(REPO + '/*/src/**/*.cs', recursive=True) + glob.glob(REPO + '/*/*.cs') + glob.glob(REPO + '/stubs/**/*.cs', recursive=True):
     if '/tests/' in f or '/obj/' in f: continue
     t = open(f, encoding='utf-8', errors='ignore').read()
@@ -17,6 +18,9 @@ for f in glob.glob(REPO + '/*/src/**/*.cs', recursive=True) + glob.glob(REPO + '
     if not m: continue
     for n in re.findall(r'\b(?:class|struct|enum|interface|record)\s+(\w+)', t):
         types.setdefault(n, set()).add(m.group(1))
+    fu = [m.group(1)] + re.findall(r'^\s*using\s+([\w.]+)\s*;', t, re.M)
+    for r, n in re.findall(r'public\s+(?:static\s+|virtual\s+)*([\w.]+(?:<[\w.<>, ]+>)?)\s+(\w+)\s*\(', t):
+        if r not in ('void', 'class', 'ActionResult', 'IActionResult', 'JsonResult', 'new', 'override', 'async', 'Task'): methods.setdefault(n, set()).add((r, tuple(fu)))
 
 def qualify(typ, usings):
     def one(m):
@@ -45,22 +49,35 @@ def model_type(expr, body, params):
     m = re.match(r'new\s+([\w.<>, ]+?)\s*[({]', expr)
     if m: return m.group(1)
     if re.match(r'^"', expr): return 'string'
-    if not re.match(r'^\w+$', expr): return None
+    if not re.match(r'^\w+$', expr): return call_type(expr)
     for pat in (r'([\w.]+(?:<[\w.<>, ]+>)?)\s+' + expr + r'\s*[=;]', r'var\s+' + expr + r'\s*=\s*new\s+([\w.]+(?:<[\w.<>, ]+>)?)\s*[({]'):
         m = re.search(pat, body)
         if m and m.group(1) not in ('var', 'return', 'new', 'out', 'ref'): return m.group(1)
     m = re.search(r'([\w.]+(?:<[\w.<>, ]+>)?)\s+' + expr + r'\b', params)
-    return m.group(1) if m else None
+    if m: return m.group(1)
+    m = re.search(r'var\s+' + expr + r'\s*=\s*([^;]+);', body)
+    return call_type(m.group(1).strip()) if m else None
+
+def call_type(e):
+    m = re.match(r'(?:\w+\.)*GetObjectFromJson<([\w.<>]+)>\(', e)
+    if m: return m.group(1)
+    m = re.match(r'(?:new\s+\w+\(\)\.|[\w.]+\.)?(\w+)\([^;]*\)$', e)
+    cands = methods.get(m.group(1), set()) if m else set()
+    if len({c[0] for c in cands}) == 1:
+        r, fu = next(iter(cands))
+        q = qualify(r, fu)
+        return q if known(q, fu) else None
+    return None
 
 METH = re.compile(r'(?:public|private|protected|internal)\s+(?:async\s+|virtual\s+|override\s+|static\s+)*([\w.<>\[\], ]+?)\s+(\w+)\s*\(([^)]*)\)\s*\{', re.S)
-CALL = re.compile(r'\b(View|PartialView|RenderView|RenderPartialView|RenderViewToString)\s*\(')
+CALL = re.compile(r'\b(View|PartialView|RenderView|RenderPartialView|RenderViewToString|viewtostring)\s*\(')
 views = {}   # path -> (model type, usings, kind, controller, action, posts)
 posts = {}   # (area, controller, action) -> [param strings] of [HttpPost] actions
 for f in sorted(glob.glob(SRC + '/**/*.cs', recursive=True)):
     if any(s in f for s in SKIP): continue
     t = open(f, encoding='utf-8', errors='ignore').read()
     cm = re.search(r'class\s+(\w+)Controller\b', t)
-    if not cm or cm.group(1) == 'Base': continue
+    if not cm or cm.group(1) == 'Base': continue  # (viewtostring: Classes/Helper's view-to-string, called from controllers)
     ctrl = cm.group(1)
     am = re.search(r'\[Area\("(\w+)"\)\]', t) or re.search(r'/Areas/(\w+)/', f)
     area = am.group(1) if am else ''
@@ -76,14 +93,18 @@ for f in sorted(glob.glob(SRC + '/**/*.cs', recursive=True)):
             args = split_args(body[c.end():c.end() + 400])
             names, model = [], None
             if kind in ('View', 'PartialView'):
+                if args and args[0].startswith('nameof('): args[0] = '"%s"' % args[0][7:-1].split('.')[-1]
                 if args and args[0].startswith('"'): names, model = [args[0].strip('"')], (args[1] if len(args) > 1 else None)
                 elif args and re.match(r'^[\w"+ ]+$', args[0]) and '"' in args[0]: continue
                 else: names, model = [action], (args[0] if args else None)
                 if len(args) > 0 and not args[0].startswith('"') and len(args) > 1: continue  # View(name-variable, model)
             elif kind in ('RenderView', 'RenderPartialView'):
-                if len(args) < 3 or not (args[0].startswith('"') and args[1].startswith('"')): continue
+                if len(args) < 2 or not (args[0].startswith('"') and args[1].startswith('"')): continue
                 names = [args[0].strip('"') + '/' + args[1].strip('"'), args[0].strip('"') + '/LORRADEX/' + args[1].strip('"')]
-                model = args[2]
+                model = args[2] if len(args) > 2 else None
+            elif kind == 'viewtostring':
+                if len(args) < 2 or not args[1].startswith('"'): continue
+                names, model = [args[1].strip('"')], (args[2] if len(args) > 2 and args[2] not in ('true', 'false') else None)
             else:
                 if len(args) < 2 or not args[1].startswith('"'): continue
                 names, model = [args[1].strip('"')], args[0]
@@ -93,7 +114,7 @@ for f in sorted(glob.glob(SRC + '/**/*.cs', recursive=True)):
                 if n.startswith('~/') or n.startswith('/'): p = n.lstrip('~')
                 else: p = ('/Areas/%s' % area if area else '') + '/Views/%s/%s' % (ctrl, n)
                 if not p.endswith('.cshtml'): p += '.cshtml'
-                partial = kind in ('PartialView', 'RenderPartialView', 'RenderViewToString') or os.path.basename(p).startswith('_')
+                partial = kind in ('PartialView', 'RenderPartialView', 'RenderViewToString', 'viewtostring') or os.path.basename(p).startswith('_')
                 if p not in views or (views[p][0] is None and mt): views[p] = (mt, usings, partial, area, ctrl, action)
 
 DECOMPILED = set(re.findall(r'"Identifier", "([^"]+)"', ''.join(open(f).read() for f in glob.glob(SRC + '/**/*.cs', recursive=True) if 'Views' in f or 'Generated' in f)))
@@ -119,7 +140,9 @@ for p, (mt, usings, partial, area, ctrl, action) in sorted(views.items()):
     name = os.path.splitext(os.path.basename(p))[0]
     if not partial: lines.append('@{ ViewBag.Title = "%s"; }' % name)
     lines.append('<h2>%s</h2>' % name if not partial else '<div>')
-    lines.append('@Html.DisplayForModel()' if mt != 'string' else '@Model')
+    if mt == 'string': lines.append('@Model')
+    elif '@model List<' in lines[0] if lines else False: lines.append('@foreach (var item in Model) { <div>@Html.DisplayFor(m => item)</div> }')
+    else: lines.append('@Html.DisplayForModel()')
     post = posts.get((area, ctrl, name))
     if post is not None:
         lines.append('<form method="post" action="@Url.Action("%s")">' % name)

@@ -1,0 +1,157 @@
+using System.Text.RegularExpressions;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.ModelBinding;
+using Microsoft.AspNetCore.Mvc.Razor;
+using Microsoft.AspNetCore.Mvc.Rendering;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.Mvc.ViewFeatures;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.Views
+{
+    public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
+    {
+        private readonly WebApplicationFactory<Program> factory;
+        private static readonly string Src = Path.Combine(FindRoot(), "008_ZendeFen", "src");
+
+        public ViewTests(WebApplicationFactory<Program> factory)
+        {
+            this.factory = factory;
+            factory.CreateClient();
+        }
+
+        private static string FindRoot()
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "008_ZendeFen"))) dir = dir.Parent;
+            return dir.FullName;
+        }
+
+        // The view paths the controllers' source names: View/PartialView("name" or the action's name),
+        // RenderView/RenderPartialView(folder, name) in both variants, RenderViewToString(model, "path"), Helper.viewtostring(controller, "path").
+        private static IEnumerable<(string Area, string Controller, string Name)> Harvest()
+        {
+            var method = new Regex(@"(?:public|private|protected|internal)\s+(?:async\s+|virtual\s+|override\s+|static\s+)*[\w.<>\[\], ]+?\s+(\w+)\s*\([^)]*\)\s*\{");
+            var call = new Regex(@"\b(View|PartialView)\(\s*(""[^""]*""|nameof\(\w+\)|[^"",)]*\)|[^"",)]*,)|\b(RenderView|RenderPartialView)\(\s*""([^""]*)""\s*,\s*""([^""]*)""|\b(?:RenderViewToString|viewtostring)\(\s*[^,()]+,\s*""([^""]*)""");
+            foreach (var file in Directory.GetFiles(Src, "*Controller*.cs", SearchOption.AllDirectories))
+            {
+                var text = File.ReadAllText(file);
+                var ctrl = Regex.Match(text, @"class\s+(\w+)Controller\b");
+                if (!ctrl.Success || ctrl.Groups[1].Value == "Base") continue;
+                var areaMatch = Regex.Match(text, @"\[Area\(""(\w+)""\)\]");
+                var area = areaMatch.Success ? areaMatch.Groups[1].Value : Regex.Match(file, @"Areas[\\/](\w+)[\\/]").Groups[1].Value;
+                var methods = method.Matches(text);
+                foreach (Match c in call.Matches(text))
+                {
+                    var names = new List<string>();
+                    if (c.Groups[1].Success && c.Groups[2].Value.EndsWith(",")) continue;
+                    if (c.Groups[1].Success)
+                        names.Add(c.Groups[2].Value.StartsWith("\"") ? c.Groups[2].Value.Trim('"')
+                            : c.Groups[2].Value.StartsWith("nameof(") ? c.Groups[2].Value[7..^1]
+                            : methods.LastOrDefault(m => m.Index < c.Index)?.Groups[1].Value);
+                    else if (c.Groups[3].Success)
+                        names.AddRange(new[] { c.Groups[4].Value + "/" + c.Groups[5].Value, c.Groups[4].Value + "/LORRADEX/" + c.Groups[5].Value });
+                    else names.Add(c.Groups[6].Value);
+                    foreach (var name in names.Where(n => n != null))
+                        yield return (area, ctrl.Groups[1].Value, name);
+                }
+            }
+        }
+
+        private static ActionContext Context(IServiceProvider services)
+        {
+            var http = new DefaultHttpContext { RequestServices = services };
+            http.SetEndpoint(new Endpoint(null, null, "view test"));
+            return new ActionContext(http, new RouteData(), new ActionDescriptor());
+        }
+
+        private async Task<string> Render(string path, object model)
+        {
+            using var scope = factory.Services.CreateScope();
+            var engine = scope.ServiceProvider.GetRequiredService<IRazorViewEngine>();
+            var context = Context(scope.ServiceProvider);
+            var view = engine.GetView(null, path, true).EnsureSuccessful(null).View;
+            using var writer = new StringWriter();
+            var viewData = new ViewDataDictionary(new EmptyModelMetadataProvider(), new ModelStateDictionary()) { Model = model };
+            var tempData = new TempDataDictionary(context.HttpContext, scope.ServiceProvider.GetRequiredService<ITempDataProvider>());
+            await view.RenderAsync(new ViewContext(context, view, viewData, tempData, writer, new HtmlHelperOptions()));
+            return writer.ToString();
+        }
+
+        [Fact]
+        public void EveryViewTheControllersNameResolves()
+        {
+            var project = File.ReadAllText(Path.Combine(Src, "..", "ZendeFen.csproj"));
+            var outOfBuild = Regex.Matches(project, @"<Content Remove=""src(/[^""]+)""").Select(m => m.Groups[1].Value)
+                .Concat(Directory.GetFiles(Src, "*.cs", SearchOption.AllDirectories)
+                    .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"""Identifier"", ""([^""]+)""").Select(m => m.Groups[1].Value)))
+                .ToHashSet(StringComparer.OrdinalIgnoreCase);
+            var engine = factory.Services.GetRequiredService<IRazorViewEngine>();
+            var views = Harvest().Distinct().ToList();
+            var missing = views.Where(v =>
+            {
+                if (v.Name.StartsWith("~/") || v.Name.StartsWith("/"))
+                    return !outOfBuild.Contains(v.Name.TrimStart('~')) && !engine.GetView(null, v.Name, false).Success;
+                var context = Context(factory.Services);
+                context.RouteData.Values["area"] = v.Area == "" ? null : v.Area;
+                context.RouteData.Values["controller"] = v.Controller;
+                var path = Path.GetFullPath((v.Area == "" ? "" : "/Areas/" + v.Area) + "/Views/" + v.Controller + "/" + v.Name + ".cshtml", "/");
+                return !outOfBuild.Contains(path) && !engine.FindView(context, v.Name, false).Success;
+            }).Select(v => v.Area + "/" + v.Controller + "/" + v.Name).ToList();
+            Assert.True(views.Count > 350, views.Count + " view names harvested");
+            Assert.True(missing.Count == 0, string.Join("\n", missing));
+        }
+
+        [Theory]
+        [InlineData("/Areas/Activities/Views/Home/Details/Details.cshtml", null)]
+        [InlineData("/Areas/Admin/Views/ZoneMaster/ManageZone.cshtml", "MELTAFEN.Models.ZoneMaster, MELTAFEN")]
+        [InlineData("/Areas/Booking/Views/Home/_AddVoucherService.cshtml", "MELTAFEN.Models.PackageServiceVourcher, MELTAFEN")]
+        [InlineData("/Areas/CRVoucher/Views/Home/Index.cshtml", null)]
+        [InlineData("/Areas/Cms/Views/AboutUs/AboutUs.cshtml", "MELTAFEN.Models.Cms_Pages, MELTAFEN")]
+        [InlineData("/Areas/Dashboard/Views/Home/_CBR_Notifications.cshtml", "MELTAFEN.Models.Announcement, MELTAFEN")]
+        [InlineData("/Areas/Deals/Views/Home/Index.cshtml", null)]
+        [InlineData("/Areas/EMDS/Views/Home/Transactions.cshtml", null)]
+        [InlineData("/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_BundleFareOption.cshtml", "TalviNex.SabreWebservices.AirResult, TalviNex")]
+        [InlineData("/Areas/FlightDeals/Views/Home/Index.cshtml", null)]
+        [InlineData("/Areas/Hotel/Views/Home/Details/LORRADEX/_CancellationRules.cshtml", "TalviNex.Hotel.Hotel_RoomDetail_Result, TalviNex")]
+        [InlineData("/Areas/Insurance/Views/Home/Search/Search.cshtml", "TalviNex.Insurance.Ins_Search_RQ, TalviNex")]
+        [InlineData("/Areas/Itinerary/Views/Home/MasterPNR/ItineraryView.cshtml", null)]
+        [InlineData("/Areas/MeetGreet/Views/Home/Search/LORRADEX/Search.cshtml", "TalviNex.MeetGreet.MeetGreet_Search_RQ, TalviNex")]
+        [InlineData("/Areas/OrderApprove/Views/OrderApprove/Home/LORRADEX/TripPlannerEmailTemplate.cshtml", "TalviNex.TripPlanner.TripPlanner, TalviNex")]
+        [InlineData("/Areas/Quotations/Views/Home/AddQuotation.cshtml", null)]
+        [InlineData("/Areas/VCCRequest/Views/Home/VCCRequest/Index.cshtml", "TalviNex.VCC.VCCRequestModel, TalviNex")]
+        [InlineData("/Areas/Visa/Views/Home/Travellers/_VisaDuplicatePopup.cshtml", "TalviNex.Visa.VisaDuplicateStatus, TalviNex")]
+        [InlineData("/Views/Login/Index.cshtml", "TalviNex.Model.UserLogin, TalviNex")]
+        public async Task AreaViewShowsTheModelItIsGiven(string path, string modelType)
+        {
+            object model = null;
+            if (modelType != null)
+            {
+                var type = Type.GetType(modelType, true);
+                model = Activator.CreateInstance(type);
+                foreach (var p in type.GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite)) p.SetValue(model, "probe-value");
+                var declared = File.ReadLines(Src + path).First();
+                if (declared.Contains("List<"))
+                {
+                    var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
+                    list.Add(model);
+                    model = list;
+                }
+            }
+            var html = await Render(path, model);
+            Assert.Contains(modelType == null ? Path.GetFileNameWithoutExtension(path) : "probe-value", html);
+        }
+
+        [Fact]
+        public async Task PageRendersInsideTheSiteLayout()
+        {
+            var html = await Render("/Areas/EMDS/Views/Home/Transactions.cshtml", null);
+            Assert.Contains("<title>Transactions</title>", html);
+            Assert.Contains("<h2>Transactions</h2>", html);
+        }
+    }
+}
