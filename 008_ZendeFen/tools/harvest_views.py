@@ -117,8 +117,9 @@ for f in sorted(glob.glob(SRC + '/**/*.cs', recursive=True)):
                 partial = kind in ('PartialView', 'RenderPartialView', 'RenderViewToString', 'viewtostring') or os.path.basename(p).startswith('_')
                 if p not in views or (views[p][0] is None and mt): views[p] = (mt, usings, partial, area, ctrl, action)
 
-DECOMPILED = set(re.findall(r'"Identifier", "([^"]+)"', ''.join(open(f).read() for f in glob.glob(SRC + '/**/*.cs', recursive=True) if 'Views' in f or 'Generated' in f)))
+DECOMPILED = set(re.findall(r'RazorCompiledItem\(typeof\([\w.]+\), "mvc.1.0.view", "([^"]+)"', ''.join(open(f).read() for f in glob.glob(SRC + '/**/*.cs', recursive=True) if 'Views' in f or 'Generated' in f)))
 def exists(p):
+    p = os.path.normpath(p)
     if p in DECOMPILED: return True
     low = SRC + p
     d, b = os.path.split(low)

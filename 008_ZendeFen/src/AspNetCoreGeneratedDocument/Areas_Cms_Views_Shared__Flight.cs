@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Cms_Views_Shared__Flight), "mvc.1.0.view", "/Areas/Cms/Views/Shared/_Flight.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line default

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_PaymentRequest_Views_Home_Confirmation_ConfirmationWaiting), "mvc.1.0.view", "/Areas/PaymentRequest/Views/Home/Confirmation/ConfirmationWaiting.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Reports_Views_Home_DEReportsFilter), "mvc.1.0.view", "/Areas/Reports/Views/Home/DEReportsFilter.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

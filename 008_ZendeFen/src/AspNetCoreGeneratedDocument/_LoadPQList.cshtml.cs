@@ -14,6 +14,7 @@ using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZendeFen.Classes;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Flight_Views_Home_PartialTicketing_LORRADEX__LoadPQList), "mvc.1.0.view", "/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_LoadPQList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadata("Identifier", "/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_LoadPQList.cshtml")]

@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Hotel_Views_Home_Account__Login), "mvc.1.0.view", "/Areas/Hotel/Views/Home/Account/_Login.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     #line hidden

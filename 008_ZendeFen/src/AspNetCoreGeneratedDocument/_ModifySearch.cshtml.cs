@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Flight_Views_Home_Result_LORRADEX__ModifySearch), "mvc.1.0.view", "/Areas/Flight/Views/Home/Result/LORRADEX/_ModifySearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

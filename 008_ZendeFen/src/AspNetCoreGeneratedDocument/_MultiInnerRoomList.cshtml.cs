@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Hotel_Views_Home_Details_LORRADEX__MultiInnerRoomList), "mvc.1.0.view", "/Areas/Hotel/Views/Home/Details/LORRADEX/_MultiInnerRoomList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;

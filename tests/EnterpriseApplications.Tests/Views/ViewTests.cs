@@ -87,8 +87,8 @@ namespace EnterpriseApplications.Tests.Views
         {
             var project = File.ReadAllText(Path.Combine(Src, "..", "ZendeFen.csproj"));
             var outOfBuild = Regex.Matches(project, @"<Content Remove=""src(/[^""]+)""").Select(m => m.Groups[1].Value)
-                .Concat(Directory.GetFiles(Src, "*.cs", SearchOption.AllDirectories)
-                    .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"""Identifier"", ""([^""]+)""").Select(m => m.Groups[1].Value)))
+                .Concat(Regex.Matches(project, @"<Compile Remove=""src/([^""]+)""").Select(m => Path.Combine(Src, m.Groups[1].Value)).Where(File.Exists)
+                    .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"RazorCompiledItem\(typeof\([\w.]+\), ""mvc.1.0.view"", ""([^""]+)""").Select(m => m.Groups[1].Value)))
                 .ToHashSet(StringComparer.OrdinalIgnoreCase);
             var engine = factory.Services.GetRequiredService<IRazorViewEngine>();
             var views = Harvest().Distinct().ToList();
@@ -117,7 +117,7 @@ namespace EnterpriseApplications.Tests.Views
         [InlineData("/Areas/EMDS/Views/Home/Transactions.cshtml", null)]
         [InlineData("/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_BundleFareOption.cshtml", "TalviNex.SabreWebservices.AirResult, TalviNex")]
         [InlineData("/Areas/FlightDeals/Views/Home/Index.cshtml", null)]
-        [InlineData("/Areas/Hotel/Views/Home/Details/LORRADEX/_CancellationRules.cshtml", "TalviNex.Hotel.Hotel_RoomDetail_Result, TalviNex")]
+        [InlineData("/Areas/Hotel/Views/Home/Account/_Login.cshtml", "ZendeFen.Models.LogOnModel, ZendeFen")]
         [InlineData("/Areas/Insurance/Views/Home/Search/Search.cshtml", "TalviNex.Insurance.Ins_Search_RQ, TalviNex")]
         [InlineData("/Areas/Itinerary/Views/Home/MasterPNR/ItineraryView.cshtml", null)]
         [InlineData("/Areas/MeetGreet/Views/Home/Search/LORRADEX/Search.cshtml", "TalviNex.MeetGreet.MeetGreet_Search_RQ, TalviNex")]

@@ -16,6 +16,7 @@ using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(ZendeFen.Areas.MeetGreet.Views.Home.Travellers.Areas_MeetGreet_Views_Home_Travellers_Travellers), "mvc.1.0.view", "/Areas/MeetGreet/Views/Home/Travellers/Travellers.cshtml")]
 namespace ZendeFen.Areas.MeetGreet.Views.Home.Travellers
 {
     /// <summary>
