@@ -117,7 +117,7 @@ namespace EnterpriseApplications.Tests.Views
         [InlineData("/Areas/EMDS/Views/Home/Transactions.cshtml", null)]
         [InlineData("/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_BundleFareOption.cshtml", "TalviNex.SabreWebservices.AirResult, TalviNex")]
         [InlineData("/Areas/FlightDeals/Views/Home/Index.cshtml", null)]
-        [InlineData("/Areas/Hotel/Views/Home/Account/_Login.cshtml", "ZendeFen.Models.LogOnModel, ZendeFen")]
+        [InlineData("/Areas/Hotel/Views/Home/Details/LORRADEX/_CancellationRules.cshtml", "TalviNex.Hotel.Hotel_RoomDetail_Result, TalviNex")]
         [InlineData("/Areas/Insurance/Views/Home/Search/Search.cshtml", "TalviNex.Insurance.Ins_Search_RQ, TalviNex")]
         [InlineData("/Areas/Itinerary/Views/Home/MasterPNR/ItineraryView.cshtml", null)]
         [InlineData("/Areas/MeetGreet/Views/Home/Search/LORRADEX/Search.cshtml", "TalviNex.MeetGreet.MeetGreet_Search_RQ, TalviNex")]
@@ -134,8 +134,7 @@ namespace EnterpriseApplications.Tests.Views
                 var type = Type.GetType(modelType, true);
                 model = Activator.CreateInstance(type);
                 foreach (var p in type.GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite)) p.SetValue(model, "probe-value");
-                var declared = File.ReadLines(Src + path).First();
-                if (declared.Contains("List<"))
+                if (File.Exists(Src + path) && File.ReadLines(Src + path).First().Contains("List<"))
                 {
                     var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
                     list.Add(model);
