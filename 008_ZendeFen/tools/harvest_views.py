@@ -115,7 +115,8 @@ for f in sorted(glob.glob(SRC + '/**/*.cs', recursive=True)):
                 else: p = ('/Areas/%s' % area if area else '') + '/Views/%s/%s' % (ctrl, n)
                 if not p.endswith('.cshtml'): p += '.cshtml'
                 partial = kind in ('PartialView', 'RenderPartialView', 'RenderViewToString', 'viewtostring') or os.path.basename(p).startswith('_')
-                if p not in views or (views[p][0] is None and mt): views[p] = (mt, usings, partial, area, ctrl, action)
+                bags = sorted(set(re.findall(r'ViewBag\.(\w+)\s*=[^=]', body)))
+                if p not in views or (views[p][0] is None and mt): views[p] = (mt, usings, partial, area, ctrl, action, bags)
 
 DECOMPILED = set(re.findall(r'RazorCompiledItem\(typeof\([\w.]+\), "mvc.1.0.view", "([^"]+)"', ''.join(open(f).read() for f in glob.glob(SRC + '/**/*.cs', recursive=True) if 'Views' in f or 'Generated' in f)))
 def exists(p):
@@ -132,7 +133,7 @@ def exists(p):
     return os.path.isdir(cur) and any(x.lower() == b.lower() for x in os.listdir(cur))
 
 written = 0
-for p, (mt, usings, partial, area, ctrl, action) in sorted(views.items()):
+for p, (mt, usings, partial, area, ctrl, action, bags) in sorted(views.items()):
     if exists(p): print('exists ', p); continue
     print('missing', p, mt)
     if '--write' not in sys.argv: continue
@@ -144,6 +145,7 @@ for p, (mt, usings, partial, area, ctrl, action) in sorted(views.items()):
     if mt == 'string': lines.append('@Model')
     elif '@model List<' in lines[0] if lines else False: lines.append('@foreach (var item in Model) { <div>@Html.DisplayFor(m => item)</div> }')
     else: lines.append('@Html.DisplayForModel()')
+    lines += ['<p>@ViewBag.%s</p>' % b for b in bags if b != 'Title']
     post = posts.get((area, ctrl, name))
     if post is not None:
         lines.append('<form method="post" action="@Url.Action("%s")">' % name)
