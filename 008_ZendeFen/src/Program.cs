@@ -39,6 +39,7 @@ HttpContextHelper.Configure(app.Services.GetRequiredService<IHttpContextAccessor
 ConfigurationAccessor.Configure(app.Configuration);
 STPConfigurationAccessor.Configure(app.Configuration);
 HostEnvironmentAccessor.Configure(app.Environment);
+log4net.Config.XmlConfigurator.Configure(log4net.LogManager.GetRepository(System.Reflection.Assembly.GetEntryAssembly()), new FileInfo(Path.Combine(AppContext.BaseDirectory, "log4net.config")));
 MemoryCacheAccessor.Configure(app.Services.GetRequiredService<IMemoryCache>());
 ResultHubAccessor.Configure(app.Services.GetRequiredService<IHubContext<ResultHub>>());
 
