@@ -22,6 +22,14 @@ namespace java.lang
     public static string newhelper() => "";
 
     /// <summary>The deprecated form: each char is hibyte in its high eight bits and a byte in its low eight.</summary>
+    public static string newhelper(byte[] ascii, int hibyte, int offset, int count)
+    {
+      char[] chars = new char[count];
+      for (int i = 0; i < count; i++)
+        chars[i] = (char) ((hibyte & 0xff) << 8 | ascii[offset + i]);
+      return new string(chars);
+    }
+
     public static string newhelper(byte[] ascii, int hibyte)
     {
       char[] chars = new char[ascii.Length];
