@@ -45,6 +45,12 @@ namespace java.io
 
     public virtual void close() { }
 
+    public virtual void mark(int readlimit) { }
+
+    public virtual void reset() => throw new IOException("mark/reset not supported");
+
+    public virtual bool markSupported() => false;
+
     /// <summary>An InputStream reading a .NET stream.</summary>
     internal static InputStream of(global::System.IO.Stream stream) => new StreamInputStream(stream);
 
