@@ -1,4 +1,3 @@
-using Select.HtmlToPdf;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.AspNetCore.Mvc;
@@ -9,19 +8,17 @@ using System.Collections.Generic;
 using System.Data.OleDb;
 using System.Drawing.Printing;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using AutoMapper;
 using System.Data;
 using MELTAFEN.Data;
 using TalviNex;
-using ZentaVik.SMSServiceReference;
 using STPSessionHelper;
 using ZentaVik;
 using static UniversalTester.IUR;
-using ZentaVik.CreditDebitNote;
 using HtmlAgilityPack;
 using MELTAFEN.Models;
 using System.Net.Http;
-using ZentaVik.CorporatePortal;
 
 namespace VALDEDOR
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Models;
 using TalviNex;
-using System.Data.Entity;
 using ObbeMex;
-using ZentaVik.CommonUtility;
 using STPSessionHelper;
 
 namespace VALDEDOR

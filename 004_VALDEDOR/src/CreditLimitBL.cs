@@ -4,10 +4,7 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using ZentaVik;
 using TalviNex;
-using x = TalviNex.CommonPropertyValue;
 using System.Linq.Expressions;
-using MELTAFEN.Common;
-using ZentaVik.Logging;
 using Microsoft.EntityFrameworkCore;
 
 namespace VALDEDOR

@@ -1,4 +1,3 @@
-using Google.Protobuf.WellKnownTypes;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Http.Extensions;
 using Microsoft.EntityFrameworkCore;
@@ -8,10 +7,6 @@ using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using ObbeMex.Air.Aljazeera;
-using ObbeMex.Air.BiletBank;
-using ObbeMex.Air.Gulf;
-using ObbeMex.General.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;

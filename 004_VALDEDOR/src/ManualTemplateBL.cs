@@ -1,16 +1,11 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using VALDEDOR.OBVATOOperation;
 using VALDEDOR.WebService;
-using MELTAFEN.DAL;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel;
-using TalviNex.APIModels;
 using TalviNex.SabreWebservices.Air;
-using TalviNex.SabreWebservices.Air.SBRAir.BargainFiderExpress;
-using TalviNex.OBVATOCommon;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;

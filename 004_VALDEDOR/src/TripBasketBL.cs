@@ -10,7 +10,6 @@ using System.Linq.Expressions;
 using System.IO;
 using STPSessionHelper;
 using TalviNex.TripBasket;
-using static TalviNex.TalviNexData;
 using ZentaVik;
 using System.Web;
 
@@ -30,7 +29,6 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using VALDEDOR.Air;
 using ObbeMex;
 using System.Net.Mail;
-using MELTAFEN.DAL;
 using ObbeMex.Insurance;
 
 namespace VALDEDOR

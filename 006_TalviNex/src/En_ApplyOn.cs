@@ -1,13 +1,11 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex
 {
+    /// <summary>What a percentage service fee is taken on.</summary>
     public enum En_ApplyOn
     {
         BaseFare,
         Cost,
-        WithMarkup,
-        Net
+        Net,
+        WithMarkup
     }
 }

@@ -1,8 +1,6 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex
 {
+    /// <summary>Rule operations compared by name.</summary>
     public enum En_OperationValue
     {
         NotEqual,

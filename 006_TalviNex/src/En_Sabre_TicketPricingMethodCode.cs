@@ -1,8 +1,6 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex
 {
+    /// <summary>Ticket pricing method codes of a priced fare, compared by name.</summary>
     public enum En_Sabre_TicketPricingMethodCode
     {
         GuaranteedUsingAirlinePrivateFare

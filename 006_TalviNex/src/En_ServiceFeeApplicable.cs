@@ -1,12 +1,10 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex
 {
+    /// <summary>How a service fee is counted: once, per passenger or per passenger type.</summary>
     public enum En_ServiceFeeApplicable
     {
-        PerPassenger,
         Fixed,
+        PerPassenger,
         PassengerType
     }
 }

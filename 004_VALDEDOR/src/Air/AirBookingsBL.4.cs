@@ -12,7 +12,6 @@ using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air.Bookingagora;
 using ObbeMex.Air.GoldMedal;
-using ObbeMex.Air.Kplus;
 using ObbeMex.Air.TravelPort;
 using ObbeMex.BackOffice.CatalystAPI;
 using ObbeMex.BookingInsurance;
@@ -23,7 +22,7 @@ using System.Reflection;
 
 namespace VALDEDOR.Air
 {
-    public static class AirBookingsBL
+    public static partial class AirBookingsBL
     {
         public static string VoidTicketByNo(string TicketNo, string PNRNo, decimal RefundAmount = 0)
         {

@@ -2,7 +2,6 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex.SabreWebservices;
-using ZentaVik.Logger;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -12,7 +11,6 @@ using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using AutoMapper;
 using STPSessionHelper;
-using TalviNex.Framework;
 
 namespace VALDEDOR.Air
 {

@@ -7,12 +7,12 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using STPSessionHelper;
 
 using System.Web;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using TalviNex.SabreWebservices.Response;
 
 using VALDEDOR;
 using ObbeMex;

@@ -11,7 +11,7 @@ using ZentaVik;
 
 namespace VALDEDOR.Air
 {
-    public static class AirSubAgentFeeBL
+    public static partial class AirSubAgentFeeBL
     {
         /// <summary>
         /// Clears the extra-baggage charge of one passenger on one leg and reprices the booking. f

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 using System.Web;
 using MELTAFEN.Models;
 using MELTAFEN.Data;
@@ -10,7 +11,6 @@ using VALDEDOR.Hotel;
 using ZentaVik;
 using STPSessionHelper;
 using System.Data;
-using QueryExtensions;
 using ObbeMex;
 
 namespace VALDEDOR.CMS

@@ -10,30 +10,17 @@ using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
-using VALDEDOR.Flights;
 using VALDEDOR.Users;
-using TalviNex.ParameterObject;
-using TalviNex.RefundBooking;
 using TalviNex.Hotel;
-using TalviNex.Flight;
-using TalviNex.Booking;
-using TalviNex.BookingDossier;
 using TalviNex.ItineraryCart;
 using TalviNex.TripPlanner;
-using TalviNex.DynamicPackage;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using VALDEDOR.AttributeModel;
 using VALDEDOR.Supplier;
 using TalviNex.QCAttributeModel;
 using VALDEDOR.Quotation;
 using VALDEDOR.BackOffice;
 using CRMWebServices.BackOffice;
-using VALDEDOR.PlanningCategory;
-using TalviNex.CommonResources;
-using TalviNex.HelpDeskLogin;
-using VALDEDOR.HelpDesk;
-using VALDEDOR.CurrencyMaster;
 
 namespace VALDEDOR.DynamicPackage
 {

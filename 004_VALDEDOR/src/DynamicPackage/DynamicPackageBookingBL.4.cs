@@ -5,7 +5,6 @@ using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.DynamicPackage;
 using TalviNex.QCAttributeModel;
 using STPSessionHelper;
 using ZentaVik;
@@ -19,7 +18,7 @@ namespace VALDEDOR.DynamicPackage
     /// <summary>
     /// Business logic for saving dynamic package bookings.
     /// </summary>
-    public static class DynamicPackageBookingBL
+    public static partial class DynamicPackageBookingBL
     {
 
         /// <summary>

@@ -1,11 +1,9 @@
-using iTextSharp.text;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using System;

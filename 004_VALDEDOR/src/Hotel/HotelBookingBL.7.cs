@@ -10,7 +10,6 @@ using ZentaVik;
 using ObbeMex.Air;
 using ObbeMex.Air.SelvoroAPISO;
 using ObbeMex.Hotel;
-using ObbeMex.Tickets.Madinah;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -19,7 +18,7 @@ using System.Reflection;
 
 namespace VALDEDOR.Hotel
 {
-    public static class HotelBookingBL
+    public static partial class HotelBookingBL
     {
         public static string VoidBookingJobs(int bookingId, bool IsPaymentDone = false)
         {

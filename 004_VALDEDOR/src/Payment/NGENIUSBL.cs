@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using MELTAFEN.Models;
-using MELTAFEN.Models.OBVATO;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.Insurance;
@@ -8,11 +7,8 @@ using TalviNex.MeetGreet;
 using TalviNex.PackageBooking;
 using TalviNex.SabreWebservices;
 using TalviNex.Visa;
-using TalviNex.WrapUp;
 using STPSessionHelper;
 using ZentaVik;
-using ObbeMex.OBVATOServicesSoapClient;
-using ObbeMex.OBVATOServicesWcfClient;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

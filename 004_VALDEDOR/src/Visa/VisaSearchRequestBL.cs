@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using System.Linq.Expressions;
-using System.Data.Entity.Infrastructure;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel.Report;
-using MELTAFEN.Class;
 using Microsoft.AspNetCore.Mvc;
 
 namespace VALDEDOR.Visa

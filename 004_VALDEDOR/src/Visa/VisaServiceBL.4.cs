@@ -1,17 +1,12 @@
 using AutoMapper;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using VALDEDOR.Diamond;
-using VALDEDOR.FlightAPDAssist;
 using VALDEDOR.Visa;
 using MELTAFEN;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Model;
-using TalviNex.Model.API;
-using TalviNex.Sabre;
 using TalviNex.Visa;
-using TalviNex.Visa.FlightAPDAssitVisa;
 using STPSessionHelper;
 using ZentaVik;
 using System;

@@ -11,14 +11,13 @@ using ObbeMex;
 using static ZentaVik.Utility;
 using HtmlAgilityPack;
 using System.Net.Mail;
-using MCPG.CCA.Util;
 using MELTAFEN;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR.WebService
 {
-    public static class AirSearchBL
+    public static partial class AirSearchBL
     {
         /// <summary>
         /// Narrows the cached or supplied search results by the traveller's filters, then links

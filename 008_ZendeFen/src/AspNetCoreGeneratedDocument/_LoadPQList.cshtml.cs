@@ -11,10 +11,10 @@ using VALDEDOR.Air;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZendeFen.Classes;
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Flight_Views_Home_PartialTicketing_LORRADEX__LoadPQList), "mvc.1.0.view", "/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_LoadPQList.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     [Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadata("Identifier", "/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_LoadPQList.cshtml")]

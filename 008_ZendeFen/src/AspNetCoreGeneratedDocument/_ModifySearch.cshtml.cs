@@ -1,5 +1,6 @@
 #pragma warning disable 1591
 
+[assembly: global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItem(typeof(AspNetCoreGeneratedDocument.Areas_Flight_Views_Home_Result_LORRADEX__ModifySearch), "mvc.1.0.view", "/Areas/Flight/Views/Home/Result/LORRADEX/_ModifySearch.cshtml")]
 namespace AspNetCoreGeneratedDocument
 {
     using System;
@@ -10,12 +11,7 @@ namespace AspNetCoreGeneratedDocument
     using Microsoft.AspNetCore.Mvc.Razor.Internal;
     using Microsoft.AspNetCore.Razor;
     using Microsoft.AspNetCore.Razor.Runtime.TagHelpers;
-    using VALDEDOR.HelperServices.Email;
-    using MELTAFEN.All_Extensions;
-    using MELTAFEN.GlobalIdentityService;
     using Microsoft.AspNetCore.Identity;
-    using VALDEDOR.SabreBookingServices.AirShopping.Enums;
-    using TalviNex.CMSManagementModels;
 
     [global::Microsoft.AspNetCore.Razor.Hosting.RazorCompiledItemMetadataAttribute("Identifier", "/Areas/Flight/Views/Home/Result/LORRADEX/_ModifySearch.cshtml")]
     [global::System.Runtime.CompilerServices.CreateNewOnMetadataUpdateAttribute]

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using System.Xml.Linq;
-using static ZentaVik.LogHandling;
 using System.Reflection;
 
 
@@ -15,6 +14,12 @@ namespace ObbeMex.Air.Fz
     public class Pricing
     {
         AirSearch objSearch;
+
+        public Pricing(ref AirSearch objAirSearch)
+        {
+            objSearch = objAirSearch;
+        }
+
         /// <summary>
         /// Parses the raw fare quote envelope into results. Each segment and fare type pair becomes
         /// one result, and round trips are paired afterwards.

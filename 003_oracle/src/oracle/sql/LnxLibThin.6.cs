@@ -1,4 +1,5 @@
 using System;
+using Array = System.Array;
 using System.Runtime.CompilerServices;
 using IKVM.Attributes;
 using IKVM.Runtime;
@@ -6,9 +7,7 @@ using java.io;
 using java.lang;
 using java.sql;
 using java.text;
-using java.time;
 using oracle.core.lmx;
-using oracle.i18n.util;
 using oracle.jdbc.driver;
 namespace oracle.sql
 {

@@ -8,7 +8,6 @@ using VALDEDOR;
 using VALDEDOR.Users;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.AddDestinationModel;
 using TalviNex.AdminModel;
 using ZendeFen.Areas.Admin.Classes;
 using ZentaVik;

@@ -1,7 +1,6 @@
 using VALDEDOR;
 using Microsoft.AspNetCore.Mvc;
 using MELTAFEN.Models;
-using MELTAFEN.SqlBaseProvider;
 using TalviNex;
 using TalviNex.AdminModel;
 using ZentaVik;
@@ -10,7 +9,6 @@ using STPSessionHelper;
 using static ZentaVik.Log;
 using VALDEDOR.Users;
 using VALDEDOR.Visa;
-using MELTAFEN.Models.Admin;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {  

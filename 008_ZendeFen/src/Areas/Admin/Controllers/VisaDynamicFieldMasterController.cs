@@ -1,10 +1,8 @@
 using Microsoft.AspNetCore.Http; 
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Visa;
 using MELTAFEN.Models;
-using MELTAFEN.SqlBaseProvider;
 using TalviNex;
 using TalviNex.AdminModel;
 using STPSessionHelper;

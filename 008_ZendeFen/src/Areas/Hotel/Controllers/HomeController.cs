@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
 using VALDEDOR.Hotel;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;
@@ -14,15 +13,16 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
 using TalviNex.SabreWebservices;
+using PassengerDetailsRequest = TalviNex.Hotel.PassengerDetailsRequest;
 using TalviNex.TripPlanner;
 using STPSessionHelper;
 using ZendeFen.Classes;
 using ZentaVik;
 using ObbeMex;
-using ObbeMex.Reward;
 
 namespace ZendeFen.Areas.Hotel.Controllers
 {
+    [Area("Hotel")]
     public partial class HomeController : BaseController
     {
         #region Reservation_GuestBooking

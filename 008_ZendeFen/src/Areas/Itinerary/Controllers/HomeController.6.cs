@@ -7,13 +7,11 @@ using ZendeFen.Classes;
 using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
-using VALDEDOR.Classes;
 using VALDEDOR.Air;
 using Microsoft.AspNetCore.Http;
 using VALDEDOR.ItineraryBal;
 using TalviNex.ItineraryCart;
 using Microsoft.AspNetCore.Authorization;
-using VALDEDOR.DynamicDropdown;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Itinerary.Controllers

@@ -11,7 +11,6 @@ using System.Linq;
 using Microsoft.AspNetCore.Http;
 using ZendeFen.Classes;
 using ZendeFen.Models;
-using Sustainsys.Saml2.AspNetCore2;
 using Microsoft.AspNetCore.Mvc.Filters;
 using System.ComponentModel.DataAnnotations;
 using Microsoft.AspNetCore.Session;

@@ -5,7 +5,6 @@ using System.Reflection;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
-using TalviNex.SabreWebservices.Air;
 using TalviNex.Hotel;
 using VALDEDOR;
 using VALDEDOR.WebService;

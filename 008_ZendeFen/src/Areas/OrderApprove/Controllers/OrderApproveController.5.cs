@@ -1,6 +1,4 @@
 using VALDEDOR;
-using VALDEDOR.ApproveOrder;
-using VALDEDOR.Common;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;
 using TalviNex;
@@ -8,9 +6,6 @@ using MELTAFEN.Models;
 using ZendeFen.Classes;
 using ZendeFen.Controllers;
 using ZentaVik;
-using ObbeMex.Rail;
-using ObbeMex.Hotel;
-using Interop.e24PaymentPipeLib;
 using System;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Generic;
@@ -20,32 +15,22 @@ using System.Threading;
 using System.Collections.Concurrent;
 using System.Web;
 using Hangfire;
-using LCSK;
-using MvcPager3;
 using SignalR;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Html;
 using Microsoft.AspNetCore.Routing;
-using ZendeFen.Areas.OrderApprove.Views.OrderApprove.Home.LORRADEX;
 using Newtonsoft.Json;
 using Quartz;
 using MELTAFEN.Data;
 using TalviNex.TripPlanner;
 using STPSessionHelper;
-using ZendeFen.viewModel;
 using ObbeMex.Air;
-using ObbeMex.siji;
 using Microsoft.AspNetCore.Mvc.Razor;
 using System.Dynamic;
 using System.Net.Mail;
 
-using ObbeMex.Sabre.Air.EnhancedAirBookRQ;
-using Sustainsys.Saml2.Metadata;
-using ObbeMex.Sabre.Air.TravelItineraryItineraryRef;
-using ObbeMex.Sabre.Air.TravelItineraryReadRQ;
-using ObbeMex.Air.enums;
 namespace ZendeFen.Areas.OrderApprove.Controllers
 {
     #region OrderApprovecontroller

@@ -12,7 +12,6 @@ using Microsoft.Data.SqlClient;
 using System.Data;
 using VALDEDOR;
 using Microsoft.AspNetCore.SignalR;
-using STPSite.Hubs;
 
 namespace ZendeFen.Areas.Visa.Controllers
 {
