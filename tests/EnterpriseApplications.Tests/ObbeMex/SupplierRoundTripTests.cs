@@ -1,0 +1,61 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using TalviNex.SabreWebservices;
+using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+
+namespace EnterpriseApplications.Tests.ObbeMex
+{
+    /// <summary>An adapter's call to its supplier, against a listener on 127.0.0.1 that its URL setting names.</summary>
+    [Collection("ObbeMex")]
+    public class SupplierRoundTripTests
+    {
+        private const string ReadReply = @"<OTA_AirBookRS xmlns=""http://www.opentravel.org/OTA/2003/05""><AirReservation>
+            <AirItinerary><OriginDestinationOptions><OriginDestinationOption>
+              <FlightSegment DepartureDateTime=""2030-05-01T08:00:00"" ArrivalDateTime=""2030-05-01T10:00:00"" ResBookDesigCode=""Y"" FlightNumber=""201"" Status=""39"">
+                <DepartureAirport LocationCode=""BGW""/><ArrivalAirport LocationCode=""DXB""/><OperatingAirline Code=""IF""/><MarketingAirline Code=""IF""/><Equipment AirEquipType=""320""/>
+              </FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>
+            <PriceInfo><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=""ADT"" Quantity=""1""/>
+              <PassengerFare><BaseFare CurrencyCode=""USD"" Amount=""200""/><TotalFare CurrencyCode=""USD"" Amount=""250""/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></PriceInfo>
+            <TravelerInfo><AirTraveler PassengerTypeCode=""ADT"" BirthDate=""1990-01-01"" TravelerNationality=""IQ""><PersonName><NamePrefix>Mr</NamePrefix><GivenName>ALI</GivenName><Surname>HASSAN</Surname></PersonName><TravelerRefNumber RPH=""1""/></AirTraveler></TravelerInfo>
+            <BookingReferenceID ID=""ABC123"" ID_Context=""BookingRef""/></AirReservation></OTA_AirBookRS>";
+
+        [Fact]
+        public async Task FlybaghdadReadGoesToItsUrlAndTheReplyIsParsed()
+        {
+            int port;
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            Task<string> served = Task.Run(async () =>
+            {
+                HttpListenerContext call = await listener.GetContextAsync();
+                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
+                byte[] reply = Encoding.UTF8.GetBytes(ReadReply);
+                call.Response.ContentType = "text/xml";
+                await call.Response.OutputStream.WriteAsync(reply);
+                call.Response.Close();
+                return body;
+            });
+            Settings(("Flybaghdad_URL", $"http://127.0.0.1:{port}/"), ("Flybaghdad_AgentID", "AG1"), ("Flybaghdad_Target", "Test"));
+            NewSession();
+
+            string xml = global::ObbeMex.Air.Flybaghdad.OTA_ReadWS.OTA_ReadRQ("ABC123");
+            AirResult result = global::ObbeMex.Air.Flybaghdad.OTA_ReadWS.ToMyAirResult(xml);
+
+            string request = await served;
+            Assert.Contains("<UniqueID Type='14' ID='ABC123'/>", request);
+            Assert.Contains("ID='AG1'", request);
+            Assert.Equal("ABC123", result.PNRNo);
+            Assert.Equal(("BGW", "DXB", "Economy"), (result.AirResultFromTo[0].FlightDetails[0].DepartureLocation, result.AirResultFromTo[0].FlightDetails[0].ArrivalLocation, result.AirResultFromTo[0].FlightDetails[0].FlightClass));
+            Assert.Equal(250m, result.TotalPrice);
+        }
+    }
+}
