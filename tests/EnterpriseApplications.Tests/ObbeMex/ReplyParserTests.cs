@@ -60,5 +60,21 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.Equal((900m, 1000m), (result.PriceInfo[0].EquivPrice, result.PriceInfo[0].TotalPrice));
         }
 
+        [Fact]
+        public void GtrSearchReplyBecomesResultsWithFaresPerPassenger()
+        {
+            string reply = @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"",
+                ""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" }, ""marketing"": { ""carrier"": ""BG"" },
+                    ""origin"": ""DAC"", ""destination"": ""DXB"", ""departure_time"": ""2030-05-01T08:00:00"", ""arrival_time"": ""2030-05-01T12:00:00"",
+                    ""booking_class"": { ""cabin_class"": ""Economy"" } } ] } ],
+                ""price"": { ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 2, ""currency"": ""BDT"",
+                    ""gross"": { ""base_fare"": 2000, ""tax"": 400, ""discount"": 100, ""ait"": 6, ""service_charge"": 40 } } ] } } ] }";
+            AirResult result = Assert.Single(global::ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_AirResult(reply));
+            Assert.Equal(("K1", "T1"), (result.GTRSystem_flight_key, result.GTRSystem_tracking_id));
+            Assert.Equal(("BG", "147", "DAC", "DXB"), (result.AirResultFromTo[0].FlightDetails[0].AirlineCode, result.AirResultFromTo[0].FlightDetails[0].FlightNo, result.AirResultFromTo[0].FlightDetails[0].DepartureLocation, result.AirResultFromTo[0].FlightDetails[0].ArrivalLocation));
+            PriceInfo adult = Assert.Single(result.PriceInfo);
+            Assert.Equal((973m, 200m, 1173m, 2), (adult.EquivPrice, adult.TaxFee, adult.TotalPrice, adult.PaxQty));
+            Assert.Equal(2346m, result.NetPrice);
+        }
     }
 }
