@@ -14,10 +14,9 @@ using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
-using TalviNex.WebServices.LogFileWriter;
 using STPSessionHelper;
 using ZentaVik;
-using static TalviNex.GlobalDefaultValues;
+using Utility = ZentaVik.Utility;
 
 
 using ObbeMex;

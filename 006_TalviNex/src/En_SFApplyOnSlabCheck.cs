@@ -1,13 +1,11 @@
-using System;
-using System.Collections.Generic;
-
 namespace TalviNex
 {
+    /// <summary>Which amount a service-fee slab is checked against.</summary>
     public enum En_SFApplyOnSlabCheck
     {
         BaseFare,
         Cost,
-        WithMarkup,
-        Net
+        Net,
+        WithMarkup
     }
 }

@@ -17,12 +17,8 @@ using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
 using MELTAFEN.Models;
-using static TalviNex.HotelContants;
 using Hotel = TalviNex.Hotel;
 using System.Data.SqlTypes;
-using TalviNex.Payment;
-using ObbeMex.Common.Sabre.booking_non_air_cancel_rq;
-using ObbeMex.Common.Sabre.booking_non_air_cancel_rs;
 using ObbeMex.Hotel;
 using System.Dynamic;
 

@@ -1,0 +1,165 @@
+using System.Data;
+using System.Security.Cryptography;
+using System.Text;
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Hosting.Internal;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
+using TalviNex;
+using TalviNex.Report;
+using TalviNex.SabreWebservices;
+using VALDEDOR;
+using VALDEDOR.Air;
+using VALDEDOR.Payment;
+using VALDEDOR.Report;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.VALDEDOR
+{
+    /// <summary>
+    /// Rules of the business layer that need no server: travel-policy fare checks, the agent-fee
+    /// arithmetic, the KNET reply check and the report grouping. They share the process-wide request and settings.
+    /// </summary>
+    [Collection("ZentaVik static state")]
+    public class VALDEDORRuleTests
+    {
+        private static void StartRequest(params (string Key, string Val)[] settings)
+        {
+            var context = new DefaultHttpContext();
+            var cache = new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions()));
+            var session = new DistributedSession(cache, Guid.NewGuid().ToString(), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
+            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = context });
+            OBVATOStaticData.ObvatoConfig = settings.Select(s => new Config { KeyName = s.Key, Val = s.Val }).ToList();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = ContentRoot });
+        }
+
+        private static readonly string ContentRoot = Path.Combine(Path.GetTempPath(), "valdedor-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+        private static usp_GetTravelPolicyCheckList_ByCorporate_Result Rule(string attribute, string operation, string value) =>
+            new usp_GetTravelPolicyCheckList_ByCorporate_Result { Attribute = attribute, Operation = operation, AttributeValue = value, IsSuccess = true, IsChecked = true };
+
+        [Fact]
+        public void Fare_rule_LessThan_passes_only_itineraries_cheaper_than_the_limit()
+        {
+            StartRequest();
+            var rule = Rule(En_CommonAttributes.FareEqualOrLessThan.ToString(), "LessThan", "#500");
+
+            Assert.True(rule.CheckAttributeValueForFlight(new AirResult { NetPrice = 450m }));
+            Assert.False(rule.CheckAttributeValueForFlight(new AirResult { NetPrice = 500m }));
+        }
+
+        [Fact]
+        public void Fare_rule_with_a_value_that_is_not_a_number_does_not_comply()
+        {
+            StartRequest();
+            var rule = Rule(En_CommonAttributes.FareEqualOrLessThan.ToString(), "LessThanOrEqualTo", "#abc");
+
+            Assert.False(rule.CheckAttributeValueForFlight(new AirResult { NetPrice = 1m }));
+        }
+
+        [Fact]
+        public void Fixed_agent_fee_is_added_per_passenger_on_top_of_the_rebuilt_service_fee()
+        {
+            StartRequest();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 3, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 30m, MarkupFee = 10m, ServiceFee = 999m };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new[] { adult } } });
+
+            List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
+
+            PriceInfo price = result[0].PriceInfo[0];
+            Assert.Equal(40m, price.ServiceFee);
+            Assert.Equal(500m, price.TotalPrice);
+            Assert.Equal(1560m, price.NetPrice);
+            Assert.Equal(1560m, result[0].NetPrice);
+        }
+
+        [Fact]
+        public void Fixed_agent_fee_is_not_charged_on_infants_when_the_setting_excludes_them()
+        {
+            StartRequest(("MISC_DisableSFforInfant", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 1, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 40m };
+            var infant = new PriceInfo { PaxType = En_PaxType.INF.ToString(), PaxQty = 1, EquivPrice = 40m, TaxFee = 10m };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new[] { adult, infant } } });
+
+            List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
+
+            Assert.Equal(520m, result[0].PriceInfo[0].NetPrice);
+            Assert.Equal(50m, result[0].PriceInfo[1].NetPrice);
+            Assert.Equal(570m, result[0].NetPrice);
+        }
+
+        [Fact]
+        public void Knet_reply_decrypted_with_the_terminal_key_and_CAPTURED_is_a_success()
+        {
+            StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
+            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=CAPTURED&trackid=T1") };
+
+            var result = KnetBL.GetPaymentStatus(reply);
+
+            Assert.Equal(En_Payment_ResponseType.success.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
+            Assert.Equal("CAPTURED", result[En_Payment_RS.Status.ToString()]);
+            Assert.Equal("T1", result["trackid"]);
+        }
+
+        [Fact]
+        public void Knet_reply_with_any_other_result_is_an_error()
+        {
+            StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
+            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=NOT CAPTURED&trackid=T1") };
+
+            var result = KnetBL.GetPaymentStatus(reply);
+
+            Assert.Equal(En_Payment_ResponseType.error.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
+            Assert.Equal("NOT CAPTURED", result[En_Payment_RS.Paid.ToString()]);
+        }
+
+        [Fact]
+        public void Report_grouped_by_a_column_gets_a_header_its_rows_and_a_subtotal_per_group()
+        {
+            StartRequest();
+            // The layout as the column editor stores it: the row marked GroupBy = TRUE names the
+            // column to group on.
+            var layout = new DataTable();
+            foreach (string c in new[] { "SrNo", "ColumnName", "Show", "Total", "SortOrder", "SortDirection", "GroupBy", "ColumnOrder" })
+                layout.Columns.Add(c);
+            layout.Rows.Add("1", "Airline", "TRUE", "FALSE", "-1", "ASC", "TRUE", "");
+            layout.Rows.Add("2", "Amount", "TRUE", "TRUE", "-1", "ASC", "FALSE", "");
+            STPSessionHelper.SessionHelper.SetObjectAsJson("Sales:Columns", layout);
+
+            var data = new DataTable();
+            data.Columns.Add("Amount", typeof(decimal));
+            data.Columns.Add("Airline", typeof(string));
+            data.Rows.Add(100m, "EK");
+            data.Rows.Add(50m, "QR");
+            data.Rows.Add(25m, "EK");
+            var mdl = new ReportView_mdl { ReportName = "Sales", colToSum = "Amount", Columns = new List<ReportColumns_mdl>() };
+
+            DataTable result = ReportHelperBL.GetGroupByData(mdl, data).DataTableData;
+
+            var firstColumn = result.Rows.Cast<DataRow>().Select(r => r[0] is DBNull ? "" : r[0].ToString()).ToList();
+            Assert.Equal(new[] { "EK", "", "", "Total (EK)", "QR", "", "Total (QR)" }, firstColumn.Take(7));
+            Assert.Equal(125m, Convert.ToDecimal(result.Rows[3]["Amount"]));
+            Assert.Equal(50m, Convert.ToDecimal(result.Rows[6]["Amount"]));
+        }
+
+        private const string KnetKey = "0123456789ABCDEF";
+
+        // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
+        private static string KnetTrandata(string clearText)
+        {
+            using var aes = Aes.Create();
+            aes.Key = aes.IV = Encoding.UTF8.GetBytes(KnetKey);
+            byte[] cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(clearText), aes.IV, PaddingMode.PKCS7);
+            return Convert.ToHexString(cipher);
+        }
+    }
+}
