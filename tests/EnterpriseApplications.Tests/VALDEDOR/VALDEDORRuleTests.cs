@@ -70,7 +70,7 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             StartRequest();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
             var adult = new PriceInfo { PaxType = "ADT", PaxQty = 3, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 30m, MarkupFee = 10m, ServiceFee = 999m };
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new List<PriceInfo> { adult } } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new[] { adult } } });
 
             List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
 
@@ -88,7 +88,7 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
             var adult = new PriceInfo { PaxType = "ADT", PaxQty = 1, EquivPrice = 400m, TaxFee = 60m, OrginalGrossServiceFee = 40m };
             var infant = new PriceInfo { PaxType = En_PaxType.INF.ToString(), PaxQty = 1, EquivPrice = 40m, TaxFee = 10m };
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new List<PriceInfo> { adult, infant } } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightSearch.ToString(), new List<AirResult> { new AirResult { PriceInfo = new[] { adult, infant } } });
 
             List<AirResult> result = AirSubAgentFeeBL.CalculateAgentFeelevel1(20m, "+");
 
