@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
@@ -34,17 +33,6 @@ namespace VALDEDOR.Users
             using (var db = new STPEntities())
             {
                 return db.User.Where(u => u.UserId == UserId).Select(u => u.DisplayName).FirstOrDefault();
-            }
-        }
-
-        /// <summary>
-        /// Fetch all users (the user view)
-        /// </summary>
-        public static List<vw_Users> FetchAll()
-        {
-            using (var db = new STPEntities())
-            {
-                return db.vw_Users.ToList();
             }
         }
     }
