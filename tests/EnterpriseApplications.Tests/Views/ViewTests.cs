@@ -146,11 +146,13 @@ namespace EnterpriseApplications.Tests.Views
         }
 
         [Fact]
-        public async Task PageRendersInsideTheSiteLayout()
+        public async Task MissingPageShowsTheErrorViewInsideTheSiteLayout()
         {
-            var html = await Render("/Areas/EMDS/Views/Home/Transactions.cshtml", null);
-            Assert.Contains("<title>Transactions</title>", html);
-            Assert.Contains("<h2>Transactions</h2>", html);
+            var response = await factory.CreateClient().GetAsync("/no/such/page/here");
+            var html = await response.Content.ReadAsStringAsync();
+            Assert.Equal(404, (int)response.StatusCode);
+            Assert.Contains("<title>Index</title>", html);
+            Assert.Contains("Page not found.", html);
         }
     }
 }
