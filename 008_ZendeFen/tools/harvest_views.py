@@ -146,14 +146,16 @@ for p, (mt, usings, partial, area, ctrl, action, bags) in sorted(views.items()):
     elif '@model List<' in lines[0] if lines else False: lines.append('@foreach (var item in Model) { <div>@Html.DisplayFor(m => item)</div> }')
     else: lines.append('@Html.DisplayForModel()')
     lines += ['<p>@ViewBag.%s</p>' % b for b in bags if b != 'Title']
-    post = posts.get((area, ctrl, name))
-    if post is not None:
-        lines.append('<form method="post" action="@Url.Action("%s")">' % name)
-        for pm in split_args(post):
-            pt, pn = pm.split()[-2], pm.split()[-1]
-            if pt in BUILTIN or pt.rstrip('?') in ('int', 'long', 'bool', 'decimal', 'DateTime', 'Guid'): lines.append('<input name="%s" />' % pn)
-            elif pt == mt: lines.append('@Html.EditorForModel()')
-        lines.append('<button type="submit">%s</button></form>' % name)
+    short = lambda t: re.sub(r'.*[.<]', '', (t or '').rstrip('>'))
+    ptypes = lambda ps: [pm.split('=')[0].split()[-2:] for pm in split_args(ps) if len(pm.split('=')[0].split()) >= 2]
+    target = name if (area, ctrl, name) in posts else next((a for (ar, c, a), ps in posts.items() if (ar, c) == (area, ctrl)
+        and mt and short(mt) not in BUILTIN and any(short(t) == short(mt) for t, _ in ptypes(ps))), None)
+    if target:
+        lines.append('<form method="post" action="@Url.Action("%s")">' % target)
+        for pt, pn in ptypes(posts[(area, ctrl, target)]):
+            if pt.rstrip('?') in BUILTIN | {'int', 'long', 'bool', 'decimal', 'DateTime', 'Guid'}: lines.append('<input name="%s" />' % pn)
+            elif short(pt) == short(mt): lines.append('@Html.EditorForModel()')
+        lines.append('<button type="submit">%s</button></form>' % target)
     if partial: lines.append('</div>')
     os.makedirs(os.path.dirname(SRC + p), exist_ok=True)
     open(SRC + p, 'w').write('\n'.join(lines) + '\n'); written += 1
