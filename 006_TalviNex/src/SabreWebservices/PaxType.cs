@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices
 {
-    public class PaxType
+    public partial class PaxType
     {
         public string Type { get; set; }
         public decimal Qty { get; set; }
