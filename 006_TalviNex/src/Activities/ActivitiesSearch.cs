@@ -9,8 +9,8 @@ namespace TalviNex.Activities
         public bool SendMailForItinerary { get; set; }
         public bool IsTRRequest { get; set; }
         public bool IsEmailSend { get; set; }
-        public List<string> ActivitiesLocations { get; set; }
-        public string PaxType { get; set; }
+        public List<ActivitiesLocation> ActivitiesLocations { get; set; }
+        public TalviNex.SabreWebservices.PaxType[] PaxType { get; set; }
         public string ErrorMsg { get; set; }
     }
 }

@@ -7,11 +7,12 @@ namespace TalviNex.Hotel
     public class Hotel_Search_RQ
     {
         public int SearchId { get; set; }
+        public int TotalGuests { get; set; }
         public int TripTypeId { get; set; }
         public string Destination { get; set; }
         public string CountryOfResidence_DOTWCode { get; set; }
         public string Nationality_DOTWCode { get; set; }
-        public List<RoomDetail> RoomDetail { get; set; }
+        public List<Room> RoomDetail { get; set; }
         public DateTime CheckInDate { get; set; }
         public DateTime CheckOutDate { get; set; }
         public string SearchFrom { get; set; }

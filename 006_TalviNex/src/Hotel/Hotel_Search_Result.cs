@@ -7,6 +7,8 @@ namespace TalviNex.Hotel
     public class Hotel_Search_Result
     {
         public string ServiceType { get; set; }
+        public string HotelPhone { get; set; }
+        public bool IsHotelQuote { get; set; }
         public bool Refundable { get; set; }
         public string HotelCode { get; set; }
         public string Meal { get; set; }
@@ -20,7 +22,7 @@ namespace TalviNex.Hotel
         public string Latitude { get; set; }
         public string Longitude { get; set; }
         public string Thumb_Image { get; set; }
-        public List<string> ImageCollection { get; set; }
+        public List<ImageData> ImageCollection { get; set; }
         public string AmenitiesList { get; set; }
         public string AmenitiesWithImageList { get; set; }
         public string RoomTypeName { get; set; }
@@ -78,6 +80,8 @@ namespace TalviNex.Hotel
                 return;
             }
             ServiceType = obj.ServiceType;
+            HotelPhone = obj.HotelPhone;
+            IsHotelQuote = obj.IsHotelQuote;
             Refundable = obj.Refundable;
             HotelCode = obj.HotelCode;
             Meal = obj.Meal;
@@ -91,7 +95,7 @@ namespace TalviNex.Hotel
             Latitude = obj.Latitude;
             Longitude = obj.Longitude;
             Thumb_Image = obj.Thumb_Image;
-            ImageCollection = obj.ImageCollection == null ? null : new List<string>(obj.ImageCollection);
+            ImageCollection = obj.ImageCollection == null ? null : new List<ImageData>(obj.ImageCollection);
             AmenitiesList = obj.AmenitiesList;
             AmenitiesWithImageList = obj.AmenitiesWithImageList;
             RoomTypeName = obj.RoomTypeName;

@@ -7,6 +7,21 @@ namespace TalviNex.Hotel
     {
         public int Selected_RateBasis_AgencyFee { get; set; }
         public int Selected_RateBasis_ManualDiscount { get; set; }
+        public string Selected_RoomTypeName { get; set; }
+        public string Selected_RateBasisName { get; set; }
+        public decimal Selected_RateBasis_NetPrice { get; set; }
+        public DateTime Selected_CheckInDate { get; set; }
+        public DateTime Selected_CheckOutDate { get; set; }
+        public int Selected_NoOfNIghts { get; set; }
+        public string Selected_SabreHotelPNRNo { get; set; }
+        public string Selected_SabrePaymentText { get; set; }
+        public string Selected_SabreHotelAmountText { get; set; }
+        public string Selected_SabreHotelStatus { get; set; }
+        public string Selected_SabreHotelPhone { get; set; }
+        public bool Confirm_Status { get; set; }
+        public string Confirm_BookingReferenceNo { get; set; }
+        public string Confirm_BookingCode { get; set; }
+        public List<string> CancellationRules { get; set; }
 
         public Room_BookingDetail()
         {
@@ -23,6 +38,24 @@ namespace TalviNex.Hotel
             }
             Selected_RateBasis_AgencyFee = obj.Selected_RateBasis_AgencyFee;
             Selected_RateBasis_ManualDiscount = obj.Selected_RateBasis_ManualDiscount;
+            Selected_RoomTypeName = obj.Selected_RoomTypeName;
+            Selected_RateBasisName = obj.Selected_RateBasisName;
+            Selected_RateBasis_NetPrice = obj.Selected_RateBasis_NetPrice;
+            Selected_CheckInDate = obj.Selected_CheckInDate;
+            Selected_CheckOutDate = obj.Selected_CheckOutDate;
+            Selected_NoOfNIghts = obj.Selected_NoOfNIghts;
+            Selected_SabreHotelPNRNo = obj.Selected_SabreHotelPNRNo;
+            Selected_SabrePaymentText = obj.Selected_SabrePaymentText;
+            Selected_SabreHotelAmountText = obj.Selected_SabreHotelAmountText;
+            Selected_SabreHotelStatus = obj.Selected_SabreHotelStatus;
+            Selected_SabreHotelPhone = obj.Selected_SabreHotelPhone;
+            Confirm_Status = obj.Confirm_Status;
+            Confirm_BookingReferenceNo = obj.Confirm_BookingReferenceNo;
+            Confirm_BookingCode = obj.Confirm_BookingCode;
+            if (obj.CancellationRules != null)
+            {
+                CancellationRules = new List<string>(obj.CancellationRules);
+            }
         }
     }
 }

@@ -5,6 +5,8 @@ namespace TalviNex.Insurance
 {
     public class Ins_Product_BenifitDetails
     {
+        public string BenifitName { get; set; }
+        public string BenifitName_Lang { get; set; }
 
         public Ins_Product_BenifitDetails()
         {
@@ -19,6 +21,8 @@ namespace TalviNex.Insurance
             {
                 return;
             }
+            BenifitName = obj.BenifitName;
+            BenifitName_Lang = obj.BenifitName_Lang;
         }
     }
 }

@@ -6,6 +6,7 @@ namespace TalviNex.Model
     public class UserLogin
     {
         public string UserName { get; set; }
+        public string GoogleCaptchaAction { get; set; }
         public string Password { get; set; }
         public int Stage { get; set; }
         public string GoogleCaptchaToken { get; set; }

@@ -43,6 +43,7 @@ namespace TalviNex.SabreWebservices
     public class Air_ExtraService
     {
         public string PaxType { get; set; }
+        public int Service_Type { get; set; }
         public string SSRcode { get; set; }
         public string Currency { get; set; }
         public string Description { get; set; }
@@ -96,6 +97,7 @@ namespace TalviNex.SabreWebservices
         public Air_ExtraService(Air_ExtraService objAir_ExtraService)
         {
             this.PaxType = objAir_ExtraService.PaxType;
+            this.Service_Type = objAir_ExtraService.Service_Type;
             this.SSRcode = objAir_ExtraService.SSRcode;
             this.Currency = objAir_ExtraService.Currency;
             this.Description = objAir_ExtraService.Description;

@@ -6,6 +6,10 @@ namespace TalviNex.SabreWebservices
     public class AirResult
     {
         public List<AirResultFromTo> AirResultFromTo { get; set; }
+        public bool Airavail_IsLastResult { get; set; }
+        public string Airavail_PricingType { get; set; }
+        public string STPSuppCode { get; set; }
+        public string STPURL { get; set; }
         public string Supplier { get; set; }
         public string Amadeus_PriceType { get; set; }
         public int AirResultId { get; set; }
@@ -295,6 +299,10 @@ namespace TalviNex.SabreWebservices
             }
             AirResultFromTo = obj.AirResultFromTo == null ? null : new List<AirResultFromTo>(obj.AirResultFromTo);
             Supplier = obj.Supplier;
+            Airavail_IsLastResult = obj.Airavail_IsLastResult;
+            Airavail_PricingType = obj.Airavail_PricingType;
+            STPSuppCode = obj.STPSuppCode;
+            STPURL = obj.STPURL;
             Amadeus_PriceType = obj.Amadeus_PriceType;
             AirResultId = obj.AirResultId;
             Currency = obj.Currency;

@@ -13,6 +13,8 @@ namespace TalviNex.SabreWebservices
     public class AirSearch
     {
         public bool IsReturnToDifferentLocation { get; set; }
+        public string Country { get; set; }
+        public string TranslationList { get; set; }
         public string AmadeusOID { get; set; }
         public List<FareLocation> FareLocations { get; set; }
         public DateTime? ReturnOn { get; set; }
@@ -192,6 +194,8 @@ namespace TalviNex.SabreWebservices
         public AirSearch(AirSearch objAirSearch)
         {
             IsReturnToDifferentLocation = objAirSearch.IsReturnToDifferentLocation;
+            Country = objAirSearch.Country;
+            TranslationList = objAirSearch.TranslationList;
             AmadeusOID = objAirSearch.AmadeusOID;
             // Each FareLocation is copied through its own copy constructor instead of being
             // shared. If the list holds a null element, that constructor receives null.

@@ -26,7 +26,7 @@ namespace TalviNex.SabreWebservices
         public string Phone_PhoneNumber { get; set; }
         public string UpdateDocumentNumber { get; set; }
         public string UpdateMembershipID { get; set; }
-        public List<PaxBaggageDetails> PaxBaggage { get; set; }
+        public PaxBaggage[] PaxBaggage { get; set; }
         public string FzSSRcode1 { get; set; }
         public string FzSSRcode2 { get; set; }
         public int ProfileId { get; set; }

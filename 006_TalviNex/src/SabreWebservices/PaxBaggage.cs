@@ -6,5 +6,9 @@ namespace TalviNex.SabreWebservices
     public class PaxBaggage
     {
         public string BaggCode { get; set; }
+        public decimal BaggageAmount { get; set; }
+        public string BaggageKg { get; set; }
+        public string Origin { get; set; }
+        public string Destination { get; set; }
     }
 }

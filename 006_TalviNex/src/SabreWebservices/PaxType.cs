@@ -5,7 +5,7 @@ namespace TalviNex.SabreWebservices
 {
     public class PaxType
     {
-        public string Type { get; set; }
+        public En_PaxType Type { get; set; }
         public decimal Qty { get; set; }
         public decimal BaseFare { get; set; }
         public decimal BaggageAmt { get; set; }
@@ -15,8 +15,8 @@ namespace TalviNex.SabreWebservices
         public int Manual_Qty { get; set; }
         public decimal Total { get; set; }
         public decimal Penalty { get; set; }
-        public string ADTPaxType { get; set; }
-        public string ChildPaxType { get; set; }
+        public En_ADTPaxType ADTPaxType { get; set; }
+        public En_ChildPaxType ChildPaxType { get; set; }
         public string PaxFee { get; set; }
         public int SearchId { get; set; }
 

@@ -14,6 +14,9 @@ namespace TalviNex.SabreWebservices
     public class PriceInfo
     {
         public string Currency { get; set; }
+        public bool IsAdultPrice { get; set; }
+        public bool IsChildPrice { get; set; }
+        public bool IsInfantPrice { get; set; }
         public string PCC { get; set; }
         public string ProviderCode { get; set; }
 
@@ -291,6 +294,9 @@ namespace TalviNex.SabreWebservices
         public PriceInfo(PriceInfo objPriceInfo)
         {
             Currency = objPriceInfo.Currency;
+            IsAdultPrice = objPriceInfo.IsAdultPrice;
+            IsChildPrice = objPriceInfo.IsChildPrice;
+            IsInfantPrice = objPriceInfo.IsInfantPrice;
             PCC = objPriceInfo.PCC;
             ProviderCode = objPriceInfo.ProviderCode;
             PaxType = objPriceInfo.PaxType;
