@@ -5,5 +5,9 @@ namespace TalviNex.Activities
 {
     public class ActivitiesLocation
     {
+        public string DestinationCity { get; set; }
+        public int DestinationCityId { get; set; }
+        public int DestinationCountryId { get; set; }
+        public DateTime DepartureOn { get; set; }
     }
 }

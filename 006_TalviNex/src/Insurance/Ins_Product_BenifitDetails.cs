@@ -7,6 +7,9 @@ namespace TalviNex.Insurance
     {
         public string BenifitName { get; set; }
         public string BenifitName_Lang { get; set; }
+        public string GroupName_Lang { get; set; }
+        public string Benifit_Value { get; set; }
+        public string SrName { get; set; }
 
         public Ins_Product_BenifitDetails()
         {
@@ -23,6 +26,9 @@ namespace TalviNex.Insurance
             }
             BenifitName = obj.BenifitName;
             BenifitName_Lang = obj.BenifitName_Lang;
+            GroupName_Lang = obj.GroupName_Lang;
+            Benifit_Value = obj.Benifit_Value;
+            SrName = obj.SrName;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace TalviNex.Model
         public string UserName { get; set; }
         public string GoogleCaptchaAction { get; set; }
         public string Password { get; set; }
-        public int Stage { get; set; }
+        public En_UserLoginStage Stage { get; set; }
         public string GoogleCaptchaToken { get; set; }
         public string OTP { get; set; }
         public string SSORedirectType { get; set; }

@@ -10,5 +10,6 @@ namespace TalviNex.SabreWebservices
         public string BaggageKg { get; set; }
         public string Origin { get; set; }
         public string Destination { get; set; }
+        public bool ISExtraservice { get; set; }
     }
 }

@@ -14,9 +14,13 @@ namespace TalviNex.SabreWebservices
     public class PriceInfo
     {
         public string Currency { get; set; }
-        public bool IsAdultPrice { get; set; }
-        public bool IsChildPrice { get; set; }
-        public bool IsInfantPrice { get; set; }
+        /// <summary>
+        /// Whether this price line is the adult, child or infant fare, read from PaxType in the
+        /// codes the suppliers set (ADT/Adult, CHD/CNN/Child, INF/Infant).
+        /// </summary>
+        public bool IsAdultPrice => PaxType != null && (PaxType.ToUpper() == "ADT" || PaxType.ToUpper() == "ADULT");
+        public bool IsChildPrice => PaxType != null && (PaxType.ToUpper() == "CHD" || PaxType.ToUpper() == "CNN" || PaxType.ToUpper() == "CHILD");
+        public bool IsInfantPrice => PaxType != null && (PaxType.ToUpper() == "INF" || PaxType.ToUpper() == "INFANT");
         public string PCC { get; set; }
         public string ProviderCode { get; set; }
 
@@ -31,6 +35,7 @@ namespace TalviNex.SabreWebservices
         /// not multiplied by it in this class.
         /// </summary>
         public int PaxQty { get; set; }
+        public int PaxCount => PaxQty;
 
         public decimal EquivPrice { get; set; }
         public decimal BaggageAmount { get; set; }
@@ -294,9 +299,6 @@ namespace TalviNex.SabreWebservices
         public PriceInfo(PriceInfo objPriceInfo)
         {
             Currency = objPriceInfo.Currency;
-            IsAdultPrice = objPriceInfo.IsAdultPrice;
-            IsChildPrice = objPriceInfo.IsChildPrice;
-            IsInfantPrice = objPriceInfo.IsInfantPrice;
             PCC = objPriceInfo.PCC;
             ProviderCode = objPriceInfo.ProviderCode;
             PaxType = objPriceInfo.PaxType;
