@@ -1,0 +1,7 @@
+namespace ZendeFen.Models
+{
+    public class Cms_EmailType_ApiModel
+    {
+        public string EmailType { get; set; }
+    }
+}
