@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using global::ObbeMex.Air.Cockpit;
+using global::ObbeMex.Sabre.Air.BargainFinderPlusRQ;
+using TalviNex;
+using TalviNex.SabreWebservices;
+using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+
+namespace EnterpriseApplications.Tests.ObbeMex
+{
+    /// <summary>The supplier reply parsers of 010, each fed a reply the test makes.</summary>
+    [Collection("ObbeMex")]
+    public class ReplyParserTests
+    {
+        private const string CockpitReply = @"{ ""success"": true, ""resultCount"": 1, ""availableFareList"": [ {
+            ""fareId"": ""F1"",
+            ""legList"": [ { ""itineraryList"": [ { ""id"": ""I1"", ""segmentList"": [ {
+                ""marketingAirline"": { ""iata"": ""EK"", ""name"": ""Emirates"" }, ""flightNumber"": ""201"",
+                ""departure"": { ""iata"": ""DXB"" }, ""destination"": { ""iata"": ""JFK"" }, ""cabinClass"": ""Economy"",
+                ""departureDate"": { ""year"": 2030, ""month"": 5, ""day"": 1 }, ""departureTimeOfDay"": { ""hour"": 8, ""minute"": 0 },
+                ""arrivalDate"": { ""year"": 2030, ""month"": 5, ""day"": 1 }, ""arrivalTimeOfDay"": { ""hour"": 10, ""minute"": 30 },
+                ""baggageAllowance"": { ""quantity"": 2, ""unit"": ""PC"" } } ] } ] } ],
+            ""passengerTypeFareList"": [ { ""passengerTypeCode"": ""ADT"", ""count"": 2, ""priceList"": [
+                { ""type"": ""AGENCY_PURCHASE_PRICE"", ""value"": 100, ""currency"": { ""iso"": ""USD"" } },
+                { ""type"": ""TOTAL_TAX"", ""value"": 20, ""currency"": { ""iso"": ""USD"" } } ] } ] } ] }";
+
+        [Fact]
+        public void CockpitSearchReplyBecomesPricedResults()
+        {
+            AirResult result = Assert.Single(Cockpit_Search.Cockpit_SearchRS(CockpitReply));
+            Assert.Equal("F1", result.Cockpit_fareId);
+            FlightDetails flight = result.AirResultFromTo[0].FlightDetails[0];
+            Assert.Equal(("EK", "201", "DXB", "JFK", "2 PC"), (flight.AirlineCode, flight.FlightNo, flight.DepartureLocation, flight.ArrivalLocation, flight.BaggageAllowance));
+            Assert.Equal("2H 30M", result.AirResultFromTo[0].Duration);
+            Assert.Equal(120m, result.PriceInfo[0].TotalPrice);
+            Assert.Equal(240m, result.NetPrice);
+        }
+
+        [Fact]
+        public void SabreSearchReplyBecomesResultsWithCabinNames()
+        {
+            Settings(("Currency_DecimalDigit_Format", "0.00"));
+            var reply = new BargainFinderPlusRS
+            {
+                PricedItineraries = new[] { new BargainFinderPlusRSPricedItinerary {
+                    OriginDestinationOption = new[] { new BargainFinderPlusRSPricedItineraryFlightSegment {
+                        DepartureDateTime = "2030-05-01T08:00:00", ArrivalDateTime = "2030-05-01T12:00:00", ElapsedTime = "240", FlightNumber = "11", MarketingCabin = "C", ResBookDesigCode = "J", RPH = "1",
+                        OriginLocation = new BargainFinderPlusRSLocation { LocationCode = "DXB" }, DestinationLocation = new BargainFinderPlusRSLocation { LocationCode = "LHR" },
+                        Equipment = new[] { new BargainFinderPlusRSEquipment { AirEquipType = "388" } }, MarketingAirline = new BargainFinderPlusRSCompany { Code = "EK" } } },
+                    AirItineraryPricingInfo = new[] { new BargainFinderPlusRSPricedItineraryAirItineraryPricingInfo {
+                        PassengerTypeQuantity = new BargainFinderPlusRSPassengerTypeQuantity { Code = "ADT", Quantity = "1" },
+                        ItinTotalFare = new BargainFinderPlusRSItinTotalFare { EquivFare = new BargainFinderPlusRSAmount { Amount = "900" }, TotalFare = new BargainFinderPlusRSAmount { Amount = "1000" } },
+                        FareAdditionalInfo = new[] { new BargainFinderPlusRSFareAdditionalInfo { RetailerRules = new BargainFinderPlusRSRetailerRules { FareBasisCode = "JOW", DepartureAirportCode = "DXB", ArrivalAirportCode = "LHR" } } } } } } },
+            };
+            AirResult result = Assert.Single(global::ObbeMex.Air.Sabre.OTA_BargainFinderPlusWS.ToAirResult(reply));
+            FlightDetails flight = result.AirResultFromTo[0].FlightDetails[0];
+            Assert.Equal(("Business", new DateTime(2030, 5, 1, 8, 0, 0), "JOW"), (flight.FlightClass, flight.DepartureDateTime, flight.FareBasisCode));
+            Assert.Equal((900m, 1000m), (result.PriceInfo[0].EquivPrice, result.PriceInfo[0].TotalPrice));
+        }
+
+        [Fact]
+        public void GtrSearchReplyBecomesResultsWithFaresPerPassenger()
+        {
+            string reply = @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"",
+                ""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" }, ""marketing"": { ""carrier"": ""BG"" },
+                    ""origin"": ""DAC"", ""destination"": ""DXB"", ""departure_time"": ""2030-05-01T08:00:00"", ""arrival_time"": ""2030-05-01T12:00:00"",
+                    ""booking_class"": { ""cabin_class"": ""Economy"" } } ] } ],
+                ""price"": { ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 2, ""currency"": ""BDT"",
+                    ""gross"": { ""base_fare"": 2000, ""tax"": 400, ""discount"": 100, ""ait"": 6, ""service_charge"": 40 } } ] } } ] }";
+            AirResult result = Assert.Single(global::ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_AirResult(reply));
+            Assert.Equal(("K1", "T1"), (result.GTRSystem_flight_key, result.GTRSystem_tracking_id));
+            Assert.Equal(("BG", "147", "DAC", "DXB"), (result.AirResultFromTo[0].FlightDetails[0].AirlineCode, result.AirResultFromTo[0].FlightDetails[0].FlightNo, result.AirResultFromTo[0].FlightDetails[0].DepartureLocation, result.AirResultFromTo[0].FlightDetails[0].ArrivalLocation));
+            PriceInfo adult = Assert.Single(result.PriceInfo);
+            Assert.Equal((973m, 200m, 1173m, 2), (adult.EquivPrice, adult.TaxFee, adult.TotalPrice, adult.PaxQty));
+            Assert.Equal(2346m, result.NetPrice);
+        }
+    }
+}
