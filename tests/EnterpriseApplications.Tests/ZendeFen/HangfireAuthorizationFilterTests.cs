@@ -1,21 +1,24 @@
-using Hangfire;
-using Hangfire.Dashboard;
-using Hangfire.InMemory;
-using Microsoft.AspNetCore.Http;
-using Microsoft.Extensions.DependencyInjection;
+using System.Net;
+using Microsoft.AspNetCore.Mvc.Testing;
 using Xunit;
-using ZendeFen.AppStart;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    public class HangfireAuthorizationFilterTests
+    public class HangfireAuthorizationFilterTests : IClassFixture<WebApplicationFactory<Program>>
     {
-        [Fact]
-        public void AnAnonymousVisitorIsRefusedTheDashboard()
-        {
-            var context = new AspNetCoreDashboardContext(new InMemoryStorage(), new DashboardOptions(), new DefaultHttpContext { RequestServices = new ServiceCollection().BuildServiceProvider() });
+        private readonly WebApplicationFactory<Program> factory;
 
-            Assert.False(new HangfireAuthorizationFilter().Authorize(context));
+        public HangfireAuthorizationFilterTests(WebApplicationFactory<Program> factory)
+        {
+            this.factory = factory;
+        }
+
+        [Fact]
+        public async Task AnAnonymousVisitorIsRefusedTheDashboard()
+        {
+            var response = await factory.CreateClient().GetAsync("/hangfire");
+
+            Assert.Equal(HttpStatusCode.Unauthorized, response.StatusCode);
         }
     }
 }
