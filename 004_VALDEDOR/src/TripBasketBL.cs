@@ -1306,7 +1306,7 @@ namespace VALDEDOR
                     }
                 }
             }
-            if (objTripBasket != null && objTripBasket.IsTripBasket && objTripBasket._TB_MeetGreet_Search_RQ != null)
+            if (objTripBasket != null && objTripBasket.IsTripBasket && objTripBasket.TB_MeetGreet_Search_RQ != null)
             {
                 functionReturnValue = true; ;
             }

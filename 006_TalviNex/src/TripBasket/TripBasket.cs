@@ -6,16 +6,16 @@ namespace TalviNex.TripBasket
 {
     public class TripBasket
     {
-        public string TB_ItineraryCart { get; set; }
+        public TalviNex.ItineraryCart.ItineraryCart TB_ItineraryCart { get; set; }
         public string IsFlightWithIns { get; set; }
-        public List<string> ListTripBasketService { get; set; }
+        public List<TripBasketServiceList> ListTripBasketService { get; set; }
         public decimal PG_ServiceFee { get; set; }
         public bool IsTripBasket { get; set; }
-        public string TB_Hotel_Search_RQ { get; set; }
-        public string TB_AirResult { get; set; }
+        public TalviNex.Hotel.Hotel_Search_RQ TB_Hotel_Search_RQ { get; set; }
+        public TalviNex.SabreWebservices.AirResult TB_AirResult { get; set; }
         public string MasterPNRNo { get; set; }
-        public string TB_ItineraryItem { get; set; }
-        public string TB_Ins_Search_RQ { get; set; }
-        public string TB_MeetGreet_Search_RQ { get; set; }
+        public ItineraryItem TB_ItineraryItem { get; set; }
+        public TalviNex.Insurance.Ins_Search_RQ TB_Ins_Search_RQ { get; set; }
+        public TalviNex.MeetGreet.MeetGreet_Search_RQ TB_MeetGreet_Search_RQ { get; set; }
     }
 }
