@@ -104,7 +104,7 @@ namespace TalviNex
         public static int BookingActivites_NoOfService_Used = 0;
         public static int BookingManualService_NoOfService_Used = 0;
         public static List<BookingClass> AirlineBookingClass;
-        public static List<TalviNex.SabreWebservices.MealData> MealDatas;
+        public static List<MealData> MealDatas;
         public static List<Air_Airlines> ST_AirLine;
         public static List<MELTAFEN.Models.Air_Airport> ST_Airports;
 

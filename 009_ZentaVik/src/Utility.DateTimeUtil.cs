@@ -20,7 +20,7 @@ namespace ZentaVik
             /// hours and minutes (minutes may pass 59) as "Xh Ym"; separator goes between the parts
             /// when given, else a space.
             /// </summary>
-            public static string TimeDiffrenceInString(int hours, int minutes, string separator)
+            public static string TimeDiffrenceInString(int hours, int minutes, string separator = "")
             {
                 int total = hours * 60 + minutes;
                 return (total / 60) + "h" + (string.IsNullOrEmpty(separator) ? " " : separator) + (total % 60) + "m";
@@ -34,7 +34,7 @@ namespace ZentaVik
             /// <summary>
             /// Total minutes of hours, minutes and a text number of further minutes.
             /// </summary>
-            public static int TimeInMin(int hours, int minutes, string moreMinutes)
+            public static int TimeInMin(int hours, int minutes, string moreMinutes = "")
             {
                 int extra;
                 int.TryParse(moreMinutes, out extra);

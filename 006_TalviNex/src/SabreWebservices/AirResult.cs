@@ -133,10 +133,10 @@ namespace TalviNex.SabreWebservices
         public bool Is_Refundable { get; set; }
         public string DealCode { get; set; }
         public string OrderID { get; set; }
-        public int PC_Price { get; set; }
+        public decimal PC_Price { get; set; }
         public string ViaComitinKey { get; set; }
         public decimal Indigo_Price { get; set; }
-        public string AvailableAncillaryServices { get; set; }
+        public string[] AvailableAncillaryServices { get; set; }
         public string MultiSupplierName { get; set; }
         public string Indigo_ProductClass { get; set; }
         public bool KamAir_WithoutBeyondFare { get; set; }
@@ -148,19 +148,19 @@ namespace TalviNex.SabreWebservices
         public string Myanmar_referenceID { get; set; }
         public string Flybaghdad_ItinTotalFare { get; set; }
         public string Flybaghdad_OriginDestinationOptions { get; set; }
-        public string IsDocumentInfoReqOnHold { get; set; }
-        public string IsDocumentFullInfoReq { get; set; }
-        public string IsDocumentFullDetailRequiredAtBook { get; set; }
-        public string IsDocumentInfoReqOnTicket { get; set; }
-        public string IsPassportInfoReqOnHold { get; set; }
-        public string IsPassportFullInfoReq { get; set; }
-        public string IsBaggageChanged { get; set; }
-        public string IsPassportFullDetailRequiredAtBook { get; set; }
-        public string IsPassportInfoReqOnTicket { get; set; }
+        public bool IsDocumentInfoReqOnHold { get; set; }
+        public bool IsDocumentFullInfoReq { get; set; }
+        public bool IsDocumentFullDetailRequiredAtBook { get; set; }
+        public bool IsDocumentInfoReqOnTicket { get; set; }
+        public bool IsPassportInfoReqOnHold { get; set; }
+        public bool IsPassportFullInfoReq { get; set; }
+        public bool IsBaggageChanged { get; set; }
+        public bool IsPassportFullDetailRequiredAtBook { get; set; }
+        public bool IsPassportInfoReqOnTicket { get; set; }
         public string LastTicketDate { get; set; }
         public decimal VATAmount { get; set; }
         public decimal VATPercentage { get; set; }
-        public string SalamAir_FareTypeId { get; set; }
+        public int SalamAir_FareTypeId { get; set; }
         public string SalamAir_FareType { get; set; }
         public List<string> EKOrderItems { get; set; }
         public List<Babylon_Pax> Babylon_ListPax { get; set; }
@@ -188,7 +188,7 @@ namespace TalviNex.SabreWebservices
         public bool Is_OutPolicy { get; set; }
         public string IsStaxImportPNR { get; set; }
         public string EmployeeID { get; set; }
-        public string TBO_ReturnAirResult { get; set; }
+        public AirResult TBO_ReturnAirResult { get; set; }
         public string TPTraceId { get; set; }
         public string TPADTUUID { get; set; }
         public string TPCNNUUID { get; set; }

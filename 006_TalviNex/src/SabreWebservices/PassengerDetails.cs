@@ -94,7 +94,7 @@ namespace TalviNex.SabreWebservices
         public string ReferenceNo { get; set; }
         public int PersonOrgID { get; set; }
         public string BaggageAllowance { get; set; }
-        public string eTicketId { get; set; }
+        public int eTicketId { get; set; }
         public string DocumentIssueCity { get; set; }
         public string GM_TravelerId { get; set; }
         public string _DocumentNumber { get; set; }

@@ -6,7 +6,7 @@ namespace TalviNex.SabreWebservices
     public partial class PaxType
     {
         public En_PaxType Type { get; set; }
-        public decimal Qty { get; set; }
+        public int Qty { get; set; }
         public decimal BaseFare { get; set; }
         public decimal BaggageAmt { get; set; }
         public string ExtraBaggage { get; set; }
