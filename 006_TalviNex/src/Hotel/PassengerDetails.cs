@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviNex.Visa;
-using TalviNex.SabreWebservices.Air;
-using TalviNex.SabreWebservices;
 
 namespace TalviNex.Hotel
 {
@@ -12,147 +9,19 @@ namespace TalviNex.Hotel
         public string SurName { get; set; }
         public string Title { get; set; }
         public En_PaxType Type { get; set; }
-        public string DocumentIssueCountry { get; set; }
-        public string DocumentNationalityCountry { get; set; }
-        public string DocumentNumber { get; set; }
-        public string DocumentType { get; set; }
-        public DateTime DocumentIssueDate { get; set; }
-        public string TravelingCarrierCode { get; set; }
-        public string MembershipID { get; set; }
-        public DateTime DocumentExpireDate { get; set; }
         public DateTime DateOfBirth { get; set; }
-        public string Gender { get; set; }
         public string Email { get; set; }
         public string Phone_CountryCode { get; set; }
-        public string Phone_PhoneNumber { get; set; }
-        public string UpdateDocumentNumber { get; set; }
-        public string UpdateMembershipID { get; set; }
-        public List<PaxBaggageDetails> PaxBaggage { get; set; }
-        public string FzSSRcode1 { get; set; }
-        public string FzSSRcode2 { get; set; }
         public int ProfileId { get; set; }
         public string CostCenterName { get; set; }
-        public List<Ticket> PNR_Ticket_List { get; set; }
-        public string PhonePhoneNo { get; set; }
         public string LastName { get; set; }
-        public string PaxType { get; set; }
-        public string eTicketNumber { get; set; }
-        public string TravelerRefNumber { get; set; }
-        public string NameNumber { get; set; }
-        public string PriceRef { get; set; }
-        public DateTime DateOfIssue { get; set; }
-        public string DocumentNo { get; set; }
-        public int paxid { get; set; }
-        public string Visa_ConfirmVisa { get; set; }
-        public string Applicationno { get; set; }
-        public string MiddelName { get; set; }
-        public En_PaymentType PaymentType { get; set; }
-        public string JourneyName { get; set; }
-        public string DocumentIssuePlace { get; set; }
-        public string PassportNumber { get; set; }
-        public string PassPortType { get; set; }
-        public string PreviousNationalityCountry { get; set; }
-        public string BirthCountry { get; set; }
-        public string BirthPlace { get; set; }
-        public string BirthPlaceAR { get; set; }
-        public string MotherName { get; set; }
-        public string MotherNameAR { get; set; }
-        public string FatherName { get; set; }
-        public string FatherNameAR { get; set; }
-        public string MaritalStatus { get; set; }
-        public string Education { get; set; }
-        public string Profession { get; set; }
         public string City { get; set; }
-        public string OutAddress { get; set; }
-        public string OutCity { get; set; }
-        public string DocumentIssuePlaceAR { get; set; }
-        public string SpouseName { get; set; }
         public int PassengerRoomId { get; set; }
-        public string CcEmailId { get; set; }
-        public string CRVoucherNo { get; set; }
-        public string Remark { get; set; }
-        public string TripPlannerGoTo { get; set; }
-        public string BookCurrency { get; set; }
-        public decimal InvoiceAmount { get; set; }
-        public decimal CRVoucherAmount { get; set; }
-        public DateTime CRApprovalOn { get; set; }
-        public string CRApprovalBy { get; set; }
-        public decimal Cash { get; set; }
-        public decimal OfflineCC { get; set; }
-        public string QuoteNo { get; set; }
-        public long TRNo { get; set; }
-        public bool IsTrDone { get; set; }
-        public decimal NetCCAmt { get; set; }
-        public decimal CCPayment1Amt { get; set; }
-        public decimal CCCharge { get; set; }
-        public string CCType { get; set; }
-        public string CCNo { get; set; }
-        public decimal OfflinePaymentFee { get; set; }
-        public decimal Cheque { get; set; }
-        public decimal CreditLimit { get; set; }
-        public string StatusCode { get; set; }
-        public string IATA_Number { get; set; }
-        public string ReferenceNo { get; set; }
-        public int PersonOrgID { get; set; }
-        public string BaggageAllowance { get; set; }
-        public string eTicketId { get; set; }
-        public string DocumentIssueCity { get; set; }
-        public string GM_TravelerId { get; set; }
-        public string _DocumentNumber { get; set; }
-        public string Takaful_CivilID { get; set; }
-        public string Family_RelationShip { get; set; }
-        public string ProductCode { get; set; }
-        public string ServiceRemarks { get; set; }
         public string TitleName { get; set; }
         public string Address { get; set; }
         public string PostalCode { get; set; }
         public string PhoneNumber { get; set; }
         public string FFNumber { get; set; }
-        public string Nationality { get; set; }
-        public string LPONumber { get; set; }
-        public string AuthorizeBy { get; set; }
-        public string LPOFileName { get; set; }
-        public DateTime LPODate { get; set; }
-        public string CountyISd_Code { get; set; }
-        public string PassportSizePhote { get; set; }
-        public string AttachmentPassport { get; set; }
-        public string AttchmentExtra1 { get; set; }
-        public bool IsAttachmentVerified { get; set; }
-        public string MiddleName { get; set; }
-        public string Attachment { get; set; }
-        public string AttachmentExtra1 { get; set; }
-        public string AttachmentExtra2 { get; set; }
-        public string AttachmentExtra3 { get; set; }
-        public string Visa_AttachmentHotelReservation { get; set; }
-        public string Visa_AttachmentReturnAirTicket { get; set; }
-        public string AttachmentExtra_ChildDOB { get; set; }
-        public string AttachmentExtra_ParentPass { get; set; }
-        public string FirstNameAR { get; set; }
-        public string MiddleNameAR { get; set; }
-        public string SurNameAR { get; set; }
-        public string Relationship { get; set; }
-        public string Religion { get; set; }
-        public string Emirate { get; set; }
-        public string Area { get; set; }
-        public string Building_Villa { get; set; }
-        public string Street { get; set; }
-        public string Floor { get; set; }
-        public string Flat_Villano { get; set; }
-        public string Visa_Faith { get; set; }
-        public string VisaParentRefNo { get; set; }
-        public string VisaCurrentFileNo { get; set; }
-        public int? Visa_Gender_GenericID { get; set; }
-        public int? Visa_Education_GenericID { get; set; }
-        public int? Visa_PassportType_GenericID { get; set; }
-        public int? Visa_Profession_GenericID { get; set; }
-        public int? Visa_MaritalStatus_GenericID { get; set; }
-        public int? Visa_Nationality_GenericID { get; set; }
-        public int? Visa_Faith_GenericID { get; set; }
-        public int? Visa_Religion_GenericID { get; set; }
-        public int? Visa_Relationship_GenericID { get; set; }
-        public List<AdvanceUploadAttachment> UploadAttachments { get; set; }
-        public string Ixdalin_PolicyID { get; set; }
-        public string PassportFilePath { get; set; }
         public int AdultCount { get; set; }
         public int ChildCount { get; set; }
     }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviNex.Visa;
-using TalviNex.Insurance;
 
 namespace TalviNex.Hotel
 {
@@ -12,20 +10,14 @@ namespace TalviNex.Hotel
         public string Phone_PhoneNumber { get; set; }
         public List<PassengerDetails> PassengerDetails { get; set; }
         public string CountyISd_Code { get; set; }
-        public bool IsInsertedInDB { get; set; }
         public string TripPlannerGoTo { get; set; }
         public string JourneyName { get; set; }
-        public string FSCode_Destination { get; set; }
-        public string FSCode_TravelType { get; set; }
         public string GLAccountNo { get; set; }
         public string GDSDKNumber { get; set; }
         public string SubCustomerID { get; set; }
-        public string IsUpdateContactDetails { get; set; }
         public decimal InvoiceAmount { get; set; }
         public string CRVoucherNo { get; set; }
         public decimal CRVoucherAmount { get; set; }
-        public decimal UCCF_Amount { get; set; }
-        public bool IsAgencyPayment { get; set; }
         public string UCCF { get; set; }
         public string QuoteNo { get; set; }
         public string Remarks { get; set; }
@@ -57,28 +49,15 @@ namespace TalviNex.Hotel
         public string StaffID { get; set; }
         public int levelNo { get; set; }
         public string TripArranger { get; set; }
-        public string AirLines { get; set; }
         public string CcEmailId { get; set; }
         public string SpecialRequest { get; set; }
         public string BookCurrency { get; set; }
-        public VisaGuarantorDto GuarantorDetails { get; set; }
         public decimal? BookCurrencyRate { get; set; }
         public string UccfAmount { get; set; }
         public decimal CCPayment1Amt { get; set; }
         public bool IsPayLater { get; set; }
         public string Phone_CountryCode { get; set; }
-        public string Phone_AreaCode { get; set; }
-        public string FirstName { get; set; }
-        public string BaggageAllowance { get; set; }
         public string AuthorizeBy { get; set; }
-        public string ParentVisaBookingCountry { get; set; }
-        public int? OutStationBookingid { get; set; }
-        public string VisaSalesMainCategory { get; set; }
-        public string VisaSalesSubCategory { get; set; }
-        public bool IsPreviousVisa { get; set; }
-        public string BanVMSFileNO { get; set; }
-        public string VisaAction { get; set; }
-        public string IxdalinPolicyID { get; set; }
         public string ConfirmationNumber { get; set; }
         public string VccRequest { get; set; }
     }

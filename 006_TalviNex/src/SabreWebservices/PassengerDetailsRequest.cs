@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TalviNex.Visa;
-using TalviNex.Insurance;
 
 namespace TalviNex.SabreWebservices
 {
@@ -59,27 +57,8 @@ namespace TalviNex.SabreWebservices
         public string TripArranger { get; set; }
         public string AirLines { get; set; }
         public string CcEmailId { get; set; }
-        public string SpecialRequest { get; set; }
-        public string BookCurrency { get; set; }
-        public VisaGuarantorDto GuarantorDetails { get; set; }
-        public decimal? BookCurrencyRate { get; set; }
-        public string UccfAmount { get; set; }
-        public decimal CCPayment1Amt { get; set; }
-        public bool IsPayLater { get; set; }
         public string Phone_CountryCode { get; set; }
         public string Phone_AreaCode { get; set; }
-        public string FirstName { get; set; }
-        public string BaggageAllowance { get; set; }
         public string AuthorizeBy { get; set; }
-        public string ParentVisaBookingCountry { get; set; }
-        public int? OutStationBookingid { get; set; }
-        public string VisaSalesMainCategory { get; set; }
-        public string VisaSalesSubCategory { get; set; }
-        public bool IsPreviousVisa { get; set; }
-        public string BanVMSFileNO { get; set; }
-        public string VisaAction { get; set; }
-        public string IxdalinPolicyID { get; set; }
-        public string ConfirmationNumber { get; set; }
-        public string VccRequest { get; set; }
     }
 }
