@@ -306,7 +306,7 @@ namespace TalviNex.SabreWebservices
             Amadeus_PriceType = obj.Amadeus_PriceType;
             AirResultId = obj.AirResultId;
             Currency = obj.Currency;
-            PriceInfo = obj.PriceInfo;
+            PriceInfo = obj.PriceInfo == null ? null : Array.ConvertAll(obj.PriceInfo, p => p == null ? null : new PriceInfo(p));
             NetPrice = obj.NetPrice;
             NewBookingId = obj.NewBookingId;
             RefundRules = obj.RefundRules;

@@ -158,8 +158,7 @@ namespace ObbeMex.Air.TBO
                     {
                         PriceInfo objPrice = objAirResult.PriceInfo[x];
                         // Each per-head value is added once per passenger, so totals equal the
-                        // per-head value times PaxQty. NetPrice and TotalPrice are added the same
-                        // way, even though NetPrice is already multiplied by PaxQty.
+                        // per-head value times PaxQty; NetPrice gets the per-head total each time.
                         for (int y = 0; y < objPrice.PaxQty; y++)
                         {
                             objAirResult.TaxFee += objAirResult.PriceInfo[x].TaxFee;
@@ -172,7 +171,7 @@ namespace ObbeMex.Air.TBO
                                 // value is the sum of the rates, not a single rate.
                                 objAirResult.VATPercentage += objAirResult.PriceInfo[x].VATPercentage;
                             }
-                            objAirResult.NetPrice += objAirResult.PriceInfo[x].NetPrice;
+                            objAirResult.NetPrice += objAirResult.PriceInfo[x].TotalPrice;
                             objAirResult.TotalPrice += objAirResult.PriceInfo[x].TotalPrice;
                         }
                     }
