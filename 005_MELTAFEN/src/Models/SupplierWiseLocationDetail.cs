@@ -21,5 +21,6 @@ namespace MELTAFEN.Models
         public int SrNo { get; set; }
         public string Supplier { get; set; }
         public string FlightNo { get; set; }
+        public DateTime? Date { get; set; }
     }
 }

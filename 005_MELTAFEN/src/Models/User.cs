@@ -102,5 +102,6 @@ namespace MELTAFEN.Models
         public string WebService_IpAddress { get; set; }
         public string WorkingTimeFrom { get; set; }
         public string WorkingTimeTo { get; set; }
+        public string UserName { get; set; }
     }
 }
