@@ -3569,6 +3569,20 @@ namespace VALDEDOR
 
             }
         }
+
+        /// <summary>
+        /// The back-office (SIR) XML of a package's booking, in the format of BackOffice_Provider,
+        /// written to wwwroot/SIRExport/&lt;booking id&gt;.xml and returned.
+        /// </summary>
+        public static string SIRExportXMLForPackages(int BookingId)
+        {
+            int subAgencyId = BookingBL.Fetch_By_BookingId(BookingId)?.SubAgencyId ?? 0;
+            string xml = CreateXml(BookingId, Shared.Value("BackOffice_Provider"), subAgencyId, true, Shared.Value("BackOffice_XMLExport_URL"));
+            string folder = Path.Combine(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath, "wwwroot", "SIRExport");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, BookingId + ".xml"), xml);
+            return xml;
+        }
         #endregion
 
     }
