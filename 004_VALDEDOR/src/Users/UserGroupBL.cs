@@ -40,5 +40,15 @@ namespace VALDEDOR.Users
                 return db.UserGroup.OrderBy(g => g.UserGroupName).ToList();
             }
         }
+        /// <summary>
+        /// Fetch the user groups of a group type (e.g. "WLK", "CRT")
+        /// </summary>
+        public static List<UserGroup> FetchGroupByGroupType(string GroupType)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.UserGroup.Where(g => g.GroupType == GroupType).ToList();
+            }
+        }
     }
 }
