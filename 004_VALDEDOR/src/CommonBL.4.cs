@@ -267,10 +267,10 @@ namespace VALDEDOR
         }
 
         /// <summary>
-        /// Drops every module's search state (flight, hotel, visa, itinerary, trip basket); unless
-        /// IsKeepActiveSession, the session also leaves the active-session list (log-out).
+        /// Drops every module's search state (flight, hotel, visa, itinerary, trip basket); with
+        /// IsKeepActiveSession false (log-out) the session also leaves the active-session list.
         /// </summary>
-        public static void Clear_All_Sessions(bool IsKeepActiveSession)
+        public static void Clear_All_Sessions(bool IsKeepActiveSession = true)
         {
             ISession session = HttpContextHelper.Current?.Session;
             if (session == null)

@@ -204,7 +204,7 @@ namespace VALDEDOR
         }
 
         /// <summary>Writes the advanced confirmation-number counter back to its setting (Config row and the cached copy).</summary>
-        public static void UpdateConfirmNobyConfig(long ConfirmNo, string KeyName)
+        public static void UpdateConfirmNobyConfig(decimal ConfirmNo, string KeyName)
         {
             using (STPEntities db = new STPEntities())
             {
