@@ -15,10 +15,10 @@ namespace VALDEDOR
     public static partial class CommonBL
     {
         /// <summary>The language chosen in this session; 1 (the default language) when none is set.</summary>
-        public static int GetLanguageId()
+        public static short GetLanguageId()
         {
             string languageId = HttpContextHelper.Current?.Session?.GetString(En_Session.LanguageId.ToString());
-            return int.TryParse(languageId, out int id) && id > 0 ? id : 1;
+            return short.TryParse(languageId, out short id) && id > 0 ? id : (short)1;
         }
 
         /// <summary>

@@ -14,7 +14,6 @@ using System.Security.Cryptography;
 using System.Xml;
 using System.Xml.Serialization;
 using Formatting = Newtonsoft.Json.Formatting;
-using LoggerMode = ZentaVik.En_Logger.LoggerMode;
 using Newtonsoft.Json.Linq;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json.Converters;

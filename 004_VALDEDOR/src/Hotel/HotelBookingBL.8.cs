@@ -9,7 +9,6 @@ using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air;
-using ObbeMex.GRN;
 using ObbeMex.Hotel;
 using System;
 using System.Collections.Generic;

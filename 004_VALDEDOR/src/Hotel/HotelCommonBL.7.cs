@@ -494,9 +494,7 @@ namespace VALDEDOR.Hotel
                                     {
                                         var Row = context.BookMaster.Where(c => c.BookingId == item.BookingId).FirstOrDefault();
                                         string ResquestData = string.Empty;
-                                        // The text this call returns is kept in ResquestData,
-                                        // which is not read again in this method.
-                                        ResquestData = VALDEDOR.Hotel.HotelBookingBL.ProcessHotelHoldBookingById(Row.BookingId);
+                                        VALDEDOR.Hotel.HotelBookingBL.ProcessHotelHoldBookingById(Row.BookingId);
 
 
                                     }

@@ -454,7 +454,6 @@ namespace VALDEDOR.Hotel
                     {
                         host.CountryName,
                         host.CityName,
-                        host.CityName,
                         host.SupplierCityCode,
                         host.SupplierCountryCode,
                         host.SupplierCityName,

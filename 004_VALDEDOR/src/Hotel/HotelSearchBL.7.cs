@@ -98,7 +98,7 @@ namespace VALDEDOR.Hotel
             // The registry is loaded for the city of the first offer only, so every offer passed
             // in must share that city. An empty input list throws here, because index 0 is read
             // before any check.
-            List<Usp_GiataHotelByCityIdResult> lstGiataHotel = HotelCommonBL.FetchGiataHotelByCityid(lstHotel_Search_Result_Final[0].HotelcityId);
+            List<Usp_GiataHotelByCityId_Result> lstGiataHotel = HotelCommonBL.FetchGiataHotelByCityid(lstHotel_Search_Result_Final[0].HotelcityId);
             if (lstGiataHotel != null && lstGiataHotel.Count > 0)
             {
                 for (int i = 0; i < lstGiataHotel.Count; i++)

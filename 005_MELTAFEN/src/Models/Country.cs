@@ -10,7 +10,7 @@ namespace MELTAFEN.Models
         public string DOTW_CountryCode { get; set; }
         public string DefaultCurrency { get; set; }
         public int? DefaultLanguageId { get; set; }
-        public string DisplayNo { get; set; }
+        public int? DisplayNo { get; set; }
         public string ISD_Code { get; set; }
         public int? LanguageId { get; set; }
         public string VMS_NationalityCode { get; set; }

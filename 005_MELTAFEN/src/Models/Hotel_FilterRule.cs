@@ -8,7 +8,7 @@ namespace MELTAFEN.Models
         public string CityList { get; set; }
         public string CountryList { get; set; }
         public int FilterRuleId { get; set; }
-        public short? FilterRuleTypeId { get; set; }
+        public short FilterRuleTypeId { get; set; }
         public string HotelChainList { get; set; }
         public bool IsActive { get; set; }
         public bool IsRuleInclude { get; set; }

@@ -5,6 +5,6 @@ namespace MELTAFEN.Models
     public partial class Hotel_FilterRuleTypes
     {
         public string FilterRuleName { get; set; }
-        public int FilterRuleTypeId { get; set; }
+        public short FilterRuleTypeId { get; set; }
     }
 }

@@ -8,5 +8,9 @@ namespace MELTAFEN.Models
         public DateTime? CreatedOn { get; set; }
         public int DayWisePriceId { get; set; }
         public int? RoomPricingId { get; set; }
+        public int? HotelId { get; set; }
+        public DateTime? FromDate { get; set; }
+        public DateTime? ToDate { get; set; }
+        public decimal? Amount { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace TalviNex.Hotel
     {
         public string URL { get; set; }
         public string Alt { get; set; }
+        public string Url1 { get; set; }
         public ImageData()
         {
 
@@ -21,6 +22,7 @@ namespace TalviNex.Hotel
 
             URL = ObjImageData.URL;
             Alt = ObjImageData.Alt;
+            Url1 = ObjImageData.Url1;
 
 
         }

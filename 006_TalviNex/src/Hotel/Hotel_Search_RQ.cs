@@ -37,7 +37,7 @@ namespace TalviNex.Hotel
         public decimal Selected_NetTotal { get; set; }
         public decimal Selected_TotalAmount { get; set; }
         public decimal Selected_ServiceFee { get; set; }
-        public string Selected_OrginalServiceFee { get; set; }
+        public decimal Selected_OrginalServiceFee { get; set; }
         public string InvoiceType { get; set; }
         public string HotelCityName { get; set; }
         public decimal minprice { get; set; }
@@ -118,8 +118,8 @@ namespace TalviNex.Hotel
         public string GRN_Hotel { get; set; }
         public string Almosafer_Hotel { get; set; }
         public string Ibyta_Hotel { get; set; }
-        public string PageId { get; set; }
-        public string TotalHotels { get; set; }
+        public int? PageId { get; set; }
+        public int? TotalHotels { get; set; }
         public TBO_Hotel TBO_Hotel { get; set; }
         public string Tripathon_Hotel { get; set; }
         public string RateHawk_Hotel { get; set; }
@@ -153,5 +153,15 @@ namespace TalviNex.Hotel
         public string Total { get; set; }
         public string _24x7_Hotel { get; set; }
         public string DidaTravel_Hotel { get; set; }
+        public string StarRating { get; set; }
+        public string SelectedGiataId { get; set; }
+        public string SelectedHotelCategory { get; set; }
+        public string RateHawk_DestinationCode { get; set; }
+        public string HotelRack_DestinationCode { get; set; }
+        public string RateTiger_DestinationCode { get; set; }
+        public string Lemonde_DestinationCode { get; set; }
+        public string GRN_DestinationCode { get; set; }
+        public string Almosafer_DestinationCode { get; set; }
+        public string Ibyta_DestinationCode { get; set; }
     }
 }

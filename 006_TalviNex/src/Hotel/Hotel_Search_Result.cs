@@ -14,32 +14,32 @@ namespace TalviNex.Hotel
         public string Meal { get; set; }
         public decimal PriceFrom { get; set; }
         public bool Is_InPolicy { get; set; }
-        public string HotelCategory { get; set; }
+        public int HotelCategory { get; set; }
         public string HotelName { get; set; }
         public string HotelDescription { get; set; }
-        public bool HotelChainCode { get; set; }
+        public string HotelChainCode { get; set; }
         public string HotelChainName { get; set; }
         public string Latitude { get; set; }
         public string Longitude { get; set; }
         public string Thumb_Image { get; set; }
         public List<ImageData> ImageCollection { get; set; }
-        public string AmenitiesList { get; set; }
-        public string AmenitiesWithImageList { get; set; }
+        public Dictionary<string, string> AmenitiesList { get; set; }
+        public Dictionary<string, string> AmenitiesWithImageList { get; set; }
         public string RoomTypeName { get; set; }
         public string PropertyType { get; set; }
         public string Address { get; set; }
         public string Location { get; set; }
         public string FirstLocation { get; set; }
         public string HotelCityCode { get; set; }
-        public bool HotelCountryCode { get; set; }
+        public string HotelCountryCode { get; set; }
         public string HotelDestinationCode { get; set; }
         public int PreferedNo { get; set; }
         public bool Is_OutPolicy { get; set; }
         public string NightPriceWithTax { get; set; }
         public string NightPriceWithoutTax { get; set; }
         public bool Is_DisableSFinResellHotel { get; set; }
-        public string HotelcityId { get; set; }
-        public string HotelcountryId { get; set; }
+        public int HotelcityId { get; set; }
+        public int HotelcountryId { get; set; }
         public string CouponCode { get; set; }
         public decimal CouponAmount { get; set; }
         public bool isCouponCodeapplied { get; set; }
@@ -49,22 +49,25 @@ namespace TalviNex.Hotel
         public decimal AdditionalFee { get; set; }
         public decimal AutoDiscount { get; set; }
         public string CurrencyCode { get; set; }
-        public int GiataHotelId { get; set; }
-        public int ParentGiataHotelId { get; set; }
+        public int? GiataHotelId { get; set; }
+        public int? ParentGiataHotelId { get; set; }
         public decimal GiataPrice { get; set; }
         public int ApprovalRuleId { get; set; }
         public decimal AgencyFee { get; set; }
         public decimal ManualDiscount { get; set; }
         public decimal SubAgentFee { get; set; }
-        public string SereviceFee { get; set; }
+        public decimal SereviceFee { get; set; }
         public decimal OrignalPrice { get; set; }
         public List<RateBasis> RateBasisList { get; set; }
         public string SequenceNo { get; set; }
         public int? DmcHotelId { get; set; }
         public List<string> Images { get; set; }
         public List<ImageData> ImageData { get; set; }
-        public int FavouriteTripId { get; set; }
+        public int? FavouriteTripId { get; set; }
         public bool IsFavourite { get; set; }
+        public decimal OrignalSereviceFee { get; set; }
+        public bool Is_Preferred { get; set; }
+        public int? QuotationDetailId { get; set; }
 
         public Hotel_Search_Result()
         {
@@ -96,8 +99,8 @@ namespace TalviNex.Hotel
             Longitude = obj.Longitude;
             Thumb_Image = obj.Thumb_Image;
             ImageCollection = obj.ImageCollection == null ? null : new List<ImageData>(obj.ImageCollection);
-            AmenitiesList = obj.AmenitiesList;
-            AmenitiesWithImageList = obj.AmenitiesWithImageList;
+            AmenitiesList = obj.AmenitiesList == null ? null : new Dictionary<string, string>(obj.AmenitiesList);
+            AmenitiesWithImageList = obj.AmenitiesWithImageList == null ? null : new Dictionary<string, string>(obj.AmenitiesWithImageList);
             RoomTypeName = obj.RoomTypeName;
             PropertyType = obj.PropertyType;
             Address = obj.Address;
@@ -138,6 +141,9 @@ namespace TalviNex.Hotel
             ImageData = obj.ImageData == null ? null : new List<ImageData>(obj.ImageData);
             FavouriteTripId = obj.FavouriteTripId;
             IsFavourite = obj.IsFavourite;
+            OrignalSereviceFee = obj.OrignalSereviceFee;
+            Is_Preferred = obj.Is_Preferred;
+            QuotationDetailId = obj.QuotationDetailId;
         }
     }
 }

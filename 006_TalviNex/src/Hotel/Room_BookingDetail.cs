@@ -5,8 +5,8 @@ namespace TalviNex.Hotel
 {
     public class Room_BookingDetail
     {
-        public int Selected_RateBasis_AgencyFee { get; set; }
-        public int Selected_RateBasis_ManualDiscount { get; set; }
+        public decimal Selected_RateBasis_AgencyFee { get; set; }
+        public decimal Selected_RateBasis_ManualDiscount { get; set; }
         public string Selected_RoomTypeName { get; set; }
         public string Selected_RateBasisName { get; set; }
         public decimal Selected_RateBasis_NetPrice { get; set; }
@@ -22,6 +22,19 @@ namespace TalviNex.Hotel
         public string Confirm_BookingReferenceNo { get; set; }
         public string Confirm_BookingCode { get; set; }
         public List<string> CancellationRules { get; set; }
+        public decimal Selected_RateBasis_GrossServiceFee { get; set; }
+        public decimal Selected_RateBasis_MarkupFee { get; set; }
+        public decimal Selected_RateBasis_AutoDiscount { get; set; }
+        public decimal Selected_RateBasis_Price { get; set; }
+        public decimal Selected_RateBasis_ServiceFee { get; set; }
+        public decimal Selected_RateBasis_VATRate { get; set; }
+        public decimal Selected_RateBasis_VATAmount { get; set; }
+        public decimal Selected_RateBasis_OrginalNetPrice { get; set; }
+        public decimal Selected_RateBasis_OrginalPrice { get; set; }
+        public decimal Selected_RateBasis_OrginalServiceFee { get; set; }
+        public string Selected_RoomTypeCode { get; set; }
+        public Int16 Selected_RateBasisId { get; set; }
+        public string CurrentStatus { get; set; }
 
         public Room_BookingDetail()
         {
@@ -56,6 +69,19 @@ namespace TalviNex.Hotel
             {
                 CancellationRules = new List<string>(obj.CancellationRules);
             }
+            Selected_RateBasis_GrossServiceFee = obj.Selected_RateBasis_GrossServiceFee;
+            Selected_RateBasis_MarkupFee = obj.Selected_RateBasis_MarkupFee;
+            Selected_RateBasis_AutoDiscount = obj.Selected_RateBasis_AutoDiscount;
+            Selected_RateBasis_Price = obj.Selected_RateBasis_Price;
+            Selected_RateBasis_ServiceFee = obj.Selected_RateBasis_ServiceFee;
+            Selected_RateBasis_VATRate = obj.Selected_RateBasis_VATRate;
+            Selected_RateBasis_VATAmount = obj.Selected_RateBasis_VATAmount;
+            Selected_RateBasis_OrginalNetPrice = obj.Selected_RateBasis_OrginalNetPrice;
+            Selected_RateBasis_OrginalPrice = obj.Selected_RateBasis_OrginalPrice;
+            Selected_RateBasis_OrginalServiceFee = obj.Selected_RateBasis_OrginalServiceFee;
+            Selected_RoomTypeCode = obj.Selected_RoomTypeCode;
+            Selected_RateBasisId = obj.Selected_RateBasisId;
+            CurrentStatus = obj.CurrentStatus;
         }
     }
 }
