@@ -11,7 +11,6 @@ using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices.Air;
 using System.Data.SqlClient;
-using TalviNexSabreCreateBooking=TalviNex.SabreWebserviceCreateBooking;
 using VALDEDOR.ApproveOrder;
 using TalviNex.ItineraryCart;
 using ZentaVik;

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using STPSessionHelper;
+using TalviNex;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 
@@ -15,6 +18,36 @@ namespace VALDEDOR
             {
                 return db.CorporateAgencyGroup.Where(g => g.GroupID == GroupID).FirstOrDefault();
             }
+        }
+
+        /// <summary>
+        /// All corporate/agency groups.
+        /// </summary>
+        public static List<CorporateAgencyGroup> FetchAll()
+        {
+            using (var db = new STPEntities())
+            {
+                return db.CorporateAgencyGroup.ToList();
+            }
+        }
+
+        /// <summary>
+        /// The groups that hold the logged-in user's corporate or sub-agency; a group stores its
+        /// members as "#id#" tokens joined by commas.
+        /// </summary>
+        public static List<CorporateAgencyGroup> getCorporateAgencyGroupFromCorporateSubAgency()
+        {
+            var user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionLogin.ToString());
+            if (user == null)
+            {
+                return new List<CorporateAgencyGroup>();
+            }
+            string corporate = "#" + user.CorporateId + "#";
+            string subAgency = "#" + user.SubAgencyId + "#";
+            bool hasCorporate = user.CorporateId > 0;
+            bool hasSubAgency = user.SubAgencyId > 0;
+            return FetchAll().Where(g => (hasCorporate && g.Corporate != null && g.Corporate.Contains(corporate))
+                || (hasSubAgency && g.SubAgency != null && g.SubAgency.Contains(subAgency))).ToList();
         }
     }
 }

@@ -5,6 +5,7 @@ using TalviNex;
 using ZentaVik;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
+using AdminModel = TalviNex.AdminModel;
 
 
 namespace VALDEDOR

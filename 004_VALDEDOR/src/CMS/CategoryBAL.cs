@@ -271,7 +271,7 @@ namespace VALDEDOR.CMS
                         // Only rows with a base currency are converted. The others keep Price
                         // exactly as the procedure returned it.
                         if (objList[i].PriceBaseCurrency != null)
-                            objList[i].Price= objList[i].PriceBaseCurrency.getPackagePrice(objList[i].Price);
+                            objList[i].Price= CommonFunctions.getPackagePrice(objList[i].PriceBaseCurrency, objList[i].Price);
 
                     }
                     // The using block disposes the context again on exit. The list is already

@@ -1555,7 +1555,7 @@ namespace VALDEDOR.CMS
             }
         }
 
-        public static Supplier fetchSupplierByid(int supplierid)
+        public static MELTAFEN.Models.Supplier fetchSupplierByid(int supplierid)
         {
             try
             {

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
+using Microsoft.EntityFrameworkCore;
 
 namespace VALDEDOR.Users
 {
@@ -18,11 +20,14 @@ namespace VALDEDOR.Users
         }
 
         /// <summary>
-        /// Fetch a corporate branch (a corporate row) by its CorporateId.
+        /// Fetch the corporate by CorporateId with its Branch loaded; null when there is none.
         /// </summary>
         public static Corporate FetchCorporateBranchById(int CorporateId)
         {
-            return FetchById(CorporateId);
+            using (var db = new STPEntities())
+            {
+                return db.Corporate.Include(c => c.Branch).Where(c => c.CorporateId == CorporateId).FirstOrDefault();
+            }
         }
 
         /// <summary>
@@ -31,6 +36,49 @@ namespace VALDEDOR.Users
         public static Corporate GetGLAccountNo(int CorporateId)
         {
             return FetchById(CorporateId);
+        }
+
+        /// <summary>
+        /// The corporates (view rows in the current language).
+        /// </summary>
+        public static List<vw_Corporate> FetchCorporateList()
+        {
+            int languageid = CommonBL.GetLanguageId();
+            using (var db = new STPEntities())
+            {
+                return db.vw_Corporate.Where(c => c.LanguageId == languageid).ToList();
+            }
+        }
+
+        /// <summary>
+        /// The corporate's view row in the current language; null when there is none.
+        /// </summary>
+        public static vw_Corporate FetchselectedCorporate(int CorporateId)
+        {
+            int languageid = CommonBL.GetLanguageId();
+            using (var db = new STPEntities())
+            {
+                return db.vw_Corporate.Where(c => c.CorporateId == CorporateId && c.LanguageId == languageid).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The corporate's view row (as read for an autocomplete pick); null when there is none.
+        /// </summary>
+        public static vw_Corporate FetchCorporateListAutocompleteById(int CorporateId)
+        {
+            return FetchselectedCorporate(CorporateId);
+        }
+
+        /// <summary>
+        /// The CorporateId of the corporate with this company name; 0 when there is none.
+        /// </summary>
+        public static int FetchCorporateIdByName(string CompanyName)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.vw_Corporate.Where(c => c.CompanyName == CompanyName).Select(c => c.CorporateId).FirstOrDefault();
+            }
         }
     }
 }

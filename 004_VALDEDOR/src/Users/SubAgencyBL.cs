@@ -421,7 +421,7 @@ namespace VALDEDOR.Users
             using (var obvatoEntities = new STPEntities())
             using (var dbContextTransaction = obvatoEntities.Database.BeginTransaction())
             {
-                SubAgencyAdminModel objSubagencyAdmin = objSubAgencyModel.SubAgencyAdmin;
+                UsersModel objSubagencyAdmin = objSubAgencyModel.SubAgencyAdmin;
                 CorporateModel objSubAgency = objSubAgencyModel.SubAgency;
                 try
                 {

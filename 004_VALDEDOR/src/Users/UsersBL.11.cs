@@ -18,11 +18,14 @@ namespace VALDEDOR.Users
         }
 
         /// <summary>
-        /// Fetch the user by UserId (same row as FetchUserById).
+        /// Fetch the user's view row (with UserName) by UserId; null when there is none.
         /// </summary>
-        public static User FetchUserByUserId(int UserId)
+        public static vw_Users FetchUserByUserId(int UserId)
         {
-            return FetchUserById(UserId);
+            using (var db = new STPEntities())
+            {
+                return db.vw_Users.Where(u => u.UserId == UserId).FirstOrDefault();
+            }
         }
 
         /// <summary>

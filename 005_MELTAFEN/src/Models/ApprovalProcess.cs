@@ -7,6 +7,6 @@ namespace MELTAFEN.Models
         public int ApprovalProcessId { get; set; }
         public string ApprovalProcessName { get; set; }
         public int? CorporateId { get; set; }
-        public string Type { get; set; }
+        public int? Type { get; set; }
     }
 }

@@ -4,7 +4,8 @@ namespace MELTAFEN.Models
 {
     public partial class AspNetUsers
     {
-        public int? Id { get; set; }
+        public string Id { get; set; }
         public string UserName { get; set; }
+        public string Email { get; set; }
     }
 }

@@ -18,5 +18,6 @@ namespace MELTAFEN.Models
         public int? SubCustomerID { get; set; }
         public bool? EnableWhatsapp { get; set; }
         public string Name { get; set; }
+        public virtual BranchMaster Branch { get; set; }
     }
 }

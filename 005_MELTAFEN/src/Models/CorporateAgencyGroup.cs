@@ -4,9 +4,9 @@ namespace MELTAFEN.Models
 {
     public partial class CorporateAgencyGroup
     {
-        public Corporate Corporate { get; set; }
+        public string Corporate { get; set; }
         public int GroupID { get; set; }
         public string GroupName { get; set; }
-        public SubAgency SubAgency { get; set; }
+        public string SubAgency { get; set; }
     }
 }

@@ -10,5 +10,6 @@ namespace MELTAFEN.Models
         public int SupplierId { get; set; }
         public string SupplierName { get; set; }
         public int? VMS_SupplierID { get; set; }
+        public bool ManualforFlight { get; set; }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+
 #nullable disable
 
 namespace MELTAFEN.Models
@@ -21,5 +23,6 @@ namespace MELTAFEN.Models
         public int SrNo { get; set; }
         public string Supplier { get; set; }
         public string FlightNo { get; set; }
+        public DateTime? Date { get; set; }
     }
 }

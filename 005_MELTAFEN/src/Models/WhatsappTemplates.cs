@@ -9,7 +9,7 @@ namespace MELTAFEN.Models
         public string CreatedIPAddress { get; set; }
         public DateTime? CreatedOn { get; set; }
         public string Message { get; set; }
-        public int? MessageTypeID { get; set; }
+        public string MessageTypeID { get; set; }
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
