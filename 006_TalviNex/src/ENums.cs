@@ -1681,7 +1681,9 @@ namespace TalviNex
         Spice_Jet,
         Serene_Air,
         TBO_AIR,
-        ST_SalamAir
+        ST_SalamAir,
+        BounzPoint_ActivityCode,
+        BounzPoint_StoreId
     }
 
     #endregion

@@ -28,7 +28,7 @@ namespace TalviNex
         /// <summary>
         /// The rows as an indexable list of objects, so entries can be replaced by other shapes.
         /// </summary>
-        public static List<object> Casting<T>(IQueryable<T> query)
+        public static List<dynamic> Casting<T>(this IQueryable<T> query)
         {
             return query.Cast<object>().ToList();
         }

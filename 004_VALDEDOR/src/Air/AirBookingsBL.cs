@@ -14,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using static ObbeMex.AirServiceWS;
 using ObbeMex.BookingInsurance;
+using SabreWebservices = TalviNex.SabreWebservices;
 using VALDEDOR.Users;
 namespace VALDEDOR.Air
 {

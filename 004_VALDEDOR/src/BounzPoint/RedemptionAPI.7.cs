@@ -29,8 +29,8 @@ namespace VALDEDOR.BounzPoint
             string responseData = string.Empty;
             // Missing settings become empty strings, so the request is still sent without activity
             // code or store id.
-            string activityCode = string.IsNullOrEmpty(ObbeMex.Shared.Value(Provider.BounzPoint_ActivityCode.ToString())) ? "" : ObbeMex.Shared.Value(Provider.BounzPoint_ActivityCode.ToString());
-            string storeId = string.IsNullOrEmpty(ObbeMex.Shared.Value(Provider.BounzPoint_StoreId.ToString())) ? "" : ObbeMex.Shared.Value(Provider.BounzPoint_StoreId.ToString());
+            string activityCode = string.IsNullOrEmpty(ObbeMex.Shared.Value(En_Provider.BounzPoint_ActivityCode.ToString())) ? "" : ObbeMex.Shared.Value(En_Provider.BounzPoint_ActivityCode.ToString());
+            string storeId = string.IsNullOrEmpty(ObbeMex.Shared.Value(En_Provider.BounzPoint_StoreId.ToString())) ? "" : ObbeMex.Shared.Value(En_Provider.BounzPoint_StoreId.ToString());
             string transactionId = "";
 
             if (Module == En_STP_Module.Airs.ToString())

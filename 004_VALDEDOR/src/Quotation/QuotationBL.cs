@@ -419,7 +419,7 @@ namespace VALDEDOR.Quotation
         {
             using (STPEntities entity = new STPEntities())
             {
-                return entity.spquotationall(UserId).ToList();
+                return entity.spquotationall(UserId, null).ToList();
             }
         }
 
@@ -427,7 +427,7 @@ namespace VALDEDOR.Quotation
         {
             using (STPEntities entity = new STPEntities())
             {
-                return entity.spquotationall_CBR(UserId, CorporateId).ToList();
+                return entity.spquotationall_CBR(UserId, CorporateId, null).ToList();
             }
         }
 
@@ -435,7 +435,7 @@ namespace VALDEDOR.Quotation
         {
             using (STPEntities entity = new STPEntities())
             {
-                return entity.sp_CBRQuotationCountingByMonth(UserId, CorporateId).ToList();
+                return entity.sp_CBRQuotationCountingByMonth(UserId, CorporateId, null).ToList();
             }
         }
 

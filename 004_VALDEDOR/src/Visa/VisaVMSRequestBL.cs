@@ -5,7 +5,6 @@ using TalviNex;
 using TalviNex.Visa;
 using STPSessionHelper;
 using ObbeMex;
-using ObbeMex.Visa;
 using System.Collections.Generic;
 using System.Linq;
 using ZentaVik;

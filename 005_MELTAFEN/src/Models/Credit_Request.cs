@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class Credit_Request
     {
-        public string Approval_By { get; set; }
+        public int? Approval_By { get; set; }
         public DateTime? Approval_On { get; set; }
         public string Approval_Remarks { get; set; }
         public DateTime? Approval_Required_Before { get; set; }
@@ -19,7 +19,7 @@ namespace MELTAFEN.Models
         public string Request_Remarks { get; set; }
         public string Request_To { get; set; }
         public decimal? Requested_Amount { get; set; }
-        public bool? Status { get; set; }
+        public string Status { get; set; }
         public int? SubagencyId { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace MELTAFEN.Models
         public string FlightNumber { get; set; }
         public string FromAirport { get; set; }
         public bool? IsActive { get; set; }
+        public bool? IsDirectFlight { get; set; }
         public DateTime? LastModifyTime { get; set; }
         public int PricingAlertID { get; set; }
         public string RouteDescription { get; set; }

@@ -14,6 +14,7 @@ using STPSessionHelper;
 using System.Collections.Generic;
 using Microsoft.AspNetCore.Http;
 using ObbeMex.SalamAirReservation.Request;
+using Segment = ObbeMex.SalamAirReservation.Request.Segment;
 using System.Text.RegularExpressions;
 
 namespace ObbeMex.Air.SereneAir

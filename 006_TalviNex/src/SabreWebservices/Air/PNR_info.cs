@@ -8,6 +8,6 @@ namespace TalviNex.SabreWebservices.Air
         public List<PQ> PQ_List { get; set; }
         public List<Ticket> Ticket_List { get; set; }
         public List<Passenger> Passenger_List { get; set; }
-        public string Segment_List { get; set; }
+        public List<Segment> Segment_List { get; set; }
     }
 }

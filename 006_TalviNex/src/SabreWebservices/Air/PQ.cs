@@ -6,12 +6,12 @@ namespace TalviNex.SabreWebservices.Air
     public class PQ
     {
         public string ValidatingCarrier { get; set; }
-        public string IsItineraryChanged { get; set; }
+        public bool IsItineraryChanged { get; set; }
         public string PQNo { get; set; }
         public string TicketingRemark { get; set; }
         public bool IsCommissionAdded { get; set; }
         public decimal Commission { get; set; }
-        public string Fare { get; set; }
+        public decimal Fare { get; set; }
         public string SegmentNo { get; set; }
         public string Segment_Class { get; set; }
         public string PaxType { get; set; }
@@ -39,7 +39,7 @@ namespace TalviNex.SabreWebservices.Air
         public int Id { get; set; }
         public string Paxnumber { get; set; }
         public decimal YQ { get; set; }
-        public string OriginalFare { get; set; }
+        public decimal OriginalFare { get; set; }
         public decimal OfflinePaxBankCharge { get; set; }
         public string TPPriceInfoKey { get; set; }
         public string TP_SvcSegmentRef { get; set; }

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+
+namespace TalviNex.SabreWebservices.Air
+{
+    public class Segment
+    {
+        public string SegmentNo { get; set; }
+    }
+}
