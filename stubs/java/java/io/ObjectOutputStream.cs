@@ -21,6 +21,14 @@ namespace java.io
 
     public virtual void defaultWriteObject() { }
 
+    // primitives go out big-endian, as DataOutput writes them
+    public virtual void writeInt(int v) => Int(v);
+    public virtual void writeLong(long v) => Long(v);
+    public virtual void writeShort(int v) => Short(v);
+    public virtual void writeByte(int v) => buffer.WriteByte((byte) v);
+    public virtual void writeBoolean(bool v) => buffer.WriteByte(v ? (byte) 1 : (byte) 0);
+    public virtual void writeUTF(string s) => Utf(s);
+
     public override void write(int b) => buffer.WriteByte((byte) b);
 
     public override void flush()

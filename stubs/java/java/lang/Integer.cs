@@ -14,6 +14,8 @@ namespace java.lang
 
     public int intValue() => value;
 
+    public long longValue() => value;
+
     public override bool equals(object obj) => obj is Integer other && other.value == value;
 
     public override int hashCode() => value;

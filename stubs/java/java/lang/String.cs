@@ -17,6 +17,7 @@ namespace java.lang
     public static string newhelper(byte[] bytes, string charsetName) => charset(charsetName).GetString(bytes);
     public static string newhelper(byte[] bytes, int offset, int length) => DefaultCharset.GetString(bytes, offset, length);
     public static string newhelper(byte[] bytes, int offset, int length, string charsetName) => charset(charsetName).GetString(bytes, offset, length);
+    public static string newhelper(string original) => original;
     public static string newhelper(char[] value) => new string(value);
     public static string newhelper(char[] value, int offset, int count) => new string(value, offset, count);
     public static string newhelper() => "";
@@ -79,6 +80,7 @@ namespace java.lang
     public static int instancehelper_indexOf(string s, int ch, int fromIndex) => fromIndex >= s.Length ? -1 : s.IndexOf((char) ch, global::System.Math.Max(0, fromIndex));
     public static int instancehelper_lastIndexOf(string s, int ch) => s.LastIndexOf((char) ch);
     public static bool instancehelper_startsWith(string s, string prefix) => s.StartsWith(prefix, global::System.StringComparison.Ordinal);
+    public static bool instancehelper_endsWith(string s, string suffix) => s.EndsWith(suffix, global::System.StringComparison.Ordinal);
 
     /// <summary>Java's compareTo: the difference of the first differing chars, else of the lengths.</summary>
     private static int compareJava(string a, string b)

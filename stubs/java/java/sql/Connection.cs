@@ -9,5 +9,6 @@ namespace java.sql
     void rollback();
     bool getAutoCommit();
     void setAutoCommit(bool autoCommit);
+    PreparedStatement prepareStatement(string sql);
   }
 }

@@ -4,6 +4,8 @@ namespace java.sql
   public interface PreparedStatement : Statement
   {
     java.sql.ParameterMetaData getParameterMetaData();
+    ResultSet executeQuery();
+    void setString(int parameterIndex, string x);
     void setAsciiStream(int a, java.io.InputStream b);
     void setAsciiStream(int a, java.io.InputStream b, long c);
     void setBinaryStream(int a, java.io.InputStream b);

@@ -3,5 +3,8 @@ namespace java.sql
 {
   public interface ResultSet : Wrapper, java.lang.AutoCloseable
   {
+    bool next();
+    string getString(int columnIndex);
+    int getInt(int columnIndex);
   }
 }

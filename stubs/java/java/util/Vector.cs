@@ -16,6 +16,8 @@ namespace java.util
     public virtual object elementAt(int index) { lock (items) return items[index]; }
     public virtual void removeAllElements() { lock (items) items.Clear(); }
     public virtual bool isEmpty() => size() == 0;
+    public virtual void removeElementAt(int index) { lock (items) items.RemoveAt(index); }
+    public virtual void copyInto(object[] anArray) { lock (items) items.CopyTo(anArray, 0); }
     public virtual object firstElement() { lock (items) return items.Count > 0 ? items[0] : throw new NoSuchElementException(); }
   }
 }

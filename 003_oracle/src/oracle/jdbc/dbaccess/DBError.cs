@@ -100,6 +100,13 @@ namespace oracle.jdbc.dbaccess
 				throw DBError.newSqlException(errNum, obj);
 		}
 
+		/// <summary>An I/O failure as error 2, as throwSqlException(IOException).</summary>
+		[Throws(new string[] { "java.sql.SQLException" })]
+		public static void check_error(java.io.IOException ex)
+		{
+			DBError.throwSqlException(ex);
+		}
+
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public static void throwUnsupportedFeatureSqlException()
 		{

@@ -8,11 +8,12 @@ using Serializable = java.io.Serializable;
 using String = java.lang.String;
 using Map = java.util.Map;
 using DBError = oracle.jdbc.dbaccess.DBError;
-using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 using TypeDescriptor = oracle.sql.TypeDescriptor;
 
 namespace oracle.jdbc.oracore
 {
+	// inside the namespace, so that oracle.jdbc.OracleConnection does not take the name first
+	using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 
 	/// <summary>
 	/// A named database object type, known either by its full name or by its position in a parent

@@ -7,13 +7,14 @@ using Serializable = java.io.Serializable;
 using Math = java.lang.Math;
 using Object = java.lang.Object;
 using DBError = oracle.jdbc.dbaccess.DBError;
-using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 using Datum = oracle.sql.Datum;
 using StructDescriptor = oracle.sql.StructDescriptor;
 using TypeDescriptor = oracle.sql.TypeDescriptor;
 
 namespace oracle.jdbc.oracore
 {
+	// inside the namespace, so that oracle.jdbc.OracleConnection does not take the name first
+	using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 
 	/// <summary> Base OracleType class.
 	/// </summary>

@@ -2121,5 +2121,84 @@ namespace oracle.jdbc.oracore
 		internal const int REGULAR_PATCH = 0;
 
 		internal const int SIMPLE_PATCH = 1;
+
+		/// <summary>
+		/// Reads an object in the 8.0 image format: a 4-byte length, the null indicator block
+		/// (unpickle_nulls), then the linearized attribute data at the layout offsets. Mode 3
+		/// keeps the raw image in the STRUCT, mode 9 skips it, other modes decode it in format i2.
+		/// </summary>
+		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
+		protected internal virtual oracle.sql.STRUCT unpickle80(UnpickleContext uc, oracle.sql.STRUCT s, int i1, int i2, java.util.Map m)
+		{
+			oracle.sql.STRUCT result = s;
+			long start = uc.offset();
+			uc.mark();
+			long length = uc.read_long();
+			uc.reset();
+			if (length == 0L)
+			{
+				uc.skip_bytes(4);
+				return null;
+			}
+			if (i1 == 9)
+			{
+				uc.skip_to(start + 4L + length);
+				return result;
+			}
+			if (i1 == 3)
+			{
+				if (result == null)
+				{
+					result = createByteSTRUCT(createStructDescriptor(), null);
+				}
+				result.setImage(uc.image(), uc.absolute_offset(), 0L);
+				result.setImageLength(length + 4L);
+				uc.skip_to(start + 4L + length);
+				return result;
+			}
+			bool[] nulls = unpickle_nulls(uc);
+			UnpickleContext data = new UnpickleContext(uc.image(), uc.absolute_offset(), nulls, m_ldsOffsetArray, big_endian);
+			result = unpickle80rec(data, result, i2, m);
+			uc.skip_to(start + 4L + length);
+			return result;
+		}
+
+		/// <summary>The type's id, version and descriptor, asked of the server once.</summary>
+		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
+		private void initMetadata(oracle.jdbc.@internal.OracleConnection oc)
+		{
+			if (m_toid == null || m_type_version == -1)
+			{
+				oc.getDBAccess().getOracleTypeADT(this);
+			}
+		}
+
+		/// <summary>The owner.name of the type whose 16-byte type id is given.</summary>
+		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
+		internal static string toid2typename(java.sql.Connection c, byte[] toid)
+		{
+			java.sql.PreparedStatement preparedStatement = c.prepareStatement("SELECT OWNER, TYPE_NAME FROM ALL_TYPES WHERE TYPE_OID = HEXTORAW(?)");
+			char[] hex = new char[toid.Length * 2];
+			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(toid, toid.Length, hex);
+			preparedStatement.setString(1, new string(hex));
+			java.sql.ResultSet resultSet = preparedStatement.executeQuery();
+			string name = null;
+			if (resultSet.next())
+			{
+				name = resultSet.getString(1) + "." + resultSet.getString(2);
+			}
+			resultSet.close();
+			((java.sql.Statement)preparedStatement).close();
+			if (name == null)
+			{
+				oracle.jdbc.dbaccess.DBError.throwSqlException(1, "no type for the type id");
+			}
+			return name;
+		}
+
+		[global::IKVM.Attributes.HideFromJava]
+		protected OracleTypeADT(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) : base(info, context)
+		{
+		}
 	}
 }

@@ -159,7 +159,7 @@ namespace oracle.jdbc.oracore
 				PickleContext pc = new PickleContext(barr, l1);
 				return this.unpickle81(pc, (ARRAY)d, l2, i1, 1, i2, m);
 			}
-			UnpickleContext uc = new UnpickleContext(barr, (int)l1, null, null, OracleTypeADT.big_endian);
+			UnpickleContext uc = new UnpickleContext(barr, (int)l1, null, null, big_endian);
 			return this.unpickle80(uc, (ARRAY)d, l2, i1, 1, i2, m);
 		}
 
@@ -374,7 +374,7 @@ namespace oracle.jdbc.oracore
 				// endOffset marks the end of the data segment. The context always resumes there,
 				// whatever the element decoder consumed.
 				long endOffset = uc.read_long() + uc.offset();
-				UnpickleContext elemContext = new UnpickleContext(uc.image(), uc.absolute_offset(), null, null, OracleTypeADT.big_endian);
+				UnpickleContext elemContext = new UnpickleContext(uc.image(), uc.absolute_offset(), null, null, big_endian);
 				// The arguments 1 and -1 ask for the whole collection, which takes the simpler
 				// path without any seeking.
 				if (l == 1L && i1 == -1)

@@ -708,7 +708,7 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				if (uc.is_null((long)i2))
+				if (uc.is_null(i2))
 				{
 					return null;
 				}

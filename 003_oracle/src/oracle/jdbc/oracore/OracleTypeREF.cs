@@ -6,13 +6,14 @@ using ObjectInputStream = java.io.ObjectInputStream;
 using ObjectOutputStream = java.io.ObjectOutputStream;
 using Map = java.util.Map;
 using DBError = oracle.jdbc.dbaccess.DBError;
-using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 using Datum = oracle.sql.Datum;
 using REF = oracle.sql.REF;
 using StructDescriptor = oracle.sql.StructDescriptor;
 
 namespace oracle.jdbc.oracore
 {
+	// inside the namespace, so that oracle.jdbc.OracleConnection does not take the name first
+	using OracleConnection = oracle.jdbc.@internal.OracleConnection;
 
 	/// <summary>
 	/// Type for references to database objects; a stored value becomes a REF or stays raw bytes

@@ -185,5 +185,36 @@ namespace oracle.jdbc.oracore
 			m_beginIndex = (int)new_index;
 			m_index = (int)new_index;
 		}
+
+		// The type descriptor is read big-endian: a byte, a 2-byte short, a 4-byte long.
+		internal virtual byte readByte()
+		{
+			return m_tds[m_index++];
+		}
+
+		internal virtual int readUnsignedByte()
+		{
+			return (int)readByte() & 255;
+		}
+
+		internal virtual int readShort()
+		{
+			return readUnsignedByte() * 256 + readUnsignedByte();
+		}
+
+		internal virtual long readLong()
+		{
+			return (long)readShort() * 65536L + (long)readShort();
+		}
+
+		/// <summary>The next byte must be b, else the descriptor is malformed (error 47).</summary>
+		[Throws(new string[] { "java.sql.SQLException" })]
+		internal virtual void checkNextByte(byte b)
+		{
+			if (readByte() != b)
+			{
+				oracle.jdbc.dbaccess.DBError.check_error(47, "parseTDS");
+			}
+		}
 	}
 }

@@ -154,25 +154,25 @@ namespace oracle.jdbc.ttc7 {
                 this.meg.marshalNULLPTR();
             else
                 this.meg.marshalPTR();
-            this.meg.marshalSB4((long)this.sqlStmt.Length);
+            this.meg.marshalSB4(this.sqlStmt.Length);
             if (this.dbLink.Length == 0)
                 this.meg.marshalNULLPTR();
             else
                 this.meg.marshalPTR();
 
-            this.meg.marshalSB4((long)this.dbLink.Length);
+            this.meg.marshalSB4(this.dbLink.Length);
             if (this.inVector.Length == 0)
                 this.meg.marshalNULLPTR();
             else
                 this.meg.marshalPTR();
 
-            this.meg.marshalSB4((long)this.inVector.Length);
+            this.meg.marshalSB4(this.inVector.Length);
             this.meg.marshalO2U(this.outVecO2U);
             // With outVecO2U false the length is sent as 0 and the outVector size is not used.
             if (!this.outVecO2U)
-                this.meg.marshalSB4(0L);
+                this.meg.marshalSB4(0);
             else
-                this.meg.marshalSB4((long)this.outVector.Length);
+                this.meg.marshalSB4(this.outVector.Length);
 
             this.meg.marshalO2U(this.outVecRetO2U);
 

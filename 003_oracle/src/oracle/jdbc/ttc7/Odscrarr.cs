@@ -143,14 +143,14 @@ namespace oracle.jdbc.ttc7
         public virtual void fillupDBcols(DBColumn[] dbcarr) {
             for (int i = 0; i < numuds; i++) {
                 int j = colOffset + i;
-                int dbtype = uds[i].udsnull;
+                bool dbtype = uds[i].udsnull;
                 int oacdty = uds[i].udsoac.oacdty;
                 int flag = uds[i].udsoac.oacflg;
                 int oacpre = uds[i].udsoac.oacpre;
                 int oacscale = uds[i].udsoac.oacscl;
-                long oacmxl = uds[i].udsoac.oacmxl;
-                long oacmal = uds[i].udsoac.oacmal;
-                long oacfl2 = uds[i].udsoac.oacfl2;
+                int oacmxl = uds[i].udsoac.oacmxl;
+                int oacmal = uds[i].udsoac.oacmal;
+                int oacfl2 = uds[i].udsoac.oacfl2;
                 dbcarr[j] = new DBColumn(colnames[i], dbtype,
                     oacdty, flag, oacpre, oacscale, oacmxl, oacmal, oacfl2);
             }

@@ -52,6 +52,8 @@ namespace org.apache.tomcat.dbcp.dbcp.cpdsadapter
     public virtual void setNString(int a, string b) => stmt.setNString(a, b);
     public virtual void setRowId(int a, java.sql.RowId b) => stmt.setRowId(a, b);
     public virtual void setSQLXML(int a, java.sql.SQLXML b) => stmt.setSQLXML(a, b);
+    public virtual java.sql.ResultSet executeQuery() => stmt.executeQuery();
+    public virtual void setString(int a, string b) => stmt.setString(a, b);
     public virtual void closeOnCompletion() => stmt.closeOnCompletion();
     public virtual bool isCloseOnCompletion() => stmt.isCloseOnCompletion();
     public virtual bool isPoolable() => stmt.isPoolable();

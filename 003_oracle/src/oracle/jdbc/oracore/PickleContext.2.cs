@@ -1,0 +1,39 @@
+using IKVM.Attributes;
+using oracle.jdbc.dbaccess;
+
+namespace oracle.jdbc.oracore
+{
+	public sealed partial class PickleContext
+	{
+		public byte readByte_pctx()
+		{
+			return this.m_image[this.m_offset++];
+		}
+
+		/// <summary>Reads the image's version byte; true when it is the version this code writes.</summary>
+		public bool readAndCheckVersion_pctx()
+		{
+			return (int)this.readByte_pctx() == (int)PickleContext.KOPI20_VERSION;
+		}
+
+		/// <summary>
+		/// The length whose first byte b was already read: b itself, or, for the 5-byte form, the
+		/// 4 bytes that follow it.
+		/// </summary>
+		[Throws(new string[] { "java.sql.SQLException" })]
+		public int readRestOfLength_pctx(byte b)
+		{
+			int num = (int)b;
+			if (num > (int)PickleContext.KOPI20_LN_MAXV)
+			{
+				if (num != (int)PickleContext.KOPI20_LN_5BLN)
+				{
+					DBError.throwSqlException(1, "Invalid first length byte");
+				}
+				num = (((int)this.m_image[this.m_offset] * 256 + (int)this.m_image[this.m_offset + 1]) * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3];
+				this.m_offset += 4;
+			}
+			return num;
+		}
+	}
+}
