@@ -262,6 +262,98 @@ namespace oracle.sql
             this.m_subtypes = new string[0];
         }
 
+        /// <summary>Reads from the dictionary whether the type is instantiable, its supertype and its local attribute count.</summary>
+        private void initMetaData1_9_0()
+        {
+            PreparedStatement ps = this.m_conn.prepareStatement("select instantiable, supertype_owner, supertype_name, local_attributes from all_types where type_name = ? and owner = ?");
+            try
+            {
+                ps.setString(1, this.getTypeName());
+                ps.setString(2, this.getSchemaName());
+                ResultSet rs = ps.executeQuery();
+                if (rs.next())
+                {
+                    this.m_isInstanciable = new Boolean(rs.getString(1));
+                    string owner = rs.getString(2);
+                    string name = rs.getString(3);
+                    this.m_supertype = name == null ? "" : owner + "." + name;
+                    this.m_numLocalAttrs = rs.getInt(4);
+                }
+                rs.close();
+            }
+            finally
+            {
+                ps.close();
+            }
+        }
+
+        /// <summary>Reads the names of the type's direct subtypes from the dictionary.</summary>
+        private void initMetaData2_9_0()
+        {
+            PreparedStatement ps = this.m_conn.prepareStatement("select owner, type_name from all_types where supertype_name = ? and supertype_owner = ?");
+            try
+            {
+                ps.setString(1, this.getTypeName());
+                ps.setString(2, this.getSchemaName());
+                ResultSet rs = ps.executeQuery();
+                java.util.Vector names = new java.util.Vector();
+                while (rs.next())
+                    names.addElement(rs.getString(1) + "." + rs.getString(2));
+                rs.close();
+                string[] subtypes = new string[names.size()];
+                for (int k = 0; k < subtypes.Length; k++)
+                    subtypes[k] = (string)names.elementAt(k);
+                this.m_subtypes = subtypes;
+            }
+            finally
+            {
+                ps.close();
+            }
+        }
+
+        /// <summary>Reads the Java field names of a Java object type's attributes, in attribute order.</summary>
+        private void initMetaData3()
+        {
+            PreparedStatement ps = this.m_conn.prepareStatement("select external_attr_name from all_sqlj_type_attrs where owner = ? and type_name = ? order by attr_no");
+            try
+            {
+                ps.setString(1, this.getSchemaName());
+                ps.setString(2, this.getTypeName());
+                ResultSet rs = ps.executeQuery();
+                java.util.Vector names = new java.util.Vector();
+                while (rs.next())
+                    names.addElement(rs.getString(1));
+                rs.close();
+                string[] javaNames = new string[names.size()];
+                for (int k = 0; k < javaNames.Length; k++)
+                    javaNames[k] = (string)names.elementAt(k);
+                this.m_attrJavaNames = javaNames;
+            }
+            finally
+            {
+                ps.close();
+            }
+        }
+
+        /// <summary>The Java class the dictionary names for a Java object type, or null.</summary>
+        public static string getJavaObjectClassName(Connection c, string schema, string typeName)
+        {
+            PreparedStatement ps = c.prepareStatement("select external_name from all_sqlj_types where owner = ? and type_name = ?");
+            try
+            {
+                ps.setString(1, schema);
+                ps.setString(2, typeName);
+                ResultSet rs = ps.executeQuery();
+                string name = rs.next() ? rs.getString(1) : null;
+                rs.close();
+                return name;
+            }
+            finally
+            {
+                ps.close();
+            }
+        }
+
         [LineNumberTable(new byte[] 
         { 160, 132, 183, 187, 255,   4,  58, 226,  
          72, 225,  78, 104, 172,  98,  63,   5, 229,  25})]

@@ -568,7 +568,7 @@ namespace oracle.sql
 			this.setPhysicalConnectionOf(connection);
 			// The metadata gets the unwrapped physical connection, the same one this descriptor
 			// holds.
-			this.m_pickler.setConnection((global::java.sql.Connection)(object)this.getInternalConnection());
+			this.m_pickler.setConnection(this.getInternalConnection());
 		}
 
 

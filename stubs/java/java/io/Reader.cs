@@ -24,5 +24,11 @@ namespace java.io
     public virtual int read(char[] cbuf) => read(cbuf, 0, cbuf.Length);
 
     public abstract void close();
+
+    public virtual bool markSupported() => false;
+
+    public virtual void mark(int readAheadLimit) => throw new IOException("mark() not supported");
+
+    public virtual void reset() => throw new IOException("reset() not supported");
   }
 }

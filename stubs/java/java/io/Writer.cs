@@ -16,5 +16,10 @@ namespace java.io
     public abstract void flush();
 
     public abstract void close();
+
+    /// <summary>The object the writer's operations synchronize on: the writer itself unless a subclass sets another.</summary>
+    protected object @lock;
+
+    protected Writer() => @lock = this;
   }
 }

@@ -9,6 +9,9 @@ namespace java.lang
 
     public Boolean(bool value) => this.value = value;
 
+    /// <summary>True only for "true" in any case, as Java parses it.</summary>
+    public Boolean(string s) => value = s != null && s.Equals("true", global::System.StringComparison.OrdinalIgnoreCase);
+
     public static Boolean valueOf(bool b) => b ? TRUE : FALSE;
 
     public static Boolean valueOf(string s) => valueOf(s != null && s.Equals("true", global::System.StringComparison.OrdinalIgnoreCase));

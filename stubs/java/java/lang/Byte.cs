@@ -10,5 +10,11 @@ namespace java.lang
         throw new NumberFormatException("Value out of range. Value:\"" + s + "\" Radix:" + radix);
       return (sbyte) value;
     }
+
+    private readonly byte value;
+
+    public Byte(byte value) => this.value = value;
+
+    public byte byteValue() => value;
   }
 }

@@ -25,6 +25,24 @@ namespace java.lang
       return global::System.IO.File.Exists(path) ? new java.net.URL(new global::System.Uri(path).AbsoluteUri) : null;
     }
 
+    public bool isInstance(object obj) => obj != null && type.IsInstanceOfType(obj);
+
+    /// <summary>The class of a loaded type by its Java name (nested types written with '$').</summary>
+    public static Class forName(string name)
+    {
+      string clr = name.Replace('$', '+');
+      foreach (global::System.Reflection.Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+      {
+        global::System.Type t = a.GetType(clr);
+        if (t != null) return of(t);
+      }
+      throw new ClassNotFoundException(name);
+    }
+
+    public object newInstance() => global::System.Activator.CreateInstance(type);
+
     public override string toString() => (type.IsInterface ? "interface " : "class ") + getName();
+
+    public bool isPrimitive() => type.IsPrimitive;
   }
 }

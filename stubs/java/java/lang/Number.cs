@@ -8,5 +8,8 @@ namespace java.lang
     public abstract long longValue();
     public virtual float floatValue() => (float) doubleValue();
     public abstract double doubleValue();
+
+    public virtual byte byteValue() => (byte) intValue();
+    public virtual short shortValue() => (short) intValue();
   }
 }

@@ -25,5 +25,21 @@ namespace java.lang
     public override bool Equals(object obj) => equals(obj);
 
     public override int GetHashCode() => hashCode();
+
+    /// <summary>IKVM's form of Object.wait(long) on any object: the caller holds its monitor (lock).</summary>
+    public static void instancehelper_wait(object obj, long timeout)
+    {
+      try
+      {
+        if (timeout == 0) global::System.Threading.Monitor.Wait(obj);
+        else global::System.Threading.Monitor.Wait(obj, global::System.TimeSpan.FromMilliseconds(timeout));
+      }
+      catch (global::System.Threading.ThreadInterruptedException)
+      {
+        throw new InterruptedException();
+      }
+    }
+
+    public static void instancehelper_notify(object obj) => global::System.Threading.Monitor.Pulse(obj);
   }
 }

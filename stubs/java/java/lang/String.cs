@@ -97,5 +97,15 @@ namespace java.lang
     public static bool instancehelper_equals(string s, object other) => other is string o && string.Equals(s, o, global::System.StringComparison.Ordinal);
     public static bool instancehelper_equalsIgnoreCase(string s, string other) => other != null && string.Equals(s, other, global::System.StringComparison.OrdinalIgnoreCase);
     public static int instancehelper_indexOf(string s, string str) => s.IndexOf(str, global::System.StringComparison.Ordinal);
+    public static int instancehelper_indexOf(string s, string str, int fromIndex) => fromIndex >= s.Length ? (str.Length == 0 ? s.Length : -1) : s.IndexOf(str, global::System.Math.Max(0, fromIndex), global::System.StringComparison.Ordinal);
+    public static int instancehelper_lastIndexOf(string s, string str) => s.LastIndexOf(str, global::System.StringComparison.Ordinal);
+    public static int instancehelper_lastIndexOf(string s, string str, int fromIndex)
+    {
+      if (fromIndex < 0) return -1;
+      int start = global::System.Math.Min(fromIndex, s.Length - str.Length);
+      for (int i = start; i >= 0; i--)
+        if (string.CompareOrdinal(s, i, str, 0, str.Length) == 0) return i;
+      return -1;
+    }
   }
 }

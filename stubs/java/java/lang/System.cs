@@ -29,5 +29,14 @@ namespace java.lang
     public static void exit(int status) => global::System.Environment.Exit(status);
 
     public static long currentTimeMillis() => global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+    /// <summary>A copy of the system properties set so far.</summary>
+    public static java.util.Properties getProperties()
+    {
+      var p = new java.util.Properties();
+      foreach (var e in properties)
+        p.put(e.Key, e.Value);
+      return p;
+    }
   }
 }

@@ -15,7 +15,7 @@ namespace java.lang
 
     public virtual void start()
     {
-      thread = new global::System.Threading.Thread(run) { IsBackground = daemon };
+      thread = new global::System.Threading.Thread(() => { current = this; run(); }) { IsBackground = daemon };
       thread.Start();
     }
 
@@ -27,6 +27,25 @@ namespace java.lang
 
     public virtual void join() => thread?.Join();
 
-    public static void sleep(long millis) => global::System.Threading.Thread.Sleep(global::System.TimeSpan.FromMilliseconds(millis));
+    public static void sleep(long millis)
+    {
+      try
+      {
+        global::System.Threading.Thread.Sleep(global::System.TimeSpan.FromMilliseconds(millis));
+      }
+      catch (global::System.Threading.ThreadInterruptedException)
+      {
+        throw new InterruptedException();
+      }
+    }
+
+    /// <summary>Ends the thread: .NET cannot kill a thread, so it is interrupted (a sleep or wait in it ends).</summary>
+    public virtual void stop() => interrupt();
+
+    [global::System.ThreadStatic]
+    private static Thread current;
+
+    /// <summary>The Thread object of the calling thread (one is made for a thread not started through this class).</summary>
+    public static Thread currentThread() => current ??= new Thread();
   }
 }

@@ -61,5 +61,19 @@ namespace java.lang
       }
       return elements.ToArray();
     }
+
+    public virtual void printStackTrace(java.io.PrintStream s) => s.print(stackTraceText(this));
+
+    public virtual void printStackTrace(java.io.PrintWriter s) => s.print(stackTraceText(this));
+
+    private static string stackTraceText(global::System.Exception e)
+    {
+      var text = new global::System.Text.StringBuilder(instancehelper_toString(e)).Append(global::System.Environment.NewLine);
+      foreach (StackTraceElement element in instancehelper_getStackTrace(e))
+        text.Append("\tat ").Append(element).Append(global::System.Environment.NewLine);
+      if (e.InnerException != null)
+        text.Append("Caused by: ").Append(instancehelper_toString(e.InnerException)).Append(global::System.Environment.NewLine);
+      return text.ToString();
+    }
   }
 }

@@ -10,5 +10,7 @@ namespace java.sql
     bool getAutoCommit();
     void setAutoCommit(bool autoCommit);
     PreparedStatement prepareStatement(string sql);
+    Statement createStatement();
+    CallableStatement prepareCall(string sql);
   }
 }

@@ -24,5 +24,9 @@ namespace java.sql
     void setNString(int a, string b);
     void setRowId(int a, java.sql.RowId b);
     void setSQLXML(int a, java.sql.SQLXML b);
+    int executeUpdate();
+    void setInt(int parameterIndex, int x);
+    void setNull(int parameterIndex, int sqlType);
+    void setArray(int parameterIndex, Array x);
   }
 }

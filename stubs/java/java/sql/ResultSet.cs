@@ -6,5 +6,13 @@ namespace java.sql
     bool next();
     string getString(int columnIndex);
     int getInt(int columnIndex);
+    byte[] getBytes(int columnIndex);
+    ResultSetMetaData getMetaData();
+    Statement getStatement();
+    double getDouble(int columnIndex);
+    float getFloat(int columnIndex);
+    long getLong(int columnIndex);
+    short getShort(int columnIndex);
+    object getObject(int columnIndex, java.util.Map map);
   }
 }

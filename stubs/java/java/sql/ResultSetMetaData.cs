@@ -3,5 +3,10 @@ namespace java.sql
 {
   public interface ResultSetMetaData : Wrapper
   {
+    int getColumnCount();
+    int getColumnDisplaySize(int column);
+    int getColumnType(int column);
+    string getColumnTypeName(int column);
+    string getColumnName(int column);
   }
 }

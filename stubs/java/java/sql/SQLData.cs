@@ -3,5 +3,8 @@ namespace java.sql
 {
   public interface SQLData
   {
+    string getSQLTypeName();
+    void readSQL(SQLInput stream, string typeName);
+    void writeSQL(SQLOutput stream);
   }
 }

@@ -8,5 +8,8 @@ namespace java.sql
     bool isClosed();
     bool isPoolable();
     void setPoolable(bool a);
+    ResultSet executeQuery(string sql);
+    int executeUpdate(string sql);
+    Connection getConnection();
   }
 }

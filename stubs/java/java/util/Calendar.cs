@@ -186,5 +186,9 @@ namespace java.util
       time = millis - offset;
       timeValid = true;
     }
+
+    public virtual bool before(object when) => when is Calendar c && getTimeInMillis() < c.getTimeInMillis();
+
+    public virtual bool after(object when) => when is Calendar c && getTimeInMillis() > c.getTimeInMillis();
   }
 }

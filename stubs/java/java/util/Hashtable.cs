@@ -54,5 +54,11 @@ namespace java.util
       public Iterator iterator() => new ArrayList.ListIterator(keys);
       public bool add(object o) => throw new java.lang.UnsupportedOperationException();
     }
+
+    public virtual void clear()
+    {
+      map.Clear();
+      order.Clear();
+    }
   }
 }

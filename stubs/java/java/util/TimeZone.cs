@@ -6,7 +6,7 @@ namespace java.util
   {
     private static TimeZone defaultZone;
     internal readonly global::System.TimeZoneInfo info;
-    private readonly string id;
+    private string id;
 
     private TimeZone(global::System.TimeZoneInfo info, string id)
     {
@@ -14,7 +14,15 @@ namespace java.util
       this.id = id;
     }
 
-    public static TimeZone getDefault() => defaultZone ??= new TimeZone(global::System.TimeZoneInfo.Local, global::System.TimeZoneInfo.Local.Id);
+    /// <summary>A copy of the default zone, so a caller's setID leaves the default as it was.</summary>
+    public static TimeZone getDefault()
+    {
+      TimeZone d = defaultZone ??= new TimeZone(global::System.TimeZoneInfo.Local, global::System.TimeZoneInfo.Local.Id);
+      return new TimeZone(d.info, d.id);
+    }
+
+    /// <summary>Renames the zone; its rules stay.</summary>
+    public virtual void setID(string ID) => id = ID;
 
     public static void setDefault(TimeZone zone) => defaultZone = zone;
 

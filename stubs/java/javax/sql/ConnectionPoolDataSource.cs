@@ -3,5 +3,7 @@ namespace javax.sql
 {
   public interface ConnectionPoolDataSource : CommonDataSource
   {
+    PooledConnection getPooledConnection();
+    PooledConnection getPooledConnection(string user, string password);
   }
 }

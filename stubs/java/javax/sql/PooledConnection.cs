@@ -3,5 +3,9 @@ namespace javax.sql
 {
   public interface PooledConnection
   {
+    java.sql.Connection getConnection();
+    void close();
+    void addConnectionEventListener(ConnectionEventListener listener);
+    void removeConnectionEventListener(ConnectionEventListener listener);
   }
 }

@@ -89,5 +89,33 @@ namespace oracle.jdbc.dbaccess
 		public abstract string fileGetDirAlias(BFILE bf);
 
 		public abstract string fileGetName(BFILE bf);
+
+		// The session and statement calls the driver's connection and statements make.
+		/// <summary>Opens the session; answers the character-set conversion the server negotiated.</summary>
+		public abstract DBConversion logon(string user, string password, string database, java.util.Properties info);
+		public abstract void logoff();
+		public abstract void commit();
+		public abstract void rollback();
+		public abstract void setAutoCommit(bool autoCommit);
+		public abstract void cancel();
+		public abstract string getVersion();
+		public abstract string getSessionTimeZone();
+		public abstract bool getBigEndian();
+		public abstract java.util.Properties getDBAccessProperties();
+		public abstract byte[] getFDO(bool refresh);
+		public abstract void setFDO(byte[] fdo);
+		public abstract oracle.sql.BfileDBAccess createBfileDBAccess();
+		public abstract oracle.sql.BlobDBAccess createBlobDBAccess();
+		public abstract oracle.sql.ClobDBAccess createClobDBAccess();
+		public abstract DBStatement createDBStatement();
+		/// <summary>A statement over a cursor the server returned as a column or out value.</summary>
+		public abstract DBStatement createCursorStatement(byte[] cursor);
+		public abstract void closeStatement(DBStatement dbs);
+		/// <summary>Parses (when asked), binds and executes; a query's first rows land in its defines. Answers rows fetched or rows changed.</summary>
+		public abstract int executeFetch(DBStatement dbs, byte sqlKind, string sql, DBDataSet binds, DBDataSet outBinds, DBDataSet defines, bool parse, int prefetch);
+		/// <summary>The define set the server described for a query executed without user defines.</summary>
+		public abstract DBDataSet getDefines(DBStatement dbs);
+		public abstract void describe(DBStatement dbs, string sql);
+		public abstract DBColumn[] getDescription(DBStatement dbs);
 	}
 }

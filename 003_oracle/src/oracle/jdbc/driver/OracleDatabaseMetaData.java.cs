@@ -7,7 +7,7 @@ namespace oracle.jdbc.driver
 	/// Driver-package entry point for connection metadata; all real behaviour sits in the base
 	/// class.
 	/// </summary>
-	public class OracleDatabaseMetaData : oracle.jdbc.OracleDatabaseMetaData
+	public class OracleDatabaseMetaData : oracle.jdbc.OracleDatabaseMetaData, global::java.sql.DatabaseMetaData, global::java.sql.Wrapper
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
 		public static void ClassInit()
@@ -36,7 +36,7 @@ namespace oracle.jdbc.driver
 		[HideFromJava]
 		static OracleDatabaseMetaData()
 		{
-			oracle.jdbc.OracleDatabaseMetaData.ClassInit();
+			oracle.jdbc.OracleDatabaseMetaData.bvy();
 		}
 
 		/// <summary>

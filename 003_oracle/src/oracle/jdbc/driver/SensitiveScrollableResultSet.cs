@@ -277,7 +277,7 @@ namespace oracle.jdbc.driver
 			{
 				"oracle.jdbc.driver.OracleResultSetCache"
 			})]
-	public class OracleResultSetCacheImpl : System.Object, OracleResultSetCache, oracle.jdbc.@internal.OracleResultSetCache
+	public class OracleResultSetCacheImpl : System.Object, OracleResultSetCache
 	{
 		internal java.util.Vector m_rows;
 		internal int m_width;

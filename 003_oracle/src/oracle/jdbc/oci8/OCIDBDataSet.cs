@@ -14,7 +14,7 @@ namespace oracle.jdbc.oci8
 			159, 135, 67, 237, 56, 231, 87, 231,
 			43
 		})]
-		public OCIDBDataSet(OracleConnection oc, OracleStatement os, int i1, int i2, short s) : base(oc, os, i1, i2)
+		public OCIDBDataSet(oracle.jdbc.driver.OracleConnection oc, oracle.jdbc.driver.OracleStatement os, int i1, int i2, short s) : base(oc, os, i1, i2)
 		{
 			int num = (int)s;
 			this._versionNum = 0;

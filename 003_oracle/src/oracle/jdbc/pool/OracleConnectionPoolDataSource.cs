@@ -18,7 +18,7 @@ namespace oracle.jdbc.pool
 		"javax.sql.ConnectionPoolDataSource"
 	})]
 	[Serializable]
-	public class OracleConnectionPoolDataSource : OracleDataSource, ConnectionPoolDataSource, CommonDataSource
+	public class OracleConnectionPoolDataSource : OracleDataSource, ConnectionPoolDataSource, CommonDataSource, Wrapper
 	{
 		[ThrowsAttribute(new string[]
 		{

@@ -60,5 +60,12 @@ namespace org.apache.tomcat.dbcp.dbcp.cpdsadapter
     public virtual void setPoolable(bool a) => stmt.setPoolable(a);
     public virtual bool isWrapperFor(java.lang.Class a) => stmt.isWrapperFor(a);
     public virtual object unwrap(java.lang.Class a) => stmt.unwrap(a);
+    public virtual int executeUpdate() => stmt.executeUpdate();
+    public virtual void setInt(int a, int b) => stmt.setInt(a, b);
+    public virtual void setNull(int a, int b) => stmt.setNull(a, b);
+    public virtual java.sql.ResultSet executeQuery(string a) => stmt.executeQuery(a);
+    public virtual int executeUpdate(string a) => stmt.executeUpdate(a);
+    public virtual java.sql.Connection getConnection() => stmt.getConnection();
+    public virtual void setArray(int a, java.sql.Array b) => stmt.setArray(a, b);
   }
 }

@@ -1,0 +1,90 @@
+using global::java.lang;
+using global::java.sql;
+using global::java.util;
+using global::oracle.jdbc.dbaccess;
+
+namespace oracle.jdbc.driver
+{
+    /// <summary>
+    /// The JDBC driver: accepts jdbc:oracle:&lt;protocol&gt;:@&lt;database&gt; URLs and opens a
+    /// connection over the DBAccess class of the protocol (thin: the TTC7 protocol, oci8: OCI).
+    /// </summary>
+    public class OracleDriver : Object, Driver
+    {
+        private const string URL_PREFIX = "jdbc:oracle:";
+
+        /// <summary>Class-init hook; the driver needs no static setup beyond its fields.</summary>
+        public static void bvf()
+        {
+        }
+
+        public static void bzv()
+        {
+        }
+
+        public OracleDriver()
+        {
+        }
+
+        public virtual bool acceptsURL(string url) => url != null && String.instancehelper_startsWith(url, URL_PREFIX);
+
+        /// <summary>Opens a session, or answers null for a URL of another driver.</summary>
+        public virtual Connection connect(string url, Properties info)
+        {
+            if (!acceptsURL(url)) return null;
+            string rest = String.instancehelper_substring(url, URL_PREFIX.Length);
+            int at = String.instancehelper_indexOf(rest, ":@");
+            string protocol = at < 0 ? String.instancehelper_trim(rest) : String.instancehelper_substring(rest, 0, at);
+            string database = at < 0 ? null : String.instancehelper_substring(rest, at + 2);
+            // user/password@database may also stand in the URL's protocol part.
+            string user = info?.getProperty("user");
+            string password = info?.getProperty("password");
+            int slash = String.instancehelper_indexOf(protocol, ":");
+            if (slash >= 0)
+            {
+                string credentials = String.instancehelper_substring(protocol, slash + 1);
+                protocol = String.instancehelper_substring(protocol, 0, slash);
+                int sep = String.instancehelper_indexOf(credentials, "/");
+                if (sep >= 0)
+                {
+                    user = String.instancehelper_substring(credentials, 0, sep);
+                    password = String.instancehelper_substring(credentials, sep + 1);
+                }
+            }
+            if (String.instancehelper_length(protocol) == 0) protocol = "oci8";
+            string accessClass = null;
+            if (String.instancehelper_equals(protocol, "thin"))
+                accessClass = "oracle.jdbc.ttc7.TTC7Protocol";
+            else if (String.instancehelper_equals(protocol, "oci8") || String.instancehelper_equals(protocol, "oci"))
+                accessClass = "oracle.jdbc.oci8.OCIDBAccess";
+            else
+                DBError.throwSqlException(67, url);
+            DBAccess access = null;
+            try
+            {
+                access = (DBAccess)Class.forName(accessClass).newInstance();
+            }
+            catch (global::System.Exception)
+            {
+                // No such class here, or one that can't be made (oci8 needs the native client).
+                DBError.throwSqlException(67, url);
+            }
+            return new OracleConnection(access, url, user, password, database, info, protocol);
+        }
+
+        /// <summary>The connection of the server session the code runs in; a client has none.</summary>
+        public virtual Connection defaultConnection()
+        {
+            DBError.throwSqlException(67, "jdbc:default:connection");
+            return null;
+        }
+
+        public virtual int getMajorVersion() => 8;
+
+        public virtual int getMinorVersion() => 1;
+
+        public virtual bool jdbcCompliant() => true;
+
+        public virtual global::java.util.logging.Logger getParentLogger() => global::java.util.logging.Logger.getLogger("oracle.jdbc");
+    }
+}
