@@ -9,5 +9,8 @@ namespace java.sql
     void rollback();
     bool getAutoCommit();
     void setAutoCommit(bool autoCommit);
+    PreparedStatement prepareStatement(string sql);
+    Statement createStatement();
+    CallableStatement prepareCall(string sql);
   }
 }
