@@ -30,8 +30,6 @@ namespace oracle.jdbc.driver
         internal bool include_synonyms;
         internal bool remarks_reporting;
         internal bool restrict_get_tables;
-        internal bool m_implicitCachingEnabled;
-        internal bool m_explicitCachingEnabled;
         internal LRUStatementCache m_statementCache;
         private readonly string url;
         private readonly string user;
@@ -100,9 +98,35 @@ namespace oracle.jdbc.driver
 
         public virtual bool getDefaultAutoRefetch() => default_auto_refetch;
 
-        public virtual bool getImplicitCachingEnabled() => m_implicitCachingEnabled;
+        public virtual bool getImplicitCachingEnabled() => m_statementCache != null && m_statementCache.getImplicitCachingEnabled();
 
-        public virtual bool getExplicitCachingEnabled() => m_explicitCachingEnabled;
+        public virtual bool getExplicitCachingEnabled() => m_statementCache != null && m_statementCache.getExplicitCachingEnabled();
+
+        /// <summary>
+        /// Keeps up to size closed statements for reuse by their SQL (0 drops the cache);
+        /// clearMetaData makes a parked statement forget its column metadata.
+        /// </summary>
+        public virtual void setStmtCacheSize(int size, bool clearMetaData)
+        {
+            lock (this)
+            {
+                m_stmtClearMetaData = clearMetaData;
+                if (size == 0)
+                {
+                    m_statementCache?.close();
+                    m_statementCache = null;
+                }
+                else if (m_statementCache == null)
+                {
+                    m_statementCache = new LRUStatementCache(size);
+                    m_statementCache.setImplicitCachingEnabled(true);
+                }
+                else
+                    m_statementCache.resize(size);
+            }
+        }
+
+        public virtual int getStmtCacheSize() => m_statementCache == null ? 0 : m_statementCache.getCacheSize();
 
         public virtual bool isStatementCacheInitialized() => m_statementCache != null;
 
@@ -131,16 +155,19 @@ namespace oracle.jdbc.driver
             return new OracleStatement(this, default_batch, default_row_prefetch, 1003, 1007);
         }
 
+        /// <summary>A statement parked in the implicit cache for the same SQL is reused.</summary>
         public virtual PreparedStatement prepareStatement(string sql)
         {
             ensureOpen();
-            return new OraclePreparedStatement(this, sql, default_batch, default_row_prefetch);
+            OracleStatement cached = m_statementCache?.searchImplicitCache(sql, 1, ResultSetUtil.getRsetTypeCode(1003, 1007));
+            return cached != null ? (PreparedStatement)cached : new OraclePreparedStatement(this, sql, default_batch, default_row_prefetch);
         }
 
         public virtual CallableStatement prepareCall(string sql)
         {
             ensureOpen();
-            return new OracleCallableStatement(this, sql, default_batch, default_row_prefetch);
+            OracleStatement cached = m_statementCache?.searchImplicitCache(sql, 2, ResultSetUtil.getRsetTypeCode(1003, 1007));
+            return cached != null ? (CallableStatement)cached : new OracleCallableStatement(this, sql, default_batch, default_row_prefetch);
         }
 
         internal virtual void cacheImplicitStatement(OraclePreparedStatement stmt, string sql, int statementType, int rsetType)

@@ -32,23 +32,23 @@ namespace oracle.jdbc.driver
         public virtual Connection connect(string url, Properties info)
         {
             if (!acceptsURL(url)) return null;
+            // jdbc:oracle:<protocol>:[<user>/<password>]@<database>
             string rest = String.instancehelper_substring(url, URL_PREFIX.Length);
-            int at = String.instancehelper_indexOf(rest, ":@");
-            string protocol = at < 0 ? String.instancehelper_trim(rest) : String.instancehelper_substring(rest, 0, at);
-            string database = at < 0 ? null : String.instancehelper_substring(rest, at + 2);
-            // user/password@database may also stand in the URL's protocol part.
+            int at = String.instancehelper_indexOf(rest, "@");
+            string left = at < 0 ? rest : String.instancehelper_substring(rest, 0, at);
+            string database = at < 0 ? null : String.instancehelper_substring(rest, at + 1);
             string user = info?.getProperty("user");
             string password = info?.getProperty("password");
-            int slash = String.instancehelper_indexOf(protocol, ":");
-            if (slash >= 0)
+            int colon = String.instancehelper_indexOf(left, ":");
+            string protocol = String.instancehelper_trim(colon < 0 ? left : String.instancehelper_substring(left, 0, colon));
+            if (colon >= 0)
             {
-                string credentials = String.instancehelper_substring(protocol, slash + 1);
-                protocol = String.instancehelper_substring(protocol, 0, slash);
-                int sep = String.instancehelper_indexOf(credentials, "/");
-                if (sep >= 0)
+                string credentials = String.instancehelper_substring(left, colon + 1);
+                int slash = String.instancehelper_indexOf(credentials, "/");
+                if (slash >= 0)
                 {
-                    user = String.instancehelper_substring(credentials, 0, sep);
-                    password = String.instancehelper_substring(credentials, sep + 1);
+                    user = String.instancehelper_substring(credentials, 0, slash);
+                    password = String.instancehelper_substring(credentials, slash + 1);
                 }
             }
             if (String.instancehelper_length(protocol) == 0) protocol = "oci8";

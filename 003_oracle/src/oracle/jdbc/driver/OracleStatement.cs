@@ -384,6 +384,7 @@ namespace oracle.jdbc.driver
             cursor.sql_kind = 0;
             cursor.need_to_parse = false;
             cursor.dbstmt = connection.db_access.createCursorStatement(d.shareBytes());
+            cursor.defines = connection.db_access.getDefines(cursor.dbstmt);
             cursor.prepare_for_new_result(true);
             cursor.current_result_set = new OracleResultSetImpl(connection, cursor);
             return cursor.current_result_set;

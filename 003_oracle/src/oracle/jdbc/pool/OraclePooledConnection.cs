@@ -16,7 +16,6 @@ namespace oracle.jdbc.pool
         private LogicalConnection logicalHandle;
         private long lastAccessedTime;
         private int stmtCacheSize;
-        private bool stmtClearMetaData;
 
         public OraclePooledConnection(Connection pc)
         {
@@ -57,10 +56,12 @@ namespace oracle.jdbc.pool
 
         public virtual long getLastAccessedTime() => lastAccessedTime;
 
+        /// <summary>The statement cache size of the physical connection.</summary>
         public virtual void setStmtCacheSize(int size, bool clearMetaData)
         {
             stmtCacheSize = size;
-            stmtClearMetaData = clearMetaData;
+            if (physicalConn is global::oracle.jdbc.driver.OracleConnection oc)
+                oc.setStmtCacheSize(size, clearMetaData);
         }
 
         public virtual int getStmtCacheSize() => stmtCacheSize;
