@@ -82,8 +82,10 @@ namespace oracle.jdbc.driver
         /// <summary>The character set object attributes of CHAR kind are pickled in.</summary>
         public virtual short getStructAttrCsId() => conversion.getDbCharSet();
 
+        /// <summary>Logs a call on the connection (as a user operation of the driver) when OracleLog prints.</summary>
         public virtual void trace(string str)
         {
+            OracleLog.print(this, OracleLog.MODULE_DRIVER, OracleLog.SUBMOD_DRVR_CONN, OracleLog.USER_OPER, str);
         }
 
         public virtual string getProtocolType() => protocol;
