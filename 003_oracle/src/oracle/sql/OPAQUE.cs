@@ -11,8 +11,6 @@ namespace oracle.sql
     {
         internal OpaqueDescriptor descriptor;
         internal byte[] value;
-        internal long imageOffset;
-        internal long imageLength;
 
         public OPAQUE(OpaqueDescriptor od, Connection c, object obj)
         {
@@ -40,22 +38,11 @@ namespace oracle.sql
         public virtual byte[] getBytesValue()
         {
             if (value == null && shareBytes() != null)
-                descriptor.getPickler().unlinearize(shareBytes(), imageOffset, this, 1, null);
+                descriptor.getPickler().unlinearize(shareBytes(), 0L, this, 1, null);
             return value;
         }
 
         public virtual void setValue(byte[] barr) => value = barr;
-
-        public virtual void setImage(byte[] image, long offset, long length)
-        {
-            setShareBytes(image);
-            imageOffset = offset;
-            imageLength = length;
-        }
-
-        public virtual long getImageLength() => imageLength;
-
-        public virtual long getImageOffset() => imageOffset;
 
         public virtual byte[] toBytes() => descriptor.getPickler().linearize(this);
 

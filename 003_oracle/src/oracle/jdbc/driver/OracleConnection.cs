@@ -37,7 +37,6 @@ namespace oracle.jdbc.driver
         private Map typeMap = new Hashtable();
         private Map javaObjectTypeMap = new Hashtable();
         private readonly Hashtable descriptorCache = new Hashtable();
-        private oracle.jdbc.OracleConnection wrapper;
         private int lines;
 
         /// <summary>
@@ -127,8 +126,6 @@ namespace oracle.jdbc.driver
                     m_statementCache.resize(size);
             }
         }
-
-        public virtual int getStmtCacheSize() => m_statementCache == null ? 0 : m_statementCache.getCacheSize();
 
         public virtual bool isStatementCacheInitialized() => m_statementCache != null;
 
@@ -240,9 +237,7 @@ namespace oracle.jdbc.driver
 
         public virtual void setJavaObjectTypeMap(Map m) => javaObjectTypeMap = m;
 
-        public virtual oracle.jdbc.OracleConnection getWrapper() => wrapper ?? this;
-
-        public virtual void setWrapper(oracle.jdbc.OracleConnection oc) => wrapper = oc;
+        public virtual oracle.jdbc.OracleConnection getWrapper() => this;
 
         public virtual void cancel() => db_access.cancel();
 

@@ -79,12 +79,6 @@ namespace oracle.jdbc.driver
             return null;
         }
 
-        public virtual int getMajorVersion() => 8;
-
-        public virtual int getMinorVersion() => 1;
-
-        public virtual bool jdbcCompliant() => true;
-
         public virtual global::java.util.logging.Logger getParentLogger() => global::java.util.logging.Logger.getLogger("oracle.jdbc");
     }
 }

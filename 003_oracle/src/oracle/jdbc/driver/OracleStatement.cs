@@ -438,11 +438,7 @@ namespace oracle.jdbc.driver
 
         public virtual ResultSet getResultSet() => m_scrollRset ?? current_result_set;
 
-        public virtual int getUpdateCount() => sql_kind == 0 ? -1 : update_count;
-
         public virtual Connection getConnection() => connection.getWrapper();
-
-        public virtual int getMaxRows() => max_rows;
 
         public virtual void setMaxRows(int i) => max_rows = i;
 
@@ -450,11 +446,7 @@ namespace oracle.jdbc.driver
 
         public virtual void setMaxFieldSize(int i) => max_field_size = i;
 
-        public virtual int getQueryTimeout() => query_timeout;
-
         public virtual void setQueryTimeout(int i) => query_timeout = i;
-
-        public virtual SQLWarning getWarnings() => m_warning;
 
         public virtual void clearWarnings() => m_warning = null;
 

@@ -83,22 +83,13 @@ namespace oracle.jdbc.pool
         public virtual void setUser(string user) => m_user = user;
         public virtual void setPassword(string password) => m_password = password;
         protected internal virtual string getPassword() => m_password;
-        public virtual string getDescription() => m_description;
         public virtual void setDescription(string description) => m_description = description;
-        public virtual string getDriverType() => m_driverType;
         public virtual void setDriverType(string driverType) => m_driverType = driverType;
-        public virtual string getServerName() => m_serverName;
         public virtual void setServerName(string serverName) => m_serverName = serverName;
-        public virtual string getDatabaseName() => m_databaseName;
         public virtual void setDatabaseName(string databaseName) => m_databaseName = databaseName;
-        public virtual string getNetworkProtocol() => m_networkProtocol;
         public virtual void setNetworkProtocol(string networkProtocol) => m_networkProtocol = networkProtocol;
-        public virtual int getPortNumber() => m_portNumber;
         public virtual void setPortNumber(int portNumber) => m_portNumber = portNumber;
-        public virtual string getTNSEntryName() => m_tnsEntry;
         public virtual void setTNSEntryName(string tnsEntry) => m_tnsEntry = tnsEntry;
-        public virtual string getDataSourceName() => m_dataSourceName;
-        public virtual void setDataSourceName(string name) => m_dataSourceName = name;
 
         /// <summary>Copies this source's connection settings onto another data source.</summary>
         protected internal virtual void copy(OracleDataSource ds)

@@ -30,7 +30,5 @@ namespace oracle.jdbc.pool
         }
 
         public virtual void setPoolConfig(Properties p) => m_poolConfig = p;
-
-        public virtual Properties getPoolConfig() => m_poolConfig;
     }
 }

@@ -15,7 +15,6 @@ namespace oracle.jdbc.pool
         private readonly Vector listeners = new Vector();
         private LogicalConnection logicalHandle;
         private long lastAccessedTime;
-        private int stmtCacheSize;
 
         public OraclePooledConnection(Connection pc)
         {
@@ -35,8 +34,6 @@ namespace oracle.jdbc.pool
         }
 
         public virtual Connection getLogicalHandle() => logicalHandle;
-
-        public virtual Connection getPhysicalHandle() => physicalConn;
 
         public virtual void close()
         {
@@ -59,12 +56,9 @@ namespace oracle.jdbc.pool
         /// <summary>The statement cache size of the physical connection.</summary>
         public virtual void setStmtCacheSize(int size, bool clearMetaData)
         {
-            stmtCacheSize = size;
             if (physicalConn is global::oracle.jdbc.driver.OracleConnection oc)
                 oc.setStmtCacheSize(size, clearMetaData);
         }
-
-        public virtual int getStmtCacheSize() => stmtCacheSize;
 
         private void logicalClosed()
         {
