@@ -10,6 +10,7 @@ namespace MELTAFEN.Models
         public string Email { get; set; }
         public string GDSDKNumber { get; set; }
         public string GLAccountNo { get; set; }
+        public string GLAccountNo_IQD { get; set; }
         public bool? IsApprovalProcess { get; set; }
         public bool? IsDisable { get; set; }
         public bool? IsRetail { get; set; }

@@ -186,7 +186,7 @@ namespace TalviNex.SabreWebservices
         public int PreferedNo { get; set; }
         public bool Is_InPolicy { get; set; }
         public bool Is_OutPolicy { get; set; }
-        public string IsStaxImportPNR { get; set; }
+        public bool IsStaxImportPNR { get; set; }
         public string EmployeeID { get; set; }
         public string TBO_ReturnAirResult { get; set; }
         public string TPTraceId { get; set; }
