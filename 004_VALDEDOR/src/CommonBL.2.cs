@@ -5,6 +5,7 @@ using System.Linq;
 using System.Xml;
 using MELTAFEN.Models;
 using VALDEDOR.Users;
+using VALDEDOR.DynamicDropdown;
 using TalviNex.TripPlanner;
 using TalviNex.SabreWebservices;
 
@@ -19,6 +20,7 @@ using VALDEDOR.Visa;
 using VALDEDOR.VCC;
 using VALDEDOR.CMS;
 using Newtonsoft.Json.Converters;
+using VALDEDOR.ApproveOrder;
 using Microsoft.AspNetCore.Http;
 
 namespace VALDEDOR
