@@ -219,19 +219,12 @@ namespace VALDEDOR
                 cached.Val = ConfirmNo.ToString();
         }
 
-        /// <summary>The trip planner's summary of the order's bookings of a type gets their ticket/confirmation numbers.</summary>
-        public static void UpdateTicketNo_ForTripPlanner(long OrderNo, string BookingType)
+        /// <summary>Updates the trip planner with the tickets of the order's bookings of a service (usp_TripPlanner_TicketUpdate).</summary>
+        public static void UpdateTicketNo_ForTripPlanner(long OrderNo, string Service)
         {
             using (STPEntities db = new STPEntities())
             {
-                List<BookMaster> bookings = db.BookMaster.Where(b => b.OrderNo == OrderNo && b.BookingType == BookingType).ToList();
-                foreach (BookMaster booking in bookings)
-                {
-                    string number = !string.IsNullOrEmpty(booking.IssuedTicketNo) ? booking.IssuedTicketNo : booking.PNRNo;
-                    if (!string.IsNullOrEmpty(number))
-                        booking.TripPlanner_Summary = BookingType + ": " + number;
-                }
-                db.SaveChanges();
+                db.usp_TripPlanner_TicketUpdate(OrderNo, Service);
             }
         }
 
