@@ -105,12 +105,12 @@ namespace VALDEDOR.Air
             }
         }
 
-        /// <summary>Airports whose code, city or name matches the term, as location texts.</summary>
+        /// <summary>Airports whose code, city or name matches the term, as location texts (Usp_Air_SearchLocation).</summary>
         public static JsonResult FetchLocationList(string term)
         {
             using (STPEntities db = new STPEntities())
             {
-                return new JsonResult(MatchAirports(db, term).Select(Location).ToList());
+                return new JsonResult(db.Usp_Air_SearchLocation(term, (short)OBVATOStaticData.ST_Language_English_Id).Select(l => l.Location).ToList());
             }
         }
 
@@ -136,21 +136,21 @@ namespace VALDEDOR.Air
             }
         }
 
-        /// <summary>Cities matching the term, as "City, Country (CITY)".</summary>
+        /// <summary>Cities matching the term (Usp_ManageDestination_City).</summary>
         public static JsonResult FetchManageDestinationCity(string term)
         {
             using (STPEntities db = new STPEntities())
             {
-                return new JsonResult(MatchCities(db, term));
+                return new JsonResult(db.Usp_ManageDestination_City(term).Select(r => r.Result).ToList());
             }
         }
 
-        /// <summary>Countries matching the term, as "Country (CC)".</summary>
+        /// <summary>Countries matching the term (Usp_CrossSale_Country).</summary>
         public static JsonResult FetchDestinationListCrossSaleCountry(string term)
         {
             using (STPEntities db = new STPEntities())
             {
-                return new JsonResult(MatchCountries(db, term));
+                return new JsonResult(db.Usp_CrossSale_Country(term).Select(r => r.Result).ToList());
             }
         }
 
@@ -169,25 +169,25 @@ namespace VALDEDOR.Air
         }
 
         /// <summary>
-        /// "Success" when every leg of the search goes between two different places and the legs'
-        /// dates are today or later and in order; else what is wrong.
+        /// The search rules of the legs' places (Usp_Air_CheckSearchRules, given the departure and
+        /// arrival codes in leg order): "Success", or the rule's message.
         /// </summary>
         public static string CheckSearchRules(AirSearch objAirSearch, string FlightType)
         {
-            if (objAirSearch?.FareLocations == null || objAirSearch.FareLocations.Count == 0)
-                return "Please enter the journey details.";
-            DateTime previous = DateTime.Today;
-            foreach (FareLocation leg in objAirSearch.FareLocations)
+            List<string> codes = new List<string>();
+            foreach (FareLocation leg in objAirSearch?.FareLocations ?? new List<FareLocation>())
             {
-                if (string.IsNullOrEmpty(leg.DepartureLocation) || string.IsNullOrEmpty(leg.ArrivalLocation))
-                    return "Please enter the departure and arrival locations.";
-                if (string.Equals(CodeOf(leg.DepartureLocation), CodeOf(leg.ArrivalLocation), StringComparison.OrdinalIgnoreCase))
-                    return "Departure and arrival locations cannot be the same.";
-                if (leg.DepartureOn.Date < previous)
-                    return "Please check the travel dates.";
-                previous = leg.DepartureOn.Date;
+                codes.Add(CodeOf(leg.DepartureLocation));
+                codes.Add(CodeOf(leg.ArrivalLocation));
             }
-            return "Success";
+            while (codes.Count < 8)
+                codes.Add(null);
+            using (STPEntities db = new STPEntities())
+            {
+                string result = db.Usp_Air_CheckSearchRules(codes[0], codes[1], codes[2], codes[3], codes[4], codes[5], codes[6], codes[7], OBVATOStaticData.ST_Language_English_Id)
+                    .Select(r => r.Result).FirstOrDefault();
+                return string.IsNullOrEmpty(result) ? "Success" : result;
+            }
         }
     }
 }
