@@ -81,15 +81,15 @@ namespace VALDEDOR
             return string.IsNullOrEmpty(country?.CountryCode_UN) ? CountryCode : country.CountryCode_UN;
         }
 
-        /// <summary>The country's name as stored, found by its name or code; the text given when none matches.</summary>
-        public static string GetOnlyName_CountryByName(string CountryName)
+        /// <summary>The country found by its name or code (the text before any comma); null when none matches.</summary>
+        public static Country GetOnlyName_CountryByName(string CountryName)
         {
             if (string.IsNullOrEmpty(CountryName))
-                return CountryName;
+                return null;
             string name = CountryName.Split(',')[0].Trim();
             using (STPEntities db = new STPEntities())
             {
-                return db.Country.Where(c => c.CountryName == name || c.CountryCode == name).Select(c => c.CountryName).FirstOrDefault() ?? name;
+                return db.Country.Where(c => c.CountryName == name || c.CountryCode == name).FirstOrDefault();
             }
         }
 

@@ -8,6 +8,7 @@ using TalviNex.Visa;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex.Visa;
+using ObbeMex;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Data.SqlClient;
 using Newtonsoft.Json;

@@ -20,8 +20,19 @@ namespace MELTAFEN.Models
         public decimal? SupplierDepositAmount { get; set; }
         public string SupplierInputVAT { get; set; }
         public decimal? SupplierTotalCost { get; set; }
-        public int? UserID { get; set; }
+        public string UserID { get; set; }
         public string WorkStatus { get; set; }
         public string AgencyName { get; set; }
+        public string Password { get; set; }
+        public string GDRFA_Status { get; set; }
+        public string LastDigit { get; set; }
+        public string VisaTypeList { get; set; }
+        public DateTime? TravelDateFrom { get; set; }
+        public DateTime? TravelDateTo { get; set; }
+        public int? ExcecutionSequance { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public string CreatedIP { get; set; }
+        public bool? EnableAutoEntry { get; set; }
     }
 }

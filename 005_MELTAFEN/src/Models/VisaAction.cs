@@ -5,7 +5,7 @@ namespace MELTAFEN.Models
     public partial class VisaAction
     {
         public string Action { get; set; }
-        public string ActionVisaType { get; set; }
+        public int? ActionVisaType { get; set; }
         public string CreatedBy { get; set; }
         public string CreatedIPAddress { get; set; }
         public DateTime? CreatedOn { get; set; }
@@ -14,7 +14,7 @@ namespace MELTAFEN.Models
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
-        public string TargetVisaType { get; set; }
+        public int? TargetVisaType { get; set; }
         public string TargetVisaTypelist { get; set; }
     }
 }

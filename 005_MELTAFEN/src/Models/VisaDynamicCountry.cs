@@ -12,7 +12,7 @@ namespace MELTAFEN.Models
         public DateTime? CreateOn { get; set; }
         public string DestinationCountry { get; set; }
         public int? DestinationCountryID { get; set; }
-        public string ExecuteSequence { get; set; }
+        public int? ExecuteSequence { get; set; }
         public bool? IsActive { get; set; }
         public string ModifyBy { get; set; }
         public string ModifyIP { get; set; }

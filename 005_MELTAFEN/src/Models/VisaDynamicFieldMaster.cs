@@ -7,9 +7,9 @@ namespace MELTAFEN.Models
         public string AppliedTo { get; set; }
         public string AttachmentCaption { get; set; }
         public string B2BDefaultValue { get; set; }
-        public string B2BDisplay { get; set; }
+        public bool? B2BDisplay { get; set; }
         public string B2CDefaultValue { get; set; }
-        public string B2CDisplay { get; set; }
+        public bool? B2CDisplay { get; set; }
         public string CountryofResidence { get; set; }
         public string CreateIP { get; set; }
         public string CreatedBy { get; set; }

@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public bool? Active { get; set; }
         public decimal? AdultCost { get; set; }
         public decimal? ChildCost { get; set; }
-        public Corporate Corporate { get; set; }
+        public string Corporate { get; set; }
         public string Country { get; set; }
         public string CreatedBy { get; set; }
         public string CreatedIPAddress { get; set; }
@@ -32,7 +32,7 @@ namespace MELTAFEN.Models
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
         public string Nationality { get; set; }
-        public System.Collections.Generic.ICollection<NationalityGroup> NationalityGroup { get; set; }
+        public string NationalityGroup { get; set; }
         public decimal? OutVATFee { get; set; }
         public decimal? OutVATUrgentFee { get; set; }
         public string Purpose { get; set; }

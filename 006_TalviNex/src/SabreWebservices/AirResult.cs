@@ -47,7 +47,7 @@ namespace TalviNex.SabreWebservices
         public decimal BounzMaxAllowPoint { get; set; }
         public int BounzAppliedAmount { get; set; }
         public int BounzAppliedPoint { get; set; }
-        public int Commission_Percentage { get; set; }
+        public decimal Commission_Percentage { get; set; }
         public int QuotationDetailId { get; set; }
         public List<string> BagAmount { get; set; }
         public List<string> BagAmount1 { get; set; }
@@ -120,7 +120,7 @@ namespace TalviNex.SabreWebservices
         public string Indigo_Signature { get; set; }
         public string EK_StatusCode { get; set; }
         public List<string> ClassList { get; set; }
-        public string IsA2A { get; set; }
+        public bool IsA2A { get; set; }
         public string PIAHITIT_referenceID { get; set; }
         public decimal PIAHITIT_Price { get; set; }
         public bool HasMultipleAirlines { get; set; }
@@ -283,6 +283,12 @@ namespace TalviNex.SabreWebservices
         public bool isCouponCodeapplied { get; set; }
         public bool IsCommissionApplied { get; set; }
         public string FlightStopForMinPrice { get; set; }
+
+        public bool IsServiceFeeApplied { get; set; }
+        public bool IsLCC { get; set; }
+        public string TraceId { get; set; }
+        /// <summary>The flying time of the whole itinerary in minutes: the sum of its legs' DurationInMinutes.</summary>
+        public int TotalFlightElapsedTime => AirResultFromTo == null ? 0 : AirResultFromTo.Sum(f => int.TryParse(f?.DurationInMinutes, out int minutes) ? minutes : 0);
 
         public AirResult()
         {
@@ -575,6 +581,9 @@ namespace TalviNex.SabreWebservices
             isCouponCodeapplied = obj.isCouponCodeapplied;
             IsCommissionApplied = obj.IsCommissionApplied;
             FlightStopForMinPrice = obj.FlightStopForMinPrice;
+            IsServiceFeeApplied = obj.IsServiceFeeApplied;
+            IsLCC = obj.IsLCC;
+            TraceId = obj.TraceId;
         }
     }
 }
