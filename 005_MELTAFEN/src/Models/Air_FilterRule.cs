@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public string CountryList { get; set; }
         public int? CustomerGroupID { get; set; }
         public int FilterRuleId { get; set; }
-        public short? FilterRuleTypeId { get; set; }
+        public int FilterRuleTypeId { get; set; }
         public bool? IsActive { get; set; }
         public bool? IsRuleInclude { get; set; }
         public string MandatoryAirportList { get; set; }

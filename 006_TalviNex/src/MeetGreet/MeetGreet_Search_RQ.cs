@@ -8,7 +8,8 @@ namespace TalviNex.MeetGreet
     {
         public int SearchId { get; set; }
         public DateTime TravelDate { get; set; }
-        public Ins_Selected_Product SelectedProduct { get; set; }
+        public List<MeetGreet_Selected_Product> SelectedProduct { get; set; }
+        public decimal Selected_OriginalSubAgentFee { get; set; }
         public long NewSuperPNRNo { get; set; }
         public string Airport { get; set; }
         public string Service { get; set; }
