@@ -52,11 +52,20 @@ namespace org.apache.tomcat.dbcp.dbcp.cpdsadapter
     public virtual void setNString(int a, string b) => stmt.setNString(a, b);
     public virtual void setRowId(int a, java.sql.RowId b) => stmt.setRowId(a, b);
     public virtual void setSQLXML(int a, java.sql.SQLXML b) => stmt.setSQLXML(a, b);
+    public virtual java.sql.ResultSet executeQuery() => stmt.executeQuery();
+    public virtual void setString(int a, string b) => stmt.setString(a, b);
     public virtual void closeOnCompletion() => stmt.closeOnCompletion();
     public virtual bool isCloseOnCompletion() => stmt.isCloseOnCompletion();
     public virtual bool isPoolable() => stmt.isPoolable();
     public virtual void setPoolable(bool a) => stmt.setPoolable(a);
     public virtual bool isWrapperFor(java.lang.Class a) => stmt.isWrapperFor(a);
     public virtual object unwrap(java.lang.Class a) => stmt.unwrap(a);
+    public virtual int executeUpdate() => stmt.executeUpdate();
+    public virtual void setInt(int a, int b) => stmt.setInt(a, b);
+    public virtual void setNull(int a, int b) => stmt.setNull(a, b);
+    public virtual java.sql.ResultSet executeQuery(string a) => stmt.executeQuery(a);
+    public virtual int executeUpdate(string a) => stmt.executeUpdate(a);
+    public virtual java.sql.Connection getConnection() => stmt.getConnection();
+    public virtual void setArray(int a, java.sql.Array b) => stmt.setArray(a, b);
   }
 }
