@@ -39,5 +39,27 @@ namespace VALDEDOR
                 return db.BookPaxDocumentDetails.Where(d => d.BookingId == BookingId).ToList();
             }
         }
+
+        /// <summary>
+        /// The BookingId of the passenger's booking; 0 when there is no such passenger.
+        /// </summary>
+        public static int FatchBookingIDbyPaxID(int PaxId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.BookPaxDetails.Where(p => p.PaxId == PaxId).Select(p => p.BookingId).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The bookings made under a trip request (BookMaster.OrderNo).
+        /// </summary>
+        public static List<BookMaster> FetchListBookingByTRId(long TRId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.BookMaster.Where(b => b.OrderNo == TRId).ToList();
+            }
+        }
     }
 }

@@ -470,10 +470,10 @@ namespace VALDEDOR
             }
         }
 
-        /// <summary>A new super PNR number: "SP" and ten random digits.</summary>
-        public static string GenerateRandomSuperPNRNO()
+        /// <summary>A new super PNR number: ten random digits.</summary>
+        public static long GenerateRandomSuperPNRNO()
         {
-            return "SP" + Random.Shared.NextInt64(1_000_000_000L, 10_000_000_000L).ToString();
+            return Random.Shared.NextInt64(1_000_000_000L, 10_000_000_000L);
         }
 
         /// <summary>

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Http;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static VALDEDOR.CacheBL;
 using TalviNex.Hotel;
 
 namespace VALDEDOR

@@ -7,6 +7,7 @@ using TalviNex.Activities;
 using TalviNex.ManualServices;
 using TalviNex.SabreWebservices;
 using TalviNex.SabreWebservices.Air;
+using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;

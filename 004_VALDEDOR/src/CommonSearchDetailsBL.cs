@@ -10,7 +10,6 @@ using ZentaVik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static VALDEDOR.ManualSearchBL;
 
 namespace VALDEDOR
 {

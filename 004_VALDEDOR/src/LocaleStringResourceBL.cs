@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using TalviNex;
 using TalviNex.AdminModel;
 using Microsoft.Data.SqlClient;
 using System.IO;

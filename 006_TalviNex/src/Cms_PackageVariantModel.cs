@@ -5,7 +5,7 @@ namespace TalviNex
 {
     public class Cms_PackageVariantModel
     {
-        public string PackageVariantId { get; set; }
+        public int PackageVariantId { get; set; }
         public string DummyPackageVariantId { get; set; }
         public string PackageVariantName { get; set; }
         public int AdultCount { get; set; }

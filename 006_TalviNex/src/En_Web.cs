@@ -3,9 +3,19 @@ using System.Collections.Generic;
 
 namespace TalviNex
 {
-    public enum En_Web
+    /// <summary>
+    /// Web setting keys and their values, as nested enums (En_Web.En_Web_Setting_Key.X).
+    /// </summary>
+    public static class En_Web
     {
-        En_Web_Setting_Key,
-        En_BackOffice_Provider
+        public enum En_Web_Setting_Key
+        {
+            BackOffice_Provider
+        }
+
+        public enum En_BackOffice_Provider
+        {
+            STFS
+        }
     }
 }

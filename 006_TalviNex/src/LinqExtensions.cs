@@ -26,6 +26,14 @@ namespace TalviNex
         }
 
         /// <summary>
+        /// The same over rows already in memory.
+        /// </summary>
+        public static T[] GridCommonSettings<T>(this IEnumerable<T> rows, GridSettings grid, out int totalRecords)
+        {
+            return rows.AsQueryable().GridCommonSettings(grid, out totalRecords);
+        }
+
+        /// <summary>
         /// The rows as an indexable list of objects, so entries can be replaced by other shapes.
         /// </summary>
         public static List<dynamic> Casting<T>(this IQueryable<T> query)

@@ -78,6 +78,14 @@ namespace ZentaVik
         }
 
         /// <summary>
+        /// Sends one HTML mail to the address (or comma-separated addresses) in to.
+        /// </summary>
+        public static void SendMail(string body, string to, string subject, Attachment[] attachments = null, string fromAddress = "", string[] bcc = null)
+        {
+            SendMail(body, new[] { to }, subject, attachments, fromAddress, bcc);
+        }
+
+        /// <summary>
         /// Sends one HTML mail to every address of to; fromAddress replaces the configured sender
         /// when given; bcc (and BccEmailId) are added as blind copies.
         /// </summary>

@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using TalviNex;
+using SabreWebservices = TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ObbeMex;
 using System;

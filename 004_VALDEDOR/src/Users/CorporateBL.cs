@@ -11,7 +11,7 @@ namespace VALDEDOR.Users
         /// <summary>
         /// Fetch the corporate by CorporateId; null when there is none.
         /// </summary>
-        public static Corporate FetchById(int CorporateId)
+        public static Corporate FetchById(int? CorporateId)
         {
             using (var db = new STPEntities())
             {
@@ -78,6 +78,27 @@ namespace VALDEDOR.Users
             using (var db = new STPEntities())
             {
                 return db.vw_Corporate.Where(c => c.CompanyName == CompanyName).Select(c => c.CorporateId).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The corporate's company name in the current language; null when there is none.
+        /// </summary>
+        public static string GetCorporateName(int? CorporateId)
+        {
+            return FetchselectedCorporate(CorporateId ?? 0)?.CompanyName;
+        }
+
+        /// <summary>
+        /// The corporates (view rows in the current language) the user is linked to.
+        /// </summary>
+        public static List<vw_Corporate> FetchCorporateListByUserId(int UserId)
+        {
+            int languageid = CommonBL.GetLanguageId();
+            using (var db = new STPEntities())
+            {
+                var corporateIds = db.Corporate_User_Link.Where(x => x.UserId == UserId).Select(x => x.CorporateId).ToList();
+                return db.vw_Corporate.Where(c => c.LanguageId == languageid && corporateIds.Contains(c.CorporateId)).ToList();
             }
         }
     }

@@ -898,12 +898,12 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<FlightFieldValidationRuleAirline>(entity =>
         {
-            entity.HasKey(e => e.RuleId);
+            entity.HasKey(e => new { e.RuleId, e.Airline });
         });
 
         modelBuilder.Entity<FlightFieldValidationRuleField>(entity =>
         {
-            entity.HasKey(e => e.FieldId);
+            entity.HasKey(e => new { e.RuleId, e.FieldId });
         });
 
         modelBuilder.Entity<Groupconfiguration>(entity =>

@@ -27,11 +27,11 @@ namespace MELTAFEN.Data
 
         #region GENERIC METHODS
 
-        public void ExecuteStoreCommand(string sqlQuery)
+        public int ExecuteStoreCommand(string sqlQuery)
         {
             try
             {
-                _context.Database.ExecuteSqlRaw(sqlQuery);
+                return _context.Database.ExecuteSqlRaw(sqlQuery);
             }
             catch (Exception ex)
             {
@@ -39,11 +39,11 @@ namespace MELTAFEN.Data
             }
         }
 
-        public void ExecuteStoreCommand(string sqlQuery,object[] parameters=null)
+        public int ExecuteStoreCommand(string sqlQuery,object[] parameters=null)
         {
             try
             {
-                _context.Database.ExecuteSqlRaw(sqlQuery, parameters);
+                return _context.Database.ExecuteSqlRaw(sqlQuery, parameters);
             }
             catch (Exception ex)
             {

@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public string CategoryName { get; set; }
         public int? CorporateID { get; set; }
         public DateTime? CreatedAt { get; set; }
-        public string CreatedBy { get; set; }
+        public int? CreatedBy { get; set; }
         public int ExpenseCategoryID { get; set; }
         public bool? IsActive { get; set; }
     }

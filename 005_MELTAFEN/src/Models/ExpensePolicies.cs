@@ -9,7 +9,7 @@ namespace MELTAFEN.Models
         public bool? IsActive { get; set; }
         public int PolicyID { get; set; }
         public string PolicyName { get; set; }
-        public string ValidFrom { get; set; }
-        public string ValidTo { get; set; }
+        public DateTime? ValidFrom { get; set; }
+        public DateTime? ValidTo { get; set; }
     }
 }

@@ -14,8 +14,8 @@ namespace MELTAFEN.Models
         public string TransType { get; set; }
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
-        public string FlightFieldValidationRuleAirline { get; set; }
-        public string FlightFieldValidationRuleField { get; set; }
+        public virtual ICollection<FlightFieldValidationRuleAirline> FlightFieldValidationRuleAirline { get; set; }
+        public virtual ICollection<FlightFieldValidationRuleField> FlightFieldValidationRuleField { get; set; }
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }

@@ -6,6 +6,6 @@ namespace MELTAFEN.Models
     {
         public int FieldId { get; set; }
         public bool? IsOptional { get; set; }
-        public int? RuleId { get; set; }
+        public int RuleId { get; set; }
     }
 }

@@ -105,7 +105,7 @@ namespace MELTAFEN.Models
         public string ManualFlightList { get; set; }
         public int ManualSearchId { get; set; }
         public int? ManualTemplateGroupID { get; set; }
-        public int? MasterPNRNo { get; set; }
+        public string MasterPNRNo { get; set; }
         public int? MaxPax { get; set; }
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }

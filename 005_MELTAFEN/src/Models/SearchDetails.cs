@@ -101,7 +101,7 @@ namespace MELTAFEN.Models
         public string DepartureTime5 { get; set; }
         public string DepartureTime6 { get; set; }
         public string Device { get; set; }
-        public string Directflightsonly { get; set; }
+        public bool? Directflightsonly { get; set; }
         public bool? DisplayinDSR { get; set; }
         public string DropLocation { get; set; }
         public string DropTime { get; set; }
@@ -130,7 +130,7 @@ namespace MELTAFEN.Models
         public string HotelRoomType { get; set; }
         public string HotelStarRating { get; set; }
         public string IPAddress { get; set; }
-        public string Infant { get; set; }
+        public int? Infant { get; set; }
         public bool? Ins_AnnualTrip { get; set; }
         public string Ins_CountryOfResidence { get; set; }
         public DateTime? Ins_DepartureDate { get; set; }

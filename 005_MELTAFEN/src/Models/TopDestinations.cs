@@ -7,7 +7,7 @@ namespace MELTAFEN.Models
         public string AddDays { get; set; }
         public string AddDaysDepa { get; set; }
         public string AirlineCodeList { get; set; }
-        public decimal? AmountFrom { get; set; }
+        public string AmountFrom { get; set; }
         public DateTime? DeptDate { get; set; }
         public string Description { get; set; }
         public string Destination { get; set; }

@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public int? LanguageId { get; set; }
         public int? TypeId { get; set; }
         public bool? Visible { get; set; }
-        public decimal? Price { get; set; }
+        public string Price { get; set; }
         public decimal? PriceBaseCurrency { get; set; }
     }
 }

@@ -10,7 +10,7 @@ namespace MELTAFEN.Models
         public bool? SpecialPkg { get; set; }
         public int? TypeId { get; set; }
         public bool? Visible { get; set; }
-        public decimal? Price { get; set; }
+        public string Price { get; set; }
         public decimal? PriceBaseCurrency { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace TalviNex.DynamicPackage
     {
         public int NewBookingId { get; set; }
         public string SelectedPackage { get; set; }
-        public List<string> PackageRoom { get; set; }
+        public List<PackageRoomDetails> PackageRoom { get; set; }
         public int SearchID { get; set; }
         public int PG_ReceiptId { get; set; }
         public long NewSuperPNRNo { get; set; }

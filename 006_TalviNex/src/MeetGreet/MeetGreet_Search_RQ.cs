@@ -17,7 +17,7 @@ namespace TalviNex.MeetGreet
         public short NumberOfChildren { get; set; }
         public short NumberOfInfant { get; set; }
         public string FlightNumber { get; set; }
-        public string FlightTime { get; set; }
+        public TimeSpan FlightTime { get; set; }
         public string Origin { get; set; }
         public string ServieCityName { get; set; }
         public string Terminal { get; set; }

@@ -13,7 +13,7 @@ namespace TalviNex.TripBasket
         public bool IsTripBasket { get; set; }
         public TalviNex.Hotel.Hotel_Search_RQ TB_Hotel_Search_RQ { get; set; }
         public TalviNex.SabreWebservices.AirResult TB_AirResult { get; set; }
-        public string MasterPNRNo { get; set; }
+        public long MasterPNRNo { get; set; }
         public ItineraryItem TB_ItineraryItem { get; set; }
         public TalviNex.Insurance.Ins_Search_RQ TB_Ins_Search_RQ { get; set; }
         public TalviNex.MeetGreet.MeetGreet_Search_RQ TB_MeetGreet_Search_RQ { get; set; }
