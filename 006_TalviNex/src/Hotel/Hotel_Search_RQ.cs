@@ -107,22 +107,22 @@ namespace TalviNex.Hotel
         public string RezLive_DestinationCode { get; set; }
         public string Selected_Sabre_RateSource { get; set; }
         public string Expedia_AffiliateReferenceId { get; set; }
-        public string IsDataEntry_Hotel { get; set; }
+        public bool IsDataEntry_Hotel { get; set; }
         public long TRNo { get; set; }
         public bool AllowLPO { get; set; }
         public decimal PG_Amount { get; set; }
         public string Hotel_CouponCode { get; set; }
-        public TravelPort_Hotel TravelPort_Hotel { get; set; }
-        public string RateTiger_Hotel { get; set; }
-        public string Lemonde_Hotel { get; set; }
-        public string GRN_Hotel { get; set; }
-        public string Almosafer_Hotel { get; set; }
-        public string Ibyta_Hotel { get; set; }
+        public List<string> TravelPort_Hotel { get; set; }
+        public List<string> RateTiger_Hotel { get; set; }
+        public List<string> Lemonde_Hotel { get; set; }
+        public List<string> GRN_Hotel { get; set; }
+        public List<string> Almosafer_Hotel { get; set; }
+        public List<string> Ibyta_Hotel { get; set; }
         public int? PageId { get; set; }
         public int? TotalHotels { get; set; }
-        public TBO_Hotel TBO_Hotel { get; set; }
-        public string Tripathon_Hotel { get; set; }
-        public string RateHawk_Hotel { get; set; }
+        public List<string> TBO_Hotel { get; set; }
+        public List<string> Tripathon_Hotel { get; set; }
+        public List<string> RateHawk_Hotel { get; set; }
         public string Agent_Name { get; set; }
         public string Agent_EmailId { get; set; }
         public string Restel_BookingReferenceNo { get; set; }
@@ -147,12 +147,12 @@ namespace TalviNex.Hotel
         public string CityIataCode { get; set; }
         public string TotalEmission { get; set; }
         public string SupplierCurrency { get; set; }
-        public string HotelRack_Hotel { get; set; }
-        public string Sbravetec_Hotel { get; set; }
-        public string WithinEarth_Hotel { get; set; }
-        public string Total { get; set; }
-        public string _24x7_Hotel { get; set; }
-        public string DidaTravel_Hotel { get; set; }
+        public List<string> HotelRack_Hotel { get; set; }
+        public List<string> Sbravetec_Hotel { get; set; }
+        public List<string> WithinEarth_Hotel { get; set; }
+        public decimal Total { get; set; }
+        public List<string> _24x7_Hotel { get; set; }
+        public List<string> DidaTravel_Hotel { get; set; }
         public string StarRating { get; set; }
         public string SelectedGiataId { get; set; }
         public string SelectedHotelCategory { get; set; }
@@ -163,5 +163,178 @@ namespace TalviNex.Hotel
         public string GRN_DestinationCode { get; set; }
         public string Almosafer_DestinationCode { get; set; }
         public string Ibyta_DestinationCode { get; set; }
+
+        public Hotel_Search_RQ()
+        {
+        }
+
+        /// <summary>
+        /// Copies every value of the given object; lists are copied into new lists, the objects
+        /// they hold are shared.
+        /// </summary>
+        public Hotel_Search_RQ(Hotel_Search_RQ obj)
+        {
+            if (obj == null)
+            {
+                return;
+            }
+            SearchId = obj.SearchId;
+            TotalGuests = obj.TotalGuests;
+            TripTypeId = obj.TripTypeId;
+            Destination = obj.Destination;
+            CountryOfResidence_DOTWCode = obj.CountryOfResidence_DOTWCode;
+            Nationality_DOTWCode = obj.Nationality_DOTWCode;
+            RoomDetail = obj.RoomDetail == null ? null : new List<Room>(obj.RoomDetail);
+            CheckInDate = obj.CheckInDate;
+            CheckOutDate = obj.CheckOutDate;
+            SearchFrom = obj.SearchFrom;
+            HotelCodeFilter = obj.HotelCodeFilter == null ? null : new List<string>(obj.HotelCodeFilter);
+            SelectedSupplier = obj.SelectedSupplier;
+            Night = obj.Night;
+            Tbo_Version = obj.Tbo_Version;
+            Team_Version = obj.Team_Version;
+            GrossTotalTax = obj.GrossTotalTax;
+            CurrentServiceCode = obj.CurrentServiceCode;
+            HCN_No = obj.HCN_No;
+            NewBookingId = obj.NewBookingId;
+            RefundBookingServiceRate = obj.RefundBookingServiceRate;
+            RefundBookingSupplier = obj.RefundBookingSupplier;
+            Selected_HotelCode = obj.Selected_HotelCode;
+            CopyManualHotelID = obj.CopyManualHotelID;
+            PriceBudget_From = obj.PriceBudget_From;
+            PriceBudget_To = obj.PriceBudget_To;
+            PreferedHotelChains = obj.PreferedHotelChains;
+            Rating = obj.Rating;
+            Manual_HotelDeal = obj.Manual_HotelDeal;
+            Selected_NetTotal = obj.Selected_NetTotal;
+            Selected_TotalAmount = obj.Selected_TotalAmount;
+            Selected_ServiceFee = obj.Selected_ServiceFee;
+            Selected_OrginalServiceFee = obj.Selected_OrginalServiceFee;
+            InvoiceType = obj.InvoiceType;
+            HotelCityName = obj.HotelCityName;
+            minprice = obj.minprice;
+            minpricedescription = obj.minpricedescription;
+            maxprice = obj.maxprice;
+            maxpricedescription = obj.maxpricedescription;
+            SendMailForItinerary = obj.SendMailForItinerary;
+            IsTRRequest = obj.IsTRRequest;
+            Selected_OrginalNetTotal = obj.Selected_OrginalNetTotal;
+            IsNoCreditLimitCheck = obj.IsNoCreditLimitCheck;
+            Is_UCCF_Supported = obj.Is_UCCF_Supported;
+            SabreHotelPNRNo = obj.SabreHotelPNRNo;
+            NumberOfAdult = obj.NumberOfAdult;
+            NumberOfChildren = obj.NumberOfChildren;
+            Rooms = obj.Rooms;
+            Budget = obj.Budget;
+            HotelName = obj.HotelName;
+            PreferredOnly = obj.PreferredOnly;
+            HotelChains = obj.HotelChains;
+            HotelAddress = obj.HotelAddress;
+            HotelPhoneNo = obj.HotelPhoneNo;
+            HotelRoomType = obj.HotelRoomType;
+            HotelRateBasis = obj.HotelRateBasis;
+            Cost = obj.Cost;
+            VAT = obj.VAT;
+            TerrifNote = obj.TerrifNote;
+            ManualPNRNo = obj.ManualPNRNo;
+            AvailableOnly = obj.AvailableOnly;
+            QuotationNo = obj.QuotationNo;
+            Selected_PG_ServiceFee = obj.Selected_PG_ServiceFee;
+            Selected_SubAgentFee = obj.Selected_SubAgentFee;
+            ClientRefrence = obj.ClientRefrence;
+            Selected_GrossServiceFee = obj.Selected_GrossServiceFee;
+            Selected_MarkupFee = obj.Selected_MarkupFee;
+            IsVCNGenrated = obj.IsVCNGenrated;
+            Vcn_PublicToken = obj.Vcn_PublicToken;
+            RefundBookingPrice = obj.RefundBookingPrice;
+            IsAdditionalFeeAdded = obj.IsAdditionalFeeAdded;
+            Selected_AdditionalFee = obj.Selected_AdditionalFee;
+            ISAdditionalFeeInServiceFee = obj.ISAdditionalFeeInServiceFee;
+            Selected_AutoDiscount = obj.Selected_AutoDiscount;
+            Selected_ManualDiscount = obj.Selected_ManualDiscount;
+            Selected_AgencyFee = obj.Selected_AgencyFee;
+            OfflineAllPaymentFee = obj.OfflineAllPaymentFee;
+            DestinationCode = obj.DestinationCode;
+            PG_ReceiptId = obj.PG_ReceiptId;
+            NewSuperPNRNo = obj.NewSuperPNRNo;
+            GTA_DestinationCode = obj.GTA_DestinationCode;
+            LOH_DestinationCode = obj.LOH_DestinationCode;
+            GTE_DestinationCode = obj.GTE_DestinationCode;
+            WTS_DestinationCode = obj.WTS_DestinationCode;
+            _24x7_DestinationCode = obj._24x7_DestinationCode;
+            ViaCom_DestinationCode = obj.ViaCom_DestinationCode;
+            TBO_DestinationCode = obj.TBO_DestinationCode;
+            HotelBeds_DestinationCode = obj.HotelBeds_DestinationCode;
+            HooJooZat_DestinationCode = obj.HooJooZat_DestinationCode;
+            Booking_DestinationCode = obj.Booking_DestinationCode;
+            Restel_DestinationCode = obj.Restel_DestinationCode;
+            Irix_DestinationCode = obj.Irix_DestinationCode;
+            RatesPro_DestinationCode = obj.RatesPro_DestinationCode;
+            DWT_DestinationCode = obj.DWT_DestinationCode;
+            TravelGateX_DestinationCode = obj.TravelGateX_DestinationCode;
+            Multireisen_DestinationCode = obj.Multireisen_DestinationCode;
+            IrixHotel_DestinationCode = obj.IrixHotel_DestinationCode;
+            DidaTravel_DestinationCode = obj.DidaTravel_DestinationCode;
+            Expedia_DestinationCode = obj.Expedia_DestinationCode;
+            RezLive_DestinationCode = obj.RezLive_DestinationCode;
+            Selected_Sabre_RateSource = obj.Selected_Sabre_RateSource;
+            Expedia_AffiliateReferenceId = obj.Expedia_AffiliateReferenceId;
+            IsDataEntry_Hotel = obj.IsDataEntry_Hotel;
+            TRNo = obj.TRNo;
+            AllowLPO = obj.AllowLPO;
+            PG_Amount = obj.PG_Amount;
+            Hotel_CouponCode = obj.Hotel_CouponCode;
+            TravelPort_Hotel = obj.TravelPort_Hotel == null ? null : new List<string>(obj.TravelPort_Hotel);
+            RateTiger_Hotel = obj.RateTiger_Hotel == null ? null : new List<string>(obj.RateTiger_Hotel);
+            Lemonde_Hotel = obj.Lemonde_Hotel == null ? null : new List<string>(obj.Lemonde_Hotel);
+            GRN_Hotel = obj.GRN_Hotel == null ? null : new List<string>(obj.GRN_Hotel);
+            Almosafer_Hotel = obj.Almosafer_Hotel == null ? null : new List<string>(obj.Almosafer_Hotel);
+            Ibyta_Hotel = obj.Ibyta_Hotel == null ? null : new List<string>(obj.Ibyta_Hotel);
+            PageId = obj.PageId;
+            TotalHotels = obj.TotalHotels;
+            TBO_Hotel = obj.TBO_Hotel == null ? null : new List<string>(obj.TBO_Hotel);
+            Tripathon_Hotel = obj.Tripathon_Hotel == null ? null : new List<string>(obj.Tripathon_Hotel);
+            RateHawk_Hotel = obj.RateHawk_Hotel == null ? null : new List<string>(obj.RateHawk_Hotel);
+            Agent_Name = obj.Agent_Name;
+            Agent_EmailId = obj.Agent_EmailId;
+            Restel_BookingReferenceNo = obj.Restel_BookingReferenceNo;
+            Multireisen_BookingId = obj.Multireisen_BookingId;
+            IrixHotel_availabilityToken = obj.IrixHotel_availabilityToken;
+            Hotelaat_availabilityToken = obj.Hotelaat_availabilityToken;
+            Bondai_CountyISdCode = obj.Bondai_CountyISdCode;
+            IsOffline = obj.IsOffline;
+            IntRmrks = obj.IntRmrks;
+            ITrip_DestinationCode = obj.ITrip_DestinationCode;
+            Hotelaat_DestinationCode = obj.Hotelaat_DestinationCode;
+            Tripathon_DestinationCode = obj.Tripathon_DestinationCode;
+            Sbravetec_DestinationCode = obj.Sbravetec_DestinationCode;
+            WithinEarth_DestinationCode = obj.WithinEarth_DestinationCode;
+            Fly4AllHotel_DestinationCode = obj.Fly4AllHotel_DestinationCode;
+            TravelPortHotel_DestinationCode = obj.TravelPortHotel_DestinationCode;
+            OfflineModule = obj.OfflineModule;
+            OfflineTripType = obj.OfflineTripType;
+            OfflineTransactionType = obj.OfflineTransactionType;
+            IsXO = obj.IsXO;
+            ManualSupplier = obj.ManualSupplier;
+            CityIataCode = obj.CityIataCode;
+            TotalEmission = obj.TotalEmission;
+            SupplierCurrency = obj.SupplierCurrency;
+            HotelRack_Hotel = obj.HotelRack_Hotel == null ? null : new List<string>(obj.HotelRack_Hotel);
+            Sbravetec_Hotel = obj.Sbravetec_Hotel == null ? null : new List<string>(obj.Sbravetec_Hotel);
+            WithinEarth_Hotel = obj.WithinEarth_Hotel == null ? null : new List<string>(obj.WithinEarth_Hotel);
+            Total = obj.Total;
+            _24x7_Hotel = obj._24x7_Hotel == null ? null : new List<string>(obj._24x7_Hotel);
+            DidaTravel_Hotel = obj.DidaTravel_Hotel == null ? null : new List<string>(obj.DidaTravel_Hotel);
+            StarRating = obj.StarRating;
+            SelectedGiataId = obj.SelectedGiataId;
+            SelectedHotelCategory = obj.SelectedHotelCategory;
+            RateHawk_DestinationCode = obj.RateHawk_DestinationCode;
+            HotelRack_DestinationCode = obj.HotelRack_DestinationCode;
+            RateTiger_DestinationCode = obj.RateTiger_DestinationCode;
+            Lemonde_DestinationCode = obj.Lemonde_DestinationCode;
+            GRN_DestinationCode = obj.GRN_DestinationCode;
+            Almosafer_DestinationCode = obj.Almosafer_DestinationCode;
+            Ibyta_DestinationCode = obj.Ibyta_DestinationCode;
+        }
     }
 }
