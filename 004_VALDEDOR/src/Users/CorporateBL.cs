@@ -80,5 +80,16 @@ namespace VALDEDOR.Users
                 return db.vw_Corporate.Where(c => c.CompanyName == CompanyName).Select(c => c.CorporateId).FirstOrDefault();
             }
         }
+
+        /// <summary>
+        /// Fetch the corporate office by CorporateOfficeId; null when there is none.
+        /// </summary>
+        public static CorporateOffice FetchCorporateOfficeByCorporateOfficeId(int CorporateOfficeId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.CorporateOffice.Where(c => c.CorporateOfficeId == CorporateOfficeId).FirstOrDefault();
+            }
+        }
     }
 }

@@ -6,5 +6,6 @@ namespace MELTAFEN.Models
     {
         public string Latitude { get; set; }
         public string Longitude { get; set; }
+        public int CorporateOfficeId { get; set; }
     }
 }

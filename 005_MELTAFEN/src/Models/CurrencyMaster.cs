@@ -15,7 +15,7 @@ namespace MELTAFEN.Models
         public string ModifiedBy { get; set; }
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
-        public string Performedby { get; set; }
+        public int? Performedby { get; set; }
         public decimal? Rate { get; set; }
         public string StopAutoSync { get; set; }
         public string ToCurrency { get; set; }
