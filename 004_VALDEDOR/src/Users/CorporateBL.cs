@@ -82,6 +82,7 @@ namespace VALDEDOR.Users
         }
 
         /// <summary>
+<<<<<<< HEAD
         /// The corporate's company name in the current language; null when there is none.
         /// </summary>
         public static string GetCorporateName(int? CorporateId)
@@ -99,6 +100,15 @@ namespace VALDEDOR.Users
             {
                 var corporateIds = db.Corporate_User_Link.Where(x => x.UserId == UserId).Select(x => x.CorporateId).ToList();
                 return db.vw_Corporate.Where(c => c.LanguageId == languageid && corporateIds.Contains(c.CorporateId)).ToList();
+=======
+        /// Fetch the corporate office by CorporateOfficeId; null when there is none.
+        /// </summary>
+        public static CorporateOffice FetchCorporateOfficeByCorporateOfficeId(int CorporateOfficeId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.CorporateOffice.Where(c => c.CorporateOfficeId == CorporateOfficeId).FirstOrDefault();
+>>>>>>> p004-hotel
             }
         }
     }
