@@ -12,7 +12,6 @@ using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using ZendeFen.Models;
 using Microsoft.AspNetCore.Mvc.Rendering;
-using static MELTAFEN.VisitCountHelper;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 
 

@@ -25,6 +25,7 @@ using Microsoft.AspNetCore.Http.Extensions;
 using MELTAFEN.Data;
 using STPSessionHelper;
 using Microsoft.IdentityModel.Tokens;
+using Utility = ZentaVik.Utility;
 using Microsoft.IdentityModel.JsonWebTokens;
 using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;

@@ -8,7 +8,6 @@ using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Classes;
 using ZendeFen.Models;
 using System;
-using static TalviNex.En_General;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

@@ -11,7 +11,6 @@ using TalviNex.ServiceItemNm;
 using System;
 using System.IO;
 using System.Web;
-using Fare = TalviNex.Transport.Fare;
 using LoginInfo = TalviNex.Model.LoginInfo;
 
 namespace ZendeFen.Areas.Admin.Controllers

@@ -22,7 +22,6 @@ using System.Data.SqlClient;
 using System.Drawing;
 using System.Text;
 using System.Web;
-using Excel = Microsoft.Office.Interop.Excel;
 
 
 namespace ZendeFen.Areas.Admin.Controllers;

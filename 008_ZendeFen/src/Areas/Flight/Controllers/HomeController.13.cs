@@ -12,6 +12,7 @@ using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.QCAttributeModel;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;

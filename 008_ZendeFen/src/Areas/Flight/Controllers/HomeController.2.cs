@@ -7,6 +7,7 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using TalviNex.TripPlanner;
 using STPSessionHelper;
 using ZentaVik;

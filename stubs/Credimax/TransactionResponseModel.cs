@@ -1,0 +1,25 @@
+// Stands in for the Credimax gateway kit's order answer: the order amount and the receipt and
+// transaction numbers of its last transaction.
+using Newtonsoft.Json.Linq;
+
+namespace ZendeFen.Models
+{
+    public class TransactionResponseModel
+    {
+        public string OrderAmount { get; set; }
+        public string ReceiptNo { get; set; }
+        public string TransactionNo { get; set; }
+
+        public static TransactionResponseModel toTransactionResponseModel(string response)
+        {
+            JObject json = JObject.Parse(response);
+            JToken last = (json["transaction"] as JArray)?.LastOrDefault();
+            return new TransactionResponseModel
+            {
+                OrderAmount = (string)json["amount"],
+                ReceiptNo = (string)last?.SelectToken("transaction.receipt"),
+                TransactionNo = (string)last?.SelectToken("transaction.id")
+            };
+        }
+    }
+}
