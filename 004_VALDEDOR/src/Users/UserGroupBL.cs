@@ -40,9 +40,8 @@ namespace VALDEDOR.Users
                 return db.UserGroup.OrderBy(g => g.UserGroupName).ToList();
             }
         }
-
         /// <summary>
-        /// Fetch the user groups of a group type (e.g. "WLK")
+        /// Fetch the user groups of a group type (e.g. "WLK", "CRT")
         /// </summary>
         public static List<UserGroup> FetchGroupByGroupType(string GroupType)
         {

@@ -1,9 +1,11 @@
 namespace TalviNex.Model
 {
-    /// <summary>The two-factor verification state kept in session for a signed-in user.</summary>
+    /// <summary>
+    /// The two-factor sign-in state kept in the session: whether the user has passed the second
+    /// factor.
+    /// </summary>
     public class VerificationViewModel
     {
-        public string UserRole { get; set; }
         public bool IsVerify2FA { get; set; }
     }
 }
