@@ -1,3 +1,5 @@
+using System;
+
 #nullable disable
 
 namespace MELTAFEN.Models
