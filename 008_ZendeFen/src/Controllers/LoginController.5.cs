@@ -48,13 +48,12 @@ namespace ZendeFen.Controllers
         }
 
         /// <summary>
-        /// Keeps the two-factor state of the user signing in under the role given; a state already
-        /// verified stays verified. It is stored under both session names the checks read.
+        /// Keeps the two-factor state of the admin signing in (UserRole names which); a state
+        /// already verified stays verified. It is stored under both session names the checks read.
         /// </summary>
         private void GenerateVerification(string UserRole)
         {
             VerificationViewModel model = SessionHelper.GetObjectFromJson<VerificationViewModel>(En_Session.VerificationViewModel.ToString()) ?? new VerificationViewModel();
-            model.UserRole = UserRole;
             SessionHelper.SetObjectAsJson(En_Session.VerificationViewModel.ToString(), model);
             SessionHelper.SetObjectAsJson(En_Session.En_Session_VeifyAuth.ToString(), model);
         }
