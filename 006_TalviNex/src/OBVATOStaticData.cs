@@ -58,7 +58,7 @@ namespace TalviNex
         public static List<Config> GtaCredentials;
         public static Dictionary<string, string> CommonConfig { get; set; }
         public static List<vw_PortalSettings> ST_PORTAL_SETTINGS;
-        public static List<Config> ObvatoConfig;
+        public static List<Config> ObvatoConfig = new List<Config>();
         public static List<TalviNex.SabreWebservices.MultiSupplierInfo> MultiSupplierInfo;
         public static List<CurrencyMaster> ObvatoCurrencyMaster;
         public static List<sp_GetManualSearchDetails_Result> ObvatoManualSearchDetails;
