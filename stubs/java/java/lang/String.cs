@@ -17,6 +17,7 @@ namespace java.lang
     public static string newhelper(byte[] bytes, string charsetName) => charset(charsetName).GetString(bytes);
     public static string newhelper(byte[] bytes, int offset, int length) => DefaultCharset.GetString(bytes, offset, length);
     public static string newhelper(byte[] bytes, int offset, int length, string charsetName) => charset(charsetName).GetString(bytes, offset, length);
+    public static string newhelper(string original) => original;
     public static string newhelper(char[] value) => new string(value);
     public static string newhelper(char[] value, int offset, int count) => new string(value, offset, count);
     public static string newhelper() => "";
@@ -79,6 +80,7 @@ namespace java.lang
     public static int instancehelper_indexOf(string s, int ch, int fromIndex) => fromIndex >= s.Length ? -1 : s.IndexOf((char) ch, global::System.Math.Max(0, fromIndex));
     public static int instancehelper_lastIndexOf(string s, int ch) => s.LastIndexOf((char) ch);
     public static bool instancehelper_startsWith(string s, string prefix) => s.StartsWith(prefix, global::System.StringComparison.Ordinal);
+    public static bool instancehelper_endsWith(string s, string suffix) => s.EndsWith(suffix, global::System.StringComparison.Ordinal);
 
     /// <summary>Java's compareTo: the difference of the first differing chars, else of the lengths.</summary>
     private static int compareJava(string a, string b)
@@ -95,5 +97,15 @@ namespace java.lang
     public static bool instancehelper_equals(string s, object other) => other is string o && string.Equals(s, o, global::System.StringComparison.Ordinal);
     public static bool instancehelper_equalsIgnoreCase(string s, string other) => other != null && string.Equals(s, other, global::System.StringComparison.OrdinalIgnoreCase);
     public static int instancehelper_indexOf(string s, string str) => s.IndexOf(str, global::System.StringComparison.Ordinal);
+    public static int instancehelper_indexOf(string s, string str, int fromIndex) => fromIndex >= s.Length ? (str.Length == 0 ? s.Length : -1) : s.IndexOf(str, global::System.Math.Max(0, fromIndex), global::System.StringComparison.Ordinal);
+    public static int instancehelper_lastIndexOf(string s, string str) => s.LastIndexOf(str, global::System.StringComparison.Ordinal);
+    public static int instancehelper_lastIndexOf(string s, string str, int fromIndex)
+    {
+      if (fromIndex < 0) return -1;
+      int start = global::System.Math.Min(fromIndex, s.Length - str.Length);
+      for (int i = start; i >= 0; i--)
+        if (string.CompareOrdinal(s, i, str, 0, str.Length) == 0) return i;
+      return -1;
+    }
   }
 }
