@@ -31,13 +31,9 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 
-using static ZentaVik.Extensionals;
-using static ZentaVik.CompressAndDecompress;
 
 using static TalviNex.Hotel.Hotel_Master_Request;
-using static TalviNex.Hotel.Response.ServiceResponse;
 
-using static BillingWebServices.EnumHelper.BillingEnums;
 using System.Transactions;
 
 namespace ZendeFen.Areas.Hotel.Controllers

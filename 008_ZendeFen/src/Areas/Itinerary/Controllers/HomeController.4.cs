@@ -12,8 +12,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using static TalviNex.SequenceNoHelper;
-using static TalviNex.SequenceNoHelper.SequenceTypes;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
 {

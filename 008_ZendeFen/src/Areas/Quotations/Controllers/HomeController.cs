@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using static TalviNex.Helpers.SsoOpenId;
 namespace ZendeFen.Areas.Quotations.Controllers
 {
     [Area("Quotations")]
