@@ -82,7 +82,6 @@ namespace VALDEDOR.Users
         }
 
         /// <summary>
-<<<<<<< HEAD
         /// The corporate's company name in the current language; null when there is none.
         /// </summary>
         public static string GetCorporateName(int? CorporateId)
@@ -100,7 +99,10 @@ namespace VALDEDOR.Users
             {
                 var corporateIds = db.Corporate_User_Link.Where(x => x.UserId == UserId).Select(x => x.CorporateId).ToList();
                 return db.vw_Corporate.Where(c => c.LanguageId == languageid && corporateIds.Contains(c.CorporateId)).ToList();
-=======
+            }
+        }
+
+        /// <summary>
         /// Fetch the corporate office by CorporateOfficeId; null when there is none.
         /// </summary>
         public static CorporateOffice FetchCorporateOfficeByCorporateOfficeId(int CorporateOfficeId)
@@ -108,7 +110,6 @@ namespace VALDEDOR.Users
             using (var db = new STPEntities())
             {
                 return db.CorporateOffice.Where(c => c.CorporateOfficeId == CorporateOfficeId).FirstOrDefault();
->>>>>>> p004-hotel
             }
         }
     }
