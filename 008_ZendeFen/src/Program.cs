@@ -43,6 +43,8 @@ HostEnvironmentAccessor.Configure(app.Environment);
 log4net.Config.XmlConfigurator.Configure(log4net.LogManager.GetRepository(System.Reflection.Assembly.GetEntryAssembly()), new FileInfo(Path.Combine(AppContext.BaseDirectory, "log4net.config")));
 MemoryCacheAccessor.Configure(app.Services.GetRequiredService<IMemoryCache>());
 ResultHubAccessor.Configure(app.Services.GetRequiredService<IHubContext<ResultHub>>());
+SignalRApp.SignalR.MessengerHub.Messenger.Configure(app.Services.GetRequiredService<IHubContext<SignalRApp.SignalR.MessengerHub.MessengerHub>>());
+ZendeFen.Models.GatewayApiConfig.Setting = ObbeMex.Shared.Value;
 
 app.UseExceptionHandler("/Error");
 app.UseStatusCodePagesWithReExecute("/CustomError", "?code={0}");
@@ -58,6 +60,7 @@ app.MapControllers();
 app.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");
 app.MapControllerRoute("default", "{controller=Home}/{action=Index}/{id?}");
 app.MapHub<ResultHub>("/resultHub");
+app.MapHub<SignalRApp.SignalR.MessengerHub.MessengerHub>("/messenger");
 
 app.Run();
 
