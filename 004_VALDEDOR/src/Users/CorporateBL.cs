@@ -101,5 +101,23 @@ namespace VALDEDOR.Users
                 return db.vw_Corporate.Where(c => c.LanguageId == languageid && corporateIds.Contains(c.CorporateId)).ToList();
             }
         }
+
+        /// <summary>
+        /// The corporates of a comma-separated id list, in the English view: one entry per id in
+        /// the list's order, null for an id that has no row.
+        /// </summary>
+        public static List<vw_Corporate> FetchCorprateByIdList(string CorporateIdList)
+        {
+            List<int> ids = CorporateIdList.Split(',').ToList().ConvertAll(Convert.ToInt32);
+            List<vw_Corporate> list = new List<vw_Corporate>();
+            using (var db = new STPEntities())
+            {
+                foreach (int id in ids)
+                {
+                    list.Add(db.vw_Corporate.Where(c => c.CorporateId == id && c.LanguageId == TalviNex.OBVATOStaticData.ST_Language_English_Id).SingleOrDefault());
+                }
+            }
+            return list;
+        }
     }
 }

@@ -51,8 +51,8 @@ namespace MELTAFEN.Models
         public DateTime? SaleDateFrom { get; set; }
         public DateTime? SaleDateTo { get; set; }
         public int ServiceRuleId { get; set; }
-        public string ServiceRuleType { get; set; }
-        public short? ServiceRuleTypeId { get; set; }
+        public Air_ServiceRuleTypes ServiceRuleType { get; set; }
+        public int? ServiceRuleTypeId { get; set; }
         public string SlabApplyOn { get; set; }
         public string SourceCityCode { get; set; }
         public string SourceCountryCode { get; set; }

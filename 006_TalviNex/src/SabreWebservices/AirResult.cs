@@ -287,6 +287,8 @@ namespace TalviNex.SabreWebservices
         public bool IsServiceFeeApplied { get; set; }
         public bool IsLCC { get; set; }
         public string TraceId { get; set; }
+        /// <summary>The number of surface (arrival unknown) gaps in the itinerary.</summary>
+        public int ARNK { get; set; }
         /// <summary>The flying time of the whole itinerary in minutes: the sum of its legs' DurationInMinutes.</summary>
         public int TotalFlightElapsedTime => AirResultFromTo == null ? 0 : AirResultFromTo.Sum(f => int.TryParse(f?.DurationInMinutes, out int minutes) ? minutes : 0);
 
@@ -584,6 +586,7 @@ namespace TalviNex.SabreWebservices
             IsServiceFeeApplied = obj.IsServiceFeeApplied;
             IsLCC = obj.IsLCC;
             TraceId = obj.TraceId;
+            ARNK = obj.ARNK;
         }
     }
 }
