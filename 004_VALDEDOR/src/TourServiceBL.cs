@@ -234,7 +234,7 @@ namespace VALDEDOR
                                             // With no attachment of its own, the booking copies
                                             // LPO details from the first booking in the same trip
                                             // order that has both number and attachment.
-                                            var model = BookingBL.FetchListBookingByTRId(objTR.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var model = VALDEDOR.ApproveOrder.OrderApproveBL.FetchListBookingByTRId(objTR.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (model != null)
                                             {
                                                 objTourDetails.LPO_Number = model.LPO_Number;
