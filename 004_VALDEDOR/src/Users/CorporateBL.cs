@@ -119,5 +119,16 @@ namespace VALDEDOR.Users
             }
             return list;
         }
+
+        /// <summary>
+        /// Fetch the corporate office by CorporateOfficeId; null when there is none.
+        /// </summary>
+        public static CorporateOffice FetchCorporateOfficeByCorporateOfficeId(int CorporateOfficeId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.CorporateOffice.Where(c => c.CorporateOfficeId == CorporateOfficeId).FirstOrDefault();
+            }
+        }
     }
 }

@@ -19,7 +19,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Text;
-using static TalviNex.Helper.Flight;
 using HomeController = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace ZendeFen.Controllers

@@ -1060,7 +1060,7 @@ namespace ZendeFen.Controllers.ApiController
                 return Ok(new { statuscode = 200, message = (new[] { new { Message = "Unexpected error: " + ex.Message, Status = "Error" } }) });
             }
         }
-        private UploadVisaFileResult SendVisaFileToOtherCountry(CountryPortalMapping route, List<DownloadVisaFile> list)
+        private STBEForwardResult SendVisaFileToOtherCountry(CountryPortalMapping route, List<DownloadVisaFile> list)
         {
             using (var client = new HttpClient())
             {
@@ -1075,16 +1075,16 @@ namespace ZendeFen.Controllers.ApiController
                 {
                     var response = client.SendAsync(request).Result;
                     var content = response.Content.ReadAsStringAsync().Result;
-                    return JsonConvert.DeserializeObject<UploadVisaFileResult>(content);
+                    return JsonConvert.DeserializeObject<STBEForwardResult>(content);
                 }
                 catch
                 {
-                    return new UploadVisaFileResult
+                    return new STBEForwardResult
                     {
                         StatusCode = 500,
-                        Responses = new List<UploadVisaFileItem>
+                        Responses = new List<STBEForwardItem>
             {
-                new UploadVisaFileItem
+                new STBEForwardItem
                 {
                     CurrentDoc = list.FirstOrDefault()?.VisaFileNo,
                     DocumentType = "",

@@ -30,8 +30,6 @@ namespace oracle.jdbc.driver
         internal bool include_synonyms;
         internal bool remarks_reporting;
         internal bool restrict_get_tables;
-        internal bool m_implicitCachingEnabled;
-        internal bool m_explicitCachingEnabled;
         internal LRUStatementCache m_statementCache;
         private readonly string url;
         private readonly string user;
@@ -39,7 +37,6 @@ namespace oracle.jdbc.driver
         private Map typeMap = new Hashtable();
         private Map javaObjectTypeMap = new Hashtable();
         private readonly Hashtable descriptorCache = new Hashtable();
-        private oracle.jdbc.OracleConnection wrapper;
         private int lines;
 
         /// <summary>
@@ -84,8 +81,10 @@ namespace oracle.jdbc.driver
         /// <summary>The character set object attributes of CHAR kind are pickled in.</summary>
         public virtual short getStructAttrCsId() => conversion.getDbCharSet();
 
+        /// <summary>Logs a call on the connection (as a user operation of the driver) when OracleLog prints.</summary>
         public virtual void trace(string str)
         {
+            OracleLog.print(this, OracleLog.MODULE_DRIVER, OracleLog.SUBMOD_DRVR_CONN, OracleLog.USER_OPER, str);
         }
 
         public virtual string getProtocolType() => protocol;
@@ -100,9 +99,33 @@ namespace oracle.jdbc.driver
 
         public virtual bool getDefaultAutoRefetch() => default_auto_refetch;
 
-        public virtual bool getImplicitCachingEnabled() => m_implicitCachingEnabled;
+        public virtual bool getImplicitCachingEnabled() => m_statementCache != null && m_statementCache.getImplicitCachingEnabled();
 
-        public virtual bool getExplicitCachingEnabled() => m_explicitCachingEnabled;
+        public virtual bool getExplicitCachingEnabled() => m_statementCache != null && m_statementCache.getExplicitCachingEnabled();
+
+        /// <summary>
+        /// Keeps up to size closed statements for reuse by their SQL (0 drops the cache);
+        /// clearMetaData makes a parked statement forget its column metadata.
+        /// </summary>
+        public virtual void setStmtCacheSize(int size, bool clearMetaData)
+        {
+            lock (this)
+            {
+                m_stmtClearMetaData = clearMetaData;
+                if (size == 0)
+                {
+                    m_statementCache?.close();
+                    m_statementCache = null;
+                }
+                else if (m_statementCache == null)
+                {
+                    m_statementCache = new LRUStatementCache(size);
+                    m_statementCache.setImplicitCachingEnabled(true);
+                }
+                else
+                    m_statementCache.resize(size);
+            }
+        }
 
         public virtual bool isStatementCacheInitialized() => m_statementCache != null;
 
@@ -131,16 +154,19 @@ namespace oracle.jdbc.driver
             return new OracleStatement(this, default_batch, default_row_prefetch, 1003, 1007);
         }
 
+        /// <summary>A statement parked in the implicit cache for the same SQL is reused.</summary>
         public virtual PreparedStatement prepareStatement(string sql)
         {
             ensureOpen();
-            return new OraclePreparedStatement(this, sql, default_batch, default_row_prefetch);
+            OracleStatement cached = m_statementCache?.searchImplicitCache(sql, 1, ResultSetUtil.getRsetTypeCode(1003, 1007));
+            return cached != null ? (PreparedStatement)cached : new OraclePreparedStatement(this, sql, default_batch, default_row_prefetch);
         }
 
         public virtual CallableStatement prepareCall(string sql)
         {
             ensureOpen();
-            return new OracleCallableStatement(this, sql, default_batch, default_row_prefetch);
+            OracleStatement cached = m_statementCache?.searchImplicitCache(sql, 2, ResultSetUtil.getRsetTypeCode(1003, 1007));
+            return cached != null ? (CallableStatement)cached : new OracleCallableStatement(this, sql, default_batch, default_row_prefetch);
         }
 
         internal virtual void cacheImplicitStatement(OraclePreparedStatement stmt, string sql, int statementType, int rsetType)
@@ -211,9 +237,7 @@ namespace oracle.jdbc.driver
 
         public virtual void setJavaObjectTypeMap(Map m) => javaObjectTypeMap = m;
 
-        public virtual oracle.jdbc.OracleConnection getWrapper() => wrapper ?? this;
-
-        public virtual void setWrapper(oracle.jdbc.OracleConnection oc) => wrapper = oc;
+        public virtual oracle.jdbc.OracleConnection getWrapper() => this;
 
         public virtual void cancel() => db_access.cancel();
 

@@ -6,6 +6,7 @@ using System.Linq;
 using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
+using AdminModel = TalviNex.AdminModel;
 using TalviNex.SabreWebservices;
 using ZendeFen.Areas.Admin.Classes;
 using ObbeMex;

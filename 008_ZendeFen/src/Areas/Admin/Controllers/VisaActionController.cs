@@ -8,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Extensions.Configuration;
-using static TalviNex.Enums;
 using VALDEDOR.Visa;
 
 namespace ZendeFen.Areas.Admin.Controllers

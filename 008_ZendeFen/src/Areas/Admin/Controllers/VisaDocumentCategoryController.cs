@@ -11,7 +11,6 @@ using TalviNex;
 using TalviNex.AdminModel;
 using ZendeFen.Areas.Admin.Classes;
 using ZentaVik;
-using static TalviNex.Enums;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {

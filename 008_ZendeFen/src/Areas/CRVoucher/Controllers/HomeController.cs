@@ -13,7 +13,6 @@ using MELTAFEN.Models;
 using VALDEDOR.CRVoucher;
 using STPSessionHelper;
 using TalviNex.Classes;
-using Constants = VALDEDOR.Classes.Constants;
 using ObbeMex;
 using VALDEDOR.BackOffice;
 using VALDEDOR.Users;

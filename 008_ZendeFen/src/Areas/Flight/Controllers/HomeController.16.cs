@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using TalviNex;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using System.Linq;
 using VALDEDOR.Air;

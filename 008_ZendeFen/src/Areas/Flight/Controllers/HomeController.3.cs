@@ -13,7 +13,6 @@ using ZentaVik;
 using Microsoft.Extensions.Logging;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
-using static VALDEDOR.BAL.SabresService;
 using MELTAFEN;
 using VALDEDOR;
 using static ZendeFen.Areas.Flight.ReqRes.ReqRes;

@@ -15,7 +15,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Text.Json;
-using static TalviNex.En_Master;
 
 namespace ZendeFen.Areas.Quotations.Controllers
 {
