@@ -26,7 +26,7 @@ namespace ObbeMex
             }
         }
 
-        public static void GenerateLog(object Request, object Response, int ExecutionTime, string Status, string Module, string Provider, string RequestName, string Message, string PNRNo, string guid, string MultiSupplierName)
+        public static void GenerateLog(object Request, object Response, int ExecutionTime, string Status, string Module, string Provider, string RequestName, string Message, string PNRNo, string guid = null, string MultiSupplierName = "")
         {
             GenerateLog(Request, Response, ExecutionTime, Status, Module, Provider, RequestName, Message, 0, 0, PNRNo, guid, MultiSupplierName);
         }

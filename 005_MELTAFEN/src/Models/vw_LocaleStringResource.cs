@@ -14,5 +14,8 @@ namespace MELTAFEN.Models
         public string ResourceType { get; set; }
         public string ResourceValue { get; set; }
         public string Type { get; set; }
+        public string Provider { get; set; }
+        public int? UserId { get; set; }
+        public string UserName { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace TalviNex.MeetGreet
         public string TransferAirport { get; set; }
         public string TransferOrigin { get; set; }
         public string TransferFlightNumber { get; set; }
-        public string TransferFlightTime { get; set; }
+        public TimeSpan TransferFlightTime { get; set; }
         public string TransferTerminal { get; set; }
         public int TripTypeId { get; set; }
         public string SearchFrom { get; set; }
