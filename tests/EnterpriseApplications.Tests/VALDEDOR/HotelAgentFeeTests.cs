@@ -1,0 +1,62 @@
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Http.Features;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Hosting.Internal;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
+using TalviNex;
+using TalviNex.Hotel;
+using VALDEDOR.Hotel;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.VALDEDOR
+{
+    /// <summary>The agent fee a consultant adds on the hotel results of the search kept in session.</summary>
+    [Collection("ZentaVik static state")]
+    public class HotelAgentFeeTests
+    {
+        private static void StartRequest(string groupType)
+        {
+            var context = new DefaultHttpContext();
+            var cache = new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions()));
+            var session = new DistributedSession(cache, Guid.NewGuid().ToString(), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
+            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = context });
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-hotel") + Path.DirectorySeparatorChar });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), new UserGroup { GroupType = groupType });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelSearchResult.ToString(), new List<Hotel_Search_Result>
+            {
+                new Hotel_Search_Result { OrignalPrice = 100m, GrossServiceFee = 5m, MarkupFee = 2m, AutoDiscount = 1m, ManualDiscount = 3m },
+            });
+        }
+
+        [Fact]
+        public void Consultant_fee_rebuilds_the_service_fee_from_its_parts_and_drops_the_manual_discount()
+        {
+            StartRequest(En_UserGroupType.TAC.ToString());
+
+            Hotel_Search_Result hotel = HotelAgentFeeBL.AddAgentfeeInResultlist(10m, "+")[0];
+
+            Assert.Equal(10m, hotel.AgencyFee);
+            Assert.Equal(0m, hotel.ManualDiscount);
+            Assert.Equal(16m, hotel.SereviceFee);
+            Assert.Equal(116m, hotel.PriceFrom);
+        }
+
+        [Fact]
+        public void Sub_agent_fee_is_added_to_the_original_price_without_the_service_fee()
+        {
+            StartRequest(En_UserGroupType.SAC.ToString());
+
+            Hotel_Search_Result hotel = HotelAgentFeeBL.AddAgentfeeInResultlist(10m, "+")[0];
+
+            Assert.Equal(10m, hotel.SubAgentFee);
+            Assert.Equal(110m, hotel.PriceFrom);
+        }
+    }
+}
