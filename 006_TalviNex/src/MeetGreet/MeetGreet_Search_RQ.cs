@@ -8,7 +8,8 @@ namespace TalviNex.MeetGreet
     {
         public int SearchId { get; set; }
         public DateTime TravelDate { get; set; }
-        public Ins_Selected_Product SelectedProduct { get; set; }
+        public List<MeetGreet_Selected_Product> SelectedProduct { get; set; }
+        public decimal Selected_OriginalSubAgentFee { get; set; }
         public long NewSuperPNRNo { get; set; }
         public string Airport { get; set; }
         public string Service { get; set; }
@@ -17,7 +18,7 @@ namespace TalviNex.MeetGreet
         public short NumberOfChildren { get; set; }
         public short NumberOfInfant { get; set; }
         public string FlightNumber { get; set; }
-        public string FlightTime { get; set; }
+        public TimeSpan FlightTime { get; set; }
         public string Origin { get; set; }
         public string ServieCityName { get; set; }
         public string Terminal { get; set; }

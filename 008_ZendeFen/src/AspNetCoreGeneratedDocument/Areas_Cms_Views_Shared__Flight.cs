@@ -46,7 +46,6 @@ using MELTAFEN;
 #nullable disable
 #nullable restore
 #line 6 "C:\Repository\DXBV3N\STPWeb\Areas\Cms\Views\Shared\_Flight.cshtml"
-using Webdiyer.Web.Mvc;
 
 #line default
 #line hidden

@@ -4,6 +4,8 @@ namespace java.sql
   public interface PreparedStatement : Statement
   {
     java.sql.ParameterMetaData getParameterMetaData();
+    ResultSet executeQuery();
+    void setString(int parameterIndex, string x);
     void setAsciiStream(int a, java.io.InputStream b);
     void setAsciiStream(int a, java.io.InputStream b, long c);
     void setBinaryStream(int a, java.io.InputStream b);
@@ -22,5 +24,9 @@ namespace java.sql
     void setNString(int a, string b);
     void setRowId(int a, java.sql.RowId b);
     void setSQLXML(int a, java.sql.SQLXML b);
+    int executeUpdate();
+    void setInt(int parameterIndex, int x);
+    void setNull(int parameterIndex, int sqlType);
+    void setArray(int parameterIndex, Array x);
   }
 }

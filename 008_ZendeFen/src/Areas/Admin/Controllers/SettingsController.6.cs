@@ -3,6 +3,7 @@ using VALDEDOR;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel;
+using PortalSettings = TalviNex.AdminModel.PortalSettings;
 using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Classes;
 using System;

@@ -26,7 +26,6 @@ using Hstp = VALDEDOR.Hotel;
 using HotelCommon = VALDEDOR.CommonBL;
 using MELTAFEN.Models;
 using HtmlAgilityPack;
-using AirPortFormat = ObbeMex.AirPortName;
 using Microsoft.Extensions.Configuration;
 using static VALDEDOR.CommonBL;
 

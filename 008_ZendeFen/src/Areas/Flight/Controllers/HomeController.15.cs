@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static SabreWSClasses.BasicFunctions;
 using VALDEDOR;
 using VALDEDOR.Users;
 using VALDEDOR.VCC;

@@ -9,7 +9,6 @@ using TalviNex;
 using TalviNex.MeetGreet;
 using STPSessionHelper;
 using ZendeFen.Classes;
-using static TalviNex.EntityList;
 
 namespace ZendeFen.Areas.MeetGreet.Controllers
 {
