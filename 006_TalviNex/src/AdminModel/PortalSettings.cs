@@ -5,7 +5,7 @@ namespace TalviNex.AdminModel
 {
     public class PortalSettings
     {
-        public string CompanyId { get; set; }
+        public int CompanyId { get; set; }
         public string Banner1IsActive { get; set; }
         public string Banner2IsActive { get; set; }
         public string Banner3IsActive { get; set; }
@@ -71,19 +71,19 @@ namespace TalviNex.AdminModel
         public string InputTax_OtherVATMnG { get; set; }
         public string InputTax_OtherVATFlight { get; set; }
         public string Rate_Visa { get; set; }
-        public string Air_UCCF_Migs_SF_IsApply { get; set; }
-        public decimal Air_MaxServiceFee { get; set; }
-        public decimal Air_MinServiceFee { get; set; }
+        public bool Air_UCCF_Migs_SF_IsApply { get; set; }
+        public string Air_MaxServiceFee { get; set; }
+        public string Air_MinServiceFee { get; set; }
         public string Air_PNR_QueueNo { get; set; }
         public string Air_Search_MaxDays { get; set; }
         public int Air_Search_MinHour { get; set; }
         public string Air_SF_On { get; set; }
         public string Air_Ticketing_QueueNo { get; set; }
         public string Air_EmergencyEmail { get; set; }
-        public string Air_PaymentFee_Apply { get; set; }
-        public string Air_ResultCount { get; set; }
+        public bool Air_PaymentFee_Apply { get; set; }
+        public short Air_ResultCount { get; set; }
         public string Air_FareCommonRules { get; set; }
-        public bool Terms { get; set; }
+        public string Terms { get; set; }
         public string AATerms { get; set; }
         public string PobedaTerms { get; set; }
         public string Banner1ImageUrl { get; set; }
@@ -102,7 +102,7 @@ namespace TalviNex.AdminModel
         public string LanguageName { get; set; }
         public string TabIndex { get; set; }
         public string CompanyName { get; set; }
-        public string PortalSettingsLangId { get; set; }
+        public int PortalSettingsLangId { get; set; }
         public string Copyright { get; set; }
         public string Fax { get; set; }
         public string Address1 { get; set; }
@@ -121,37 +121,37 @@ namespace TalviNex.AdminModel
         public string CountryCode { get; set; }
         public string State { get; set; }
         public long NextOrderNo { get; set; }
-        public int B2CCustomer { get; set; }
+        public string B2CCustomer { get; set; }
         public string Air_FlightBookingsEmail { get; set; }
         public string B2B_LogoPath { get; set; }
         public string B2B_HeaderLogo { get; set; }
         public string AdminLogoPath { get; set; }
-        public string Air_Search_MaxDeparture { get; set; }
+        public int Air_Search_MaxDeparture { get; set; }
         public string Ins_BookingEmail { get; set; }
         public string Ins_EmergencyEmail { get; set; }
-        public string Ins_Search_Departure_MaxDaysFromToday { get; set; }
-        public string Ins_Search_Departure_MinDaysFromToday { get; set; }
+        public short Ins_Search_Departure_MaxDaysFromToday { get; set; }
+        public short Ins_Search_Departure_MinDaysFromToday { get; set; }
         public string Ins_FareCommonRules { get; set; }
         public string Ins_Terms { get; set; }
-        public decimal Ins_SF_Amount_Percentage { get; set; }
+        public string Ins_SF_Amount_Percentage { get; set; }
         public string IsAmountPercentage { get; set; }
-        public string Ins_PaymentFee_Apply { get; set; }
+        public bool Ins_PaymentFee_Apply { get; set; }
         public string Hotel_EmergencyEmail { get; set; }
         public string Hotel_BookingEmail { get; set; }
-        public string Hotel_Search_Checkin_MaxDaysFromToday { get; set; }
-        public string Hotel_Search_Checkin_MinDaysFromToday { get; set; }
-        public string Hotel_Search_BookingMaxDays { get; set; }
-        public string Hotel_ResultCount { get; set; }
+        public short Hotel_Search_Checkin_MaxDaysFromToday { get; set; }
+        public short Hotel_Search_Checkin_MinDaysFromToday { get; set; }
+        public short Hotel_Search_BookingMaxDays { get; set; }
+        public short Hotel_ResultCount { get; set; }
         public string Hotel_FareCommonRules { get; set; }
         public string Hotel_Terms { get; set; }
-        public string Hotel_PaymentFee_Apply { get; set; }
+        public bool Hotel_PaymentFee_Apply { get; set; }
         public string Car_RequestBookingEmail { get; set; }
         public string Car_CommonRules { get; set; }
-        public string Car_IsHide { get; set; }
-        public string Car_IsHideB2C { get; set; }
+        public bool Car_IsHide { get; set; }
+        public bool Car_IsHideB2C { get; set; }
         public string MNG_FareCommonRules { get; set; }
         public string MNG_Terms { get; set; }
-        public string MNG_PaymentFee_Apply { get; set; }
+        public bool MNG_PaymentFee_Apply { get; set; }
         public string Visa_FareCommonRules { get; set; }
         public string Visa_Terms { get; set; }
         public string Visa_PassportSampleImage { get; set; }
@@ -159,7 +159,7 @@ namespace TalviNex.AdminModel
         public string Visa_ChildDOBCertificate { get; set; }
         public string Visa_ChildParentPassport { get; set; }
         public string Visa_BookingEmail { get; set; }
-        public string Visa_PaymentFee_Apply { get; set; }
+        public bool Visa_PaymentFee_Apply { get; set; }
         public string HotelPacakge_Terms { get; set; }
         public string HolidayPacakge_Terms { get; set; }
         public string Transfer_Terms { get; set; }

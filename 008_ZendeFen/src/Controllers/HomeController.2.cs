@@ -17,7 +17,6 @@ using TalviNex.Model;
 using ObbeMex;
 using Microsoft.AspNetCore.Identity;
 using ZendeFen.Models;
-using static MELTAFEN.Models.B2C;
 using static MELTAFEN.Models.Config;
 using Microsoft.AspNetCore.Authorization;
 using System.Web;

@@ -20,6 +20,7 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using static VALDEDOR.CommonBL;
 using static STPSessionHelper.SessionHelper;
+using HomeController = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace ZendeFen.Controllers
 {

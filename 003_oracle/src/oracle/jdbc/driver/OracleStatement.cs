@@ -384,6 +384,7 @@ namespace oracle.jdbc.driver
             cursor.sql_kind = 0;
             cursor.need_to_parse = false;
             cursor.dbstmt = connection.db_access.createCursorStatement(d.shareBytes());
+            cursor.defines = connection.db_access.getDefines(cursor.dbstmt);
             cursor.prepare_for_new_result(true);
             cursor.current_result_set = new OracleResultSetImpl(connection, cursor);
             return cursor.current_result_set;
@@ -437,11 +438,7 @@ namespace oracle.jdbc.driver
 
         public virtual ResultSet getResultSet() => m_scrollRset ?? current_result_set;
 
-        public virtual int getUpdateCount() => sql_kind == 0 ? -1 : update_count;
-
         public virtual Connection getConnection() => connection.getWrapper();
-
-        public virtual int getMaxRows() => max_rows;
 
         public virtual void setMaxRows(int i) => max_rows = i;
 
@@ -449,11 +446,7 @@ namespace oracle.jdbc.driver
 
         public virtual void setMaxFieldSize(int i) => max_field_size = i;
 
-        public virtual int getQueryTimeout() => query_timeout;
-
         public virtual void setQueryTimeout(int i) => query_timeout = i;
-
-        public virtual SQLWarning getWarnings() => m_warning;
 
         public virtual void clearWarnings() => m_warning = null;
 

@@ -15,8 +15,6 @@ namespace oracle.jdbc.pool
         private readonly Vector listeners = new Vector();
         private LogicalConnection logicalHandle;
         private long lastAccessedTime;
-        private int stmtCacheSize;
-        private bool stmtClearMetaData;
 
         public OraclePooledConnection(Connection pc)
         {
@@ -37,8 +35,6 @@ namespace oracle.jdbc.pool
 
         public virtual Connection getLogicalHandle() => logicalHandle;
 
-        public virtual Connection getPhysicalHandle() => physicalConn;
-
         public virtual void close()
         {
             lock (this)
@@ -57,13 +53,12 @@ namespace oracle.jdbc.pool
 
         public virtual long getLastAccessedTime() => lastAccessedTime;
 
+        /// <summary>The statement cache size of the physical connection.</summary>
         public virtual void setStmtCacheSize(int size, bool clearMetaData)
         {
-            stmtCacheSize = size;
-            stmtClearMetaData = clearMetaData;
+            if (physicalConn is global::oracle.jdbc.driver.OracleConnection oc)
+                oc.setStmtCacheSize(size, clearMetaData);
         }
-
-        public virtual int getStmtCacheSize() => stmtCacheSize;
 
         private void logicalClosed()
         {

@@ -16,7 +16,6 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using System.Text;
-using static TalviNex.Attributes;
 using ZendeFen.Areas.Admin.Classes;
 using Microsoft.AspNetCore.Http;
 using System.Drawing;

@@ -7,6 +7,7 @@ using TalviNex;
 using TalviNex.ThemeModel;
 using ZentaVik;
 using ObbeMex;
+using Shared = ObbeMex.Shared;
 using ObbeMex.Air.Fz;
 using System;
 using System.Collections.Generic;

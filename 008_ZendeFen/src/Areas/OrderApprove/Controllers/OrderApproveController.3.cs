@@ -14,9 +14,6 @@ using MColl = Microsoft.AspNetCore.Mvc;
 using TalviNex.TripPlanner;
 using System.Runtime.Serialization.Json;
 using VALDEDOR;
-using static VALDEDOR.BookingEngine.BookingEngineBL;
-using static VALDEDOR.Common.Delegates;
-using static MELTAFEN.Data.Enums;
 namespace ZendeFen.Areas.OrderApprove.Controllers
 {
     public partial class OrderApproveController : BaseController
