@@ -12,6 +12,7 @@ using ObbeMex;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.EntityFrameworkCore;
 
 
 namespace VALDEDOR

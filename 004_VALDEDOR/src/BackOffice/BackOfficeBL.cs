@@ -40,6 +40,54 @@ namespace VALDEDOR.BackOffice
             return SendTemplate("A2ASplitPNR", manualSearchId);
         }
 
+        /// <summary>
+        /// Sends a passenger's visa details (the query VisaServiceBL.GetVisaDetailsUpdateRQ builds,
+        /// access code included); the reply is the back-office code.
+        /// </summary>
+        public static string UpdateVisaDetails(string requestQuery)
+        {
+            return SendQuery("UpdateVisaDetails", requestQuery, "");
+        }
+
+        /// <summary>
+        /// Sends a change of a visa booking's supplier, booking reference or passport number (the
+        /// query VisaServiceBL.GetVisaBookingRefUpdateRQ / GetVisaPassportNoUpdateRQ builds) for the
+        /// passenger PaxId; UpdateType names the change in the log.
+        /// </summary>
+        public static string UpdateVisaSupplierDetails(string requestQuery, int PaxId, string UpdateType)
+        {
+            return SendQuery("UpdateVisaSupplierDetails", requestQuery, "PaxId " + PaxId + " " + UpdateType);
+        }
+
+        /// <summary>
+        /// Sends a booking's VCC number and supplier account (the query
+        /// VCCServiceBL.GetUpdateVCCAndAccountRQ builds) for the booking BookingId.
+        /// </summary>
+        public static string UpdateVCCAndAccount(string requestQuery, int BookingId)
+        {
+            return SendQuery("UpdateVCCAndAccount", requestQuery, "BookingId " + BookingId);
+        }
+
+        private static string SendQuery(string operation, string query, string logNote)
+        {
+            string url = Shared.Value("BackOffice_XMLExport_URL");
+            if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(query))
+                return "";
+            try
+            {
+                using var httpClient = new HttpClient();
+                var response = httpClient.Send(new HttpRequestMessage(HttpMethod.Get, url + "/" + operation + "?" + query));
+                string reply = response.Content.ReadAsStringAsync().Result;
+                Log.Info("BackOfficeBL." + operation + " " + logNote + ": " + (int)response.StatusCode + " " + reply);
+                return response.IsSuccessStatusCode ? reply.Trim() : "";
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error in BackOfficeBL." + operation + " " + logNote, ex);
+                return "";
+            }
+        }
+
         private static string SendTemplate(string operation, int manualSearchId)
         {
             using (STPEntities db = new STPEntities())

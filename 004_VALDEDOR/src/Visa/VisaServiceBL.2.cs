@@ -1370,7 +1370,7 @@ namespace VALDEDOR.Visa
 
                                 //AutoUpdateVMS
                               
-                                VisaDetailsUpdateRQ objvisaDetailsUpdateRQ = GetVisaDetailsUpdateRQ(BookingBL.FetchPaxDetailsByPaxId(PaxId));
+                                string objvisaDetailsUpdateRQ = GetVisaDetailsUpdateRQ(BookingBL.FetchPaxDetailsByPaxId(PaxId));
                                 BackOfficeBL.UpdateVisaDetails(objvisaDetailsUpdateRQ);
 
 

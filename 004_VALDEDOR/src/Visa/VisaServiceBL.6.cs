@@ -336,7 +336,7 @@ namespace VALDEDOR.Visa
             }
         }
 
-        public static void InsertVisaHistoryEntry(int PaxId, string Visa_Status, string Remark, string Owner, string Entity, string User, string VisaHistoryDocPath, string oldgdrfad_status = "")
+        public static void InsertVisaHistoryEntry(int PaxId, string Visa_Status, string Remark, string Owner, string Entity, string User, string VisaHistoryDocPath = "", string oldgdrfad_status = "")
         {
             // The stored code is resolved in order: by VMS status, then by system status, then the
             // raw Visa_Status text. This resolved code, not the caller's text, is what is compared

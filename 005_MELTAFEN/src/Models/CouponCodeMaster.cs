@@ -17,11 +17,11 @@ namespace MELTAFEN.Models
         public int? CustomerGroupID { get; set; }
         public DateTime? FromDate { get; set; }
         public string NoOfCouponCode { get; set; }
-        public string Sequence { get; set; }
+        public int? Sequence { get; set; }
         public string Services { get; set; }
         public DateTime? ToDate { get; set; }
         public string VMSSubCategoryCode { get; set; }
-        public string ValidDaysForA2aVisa { get; set; }
+        public int? ValidDaysForA2aVisa { get; set; }
         public bool? Visible { get; set; }
     }
 }

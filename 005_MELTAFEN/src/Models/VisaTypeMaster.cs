@@ -17,7 +17,7 @@ namespace MELTAFEN.Models
         public string Description_Chinese { get; set; }
         public string Duration { get; set; }
         public string EntryType { get; set; }
-        public string InsuranceAmt { get; set; }
+        public decimal? InsuranceAmt { get; set; }
         public string InsurancePlanCode { get; set; }
         public bool? IsA2AVisaType { get; set; }
         public bool? IsAutoassignVisRate { get; set; }
