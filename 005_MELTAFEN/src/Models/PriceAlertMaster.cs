@@ -5,7 +5,7 @@ namespace MELTAFEN.Models
     public partial class PriceAlertMaster
     {
         public int? DayFrom { get; set; }
-        public string DayTo { get; set; }
+        public int? DayTo { get; set; }
         public string FlightNumber { get; set; }
         public string FromAirport { get; set; }
         public bool? IsActive { get; set; }
