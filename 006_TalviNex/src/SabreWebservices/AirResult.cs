@@ -49,15 +49,15 @@ namespace TalviNex.SabreWebservices
         public int BounzAppliedPoint { get; set; }
         public decimal Commission_Percentage { get; set; }
         public int QuotationDetailId { get; set; }
-        public List<string> BagAmount { get; set; }
-        public List<string> BagAmount1 { get; set; }
-        public List<string> PreSelectedBagCode { get; set; }
-        public List<string> PreSelectedBagCode1 { get; set; }
+        public decimal[] BagAmount { get; set; }
+        public decimal[] BagAmount1 { get; set; }
+        public string[] PreSelectedBagCode { get; set; }
+        public string[] PreSelectedBagCode1 { get; set; }
         public bool IsBaggae { get; set; }
-        public List<string> CabinBagAmount { get; set; }
-        public List<string> CabinBagAmount1 { get; set; }
-        public List<string> PreSelectedCabinBagCode { get; set; }
-        public List<string> PreSelectedCabinBagCode1 { get; set; }
+        public decimal[] CabinBagAmount { get; set; }
+        public decimal[] CabinBagAmount1 { get; set; }
+        public string[] PreSelectedCabinBagCode { get; set; }
+        public string[] PreSelectedCabinBagCode1 { get; set; }
         public bool IsCabinBaggae { get; set; }
         public bool Is_UCCF_Supported { get; set; }
         public bool IsFlyDubai { get; set; }
@@ -93,7 +93,7 @@ namespace TalviNex.SabreWebservices
         public bool ManualIdRT { get; set; }
         public string AirlinePNRNo { get; set; }
         public string AirIndiaExpress_Price { get; set; }
-        public int TotalBaggageAmt { get; set; }
+        public decimal TotalBaggageAmt { get; set; }
         public string BraveVo_StatusCode { get; set; }
         public string A3_StatusCode { get; set; }
         public string Airavail_PaxDetail { get; set; }
@@ -110,7 +110,7 @@ namespace TalviNex.SabreWebservices
         public int ResultType { get; set; }
         public Dictionary<string, List<BundleFareDetails>> GroupedBundleFares { get; set; }
         public bool Is_EmiratesConversation { get; set; }
-        public int TotalCabinBaggageAmt { get; set; }
+        public decimal TotalCabinBaggageAmt { get; set; }
         public int ANVCPrice { get; set; }
         public int SeatsPrice { get; set; }
         public string GrossTaxOpration { get; set; }
@@ -196,7 +196,7 @@ namespace TalviNex.SabreWebservices
         public decimal ParentSubagencyServiceFee { get; set; }
         public decimal NetDiscount { get; set; }
         public decimal CouponAmount { get; set; }
-        public int EK_Price { get; set; }
+        public decimal EK_Price { get; set; }
         public string Class { get; set; }
         public string OfferIDRound { get; set; }
         public string OfferID_MultiCity_2 { get; set; }
@@ -204,18 +204,18 @@ namespace TalviNex.SabreWebservices
         public string ResponseID { get; set; }
         public decimal FN_Price { get; set; }
         public string FN_ServiceBundleCode { get; set; }
-        public int F3_Price { get; set; }
+        public decimal F3_Price { get; set; }
         public string GTRSystem_brand_option { get; set; }
         public string AS_Price { get; set; }
-        public int Spicejet_Price { get; set; }
+        public decimal Spicejet_Price { get; set; }
         public string Spicejet_ProductClass { get; set; }
-        public int OmanAir_Price { get; set; }
-        public int BraveVo_Price { get; set; }
+        public decimal OmanAir_Price { get; set; }
+        public decimal BraveVo_Price { get; set; }
         public string FlyErbil_ItinTotalFare { get; set; }
         public string CatalogProductIdentifier { get; set; }
         public List<string> TPNDC_CombinabilityCode { get; set; }
-        public int SQNDC_Price { get; set; }
-        public int AkasaAir_Price { get; set; }
+        public decimal SQNDC_Price { get; set; }
+        public decimal AkasaAir_Price { get; set; }
         public decimal CloudFares_Price { get; set; }
         public string CloudFares_fareFamilyname { get; set; }
         public string OfferItemID { get; set; }
@@ -232,10 +232,10 @@ namespace TalviNex.SabreWebservices
         public string Myanmar_FlightSector { get; set; }
         public string PseudoCityCode { get; set; }
         public string OBVATOMainURL { get; set; }
-        public string ParentAirResultId { get; set; }
-        public string ParentBCAirResultId { get; set; }
-        public string ParentRoundTripAirResultId { get; set; }
-        public string ParentAirResultIdByFlightNo { get; set; }
+        public int? ParentAirResultId { get; set; }
+        public int? ParentBCAirResultId { get; set; }
+        public int? ParentRoundTripAirResultId { get; set; }
+        public int? ParentAirResultIdByFlightNo { get; set; }
         public decimal CurrencyRate { get; set; }
         public string CancelPenaltyAmount { get; set; }
         public string ChangePenaltyAmount { get; set; }
@@ -291,6 +291,7 @@ namespace TalviNex.SabreWebservices
         public int ARNK { get; set; }
         /// <summary>The flying time of the whole itinerary in minutes: the sum of its legs' DurationInMinutes.</summary>
         public int TotalFlightElapsedTime => AirResultFromTo == null ? 0 : AirResultFromTo.Sum(f => int.TryParse(f?.DurationInMinutes, out int minutes) ? minutes : 0);
+        public int MaxFlightStopBySegment => AirResultFromTo == null || AirResultFromTo.Count == 0 ? 0 : AirResultFromTo.Max(f => f == null ? 0 : f.Stops);
 
         public AirResult()
         {
@@ -349,15 +350,15 @@ namespace TalviNex.SabreWebservices
             BounzAppliedPoint = obj.BounzAppliedPoint;
             Commission_Percentage = obj.Commission_Percentage;
             QuotationDetailId = obj.QuotationDetailId;
-            BagAmount = obj.BagAmount == null ? null : new List<string>(obj.BagAmount);
-            BagAmount1 = obj.BagAmount1 == null ? null : new List<string>(obj.BagAmount1);
-            PreSelectedBagCode = obj.PreSelectedBagCode == null ? null : new List<string>(obj.PreSelectedBagCode);
-            PreSelectedBagCode1 = obj.PreSelectedBagCode1 == null ? null : new List<string>(obj.PreSelectedBagCode1);
+            BagAmount = obj.BagAmount == null ? null : (decimal[])obj.BagAmount.Clone();
+            BagAmount1 = obj.BagAmount1 == null ? null : (decimal[])obj.BagAmount1.Clone();
+            PreSelectedBagCode = obj.PreSelectedBagCode == null ? null : (string[])obj.PreSelectedBagCode.Clone();
+            PreSelectedBagCode1 = obj.PreSelectedBagCode1 == null ? null : (string[])obj.PreSelectedBagCode1.Clone();
             IsBaggae = obj.IsBaggae;
-            CabinBagAmount = obj.CabinBagAmount == null ? null : new List<string>(obj.CabinBagAmount);
-            CabinBagAmount1 = obj.CabinBagAmount1 == null ? null : new List<string>(obj.CabinBagAmount1);
-            PreSelectedCabinBagCode = obj.PreSelectedCabinBagCode == null ? null : new List<string>(obj.PreSelectedCabinBagCode);
-            PreSelectedCabinBagCode1 = obj.PreSelectedCabinBagCode1 == null ? null : new List<string>(obj.PreSelectedCabinBagCode1);
+            CabinBagAmount = obj.CabinBagAmount == null ? null : (decimal[])obj.CabinBagAmount.Clone();
+            CabinBagAmount1 = obj.CabinBagAmount1 == null ? null : (decimal[])obj.CabinBagAmount1.Clone();
+            PreSelectedCabinBagCode = obj.PreSelectedCabinBagCode == null ? null : (string[])obj.PreSelectedCabinBagCode.Clone();
+            PreSelectedCabinBagCode1 = obj.PreSelectedCabinBagCode1 == null ? null : (string[])obj.PreSelectedCabinBagCode1.Clone();
             IsCabinBaggae = obj.IsCabinBaggae;
             Is_UCCF_Supported = obj.Is_UCCF_Supported;
             IsFlyDubai = obj.IsFlyDubai;
