@@ -86,7 +86,7 @@ namespace TalviNex.SabreWebservices
         public string GM_tripid { get; set; }
         public string GM_BookingReferenceID { get; set; }
         public AkasaAirCredentials AkasaAirCredentials { get; set; }
-        public string FlyDubai_FareBaggage { get; set; }
+        public Dictionary<string, List<string>> FlyDubai_FareBaggage { get; set; }
         public string Manual_MasterPNRNo { get; set; }
         public string ManualSupplier { get; set; }
         public bool ManualId { get; set; }
@@ -219,16 +219,16 @@ namespace TalviNex.SabreWebservices
         public decimal CloudFares_Price { get; set; }
         public string CloudFares_fareFamilyname { get; set; }
         public string OfferItemID { get; set; }
-        public string Verteil_FareGroup_ListKey { get; set; }
+        public List<string> Verteil_FareGroup_ListKey { get; set; }
         public string Verteil_OfferID { get; set; }
         public string AirlineOffer_refs { get; set; }
-        public string Verteil_PriceMetadata { get; set; }
+        public List<string> Verteil_PriceMetadata { get; set; }
         public string Verteil_SHOPPING_RESPONSE_ID { get; set; }
         public string Verteil_OwnerCode { get; set; }
         public string PKFares_solutionId { get; set; }
         public string PKFares_Tag { get; set; }
-        public string AJ_IsINFRePrice { get; set; }
-        public string AkasaAir_IsINFRePrice { get; set; }
+        public bool AJ_IsINFRePrice { get; set; }
+        public bool AkasaAir_IsINFRePrice { get; set; }
         public string Myanmar_FlightSector { get; set; }
         public string PseudoCityCode { get; set; }
         public string OBVATOMainURL { get; set; }
@@ -291,6 +291,7 @@ namespace TalviNex.SabreWebservices
         public int ARNK { get; set; }
         /// <summary>The flying time of the whole itinerary in minutes: the sum of its legs' DurationInMinutes.</summary>
         public int TotalFlightElapsedTime => AirResultFromTo == null ? 0 : AirResultFromTo.Sum(f => int.TryParse(f?.DurationInMinutes, out int minutes) ? minutes : 0);
+        public bool IsBestWorkAway { get; set; }
         public int MaxFlightStopBySegment => AirResultFromTo == null || AirResultFromTo.Count == 0 ? 0 : AirResultFromTo.Max(f => f == null ? 0 : f.Stops);
 
         public AirResult()
@@ -529,6 +530,7 @@ namespace TalviNex.SabreWebservices
             PKFares_solutionId = obj.PKFares_solutionId;
             PKFares_Tag = obj.PKFares_Tag;
             AJ_IsINFRePrice = obj.AJ_IsINFRePrice;
+            IsBestWorkAway = obj.IsBestWorkAway;
             AkasaAir_IsINFRePrice = obj.AkasaAir_IsINFRePrice;
             Myanmar_FlightSector = obj.Myanmar_FlightSector;
             PseudoCityCode = obj.PseudoCityCode;

@@ -80,6 +80,8 @@ namespace TalviNex.SabreWebservices
         /// </summary>
         public List<string> TPNDC_CombinabilityCode { get; set; }
         public List<string> Verteill_PriceMetadata { get; set; }
+        public bool IsLbckHand { get; set; }
+        public bool IsBestWorkAway { get; set; }
         public string OwnerCode { get; set; }
         public string PKFares_Tag { get; set; }
         public List<string> OfferRemark { get; set; }
@@ -141,6 +143,8 @@ namespace TalviNex.SabreWebservices
             this.ServiceID = objBundleFareDetails.ServiceID;
             this.LogicalFlightID = objBundleFareDetails.LogicalFlightID;
             this.Verteill_PriceMetadata = objBundleFareDetails.Verteill_PriceMetadata;
+            this.IsLbckHand = objBundleFareDetails.IsLbckHand;
+            this.IsBestWorkAway = objBundleFareDetails.IsBestWorkAway;
             this.OwnerCode = objBundleFareDetails.OwnerCode;
             this.PKFares_Tag = objBundleFareDetails.PKFares_Tag;
             this.OfferRemark= objBundleFareDetails.OfferRemark;
@@ -204,6 +208,8 @@ namespace TalviNex.SabreWebservices
     {
         public string flightItemnumber { get; set; }
         public string flightbagallowance { get; set; }
+        public string passengerType { get; set; }
+        public string segmentkey { get; set; }
 
         public BagInfo()
         { }
@@ -212,6 +218,8 @@ namespace TalviNex.SabreWebservices
         {
             this.flightItemnumber = objBagInfo.flightItemnumber;
             this.flightbagallowance = objBagInfo.flightbagallowance;
+            this.passengerType = objBagInfo.passengerType;
+            this.segmentkey = objBagInfo.segmentkey;
         }
     }
 

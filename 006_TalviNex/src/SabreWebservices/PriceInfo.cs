@@ -25,6 +25,7 @@ namespace TalviNex.SabreWebservices
         public string ProviderCode { get; set; }
 
         public string PaxType { get; set; }
+        public string PassengerTypeCode { get; set; }
         /// <summary>
         /// Reference-typed member. The copy constructor gives the copy its own list, filled with
         /// new PaxBaggageDetails objects.
@@ -302,6 +303,7 @@ namespace TalviNex.SabreWebservices
             PCC = objPriceInfo.PCC;
             ProviderCode = objPriceInfo.ProviderCode;
             PaxType = objPriceInfo.PaxType;
+            PassengerTypeCode = objPriceInfo.PassengerTypeCode;
             PaxQty = objPriceInfo.PaxQty;
             // decimal is a value type. Changing an amount on either instance after copying never
             // changes the other.
