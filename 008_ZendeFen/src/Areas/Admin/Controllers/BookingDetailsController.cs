@@ -3,6 +3,7 @@ using VALDEDOR.Air;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.AdminModel.Report;
 using ZendeFen.Areas.Admin.Classes;
 using ZentaVik;
 using Microsoft.AspNetCore.Http;

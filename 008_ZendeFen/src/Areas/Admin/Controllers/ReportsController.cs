@@ -8,6 +8,7 @@ using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.AdminModel.Report;
 using STPSessionHelper;
 using ZendeFen.Areas.Admin.Classes;
 using ZendeFen.Classes.Export;

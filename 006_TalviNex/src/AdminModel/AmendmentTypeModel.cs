@@ -1,0 +1,19 @@
+using System;
+
+namespace TalviNex.AdminModel
+{
+    public class AmendmentTypeModel
+    {
+        public string ServiceType { get; set; }
+        public string Name { get; set; }
+        public int AmendmentId { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsDeleted { get; set; }
+        public string CreatedBy { get; set; }
+        public DateTime? CreatedOn { get; set; }
+        public string ModifiedBy { get; set; }
+        public DateTime? ModifiedOn { get; set; }
+        public string CreatedIPAddress { get; set; }
+        public string ModifiedIPAddress { get; set; }
+    }
+}
