@@ -121,7 +121,7 @@ namespace ZentaVik
 		/// <param name="inputFileName"></param>
 		/// <param name="isReplaceExtension"></param>
 		/// <returns></returns>
-		public static string ConvertToWebpImage(string inputFilePath, string inputFileName, bool isReplaceExtension)
+		public static string ConvertToWebpImage(string inputFilePath, string inputFileName, bool isReplaceExtension = false)
 		{
 			string filePath = "";
 			string actualFileName = "";

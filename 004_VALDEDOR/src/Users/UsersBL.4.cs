@@ -269,7 +269,7 @@ namespace VALDEDOR.Users
         }
 
 
-        public static JsonResult FetchUserByTC(string term, string GroupType)
+        public static JsonResult FetchUserByTC(string term, string GroupType = null)
         {
             using (STPEntities dc = new STPEntities())
             {
