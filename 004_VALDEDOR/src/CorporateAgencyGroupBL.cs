@@ -4,6 +4,7 @@ using STPSessionHelper;
 using TalviNex;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
+using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace VALDEDOR
 {
@@ -48,6 +49,14 @@ namespace VALDEDOR
             bool hasSubAgency = user.SubAgencyId > 0;
             return FetchAll().Where(g => (hasCorporate && g.Corporate != null && g.Corporate.Contains(corporate))
                 || (hasSubAgency && g.SubAgency != null && g.SubAgency.Contains(subAgency))).ToList();
+        }
+
+        /// <summary>
+        /// The groups as drop-down items: group name shown, group id as the value.
+        /// </summary>
+        public static List<SelectListItem> GetCorporateAgencySelectList()
+        {
+            return FetchAll().Select(g => new SelectListItem { Text = g.GroupName, Value = g.GroupID.ToString() }).ToList();
         }
     }
 }

@@ -10,6 +10,25 @@ namespace VALDEDOR.Users
 {
     public static class ApprovalProcessBL
     {
+        public static JsonResult FetchGridData(GridSettings grid)
+        {
+            using (STPEntities entity = new STPEntities())
+            {
+                int records;
+                var queryData = entity.ApprovalProcess.AsQueryable().GridCommonSettings<ApprovalProcess>(grid, out records);
+
+                var data = new
+                {
+                    TotalPages = (int)Math.Ceiling((double)records / grid.PageSize),
+                    CurrentPage = grid.PageIndex,
+                    TotalRecords = records,
+                    Records = queryData.ToArray(),
+                };
+
+                return new JsonResult(data);
+            }
+        }
+
         public static List<ApprovalProcess> FetchAll()
         {
             using (STPEntities entity = new STPEntities())
