@@ -83,6 +83,52 @@ namespace VALDEDOR.CMS
             objCategory.MetaTag = objModel.MetaTag;
         }
 
+        public static void Delete(int BlogCategoryId)
+        {
+            using (var db = new STPEntities())
+            {
+                Cms_Blog_Category objCategory = db.Cms_Blog_Category.Where(c => c.BlogCategoryId == BlogCategoryId).FirstOrDefault();
+                db.Cms_Blog_Category.Remove(objCategory);
+                db.SaveChanges();
+            }
+        }
+
+        public static void ChangeStatus(BlogCategoryModel objModel, bool status)
+        {
+            using (var db = new STPEntities())
+            {
+                Cms_Blog_Category objCategory = FetchById(objModel.BlogCategoryId);
+                db.Cms_Blog_Category.Attach(objCategory);
+                objCategory.IsActive = status;
+                objCategory.ModifiedBy = HttpContextHelper.Current.User.Identity.Name;
+                objCategory.ModifiedOn = DateTime.Now;
+                db.SaveChanges();
+            }
+        }
+
+        public static JsonResult Is_Key_Available(string KeyName, int BlogCategoryId)
+        {
+            int count = 0;
+            using (var db = new STPEntities())
+            {
+                // The category being edited keeps its own key.
+                count = db.Cms_Blog_Category.Count(c => c.KeyName == KeyName && c.BlogCategoryId == BlogCategoryId);
+                if (count > 0)
+                {
+                    count = 0;
+                }
+                else
+                {
+                    count = db.Cms_Blog_Category.Count(c => c.KeyName == KeyName);
+                }
+            }
+            if (count == 0)
+            {
+                return new JsonResult(true);
+            }
+            return new JsonResult("Key Name is already used.");
+        }
+
         public static JsonResult FetchBlogCategoryData(GridSettings grid)
         {
             using (var db = new STPEntities())

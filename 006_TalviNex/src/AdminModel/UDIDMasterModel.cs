@@ -10,7 +10,7 @@ namespace TalviNex.AdminModel
         public string CaptionName { get; set; }
         public int? UDID { get; set; }
         public string UDIDCaption { get; set; }
-        public string UDIDSET { get; set; }
+        public int? UDIDSET { get; set; }
         public string UDIDSetCaption { get; set; }
         public string Corporate { get; set; }
         public string UDIDValue { get; set; }

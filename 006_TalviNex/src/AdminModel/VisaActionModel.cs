@@ -4,7 +4,7 @@ namespace TalviNex.AdminModel
 {
     public class VisaActionModel
     {
-        public string TargetVisaTypenew { get; set; }
+        public string[] TargetVisaTypenew { get; set; }
         public int? ActionVisaType { get; set; }
         public int? TargetVisaType { get; set; }
         public string VisaAction { get; set; }

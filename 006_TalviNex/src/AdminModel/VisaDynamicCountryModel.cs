@@ -4,7 +4,7 @@ namespace TalviNex.AdminModel
 {
     public class VisaDynamicCountryModel
     {
-        public string VisaDynamicCountryid { get; set; }
+        public int VisaDynamicCountryid { get; set; }
         public string VisaDynamicCountryType { get; set; }
         public string CountryTypeCode { get; set; }
         public string DestinationCountry { get; set; }

@@ -24,7 +24,7 @@ namespace TalviNex.AdminModel
         public int? CustomerGroupID { get; set; }
         public int? NationalityGroupID { get; set; }
         public decimal? VisaSaleAmount { get; set; }
-        public string VisaChildSaleAmount { get; set; }
+        public decimal? VisaChildSaleAmount { get; set; }
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
         public string Modifyby { get; set; }
