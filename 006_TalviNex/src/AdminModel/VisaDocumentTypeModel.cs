@@ -5,8 +5,8 @@ namespace TalviNex.AdminModel
     public class VisaDocumentTypeModel
     {
         public string DestinationCountryCode { get; set; }
-        public string FromAge { get; set; }
-        public string ToAge { get; set; }
+        public int? FromAge { get; set; }
+        public int? ToAge { get; set; }
         public int? DocumentCategoryId { get; set; }
         public int? VisaGroupTypeId { get; set; }
         public int? NationalityGroupId { get; set; }
