@@ -12,6 +12,7 @@ namespace MELTAFEN.Models
         public string GenericCode { get; set; }
         public string BackOfficeId { get; set; }
         public string Branch { get; set; }
+        public string Email { get; set; }
         public int? ParentId { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR.CMS;
+using VALDEDOR.DynamicDropdown;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;

@@ -2,6 +2,7 @@
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
 using VALDEDOR.CMS;
+using VALDEDOR.DynamicDropdown;
 using TalviNex;
 using MELTAFEN.Models;
 using ZendeFen.Areas.Admin.Classes;

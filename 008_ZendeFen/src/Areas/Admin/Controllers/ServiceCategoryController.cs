@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.DataProtection.KeyManagement;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
+using VALDEDOR.DynamicDropdown;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.AdminModel;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using VALDEDOR.Air;
+using VALDEDOR.DynamicDropdown;
 using MELTAFEN.Models;
 using TalviNex;
 using Microsoft.AspNetCore.Mvc;

@@ -8,6 +8,7 @@ using TalviNex.AdminModel;
 using TalviNex;
 using MELTAFEN.Models;
 using VALDEDOR;
+using VALDEDOR.DynamicDropdown;
 using ZentaVik;
 
 namespace ZendeFen.Areas.Admin.Controllers

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.EntityFrameworkCore;
 using VALDEDOR;
+using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Visa;
 using MELTAFEN.Data;
 using MELTAFEN.Models;

@@ -1,6 +1,7 @@
 using Microsoft.AspNetCore.Http; 
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;
+using VALDEDOR.DynamicDropdown;
 using VALDEDOR.Visa;
 using MELTAFEN.Models;
 using TalviNex;

@@ -12,6 +12,7 @@ using Microsoft.AspNetCore.Http;
 using VALDEDOR.ItineraryBal;
 using TalviNex.ItineraryCart;
 using Microsoft.AspNetCore.Authorization;
+using VALDEDOR.DynamicDropdown;
 using ObbeMex;
 
 namespace ZendeFen.Areas.Itinerary.Controllers
