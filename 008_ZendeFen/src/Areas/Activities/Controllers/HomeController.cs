@@ -11,6 +11,7 @@ using ZentaVik;
 using MELTAFEN.Models;
 using System.Text;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using R = TalviNex.Resources;

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Http;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using VALDEDOR;
 using VALDEDOR.Users;
 using TalviNex;

@@ -19,6 +19,7 @@ using TalviNex.Model;
 using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using ZendeFen.Models;
 using ZentaVik;
 using ObbeMex;

@@ -4,6 +4,7 @@ using TalviNex;
 using TalviNex.Insurance;
 using TalviNex.ItineraryCart;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using ZendeFen.Models;
 using ZentaVik;
 using System;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using TalviNex;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using STPSessionHelper;
 using Microsoft.AspNetCore.Mvc;
 using VALDEDOR;

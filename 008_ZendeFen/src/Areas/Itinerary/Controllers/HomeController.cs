@@ -6,6 +6,7 @@ using TalviNex;
 using TalviNex.ItineraryCart;
 using STPSessionHelper;
 using ZendeFen.Classes;
+using VALDEDOR.Classes;
 using ZentaVik;
 using System;
 using System.Collections.Generic;
