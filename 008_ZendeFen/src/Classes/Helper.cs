@@ -66,7 +66,7 @@ namespace ZendeFen.Classes
         #endregion
 
         /// <summary>The view rendered to text with the model (TripBasketBL.viewtostring).</summary>
-        public static string viewtostring(Controller controller, string viewName, object model)
+        public static string viewtostring(Controller controller, string viewName, object model = null)
         {
             return TripBasketBL.viewtostring(controller, viewName, model);
         }

@@ -547,7 +547,7 @@ namespace ZendeFen.Classes
         /// set to "0". Visitors see the plain view only with a payment request in session, on the
         /// PaymentRequest folder, or when B2C is active. Otherwise they are logged off.
         /// </summary>
-        public ActionResult RenderView(string folderName, string viewName, object model)
+        public ActionResult RenderView(string folderName, string viewName, object model = null)
         {
             if (HttpContext.Session.GetString(En_Session.En_Session_IsLorradexActive.ToString()) == null)
             {
