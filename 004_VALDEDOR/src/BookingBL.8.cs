@@ -429,14 +429,6 @@ namespace VALDEDOR
                 }
             }
         }
-        public static BookMaster FetchByMasterPNRAndBookingtype(long MasterPnr, string Bookingtype, string Supplier)
-        {
-            using (STPEntities myEntities = new STPEntities())
-            {
-                return myEntities.BookMaster.Where(x => x.MasterPNRNo == MasterPnr && x.BookingType == Bookingtype && x.Supplier == Supplier).FirstOrDefault();
-            }
-        }
-
         public static String UpdateVCCID(int bookingid, int VCCRequestMasterId)
         {
             try
