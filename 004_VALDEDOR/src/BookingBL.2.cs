@@ -84,24 +84,6 @@ namespace VALDEDOR
             }
         }
 
-        /// <summary>
-        /// Any query failure is swallowed and reported as null, the same as "no booking found".
-        /// </summary>
-        public static BookMaster FetchBookingBySearchId(int SearchId)
-        {
-            try
-            {
-                using (STPEntities context = new STPEntities())
-                {
-                    return context.BookMaster.Where(c => c.SearchId == SearchId).FirstOrDefault();
-                }
-            }
-            catch (Exception)
-            {
-            }
-            return null;
-        }
-
         public static int FetchPaxID(int bookingId, string FirstName, string Surname)
         {
             using (STPEntities context = new STPEntities())

@@ -1,5 +1,6 @@
 using MELTAFEN.Models;
 using MELTAFEN.Data;
+using System;
 using System.Linq;
 
 namespace VALDEDOR
@@ -12,6 +13,24 @@ namespace VALDEDOR
             {
                 return myEntities.BookMaster.Where(x => x.MasterPNRNo == MasterPnr && x.BookingType == Bookingtype && x.Supplier == Supplier).FirstOrDefault();
             }
+        }
+
+        /// <summary>
+        /// Any query failure is swallowed and reported as null, the same as "no booking found".
+        /// </summary>
+        public static BookMaster FetchBookingBySearchId(int SearchId)
+        {
+            try
+            {
+                using (STPEntities context = new STPEntities())
+                {
+                    return context.BookMaster.Where(c => c.SearchId == SearchId).FirstOrDefault();
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return null;
         }
     }
 }

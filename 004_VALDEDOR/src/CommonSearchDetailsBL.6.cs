@@ -1,3 +1,4 @@
+using Microsoft.AspNetCore.Http;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;

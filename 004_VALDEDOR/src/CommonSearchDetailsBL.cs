@@ -10,6 +10,7 @@ using ZentaVik;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using FlightType = TalviNex.En_FlightType;
 
 namespace VALDEDOR
 {

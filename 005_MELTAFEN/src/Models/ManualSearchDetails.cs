@@ -61,7 +61,7 @@ namespace MELTAFEN.Models
         public DateTime? CreatedDateTime { get; set; }
         public string CreatedIPAddress { get; set; }
         public DateTime? CreatedOn { get; set; }
-        public int? CreditAmount { get; set; }
+        public decimal? CreditAmount { get; set; }
         public DateTime? DepartureDate1 { get; set; }
         public DateTime? DepartureDate2 { get; set; }
         public DateTime? DepartureDate3 { get; set; }
@@ -74,7 +74,7 @@ namespace MELTAFEN.Models
         public string DepartureTime4 { get; set; }
         public string DepartureTime5 { get; set; }
         public string DepartureTime6 { get; set; }
-        public string Directflightsonly { get; set; }
+        public bool? Directflightsonly { get; set; }
         public bool? DoNotPrintTicketNumber { get; set; }
         public string Duration1 { get; set; }
         public string Duration2 { get; set; }
@@ -117,16 +117,16 @@ namespace MELTAFEN.Models
         public string OtherPurchaseEnterNo { get; set; }
         public string PNRNo { get; set; }
         public int? ParentTemplateID { get; set; }
-        public int? PenaltyCharges { get; set; }
+        public decimal? PenaltyCharges { get; set; }
         public string Preferredairline { get; set; }
         public string Remark { get; set; }
         public string RequiredPassengerInfoDays { get; set; }
-        public int? ResBookDesigCode1 { get; set; }
-        public int? ResBookDesigCode2 { get; set; }
-        public int? ResBookDesigCode3 { get; set; }
-        public int? ResBookDesigCode4 { get; set; }
-        public int? ResBookDesigCode5 { get; set; }
-        public int? ResBookDesigCode6 { get; set; }
+        public string ResBookDesigCode1 { get; set; }
+        public string ResBookDesigCode2 { get; set; }
+        public string ResBookDesigCode3 { get; set; }
+        public string ResBookDesigCode4 { get; set; }
+        public string ResBookDesigCode5 { get; set; }
+        public string ResBookDesigCode6 { get; set; }
         public DateTime? ReturnDate { get; set; }
         public DateTime? ReturnTime { get; set; }
         public bool? RoundTrip { get; set; }
@@ -151,7 +151,7 @@ namespace MELTAFEN.Models
         public int? TripTypeId { get; set; }
         public int? UnsoldTickets { get; set; }
         public int? UserId { get; set; }
-        public int? UtilizedAmount { get; set; }
+        public decimal? UtilizedAmount { get; set; }
         public string UtilizedPNR { get; set; }
     }
 }

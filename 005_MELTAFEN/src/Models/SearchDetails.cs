@@ -88,12 +88,12 @@ namespace MELTAFEN.Models
         public string CouponCode { get; set; }
         public DateTime? CreatedDateTime { get; set; }
         public string CurrencyCode { get; set; }
-        public DateTime? DepartureDate1 { get; set; }
-        public DateTime? DepartureDate2 { get; set; }
-        public DateTime? DepartureDate3 { get; set; }
-        public DateTime? DepartureDate4 { get; set; }
-        public DateTime? DepartureDate5 { get; set; }
-        public DateTime? DepartureDate6 { get; set; }
+        public DateTime DepartureDate1 { get; set; }
+        public DateTime DepartureDate2 { get; set; }
+        public DateTime DepartureDate3 { get; set; }
+        public DateTime DepartureDate4 { get; set; }
+        public DateTime DepartureDate5 { get; set; }
+        public DateTime DepartureDate6 { get; set; }
         public string DepartureTime1 { get; set; }
         public string DepartureTime2 { get; set; }
         public string DepartureTime3 { get; set; }
@@ -126,7 +126,7 @@ namespace MELTAFEN.Models
         public string HotelName { get; set; }
         public string HotelNationality { get; set; }
         public string HotelPhoneNo { get; set; }
-        public decimal? HotelRateBasis { get; set; }
+        public string HotelRateBasis { get; set; }
         public string HotelRoomType { get; set; }
         public string HotelStarRating { get; set; }
         public string IPAddress { get; set; }
@@ -135,9 +135,9 @@ namespace MELTAFEN.Models
         public string Ins_CountryOfResidence { get; set; }
         public DateTime? Ins_DepartureDate { get; set; }
         public string Ins_Destination { get; set; }
-        public string Ins_NumberOfSenior { get; set; }
-        public string Ins_NumberofAdult { get; set; }
-        public string Ins_NumberofChild { get; set; }
+        public short? Ins_NumberOfSenior { get; set; }
+        public short? Ins_NumberofAdult { get; set; }
+        public short? Ins_NumberofChild { get; set; }
         public DateTime? Ins_ReturnDate { get; set; }
         public bool? IsTemplate { get; set; }
         public bool? IsTemplateActive { get; set; }
@@ -155,7 +155,7 @@ namespace MELTAFEN.Models
         public string MG_TransferTerminal { get; set; }
         public DateTime? MG_TransferTravelDate { get; set; }
         public DateTime? MG_TravelDate { get; set; }
-        public int? MasterPNRNo { get; set; }
+        public string MasterPNRNo { get; set; }
         public int? MaxPax { get; set; }
         public bool? MultiCity { get; set; }
         public int? Nights { get; set; }
@@ -225,7 +225,7 @@ namespace MELTAFEN.Models
         public DateTime? TravelDate { get; set; }
         public int? TripTypeId { get; set; }
         public int? UserId { get; set; }
-        public string VAT { get; set; }
+        public decimal? VAT { get; set; }
         public string VisaType { get; set; }
         public string VisaVerificationType { get; set; }
         public string Visa_CountryOfResidence { get; set; }

@@ -4,18 +4,18 @@ namespace MELTAFEN.Models
 {
     public partial class TemplatePaxDetails
     {
-        public string BaggageAmt { get; set; }
+        public decimal? BaggageAmt { get; set; }
         public decimal? BaseFare { get; set; }
         public string ExtraBaggage { get; set; }
         public int? ManualSearchId { get; set; }
-        public string Penalty { get; set; }
-        public string Qty { get; set; }
+        public decimal? Penalty { get; set; }
+        public int? Qty { get; set; }
         public ManualSearchDetails Search { get; set; }
         public int? SearchId { get; set; }
         public decimal? Tax { get; set; }
         public int TemplatePaxId { get; set; }
         public decimal? Total { get; set; }
         public string Type { get; set; }
-        public string VAT { get; set; }
+        public decimal? VAT { get; set; }
     }
 }

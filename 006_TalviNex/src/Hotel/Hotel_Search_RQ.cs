@@ -53,7 +53,7 @@ namespace TalviNex.Hotel
         public short NumberOfAdult { get; set; }
         public short NumberOfChildren { get; set; }
         public string Rooms { get; set; }
-        public string Budget { get; set; }
+        public int Budget { get; set; }
         public string HotelName { get; set; }
         public string PreferredOnly { get; set; }
         public string HotelChains { get; set; }

@@ -7,7 +7,7 @@ namespace TalviNex.SabreWebservices
     {
         public En_PaxType Type { get; set; }
         public int Qty { get; set; }
-        public decimal BaseFare { get; set; }
+        public decimal? BaseFare { get; set; }
         public decimal BaggageAmt { get; set; }
         public string ExtraBaggage { get; set; }
         public decimal Tax { get; set; }
