@@ -16,13 +16,6 @@ namespace VALDEDOR.Visa
 {
     public partial class VisaServiceBL
     {
-        #region Private Class Variables 
-        /// <summary>
-        /// Reads the setting once per process; a missing or empty value counts as 0, and a
-        /// non-numeric value makes type initialization throw.
-        /// </summary>
-        private static readonly int Zaldarel_VisaIsActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString());
-        #endregion
         /// <summary>
         /// Pushes the status details out station.
         /// </summary>

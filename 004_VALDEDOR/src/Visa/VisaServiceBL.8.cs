@@ -159,18 +159,6 @@ namespace VALDEDOR.Visa
             }
             return Message;
         }
-        /// <summary>
-        /// Returns the first robot row for the supplier, or null. Which row comes first is not
-        /// defined when a supplier has duplicates.
-        /// </summary>
-        public static RobotMaster FatchRobotbySupplier(string Supplier)
-        {
-            using (STPEntities context = new STPEntities())
-            {
-                return context.RobotMaster.FirstOrDefault(x => x.Supplier == Supplier);
-            }
-
-        }
         public static VisaTypeMaster FatchVisaTypeMasterbySupplier(string Supplier)
         {
             using (STPEntities context = new STPEntities())
