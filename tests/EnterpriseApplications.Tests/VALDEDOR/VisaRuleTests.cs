@@ -1,0 +1,28 @@
+using MELTAFEN.Models;
+using TalviNex;
+using VALDEDOR.Visa;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.VALDEDOR
+{
+    /// <summary>
+    /// The visa-status update the webhooks and VMS push to the back office, built from a passenger row.
+    /// </summary>
+    [Collection("ZentaVik static state")]
+    public class VisaRuleTests
+    {
+        [Fact]
+        public void Visa_details_update_sends_every_key_with_issue_date_year_first_and_entry_date_day_first()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "BackOffice_AccessCode", Val = "K1" } };
+            var pax = new BookPaxDetails
+            {
+                TicketNo = "VR-77", BookingId = 5, VisaReceiveDate = new DateTime(2026, 1, 2),
+                VisaEnteredDate = new DateTime(2026, 1, 3), VisaCurrentFileNo = "F9"
+            };
+
+            Assert.Equal("BookingReferenceNo=VR-77&BookingID=5&VisaIssueDate=2026-01-02&Enterdate=03-01-2026&ExitDate=&VisaStatus=&VisaNumber=F9&Application=&ImmegrationRVNo=&AccessCode=K1",
+                VisaServiceBL.GetVisaDetailsUpdateRQ(pax));
+        }
+    }
+}
