@@ -21,6 +21,7 @@ namespace TalviNex.Hotel
         public string HotelChainName { get; set; }
         public string Latitude { get; set; }
         public string Longitude { get; set; }
+        public double Distance { get; set; }
         public string Thumb_Image { get; set; }
         public List<ImageData> ImageCollection { get; set; }
         public Dictionary<string, string> AmenitiesList { get; set; }
@@ -35,8 +36,8 @@ namespace TalviNex.Hotel
         public string HotelDestinationCode { get; set; }
         public int PreferedNo { get; set; }
         public bool Is_OutPolicy { get; set; }
-        public string NightPriceWithTax { get; set; }
-        public string NightPriceWithoutTax { get; set; }
+        public decimal NightPriceWithTax { get; set; }
+        public decimal NightPriceWithoutTax { get; set; }
         public bool Is_DisableSFinResellHotel { get; set; }
         public int HotelcityId { get; set; }
         public int HotelcountryId { get; set; }
@@ -97,6 +98,7 @@ namespace TalviNex.Hotel
             HotelChainName = obj.HotelChainName;
             Latitude = obj.Latitude;
             Longitude = obj.Longitude;
+            Distance = obj.Distance;
             Thumb_Image = obj.Thumb_Image;
             ImageCollection = obj.ImageCollection == null ? null : new List<ImageData>(obj.ImageCollection);
             AmenitiesList = obj.AmenitiesList == null ? null : new Dictionary<string, string>(obj.AmenitiesList);
