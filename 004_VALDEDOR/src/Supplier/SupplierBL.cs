@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace VALDEDOR.Supplier
 {
-    public class SupplierBL
+    public partial class SupplierBL
     {
         /// <summary>
         /// Fetch all suppliers

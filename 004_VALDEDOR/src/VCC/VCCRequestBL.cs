@@ -6,7 +6,7 @@ using System.Linq;
 namespace VALDEDOR.VCC
 {
     /// <summary>The virtual-card request records (VCCRequestMaster).</summary>
-    public static class VCCRequestBL
+    public static partial class VCCRequestBL
     {
         /// <summary>The VCC request with the given id; null when there is none.</summary>
         public static VCCRequestMaster FetchVCCRequestMasterById(int VCCRequestId)

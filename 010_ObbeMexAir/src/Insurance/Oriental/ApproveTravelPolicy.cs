@@ -1,0 +1,13 @@
+using TalviNex.Insurance;
+
+namespace ObbeMex.Insurance.Oriental
+{
+    /// <summary>Oriental (setting Oriental_URL): approves the quoted travel policy; non-empty on success.</summary>
+    public static class ApproveTravelPolicy
+    {
+        public static string ApprovePolicy(PassengerDetailsRequest objPassengerDetailsRequest, Ins_Search_RQ objIns_Search_RQ)
+        {
+            return InsuranceHttp.Step("Oriental", "ApprovePolicy", objPassengerDetailsRequest, objIns_Search_RQ);
+        }
+    }
+}
