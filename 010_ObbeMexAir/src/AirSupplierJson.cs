@@ -45,6 +45,23 @@ namespace ObbeMex.Air
             return Send(Provider, Operation, objPaxReq, Args) != null;
         }
 
+        /// <summary>
+        /// Reads a reply a request step handed back: true when it is not empty and, being JSON,
+        /// carries no Error.
+        /// </summary>
+        public static bool Accepted(string Response)
+        {
+            if (string.IsNullOrWhiteSpace(Response))
+            {
+                return false;
+            }
+            if (!Response.TrimStart().StartsWith("{"))
+            {
+                return true;
+            }
+            return string.IsNullOrEmpty((string)JObject.Parse(Response)["Error"]);
+        }
+
         /// <summary>The reply's Result (the whole reply text when it has none); null when the airline refused.</summary>
         public static string Text(string Provider, string Operation, PassengerDetailsRequest objPaxReq = null, object Args = null)
         {

@@ -46,7 +46,7 @@ namespace VALDEDOR.Air
                     AirSearch objAirSearch = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.airSearchResult.ToString());
                     PassengerDetailsRequest objPaxReq = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString());
                     ObbeMex.Air.Fz.Reservation objFzReservationAirServices = new ObbeMex.Air.Fz.Reservation(ref objAirSearch);
-                    FzFeesNew.Reservation.Response.ViewPNR objTransactionFeesMasterPNR = objFzReservationAirServices.AssessAgencyTransactionFees();
+                    ObbeMex.SalamAirReservation.Request.ViewPNR objTransactionFeesMasterPNR = objFzReservationAirServices.AssessAgencyTransactionFees();
                     // Each FlyDubai step checks only the first exception entry. Code 0 means
                     // success, and the list must not be empty.
                     blnTicketIssued = objTransactionFeesMasterPNR.Exceptions[0].ExceptionCode == 0;
@@ -68,7 +68,7 @@ namespace VALDEDOR.Air
                         objAirSearch.fz.ReservationAmt = decReservationAmount;
 
                         ObbeMex.Air.Fz.Fulfillment objFzFufillmentAirServices = new ObbeMex.Air.Fz.Fulfillment(ref objAirSearch);
-                        FzFulfillmentNew.Reservation.Response.ViewPNR objPnarPaymentPNR = objFzFufillmentAirServices.processPnarPayment(objPaxReq, objAirResult);
+                        ObbeMex.SalamAirReservation.Request.ViewPNR objPnarPaymentPNR = objFzFufillmentAirServices.processPnarPayment(objPaxReq, objAirResult);
 
                         #endregion
 
@@ -77,7 +77,7 @@ namespace VALDEDOR.Air
                         {
                             #region Save Reservation
 
-                            ObbeMex.FzReservationNew.Reservation.Response.ViewPNR FinalResult = objFzReservationAirServices.createPnr("SaveReservation");
+                            ObbeMex.SalamAirReservation.Request.ViewPNR FinalResult = objFzReservationAirServices.createPnr("SaveReservation");
 
                             blnTicketIssued = FinalResult.Exceptions[0].ExceptionCode == 0;
 
@@ -173,11 +173,11 @@ namespace VALDEDOR.Air
                                                         objFlight.BookingClass = objFlightDetails.FlightClass.ToString();
                                                 }
                                                 #region Baggage_Info
-                                                List<ObbeMex.FzReservationNew.Reservation.Response.AirlinePerson> lstAP = c.Customers.ToList().FirstOrDefault().AirlinePersons.ToList();
+                                                List<ObbeMex.SalamAirReservation.Request.AirlinePerson> lstAP = c.Customers.ToList().FirstOrDefault().AirlinePersons.ToList();
                                                 // Baggage charges are matched to the passenger by
                                                 // exact first and last name on the first customer of
                                                 // the flight.
-                                                ObbeMex.FzReservationNew.Reservation.Response.AirlinePerson objAP = lstAP.Where(AP => AP.FirstName == objPax.FirstName && AP.LastName == objPax.SurName).FirstOrDefault();
+                                                ObbeMex.SalamAirReservation.Request.AirlinePerson objAP = lstAP.Where(AP => AP.FirstName == objPax.FirstName && AP.LastName == objPax.SurName).FirstOrDefault();
 
                                                 if (objAP != null && objAP.Charges != null)
                                                 {
@@ -757,7 +757,7 @@ namespace VALDEDOR.Air
                     {
                         ObbeMex.Air.SalamAir.SalamAirReservation.RefreshItinery(objRetrievePNR, objAirResult, blnOrderOnly);
                     }
-                    ObbeMex.SalamAir.Fulfillment.ViewPNR objPaymentPNR = ObbeMex.Air.SalamAir.SalamAirFulfillment.processPnarPayment(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString()));
+                    ObbeMex.SalamAirReservation.Request.ViewPNR objPaymentPNR = ObbeMex.Air.SalamAir.SalamAirFulfillment.processPnarPayment(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString()));
                     // The reservation is saved only when the first exception entry carries code 0.
                     // The exception list must have at least one entry.
                     if (objPaymentPNR.Exceptions[0].ExceptionCode == 0)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices
 {
-    public class AirResult
+    public partial class AirResult
     {
         public List<AirResultFromTo> AirResultFromTo { get; set; }
         public bool Airavail_IsLastResult { get; set; }
@@ -262,7 +262,7 @@ namespace TalviNex.SabreWebservices
         public string TP_AccountingCode { get; set; }
         public string TourCode { get; set; }
         public string OldTourCode { get; set; }
-        public string IsSeatIssue { get; set; }
+        public bool IsSeatIssue { get; set; }
         public bool isRT { get; set; }
         public int PG_ReceiptId { get; set; }
         public string TBOSegmentKey { get; set; }

@@ -23,8 +23,8 @@ namespace TalviNex.SabreWebservices
         public string Email { get; set; }
         public string Phone_CountryCode { get; set; }
         public string Phone_PhoneNumber { get; set; }
-        public string UpdateDocumentNumber { get; set; }
-        public string UpdateMembershipID { get; set; }
+        public bool UpdateDocumentNumber { get; set; }
+        public bool UpdateMembershipID { get; set; }
         public PaxBaggage[] PaxBaggage { get; set; }
         public string FzSSRcode1 { get; set; }
         public string FzSSRcode2 { get; set; }

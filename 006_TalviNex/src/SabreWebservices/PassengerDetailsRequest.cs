@@ -18,7 +18,7 @@ namespace TalviNex.SabreWebservices
         public string GLAccountNo { get; set; }
         public string GDSDKNumber { get; set; }
         public string SubCustomerID { get; set; }
-        public string IsUpdateContactDetails { get; set; }
+        public bool IsUpdateContactDetails { get; set; }
         public decimal InvoiceAmount { get; set; }
         public string CRVoucherNo { get; set; }
         public decimal CRVoucherAmount { get; set; }
@@ -27,7 +27,7 @@ namespace TalviNex.SabreWebservices
         public string UCCF { get; set; }
         public string QuoteNo { get; set; }
         public string Remarks { get; set; }
-        public string TRNo { get; set; }
+        public int TRNo { get; set; }
         public bool IsTrDone { get; set; }
         public decimal NetCCAmt { get; set; }
         public decimal CCCharge { get; set; }

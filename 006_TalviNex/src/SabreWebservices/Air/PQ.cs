@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices.Air
 {
-    public class PQ
+    public partial class PQ
     {
         public string ValidatingCarrier { get; set; }
         public bool IsItineraryChanged { get; set; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices.Air
 {
-    public class Ticketing
+    public partial class Ticketing
     {
         public string PNRNo { get; set; }
         public string FSCode_Destination { get; set; }

@@ -9,7 +9,7 @@ namespace ObbeMex.SyriVik
     using Indigo = ObbeMex.Indigo.Air.BookingManager;
 
     /// <summary>The IndiGo booking state held under the session's signature.</summary>
-    public class IndigoSession
+    public partial class IndigoSession
     {
         /// <summary>Drops the booking in progress from the IndiGo session (BookingManager Clear) for the session's result.</summary>
         public static void Clear()
