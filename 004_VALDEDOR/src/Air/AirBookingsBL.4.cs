@@ -12,6 +12,7 @@ using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air.Bookingagora;
 using ObbeMex.Air.GoldMedal;
+using ObbeMex.Air.Kplus;
 using ObbeMex.Air.TravelPort;
 using ObbeMex.BackOffice.CatalystAPI;
 using ObbeMex.BookingInsurance;

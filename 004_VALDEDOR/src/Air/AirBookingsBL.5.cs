@@ -28,12 +28,8 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.ServiceModel;
-using static VALDEDOR.Air.AirEnums;
-using static VALDEDOR.Services.Common;
-using static VALDEDOR.Air.HandBaggage.Validation.NewHandBaggageModel;
 using ObbeMex;
 using VALDEDOR.Air;
-using MapperService = VALDEDOR.Air.MapperService;
 
 namespace VALDEDOR.Air
 {

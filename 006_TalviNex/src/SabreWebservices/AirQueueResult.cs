@@ -7,8 +7,10 @@ namespace TalviNex.SabreWebservices
     {
         public string PNRNo { get; set; }
         public string Error { get; set; }
-        public string creationDate { get; set; }
+        public DateTime creationDate { get; set; }
         public string remark { get; set; }
-        public string PassangerDetails { get; set; }
+        public List<PassengerDetails> PassangerDetails { get; set; }
+        public string supplierCode { get; set; }
+        public string ProLocator { get; set; }
     }
 }

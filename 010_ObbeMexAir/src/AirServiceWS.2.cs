@@ -1,0 +1,107 @@
+using TalviNex;
+using TalviNex.SabreWebservices;
+using ObbeMex.Air.FitsAir;
+using ObbeMex.Air.Flybaghdad;
+using ObbeMex.Air.GoldMedal;
+using ObbeMex.Air.IRIX;
+using ObbeMex.Air.KamAir;
+using ObbeMex.Air.Myanmar;
+using ObbeMex.Air.PIAHITIT;
+using ObbeMex.Air.TravelPortNDC;
+using ObbeMex.Air.URAirlines;
+using ObbeMex.Air.ViaCom;
+
+namespace ObbeMex
+{
+    /// <summary>Booking and ticketing.</summary>
+    public static partial class AirServiceWS
+    {
+        /// <summary>Checks that the chosen result can still be booked at its supplier.</summary>
+        public static bool IsBookable(AirResult objAirResult)
+        {
+            throw NoAdapter("bookability", objAirResult.Supplier);
+        }
+
+        /// <summary>Books the PNR of the session's AirResult at its supplier with the passengers given.</summary>
+        public static bool BookPNR(PassengerDetailsRequest objPassengerDetailsRequest)
+        {
+            string supplier = SessionSupplier();
+            if (supplier == En_Provider.FitsAir.ToString())
+            {
+                return FitsAir_AirBookRQ.KIU_AirBookV2RQ(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.Flybaghdad.ToString())
+            {
+                return OTA_AirBookWS.OTA_AirBookRQ(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.URAirlines.ToString())
+            {
+                return OTA_OrderCreate.BookPNR(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.KamAir.ToString())
+            {
+                return KamAir_CreateBooking.CreateBookingRQ(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.Myanmar.ToString())
+            {
+                return MyanmarCreateBooking.BookingTicket(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.IRIX.ToString())
+            {
+                return IRIXBookPNR.BookPNR(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.ViaCom.ToString())
+            {
+                return ViaComBooking.BookingTicket(objPassengerDetailsRequest);
+            }
+            if (supplier == En_Provider.Omni.ToString())
+            {
+                return PIAHITIT_TicketReservation.PIAHITIT_TicketReservationRQ();
+            }
+            throw NoAdapter("booking", supplier);
+        }
+
+        /// <summary>BookPNR for a booking made from a saved itinerary.</summary>
+        public static bool BookPNRV1(PassengerDetailsRequest objPassengerDetailsRequest, TalviNex.SabreWebservices.Air.Itinerary ObjItinerary)
+        {
+            return BookPNR(objPassengerDetailsRequest);
+        }
+
+        /// <summary>Issues the tickets of the booked PNR in session at its supplier.</summary>
+        public static bool BookTicket()
+        {
+            string supplier = SessionSupplier();
+            if (supplier == En_Provider.GoldMedal.ToString())
+            {
+                return ReintiateWS.reinitiateticketing();
+            }
+            if (supplier == En_Provider.TravelPortNDC.ToString())
+            {
+                return TPNDC_AddPayment.AddPaymentToBooking(STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
+            }
+            throw NoAdapter("ticketing", supplier);
+        }
+
+        /// <summary>Tickets an Amadeus NDC order booked before (the completed passenger request).</summary>
+        public static bool AmadeusNDC_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
+        {
+            throw NoAdapter("order ticketing", En_Provider.AmadeusNDC.ToString());
+        }
+
+        public static bool AmadeusNDCX_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
+        {
+            throw NoAdapter("order ticketing", "AmadeusNDCX");
+        }
+
+        public static bool SQNDC_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
+        {
+            throw NoAdapter("order ticketing", En_Provider.SQNDC.ToString());
+        }
+
+        /// <summary>Whether the supplier of the session's result tickets part of the passengers.</summary>
+        public static void PartialTicketing()
+        {
+            throw NoAdapter("partial ticketing", SessionSupplier());
+        }
+    }
+}

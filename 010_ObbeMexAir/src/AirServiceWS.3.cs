@@ -1,0 +1,44 @@
+using System;
+using TalviNex;
+using ObbeMex.Air.Bookingagora;
+using ObbeMex.Air.GoldMedal;
+using ObbeMex.Air.Kplus;
+using STPSessionHelper;
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex
+{
+    /// <summary>Void and cancel.</summary>
+    public static partial class AirServiceWS
+    {
+        /// <summary>
+        /// Voids a ticket (or, with no ticket number, the PNR) at the booking's supplier; the reply
+        /// text says "Success" when it went through. Kplus and Bookingagora sign in with the
+        /// credentials the caller put in session first.
+        /// </summary>
+        public static string voidTicket(string TicketNo, string PNRNo, string Supplier, string GM_BookingReferenceID, bool IsTicket, string FareType, string ProviderCode)
+        {
+            if (Supplier == En_Provider.Bookingagora.ToString())
+            {
+                var cred = SessionHelper.GetObjectFromJson<BookingagoraCredentials>(En_Session.LoginBookingagora.ToString());
+                return BookingagoraVoid.Void("", PNRNo, BookingagoraSession.GetToken(cred.Bookingagora_MultiSupplierID));
+            }
+            if (Supplier == En_Provider.Kplus.ToString())
+            {
+                int multiSupplierId = Convert.ToInt32(SessionHelper.GetObjectFromJson<System.Collections.Generic.Dictionary<string, string>>(En_Session.KplusCredentials.ToString())["Kplus_MultiSupplierId"]);
+                return KplusVoid.Void("", PNRNo, KplusSession.GetToken(multiSupplierId));
+            }
+            throw NoAdapter("void", Supplier);
+        }
+
+        /// <summary>Cancels the PNR at its supplier; the reply text says "Success" when it went through.</summary>
+        public static string CancelPNR(string PNRNo, string Supplier, string GM_BookingReferenceID, string FareType, string ServiceHandler)
+        {
+            if (Supplier == En_Provider.GoldMedal.ToString())
+            {
+                return AirCancelWS.CancelPNR(PNRNo, GM_BookingReferenceID, "");
+            }
+            throw NoAdapter("cancel", Supplier);
+        }
+    }
+}
