@@ -14,6 +14,7 @@ using System.Linq;
 using System.Reflection;
 using static ObbeMex.AirServiceWS;
 using ObbeMex.BookingInsurance;
+using Microsoft.AspNetCore.Http;
 using SabreWebservices = TalviNex.SabreWebservices;
 using VALDEDOR.Users;
 namespace VALDEDOR.Air
@@ -142,7 +143,7 @@ namespace VALDEDOR.Air
 
                 string msg = "PNR no. : " + SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>((En_Session.AirResult.ToString())).PNRNo;
                 msg += (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, IsCalledFromJCCA: true, exception: ex);
+                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, true, ex);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.DataBase, MethodBase.GetCurrentMethod(), ex));
             }
         }
@@ -213,7 +214,7 @@ namespace VALDEDOR.Air
 
                 string msg = "PNR no. : " + SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>((En_Session.AirResult.ToString())).PNRNo;
                 msg += (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, IsCalledFromJCCA: true, exception: ex);
+                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, true, ex);
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.DataBase, MethodBase.GetCurrentMethod(), ex));
             }
         }
@@ -527,7 +528,7 @@ namespace VALDEDOR.Air
 
                 string msg = "PNR no. : " + SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>((En_Session.AirResult.ToString())).PNRNo;
                 msg += (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
-                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, IsCalledFromJCCA: true, exception: ex);
+                ErrorLogBL.LogError(En_STP_Module.Air, En_ErrorType.BookingError, msg, true, ex);
 
                 // The card approval is still recorded on a receipt when ticketing throws.
                 AddUpdate_UCCF_CCDetail_ToPG_Receipt();

@@ -13,7 +13,7 @@ namespace VALDEDOR.BackOffice
     /// (the same pair UpdateVoidStatusToStax uses). Each call answers the back office's reply text,
     /// or "" when the settings are empty or the call fails.
     /// </summary>
-    public static class BackOfficeBL
+    public static partial class BackOfficeBL
     {
         /// <summary>
         /// Sends a customer profile (the XML ProfileBL.GetRQ builds); the reply is the back-office

@@ -249,7 +249,7 @@ namespace TalviNex.SabreWebservices
         public string EmdType { get; set; }
         public string Manual_AirlinePNRNo { get; set; }
         public string BounzLockID { get; set; }
-        public string BounzRedeemStatus { get; set; }
+        public bool BounzRedeemStatus { get; set; }
         public Air_PNR_FiledInfo Air_PNR_FiledInfo { get; set; }
         public string Vcn_PublicToken { get; set; }
         public string CRRequestStatus { get; set; }
@@ -277,8 +277,8 @@ namespace TalviNex.SabreWebservices
         public string Emirates_FareRefKey { get; set; }
         public string OmanAir_FareRefKey { get; set; }
         public string PurchaseId { get; set; }
-        public string SQNDCFareRules { get; set; }
-        public string FareRules { get; set; }
+        public List<string> SQNDCFareRules { get; set; }
+        public List<string> FareRules { get; set; }
         public int ManualTemplateGroupID { get; set; }
         public bool isCouponCodeapplied { get; set; }
         public bool IsCommissionApplied { get; set; }

@@ -22,7 +22,7 @@ namespace TalviNex.SabreWebservices
         public string Destination { get; set; }
         public long OrderNo { get; set; }
         public string NameNumber { get; set; }
-        public string travelcard { get; set; }
+        public bool travelcard { get; set; }
         public decimal Amount { get; set; }
         public string CurrencyCode { get; set; }
         public string CardSecurityCode { get; set; }
