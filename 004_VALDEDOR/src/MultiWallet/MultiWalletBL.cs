@@ -5,7 +5,7 @@ using TalviNex;
 
 namespace VALDEDOR.MultiWallet
 {
-    public static class MultiWalletBL
+    public static partial class MultiWalletBL
     {
         /// <summary>
         /// Makes the wallet the user selected the one the booking is checked and charged against:

@@ -583,7 +583,7 @@ namespace VALDEDOR.Quotation
             }
         }
 
-        public static List<spDashboardTripcount_Result> FetchDashboardTripHotelCount(int? UserId, string FilterType)
+        public static List<spDashboardTripcount_Result> FetchDashboardTripHotelCount(int? UserId, string FilterType = null)
         {
             using (STPEntities entity = new STPEntities())
             {

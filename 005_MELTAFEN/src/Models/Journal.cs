@@ -23,7 +23,7 @@ namespace MELTAFEN.Models
         public int TransId { get; set; }
         public string TransSubType { get; set; }
         public string TransType { get; set; }
-        public DateTime? Transdate { get; set; }
+        public DateTime Transdate { get; set; }
         public int? WalletID { get; set; }
     }
 }

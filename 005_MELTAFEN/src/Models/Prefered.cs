@@ -10,13 +10,13 @@ namespace MELTAFEN.Models
         public string ApplyTo { get; set; }
         public string City { get; set; }
         public string Country { get; set; }
-        public HotelChain HotelChain { get; set; }
+        public string HotelChain { get; set; }
         public string HotelName { get; set; }
         public bool? IsActive { get; set; }
         public int PreferedId { get; set; }
         public string PreferedRuleName { get; set; }
         public string PreferedType { get; set; }
-        public string PreferenceNumber { get; set; }
+        public int? PreferenceNumber { get; set; }
         public string Priority { get; set; }
         public string Supplier { get; set; }
     }

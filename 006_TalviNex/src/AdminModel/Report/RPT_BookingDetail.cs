@@ -9,7 +9,7 @@ namespace TalviNex.AdminModel.Report
         public DateTime BookFromDate { get; set; }
         public DateTime BookToDate { get; set; }
         public string BookingType { get; set; }
-        public En_PaymentType PaymentType { get; set; }
+        public string PaymentType { get; set; }
         public string PaymentStatus { get; set; }
         public string BookingStatus { get; set; }
     }
