@@ -8,7 +8,7 @@ namespace VALDEDOR.ApproveOrder
     /// <summary>
     /// The bookings of a trip request (an order that goes through approval).
     /// </summary>
-    public static class OrderApproveBL
+    public static partial class OrderApproveBL
     {
         /// <summary>
         /// The bookings made under a trip request (BookMaster.OrderNo).

@@ -919,8 +919,8 @@ namespace VALDEDOR.BackOffice
                         Obj.BookingReference = bookPaxDetails.Hotel_BookingRefNo;
                         Obj.ConfirmationNo = bookPaxDetails.Hotel_BookingCode;
                         Obj.ServiceIssueCity =
-                            VALDEDOR.Hotel.HotelCommonBL.FetchSTP_CityCode(ObjbookMaster.ServiceCityName) ?? "";
-                        Obj.City = VALDEDOR.Hotel.HotelCommonBL.FetchSTP_CityCode(ObjbookMaster.ServiceCityName) ?? "";
+                            VALDEDOR.Hotel.HotelCommonBL.FetchOBVATO_CityCode(ObjbookMaster.ServiceCityName) ?? "";
+                        Obj.City = VALDEDOR.Hotel.HotelCommonBL.FetchOBVATO_CityCode(ObjbookMaster.ServiceCityName) ?? "";
                         Obj.AdultPaxCount = Convert.ToInt32(ObjbookMaster.AdultCount);
                         Obj.ChildPaxCount = Convert.ToInt32(ObjbookMaster.ChildCount);
                         Obj.InfantPaxCount = Convert.ToInt32(ObjbookMaster.InfantCount);

@@ -783,7 +783,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<DynamicUDIDMaster>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.RuleId);
         });
 
         modelBuilder.Entity<EmailLog>(entity =>

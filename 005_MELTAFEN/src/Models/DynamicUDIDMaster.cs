@@ -4,10 +4,10 @@ namespace MELTAFEN.Models
 {
     public partial class DynamicUDIDMaster
     {
-        public decimal? Corporate { get; set; }
+        public string Corporate { get; set; }
         public bool? IsActive { get; set; }
         public int? UDID { get; set; }
-        public string UDIDSET { get; set; }
+        public int? UDIDSET { get; set; }
         public string UDIDSETValue { get; set; }
         public string UDIDValue { get; set; }
     }

@@ -1,5 +1,6 @@
 using MELTAFEN.Models;
 using System.Collections.Generic;
+using VALDEDOR;
 
 namespace ZendeFen.Areas.Admin.Models
 {
