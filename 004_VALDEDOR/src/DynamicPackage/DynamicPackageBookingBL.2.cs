@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
 using TalviNex.TripBasket;

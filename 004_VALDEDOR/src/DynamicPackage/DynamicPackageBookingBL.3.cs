@@ -7,6 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 
 using TalviNex;
+using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;

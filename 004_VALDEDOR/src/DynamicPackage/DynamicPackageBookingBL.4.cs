@@ -5,6 +5,7 @@ using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using TalviNex.QCAttributeModel;
 using STPSessionHelper;
 using ZentaVik;

@@ -9,6 +9,7 @@ using VALDEDOR.WebService;
 using System.Data.OleDb;
 using STPSessionHelper;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using TalviNex.PackageServiceNm;
 using MELTAFEN.Models;
 

@@ -4,6 +4,7 @@ using VALDEDOR.Supplier;
 using VALDEDOR.Users;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using System;

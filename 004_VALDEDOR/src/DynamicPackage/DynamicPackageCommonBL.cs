@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using System;

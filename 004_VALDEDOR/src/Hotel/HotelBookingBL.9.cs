@@ -18,6 +18,7 @@ using System.Data.Sql;
 using System.Data.SqlClient;
 using MELTAFEN.Models;
 using Hotel = TalviNex.Hotel;
+using HotelChain = MELTAFEN.Models.HotelChain;
 using System.Data.SqlTypes;
 using ObbeMex.Hotel;
 using System.Dynamic;

@@ -7,12 +7,13 @@ namespace TalviNex.DynamicPackage
     public class SearchPackageModel
     {
         public int NewBookingId { get; set; }
-        public string SelectedPackage { get; set; }
+        public PackageResults SelectedPackage { get; set; }
         public List<PackageRoomDetails> PackageRoom { get; set; }
         public int SearchID { get; set; }
         public int PG_ReceiptId { get; set; }
         public long NewSuperPNRNo { get; set; }
-        public string FromDestinationId { get; set; }
+        public int? FromDestinationId { get; set; }
+        public int? ToDestinationId { get; set; }
         public decimal Selected_PG_ServiceFee { get; set; }
         public long TRNo { get; set; }
         public bool BookingCheck { get; set; }

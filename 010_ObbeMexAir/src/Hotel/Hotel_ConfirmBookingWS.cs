@@ -12,7 +12,7 @@ namespace ObbeMex.Hotel
     /// booking details that refresh the stored booking and passenger row (the reply's Booking and
     /// Pax parts are written onto them), and the latest price before a booking.
     /// </summary>
-    public static class Hotel_ConfirmBookingWS
+    public static partial class Hotel_ConfirmBookingWS
     {
         /// <summary>The supplier's reply text to Operation, unchanged.</summary>
         private static string Text(string Supplier, string Operation, object Request)
@@ -50,7 +50,7 @@ namespace ObbeMex.Hotel
             HotelSupplierHttp.PostInto("Yalago", "LatestPrice", objHotel_Search_RQ, objHotel_Search_RQ);
         }
 
-        public static string GetCancelBookingChargesDOTW(string BookingCode, int Penalty, bool IsCancel)
+        public static string GetCancelBookingChargesDOTW(string BookingCode, int Penalty, bool IsCancel = false)
         {
             return Text("DOTW", "CancelCharge", new { BookingCode, Penalty, IsCancel });
         }
