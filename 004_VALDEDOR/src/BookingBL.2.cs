@@ -71,19 +71,6 @@ namespace VALDEDOR
             }
         }
 
-        public static void UpdateIsTRDone(int BookingId, bool IsTrDone)
-        {
-            using (STPEntities ObjTransaction = new STPEntities())
-            {
-                // Loaded through another context, so Update marks every column as modified and
-                // writes the whole row back.
-                BookMaster _bookMaster = BookingBL.Fetch_By_BookingId(BookingId);
-                _bookMaster.IsTRdone = IsTrDone;
-                ObjTransaction.BookMaster.Update(_bookMaster);
-                ObjTransaction.SaveChanges();
-            }
-        }
-
         /// <summary>
         /// Any query failure is swallowed and reported as null, the same as "no booking found".
         /// </summary>
@@ -122,14 +109,6 @@ namespace VALDEDOR
             }
         }
 
-        public static BookPaxDetails FetchPaxDetailsByPaxId(int PaxId)
-        {
-            using (STPEntities context = new STPEntities())
-            {
-                return context.BookPaxDetails.Where(c => c.PaxId == PaxId).SingleOrDefault();
-            }
-        }
-
         public static void UpdatePaxTicketNo(string eTicketNo, int PaxId)
         {
             using (STPEntities context = new STPEntities()) //Step1
@@ -158,20 +137,6 @@ namespace VALDEDOR
                 var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
 
                 ObjTransaction.BookMaster.Update(ObjBookMaster);
-
-                ObjTransaction.SaveChanges();  //Step3
-                transaction.Commit();
-            }
-        }
-
-        public static void UpdatePaxDetails(BookPaxDetails ObjBookpax)
-        {
-            using (STPEntities ObjTransaction = new STPEntities()) //Step1
-            {
-                var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
-
-                ObjTransaction.BookPaxDetails.Attach(new BookPaxDetails() { PaxId = ObjBookpax.PaxId });
-                ObjTransaction.BookPaxDetails.Update(ObjBookpax);
 
                 ObjTransaction.SaveChanges();  //Step3
                 transaction.Commit();

@@ -450,34 +450,5 @@ namespace VALDEDOR
             }
         }
 
-        public static string Get_SupplierBy_bookingId(int bookingId)
-        {
-            using (STPEntities objEntity = new STPEntities())
-            {
-                var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
-                if (objBkMaster == null) return "";
-                return objBkMaster.Supplier;
-            }
-        }
-
-        public static int Get_SearchIDBy_bookingId(int bookingId)
-        {
-            using (STPEntities objEntity = new STPEntities())
-            {
-                var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
-                if (objBkMaster == null) return 0;
-                return objBkMaster.SearchId.Value;
-            }
-        }
-
-        public static string Get_TotalAmount(int bookingId)
-        {
-            using (STPEntities objEntity = new STPEntities())
-            {
-                var objBkMaster = objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
-                if (objBkMaster == null) return "";
-                return Convert.ToString(objBkMaster.TotalAmount);
-            }
-        }
     }
 }

@@ -43,19 +43,6 @@ namespace VALDEDOR
             }
         }
 
-        /// <summary>
-        /// Returns an empty list when the booking has no segments, so callers never get null.
-        /// </summary>
-        public static List<BookingSegment> FetchSegment_By_BookingID(int BookingId)
-        {
-            using(STPEntities entities = new ())
-            {
-                return (from B in entities.BookingSegment
-                        where B.BookingId == BookingId
-                        select B).ToList();
-            }
-        }
-
       
 
         /// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace ZentaVik
 {
     /// <summary>
-    /// The .ToInt() the callers use on ids held as text or as nullable numbers.
+    /// The .ToInt() and .ToDecimal() the callers use on ids held as text or as nullable numbers.
     /// </summary>
     public static class NumberExtensions
     {
@@ -21,6 +21,14 @@ namespace ZentaVik
         public static int ToInt(this int? value)
         {
             return value ?? 0;
+        }
+
+        /// <summary>
+        /// The text as a decimal (Convert.ToDecimal: null gives 0, text that is no number throws).
+        /// </summary>
+        public static decimal ToDecimal(this string value)
+        {
+            return Convert.ToDecimal(value);
         }
     }
 }

@@ -571,7 +571,7 @@ namespace VALDEDOR.DynamicPackage
                                         // same order that has both a number and an attachment.
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            var lpodetails = BookingBL.FetchListBookingByTRId(TripIDdetails.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var lpodetails = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(TripIDdetails.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (lpodetails != null)
                                             {
                                                 objBookMaster.LPO_Number = lpodetails.LPO_Number;

@@ -345,7 +345,7 @@ namespace VALDEDOR.DynamicPackage
                                         }
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            BookMaster objBookMasterTR = BookingBL.FetchListBookingByTRId(TROrder.OrderNo)
+                                            BookMaster objBookMasterTR = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(TROrder.OrderNo)
                                                                         .Where(b => b.LPO_Number != null && b.LPOAttachment != null)
                                                                         .FirstOrDefault();
                                             if (objBookMasterTR != null)

@@ -6,6 +6,8 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.DynamicPackage;
+using PassengerDetailsRequest = TalviNex.SabreWebservices.PassengerDetailsRequest;
+using PassengerDetails = TalviNex.SabreWebservices.PassengerDetails;
 using TalviNex.QCAttributeModel;
 using STPSessionHelper;
 using ZentaVik;
@@ -213,7 +215,7 @@ namespace VALDEDOR.DynamicPackage
                                             // details are copied from the first booking in the
                                             // same trip planner order that has both a number and
                                             // an attachment.
-                                            BookMaster trLPODetails = BookingBL.FetchListBookingByTRId(trRequestCart.OrderNo).Where<BookMaster>(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault<BookMaster>();
+                                            BookMaster trLPODetails = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(trRequestCart.OrderNo).Where<BookMaster>(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault<BookMaster>();
 
                                             if (trLPODetails != null)
                                             {

@@ -10,6 +10,8 @@ using System.Data.OleDb;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.DynamicPackage;
+using PassengerDetailsRequest = TalviNex.SabreWebservices.PassengerDetailsRequest;
+using PassengerDetails = TalviNex.SabreWebservices.PassengerDetails;
 using TalviNex.PackageServiceNm;
 using MELTAFEN.Models;
 

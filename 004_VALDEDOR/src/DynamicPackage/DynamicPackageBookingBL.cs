@@ -5,6 +5,8 @@ using VALDEDOR.Users;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.DynamicPackage;
+using PassengerDetailsRequest = TalviNex.SabreWebservices.PassengerDetailsRequest;
+using PassengerDetails = TalviNex.SabreWebservices.PassengerDetails;
 using STPSessionHelper;
 using ZentaVik;
 using System;
@@ -71,7 +73,7 @@ namespace VALDEDOR.DynamicPackage
                             TravelDate = PackageSearch.SelectedPackage.PackageOperationsDatesList.Where(p => p.IsSelectedDate == true).FirstOrDefault().FromDate,
                             Hotel_Checkout = PackageSearch.SelectedPackage.PackageOperationsDatesList.Where(p => p.IsSelectedDate == true).FirstOrDefault().Todate,
                             CreatedOn = DateTime.Now,
-                            CreatedBy = (STPSessionHelper.HttpContextHelper).Current.User.Identity.Name == null ? "" : (STPSessionHelper.HttpContextHelper).Current.User.Identity.Name,
+                            CreatedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name == null ? "" : STPSessionHelper.HttpContextHelper.Current.User.Identity.Name,
                             IPAddress = Utility.GetClientIPAddress(),
                             BookingDevice = CommonBL.GetRequestDevice(),
                             MainPersonName = Passenger.PassengerDetails[0].FirstName + " " + Passenger.PassengerDetails[0].LastName,
@@ -124,7 +126,7 @@ namespace VALDEDOR.DynamicPackage
                         // Kept in scope because the approval check further down uses the group
                         // again.
                         UserGroup objUserGroup = null;
-                        if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
                             objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                             // The four group types listed here keep the default currency. Every
@@ -132,22 +134,22 @@ namespace VALDEDOR.DynamicPackage
                             // corporate account.
                             if (objUserGroup != null && objUserGroup.GroupType != En_UserGroup.SAC.ToString() && objUserGroup.GroupType != En_UserGroup.CRT.ToString() && objUserGroup.GroupType != En_UserGroup.SAA.ToString() && objUserGroup.GroupType != En_UserGroup.CRC.ToString())
                             {
-                                if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null || (STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
+                                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null || STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
                                 {
                                     int SubAgencyOrCorporateId = 1, SubAgencyOrCorporateById = 0;
 
                                     // When both ids are in session, the sub agency block runs
                                     // second and wins: type 2 with the sub agency id. Type 1 means
                                     // corporate.
-                                    if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
+                                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
                                     {
                                         SubAgencyOrCorporateId = 1;
-                                        SubAgencyOrCorporateById = Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()));
+                                        SubAgencyOrCorporateById = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()));
                                     }
-                                    if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null)
+                                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null)
                                     {
                                         SubAgencyOrCorporateId = 2;
-                                        SubAgencyOrCorporateById = Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()));
+                                        SubAgencyOrCorporateById = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()));
                                     }
                                     var objCurrency = CurrencyMasterBL.GetCurrencyRateById(SubAgencyOrCorporateId, SubAgencyOrCorporateById);
                                     if (objCurrency != null && objCurrency.Currency != null)
@@ -167,18 +169,18 @@ namespace VALDEDOR.DynamicPackage
                         {
                             objBookMaster.UserId = objesponsebook.UserId;
 
-                            if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) != null)
                             {
-                                if (Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString())) > 0)
+                                if (Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString())) > 0)
                                 {
-                                    objBookMaster.CorporateId = Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()));
+                                    objBookMaster.CorporateId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()));
                                 }
                             }
-                            if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) != null)
                             {
-                                if (Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString())) > 0)
+                                if (Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString())) > 0)
                                 {
-                                    objBookMaster.SubAgencyId = Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()));
+                                    objBookMaster.SubAgencyId = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()));
                                 }
                             }
                             Int64 TripPlannerMasterPNR = 0;
@@ -186,7 +188,7 @@ namespace VALDEDOR.DynamicPackage
                             // request order.
                             if (!string.IsNullOrEmpty(Passenger.TripPlannerGoTo))
                             {
-                                if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.TripCart.ToString()) != null)
+                                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.TripCart.ToString()) != null)
                                 {
                                     var objTR = SessionHelper.GetObjectFromJson<TRRequestCart>(En_Session.TripCart.ToString());
                                     if (objTR != null && objTR.OrderNo > 0)
@@ -203,7 +205,7 @@ namespace VALDEDOR.DynamicPackage
                                         //if lpo information is not append with booking the check for lpo information with same dubai pnr and copy those information to current booking table
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            var lstPrevNumberLPOBook = BookingBL.FetchListBookingByTRId(objTR.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();//to get LPO details of trip request id
+                                            var lstPrevNumberLPOBook = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(objTR.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();//to get LPO details of trip request id
                                             if (lstPrevNumberLPOBook != null)
                                             {
                                                 objBookMaster.LPO_Number = lstPrevNumberLPOBook.LPO_Number;
@@ -240,7 +242,7 @@ namespace VALDEDOR.DynamicPackage
                             #region for task approval package save
                             // When OtherPortalAgencyID is in session, Travellerid is set further
                             // down from that id instead of here.
-                            if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()) == null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()) == null)
                             {
                                 // For corporate groups with the approval process on, the booking
                                 // user is recorded as the traveller for the approval task.
@@ -262,9 +264,9 @@ namespace VALDEDOR.DynamicPackage
                             #endregion for task approval package save end
                         }
                         #region For B2C Customer
-                        else if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CorporateId.ToString()) == null)
+                        else if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CorporateId.ToString()) == null)
                         {
-                            if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) == null)
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.CompanySubAgencyId.ToString()) == null)
                             {
 
                                 objBookMaster.CorporateId = OBVATOStaticData.ST_PORTAL_SETTINGS[0].B2CCustomer;
@@ -315,9 +317,9 @@ namespace VALDEDOR.DynamicPackage
                         #region loggedin id for modification only store for task approval request
                         // This runs after the approval step above, so an OtherPortalAgencyID in
                         // session overrides any traveller id set there.
-                        if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()) != null)
                         {
-                            objBookMaster.Travellerid = Convert.ToInt32((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()));
+                            objBookMaster.Travellerid = Convert.ToInt32(STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.OtherPortalAgencyID.ToString()));
                         }
                         #endregion
 
@@ -327,11 +329,11 @@ namespace VALDEDOR.DynamicPackage
                         objBookMaster.NoOfNight = Convert.ToInt32(PackageSearch.SelectedPackage.NoOfNight);
 
                         #region for internal use fields
-                        if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
                             // The offline credit card amount is stored for every user group except
                             // WLK.
-                            if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
                             {
                                 objBookMaster.OfflineCC = Passenger.OfflineCC;
                             }
@@ -366,7 +368,7 @@ namespace VALDEDOR.DynamicPackage
                         // A new GUID for every booking, so each approval code is unique.
                         objBookMaster.EmailApproveCode = Guid.NewGuid();
 
-                        if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.HelpDeskLoginDetail.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.HelpDeskLoginDetail.ToString()) != null)
                         {
                             var LoginDetail = SessionHelper.GetObjectFromJson<spCheckHelpDeskLoginDetail_Result>(En_Session.HelpDeskLoginDetail.ToString());
                             if (LoginDetail != null)
@@ -529,7 +531,7 @@ namespace VALDEDOR.DynamicPackage
 
                         // Adds this booking to the list of ids waiting for payment, starting a new
                         // list if none exists yet.
-                        if ((STPSessionHelper.HttpContextHelper).Current.Session.GetString(En_Session.BookingIdForPayment.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.BookingIdForPayment.ToString()) != null)
                         {
                             List<int> lstBookingIds = SessionHelper.GetObjectFromJson<List<int>>(En_Session.BookingIdForPayment.ToString());
                             lstBookingIds.Add(PackageSearch.NewBookingId);
@@ -581,7 +583,7 @@ namespace VALDEDOR.DynamicPackage
 
                     if (Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("B2B_DynamicPackage_IsAutoExport")) ? "0": ObbeMex.Shared.Value("B2B_DynamicPackage_IsAutoExport")) == 1)
                     {
-                        (STPSessionHelper.HttpContextHelper).Current.Session.Remove(En_Session.AllPackageMasterPNRs.ToString()); //to generate file for sir and sir xml direclty with out intervention clear package level session
+                        STPSessionHelper.HttpContextHelper.Current.Session.Remove(En_Session.AllPackageMasterPNRs.ToString()); //to generate file for sir and sir xml direclty with out intervention clear package level session
                         // Exports every booking that shares this master PNR, not just the booking
                         // saved here.
                         List<BookMaster> lstBook = BookingBL.Fetch_By_MasterPNRNo(MasterPNRNo);
@@ -594,7 +596,7 @@ namespace VALDEDOR.DynamicPackage
                         }
 
                         //remove session for next user
-                        (STPSessionHelper.HttpContextHelper).Current.Session.Remove(En_Session.AllPackageMasterPNRs.ToString());
+                        STPSessionHelper.HttpContextHelper.Current.Session.Remove(En_Session.AllPackageMasterPNRs.ToString());
                     }
 
 

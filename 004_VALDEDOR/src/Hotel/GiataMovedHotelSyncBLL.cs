@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using TalviNex.Hotel;
 using ZentaVik;
+using Microsoft.Extensions.Configuration;
 using ObbeMex.Hotel;
 
 namespace VALDEDOR.Hotel

@@ -31,7 +31,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                InsertHotelBooking(ConfirmOrdering: true);
+                InsertHotelBooking(true);
 
                 // The notification is sent only after InsertHotelBooking returns without throwing;
                 // if saving fails, no message goes out.

@@ -7,6 +7,10 @@ using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Hotel;
+using CreditCard = TalviNex.SabreWebservices.CreditCard;
+using TripPlanner = TalviNex.TripPlanner;
+using ItineraryCart = TalviNex.ItineraryCart;
+using TripBasket = TalviNex.TripBasket;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
@@ -383,7 +387,7 @@ namespace VALDEDOR.Hotel
                                             // same order that has both a number and an attachment.
                                             if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                             {
-                                                var booking = BookingBL.FetchListBookingByTRId(objTRRequestCartFromSession.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                                var booking = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(objTRRequestCartFromSession.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                                 if (booking != null)
                                                 {
                                                     objBookMaster.LPO_Number = booking.LPO_Number;

@@ -16,6 +16,9 @@ namespace TalviNex.DynamicPackage
         public Nullable<int> DestinationId { get; set; }
         public string DestinationName { get; set; }
         public Nullable<decimal> PriceBaseCurrency { get; set; }
+        public Nullable<decimal> PackageProfit { get; set; }
+        public string PackageShortDescription { get; set; }
+        public string NoOfNight { get; set; }
         public List<PackageOperationsDateFilter> PackageOperationsDatesList { get; set; }
         public List<Cms_Gallery> PackageGallery { get; set; }
         public List<Cms_PackageServiceDetail> ServiceInformationList { get; set; }

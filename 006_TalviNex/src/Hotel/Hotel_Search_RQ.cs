@@ -72,16 +72,16 @@ namespace TalviNex.Hotel
         public string ClientRefrence { get; set; }
         public decimal Selected_GrossServiceFee { get; set; }
         public decimal Selected_MarkupFee { get; set; }
-        public string IsVCNGenrated { get; set; }
+        public bool IsVCNGenrated { get; set; }
         public string Vcn_PublicToken { get; set; }
         public decimal RefundBookingPrice { get; set; }
         public bool IsAdditionalFeeAdded { get; set; }
-        public string Selected_AdditionalFee { get; set; }
-        public string ISAdditionalFeeInServiceFee { get; set; }
+        public decimal Selected_AdditionalFee { get; set; }
+        public bool ISAdditionalFeeInServiceFee { get; set; }
         public decimal Selected_AutoDiscount { get; set; }
         public decimal Selected_ManualDiscount { get; set; }
         public decimal Selected_AgencyFee { get; set; }
-        public string OfflineAllPaymentFee { get; set; }
+        public decimal OfflineAllPaymentFee { get; set; }
         public string DestinationCode { get; set; }
         public int PG_ReceiptId { get; set; }
         public long NewSuperPNRNo { get; set; }

@@ -19,6 +19,7 @@ namespace TalviNex.Hotel
         public string HotelDescription { get; set; }
         public string HotelChainCode { get; set; }
         public string HotelChainName { get; set; }
+        public string ManualSupplier { get; set; }
         public string Latitude { get; set; }
         public string Longitude { get; set; }
         public string Thumb_Image { get; set; }

@@ -22,7 +22,7 @@ namespace TalviNex.Hotel
         public string PostalCode { get; set; }
         public string PhoneNumber { get; set; }
         public string FFNumber { get; set; }
-        public int AdultCount { get; set; }
-        public int ChildCount { get; set; }
+        public short AdultCount { get; set; }
+        public short ChildCount { get; set; }
     }
 }

@@ -21,7 +21,7 @@ namespace TalviNex.Hotel
         public string UCCF { get; set; }
         public string QuoteNo { get; set; }
         public string Remarks { get; set; }
-        public string TRNo { get; set; }
+        public int TRNo { get; set; }
         public bool IsTrDone { get; set; }
         public decimal NetCCAmt { get; set; }
         public decimal CCCharge { get; set; }
@@ -53,7 +53,7 @@ namespace TalviNex.Hotel
         public string SpecialRequest { get; set; }
         public string BookCurrency { get; set; }
         public decimal? BookCurrencyRate { get; set; }
-        public string UccfAmount { get; set; }
+        public decimal UccfAmount { get; set; }
         public decimal CCPayment1Amt { get; set; }
         public bool IsPayLater { get; set; }
         public string Phone_CountryCode { get; set; }

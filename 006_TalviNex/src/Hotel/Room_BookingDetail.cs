@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.Hotel
 {
-    public class Room_BookingDetail
+    public partial class Room_BookingDetail
     {
         public decimal Selected_RateBasis_AgencyFee { get; set; }
         public decimal Selected_RateBasis_ManualDiscount { get; set; }

@@ -89,8 +89,9 @@ namespace TalviNex.SabreWebservices
         public Dictionary<string, List<string>> FlyDubai_FareBaggage { get; set; }
         public string Manual_MasterPNRNo { get; set; }
         public string ManualSupplier { get; set; }
-        public bool ManualId { get; set; }
-        public bool ManualIdRT { get; set; }
+        public int ManualId { get; set; }
+        public int ManualIdRT { get; set; }
+        public bool IsVCNGenrated { get; set; }
         public string AirlinePNRNo { get; set; }
         public string AirIndiaExpress_Price { get; set; }
         public decimal TotalBaggageAmt { get; set; }
@@ -252,7 +253,7 @@ namespace TalviNex.SabreWebservices
         public string BounzRedeemStatus { get; set; }
         public Air_PNR_FiledInfo Air_PNR_FiledInfo { get; set; }
         public string Vcn_PublicToken { get; set; }
-        public string CRRequestStatus { get; set; }
+        public short? CRRequestStatus { get; set; }
         public bool ISAdditionalFeeInServiceFee { get; set; }
         public string CouponCode { get; set; }
         public DateTime IssueDate { get; set; }
@@ -393,6 +394,7 @@ namespace TalviNex.SabreWebservices
             ManualSupplier = obj.ManualSupplier;
             ManualId = obj.ManualId;
             ManualIdRT = obj.ManualIdRT;
+            IsVCNGenrated = obj.IsVCNGenrated;
             AirlinePNRNo = obj.AirlinePNRNo;
             AirIndiaExpress_Price = obj.AirIndiaExpress_Price;
             TotalBaggageAmt = obj.TotalBaggageAmt;

@@ -33,6 +33,9 @@ namespace TalviNex.SabreWebservices
         public List<Ticket> PNR_Ticket_List { get; set; }
         public string LastName { get; set; }
         public string eTicketNumber { get; set; }
+        public string PassportSizePhote { get; set; }
+        public string AttachmentPassport { get; set; }
+        public string AttchmentExtra1 { get; set; }
         public string TravelerRefNumber { get; set; }
         public string NameNumber { get; set; }
         public string PriceRef { get; set; }

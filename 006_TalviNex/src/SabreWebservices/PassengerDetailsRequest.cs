@@ -27,7 +27,7 @@ namespace TalviNex.SabreWebservices
         public string UCCF { get; set; }
         public string QuoteNo { get; set; }
         public string Remarks { get; set; }
-        public string TRNo { get; set; }
+        public int TRNo { get; set; }
         public bool IsTrDone { get; set; }
         public decimal NetCCAmt { get; set; }
         public decimal CCCharge { get; set; }
