@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices
 {
-    public class AirResult
+    public partial class AirResult
     {
         public List<AirResultFromTo> AirResultFromTo { get; set; }
         public bool Airavail_IsLastResult { get; set; }
@@ -250,7 +250,7 @@ namespace TalviNex.SabreWebservices
         public string EmdType { get; set; }
         public string Manual_AirlinePNRNo { get; set; }
         public string BounzLockID { get; set; }
-        public string BounzRedeemStatus { get; set; }
+        public bool BounzRedeemStatus { get; set; }
         public Air_PNR_FiledInfo Air_PNR_FiledInfo { get; set; }
         public string Vcn_PublicToken { get; set; }
         public short? CRRequestStatus { get; set; }
@@ -263,7 +263,7 @@ namespace TalviNex.SabreWebservices
         public string TP_AccountingCode { get; set; }
         public string TourCode { get; set; }
         public string OldTourCode { get; set; }
-        public string IsSeatIssue { get; set; }
+        public bool IsSeatIssue { get; set; }
         public bool isRT { get; set; }
         public int PG_ReceiptId { get; set; }
         public string TBOSegmentKey { get; set; }
@@ -278,8 +278,8 @@ namespace TalviNex.SabreWebservices
         public string Emirates_FareRefKey { get; set; }
         public string OmanAir_FareRefKey { get; set; }
         public string PurchaseId { get; set; }
-        public string SQNDCFareRules { get; set; }
-        public string FareRules { get; set; }
+        public List<string> SQNDCFareRules { get; set; }
+        public List<string> FareRules { get; set; }
         public int ManualTemplateGroupID { get; set; }
         public bool isCouponCodeapplied { get; set; }
         public bool IsCommissionApplied { get; set; }

@@ -18,7 +18,7 @@ namespace TalviNex.SabreWebservices
         public string GLAccountNo { get; set; }
         public string GDSDKNumber { get; set; }
         public string SubCustomerID { get; set; }
-        public string IsUpdateContactDetails { get; set; }
+        public bool IsUpdateContactDetails { get; set; }
         public decimal InvoiceAmount { get; set; }
         public string CRVoucherNo { get; set; }
         public decimal CRVoucherAmount { get; set; }
