@@ -2,70 +2,54 @@ using System;
 using System.Linq;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
-using ZentaVik;
 
 namespace VALDEDOR
 {
-    /// <summary>
-    /// Receipts of payment gateway transactions (table PG_Receipt).
-    /// </summary>
+    /// <summary>The payment gateway receipts (PG_Receipt) of the bookings.</summary>
     public static class PG_RecieptBL
     {
-        /// <summary>
-        /// Adds the receipt and returns its new PG_ReceiptId.
-        /// </summary>
-        public static int Add(PG_Receipt model)
+        /// <summary>Adds the receipt, stamped with its creation time; returns its new id.</summary>
+        public static int Add(PG_Receipt objPG_Receipt)
         {
-            using (STPEntities db = new STPEntities())
+            using (var db = new STPEntities())
             {
-                if (model.CreatedOn == null)
-                    model.CreatedOn = DateTime.Now;
-                db.PG_Receipt.Add(model);
+                objPG_Receipt.CreatedOn = DateTime.Now;
+                db.PG_Receipt.Add(objPG_Receipt);
                 db.SaveChanges();
-                return model.PG_ReceiptId;
+                return objPG_Receipt.PG_ReceiptId;
             }
         }
 
-        /// <summary>
-        /// Writes the values the model carries onto the stored receipt with its PG_ReceiptId;
-        /// a member left null keeps the stored value.
-        /// </summary>
-        public static void Update(PG_Receipt model)
+        /// <summary>Records the card (UCCF) approval code and amount on the stored receipt; its other fields stay.</summary>
+        public static void Update(PG_Receipt objPG_Receipt)
         {
-            using (STPEntities db = new STPEntities())
+            using (var db = new STPEntities())
             {
-                var receipt = db.PG_Receipt.Where(c => c.PG_ReceiptId == model.PG_ReceiptId).FirstOrDefault();
-                if (receipt == null)
+                PG_Receipt stored = db.PG_Receipt.Where(r => r.PG_ReceiptId == objPG_Receipt.PG_ReceiptId).FirstOrDefault();
+                if (stored != null)
                 {
-                    Log.Error("PG_RecieptBL.Update: no PG_Receipt " + model.PG_ReceiptId);
-                    return;
+                    stored.UCCF_ApprovalCode = objPG_Receipt.UCCF_ApprovalCode;
+                    stored.UCCF_Amount = objPG_Receipt.UCCF_Amount;
+                    db.SaveChanges();
                 }
-                foreach (var property in typeof(PG_Receipt).GetProperties().Where(p => p.Name != nameof(PG_Receipt.PG_ReceiptId)))
-                {
-                    var value = property.GetValue(model);
-                    if (value != null)
-                        property.SetValue(receipt, value);
-                }
-                db.SaveChanges();
             }
         }
 
+        /// <summary>The receipt by id; null when there is none.</summary>
         public static PG_Receipt FetchById(int PG_ReceiptId)
         {
-            using (STPEntities db = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return db.PG_Receipt.Where(c => c.PG_ReceiptId == PG_ReceiptId).FirstOrDefault();
+                return db.PG_Receipt.Where(r => r.PG_ReceiptId == PG_ReceiptId).FirstOrDefault();
             }
         }
 
-        /// <summary>
-        /// The latest receipt of the search; null when it has none.
-        /// </summary>
+        /// <summary>The latest receipt of the search; null when there is none.</summary>
         public static PG_Receipt FetchLastReceiptBySearchId(int SearchId)
         {
-            using (STPEntities db = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return db.PG_Receipt.Where(c => c.SearchId == SearchId).OrderByDescending(c => c.PG_ReceiptId).FirstOrDefault();
+                return db.PG_Receipt.Where(r => r.SearchId == SearchId).OrderByDescending(r => r.PG_ReceiptId).FirstOrDefault();
             }
         }
     }
