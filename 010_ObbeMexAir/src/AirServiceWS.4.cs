@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel;
 using TalviNex;
 using TalviNex.SabreWebservices;
+using ObbeMex.SyriVik;
+using IndigoBM = ObbeMex.Indigo.Air.BookingManager;
 
 namespace ObbeMex
 {
@@ -10,7 +15,50 @@ namespace ObbeMex
         /// <summary>Adds the extra services (baggage, meals) the supplier offers for the result.</summary>
         public static void Add_ExtraService(AirResult objAirResult)
         {
+            if (objAirResult.Supplier == En_Provider.Indigo.ToString())
+            {
+                IndigoGetSSRAvailabilityForBooking.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult));
+                return;
+            }
             throw NoAdapter("extra service", objAirResult.Supplier);
+        }
+
+        /// <summary>
+        /// The SSRs IndiGo offers on the result's flights for the searched passengers
+        /// (GetSSRAvailabilityForBooking at Indigo_URL/BookingManager.svc, with the result's signature).
+        /// </summary>
+        private static IndigoBM.GetSSRAvailabilityForBookingResponse IndigoSSRAvailability(AirResult objAirResult)
+        {
+            AirSearch search = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
+            int passengers = search.PaxType.Where(p => p.Type != En_PaxType.INF).Sum(p => p.Qty);
+            string version = Shared.Value("Indigo_Version", objAirResult.MultiSupplierId);
+            var request = new IndigoBM.GetSSRAvailabilityForBookingRequest
+            {
+                Signature = objAirResult.Indigo_Signature,
+                ContractVersion = string.IsNullOrEmpty(version) || version == "0" ? 452 : Convert.ToInt32(version),
+                SSRAvailabilityForBookingRequest = new IndigoBM.SSRAvailabilityForBookingRequest
+                {
+                    SegmentKeyList = objAirResult.AirResultFromTo.SelectMany(a => a.FlightDetails).Select(f => new IndigoBM.LegKey
+                    {
+                        CarrierCode = f.AirlineCode,
+                        FlightNumber = f.FlightNo,
+                        DepartureDate = f.DepartureDateTime,
+                        DepartureStation = f.DepartureLocation,
+                        ArrivalStation = f.ArrivalLocation
+                    }).ToArray(),
+                    PassengerNumberList = Enumerable.Range(0, passengers).Select(i => (short)i).ToArray(),
+                    InventoryControlled = true,
+                    NonInventoryControlled = true,
+                    SeatDependent = true,
+                    NonSeatDependent = true,
+                    CurrencyCode = Shared.Value("Indigo_CurrencyCode", objAirResult.MultiSupplierId)
+                }
+            };
+            var address = new EndpointAddress(Shared.Value("Indigo_URL", objAirResult.MultiSupplierId) + "/BookingManager.svc");
+            var binding = Air.CommonServiceUtility.ForAddress(Air.CommonServiceUtility.GetBasicHttpBinding(TimeSpan.FromSeconds(Shared.Value<int>("MISC_FlightTimeoutSeconds", "60"))), address);
+            Common_WSLog_Request log = DBService.GenerateFileName("GetSSRAvailabilityForBooking", En_Provider.Indigo.ToString());
+            var client = IndigoCommon.GetBookingManagerClient(binding, address, log);
+            return ((IndigoBM.IBookingManager)client).GetSSRAvailabilityForBookingAsync(request).Result;
         }
 
         /// <summary>Adds the supplier's seat map to the result.</summary>

@@ -124,10 +124,30 @@ namespace ObbeMex.Indigo.Air.BookingManager
         public string ErrorText { get; set; }
     }
 
+    [MessageContract(WrapperName = "GetSSRAvailabilityForBookingRequest", IsWrapped = true)]
+    public class GetSSRAvailabilityForBookingRequest
+    {
+        [MessageHeader] public string Signature { get; set; }
+        [MessageHeader] public int ContractVersion { get; set; }
+        [MessageBodyMember] public SSRAvailabilityForBookingRequest SSRAvailabilityForBookingRequest { get; set; }
+    }
+
+    public class SSRAvailabilityForBookingRequest
+    {
+        public LegKey[] SegmentKeyList { get; set; }
+        public short[] PassengerNumberList { get; set; }
+        public bool InventoryControlled { get; set; }
+        public bool NonInventoryControlled { get; set; }
+        public bool SeatDependent { get; set; }
+        public bool NonSeatDependent { get; set; }
+        public string CurrencyCode { get; set; }
+    }
+
     /// <summary>The SSR availability reply the ancillary parsers read.</summary>
+    [MessageContract(WrapperName = "GetSSRAvailabilityForBookingResponse", IsWrapped = true)]
     public class GetSSRAvailabilityForBookingResponse
     {
-        public SSRAvailabilityForBookingResponse SSRAvailabilityForBookingResponse { get; set; }
+        [MessageBodyMember] public SSRAvailabilityForBookingResponse SSRAvailabilityForBookingResponse { get; set; }
     }
 
     public class SSRAvailabilityForBookingResponse
@@ -184,6 +204,9 @@ namespace ObbeMex.Indigo.Air.BookingManager
 
         [OperationContract(Action = "http://tempuri.org/IBookingManager/Clear", ReplyAction = "*")]
         Task<ClearResponse> ClearAsync(ClearRequest request);
+
+        [OperationContract(Action = "http://tempuri.org/IBookingManager/GetSSRAvailabilityForBooking", ReplyAction = "*")]
+        Task<GetSSRAvailabilityForBookingResponse> GetSSRAvailabilityForBookingAsync(GetSSRAvailabilityForBookingRequest request);
     }
 
     public class BookingManagerClient : ClientBase<IBookingManager>, IBookingManager
@@ -192,5 +215,6 @@ namespace ObbeMex.Indigo.Air.BookingManager
 
         Task<SellResponse> IBookingManager.SellAsync(SellRequest request) => Channel.SellAsync(request);
         Task<ClearResponse> IBookingManager.ClearAsync(ClearRequest request) => Channel.ClearAsync(request);
+        Task<GetSSRAvailabilityForBookingResponse> IBookingManager.GetSSRAvailabilityForBookingAsync(GetSSRAvailabilityForBookingRequest request) => Channel.GetSSRAvailabilityForBookingAsync(request);
     }
 }
