@@ -2,6 +2,7 @@ using Microsoft.AspNetCore.Http;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.DynamicPackage;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
 using TalviNex.TripBasket;
@@ -570,7 +571,7 @@ namespace VALDEDOR.DynamicPackage
                                         // same order that has both a number and an attachment.
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            var lpodetails = BookingBL.FetchListBookingByTRId(TripIDdetails.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var lpodetails = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(TripIDdetails.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (lpodetails != null)
                                             {
                                                 objBookMaster.LPO_Number = lpodetails.LPO_Number;
