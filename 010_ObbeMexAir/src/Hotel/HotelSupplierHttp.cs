@@ -6,6 +6,7 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using TalviNex;
 using ZentaVik;
 
@@ -81,7 +82,11 @@ namespace ObbeMex.Hotel
             string reply = PostJson(url.TrimEnd('/') + "/" + Operation, JsonConvert.SerializeObject(Request), Supplier, Operation, HotelWs.Token(Supplier));
             if (!string.IsNullOrWhiteSpace(reply) && Target != null)
             {
-                JsonConvert.PopulateObject(reply, Target);
+                // Lists (rooms, rates) are merged item by item, so a room the supplier answers for
+                // is updated in place rather than added a second time.
+                JObject merged = JObject.FromObject(Target);
+                merged.Merge(JObject.Parse(reply), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Merge });
+                JsonConvert.PopulateObject(merged.ToString(), Target, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
             }
         }
     }
