@@ -71,19 +71,6 @@ namespace VALDEDOR
             }
         }
 
-        public static void UpdateIsTRDone(int BookingId, bool IsTrDone)
-        {
-            using (STPEntities ObjTransaction = new STPEntities())
-            {
-                // Loaded through another context, so Update marks every column as modified and
-                // writes the whole row back.
-                BookMaster _bookMaster = BookingBL.Fetch_By_BookingId(BookingId);
-                _bookMaster.IsTRdone = IsTrDone;
-                ObjTransaction.BookMaster.Update(_bookMaster);
-                ObjTransaction.SaveChanges();
-            }
-        }
-
         public static int FetchPaxID(int bookingId, string FirstName, string Surname)
         {
             using (STPEntities context = new STPEntities())
@@ -101,14 +88,6 @@ namespace VALDEDOR
                 // Returns null when no passenger matches, but throws when names repeat on the
                 // booking.
                 return context.BookPaxDetails.Where(c => c.BookingId == bookingId && c.FirstName == FirstName && c.LastName == Surname).SingleOrDefault();
-            }
-        }
-
-        public static BookPaxDetails FetchPaxDetailsByPaxId(int PaxId)
-        {
-            using (STPEntities context = new STPEntities())
-            {
-                return context.BookPaxDetails.Where(c => c.PaxId == PaxId).SingleOrDefault();
             }
         }
 
@@ -140,20 +119,6 @@ namespace VALDEDOR
                 var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
 
                 ObjTransaction.BookMaster.Update(ObjBookMaster);
-
-                ObjTransaction.SaveChanges();  //Step3
-                transaction.Commit();
-            }
-        }
-
-        public static void UpdatePaxDetails(BookPaxDetails ObjBookpax)
-        {
-            using (STPEntities ObjTransaction = new STPEntities()) //Step1
-            {
-                var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
-
-                ObjTransaction.BookPaxDetails.Attach(new BookPaxDetails() { PaxId = ObjBookpax.PaxId });
-                ObjTransaction.BookPaxDetails.Update(ObjBookpax);
 
                 ObjTransaction.SaveChanges();  //Step3
                 transaction.Commit();

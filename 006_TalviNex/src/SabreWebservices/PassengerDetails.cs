@@ -23,8 +23,8 @@ namespace TalviNex.SabreWebservices
         public string Email { get; set; }
         public string Phone_CountryCode { get; set; }
         public string Phone_PhoneNumber { get; set; }
-        public string UpdateDocumentNumber { get; set; }
-        public string UpdateMembershipID { get; set; }
+        public bool UpdateDocumentNumber { get; set; }
+        public bool UpdateMembershipID { get; set; }
         public PaxBaggage[] PaxBaggage { get; set; }
         public string FzSSRcode1 { get; set; }
         public string FzSSRcode2 { get; set; }
@@ -33,6 +33,9 @@ namespace TalviNex.SabreWebservices
         public List<Ticket> PNR_Ticket_List { get; set; }
         public string LastName { get; set; }
         public string eTicketNumber { get; set; }
+        public string PassportSizePhote { get; set; }
+        public string AttachmentPassport { get; set; }
+        public string AttchmentExtra1 { get; set; }
         public string TravelerRefNumber { get; set; }
         public string NameNumber { get; set; }
         public string PriceRef { get; set; }
