@@ -7,6 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 
 using TalviNex;
+using TalviNex.DynamicPackage;
 using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
@@ -344,7 +345,7 @@ namespace VALDEDOR.DynamicPackage
                                         }
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            BookMaster objBookMasterTR = BookingBL.FetchListBookingByTRId(TROrder.OrderNo)
+                                            BookMaster objBookMasterTR = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(TROrder.OrderNo)
                                                                         .Where(b => b.LPO_Number != null && b.LPOAttachment != null)
                                                                         .FirstOrDefault();
                                             if (objBookMasterTR != null)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.SabreWebservices
 {
-    public class AirResult
+    public partial class AirResult
     {
         public List<AirResultFromTo> AirResultFromTo { get; set; }
         public bool Airavail_IsLastResult { get; set; }
@@ -89,8 +89,9 @@ namespace TalviNex.SabreWebservices
         public Dictionary<string, List<string>> FlyDubai_FareBaggage { get; set; }
         public string Manual_MasterPNRNo { get; set; }
         public string ManualSupplier { get; set; }
-        public bool ManualId { get; set; }
-        public bool ManualIdRT { get; set; }
+        public int ManualId { get; set; }
+        public int ManualIdRT { get; set; }
+        public bool IsVCNGenrated { get; set; }
         public string AirlinePNRNo { get; set; }
         public string AirIndiaExpress_Price { get; set; }
         public decimal TotalBaggageAmt { get; set; }
@@ -249,10 +250,10 @@ namespace TalviNex.SabreWebservices
         public string EmdType { get; set; }
         public string Manual_AirlinePNRNo { get; set; }
         public string BounzLockID { get; set; }
-        public string BounzRedeemStatus { get; set; }
+        public bool BounzRedeemStatus { get; set; }
         public Air_PNR_FiledInfo Air_PNR_FiledInfo { get; set; }
         public string Vcn_PublicToken { get; set; }
-        public string CRRequestStatus { get; set; }
+        public short? CRRequestStatus { get; set; }
         public bool ISAdditionalFeeInServiceFee { get; set; }
         public string CouponCode { get; set; }
         public DateTime IssueDate { get; set; }
@@ -262,7 +263,7 @@ namespace TalviNex.SabreWebservices
         public string TP_AccountingCode { get; set; }
         public string TourCode { get; set; }
         public string OldTourCode { get; set; }
-        public string IsSeatIssue { get; set; }
+        public bool IsSeatIssue { get; set; }
         public bool isRT { get; set; }
         public int PG_ReceiptId { get; set; }
         public string TBOSegmentKey { get; set; }
@@ -277,8 +278,8 @@ namespace TalviNex.SabreWebservices
         public string Emirates_FareRefKey { get; set; }
         public string OmanAir_FareRefKey { get; set; }
         public string PurchaseId { get; set; }
-        public string SQNDCFareRules { get; set; }
-        public string FareRules { get; set; }
+        public List<string> SQNDCFareRules { get; set; }
+        public List<string> FareRules { get; set; }
         public int ManualTemplateGroupID { get; set; }
         public bool isCouponCodeapplied { get; set; }
         public bool IsCommissionApplied { get; set; }
@@ -393,6 +394,7 @@ namespace TalviNex.SabreWebservices
             ManualSupplier = obj.ManualSupplier;
             ManualId = obj.ManualId;
             ManualIdRT = obj.ManualIdRT;
+            IsVCNGenrated = obj.IsVCNGenrated;
             AirlinePNRNo = obj.AirlinePNRNo;
             AirIndiaExpress_Price = obj.AirIndiaExpress_Price;
             TotalBaggageAmt = obj.TotalBaggageAmt;
