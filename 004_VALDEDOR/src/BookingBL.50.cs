@@ -1,6 +1,7 @@
 using MELTAFEN.Models;
 using MELTAFEN.Data;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace VALDEDOR
@@ -31,6 +32,17 @@ namespace VALDEDOR
             {
             }
             return null;
+        }
+
+        /// <summary>
+        /// The documents uploaded for one passenger (BookPaxDocumentDetails.BookPaxDetailId is the PaxId).
+        /// </summary>
+        public static List<BookPaxDocumentDetails> bookPaxDocumentDetailsList(int PaxId)
+        {
+            using (STPEntities myEntities = new STPEntities())
+            {
+                return myEntities.BookPaxDocumentDetails.Where(x => x.BookPaxDetailId == PaxId).ToList();
+            }
         }
     }
 }

@@ -433,7 +433,7 @@ namespace VALDEDOR.Visa
                                         OrderNo = objTrCart.OrderNo;
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            var lstbookAttach = BookingBL.FetchListBookingByTRId(objTrCart.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var lstbookAttach = ApproveOrder.OrderApproveBL.FetchListBookingByTRId(objTrCart.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (lstbookAttach != null)
                                             {
                                                 objBookMaster.LPO_Number = lstbookAttach.LPO_Number;
