@@ -151,6 +151,45 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(50m, Convert.ToDecimal(result.Rows[6]["Amount"]));
         }
 
+        [Fact]
+        public void Vat_on_the_service_fee_taxes_only_the_applicable_part_of_the_adult_fare_for_a_VAT_supplier()
+        {
+            StartRequest();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, VAT_Supplier = "FlyDubai,Sabre" } };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.UserVatDetail.ToString(), new global::TalviNex.Model.VATDetail { IsVatActive = true, VatRate = 5m, VatCode = 1 });
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 2, EquivPrice = 800m, TaxFee = 150m, OrginalGrossServiceFee = 40m, MarkupFee = 10m, VATNotApplicable = 200m };
+            var infant = new PriceInfo { PaxType = En_PaxType.INF.ToString(), PaxQty = 1, EquivPrice = 80m, TaxFee = 20m, NetPrice = 100m };
+
+            AirResult result = AirServiceRuleBL.AirResult_ApplyVatinAF(new AirResult { Supplier = "FlyDubai", PriceInfo = new[] { adult, infant } });
+
+            Assert.Equal(50m, adult.ServiceFee);
+            Assert.Equal(40m, adult.VATAmount);
+            Assert.Equal(1040m, adult.TotalPrice);
+            Assert.Equal(2080m, result.NetPrice);
+            Assert.Equal(100m, result.ServiceFee);
+            Assert.Equal(1040m, result.AvgPrice);
+            Assert.Equal(100m, infant.NetPrice);
+        }
+
+        [Fact]
+        public void Search_service_fee_below_the_portal_minimum_is_raised_as_markup_and_infants_pay_none()
+        {
+            // No service rule can be read here (no database), so only the portal's min/max applies.
+            StartRequest(("MISC_DisableSFforInfant", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, Air_MinServiceFee = 25m, Air_MaxServiceFee = 100m } };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Air_Search.ToString(), new AirSearch { FareLocations = new List<FareLocation> { new FareLocation { DepartureOn = DateTime.Now.AddDays(10) } } });
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 2, EquivPrice = 400m, TaxFee = 60m };
+            var infant = new PriceInfo { PaxType = En_PaxType.INF.ToString(), PaxQty = 1, EquivPrice = 40m, TaxFee = 10m };
+
+            AirResult result = AirServiceRuleBL.ApplyServiceFee(new List<AirResult> { new AirResult { Supplier = "Sabre", PriceInfo = new[] { adult, infant }, AirResultFromTo = new List<AirResultFromTo>() } })[0];
+
+            Assert.Equal(25m, adult.MarkupFee);
+            Assert.Equal(485m, adult.TotalPrice);
+            Assert.Equal(0m, infant.ServiceFee);
+            Assert.Equal(1020m, result.NetPrice);
+            Assert.Equal(50m, result.ServiceFee);
+        }
+
         private const string KnetKey = "0123456789ABCDEF";
 
         // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
