@@ -926,7 +926,7 @@ namespace VALDEDOR.Insurance
                                         // order that has both an LPO number and an attachment.
                                         if (string.IsNullOrEmpty(objBookMaster.LPOAttachment))
                                         {
-                                            var objLPO = BookingBL.FetchListBookingByTRId(objtrRequestCatr.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var objLPO = OrderApproveBL.FetchListBookingByTRId(objtrRequestCatr.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (objLPO != null)
                                             {
                                                 objBookMaster.LPO_Number = objLPO.LPO_Number;

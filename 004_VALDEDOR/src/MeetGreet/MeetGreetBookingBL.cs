@@ -439,7 +439,7 @@ namespace VALDEDOR.MeetGreet
                                             // booking on the same order that has both a number and
                                             // a file. Spaces are removed from the number and the
                                             // file name.
-                                            var objLPOUpload = BookingBL.FetchListBookingByTRId(objTRRequestCart.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
+                                            var objLPOUpload = OrderApproveBL.FetchListBookingByTRId(objTRRequestCart.OrderNo).Where(b => b.LPO_Number != null && b.LPOAttachment != null).FirstOrDefault();
                                             if (objLPOUpload != null)
                                             {
                                                 objBookMaster.LPO_Number = objLPOUpload.LPO_Number.Replace(" ", "");

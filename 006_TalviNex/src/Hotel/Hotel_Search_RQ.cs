@@ -52,7 +52,7 @@ namespace TalviNex.Hotel
         public string SabreHotelPNRNo { get; set; }
         public short NumberOfAdult { get; set; }
         public short NumberOfChildren { get; set; }
-        public string Rooms { get; set; }
+        public short Rooms { get; set; }
         public int Budget { get; set; }
         public string HotelName { get; set; }
         public string PreferredOnly { get; set; }

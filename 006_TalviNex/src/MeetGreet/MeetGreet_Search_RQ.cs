@@ -45,7 +45,7 @@ namespace TalviNex.MeetGreet
         public decimal Selected_ManualDiscount { get; set; }
         public decimal Selected_PG_ServiceFee { get; set; }
         public decimal Selected_SubAgentFee { get; set; }
-        public string ConfirmStatus { get; set; }
+        public bool? ConfirmStatus { get; set; }
         public int PG_ReceiptId { get; set; }
         public bool SendMailForItinerary { get; set; }
         public bool IsTRRequest { get; set; }

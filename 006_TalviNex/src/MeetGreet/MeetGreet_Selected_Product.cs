@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace TalviNex.MeetGreet
 {
-    public class MeetGreet_Selected_Product
+    public partial class MeetGreet_Selected_Product
     {
         public decimal NetPrice { get; set; }
         public decimal AgencyFee { get; set; }

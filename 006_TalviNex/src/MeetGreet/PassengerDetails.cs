@@ -3,7 +3,7 @@ namespace TalviNex.MeetGreet
     /// <summary>
     /// A meet-and-greet passenger with the product codes and service remarks booked for them.
     /// </summary>
-    public class PassengerDetails
+    public partial class PassengerDetails
     {
         public string Title { get; set; }
         public string FirstName { get; set; }

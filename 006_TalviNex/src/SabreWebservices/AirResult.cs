@@ -259,7 +259,7 @@ namespace TalviNex.SabreWebservices
         public DateTime IssueDate { get; set; }
         public long TRNo { get; set; }
         public bool DoNotPrintTicketNumber { get; set; }
-        public Travel_Insurance Travel_Insurance { get; set; }
+        public List<Travel_Insurance> Travel_Insurance { get; set; }
         public string TP_AccountingCode { get; set; }
         public string TourCode { get; set; }
         public string OldTourCode { get; set; }

@@ -38,7 +38,7 @@ namespace TalviNex.SabreWebservices
         public decimal OfflinePaymentFee { get; set; }
         public decimal Cheque { get; set; }
         public string LPONumber { get; set; }
-        public DateTime LPODate { get; set; }
+        public DateTime? LPODate { get; set; }
         public decimal CreditLimit { get; set; }
         public string AdvanceRVNo { get; set; }
         public decimal AdvanceRVAmt { get; set; }

@@ -7,7 +7,7 @@ namespace TalviNex.TripBasket
     public class TripBasket
     {
         public TalviNex.ItineraryCart.ItineraryCart TB_ItineraryCart { get; set; }
-        public string IsFlightWithIns { get; set; }
+        public bool IsFlightWithIns { get; set; }
         public List<TripBasketServiceList> ListTripBasketService { get; set; }
         public decimal PG_ServiceFee { get; set; }
         public bool IsTripBasket { get; set; }

@@ -1,0 +1,7 @@
+namespace TalviNex.MeetGreet
+{
+    public partial class PassengerDetails
+    {
+        public string CostCenterName { get; set; }
+    }
+}
