@@ -83,16 +83,6 @@ namespace VALDEDOR
             }
         }
 
-        public static BookPaxDetails FetchPaxDetails(int bookingId, string FirstName, string Surname)
-        {
-            using (STPEntities context = new STPEntities())
-            {
-                // Returns null when no passenger matches, but throws when names repeat on the
-                // booking.
-                return context.BookPaxDetails.Where(c => c.BookingId == bookingId && c.FirstName == FirstName && c.LastName == Surname).SingleOrDefault();
-            }
-        }
-
         public static void UpdatePaxTicketNo(string eTicketNo, int PaxId)
         {
             using (STPEntities context = new STPEntities()) //Step1
@@ -109,21 +99,6 @@ namespace VALDEDOR
             {
                 // Flags every booking that shares this master PNR, not just one.
                 var result = context.ExecuteStoreCommand("update BookMaster set IsTRRequest=1  where MasterPNRNo=" + MasterPNR);
-            }
-        }
-
-        public static void UpdateBookingMaster(BookMaster ObjBookMaster)
-        {
-            using (STPEntities ObjTransaction = new STPEntities()) //Step1
-            {
-                // There is only one SaveChanges call, and Commit runs only after it succeeds.
-                // Disposing the context without a commit rolls the transaction back.
-                var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
-
-                ObjTransaction.BookMaster.Update(ObjBookMaster);
-
-                ObjTransaction.SaveChanges();  //Step3
-                transaction.Commit();
             }
         }
 
