@@ -71,8 +71,6 @@ namespace VALDEDOR
             }
         }
 
-        }
-
         public static int FetchPaxID(int bookingId, string FirstName, string Surname)
         {
             using (STPEntities context = new STPEntities())
