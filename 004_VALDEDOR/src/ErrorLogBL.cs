@@ -238,10 +238,10 @@ namespace VALDEDOR
         /// Overload that forwards to WS_Log.MyLog with provider name, log type and optional
         /// exception.
         /// </summary>
-        public static void MyLog(string FileName,string Msg,string ProviderName="",string TypeOfLog = "_Error_",Exception ex=null)
+        public static void MyLog(string FileName,string Msg,string ProviderName="",string MyLogTable = "_Error_",Exception EX=null)
         {
             ObbeMex.WS_Log _My_Log = new ObbeMex.WS_Log();
-            _My_Log.MyLog(FileName, Msg, ProviderName, TypeOfLog, ex);
+            _My_Log.MyLog(FileName, Msg, ProviderName, MyLogTable, EX);
         } public static void MyLog(string FileName,string Msg)
         {
             ObbeMex.WS_Log _My_Log = new ObbeMex.WS_Log();

@@ -5,7 +5,7 @@ using MELTAFEN.Models;
 
 namespace VALDEDOR.Users
 {
-    public class UserGroupBL
+    public partial class UserGroupBL
     {
         /// <summary>
         /// Fetch the user group by its id; null when there is none.

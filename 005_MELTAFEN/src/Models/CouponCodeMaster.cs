@@ -8,7 +8,7 @@ namespace MELTAFEN.Models
         public string AfterServices { get; set; }
         public string AppliedTo_List { get; set; }
         public string AppliedTo_Type { get; set; }
-        public int? BrandId { get; set; }
+        public string BrandId { get; set; }
         public string CouponCodeDescription { get; set; }
         public string CouponCodeDescription_Arabic { get; set; }
         public int CouponCodeId { get; set; }

@@ -5,6 +5,6 @@ namespace MELTAFEN.Models
     public partial class UserAppLogin
     {
         public Guid? LoginTokenId { get; set; }
-        public int? UserUniqueId { get; set; }
+        public Guid? UserUniqueId { get; set; }
     }
 }

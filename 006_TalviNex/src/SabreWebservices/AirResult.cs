@@ -45,8 +45,8 @@ namespace TalviNex.SabreWebservices
         public decimal BounzTotalAmount { get; set; }
         public decimal BounzMinAllowPoint { get; set; }
         public decimal BounzMaxAllowPoint { get; set; }
-        public int BounzAppliedAmount { get; set; }
-        public int BounzAppliedPoint { get; set; }
+        public decimal BounzAppliedAmount { get; set; }
+        public decimal BounzAppliedPoint { get; set; }
         public decimal Commission_Percentage { get; set; }
         public int QuotationDetailId { get; set; }
         public decimal[] BagAmount { get; set; }

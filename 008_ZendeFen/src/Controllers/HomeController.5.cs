@@ -7,7 +7,6 @@ using System.Data.SqlTypes;
 using Newtonsoft.Json.Linq;
 using System.Web;
 using Newtonsoft.Json;
-using static ZendeFen.Models.Customs.Tree;
 using TalviNex;
 using static System.Net.Mime.MediaTypeNames;
 using ZendeFen.Models;
