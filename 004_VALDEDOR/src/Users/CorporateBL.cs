@@ -6,7 +6,7 @@ using Microsoft.EntityFrameworkCore;
 
 namespace VALDEDOR.Users
 {
-    public class CorporateBL
+    public partial class CorporateBL
     {
         /// <summary>
         /// Fetch the corporate by CorporateId; null when there is none.

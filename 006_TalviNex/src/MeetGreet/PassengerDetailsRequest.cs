@@ -6,7 +6,7 @@ namespace TalviNex.MeetGreet
     /// <summary>
     /// The meet-and-greet booking form: contact, payment and the passengers with their products.
     /// </summary>
-    public class PassengerDetailsRequest
+    public partial class PassengerDetailsRequest
     {
         public En_PaymentType PaymentType { get; set; }
         public string Email { get; set; }

@@ -23,6 +23,8 @@ namespace AspNetCoreGeneratedDocument
         #pragma warning disable 1998
         public override async Task ExecuteAsync()
         {
+            // The site root the scripts post to (the Razor variable the page names).
+            var lang = new { Rootpath = Context.Request.PathBase.Value + "/" };
             // Everything here goes into the layout's "Scripts" section, so it only appears if the
             // layout renders that section. The styles are scoped under #srch_CM.
             DefineSection("Scripts", async () => {

@@ -15,7 +15,7 @@ using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using MELTAFEN;
 using VALDEDOR;
-using static ZendeFen.Areas.Flight.ReqRes.ReqRes;
+//using static ZendeFen.Areas.Flight.ReqRes.ReqRes;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace ZendeFen.Areas.Flight.Controllers

@@ -18,6 +18,7 @@ using System.Text;
 using Newtonsoft.Json;
 using TalviNex.Hotel;
 using Newtonsoft.Json.Linq;
+using PassengerDetailsRequest = TalviNex.MeetGreet.PassengerDetailsRequest;
 
 namespace ZendeFen.Areas.MeetGreet.Controllers
 {
