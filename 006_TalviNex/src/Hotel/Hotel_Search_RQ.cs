@@ -53,7 +53,7 @@ namespace TalviNex.Hotel
         public short NumberOfAdult { get; set; }
         public short NumberOfChildren { get; set; }
         public string Rooms { get; set; }
-        public string Budget { get; set; }
+        public int Budget { get; set; }
         public string HotelName { get; set; }
         public string PreferredOnly { get; set; }
         public string HotelChains { get; set; }
@@ -72,16 +72,16 @@ namespace TalviNex.Hotel
         public string ClientRefrence { get; set; }
         public decimal Selected_GrossServiceFee { get; set; }
         public decimal Selected_MarkupFee { get; set; }
-        public string IsVCNGenrated { get; set; }
+        public bool IsVCNGenrated { get; set; }
         public string Vcn_PublicToken { get; set; }
         public decimal RefundBookingPrice { get; set; }
         public bool IsAdditionalFeeAdded { get; set; }
-        public string Selected_AdditionalFee { get; set; }
-        public string ISAdditionalFeeInServiceFee { get; set; }
+        public decimal Selected_AdditionalFee { get; set; }
+        public bool ISAdditionalFeeInServiceFee { get; set; }
         public decimal Selected_AutoDiscount { get; set; }
         public decimal Selected_ManualDiscount { get; set; }
         public decimal Selected_AgencyFee { get; set; }
-        public string OfflineAllPaymentFee { get; set; }
+        public decimal OfflineAllPaymentFee { get; set; }
         public string DestinationCode { get; set; }
         public int PG_ReceiptId { get; set; }
         public long NewSuperPNRNo { get; set; }
