@@ -33,7 +33,7 @@ namespace TalviNex.Hotel
         public string PriceBudget_To { get; set; }
         public string PreferedHotelChains { get; set; }
         public string Rating { get; set; }
-        public string Manual_HotelDeal { get; set; }
+        public List<MELTAFEN.Models.Sp_FetchResellHotel_Result> Manual_HotelDeal { get; set; }
         public decimal Selected_NetTotal { get; set; }
         public decimal Selected_TotalAmount { get; set; }
         public decimal Selected_ServiceFee { get; set; }

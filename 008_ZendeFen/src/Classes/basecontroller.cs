@@ -604,7 +604,7 @@ namespace ZendeFen.Classes
         /// list here differs from RenderView: it has no DevAdmin, Superadmin or TAA, and no
         /// usergroup check.
         /// </summary>
-        public PartialViewResult RenderPartialView(string folderName, string viewName, object model)
+        public PartialViewResult RenderPartialView(string folderName, string viewName, object model = null)
         {
                 string isLorradexActive = ObbeMex.Shared.Value("IsLORRADEXActive");
                 Log.Error($"RenderPartialView folderName {folderName} viewName {viewName} IsLORRADEXActive: {isLorradexActive}");

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALDEDOR;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Users;
 using VALDEDOR.VCC;
 using VALDEDOR.WebService;

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Newtonsoft.Json;
 using VALDEDOR;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Hotel;
 using VALDEDOR.TripType;
 using VALDEDOR.Users;

@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using VALDEDOR;
+using VALDEDOR.ApproveOrder;
 using HtmlAgilityPack;
 using MELTAFEN.Models;
 
