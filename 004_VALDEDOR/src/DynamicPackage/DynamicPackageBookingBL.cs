@@ -501,7 +501,7 @@ namespace VALDEDOR.DynamicPackage
                         transaction.Commit();
 
                         #region update search transaction code
-                        CommonSearchDetailsBL.UpdateSearchDetail(PackageSearch.SearchID, BookingDetail: "", TransactionCode: En_Search_TransectionStatus.Bookingdone.ToString(), BookingStatus: 2);
+                        CommonSearchDetailsBL.UpdateSearchDetail(PackageSearch.SearchID, "", "", En_Search_TransectionStatus.Bookingdone.ToString(), 2);
                         #endregion
 
                         #region update quotation status
