@@ -13,6 +13,60 @@ namespace VALDEDOR.Air
 {
     public static partial class AirBookingsBL
     {
+        public static BookMaster Fetch_LatestBooking_ByPNR(string PNR)
+        {
+            try
+            {
+                using (STPEntities objdb = new STPEntities())
+                {
+                    // When several bookings share a PNR, the one with the highest BookingId is
+                    // returned. Null is returned when there is none or the query fails.
+                    return objdb.BookMaster.Where(w => w.PNRNo == PNR).OrderByDescending(w=>w.BookingId).Take(1).SingleOrDefault();
+                }
+            }
+            catch(Exception ex)
+            {
+                Log.Error("Error in Fetch_LatestBooking_ByPNR PNR " + PNR, ex);
+                return null;
+            }
+        }
+
+        public static BookMaster Fetch_Booking_ByBookingId(int BookingId)
+        {
+            try
+            {
+                using (STPEntities objdb = new STPEntities())
+                {
+                    // BookingId selects a single booking, so the result is that booking or null,
+                    // including on error.
+                    return objdb.BookMaster.Where(w => w.BookingId==BookingId).OrderByDescending(w => w.BookingId).Take(1).SingleOrDefault();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error($"Error in Fetch_Booking_ByBookingId BookingId {BookingId}", ex);
+                return null;
+            }
+        }
+
+        public static List<BookPaxDetails> Fetch_BookPax_ByBookingId(int BookingId)
+        {
+            try
+            {
+                using (STPEntities objdb = new STPEntities())
+                {
+                    // No passengers gives an empty list, while a query error gives null. Callers
+                    // should handle both.
+                    return objdb.BookPaxDetails.Where(w => w.BookingId == BookingId).OrderByDescending(w => w.BookingId).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.Error($"Error in Fetch_BookPax_ByBookingId BookingId {BookingId}", ex);
+                return null;
+            }
+        }
+
         /// <summary>
         /// Saves the flight booking in session (AirResult, AirSearch, PassengerDetailsRequest) as a
         /// new booking: its master row, one row per passenger (Passengers, else the request's) with
