@@ -442,13 +442,5 @@ namespace VALDEDOR
         }
 
 
-        public static BookMaster Get_PNR_BY_bookingId(int bookingId)
-        {
-            using (STPEntities objEntity = new STPEntities())
-            {
-                return objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
-            }
-        }
-
     }
 }
