@@ -32,7 +32,7 @@ namespace ObbeMex
             }
             if (supplier == En_Provider.Flybaghdad.ToString())
             {
-                return OTA_AirBookWS.OTA_AirBookRQ(objPassengerDetailsRequest);
+                return ObbeMex.Air.Flybaghdad.OTA_AirBookWS.OTA_AirBookRQ(objPassengerDetailsRequest);
             }
             if (supplier == En_Provider.URAirlines.ToString())
             {
