@@ -10,7 +10,7 @@ namespace VALDEDOR
     /// <summary>
     /// Announcements shown on the dashboard.
     /// </summary>
-    public static class AnnouncementBL
+    public static partial class AnnouncementBL
     {
         /// <summary>
         /// The active announcements whose date window holds today and that name the user in their

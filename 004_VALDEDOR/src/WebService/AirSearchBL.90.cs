@@ -37,5 +37,37 @@ namespace VALDEDOR.WebService
                 SessionHelper.SetObjectAsJson(En_Session.m_itineraryCart.ToString(), cart);
             }
         }
+
+        /// <summary>
+        /// The PNR of the latest booking with a passenger of this last name (case as the
+        /// database collation compares); empty when there is none.
+        /// </summary>
+        public static string SearchPNRFromLastName(string lastName)
+        {
+            using (var db = new STPEntities())
+            {
+                return (from p in db.BookPaxDetails
+                        join b in db.BookMaster on p.BookingId equals b.BookingId
+                        where p.LastName == lastName && b.PNRNo != null && b.PNRNo != ""
+                        orderby b.BookingId descending
+                        select b.PNRNo).FirstOrDefault() ?? "";
+            }
+        }
+
+        /// <summary>
+        /// The PNR of the latest booking with a passenger of this phone number; empty when there
+        /// is none.
+        /// </summary>
+        public static string SearchPNRFromPhonenumber(string Phonenumber)
+        {
+            using (var db = new STPEntities())
+            {
+                return (from p in db.BookPaxDetails
+                        join b in db.BookMaster on p.BookingId equals b.BookingId
+                        where p.Phone == Phonenumber && b.PNRNo != null && b.PNRNo != ""
+                        orderby b.BookingId descending
+                        select b.PNRNo).FirstOrDefault() ?? "";
+            }
+        }
     }
 }

@@ -5,8 +5,8 @@ namespace TalviNex.Model
 {
     public class SAPTravelRequestModel
     {
-        public string fetchSAPTravelRequestList { get; set; }
-        public string PageCount { get; set; }
-        public string CurrentPageIndex { get; set; }
+        public List<MELTAFEN.Models.FetchSAPTravelRequestGrid_Result> fetchSAPTravelRequestList { get; set; }
+        public int PageCount { get; set; }
+        public int CurrentPageIndex { get; set; }
     }
 }

@@ -12,10 +12,10 @@ using TalviNex;
 using ZentaVik;
 using Microsoft.Extensions.Logging;
 using TalviNex.SabreWebservices;
+using Air = TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using MELTAFEN;
 using VALDEDOR;
-//using static ZendeFen.Areas.Flight.ReqRes.ReqRes;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace ZendeFen.Areas.Flight.Controllers

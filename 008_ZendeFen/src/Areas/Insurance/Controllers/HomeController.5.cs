@@ -8,6 +8,7 @@ using VALDEDOR.Insurance;
 using TalviNex.Insurance;
 using ObbeMex;
 using static ZentaVik.Utility;
+using Utility = ZentaVik.Utility;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using ZendeFen.Classes;
@@ -43,7 +44,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                             objtrav.TravelDate = objIns_Search_RQ.DepartureDate.Date;
 
                             string productType = "";
-                            if (objIns_Search_RQ.Supplier == InsuranceSupplier.TuneProtect.ToString() && objIns_Product_Quotation != null && objIns_Product_Quotation.GroupName == "Upsell")
+                            if (objIns_Search_RQ.Supplier == En_InsuranceSupplier.TuneProtect.ToString() && objIns_Product_Quotation != null && objIns_Product_Quotation.GroupName == "Upsell")
                             {
                                 if (objIns_Search_RQ.SelectedProduct != null)
                                 {

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Announcement
+    {
+        public int AnnouncementId { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class SAPTravelRequest
+    {
+        public string SAPTokenID { get; set; }
+    }
+}
