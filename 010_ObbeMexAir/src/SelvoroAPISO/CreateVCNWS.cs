@@ -6,7 +6,7 @@ using TalviNex.SabreWebservices;
 namespace ObbeMex.Air.SelvoroAPISO
 {
     /// <summary>Virtual card (VCN) requests to APISO.</summary>
-    public class CreateVCNWS
+    public partial class CreateVCNWS
     {
         /// <summary>The booking data a VCN request carries for the module's search in session: its SearchId.</summary>
         public static Dictionary<string, string> ADD_DataToRQ(string Module)
