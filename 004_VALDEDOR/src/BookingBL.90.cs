@@ -26,5 +26,17 @@ namespace VALDEDOR
                 return ex.Message;
             }
         }
+
+        /// <summary>
+        /// Whether the tickets of this (TravelPort) PNR are issued: a booking of the PNR marked
+        /// Air_IsTicketIssued. The itinerary shows the voucher footer only for such PNRs.
+        /// </summary>
+        public static bool IsTPPNRIssuable(string PNRNo)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.BookMaster.Any(b => b.PNRNo == PNRNo && b.Air_IsTicketIssued == true);
+            }
+        }
     }
 }

@@ -8,5 +8,9 @@ namespace TalviNex.Model
         public string Email { get; set; }
         public string Name { get; set; }
         public string Phone { get; set; }
+        public string Address1 { get; set; }
+        public string Address2 { get; set; }
+        public string CityName { get; set; }
+        public string CountryName { get; set; }
     }
 }

@@ -31,6 +31,6 @@ namespace TalviNex.SabreWebservices
         public string UCCFLastName { get; set; }
         public int? VccRequestId { get; set; }
         public string ServiceName { get; set; }
-        public string UCCFAmount { get; set; }
+        public decimal UCCFAmount { get; set; }
     }
 }

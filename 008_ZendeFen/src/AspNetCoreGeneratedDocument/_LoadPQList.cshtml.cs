@@ -11,6 +11,7 @@ using VALDEDOR.Air;
 using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZendeFen.Classes;
 
