@@ -7,7 +7,7 @@ using TalviNex.SabreWebservices;
 namespace ObbeMex
 {
     /// <summary>The search-row and web-service-call records the air adapters keep in the database.</summary>
-    public class WSSqlDb
+    public partial class WSSqlDb
     {
         /// <summary>
         /// StepNo picks what changes on the search row: 0 the payment type (and the status when

@@ -176,7 +176,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate1 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate1;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate1;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate1 != null)
@@ -239,7 +239,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate2 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate2;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate2;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate2 != null)
@@ -300,7 +300,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate3 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate3;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate3;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate3 != null)
@@ -361,7 +361,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate4 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate4;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate4;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate4 != null)
@@ -422,7 +422,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate5 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate5;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate5;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate5 != null)
@@ -483,7 +483,7 @@ namespace VALDEDOR.WebService
                                     }
                                     if (_SearchDetailOW.DepartureDate6 != null)
                                     {
-                                        objsource.DepartureOn = _SearchDetailOW.DepartureDate6;
+                                        objsource.DepartureOn = (DateTime)_SearchDetailOW.DepartureDate6;
 
                                     }
                                     if (_SearchDetailOW.ArrivalDate6 != null)
@@ -567,7 +567,7 @@ namespace VALDEDOR.WebService
                                         // Manual offers are labelled with the Sabre provider name.
                                         objManualAirResult.Supplier = En_Provider.Sabre.ToString();
                                         objManualAirResult.ManualId = _SearchDetailOW.ManualSearchId;
-                                        objManualAirResult.IsDisableSFInResellFlight = _SearchDetailOW.IsDisableServiceFee;
+                                        objManualAirResult.IsDisableSFInResellFlight = _SearchDetailOW.IsDisableServiceFee == true;
                                         if (!string.IsNullOrEmpty(objAirSearch.TransactionType))
                                         {
                                             objManualAirResult.TicketType = objAirSearch.TransactionType.ToString();
@@ -927,7 +927,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate1 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate1;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate1;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate1 != null)
                                                 {
@@ -988,7 +988,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate2 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate2;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate2;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate2 != null)
                                                 {
@@ -1049,7 +1049,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate3 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate3;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate3;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate3 != null)
                                                 {
@@ -1110,7 +1110,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate4 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate4;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate4;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate4 != null)
                                                 {
@@ -1171,7 +1171,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate5 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate5;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate5;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate5 != null)
                                                 {
@@ -1230,7 +1230,7 @@ namespace VALDEDOR.WebService
                                                 }
                                                 if (objManualSearchRT.DepartureDate6 != null)
                                                 {
-                                                    objsource.DepartureOn = objManualSearchRT.DepartureDate6;
+                                                    objsource.DepartureOn = (DateTime)objManualSearchRT.DepartureDate6;
                                                 }
                                                 if (objManualSearchRT.ArrivalDate6 != null)
                                                 {
@@ -1304,7 +1304,7 @@ namespace VALDEDOR.WebService
                                                 objAirResultRT.ManualIdRT = objManualSearchRT.ManualSearchId;
 
                                                 objAirResultRT.AirResultId = resultID;
-                                                objAirResultRT.IsDisableSFInResellFlight = objManualSearchRT.IsDisableServiceFee;
+                                                objAirResultRT.IsDisableSFInResellFlight = objManualSearchRT.IsDisableServiceFee == true;
                                                 if (!string.IsNullOrEmpty(objAirSearch.TransactionType))
                                                 {
                                                     objAirResultRT.TicketType = objAirSearch.TransactionType.ToString();

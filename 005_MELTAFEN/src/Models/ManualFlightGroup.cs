@@ -8,8 +8,8 @@ namespace MELTAFEN.Models
         public string InBoundTemplate { get; set; }
         public bool? IsActive { get; set; }
         public int ManualFlightGroupId { get; set; }
-        public string ManualSearchIdOW { get; set; }
-        public string ManualSearchIdRT { get; set; }
+        public int? ManualSearchIdOW { get; set; }
+        public int? ManualSearchIdRT { get; set; }
         public int? OutBoundId { get; set; }
         public string OutBoundTemplate { get; set; }
     }
