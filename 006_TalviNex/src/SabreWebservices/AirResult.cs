@@ -45,8 +45,8 @@ namespace TalviNex.SabreWebservices
         public decimal BounzTotalAmount { get; set; }
         public decimal BounzMinAllowPoint { get; set; }
         public decimal BounzMaxAllowPoint { get; set; }
-        public int BounzAppliedAmount { get; set; }
-        public int BounzAppliedPoint { get; set; }
+        public decimal BounzAppliedAmount { get; set; }
+        public decimal BounzAppliedPoint { get; set; }
         public decimal Commission_Percentage { get; set; }
         public int QuotationDetailId { get; set; }
         public decimal[] BagAmount { get; set; }
@@ -259,7 +259,7 @@ namespace TalviNex.SabreWebservices
         public DateTime IssueDate { get; set; }
         public long TRNo { get; set; }
         public bool DoNotPrintTicketNumber { get; set; }
-        public Travel_Insurance Travel_Insurance { get; set; }
+        public List<Travel_Insurance> Travel_Insurance { get; set; }
         public string TP_AccountingCode { get; set; }
         public string TourCode { get; set; }
         public string OldTourCode { get; set; }
