@@ -85,13 +85,5 @@ namespace VALDEDOR
                         select B).ToList();
             }
         }
-
-        public static BookMaster Get_PNR_BY_bookingId(int bookingId)
-        {
-            using (STPEntities objEntity = new STPEntities())
-            {
-                return objEntity.BookMaster.Where(c => c.BookingId == bookingId).SingleOrDefault();
-            }
-        }
     }
 }
