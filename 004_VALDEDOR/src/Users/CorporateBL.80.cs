@@ -19,5 +19,40 @@ namespace VALDEDOR.Users
                 return db.vw_Corporate.Where(c => c.CorporateId == CorporateId && c.LanguageId == languageid).ToList();
             }
         }
+
+        /// <summary>
+        /// Another corporate (not CorporateId) that already uses the email; null when it is free.
+        /// </summary>
+        public static Corporate checkEmail(int CorporateId, string Email)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.Corporate.Where(c => c.CorporateId != CorporateId && c.Email == Email).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// Another corporate (not CorporateId) that already has the company name, in any language;
+        /// null when it is free.
+        /// </summary>
+        public static Corporate_Lang checkCorporateName(string CompanyName, int CorporateId)
+        {
+            using (var db = new STPEntities())
+            {
+                return db.Corporate_Lang.Where(c => c.CorporateId != CorporateId && c.CompanyName == CompanyName).FirstOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The corporates (current language) that carry a GL account number.
+        /// </summary>
+        public static List<vw_Corporate> FetchAllCorporateListWithGLAccountNo()
+        {
+            int languageid = CommonBL.GetLanguageId();
+            using (var db = new STPEntities())
+            {
+                return db.vw_Corporate.Where(c => c.LanguageId == languageid && c.GLAccountNo != null && c.GLAccountNo != "").ToList();
+            }
+        }
     }
 }

@@ -365,7 +365,7 @@ namespace ZendeFen.Controllers.ApiController
                 var logFile = Path.Combine(logFilePath, FileName);
                 // Each line is stamped with the write time, not the time the event happened.
                 // AppendAllLines creates the file if it does not exist.
-                File.AppendAllLines(logFile, messages.Select(m => $"{DateTime.Now}, {m}"));
+                System.IO.File.AppendAllLines(logFile, messages.Select(m => $"{DateTime.Now}, {m}"));
             }
             catch (Exception ex)
             {

@@ -73,14 +73,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                     if (objslider.SliderId != 0)
                     {
                         string FilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
-                        string strPath = FilePath + "Origin_" + objslider.ImageFile;
-                        if (IsInsideFolder(FilePath, strPath))
+                        string strPathOld = FilePath + "Origin_" + objslider.ImageFile;
+                        if (IsInsideFolder(FilePath, strPathOld))
                         {
-                            System.IO.File.Delete(strPath);
+                            System.IO.File.Delete(strPathOld);
                         }
-                        string FilePath1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
-                        string strPath1 = FilePath1 + "Big_" + objslider.ImageFile;
-                        if (IsInsideFolder(FilePath1, strPath1))
+                        string FilePathOld1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
+                        string strPath1 = FilePathOld1 + "Big_" + objslider.ImageFile;
+                        if (IsInsideFolder(FilePathOld1, strPath1))
                         {
                             System.IO.File.Delete(strPath1);
                         }
@@ -302,10 +302,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                             System.IO.File.Delete(strPathorginal);
                         }
                         string FilePathmedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
-                        string strPathMedium = FilePathmedium + "Small_" + objcategory.Image;
-                        if (IsInsideFolder(FilePathmedium, strPathMedium) && System.IO.File.Exists(strPathMedium))
+                        string strPathMediumOld = FilePathmedium + "Small_" + objcategory.Image;
+                        if (IsInsideFolder(FilePathmedium, strPathMediumOld) && System.IO.File.Exists(strPathMediumOld))
                         {
-                            System.IO.File.Delete(strPathMedium);
+                            System.IO.File.Delete(strPathMediumOld);
                         }
                     }
                     string FilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
