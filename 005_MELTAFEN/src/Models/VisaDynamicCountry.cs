@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public string CreateIP { get; set; }
         public DateTime? CreateOn { get; set; }
         public string DestinationCountry { get; set; }
-        public int? DestinationCountryID { get; set; }
+        public int DestinationCountryID { get; set; }
         public int? ExecuteSequence { get; set; }
         public bool? IsActive { get; set; }
         public string ModifyBy { get; set; }
