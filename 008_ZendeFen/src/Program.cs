@@ -51,10 +51,25 @@ app.UseStatusCodePagesWithReExecute("/CustomError", "?code={0}");
 app.UseStaticFiles();
 app.UseRouting();
 app.UseSession();
+// Per-session defaults and, on first use, the static data (ApplicationsInitializer), as each request begins.
+app.Use(async (context, next) =>
+{
+    var path = context.Request.Path;
+    if (context.GetEndpoint() != null && !path.StartsWithSegments("/Error") && !path.StartsWithSegments("/CustomError")
+        && !path.StartsWithSegments("/hangfire") && !path.StartsWithSegments("/messenger") && !path.StartsWithSegments("/resultHub")
+        && !path.StartsWithSegments("/Captcha"))
+    {
+        ApplicationsInitializer.StaticDataInitialize();
+        if (!path.StartsWithSegments("/api"))
+            ApplicationsInitializer.SessionInitialize();
+    }
+    await next();
+});
 app.UseAuthentication();
 app.UseAuthorization();
 
 app.UseHangfireDashboard("/hangfire", new DashboardOptions { Authorization = new[] { new HangfireAuthorizationFilter() } });
+HangfireJobIntializer.RegisterCronJobs();
 
 app.MapControllers();
 app.MapControllerRoute("areas", "{area:exists}/{controller=Home}/{action=Index}/{id?}");

@@ -33,6 +33,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         public async Task TheInsuranceApiSwitchedOffAnswersStatus108()
         {
             OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "WebService_DisableInsuranceApi", Val = "1" } };
+            OBVATOStaticData.IsInitialized = true; // the static data stands loaded: the settings above
             var client = factory.CreateClient();
 
             var response = await client.PostAsync("/api/InsuranceApi/GetCountryResidence", new FormUrlEncodedContent(new Dictionary<string, string> { { "LanguageId", "1" } }));
