@@ -6,7 +6,7 @@ namespace MELTAFEN.Models
     {
         public string Device { get; set; }
         public string IPAddress { get; set; }
-        public DateTime? LoginOn { get; set; }
+        public DateTime LoginOn { get; set; }
         public string SessionId { get; set; }
         public Guid? UserId { get; set; }
     }
