@@ -23,6 +23,7 @@ using System.Web;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Identity.UI.Services;
 using Newtonsoft.Json;
+using VALDEDOR;
 
 namespace ZendeFen.Controllers
 {
