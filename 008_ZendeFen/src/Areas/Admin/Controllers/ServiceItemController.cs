@@ -12,6 +12,7 @@ using System;
 using System.IO;
 using System.Web;
 using LoginInfo = TalviNex.Model.LoginInfo;
+using ServiceItemBal = VALDEDOR.ServiceItemBal;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
