@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net.Http;
 using ObbeMex;
 using ZentaVik;
@@ -27,6 +28,45 @@ namespace VALDEDOR.BackOffice
             {
                 Log.Error("Error in BackOfficeBL.CheckUser", ex);
                 return "";
+            }
+        }
+
+        /// <summary>
+        /// The credit limit and balance of the back-office account GLAccountNo
+        /// (GetCreditLimit_Enhance at BackOffice_CreditLimitURL, signed with BackOffice_AccessCode);
+        /// null when the call fails or the account is unknown.
+        /// </summary>
+        public static TalviNex.SabreWebservices.BackOfficeRS GetCreditLimit_EnhanceNew(string GLAccountNo)
+        {
+            string url = Shared.Value("BackOffice_CreditLimitURL");
+            if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(GLAccountNo))
+                return null;
+            try
+            {
+                using var httpClient = new HttpClient();
+                var response = httpClient.Send(new HttpRequestMessage(HttpMethod.Get, url + "/GetCreditLimit_Enhance?GLAccountNo=" + Uri.EscapeDataString(GLAccountNo) + "&AccessCode=" + Uri.EscapeDataString(Shared.Value("BackOffice_AccessCode") ?? "")));
+                string reply = response.Content.ReadAsStringAsync().Result;
+                if (!response.IsSuccessStatusCode)
+                    return null;
+                var xml = System.Xml.Linq.XDocument.Parse(reply);
+                string Read(string name) => xml.Descendants().Where(e => e.Name.LocalName == name).Select(e => e.Value).FirstOrDefault();
+                decimal limit, balance;
+                string creditLimit = Read("CreditLimit");
+                if (creditLimit == null)
+                    return null;
+                return new TalviNex.SabreWebservices.BackOfficeRS
+                {
+                    TransCode = Read("TransCode"),
+                    TransStatus = Read("TransStatus"),
+                    TransRemarks = Read("TransRemarks"),
+                    CreditLimit = decimal.TryParse(creditLimit, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out limit) ? limit : (decimal?)null,
+                    Balance = decimal.TryParse(Read("Balance"), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out balance) ? balance : (decimal?)null
+                };
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error in BackOfficeBL.GetCreditLimit_EnhanceNew", ex);
+                return null;
             }
         }
     }
