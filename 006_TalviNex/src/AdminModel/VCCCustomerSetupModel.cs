@@ -17,7 +17,7 @@ namespace TalviNex.AdminModel
         public DateTime? ModifiedOn { get; set; }
         public string CreatedIPAddress { get; set; }
         public string ModifiedIPAddress { get; set; }
-        public int CustomerId { get; set; }
+        public int? CustomerId { get; set; }
         public string CardExpiryDate { get; set; }
         public string CardVendor { get; set; }
         public string CardProvider { get; set; }
