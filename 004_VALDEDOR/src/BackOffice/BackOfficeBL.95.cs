@@ -69,5 +69,28 @@ namespace VALDEDOR.BackOffice
                 return null;
             }
         }
+
+        /// <summary>
+        /// Posts the form Input to the back-office operation at Url and answers its reply text
+        /// (the XML the caller parses); LogName names the call in the log. "" when the call fails.
+        /// </summary>
+        public static string STBEToStaxAPI(string Input, string Url, string LogName)
+        {
+            if (string.IsNullOrEmpty(Url))
+                return "";
+            try
+            {
+                using var httpClient = new HttpClient();
+                var response = httpClient.PostAsync(Url, new StringContent(Input ?? "", System.Text.Encoding.UTF8, "application/x-www-form-urlencoded")).Result;
+                string reply = response.Content.ReadAsStringAsync().Result;
+                Log.Info("BackOfficeBL." + LogName + ": " + (int)response.StatusCode + " " + reply);
+                return response.IsSuccessStatusCode ? reply.Trim() : "";
+            }
+            catch (Exception ex)
+            {
+                Log.Error("Error in BackOfficeBL." + LogName, ex);
+                return "";
+            }
+        }
     }
 }
