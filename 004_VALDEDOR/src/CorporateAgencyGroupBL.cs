@@ -8,7 +8,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 
 namespace VALDEDOR
 {
-    public class CorporateAgencyGroupBL
+    public partial class CorporateAgencyGroupBL
     {
         /// <summary>
         /// Fetch the corporate/agency group by GroupID; null when there is none.

@@ -104,7 +104,7 @@ namespace TalviNex
         /// Looks up error texts. The caller's InsertIfNotFound is always replaced by false, so this
         /// method never asks for a missing entry to be inserted.
         /// </summary>
-        public static string GetErrorResourceString(string resourceName,bool InsertIfNotFound,string Provider = "")
+        public static string GetErrorResourceString(string resourceName,bool InsertIfNotFound = false,string Provider = "")
         {
             // This overwrites the argument before either branch uses it.
             InsertIfNotFound = false;

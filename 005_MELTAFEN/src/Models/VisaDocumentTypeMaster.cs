@@ -9,7 +9,7 @@ namespace MELTAFEN.Models
         public DateTime? CreatedOn { get; set; }
         public string DestinationCountryCode { get; set; }
         public int? DocumentCategoryId { get; set; }
-        public string FromAge { get; set; }
+        public int? FromAge { get; set; }
         public int Id { get; set; }
         public bool? IsActive { get; set; }
         public bool? IsDeleted { get; set; }
@@ -24,7 +24,7 @@ namespace MELTAFEN.Models
         public string ModifiedIPAddress { get; set; }
         public DateTime? ModifiedOn { get; set; }
         public int? NationalityGroupId { get; set; }
-        public string ToAge { get; set; }
+        public int? ToAge { get; set; }
         public int? VisaGroupTypeId { get; set; }
     }
 }

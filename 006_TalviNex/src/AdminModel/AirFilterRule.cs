@@ -6,19 +6,19 @@ namespace TalviNex.AdminModel
     public class AirFilterRule
     {
         public int FilterRuleId { get; set; }
-        public short FilterRuleTypeId { get; set; }
-        public bool IsActive { get; set; }
-        public bool IsRuleInclude { get; set; }
+        public int FilterRuleTypeId { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsRuleInclude { get; set; }
         public string CountryList { get; set; }
         public string CityList { get; set; }
-        public List<string> AirlineList { get; set; }
+        public string AirlineList { get; set; }
         public string Supplier { get; set; }
         public int? CustomerGroupID { get; set; }
         public string AppliedTo_Type { get; set; }
         public string Remark { get; set; }
         public List<string> SelectedAirlineList { get; set; }
         public List<string> ActivatedCountryList { get; set; }
-        public List<string> AirportList { get; set; }
+        public string AirportList { get; set; }
         public string MandatoryAirportList { get; set; }
         public string MandatoryCityList { get; set; }
         public string MandatoryFromCityList { get; set; }

@@ -5,13 +5,13 @@ namespace TalviNex.AdminModel
 {
     public class ExtraService
     {
-        public int Id { get; set; }
-        public bool IsActive { get; set; }
+        public int? Id { get; set; }
+        public bool? IsActive { get; set; }
         public string ServiceType { get; set; }
-        public int LanguageId { get; set; }
+        public int? LanguageId { get; set; }
         public string PlanName { get; set; }
         public string Description { get; set; }
-        public decimal Price { get; set; }
+        public decimal? Price { get; set; }
 
         public ExtraService()
         {

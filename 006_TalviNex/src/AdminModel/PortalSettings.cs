@@ -96,7 +96,7 @@ namespace TalviNex.AdminModel
         public string Banner8ImageUrl { get; set; }
         public string Banner9ImageUrl { get; set; }
         public string Banner10ImageUrl { get; set; }
-        public string B2CBackgroundImageIsActive { get; set; }
+        public bool B2CBackgroundImageIsActive { get; set; }
         public string Air_Is_PaymentFee_Apply { get; set; }
         public string Air_Max_Results { get; set; }
         public string LanguageName { get; set; }
@@ -178,7 +178,7 @@ namespace TalviNex.AdminModel
         public string HotelPackage_Terms { get; set; }
         public string HolidayPackage_Terms { get; set; }
         public string SiteUrl { get; set; }
-        public string Theme_IsHide { get; set; }
+        public bool Theme_IsHide { get; set; }
         public string VAT_FreeZoneCity { get; set; }
         public string Air_IsApply_ChangeAAA { get; set; }
         public string Air_Is_CERT_Mode { get; set; }

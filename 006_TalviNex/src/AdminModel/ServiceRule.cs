@@ -8,13 +8,13 @@ namespace TalviNex.AdminModel
         public int ServiceRuleId { get; set; }
         public string CountryCode { get; set; }
         public string CityCodeList { get; set; }
-        public string[] AirlineCodeList { get; set; }
+        public string AirlineCodeList { get; set; }
         public string ValidatingAirlineList { get; set; }
         public string FareClassList { get; set; }
         public string FareBasisCode { get; set; }
         public string JourneyType { get; set; }
-        public bool IsActive { get; set; }
-        public string IsDealcode { get; set; }
+        public bool? IsActive { get; set; }
+        public bool? IsDealcode { get; set; }
         public string CouponCode { get; set; }
         public string IsAmountPercentage { get; set; }
         public string TxtAmountPercentage { get; set; }
@@ -52,7 +52,7 @@ namespace TalviNex.AdminModel
         public string TravelDateTo { get; set; }
         public string SourceZone { get; set; }
         public string Remarks { get; set; }
-        public string A2AManualTemplateGroupID { get; set; }
+        public int? A2AManualTemplateGroupID { get; set; }
         public int MultiSupplierId { get; set; }
     }
 }

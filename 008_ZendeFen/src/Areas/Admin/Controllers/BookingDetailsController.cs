@@ -44,7 +44,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 objRPT_BookingDetail.BookToDate = Convert.ToDateTime(Request.Query["BookToDate"]);
             }
 
-            return BookingDetailsBL.FetchBookingDetails(grid, objRPT_BookingDetail);
+            return VALDEDOR.Report.ReportBL.FetchBookingDetails(grid, objRPT_BookingDetail);
         }
 
         public ActionResult GetBookingDetailById(int bookingId, string bookingtype)
@@ -80,7 +80,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             using (CsvWriter csvWriter = new CsvWriter(streamWriter))
             {
                 csvWriter.Configuration.ClassMapping<CSV_BookingDetail_New, Usp_GetBookingDetails_New_Result>();
-                var objList = BookingDetailsBL.FetchBookingDetails(objRPT_BookingDetail);
+                var objList = VALDEDOR.Report.ReportBL.FetchBookingDetails(objRPT_BookingDetail);
                 csvWriter.WriteRecords(objList);
                 streamWriter.Flush();
                 return File(memoryStream.ToArray(), "application/csv", "Bookings.csv");
