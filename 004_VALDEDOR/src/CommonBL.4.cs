@@ -313,7 +313,7 @@ namespace VALDEDOR
         }
 
         /// <summary>The name of the language with this id; null when there is none.</summary>
-        public static string GetLanguageNameById(int LanguageId)
+        public static string GetLanguageNameById(int? LanguageId)
         {
             using (STPEntities db = new STPEntities())
             {

@@ -164,7 +164,7 @@ namespace TalviNex.SabreWebservices
         public string AllowedBookingDays { get; set; }
         public string CancellationTimeline { get; set; }
         public string RequiredPassengerInfoDays { get; set; }
-        public int CorporateAgencyGroupId { get; set; }
+        public int? CorporateAgencyGroupId { get; set; }
         public decimal TotalCost { get; set; }
         public decimal CreditAmount { get; set; }
         public decimal PenaltyCharges { get; set; }

@@ -10,11 +10,11 @@ namespace TalviNex.SabreWebservices
         public decimal? BaseFare { get; set; }
         public decimal BaggageAmt { get; set; }
         public string ExtraBaggage { get; set; }
-        public decimal Tax { get; set; }
+        public decimal? Tax { get; set; }
         public decimal VAT { get; set; }
         public int Manual_Qty { get; set; }
         public decimal Total { get; set; }
-        public decimal Penalty { get; set; }
+        public decimal? Penalty { get; set; }
         public En_ADTPaxType ADTPaxType { get; set; }
         public En_ChildPaxType ChildPaxType { get; set; }
         public string PaxFee { get; set; }
