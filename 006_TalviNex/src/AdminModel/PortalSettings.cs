@@ -6,16 +6,16 @@ namespace TalviNex.AdminModel
     public class PortalSettings
     {
         public int CompanyId { get; set; }
-        public string Banner1IsActive { get; set; }
-        public string Banner2IsActive { get; set; }
-        public string Banner3IsActive { get; set; }
-        public string Banner4IsActive { get; set; }
-        public string Banner5IsActive { get; set; }
-        public string Banner6IsActive { get; set; }
-        public string Banner7IsActive { get; set; }
-        public string Banner8IsActive { get; set; }
-        public string Banner9IsActive { get; set; }
-        public string Banner10IsActive { get; set; }
+        public bool? Banner1IsActive { get; set; }
+        public bool? Banner2IsActive { get; set; }
+        public bool? Banner3IsActive { get; set; }
+        public bool? Banner4IsActive { get; set; }
+        public bool? Banner5IsActive { get; set; }
+        public bool? Banner6IsActive { get; set; }
+        public bool? Banner7IsActive { get; set; }
+        public bool? Banner8IsActive { get; set; }
+        public bool? Banner9IsActive { get; set; }
+        public bool? Banner10IsActive { get; set; }
         public string Banner1LinkUrl { get; set; }
         public string Banner2LinkUrl { get; set; }
         public string Banner3LinkUrl { get; set; }
@@ -28,49 +28,49 @@ namespace TalviNex.AdminModel
         public string Banner10LinkUrl { get; set; }
         public int LanguageId { get; set; }
         public string BankDetails { get; set; }
-        public string VATModule { get; set; }
+        public bool? VATModule { get; set; }
         public string VATName { get; set; }
         public string VATAgencyNumber { get; set; }
         public string VAT_LocalCountry { get; set; }
         public string VAT_GCCCountry { get; set; }
         public string VAT_Supplier { get; set; }
-        public string Rate_LocalVATHotel { get; set; }
-        public string Rate_LocalVATInsurance { get; set; }
-        public string Rate_LocalVATMnG { get; set; }
-        public string Rate_LocalVATFlight { get; set; }
-        public string Rate_GCCVATHotel { get; set; }
-        public string Rate_GCCVATInsurance { get; set; }
-        public string Rate_GCCVATMnG { get; set; }
-        public string Rate_GCCVATFlight { get; set; }
-        public string Rate_OtherVATHotel { get; set; }
-        public string Rate_OtherVATInsurance { get; set; }
-        public string Rate_OtherVATMnG { get; set; }
-        public string Rate_OtherVATFlight { get; set; }
-        public string Code_LocalVATHotel { get; set; }
-        public string Code_LocalVATInsurance { get; set; }
-        public string Code_LocalVATMnG { get; set; }
-        public string Code_LocalVATFlight { get; set; }
-        public string Code_GCCVATHotel { get; set; }
-        public string Code_GCCVATInsurance { get; set; }
-        public string Code_GCCVATMnG { get; set; }
-        public string Code_GCCVATFlight { get; set; }
-        public string Code_OtherVATHotel { get; set; }
-        public string Code_OtherVATInsurance { get; set; }
-        public string Code_OtherVATMnG { get; set; }
-        public string Code_OtherVATFlight { get; set; }
-        public string InputTax_LocalVATHotel { get; set; }
-        public string InputTax_LocalVATInsurance { get; set; }
-        public string InputTax_LocalVATMnG { get; set; }
-        public string InputTax_LocalVATFlight { get; set; }
-        public string InputTax_GCCVATHotel { get; set; }
-        public string InputTax_GCCVATInsurance { get; set; }
-        public string InputTax_GCCVATMnG { get; set; }
-        public string InputTax_GCCVATFlight { get; set; }
-        public string InputTax_OtherVATHotel { get; set; }
-        public string InputTax_OtherVATInsurance { get; set; }
-        public string InputTax_OtherVATMnG { get; set; }
-        public string InputTax_OtherVATFlight { get; set; }
-        public string Rate_Visa { get; set; }
+        public decimal? Rate_LocalVATHotel { get; set; }
+        public decimal? Rate_LocalVATInsurance { get; set; }
+        public decimal? Rate_LocalVATMnG { get; set; }
+        public decimal? Rate_LocalVATFlight { get; set; }
+        public decimal? Rate_GCCVATHotel { get; set; }
+        public decimal? Rate_GCCVATInsurance { get; set; }
+        public decimal? Rate_GCCVATMnG { get; set; }
+        public decimal? Rate_GCCVATFlight { get; set; }
+        public decimal? Rate_OtherVATHotel { get; set; }
+        public decimal? Rate_OtherVATInsurance { get; set; }
+        public decimal? Rate_OtherVATMnG { get; set; }
+        public decimal? Rate_OtherVATFlight { get; set; }
+        public int? Code_LocalVATHotel { get; set; }
+        public int? Code_LocalVATInsurance { get; set; }
+        public int? Code_LocalVATMnG { get; set; }
+        public int? Code_LocalVATFlight { get; set; }
+        public int? Code_GCCVATHotel { get; set; }
+        public int? Code_GCCVATInsurance { get; set; }
+        public int? Code_GCCVATMnG { get; set; }
+        public int? Code_GCCVATFlight { get; set; }
+        public int? Code_OtherVATHotel { get; set; }
+        public int? Code_OtherVATInsurance { get; set; }
+        public int? Code_OtherVATMnG { get; set; }
+        public int? Code_OtherVATFlight { get; set; }
+        public decimal? InputTax_LocalVATHotel { get; set; }
+        public decimal? InputTax_LocalVATInsurance { get; set; }
+        public decimal? InputTax_LocalVATMnG { get; set; }
+        public decimal? InputTax_LocalVATFlight { get; set; }
+        public decimal? InputTax_GCCVATHotel { get; set; }
+        public decimal? InputTax_GCCVATInsurance { get; set; }
+        public decimal? InputTax_GCCVATMnG { get; set; }
+        public decimal? InputTax_GCCVATFlight { get; set; }
+        public decimal? InputTax_OtherVATHotel { get; set; }
+        public decimal? InputTax_OtherVATInsurance { get; set; }
+        public decimal? InputTax_OtherVATMnG { get; set; }
+        public decimal? InputTax_OtherVATFlight { get; set; }
+        public decimal? Rate_Visa { get; set; }
         public bool Air_UCCF_Migs_SF_IsApply { get; set; }
         public string Air_MaxServiceFee { get; set; }
         public string Air_MinServiceFee { get; set; }
