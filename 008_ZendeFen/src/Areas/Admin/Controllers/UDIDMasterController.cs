@@ -13,6 +13,8 @@ using System.Data;
 using System.IO;
 using Microsoft.AspNetCore.Http;
 using STPSessionHelper;
+using MELTAFEN.Models;
+using ObbeMex.Hotel;
 
 namespace ZendeFen.Areas.Admin.Controllers
 {
