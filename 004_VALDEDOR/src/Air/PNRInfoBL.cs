@@ -31,7 +31,7 @@ namespace VALDEDOR.Air
         public static Dictionary<string, string> Fetch_Pax_NameNumberList()
         {
             Dictionary<string, string> _dictPaxList = new Dictionary<string, string>();
-            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_INFO.ToString());
+            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_Info.ToString());
             if (_objPnrInfo != null && _objPnrInfo.Passenger_List != null && _objPnrInfo.Passenger_List.Count > 0)
             {
                 foreach (Passenger itemPass in _objPnrInfo.Passenger_List.OrderBy(s => s.NameNumber))
@@ -45,7 +45,7 @@ namespace VALDEDOR.Air
         {
             Dictionary<string, string> _dictPaxList = new Dictionary<string, string>();
             string _Provider = "";
-            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_INFO.ToString());
+            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_Info.ToString());
             if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.SearchAirResult.ToString()) != null)
             {
                 _Provider = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SearchAirResult.ToString()).Supplier.ToString();
@@ -70,7 +70,7 @@ namespace VALDEDOR.Air
         {
             int _Sno = 0;
             Dictionary<string, string> _dictSegmentList = new Dictionary<string, string>();
-            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_INFO.ToString());
+            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_Info.ToString());
             if (_objPnrInfo != null && _objPnrInfo.Segment_List != null && _objPnrInfo.Segment_List.Count > 0)
             {
                 foreach (Segment itemSeg in _objPnrInfo.Segment_List)
@@ -94,7 +94,7 @@ namespace VALDEDOR.Air
         public static Dictionary<string, string> Fetch_PQList(bool IsItineraryChangedSelect = true)
         {
             Dictionary<string, string> _dictPQList = new Dictionary<string, string>();
-            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_INFO.ToString());
+            PNR_info _objPnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_Info.ToString());
             if (_objPnrInfo != null && _objPnrInfo.PQ_List != null && _objPnrInfo.PQ_List.Count > 0)
             {
                 foreach (PQ itemPq in _objPnrInfo.PQ_List.Where(c => c.PaxType != En_PaxType.INF.ToString() && c.PaxType != En_PaxType.INS.ToString()))
@@ -117,7 +117,7 @@ namespace VALDEDOR.Air
         public static PassengerDetailsRequest FillPassengerDetails()
         {
             PassengerDetailsRequest _obj = new PassengerDetailsRequest();
-            En_Session value = En_Session.PNR_INFO;
+            En_Session value = En_Session.PNR_Info;
             PNR_info _pnrObj = SessionHelper.GetObjectFromJson<PNR_info>(value.ToString());
             foreach (Passenger item in _pnrObj.Passenger_List)
             {
