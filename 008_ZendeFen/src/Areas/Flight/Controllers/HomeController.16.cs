@@ -12,6 +12,7 @@ using System.Linq;
 using VALDEDOR.Air;
 using ZendeFen.Classes;
 using ZentaVik;
+using ObbeMex.Air.TravelPort;
 
 
 namespace ZendeFen.Areas.Flight.Controllers
@@ -178,7 +179,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     // The success payload carries the total passenger count, which is the sum of
                     // PaxQty across the price lines. It is "0" when there is no PriceInfo.
                     string totalPax = aResult.PriceInfo == null ? "0" : (aResult.PriceInfo.Sum(p => p.PaxQty)).ToString();
-                    return TextUtil.ConvertToJson_Success(totalPax, "","");
+                    return Utility.ConvertToJson_Success(totalPax, "","");
 
                 }
                 else
@@ -187,13 +188,13 @@ namespace ZendeFen.Areas.Flight.Controllers
                     // Exceptions thrown by the call are reported as web service errors in the
                     // catch below.
                     string responseException = ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.BAL, System.Reflection.MethodBase.GetCurrentMethod(), new Exception("Problem occurred while selecting bundlefare."), En_Provider.TravelPort.ToString()), true);
-                    return TextUtil.ConvertToJson_Fail(responseException, "fail");
+                    return Utility.ConvertToJson_Fail(responseException, "fail");
                 }
             }
             catch (Exception ex)
             {
                 string responseException = ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.Web_Services, System.Reflection.MethodBase.GetCurrentMethod(), ex, ""), true);
-                return TextUtil.ConvertToJson_Fail(responseException, "fail");
+                return Utility.ConvertToJson_Fail(responseException, "fail");
             }
         }
     }

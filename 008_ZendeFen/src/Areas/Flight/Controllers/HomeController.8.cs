@@ -116,11 +116,11 @@ namespace ZendeFen.Areas.Flight.Controllers
                                             HttpContext.Session.SetString("QuoteReviewMessage", "Baggage Price has changed for quoted option");
                                             BaggagePrice = FareRules.Amount;
                                         }
-                                        // CalculateBaggage returns the result that replaces
+                                        // CalculateBaggageToggle returns the result that replaces
                                         // objAirResult, so later entries and the return leg work
                                         // on its output rather than on the result passed in. Leg 0
                                         // is the outbound.
-                                        objAirResult = AirSubAgentFeeBL.CalculateBaggage(FareRules.Description, FareRules.SSRcode, 0, j);
+                                        objAirResult = AirSubAgentFeeBL.CalculateBaggageToggle(FareRules.Description, FareRules.SSRcode, 0, j);
                                     }
                                 }
                                 // j counts every entry, including skipped ones, so it stays
@@ -157,7 +157,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                                         }
                                         // Same as the outbound loop, on leg 1 with its own
                                         // position counter.
-                                        objAirResult = AirSubAgentFeeBL.CalculateBaggage(FareRules.Description, FareRules.SSRcode, 1, j);
+                                        objAirResult = AirSubAgentFeeBL.CalculateBaggageToggle(FareRules.Description, FareRules.SSRcode, 1, j);
                                     }
                                 }
                                 j++;
