@@ -5,7 +5,7 @@ namespace ObbeMex.Air.AirIndiaExpress
     /// <summary>
     /// Air India Express: puts the paid booking for ticketing (modify). The call goes through AirSupplierJson (setting AirIndiaExpress_URL).
     /// </summary>
-    public class AirIndiaExpressCancel
+    public partial class AirIndiaExpressCancel
     {
         public static bool PutBookingForModify()
         {

@@ -5,7 +5,7 @@ namespace ObbeMex.Air.AirIndiaExpress
     /// <summary>
     /// Air India Express: reads the booking (tickets) onto the session's result. The call goes through AirSupplierJson (setting AirIndiaExpress_URL).
     /// </summary>
-    public class AirIndiaExpressGetBooking
+    public partial class AirIndiaExpressGetBooking
     {
         public static bool GetBooking(PassengerDetailsRequest objPaxReq)
         {

@@ -5,7 +5,7 @@ namespace ObbeMex.Air.Babylon
     /// <summary>
     /// Babylon: the order's retrieve reply, null when refused. The call goes through AirSupplierJson (setting Babylon_URL).
     /// </summary>
-    public class Babylon_OrderRetrieve
+    public partial class Babylon_OrderRetrieve
     {
         public static string BabylonOrderRetrieve(string OrderID, string OwnerCode)
         {

@@ -5,7 +5,7 @@ namespace ObbeMex.Air.Spicejet
     /// <summary>
     /// SpiceJet: adds the booking's payment to the booking in state. The call goes through AirSupplierJson (setting SpiceJet_URL).
     /// </summary>
-    public class SpicejetAddPaymentToBooking
+    public partial class SpicejetAddPaymentToBooking
     {
         public static bool AddPaymentToBooking(PassengerDetailsRequest objPaxReq)
         {

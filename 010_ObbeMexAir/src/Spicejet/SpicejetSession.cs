@@ -5,7 +5,7 @@ namespace ObbeMex.Air.Spicejet
     /// <summary>
     /// SpiceJet: the session's booking state and the login. The call goes through AirSupplierJson (setting SpiceJet_URL).
     /// </summary>
-    public class SpicejetSession
+    public partial class SpicejetSession
     {
         public static void Clear()
         {

@@ -6,7 +6,7 @@ namespace ObbeMex.SyriVik
     /// <summary>
     /// IndiGo: adds the booking's payment to the booking in state. The call goes through AirSupplierJson (setting Indigo_URL).
     /// </summary>
-    public class IndigoAddPaymentToBooking
+    public partial class IndigoAddPaymentToBooking
     {
         public static bool AddPaymentToBooking(PassengerDetailsRequest objPaxReq)
         {

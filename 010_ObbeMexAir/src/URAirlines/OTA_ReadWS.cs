@@ -1,0 +1,21 @@
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex.Air.URAirlines
+{
+    /// <summary>
+    /// UR Airlines: reads the booking PNRNo back and the booking in its reply. The call goes through AirSupplierJson (setting URAirlines_URL).
+    /// </summary>
+    public partial class OTA_ReadWS
+    {
+        /// <summary>The booking's reply, null when refused.</summary>
+        public static string OTA_ReadRQ(string PNRNo)
+        {
+            return AirSupplierJson.SendFor("URAirlines", "Read", null, new { PNRNo })?.ToString();
+        }
+
+        public static AirResult ToMyAirResult(string Response, bool IsTicketing)
+        {
+            return AirSupplierJson.ToAirResult(Response);
+        }
+    }
+}
