@@ -8,12 +8,12 @@ namespace TalviNex.SabreWebservices
         public En_PaxType Type { get; set; }
         public int Qty { get; set; }
         public decimal? BaseFare { get; set; }
-        public decimal BaggageAmt { get; set; }
+        public decimal? BaggageAmt { get; set; }
         public string ExtraBaggage { get; set; }
         public decimal? Tax { get; set; }
-        public decimal VAT { get; set; }
-        public int Manual_Qty { get; set; }
-        public decimal Total { get; set; }
+        public decimal? VAT { get; set; }
+        public int? Manual_Qty { get; set; }
+        public decimal? Total { get; set; }
         public decimal? Penalty { get; set; }
         public En_ADTPaxType ADTPaxType { get; set; }
         public En_ChildPaxType ChildPaxType { get; set; }

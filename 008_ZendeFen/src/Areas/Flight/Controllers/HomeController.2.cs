@@ -21,6 +21,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Hosting;
 using System.Reflection;
+using BAL = VALDEDOR;
 #endregion
 
 namespace ZendeFen.Areas.Flight.Controllers

@@ -5,6 +5,7 @@ using VALDEDOR.Air;
 using VALDEDOR.WebService;
 using TalviNex;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZentaVik;
 using System;
