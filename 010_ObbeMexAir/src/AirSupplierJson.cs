@@ -14,7 +14,7 @@ namespace ObbeMex.Air
     /// status, ...) is written onto the session's AirResult; a reply member "Result" is the value
     /// a step hands on (a token, a retrieve key, a reply to read).
     /// </summary>
-    public static class AirSupplierJson
+    public static partial class AirSupplierJson
     {
         /// <summary>The reply when the airline accepted the call, else null.</summary>
         public static JObject Send(string Provider, string Operation, PassengerDetailsRequest objPaxReq = null, object Args = null)

@@ -35,5 +35,38 @@ namespace VALDEDOR.WebService
             model.DisplayRecordsCount = (currentPage - 1) * pageSize + model.CurrentRecords;
             return model;
         }
+
+        /// <summary>
+        /// Converts the bundle fares of each result, which the supplier prices in its own
+        /// currency, to the base currency, field by field as SetCurrencyConvertToAirResult does
+        /// for the result itself; a bundle with no currency keeps its amounts.
+        /// </summary>
+        public static void SetCurrencyConvertToAirResultBundleFare(List<AirResult> objAirResult)
+        {
+            foreach (AirResult airResult in objAirResult)
+            {
+                if (airResult.BundleFareDetailsList == null)
+                {
+                    continue;
+                }
+                foreach (BundleFareDetails bundle in airResult.BundleFareDetailsList.Where(b => !string.IsNullOrEmpty(b.Currency)))
+                {
+                    decimal mult = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(bundle.Currency);
+                    bundle.NetPrice = bundle.NetPrice * mult;
+                    bundle.AvgPrice = bundle.AvgPrice * mult;
+                    bundle.Price = bundle.Price * mult;
+                    foreach (PriceInfo priceInfo in bundle.PriceInfo ?? new PriceInfo[0])
+                    {
+                        priceInfo.TaxFee = priceInfo.TaxFee * mult;
+                        priceInfo.YQ = priceInfo.YQ * mult;
+                        priceInfo.K7 = priceInfo.K7 * mult;
+                        priceInfo.ServiceFee = priceInfo.ServiceFee * mult;
+                        priceInfo.NetPrice = priceInfo.NetPrice * mult;
+                        priceInfo.TotalPrice = priceInfo.TotalPrice * mult;
+                        priceInfo.EquivPrice = priceInfo.EquivPrice * mult;
+                    }
+                }
+            }
+        }
     }
 }

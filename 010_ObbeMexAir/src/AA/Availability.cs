@@ -5,7 +5,7 @@ namespace ObbeMex.Air.AA
     /// <summary>
     /// AA: tickets the held PNR. The call goes through AirSupplierJson (setting AA_URL).
     /// </summary>
-    public class Availability
+    public partial class Availability
     {
         public static bool BookTicketWithPnr()
         {

@@ -5,7 +5,7 @@ namespace ObbeMex.Air.Amadeus
     /// <summary>
     /// Amadeus: issues the tickets of the PNR and price quotes chosen. The call goes through AirSupplierJson (setting Amadeus_URL).
     /// </summary>
-    public class AirSearchWS
+    public partial class AirSearchWS
     {
         public static bool IssueTicket(TalviNex.SabreWebservices.Air.Ticketing ticketing_info)
         {

@@ -12,6 +12,7 @@ using ZendeFen.Classes;
 using ZentaVik;
 using STPSessionHelper;
 using VALDEDOR.WebService;
+using SQNDC;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {

@@ -1,0 +1,16 @@
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex.Air.AA
+{
+    public partial class Availability
+    {
+        /// <summary>
+        /// Adds the bundle fares the airline offers for the result (its BundleFareDetailsList).
+        /// The call goes through AirSupplierJson.Update (setting AA_URL).
+        /// </summary>
+        public static void BundleFareDetails(ref AirResult objAirResult)
+        {
+            AirSupplierJson.Update("AA", "BundleFareDetails", objAirResult);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex.Air.CloudFaresTK
+{
+    /// <summary>
+    /// CloudFaresTK: the branded fares of the result (its BundleFareDetailsList). The call goes
+    /// through AirSupplierJson.Update (setting CloudFaresTK_URL).
+    /// </summary>
+    public class CloudFaresTK_BrandedFares
+    {
+        public static void BrandedFaresRQ(ref AirResult objAirResult)
+        {
+            AirSupplierJson.Update("CloudFaresTK", "BrandedFares", objAirResult);
+        }
+    }
+}
