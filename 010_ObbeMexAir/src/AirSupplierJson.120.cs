@@ -29,7 +29,7 @@ namespace ObbeMex.Air
             }
             if (Target != null && json["AirResult"] is JObject result)
             {
-                JsonConvert.PopulateObject(result.ToString(), Target);
+                JsonConvert.PopulateObject(result.ToString(), Target, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
             }
             return json;
         }

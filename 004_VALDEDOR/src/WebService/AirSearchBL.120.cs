@@ -23,39 +23,5 @@ namespace VALDEDOR.WebService
                 }
             }
         }
-
-        /// <summary>
-        /// Converts the fare bundles (fare families) of every result, which come back in the
-        /// supplier's currency, to the base currency: the bundle's prices and its price lines, as
-        /// SetCurrencyConvertToAirResult does for the fare itself.
-        /// </summary>
-        public static void SetCurrencyConvertToAirResultBundleFare(List<AirResult> objAirResult)
-        {
-            foreach (AirResult airResult in objAirResult.Where(a => a.BundleFareDetailsList != null))
-            {
-                foreach (BundleFareDetails bundle in airResult.BundleFareDetailsList)
-                {
-                    string currency = string.IsNullOrEmpty(bundle.Currency) ? airResult.Currency : bundle.Currency;
-                    if (string.IsNullOrEmpty(currency))
-                    {
-                        continue;
-                    }
-                    decimal mult = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(currency);
-                    bundle.NetPrice = bundle.NetPrice * mult;
-                    bundle.AvgPrice = bundle.AvgPrice * mult;
-                    bundle.Price = bundle.Price * mult;
-                    foreach (PriceInfo priceInfo in bundle.PriceInfo ?? new PriceInfo[0])
-                    {
-                        priceInfo.TaxFee = priceInfo.TaxFee * mult;
-                        priceInfo.YQ = priceInfo.YQ * mult;
-                        priceInfo.K7 = priceInfo.K7 * mult;
-                        priceInfo.ServiceFee = priceInfo.ServiceFee * mult;
-                        priceInfo.NetPrice = priceInfo.NetPrice * mult;
-                        priceInfo.TotalPrice = priceInfo.TotalPrice * mult;
-                        priceInfo.EquivPrice = priceInfo.EquivPrice * mult;
-                    }
-                }
-            }
-        }
     }
 }

@@ -4,25 +4,33 @@ using TalviNex.SabreWebservices;
 namespace AmadeusNDCX
 {
     /// <summary>
-    /// Amadeus NDC: reads an order back, voids its tickets and cancels it. The call goes through AirSupplierJson (setting AmadeusNDC_URL).
+    /// Amadeus NDC (offers of price type "N"). The calls go through AirSupplierJson (setting
+    /// AmadeusNDCX_URL).
     /// </summary>
-    public partial class AmadeusNDCWS
+    public static partial class AmadeusNDCWS
     {
+        /// <summary>The upsell offers of the result (its BundleFareDetailsList).</summary>
+        public static void TravelOfferPriceRQ_UPSELL(ref AirResult objAirResult)
+        {
+            AirSupplierJson.Update("AmadeusNDCX", "TravelOfferPriceRQ_UPSELL", objAirResult);
+        }
+
+        /// <summary>Reads the order back; null when refused.</summary>
         public static AirResult OrderRetrieve(string PNRNo, string OrderID, string OwnerCode)
         {
-            return AirSupplierJson.ResultFor("AmadeusNDC", "OrderRetrieve", new { PNRNo, OrderID, OwnerCode });
+            return AirSupplierJson.ResultFor("AmadeusNDCX", "OrderRetrieve", new { PNRNo, OrderID, OwnerCode });
         }
 
-        /// <summary>The amount the void returns, null when refused.</summary>
+        /// <summary>The amount the void of the order's tickets returns, null when refused.</summary>
         public static string VoidTicket(string PNRNo, AirResult objAirResult)
         {
-            return AirSupplierJson.TextFor("AmadeusNDC", "VoidTicket", objAirResult, new { PNRNo });
+            return AirSupplierJson.TextFor("AmadeusNDCX", "VoidTicket", objAirResult, new { PNRNo });
         }
 
-        /// <summary>The amount the cancellation returns, null when refused.</summary>
+        /// <summary>The amount the cancellation of the order returns, null when refused.</summary>
         public static string OrderCancel(string PNRNo, string OrderID, string OwnerCode)
         {
-            return AirSupplierJson.TextFor("AmadeusNDC", "OrderCancel", null, new { PNRNo, OrderID, OwnerCode });
+            return AirSupplierJson.TextFor("AmadeusNDCX", "OrderCancel", null, new { PNRNo, OrderID, OwnerCode });
         }
     }
 }
