@@ -129,8 +129,8 @@ namespace VALDEDOR
 
         /// <summary>
         /// Puts the card/bank charges (and an extra service fee) on the flight result in the
-        /// session as its payment-gateway service fee; the offline payment's charge per passenger
-        /// is kept with it. False when the module has no result in the session.
+        /// session as its payment-gateway service fee. False when the module has no result in the
+        /// session.
         /// </summary>
         public static bool AddBankChargesInServiceFee(string Module, string Page, bool IsRetriveNTicketing, decimal NetCCAmount, decimal CardCharges, decimal ExtraServiceFee, string CurrencyCode, string OfflinePaymentType)
         {
@@ -140,8 +140,6 @@ namespace VALDEDOR
             if (airResult == null)
                 return false;
             airResult.PG_ServiceFee = CardCharges + ExtraServiceFee;
-            if (!string.IsNullOrEmpty(OfflinePaymentType))
-                airResult.OfflineAllPaxBankCharge = OfflinePaymentType;
             SessionHelper.SetObjectAsJson(En_Session.Air_AirResult.ToString(), airResult);
             return true;
         }

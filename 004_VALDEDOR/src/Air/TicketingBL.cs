@@ -1467,7 +1467,7 @@ namespace VALDEDOR.Air
         /// both ids are set. If the branch has no PCC, the current PCC in session is left
         /// unchanged.
         /// </summary>
-        public static void ChangePCCByBranch(string PCC_AAA)
+        public static void ChangePCCByBranch(string PCC_AAA = "")
         {
             //Change PCC
             if (!string.IsNullOrEmpty(PCC_AAA))

@@ -62,7 +62,7 @@ namespace TalviNex.SabreWebservices
         public bool Is_UCCF_Supported { get; set; }
         public bool IsFlyDubai { get; set; }
         public string Ticket_VendorPrefCode { get; set; }
-        public string OfflineAllPaxBankCharge { get; set; }
+        public decimal OfflineAllPaxBankCharge { get; set; }
         public string SelectedPQ { get; set; }
         public string PNRNo { get; set; }
         public bool IsNoCreditLimitCheck { get; set; }
@@ -93,7 +93,7 @@ namespace TalviNex.SabreWebservices
         public int ManualIdRT { get; set; }
         public bool IsVCNGenrated { get; set; }
         public string AirlinePNRNo { get; set; }
-        public string AirIndiaExpress_Price { get; set; }
+        public decimal AirIndiaExpress_Price { get; set; }
         public decimal TotalBaggageAmt { get; set; }
         public string BraveVo_StatusCode { get; set; }
         public string A3_StatusCode { get; set; }

@@ -20,7 +20,7 @@ namespace TalviNex.SabreWebservices
         public string AccountingUnit { get; set; }
         public string FileDate { get; set; }
         public string Destination { get; set; }
-        public long OrderNo { get; set; }
+        public string OrderNo { get; set; }
         public string NameNumber { get; set; }
         public bool travelcard { get; set; }
         public decimal Amount { get; set; }

@@ -21,5 +21,7 @@ namespace TalviNex.SabreWebservices.Air
         public string SurName { get; set; }
         public string PaxType { get; set; }
         public string Email { get; set; }
+        public string PhonePhoneNo { get; set; }
+        public int ProfileId { get; set; }
     }
 }

@@ -17,6 +17,7 @@ using STPSessionHelper;
 using ZentaVik;
 using ObbeMex;
 using ObbeMex.Air;
+using ObbeMex.Air.AkasaAir;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -18,6 +18,7 @@ using MELTAFEN.Models;
 using TalviNex;
 using TalviNex.Model;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
 using STPSessionHelper;
 using ZendeFen.Classes;
 using VALDEDOR.Classes;
