@@ -102,7 +102,7 @@ namespace TalviNex.SabreWebservices
         public decimal AvgPrice { get; set; }
         public decimal TaxFee { get; set; }
         public decimal EquivPrice { get; set; }
-        public string IsFlightSegmentBooked { get; set; }
+        public bool IsFlightSegmentBooked { get; set; }
         public bool Booking_Is_HK_Status { get; set; }
         public List<AvailabilitySearchResult> AvailabilitySearchResult { get; set; }
         public string TP_ProviderCode { get; set; }

@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace ObbeMex.Air.Sabre
 {
-    public static class OTA_BargainFinderPlusWS
+    public static partial class OTA_BargainFinderPlusWS
     {
         /// <summary>
         /// Maps each priced itinerary to one AirResult, in response order. Any exception, including

@@ -17,7 +17,7 @@ namespace ObbeMex.Air
     /// (spFindSessionID) is taken and marked allocated, the one in use is kept in the web session
     /// (SabreSession) until UpdateSessionState frees it.
     /// </summary>
-    public static class SessionAllocateWS
+    public static partial class SessionAllocateWS
     {
         private static readonly XNamespace soapNS = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace ebNS = "http://www.ebxml.org/namespaces/messageHeader";

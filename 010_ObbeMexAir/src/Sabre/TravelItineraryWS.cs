@@ -11,7 +11,7 @@ namespace ObbeMex.Air
     /// Reads a PNR back from Sabre (TravelItineraryReadRQ, over a pooled Sabre session for the
     /// module asking) and takes the hotel reservation items out of the reply.
     /// </summary>
-    public static class TravelItineraryWS
+    public static partial class TravelItineraryWS
     {
         private const string NS = "http://services.sabre.com/res/tir/v3_10";
 

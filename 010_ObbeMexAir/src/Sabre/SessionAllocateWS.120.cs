@@ -1,0 +1,30 @@
+using STPSessionHelper;
+using TalviNex;
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex.Air
+{
+    public static partial class SessionAllocateWS
+    {
+        /// <summary>
+        /// The Sabre session whose work area holds the itinerary being built from availability
+        /// (segments sold, then priced): the one the web session keeps, or, with IsNew or when it
+        /// keeps none, a new session with an empty work area.
+        /// </summary>
+        public static SabreSession WorkAreaSession(bool IsNew)
+        {
+            SabreSession session = SessionHelper.GetObjectFromJson<SabreSession>(En_Session.SabreSession.ToString());
+            if (IsNew || session == null || string.IsNullOrEmpty(session.SecurityToken))
+            {
+                session = GetSession(En_Provider.SABRE.ToString(), En_STP_Module.Flight.ToString(), IsNewSession: true);
+            }
+            return session;
+        }
+
+        /// <summary>One request in the work area of WorkAreaSession(false).</summary>
+        public static System.Xml.Linq.XDocument SendInWorkArea(string Action, System.Xml.Linq.XElement Body)
+        {
+            return Send(Action, Body, WorkAreaSession(false).SecurityToken);
+        }
+    }
+}
