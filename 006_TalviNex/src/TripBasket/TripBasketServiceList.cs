@@ -9,5 +9,6 @@ namespace TalviNex.TripBasket
         public decimal Price { get; set; }
         public decimal TaxFee { get; set; }
         public decimal NetPrice { get; set; }
+        public decimal PG_ServiceFee { get; set; }
     }
 }
