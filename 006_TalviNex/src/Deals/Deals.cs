@@ -7,6 +7,6 @@ namespace TalviNex.Deals
     public class Deals
     {
         public AirSearch AirSearch { get; set; }
-        public string DealsList { get; set; }
+        public List<DealsResult> DealsList { get; set; }
     }
 }

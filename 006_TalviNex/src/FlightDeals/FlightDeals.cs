@@ -7,6 +7,6 @@ namespace TalviNex.FlightDeals
     public class FlightDeals
     {
         public AirSearch AirSearch { get; set; }
-        public string FlightDealsList { get; set; }
+        public List<FlightDealsResult> FlightDealsList { get; set; }
     }
 }

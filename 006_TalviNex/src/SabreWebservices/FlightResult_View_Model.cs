@@ -25,5 +25,17 @@ namespace TalviNex.SabreWebservices
         /// </summary>
         public List<AirResult> PageResult { get; set; }
         public List<AirResult> Results { get; set; }
+        /// <summary>
+        /// The result panel's rows; the panel gets a fixed height above 15 rows. SVC_Tabs set means
+        /// the blended (tabbed) result list, else the one-way list.
+        /// </summary>
+        public List<AirResult> StripedRows { get; set; }
+        public List<string> SVC_Tabs { get; set; }
+        /// <summary>
+        /// The multi-city plans of the search and the main airline's configuration for them; when
+        /// the first configuration does not match all sectors the approval message is shown.
+        /// </summary>
+        public List<AirResult> MultiCityPlans { get; set; } = new List<AirResult>();
+        public List<MainAirlineConfig> MainAirlineConfigs { get; set; } = new List<MainAirlineConfig>();
     }
 }

@@ -105,7 +105,7 @@ namespace ZendeFen.Areas.Deals.Controllers
                 }
 
                 TalviNex.Deals.Deals objDeals = new TalviNex.Deals.Deals();
-                ViewBag.FlightClass = Areas.Flight.Controllers.HomeController.FetchAirFareClass();
+                ViewBag.FlightClass = Areas.Admin.Controllers.FlightController.FetchAirFareClass();
 
                 string txtOrigin = ObbeMex.Shared.Value("Default_SourceCity").ToString();
                 #region Search

@@ -44,7 +44,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
 
             TalviNex.FlightDeals.FlightDeals FlightDeal = new TalviNex.FlightDeals.FlightDeals();
 
-            ViewBag.FlightClass = ZendeFen.Areas.Flight.Controllers.HomeController.FetchAirFareClass();
+            ViewBag.FlightClass = ZendeFen.Areas.Admin.Controllers.FlightController.FetchAirFareClass();
 
             string SourceCity = ObbeMex.Shared.Value("Default_SourceCity").ToString();
             string currencyDefault = ObbeMex.Shared.Value("Currency_Default");
@@ -150,7 +150,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
         {
             TalviNex.FlightDeals.FlightDeals objFlightDeal = new TalviNex.FlightDeals.FlightDeals();
 
-            ViewBag.FlightClass = ZendeFen.Areas.Flight.Controllers.HomeController.FetchAirFareClass();
+            ViewBag.FlightClass = ZendeFen.Areas.Admin.Controllers.FlightController.FetchAirFareClass();
             string SourceCity = ObbeMex.Shared.Value("Default_SourceCity").ToString();
             string  currencyDefault = ObbeMex.Shared.Value("Currency_Default");
             objAirSearch.PaxType = new PaxType[3];

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TalviNex;
+using TalviNex.Classes;
+using TalviNex.SabreWebservices;
+
+namespace ObbeMex.Air.Kiwi
+{
+    /// <summary>
+    /// Kiwi deals: the cheapest fare to each destination from the search's departure city over the
+    /// coming days. The search goes as JSON to Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the
+    /// apikey header; the reply lists the offers under "data" (flyFrom, flyTo, price,
+    /// local_departure, local_arrival, route) in the reply's "currency".
+    /// </summary>
+    public class AirSearchWS
+    {
+        public static string DealsSearchRequest(AirSearch objSearch)
+        {
+            string url = Shared.Value(Const_Kiwi.Kiwi_Url);
+            if (string.IsNullOrEmpty(url))
+            {
+                throw new Exception(Const_Kiwi.Kiwi_Url + " is not set");
+            }
+            string from = objSearch.FareLocations[0].DepartureLocation ?? "";
+            if (from.Contains('('))
+            {
+                from = from.Substring(from.LastIndexOf('(') + 1, 3);
+            }
+            DateTime start = objSearch.FareLocations[0].DepartureOn.Date > DateTime.Today ? objSearch.FareLocations[0].DepartureOn.Date : DateTime.Today;
+            var request = new
+            {
+                fly_from = from,
+                date_from = start.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                date_to = start.AddMonths(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
+                flight_type = objSearch.FlightType == En_FlightType.RoundTrip.ToString() ? "round" : "oneway",
+                adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty),
+                curr = Shared.Value(Const_Kiwi.Kiwi_Currency),
+                one_for_city = 1
+            };
+            var headers = new Dictionary<string, string> { { "apikey", Shared.Value(Const_Kiwi.Kiwi_APIkey) } };
+            return SupplierHttp.Post(url.TrimEnd('/') + "/DealsSearch", JsonConvert.SerializeObject(request), "application/json", headers, En_Provider.Kiwi.ToString(), "DealsSearch");
+        }
+
+        public static List<AirResult> DealsToAirResult(string Response, AirSearch objSearch)
+        {
+            List<AirResult> results = new List<AirResult>();
+            JObject reply = JObject.Parse(Response);
+            string currency = (string)reply["currency"];
+            int adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty);
+            foreach (JObject offer in (reply["data"] as JArray ?? new JArray()).OfType<JObject>())
+            {
+                decimal price = (decimal?)offer["price"] ?? 0;
+                List<JObject> route = (offer["route"] as JArray ?? new JArray()).OfType<JObject>().ToList();
+                var legs = new List<AirResultFromTo>();
+                foreach (var direction in route.GroupBy(s => (int?)s["return"] ?? 0).OrderBy(g => g.Key))
+                {
+                    legs.Add(Leg(direction.First(), direction.Last()));
+                }
+                if (legs.Count == 0)
+                {
+                    legs.Add(Leg(offer, offer));
+                }
+                results.Add(new AirResult
+                {
+                    Supplier = En_Provider.Kiwi.ToString(),
+                    NetPrice = price,
+                    AirResultFromTo = legs,
+                    PriceInfo = new[] { new PriceInfo { Currency = currency, PaxType = "ADT", PaxQty = adults, TotalPrice = price } }
+                });
+            }
+            return results;
+        }
+
+        private static AirResultFromTo Leg(JObject first, JObject last)
+        {
+            return new AirResultFromTo
+            {
+                DepartureLocation = (string)first["flyFrom"],
+                ArrivalLocation = (string)last["flyTo"],
+                DepartureDateTime = (DateTime?)first["local_departure"] ?? DateTime.MinValue,
+                ArrivalDateTime = (DateTime?)last["local_arrival"] ?? DateTime.MinValue
+            };
+        }
+    }
+}
