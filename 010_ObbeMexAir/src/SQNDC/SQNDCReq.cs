@@ -13,5 +13,23 @@ namespace SQNDC
         {
             AirSupplierJson.Update("SQNDC", "IATA_OfferPriceRQ_UPSELL", objAirResult);
         }
+
+        /// <summary>Reads the order PNRNo back (IATA OrderRetrieveRQ); null when refused.</summary>
+        public static AirResult IATA_OrderRetrieve(string PNRNo)
+        {
+            return AirSupplierJson.ResultFor("SQNDC", "OrderRetrieve", new { PNRNo });
+        }
+
+        /// <summary>The amount a cancellation of the order returns (OrderReshopRQ), null when refused.</summary>
+        public static string OrderReshop(string PNRNo, AirResult objAirResult)
+        {
+            return AirSupplierJson.TextFor("SQNDC", "OrderReshop", objAirResult, new { PNRNo });
+        }
+
+        /// <summary>The amount the cancellation returns (OrderCancelRQ), null when refused.</summary>
+        public static string OrderCancel(AirResult objAirResult)
+        {
+            return AirSupplierJson.TextFor("SQNDC", "OrderCancel", objAirResult);
+        }
     }
 }
