@@ -1,9 +1,17 @@
 #nullable disable
 
+using System.ComponentModel.DataAnnotations;
+
 namespace MELTAFEN.Models
 {
     public partial class MasterMarkup
     {
+        [Key]
+        public int MarkupID { get; set; }
+        public int? AddCorpID { get; set; }
+        public string other_AddCorpIds { get; set; }
+        public string MarkUpPrice { get; set; }
+        public decimal? MarkUpValue { get; set; }
         public string CarrierCode { get; set; }
         public string DepCountry { get; set; }
         public string FlightClass { get; set; }
@@ -11,6 +19,6 @@ namespace MELTAFEN.Models
         public bool? Status { get; set; }
         public int? SupplierID { get; set; }
         public string ToDate { get; set; }
-        public string TravelMonth { get; set; }
+        public int? TravelMonth { get; set; }
     }
 }

@@ -9,16 +9,16 @@ namespace TalviNex.SabreWebservices
     public static class AHelper
     {
         /// <summary>
-        /// The amount in the text (invariant culture), or null when the text holds no number.
+        /// The amount in the text (invariant culture); its Amount is null when the text holds no number.
         /// </summary>
-        public static decimal? GetFare(string value)
+        public static Air.FareAmount GetFare(string value)
         {
             decimal amount;
             if (decimal.TryParse(value, NumberStyles.Number, CultureInfo.InvariantCulture, out amount))
             {
-                return amount;
+                return new Air.FareAmount { Amount = amount };
             }
-            return null;
+            return new Air.FareAmount();
         }
     }
 }

@@ -8,5 +8,7 @@ namespace TalviNex.SabreWebservices.Air
         public ItinTotalFareDetail ItinTotalFare { get; set; }
         public FareInfo FareInfo { get; set; }
         public List<TPPassengerType> TPPassengerType { get; set; }
+        /// <summary>The quote's total with the markup, set when the booking page prices it.</summary>
+        public FareAmount TotalFare { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace TalviNex.SabreWebservices.Air
     public class FareInfo
     {
         public string IssuingAirl { get; set; }
+        public string FareReference { get; set; }
         public string DisplayFareAmt { get; set; }
         public string DisplayTaxSum { get; set; }
         public string FareAmtInclTax { get; set; }

@@ -5,15 +5,15 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class Flight
     {
-        public DateTime DepartureDateTime { get; set; }
-        public DateTime ArrivalDateTime { get; set; }
+        public string DepartureDateTime { get; set; }
+        public string ArrivalDateTime { get; set; }
         public string RPH { get; set; }
         public string InfoSource { get; set; }
         public string TPAExtensions { get; set; }
-        public string OperatingAirline { get; set; }
-        public string DepartureAirport { get; set; }
-        public string ArrivalAirport { get; set; }
-        public string MarketingAirline { get; set; }
+        public OperatingAirline OperatingAirline { get; set; }
+        public DepartureAirport DepartureAirport { get; set; }
+        public ArrivalAirport ArrivalAirport { get; set; }
+        public MarketingAirline MarketingAirline { get; set; }
         public string Marketing_Airline { get; set; }
         public string FlightNumber { get; set; }
         public string BookingClass { get; set; }

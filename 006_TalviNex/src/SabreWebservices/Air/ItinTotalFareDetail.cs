@@ -5,13 +5,13 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class ItinTotalFareDetail
     {
-        public decimal? BaseFare { get; set; }
-        public decimal? Taxes { get; set; }
-        public decimal? TotalFare { get; set; }
-        public decimal? EquivFare { get; set; }
+        public FareAmount BaseFare { get; set; }
+        public FareAmount Taxes { get; set; }
+        public FareAmount TotalFare { get; set; }
+        public FareAmount EquivFare { get; set; }
         public string TotalFareInfo { get; set; }
         public string MarkupPrices { get; set; }
-        public decimal? Fees { get; set; }
+        public FareAmount Fees { get; set; }
         public string FeeDetails { get; set; }
         public string TransactionFee { get; set; }
         public string ValueAddedTax { get; set; }

@@ -7,5 +7,6 @@ namespace TalviNex.SabreWebservices.Air
     {
         public string Code { get; set; }
         public string FlightNumber { get; set; }
+        public string Value { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class OriginDestinationOption
     {
-        public string FlightSegment { get; set; }
+        public List<Flight> FlightSegment { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class OriginDestinationOptions
     {
-        public OriginDestinationOption OriginDestinationOption { get; set; }
+        public List<OriginDestinationOption> OriginDestinationOption { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace TalviNex.SabreWebservices.Air
 {
     public class PGCommType
     {
-        public decimal? Amount { get; set; }
+        public FareAmount Amount { get; set; }
     }
 }

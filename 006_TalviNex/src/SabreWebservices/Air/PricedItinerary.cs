@@ -6,6 +6,7 @@ namespace TalviNex.SabreWebservices.Air
     public class PricedItinerary
     {
         public AirItinerary AirItinerary { get; set; }
-        public string TPAExtensions { get; set; }
+        public AirItineraryPricingInfo AirItineraryPricingInfo { get; set; }
+        public TPAExtensions TPAExtensions { get; set; }
     }
 }

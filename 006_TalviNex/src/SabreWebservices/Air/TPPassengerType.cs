@@ -9,12 +9,12 @@ namespace TalviNex.SabreWebservices.Air
         public int Quantity { get; set; }
         public string Code { get; set; }
         public string PassengerType1 { get; set; }
-        public decimal AdultMarkup { get; set; }
+        public decimal? AdultMarkup { get; set; }
         public decimal NetFare { get; set; }
-        public decimal? Fare { get; set; }
-        public decimal? PFBaseFare { get; set; }
-        public decimal? PFFees { get; set; }
-        public decimal? PFTaxes { get; set; }
+        public FareAmount Fare { get; set; }
+        public FareAmount PFBaseFare { get; set; }
+        public FareAmount PFFees { get; set; }
+        public FareAmount PFTaxes { get; set; }
         public string ExtraMarkup { get; set; }
         public List<PGCommType> PGCommType { get; set; }
         public List<PGTaxType> PGTaxType { get; set; }

@@ -24,6 +24,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Constatnts = TalviNex.Constatnts;
+using PQ = TalviNex.SabreWebservices.Air.PQ;
 
 namespace ZendeFen.Areas.Flight.Controllers
 {
@@ -647,7 +648,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 var info_n = attr as List<TalviNex.QCAttributeModel.QCAttributeViewModel>;
                 // Only service-1 attributes are used, in execution order. This assumes the session
                 // list is present, because Where on a null list throws.
-                var markup = info_n.Where(x => x.Service == 1)?.OrderBy(x => x.ExecutionSequence)?.ToList();
+                var markup = info_n.Where(x => x.Service == "1")?.OrderBy(x => x.ExecutionSequence)?.ToList();
 
                 var addCoId = _iPlus.Customers.FirstOrDefault().CorporateID.Value;
 
@@ -973,7 +974,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 {
                     QCAttributesModel = new QCAttributesModel()
                     {
-                        Attributes = _dbcontext.QCAttributes.AsNoTracking().Where(x => x.Service == 1 || x.Service == 0 && x.CaptionType != "Markup").Distinct().OrderBy(x => x.ExecutionSequence).ToList(),
+                        Attributes = _dbcontext.QCAttributes.AsNoTracking().Where(x => x.Service == "1" || x.Service == "0" && x.CaptionType != "Markup").Distinct().OrderBy(x => x.ExecutionSequence).ToList(),
                     }
                 },
 

@@ -1,0 +1,8 @@
+namespace TalviNex.SabreWebservices
+{
+    public enum ProductType
+    {
+        Flight,
+        Mix
+    }
+}

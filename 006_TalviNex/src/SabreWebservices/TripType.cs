@@ -1,0 +1,7 @@
+namespace TalviNex.SabreWebservices
+{
+    public class TripType
+    {
+        public string value { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace ZendeFen.Classes
+{
+    /// <summary>Site-wide ids: the wallet of B2C bookings (setting B2C_WalletId, 0 when unset).</summary>
+    public static class G
+    {
+        public static int B2cWalletId => ObbeMex.Shared.Value<int>("B2C_WalletId", "0");
+    }
+}

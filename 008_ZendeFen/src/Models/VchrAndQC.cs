@@ -1,0 +1,7 @@
+namespace ZendeFen.Models
+{
+    public class VchrAndQC
+    {
+        public QCAttributesModel QCAttributesModel { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZendeFen.Models
+{
+    public class WalletModel
+    {
+        public decimal Balance { get; set; }
+    }
+}
