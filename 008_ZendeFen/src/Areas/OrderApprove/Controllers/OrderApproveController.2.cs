@@ -10,6 +10,7 @@ using MELTAFEN.Models;
 using System.Data;
 using ZentaVik;
 using TalviNex;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Users;
 using Microsoft.AspNetCore.Http;
 using STPSessionHelper;

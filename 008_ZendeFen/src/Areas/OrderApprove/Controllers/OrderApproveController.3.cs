@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Users;
 using MELTAFEN.Data;
 using MELTAFEN.Models;

@@ -5,6 +5,8 @@ using System.Reflection;
 using TalviNex;
 using TalviNex.ItineraryCart;
 using TalviNex.SabreWebservices;
+using TalviNex.SabreWebservices.Air;
+using PassengerDetailsRequest = TalviNex.SabreWebservices.PassengerDetailsRequest;
 using TalviNex.Hotel;
 using VALDEDOR;
 using VALDEDOR.WebService;

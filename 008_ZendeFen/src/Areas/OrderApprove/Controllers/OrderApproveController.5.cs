@@ -1,5 +1,6 @@
 using VALDEDOR;
 using VALDEDOR.TripType;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Users;
 using TalviNex;
 using MELTAFEN.Models;

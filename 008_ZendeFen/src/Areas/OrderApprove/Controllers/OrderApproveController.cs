@@ -15,6 +15,7 @@ using VALDEDOR.TripType;
 using System.Collections.Generic;
 using System.Linq;
 using System;
+using VALDEDOR.ApproveOrder;
 using VALDEDOR.Users;
 using ZendeFen.Classes;
 using Newtonsoft.Json;
