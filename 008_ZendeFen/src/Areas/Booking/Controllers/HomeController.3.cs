@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using VALDEDOR;
 using static VALDEDOR.BookingBL;
 using VALDEDOR.DynamicPackage;
+using VALDEDOR.Users;
 using VALDEDOR.Visa;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
