@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class Corporate
+    {
+        public int? FollowupConsultant { get; set; }
+    }
+}
