@@ -10,7 +10,7 @@ namespace ObbeMex
     /// the setting WS_LogPath names (default: ServiceRQRS beside the program), one folder per
     /// provider. Logging never fails the call it records.
     /// </summary>
-    public class DBService
+    public partial class DBService
     {
         public static void GenerateLog(object Request, object Response, int ExecutionTime, string Status, string Module, string Provider, string RequestName, string Message = "", int PassengerPriceID = 0, int AirResultCount = 0, string PNRNo = "", string guid = null, string MultiSupplierName = "")
         {
