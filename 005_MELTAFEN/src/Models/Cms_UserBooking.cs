@@ -25,9 +25,9 @@ namespace MELTAFEN.Models
         public string Notes { get; set; }
         public int? PackageId { get; set; }
         public string PackageName { get; set; }
-        public DateTime? ReturnDate { get; set; }
+        public DateTime ReturnDate { get; set; }
         public string Telephone { get; set; }
-        public DateTime? TravelDate { get; set; }
+        public DateTime TravelDate { get; set; }
         public int Uid { get; set; }
     }
 }

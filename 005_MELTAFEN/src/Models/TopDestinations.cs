@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class TopDestinations
     {
-        public string AddDays { get; set; }
+        public int? AddDays { get; set; }
         public string AddDaysDepa { get; set; }
         public string AirlineCodeList { get; set; }
         public string AmountFrom { get; set; }

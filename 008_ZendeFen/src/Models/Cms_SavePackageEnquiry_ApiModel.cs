@@ -18,8 +18,8 @@ namespace ZendeFen.Models
         public string Telephone { get; set; }
         public string Mobile { get; set; }
         public string HotelPreference { get; set; }
-        public DateTime? TravelDate { get; set; }
-        public DateTime? ReturnDate { get; set; }
+        public DateTime TravelDate { get; set; }
+        public DateTime ReturnDate { get; set; }
         public string AdditionalRequirements { get; set; }
         public string Notes { get; set; }
     }

@@ -29,6 +29,7 @@ using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Microsoft.AspNetCore.Routing;
 using System.Net.Http.Json;
+using static Microsoft.IdentityModel.Tokens.CollectionUtilities;
 
 namespace ZendeFen.Controllers.Api
 {
