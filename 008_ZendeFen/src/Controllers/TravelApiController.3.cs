@@ -20,7 +20,6 @@ using System.Text.Json;
 using System.Text.RegularExpressions;
 using static VALDEDOR.CommonBL;
 using static STPSessionHelper.SessionHelper;
-using HomeController = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace ZendeFen.Controllers
 {
@@ -160,7 +159,7 @@ namespace ZendeFen.Controllers
                                             // Marks the rerun search as coming from outside the
                                             // site.
                                             objAirSearch.SearchFrom = En_Search_RQ_Type.External.ToString();
-                                            HomeController homeController = new HomeController();
+                                            Areas.Flight.Controllers.HomeController homeController = new Areas.Flight.Controllers.HomeController();
                                             homeController.InitializeController(_httpContext);
                                             string strErrMsgSerach = "";
                                             strErrMsgSerach = homeController.Search(objAirSearch);

@@ -2,7 +2,7 @@ namespace ZendeFen.Models
 {
     /// <summary>
     /// The itinerary a partner books: the search it came from, its supplier, per-passenger-type
-    /// prices and one FlightResultBotApiModel per leg, whose segments identify the flight.
+    /// prices and one FlightSearchResultSegmentList per leg, whose segments identify the flight.
     /// </summary>
     public class BookFlightItineraryApiModel
     {
@@ -13,6 +13,6 @@ namespace ZendeFen.Models
         public string FlightType { get; set; }
         public string Class { get; set; }
         public List<FlightSearchResultPriceApiModel> Price { get; set; }
-        public List<FlightResultBotApiModel> Result { get; set; }
+        public List<FlightSearchResultSegmentList> Result { get; set; }
     }
 }

@@ -18,12 +18,12 @@ public class PassengerRequestModel
     public string _LastName;
     public string _SurName;
     public string _DocumentNumber;
-    public string type { get; set; }
+    public string Type { get; set; }
 
-    public string email { get; set; }
+    public string Email { get; set; }
 
-    public string title { get; set; }
-    public string firstName { get { return _FirstName; }
+    public string Title { get; set; }
+    public string FirstName { get { return _FirstName; }
         set
         {
             // Null and empty values are stored unchanged, so the getter can return null rather
@@ -39,7 +39,7 @@ public class PassengerRequestModel
         }
     }
 
-    public string surName { get { return _SurName; }
+    public string SurName { get { return _SurName; }
         set
         {
             if (string.IsNullOrEmpty(value))
@@ -50,13 +50,13 @@ public class PassengerRequestModel
             }
         }
     }
-    public string dateOfBirth { get; set; }
-    public string documentIssueCountry { get; set; }
+    public DateTime DateOfBirth { get; set; }
+    public string DocumentIssueCountry { get; set; }
     /// <summary>
     /// Upper-cased like the names, so comparisons against stored document numbers do not depend on
     /// the input's case.
     /// </summary>
-    public string documentNumber
+    public string DocumentNumber
     {    get { return _DocumentNumber; }
         set
         {
@@ -69,13 +69,13 @@ public class PassengerRequestModel
         }
     }
 
-    public string documentNationalityCountry { get; set; }
-    public string documentExpireDate { get; set; }
-    public string documentIssueDate { get; set; }
-    public string gender { get; set; }
-    public string phoneCountryCode { get; set; }
-    public string phoneNumber { get; set; }
-    public string documentType { get; set; }
-    public string membershipID { get; set; }
-    public string travelingCarrierCode { get; set; }
+    public string DocumentNationalityCountry { get; set; }
+    public DateTime DocumentExpireDate { get; set; }
+    public DateTime DocumentIssueDate { get; set; }
+    public string Gender { get; set; }
+    public string PhoneCountryCode { get; set; }
+    public string PhoneNumber { get; set; }
+    public string DocumentType { get; set; }
+    public string MembershipID { get; set; }
+    public string TravelingCarrierCode { get; set; }
 }

@@ -9,43 +9,43 @@ public class PassengerBookDetailsResponseModel
     /// <summary>
     /// Refers to this passenger within the booking; isLeadPax marks the one treated as the lead.
     /// </summary>
-    public int paxReferenceNo { get; set; }
-    public string type { get; set; }
+    public int PaxReferenceNo { get; set; }
+    public string Type { get; set; }
 
-    public string email { get; set; }
+    public string Email { get; set; }
 
-    public string title { get; set; }
-    public string firstName { get; set; }
+    public string Title { get; set; }
+    public string FirstName { get; set; }
 
-    public string surName { get; set; }
-    public string dateOfBirth { get; set; }
-    public string documentIssueCountry { get; set; }
-    public string documentNumber { get; set; }
+    public string SurName { get; set; }
+    public string DateOfBirth { get; set; }
+    public string DocumentIssueCountry { get; set; }
+    public string DocumentNumber { get; set; }
 
-    public string documentNationalityCountry { get; set; }
-    public string documentExpireDate { get; set; }
-    public string documentIssueDate { get; set; }
-    public string gender { get; set; }
-    public string phoneCountryCode { get; set; }
-    public string phoneNumber { get; set; }
-    public string documentType { get; set; }
-    public string membershipID { get; set; }
-    public string travelingCarrierCode { get; set; }
-    public string ticketNo { get; set; }
-    public decimal baseFare { get; set; }
+    public string DocumentNationalityCountry { get; set; }
+    public string DocumentExpireDate { get; set; }
+    public string DocumentIssueDate { get; set; }
+    public string Gender { get; set; }
+    public string PhoneCountryCode { get; set; }
+    public string PhoneNumber { get; set; }
+    public string DocumentType { get; set; }
+    public string MembershipID { get; set; }
+    public string TravelingCarrierCode { get; set; }
+    public string TicketNo { get; set; }
+    public decimal BaseFare { get; set; }
 
-    public decimal tax { get; set; }
+    public decimal Tax { get; set; }
 
-    public decimal yq { get; set; }
+    public decimal YQ { get; set; }
 
     /// <summary>
     /// Stored on its own and not computed from baseFare, tax and yq here, so nothing keeps it equal
     /// to their sum.
     /// </summary>
-    public decimal total { get; set; }
+    public decimal Total { get; set; }
 
-    public bool isLeadPax { get; set; }
-    public string ticketStatus { get; set; }
+    public bool IsLeadPax { get; set; }
+    public string TicketStatus { get; set; }
 }
 
 public class PassengerBookResponseModel
@@ -53,10 +53,10 @@ public class PassengerBookResponseModel
     /// <summary>
     /// Spelling is part of the serialized name; correcting it changes the JSON contract.
     /// </summary>
-    public int bookingRefrenceNo { get; set; }
-    public string bookDate { get; set; }
-    public string recordLocator { get; set; }
-    public int searchId { get; set; }
+    public int BookingRefrenceNo { get; set; }
+    public string BookDate { get; set; }
+    public string RecordLocator { get; set; }
+    public int SearchId { get; set; }
 }
 
 /// <summary>
@@ -65,6 +65,6 @@ public class PassengerBookResponseModel
 /// </summary>
 public class PassengerResponseModel
 {
-    public PassengerBookResponseModel bookingInformation { get; set; }
-    public List<PassengerBookDetailsResponseModel> passengersDetails { get; set; }
+    public PassengerBookResponseModel BookingInformation { get; set; }
+    public List<PassengerBookDetailsResponseModel> PassengersDetails { get; set; }
 }

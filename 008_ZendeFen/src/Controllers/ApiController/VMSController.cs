@@ -1190,7 +1190,7 @@ namespace ZendeFen.Controllers.ApiController
                     }
 
                     int supplierId = Convert.ToInt32(VisaRateBL.FetchById(supplierChange.RateID)?.Supplier);
-                    string supplierName = SupplierBL.FetchVisaSupplierByID(supplierId)?.SupplierName;
+                    string supplierName = VALDEDOR.Supplier.SupplierBL.FetchVisaSupplierByID(supplierId)?.SupplierName;
 
 
                     // Fetch and update BookMaster
