@@ -16,7 +16,7 @@ namespace MELTAFEN.Models
         public bool? IsRetail { get; set; }
         public bool? IswalkinCustomer { get; set; }
         public string PaybackAccount_Code { get; set; }
-        public int? SubCustomerID { get; set; }
+        public string SubCustomerID { get; set; }
         public bool? EnableWhatsapp { get; set; }
         public string Name { get; set; }
         public virtual BranchMaster Branch { get; set; }

@@ -11,7 +11,7 @@ namespace MELTAFEN.Models
         public string AuthenticationKey { get; set; }
         public int? Branchid { get; set; }
         public int? CorporateId { get; set; }
-        public decimal? CostCentreName { get; set; }
+        public string CostCentreName { get; set; }
         public string CountryCode { get; set; }
         public string Country_Dial_Code { get; set; }
         public DateTime? DOB { get; set; }

@@ -43,10 +43,10 @@ namespace TalviNex.Hotel
         public int Reasonidforbooking { get; set; }
         public string ReasonRemark { get; set; }
         public string LPOFileName { get; set; }
-        public string SelectFare { get; set; }
+        public decimal SelectFare { get; set; }
         public decimal MaximumAmount { get; set; }
         public string MaximumDescription { get; set; }
-        public string StaffID { get; set; }
+        public int? StaffID { get; set; }
         public int levelNo { get; set; }
         public string TripArranger { get; set; }
         public string CcEmailId { get; set; }

@@ -337,7 +337,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
 
                                     objUserModel.UserGroupId = Convert.ToInt32(userlist.UserGroupid);
                                     objUserModel.UserId = userlist.UserId;
-                                    UsersBL.Update(objUserModel, En_CustomerTypes.UserPropfileAgent);
+                                    UsersBL.Edit(objUserModel, En_CustomerTypes.UserPropfileAgent);
                                 }
 
                                 var iscustomerIsAlreadyRegisterd = OBVATOStaticData.STPModule;
