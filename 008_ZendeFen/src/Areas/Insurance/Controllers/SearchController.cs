@@ -55,7 +55,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             {
                 // The home controller is built by hand, so it gets the request context before its
                 // session logic runs.
-                HomeController ontroller = new HomeController(userManager, userStore, httpContextAccessor, signInManager);
+                ZendeFen.Controllers.HomeController ontroller = new ZendeFen.Controllers.HomeController(userManager, userStore, httpContextAccessor, signInManager);
                 ontroller.InitializeController(HttpContext);
                 ontroller.SetApplicationSession(TokenId); 
             }
