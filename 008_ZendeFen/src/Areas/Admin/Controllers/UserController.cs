@@ -423,7 +423,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string UserId = CreateNewUser(objUsersModel, ECT);
                     if (!string.IsNullOrEmpty(UserId))
                     {
-                        VALDEDOR.Users.UsersBL.Insert(objUsersModel, ECT, UserId);
+                        VALDEDOR.Users.UsersBL.Add(objUsersModel, ECT, UserId);
                     }
                     else
                     {
@@ -476,7 +476,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
                 else
                 {
-                    VALDEDOR.Users.UsersBL.Update(objUsersModel, ECT);
+                    VALDEDOR.Users.UsersBL.Edit(objUsersModel, ECT);
                     TempData["successmsg"] = "User Edited Successfully.";
                 }
                 return RedirectToAction("Index");

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace MELTAFEN.Models
+{
+    public partial class vw_Users
+    {
+        public string PassengerEmail { get; set; }
+    }
+}
