@@ -14,10 +14,10 @@ namespace MELTAFEN.Models
         public bool? IsViewed_Request_By { get; set; }
         public bool? IsViewed_Request_To { get; set; }
         public int RequestId { get; set; }
-        public string Request_By { get; set; }
+        public int Request_By { get; set; }
         public DateTime? Request_On { get; set; }
         public string Request_Remarks { get; set; }
-        public string Request_To { get; set; }
+        public int Request_To { get; set; }
         public decimal? Requested_Amount { get; set; }
         public string Status { get; set; }
         public int? SubagencyId { get; set; }

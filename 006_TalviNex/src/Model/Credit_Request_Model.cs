@@ -5,10 +5,10 @@ namespace TalviNex.Model
 {
     public class Credit_Request_Model
     {
-        public string Request_Amount { get; set; }
+        public decimal Request_Amount { get; set; }
         public string Request_Remarks { get; set; }
-        public string Request_To { get; set; }
-        public int? Deadline_Date { get; set; }
-        public int? Deadline_Time { get; set; }
+        public int Request_To { get; set; }
+        public DateTime? Deadline_Date { get; set; }
+        public DateTime? Deadline_Time { get; set; }
     }
 }

@@ -29,7 +29,7 @@ namespace ZendeFen.Areas.CRVoucher.Controllers
             int UserId = 0;
             vw_Users CurrentUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.CurrentUser.ToString());
             UserId = CurrentUser.UserId;
-            return CRVoucherBL.FetchGridData(grid, UserId);
+            return CRVoucherBL.FetchGridData(grid, null, null, UserId);
         }
 
         public ActionResult Index()
