@@ -1973,7 +1973,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<VCCRequestApprovalDetails>(entity =>
         {
-            entity.HasKey(e => e.VCCRequestId);
+            entity.HasKey(e => e.ApprovalId);
         });
 
         modelBuilder.Entity<VCCRequestDocuments>(entity =>

@@ -4,7 +4,7 @@ namespace MELTAFEN.Models
 {
     public partial class VCCRequestApprovalDetails
     {
-        public int? ApprovalId { get; set; }
+        public int ApprovalId { get; set; }
         public string CreatedBy { get; set; }
         public DateTime? CreatedOn { get; set; }
         public string ModifiedBy { get; set; }

@@ -6,6 +6,7 @@ using Microsoft.AspNetCore.Mvc.Rendering;
 using Newtonsoft.Json;
 using VALDEDOR;
 using VALDEDOR.Users;
+using VALDEDOR.Supplier;
 using VALDEDOR.VCC;
 using MELTAFEN.Models;
 using TalviNex;
