@@ -212,5 +212,6 @@ namespace TalviNex.AdminModel
         public string Deals_IsHide { get; set; }
         public string TourPackage_IsHide { get; set; }
         public string NomadFlightDeals_IsHide { get; set; }
+        public string OrganizationStructure { get; set; }
     }
 }
