@@ -3,7 +3,7 @@ namespace TalviNex.TripBasket
     /// <summary>
     /// One service (Flight, Hotel, Insurance, MeetGreet) held in the trip basket with its price.
     /// </summary>
-    public partial class TripBasketServiceList
+    public class TripBasketServiceList
     {
         public string ServiceType { get; set; }
         public decimal Price { get; set; }

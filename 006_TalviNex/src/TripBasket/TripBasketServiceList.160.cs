@@ -1,7 +1,0 @@
-namespace TalviNex.TripBasket
-{
-    public partial class TripBasketServiceList
-    {
-        public decimal PG_ServiceFee { get; set; }
-    }
-}
