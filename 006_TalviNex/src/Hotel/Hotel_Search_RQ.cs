@@ -16,7 +16,7 @@ namespace TalviNex.Hotel
         public DateTime CheckInDate { get; set; }
         public DateTime CheckOutDate { get; set; }
         public string SearchFrom { get; set; }
-        public List<string> HotelCodeFilter { get; set; }
+        public List<Dictionary<string, string>> HotelCodeFilter { get; set; }
         public string SelectedSupplier { get; set; }
         public int Night { get; set; }
         public string Tbo_Version { get; set; }
@@ -188,7 +188,7 @@ namespace TalviNex.Hotel
             CheckInDate = obj.CheckInDate;
             CheckOutDate = obj.CheckOutDate;
             SearchFrom = obj.SearchFrom;
-            HotelCodeFilter = obj.HotelCodeFilter == null ? null : new List<string>(obj.HotelCodeFilter);
+            HotelCodeFilter = obj.HotelCodeFilter == null ? null : new List<Dictionary<string, string>>(obj.HotelCodeFilter);
             SelectedSupplier = obj.SelectedSupplier;
             Night = obj.Night;
             Tbo_Version = obj.Tbo_Version;

@@ -14,7 +14,7 @@ namespace TalviNex.Hotel
         public string Meal { get; set; }
         public decimal PriceFrom { get; set; }
         public bool Is_InPolicy { get; set; }
-        public int HotelCategory { get; set; }
+        public short HotelCategory { get; set; }
         public string HotelName { get; set; }
         public string HotelDescription { get; set; }
         public string HotelChainCode { get; set; }

@@ -90,7 +90,7 @@ namespace ZendeFen.Controllers
 
                     airSearch.PaxType = passenger.ToArray();
                     string ReturnResult = "";
-                    HomeController flightHome = new HomeController();
+                    Areas.Flight.Controllers.HomeController flightHome = new Areas.Flight.Controllers.HomeController();
                     flightHome.InitializeController(context);
                     ReturnResult = flightHome.Search(airSearch);
                     List<FlightResultDetailsModel> flightdetails = new List<FlightResultDetailsModel>();
@@ -325,7 +325,7 @@ namespace ZendeFen.Controllers
                                                 var fileName = Path.Combine(dirPath, DateTime.Now.ToString("dd-MM-yy-hhmmssffff") + "_" + new Random().Next(100, 999).ToString() + ".txt");
                                                 // Logging failures are swallowed, so logging never
                                                 // changes the response.
-                                                File.WriteAllText(fileName, !string.IsNullOrEmpty(locationString) ? locationString : "SupplierWiseLocation entry not found for webservice. if already added please refresh wegosupplierlocation.");
+                                                System.IO.File.WriteAllText(fileName, !string.IsNullOrEmpty(locationString) ? locationString : "SupplierWiseLocation entry not found for webservice. if already added please refresh wegosupplierlocation.");
                                             }
                                             catch { }
                                         }
@@ -490,7 +490,7 @@ namespace ZendeFen.Controllers
                                         }
                                         string ReturnResult = "";
                                         string ReturnString = "";
-                                        HomeController flightHome = new HomeController();
+                                        Areas.Flight.Controllers.HomeController flightHome = new Areas.Flight.Controllers.HomeController();
                                         flightHome.InitializeController(context);
                                         // The policy messages are fetched but never used. The call
                                         // is kept only for any effect it has inside PolicyMessage.
