@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using ObbeMex;
+using STPSessionHelper;
+using TalviNex;
+using TalviNex.SabreWebservices;
+using VALDEDOR;
+using VALDEDOR.Air;
+using VALDEDOR.WebService;
+using ZentaVik;
+
+namespace ZendeFen.Areas.Flight.Controllers
+{
+    public partial class HomeController
+    {
+        /// <summary>The session keys the result page, its filters and the API callers read the search results from.</summary>
+        private static readonly En_Session[] SearchResultKeys =
+        {
+            En_Session.AirSearchResult, En_Session.SearchResult, En_Session.SearchResults, En_Session.AirResultLists, En_Session.AirFare
+        };
+
+        #region Search
+
+        /// <summary>
+        /// Runs a flight search: checks the route against the search rules, records the search,
+        /// asks the active suppliers, prices the results (currency, service fee) and keeps the
+        /// search and its results in session. Replies "Success", "Error_RedirectToSearch" when the
+        /// search has no legs, or the rule/error message.
+        /// </summary>
+        public string Search(AirSearch objAirSearch)
+        {
+            try
+            {
+                if (objAirSearch == null || objAirSearch.FareLocations == null || objAirSearch.FareLocations.Count == 0)
+                {
+                    return "Error_RedirectToSearch";
+                }
+                string rule = AirportBL.CheckSearchRules(objAirSearch, objAirSearch.FlightType);
+                if (rule != "Success")
+                {
+                    return rule;
+                }
+                CommonSearchDetailsBL.InsertAirSearchDetails(objAirSearch);
+                SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), objAirSearch);
+                SessionHelper.SetObjectAsJson(En_Session.airSearch.ToString(), objAirSearch);
+
+                List<AirResult> lstAirResult = new List<AirResult>();
+                if (Shared.Value("Kiwi_IsActive") == "1" && objAirSearch.FlightType != En_FlightType.MultiCity.ToString())
+                {
+                    string response = ObbeMex.Air.Kiwi.AirSearchWS.DealsSearchRequest(objAirSearch);
+                    if (response != null)
+                    {
+                        lstAirResult.AddRange(ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(response, objAirSearch) ?? new List<AirResult>());
+                    }
+                }
+                AirSearchBL.SetCurrencyConvertToAirResult(lstAirResult);
+                lstAirResult = AirServiceRuleBL.ApplyServiceFee(lstAirResult) ?? lstAirResult;
+                foreach (En_Session key in SearchResultKeys)
+                {
+                    SessionHelper.SetObjectAsJson(key.ToString(), lstAirResult);
+                }
+                return "Success";
+            }
+            catch (Exception ex)
+            {
+                return ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, ""));
+            }
+        }
+
+        #endregion Search
+
+        #region Travellers / Reservation
+
+        /// <summary>
+        /// Takes the travellers of the chosen result (session completeDetails, else AirResult),
+        /// re-prices it (Book_Itineraries) and keeps both in session for the reservation step.
+        /// Replies (as content) where the payment type goes next: Success_RedirectToLPO,
+        /// Success_RedirectToPrePaid or Success_RedirectToReview. Issue "Issue" asks the
+        /// reservation step to issue the tickets.
+        /// </summary>
+        public ActionResult TravellersBooking(PassengerDetailsRequest objPassengerDetailsRequest, IFormCollection fc, string Issue = null, IFormFile LPOAttachement = null)
+        {
+            try
+            {
+                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString())
+                    ?? SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+                if (objAirResult == null || objPassengerDetailsRequest == null)
+                {
+                    return Content("Error_RedirectToSearch");
+                }
+                if (fc != null)
+                {
+                    if (!string.IsNullOrEmpty(fc["LPONumber"])) objPassengerDetailsRequest.LPONumber = fc["LPONumber"];
+                    if (!string.IsNullOrEmpty(fc["Remarks"])) objPassengerDetailsRequest.Remarks = fc["Remarks"];
+                    if (!string.IsNullOrEmpty(fc["LPOFileName"])) objPassengerDetailsRequest.LPOFileName = fc["LPOFileName"];
+                    if (!string.IsNullOrEmpty(fc["ReasonTypeYourText"])) objPassengerDetailsRequest.ReasonRemark = fc["ReasonTypeYourText"];
+                }
+                if (LPOAttachement != null)
+                {
+                    objPassengerDetailsRequest.LPOFileName = LPOAttachement.FileName;
+                }
+                HttpContext.Session.SetString(En_Session.Issue_Auto.ToString(), Issue == "Issue" ? "1" : "0");
+                SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
+                AirBookingsBL.Book_Itineraries(objAirResult);
+                objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), objAirResult);
+                SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+                SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
+
+                if (objPassengerDetailsRequest.PaymentType == En_PaymentType.LPO)
+                {
+                    return Content("Success_RedirectToLPO");
+                }
+                if (objPassengerDetailsRequest.PaymentType == En_PaymentType.PrePaid)
+                {
+                    return Content("Success_RedirectToPrePaid");
+                }
+                return Content("Success_RedirectToReview");
+            }
+            catch (Exception ex)
+            {
+                return Content(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, "")));
+            }
+        }
+
+        /// <summary>
+        /// Books the PNR of the session travellers (PostPassengerDetails) and saves the booking,
+        /// unpaid (LPO / prepaid are settled later), once: the new id goes on the session result
+        /// (NewBookingId) and the request is marked IsInsertedInDB.
+        /// </summary>
+        public string ReservationProcessing_LPO_OR_PrePaid()
+        {
+            try
+            {
+                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+                if (objPassengerDetailsRequest == null || SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) == null)
+                {
+                    return "Error_RedirectToSearch";
+                }
+                if (!objPassengerDetailsRequest.IsInsertedInDB)
+                {
+                    if (!AirBookingsBL.PostPassengerDetails(objPassengerDetailsRequest))
+                    {
+                        return "Error";
+                    }
+                    if (!AirBookingsBL.InsertAirBooking(false, "", objPassengerDetailsRequest.PassengerDetails))
+                    {
+                        return "Error";
+                    }
+                    objPassengerDetailsRequest.IsInsertedInDB = true;
+                    SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+                    SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
+                }
+                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()));
+                return "Success";
+            }
+            catch (Exception ex)
+            {
+                return ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, ""));
+            }
+        }
+
+        /// <summary>
+        /// The reservation page of the saved booking. When the booking step was asked to issue
+        /// and ticketing is not blocked, the tickets are issued first (BookTicket) and the
+        /// booking updated as paid.
+        /// </summary>
+        public ActionResult Reservation()
+        {
+            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+            if (objAirResult == null)
+            {
+                return RedirectToAction("Index");
+            }
+            try
+            {
+                if (HttpContext.Session.GetString(En_Session.Issue_Auto.ToString()) == "1" && objAirResult.NewBookingId > 0
+                    && !CommonBL.RntBlockTicketing(objAirResult.Supplier) && AirServiceWS.BookTicket())
+                {
+                    AirBookingsBL.UpdateAirBooking(true);
+                    objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+                }
+            }
+            catch (Exception ex)
+            {
+                ViewBag.ErrorMessage = ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, ""));
+            }
+            SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), objAirResult);
+            return RenderView("Reservation", "ReservationNew", objAirResult);
+        }
+
+        #endregion Travellers / Reservation
+    }
+}
