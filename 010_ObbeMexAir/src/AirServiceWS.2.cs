@@ -16,10 +16,13 @@ namespace ObbeMex
     /// <summary>Booking and ticketing.</summary>
     public static partial class AirServiceWS
     {
-        /// <summary>Checks that the chosen result can still be booked at its supplier.</summary>
+        /// <summary>
+        /// Checks that the chosen result can still be booked at its supplier (JSON to
+        /// SUPPLIER_URL/IsBookable; the supplier's reply updates the result).
+        /// </summary>
         public static bool IsBookable(AirResult objAirResult)
         {
-            throw NoAdapter("bookability", objAirResult.Supplier);
+            return Air.AirSupplierJson.CallFor(objAirResult.Supplier, "IsBookable", objAirResult);
         }
 
         /// <summary>Books the PNR of the session's AirResult at its supplier with the passengers given.</summary>
