@@ -101,7 +101,6 @@ namespace ZendeFen.Areas.Flight.Controllers
 
         #region Booking Add Passenger
         [Route("Flight/Home/Booking/Add-Passengers")]
-        [Route("Flight/Home/Booking/Add-Passengers/{token}")]
         [Route("Flight/Home/Booking/Add-Passengers/{providerToken}")]
         public async Task<ActionResult> BookAdd(string providerToken)
         {
@@ -127,7 +126,6 @@ namespace ZendeFen.Areas.Flight.Controllers
             return RedirectToAction("FlightBook");
         }
 
-        [Route("Flight/Home/Booking/Confirm-Your-Booking/{token}")]
         [Route("Flight/Home/Booking/Confirm-Your-Booking/{providerToken}")]
         [Route("Flight/Home/Booking/Confirm-Your-Booking")]
         public async Task<ActionResult> FlightBook()
