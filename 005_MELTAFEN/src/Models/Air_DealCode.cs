@@ -14,7 +14,7 @@ namespace MELTAFEN.Models
         public int DealCodeId { get; set; }
         public string DealcodeType { get; set; }
         public string Destination { get; set; }
-        public string ExcludeInSearch { get; set; }
+        public bool? ExcludeInSearch { get; set; }
         public bool? IsActive { get; set; }
         public bool? IsDefault { get; set; }
         public bool? IsSECDeal { get; set; }

@@ -9,14 +9,14 @@ namespace TalviNex.AdminModel
         public string DealCode { get; set; }
         public string DealCodeType { get; set; }
         public bool IsActive { get; set; }
-        public string IsOnlyPCCChange { get; set; }
+        public bool IsOnlyPCCChange { get; set; }
         public bool IsDefault { get; set; }
         public string ServiceRuleName { get; set; }
-        public string[] AirlineCodeList { get; set; }
+        public string AirlineCodeList { get; set; }
         public string AppliedTo_List { get; set; }
         public string AppliedTo_Type { get; set; }
         public string TripTypeRuleId_List { get; set; }
-        public string IsSECDeal { get; set; }
+        public bool IsSECDeal { get; set; }
         public string SaleDateFrom { get; set; }
         public string SaleDateTo { get; set; }
         public string TravelDateFrom { get; set; }
@@ -30,7 +30,7 @@ namespace TalviNex.AdminModel
         public string BranchCode { get; set; }
         public int MultiSupplierId { get; set; }
         public string Remark { get; set; }
-        public short Priority { get; set; }
+        public int Priority { get; set; }
         public string Supplier { get; set; }
         public string CouponCode { get; set; }
         public string DealCodeId { get; set; }
