@@ -19,6 +19,7 @@ using ZentaVik;
 using ObbeMex.Air.TBO;
 using System.Data;
 using System.Data.SqlClient;
+using ObbeMex.Air.TravelFusion;
 using System.Drawing;
 using System.Text;
 using System.Web;

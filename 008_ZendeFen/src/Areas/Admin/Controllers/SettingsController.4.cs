@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using ObbeMex.Air.TravelFusion;
 using System.IO;
 using System.Linq;
 using STPSessionHelper;
