@@ -6,7 +6,7 @@ namespace TalviNex
     public class Cms_PackageVariantModel
     {
         public int PackageVariantId { get; set; }
-        public string DummyPackageVariantId { get; set; }
+        public int DummyPackageVariantId { get; set; }
         public string PackageVariantName { get; set; }
         public int AdultCount { get; set; }
         public int ChildCount { get; set; }

@@ -8,7 +8,7 @@ namespace VALDEDOR.PackageServicesBal
     /// <summary>
     /// The package services (activities, table Cms_Package_Service) a package can include.
     /// </summary>
-    public static class PackageServicesBL
+    public static partial class PackageServicesBL
     {
         public static List<Cms_Package_Service> FetchActivetedCms_Package_Service()
         {

@@ -6,9 +6,9 @@ namespace TalviNex.Package
     public class PackageOperationDays
     {
         public int PackageOperationDaysId { get; set; }
-        public string FromDate { get; set; }
-        public string ToDate { get; set; }
+        public DateTime? FromDate { get; set; }
+        public DateTime? ToDate { get; set; }
         public bool IsActive { get; set; }
-        public string Days { get; set; }
+        public string[] Days { get; set; }
     }
 }

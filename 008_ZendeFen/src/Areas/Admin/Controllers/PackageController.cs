@@ -10,6 +10,7 @@ using TalviNex;
 using TalviNex.Package;
 using VALDEDOR;
 using VALDEDOR.CMS;
+using VALDEDOR.PackageServicesBal;
 using ZendeFen.Areas.Admin.Classes;
 using MELTAFEN.Models;
 using Quartz;
@@ -1371,7 +1372,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
             MELTAFEN.Models.Package_ServiceRule Data = new MELTAFEN.Models.Package_ServiceRule();
 
-            Data = VALDEDOR.PackageServicesBL.PackageServiceRuleBL.FetchById(Convert.ToInt32(ServiceRuleId));
+            Data = PackageServiceRuleBL.FetchById(Convert.ToInt32(ServiceRuleId));
             TalviNex.AdminModel.PackageServiceRule objFinaldata = new TalviNex.AdminModel.PackageServiceRule();
             objFinaldata = Data.Adapt<TalviNex.AdminModel.PackageServiceRule>();
             ViewBag.CorporateAgencyGroup = VALDEDOR.CorporateAgencyGroupBL.GetCorporateAgencySelectList();
@@ -1553,7 +1554,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             try
             {
-                VALDEDOR.PackageServicesBL.PackageServiceRuleBL.Delete(ServiceRuleId);
+                PackageServiceRuleBL.Delete(ServiceRuleId);
                 return "true";
             }
             catch (Exception ex)
