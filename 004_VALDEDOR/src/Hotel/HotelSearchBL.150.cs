@@ -78,7 +78,20 @@ namespace VALDEDOR.Hotel
                     continue;
                 }
                 CompositeHotelClass search = new CompositeHotelClass { ContextRef = HttpContextHelper.Current, objSearch = new Hotel_Search_RQ(objHotel_Search_RQ), IsTripBasket = IsTripBasket };
-                Thread thread = new Thread(supplier.Item4) { Priority = ThreadPriority.Highest };
+                // The batching callbacks rethrow their errors: one supplier's failure is logged as
+                // a warning and ends only its own search.
+                var callback = supplier;
+                Thread thread = new Thread(state =>
+                {
+                    try
+                    {
+                        callback.Item4(state);
+                    }
+                    catch (Exception ex)
+                    {
+                        ZentaVik.Log.Error("Error in " + callback.Item3 + " hotel search", ex);
+                    }
+                }) { Priority = ThreadPriority.Highest };
                 thread.Start(search);
                 threads.Add(thread);
                 searches.Add(search);
