@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
@@ -76,6 +77,22 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("grant_type=urn%3Aietf%3Aparams%3Aoauth%3Agrant-type%3Ajwt-bearer", seen[0].Body);
             Assert.Equal(("/v1/images:annotate", "Bearer tok-1"), (seen[1].Path, seen[1].Auth));
             Assert.Contains("DOCUMENT_TEXT_DETECTION", seen[1].Body);
+        }
+
+        [Fact]
+        public async Task HotelSearchRunsAtTheActiveSupplierAndKeepsRequestAndHotelsForTheLaterSteps()
+        {
+            var (url, calls) = Serve(@"[{""HotelCode"":""H1"",""HotelName"":""Palm"",""PriceFrom"":90.0},{""HotelCode"":""H2"",""HotelName"":""Dune"",""PriceFrom"":70.0}]");
+            Settings(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", url));
+            NewSession();
+
+            string status = new global::ZendeFen.Areas.Hotel.Controllers.HomeController().SearchHotels(new Hotel_Search_RQ { Destination = "Dubai" });
+
+            Assert.Equal("Success", status);
+            var kept = SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.Session_Hotel_Search_Result.ToString());
+            Assert.Equal(new[] { ("H1", "ViaCom"), ("H2", "ViaCom") }, kept.Select(h => (h.HotelCode, h.ServiceType)));
+            Assert.Equal("Dubai", SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString()).Destination);
+            Assert.Equal("/Search", (await calls)[0].Path);
         }
 
         [Fact]
