@@ -8,7 +8,7 @@ using STPSessionHelper;
 using TalviNex;
 using TalviNex.Activities;
 
-namespace VALDEDOR.PackageServicesBL
+namespace VALDEDOR.PackageServicesBal
 {
     public static partial class PackageServiceRuleBL
     {
