@@ -13,7 +13,7 @@ namespace VALDEDOR.PackageServicesBal
     /// The package service-fee rules (Package_ServiceRule) and package operation days
     /// (Cms_PackageOperationDays); each call uses its own context.
     /// </summary>
-    public static class PackageServiceRuleBL
+    public static partial class PackageServiceRuleBL
     {
         /// <summary>
         /// Grid of service rules, filtered by applied-to type and customer as the flight service-rule

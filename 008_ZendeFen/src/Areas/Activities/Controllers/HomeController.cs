@@ -576,7 +576,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                 }
                 List<TalviNex.Activities.ActivityServiceResult> asr = new List<TalviNex.Activities.ActivityServiceResult>();
                 asr.Add(activityServiceResult);
-                asr = VALDEDOR.PackageServicesBL.PackageServiceRuleBL.ApplyServiceFee(asr);
+                asr = VALDEDOR.PackageServicesBal.PackageServiceRuleBL.ApplyServiceFee(asr);
             }
             SessionHelper.SetObjectAsJson(En_Session.ActivitySelectedResult.ToString(), activityServiceResult);
             return RenderView("Details", "Details", activityServiceResult);
@@ -688,7 +688,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                 }
                 List<TalviNex.Activities.ActivityServiceResult> asr = new List<TalviNex.Activities.ActivityServiceResult>();
                 asr.Add(activityServiceResult);
-                asr = VALDEDOR.PackageServicesBL.PackageServiceRuleBL.ApplyServiceFee(asr);
+                asr = VALDEDOR.PackageServicesBal.PackageServiceRuleBL.ApplyServiceFee(asr);
                 var tourselect = activityServiceResult.TourOptionServices.Where(c => c.TourOptionId == TourOptionId.ToString() && c.OptionName == OptionName).FirstOrDefault();
                 if (tourselect != null)
                 {
