@@ -16,12 +16,6 @@ namespace ZendeFen.Areas.Flight.Controllers
 {
     public partial class HomeController
     {
-        /// <summary>The session keys the result page, its filters and the API callers read the search results from.</summary>
-        private static readonly En_Session[] SearchResultKeys =
-        {
-            En_Session.AirSearchResult, En_Session.SearchResult, En_Session.SearchResults, En_Session.AirResultLists, En_Session.AirFare
-        };
-
         #region Search
 
         /// <summary>
@@ -43,25 +37,11 @@ namespace ZendeFen.Areas.Flight.Controllers
                 {
                     return rule;
                 }
-                CommonSearchDetailsBL.InsertAirSearchDetails(objAirSearch);
-                SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), objAirSearch);
-                SessionHelper.SetObjectAsJson(En_Session.airSearch.ToString(), objAirSearch);
-
-                List<AirResult> lstAirResult = new List<AirResult>();
-                if (Shared.Value("Kiwi_IsActive") == "1" && objAirSearch.FlightType != En_FlightType.MultiCity.ToString())
+                if (objAirSearch.SearchId == 0) // PolicyMessage may have stored it already
                 {
-                    string response = ObbeMex.Air.Kiwi.AirSearchWS.DealsSearchRequest(objAirSearch);
-                    if (response != null)
-                    {
-                        lstAirResult.AddRange(ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(response, objAirSearch) ?? new List<AirResult>());
-                    }
+                    CommonSearchDetailsBL.InsertAirSearchDetails(objAirSearch);
                 }
-                AirSearchBL.SetCurrencyConvertToAirResult(lstAirResult);
-                lstAirResult = AirServiceRuleBL.ApplyServiceFee(lstAirResult) ?? lstAirResult;
-                foreach (En_Session key in SearchResultKeys)
-                {
-                    SessionHelper.SetObjectAsJson(key.ToString(), lstAirResult);
-                }
+                AirSearchBL.SearchAirFare(objAirSearch);
                 return "Success";
             }
             catch (Exception ex)
