@@ -9,6 +9,6 @@ namespace TalviNex.Activities
         public decimal ToPrice { get; set; }
         public string SearchActivitieName { get; set; }
         public List<string> SelectedRating { get; set; }
-        public List<string> PropertyType { get; set; }
+        public string PropertyType { get; set; }
     }
 }
