@@ -9,6 +9,7 @@ using ZentaVik;
 using ObbeMex;
 using Shared = ObbeMex.Shared;
 using ObbeMex.Air.Fz;
+using ObbeMex.Air.TravelFusion;
 using System;
 using System.Collections.Generic;
 using System.IO;
