@@ -6,11 +6,11 @@ namespace ObbeMex.Air.AA
     {
         /// <summary>
         /// Adds the bundle fares the airline offers for the result (its BundleFareDetailsList).
-        /// The call goes through AirSupplierJson.Update (setting AA_URL).
+        /// The call goes through AirSupplierJson.CallFor (setting AA_URL).
         /// </summary>
         public static void BundleFareDetails(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("AA", "BundleFareDetails", objAirResult);
+            AirSupplierJson.CallFor("AA", "BundleFareDetails", objAirResult);
         }
     }
 }

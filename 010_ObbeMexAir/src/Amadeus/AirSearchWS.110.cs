@@ -6,21 +6,21 @@ namespace ObbeMex.Air.Amadeus
     {
         /// <summary>
         /// The seats left per booking class on the result's flights (its AvailabilitySearchResult).
-        /// The call goes through AirSupplierJson.Update (setting Amadeus_URL).
+        /// The call goes through AirSupplierJson.CallFor (setting Amadeus_URL).
         /// </summary>
         public static AirResult AirAvailability(AirResult objAirResult)
         {
-            AirSupplierJson.Update("Amadeus", "AirAvailability", objAirResult);
+            AirSupplierJson.CallFor("Amadeus", "AirAvailability", objAirResult);
             return objAirResult;
         }
 
         /// <summary>
         /// The upsell fares of the result, priced without a PNR (its BundleFareDetailsList). The
-        /// call goes through AirSupplierJson.Update (setting Amadeus_URL).
+        /// call goes through AirSupplierJson.CallFor (setting Amadeus_URL).
         /// </summary>
         public static void PriceUpsellWithoutPNR(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("Amadeus", "PriceUpsellWithoutPNR", objAirResult);
+            AirSupplierJson.CallFor("Amadeus", "PriceUpsellWithoutPNR", objAirResult);
         }
     }
 }

@@ -12,7 +12,7 @@ namespace AmadeusNDCX
         /// <summary>The upsell offers of the result (its BundleFareDetailsList).</summary>
         public static void TravelOfferPriceRQ_UPSELL(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("AmadeusNDCX", "TravelOfferPriceRQ_UPSELL", objAirResult);
+            AirSupplierJson.CallFor("AmadeusNDCX", "TravelOfferPriceRQ_UPSELL", objAirResult);
         }
 
         /// <summary>Reads the order back; null when refused.</summary>

@@ -4,13 +4,13 @@ namespace ObbeMex.Air.CloudFares
 {
     /// <summary>
     /// CloudFares: the branded fares of the result (its BundleFareDetailsList). The call goes
-    /// through AirSupplierJson.Update (setting CloudFares_URL).
+    /// through AirSupplierJson.CallFor (setting CloudFares_URL).
     /// </summary>
     public class CloudFares_BrandedFares
     {
         public static void BrandedFaresRQ(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("CloudFares", "BrandedFares", objAirResult);
+            AirSupplierJson.CallFor("CloudFares", "BrandedFares", objAirResult);
         }
     }
 }

@@ -4,13 +4,13 @@ namespace ObbeMex.Air.CloudFaresTK
 {
     /// <summary>
     /// CloudFaresTK: the branded fares of the result (its BundleFareDetailsList). The call goes
-    /// through AirSupplierJson.Update (setting CloudFaresTK_URL).
+    /// through AirSupplierJson.CallFor (setting CloudFaresTK_URL).
     /// </summary>
     public class CloudFaresTK_BrandedFares
     {
         public static void BrandedFaresRQ(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("CloudFaresTK", "BrandedFares", objAirResult);
+            AirSupplierJson.CallFor("CloudFaresTK", "BrandedFares", objAirResult);
         }
     }
 }

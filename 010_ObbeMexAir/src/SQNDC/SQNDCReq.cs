@@ -11,7 +11,7 @@ namespace SQNDC
         /// <summary>The upsell offers of the result (IATA OfferPriceRQ; its BundleFareDetailsList).</summary>
         public static void IATA_OfferPriceRQ_UPSELL(ref AirResult objAirResult)
         {
-            AirSupplierJson.Update("SQNDC", "IATA_OfferPriceRQ_UPSELL", objAirResult);
+            AirSupplierJson.CallFor("SQNDC", "IATA_OfferPriceRQ_UPSELL", objAirResult);
         }
 
         /// <summary>Reads the order PNRNo back (IATA OrderRetrieveRQ); null when refused.</summary>

@@ -6,7 +6,7 @@ namespace ObbeMex.Air.TravelPort
 {
     /// <summary>
     /// Travelport: prices the result again (AirPrice) to check it can still be booked, with the
-    /// branded fares the price reply offers. The call goes through AirSupplierJson.Update (setting
+    /// branded fares the price reply offers. The call goes through AirSupplierJson.CallFor (setting
     /// TravelPort_URL); the repriced result is kept as the result opened on the result page
     /// (session SearchAirResults).
     /// </summary>
@@ -14,7 +14,7 @@ namespace ObbeMex.Air.TravelPort
     {
         public static bool Is_Bookable(AirResult objAirResult)
         {
-            bool bookable = AirSupplierJson.Update("TravelPort", "AirPrice", objAirResult);
+            bool bookable = AirSupplierJson.CallFor("TravelPort", "AirPrice", objAirResult);
             SessionHelper.SetObjectAsJson(En_Session.SearchAirResults.ToString(), objAirResult);
             return bookable;
         }
