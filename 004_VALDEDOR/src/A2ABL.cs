@@ -19,7 +19,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using UniversalTester;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;

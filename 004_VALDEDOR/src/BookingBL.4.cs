@@ -15,7 +15,6 @@ using MELTAFEN.Data;
 using TalviNex;
 using STPSessionHelper;
 using ZentaVik;
-using static UniversalTester.IUR;
 using HtmlAgilityPack;
 using MELTAFEN.Models;
 using System.Net.Http;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MELTAFEN;
 using System.Data.SqlClient;
-using UniversalTester;
 using Microsoft.Extensions.Primitives;
 using VALDEDOR;
 using System.Data.OleDb;

@@ -14,7 +14,6 @@ using Microsoft.AspNetCore.Mvc;
 using ZentaVik;
 using System.Text.Json.Serialization;
 using Microsoft.Extensions.Configuration;
-using UniversalTester;
 using System.Security.Cryptography;
 using STPSessionHelper;
 namespace VALDEDOR.Users

@@ -4,7 +4,6 @@ using MELTAFEN.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UniversalTester;
 
 namespace VALDEDOR.Users
 {

@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using System.Linq;
 using System.Text;
-using UniversalTester;
 using static VALDEDOR.Visa.VisaServiceBL;
 
 namespace VALDEDOR.Visa

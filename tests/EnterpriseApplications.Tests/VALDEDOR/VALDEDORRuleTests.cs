@@ -97,29 +97,19 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(570m, result[0].NetPrice);
         }
 
-        [Fact]
-        public void Knet_reply_decrypted_with_the_terminal_key_and_CAPTURED_is_a_success()
+        [Theory]
+        [InlineData("CAPTURED", En_Payment_ResponseType.success)]
+        [InlineData("NOT CAPTURED", En_Payment_ResponseType.error)]
+        public void Knet_reply_decrypted_with_the_terminal_key_is_a_success_only_when_CAPTURED(string knetResult, En_Payment_ResponseType expected)
         {
             StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
-            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=CAPTURED&trackid=T1") };
+            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=" + knetResult + "&trackid=T1") };
 
             var result = KnetBL.GetPaymentStatus(reply);
 
-            Assert.Equal(En_Payment_ResponseType.success.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
-            Assert.Equal("CAPTURED", result[En_Payment_RS.Status.ToString()]);
+            Assert.Equal(expected.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
+            Assert.Equal(knetResult, result[En_Payment_RS.Status.ToString()]);
             Assert.Equal("T1", result["trackid"]);
-        }
-
-        [Fact]
-        public void Knet_reply_with_any_other_result_is_an_error()
-        {
-            StartRequest(("Knet_TerminalResourceKey", KnetKey), ("WS_LogPath", Path.GetTempPath()));
-            var reply = new Dictionary<string, string> { ["trandata"] = KnetTrandata("paymentid=P1&result=NOT CAPTURED&trackid=T1") };
-
-            var result = KnetBL.GetPaymentStatus(reply);
-
-            Assert.Equal(En_Payment_ResponseType.error.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
-            Assert.Equal("NOT CAPTURED", result[En_Payment_RS.Paid.ToString()]);
         }
 
         [Fact]

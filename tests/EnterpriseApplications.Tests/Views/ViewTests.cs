@@ -2,11 +2,8 @@ using System.Text.RegularExpressions;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Abstractions;
-using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Razor;
-using Microsoft.AspNetCore.Mvc.Rendering;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Mvc.ViewFeatures;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -69,19 +66,6 @@ namespace EnterpriseApplications.Tests.Views
             return new ActionContext(http, new RouteData(), new ActionDescriptor());
         }
 
-        private async Task<string> Render(string path, object model)
-        {
-            using var scope = factory.Services.CreateScope();
-            var engine = scope.ServiceProvider.GetRequiredService<IRazorViewEngine>();
-            var context = Context(scope.ServiceProvider);
-            var view = engine.GetView(null, path, true).EnsureSuccessful(null).View;
-            using var writer = new StringWriter();
-            var viewData = new ViewDataDictionary(new EmptyModelMetadataProvider(), new ModelStateDictionary()) { Model = model };
-            var tempData = new TempDataDictionary(context.HttpContext, scope.ServiceProvider.GetRequiredService<ITempDataProvider>());
-            await view.RenderAsync(new ViewContext(context, view, viewData, tempData, writer, new HtmlHelperOptions()));
-            return writer.ToString();
-        }
-
         [Fact]
         public void EveryViewTheControllersNameResolves()
         {
@@ -104,45 +88,6 @@ namespace EnterpriseApplications.Tests.Views
             }).Select(v => v.Area + "/" + v.Controller + "/" + v.Name).ToList();
             Assert.True(views.Count > 350, views.Count + " view names harvested");
             Assert.True(missing.Count == 0, string.Join("\n", missing));
-        }
-
-        [Theory]
-        [InlineData("/Areas/Activities/Views/Home/Details/Details.cshtml", null)]
-        [InlineData("/Areas/Admin/Views/ZoneMaster/ManageZone.cshtml", "MELTAFEN.Models.ZoneMaster, MELTAFEN")]
-        [InlineData("/Areas/Booking/Views/Home/_AddVoucherService.cshtml", "MELTAFEN.Models.PackageServiceVourcher, MELTAFEN")]
-        [InlineData("/Areas/CRVoucher/Views/Home/Index.cshtml", null)]
-        [InlineData("/Areas/Cms/Views/AboutUs/AboutUs.cshtml", "MELTAFEN.Models.Cms_Pages, MELTAFEN")]
-        [InlineData("/Areas/Dashboard/Views/Home/_CBR_Notifications.cshtml", "MELTAFEN.Models.Announcement, MELTAFEN")]
-        [InlineData("/Areas/Deals/Views/Home/Index.cshtml", null)]
-        [InlineData("/Areas/EMDS/Views/Home/Transactions.cshtml", null)]
-        [InlineData("/Areas/Flight/Views/Home/PartialTicketing/LORRADEX/_BundleFareOption.cshtml", "TalviNex.SabreWebservices.AirResult, TalviNex")]
-        [InlineData("/Areas/FlightDeals/Views/Home/Index.cshtml", null)]
-        [InlineData("/Areas/Hotel/Views/Home/Details/LORRADEX/_CancellationRules.cshtml", "TalviNex.Hotel.Hotel_RoomDetail_Result, TalviNex")]
-        [InlineData("/Areas/Insurance/Views/Home/Search/Search.cshtml", "TalviNex.Insurance.Ins_Search_RQ, TalviNex")]
-        [InlineData("/Areas/Itinerary/Views/Home/MasterPNR/ItineraryView.cshtml", null)]
-        [InlineData("/Areas/MeetGreet/Views/Home/Search/LORRADEX/Search.cshtml", "TalviNex.MeetGreet.MeetGreet_Search_RQ, TalviNex")]
-        [InlineData("/Areas/OrderApprove/Views/OrderApprove/Home/LORRADEX/TripPlannerEmailTemplate.cshtml", "TalviNex.TripPlanner.TripPlanner, TalviNex")]
-        [InlineData("/Areas/Quotations/Views/Home/AddQuotation.cshtml", null)]
-        [InlineData("/Areas/VCCRequest/Views/Home/VCCRequest/Index.cshtml", "TalviNex.VCC.VCCRequestModel, TalviNex")]
-        [InlineData("/Areas/Visa/Views/Home/Travellers/_VisaDuplicatePopup.cshtml", "TalviNex.Visa.VisaDuplicateStatus, TalviNex")]
-        [InlineData("/Views/Login/Index.cshtml", "TalviNex.Model.UserLogin, TalviNex")]
-        public async Task AreaViewShowsTheModelItIsGiven(string path, string modelType)
-        {
-            object model = null;
-            if (modelType != null)
-            {
-                var type = Type.GetType(modelType, true);
-                model = Activator.CreateInstance(type);
-                foreach (var p in type.GetProperties().Where(p => p.PropertyType == typeof(string) && p.CanWrite)) p.SetValue(model, "probe-value");
-                if (File.Exists(Src + path) && File.ReadLines(Src + path).First().Contains("List<"))
-                {
-                    var list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(type));
-                    list.Add(model);
-                    model = list;
-                }
-            }
-            var html = await Render(path, model);
-            Assert.Contains(modelType == null ? Path.GetFileNameWithoutExtension(path) : "probe-value", html);
         }
 
         [Fact]

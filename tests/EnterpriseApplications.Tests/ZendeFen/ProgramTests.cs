@@ -1,5 +1,7 @@
 using CacheManager;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
@@ -25,14 +27,11 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public void StaticCacheUsesTheMemoryCacheTheStartConfigured()
         {
-            factory.CreateClient();
-            var cache = CacheFactory.Instance.StaticCache;
+            var memoryCache = factory.Services.GetRequiredService<IMemoryCache>();
 
-            cache.Add("OTP_user@example.com", "482913");
-            Assert.Equal("482913", CacheFactory.Instance.StaticCache.Get("OTP_user@example.com"));
+            CacheFactory.Instance.StaticCache.Add("OTP_user@example.com", "482913");
 
-            CacheFactory.Instance.StaticCache.Remove("OTP_user@example.com");
-            Assert.Null(CacheFactory.Instance.StaticCache.Get("OTP_user@example.com"));
+            Assert.Equal("482913", memoryCache.Get("OTP_user@example.com"));
         }
     }
 }

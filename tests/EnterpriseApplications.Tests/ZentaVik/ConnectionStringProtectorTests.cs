@@ -21,13 +21,8 @@ namespace EnterpriseApplications.Tests.ZentaVik
             Assert.StartsWith("ENC:", stored);
             Assert.DoesNotContain("secret", stored);
             Assert.Equal(Plain, ConnectionStringProtector.Decrypt(stored));
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void PlainValuePassesThrough()
-        {
             Assert.Equal(Plain, ConnectionStringProtector.Decrypt(Plain));
+            File.Delete(file);
         }
     }
 }
