@@ -48,10 +48,24 @@ namespace VALDEDOR.Insurance
             }
         }
 
-        /// <summary>The search goes to the chosen insurer's GetQuotation operation; its products come back.</summary>
+        /// <summary>
+        /// The search goes to the chosen insurer's GetQuotation operation; its products come back.
+        /// With no insurer named, the first active one is asked, in the order InsBookingBL.IssuePolicy
+        /// chooses the insurer that issues the policy (none active: no products).
+        /// </summary>
         public static List<Ins_Product_Quotation> GetQuotation(Ins_Search_RQ objIns_Search_RQ)
         {
-            return SupplierJson.Post<List<Ins_Product_Quotation>>(objIns_Search_RQ.Supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
+            string supplier = objIns_Search_RQ.Supplier;
+            if (string.IsNullOrEmpty(supplier))
+            {
+                supplier = new[] { En_InsuranceSupplier.AXA, En_InsuranceSupplier.AIG, En_InsuranceSupplier.ISA, En_InsuranceSupplier.TuneProtect, En_InsuranceSupplier.WIS, En_InsuranceSupplier.GIG, En_InsuranceSupplier.Oriental, En_InsuranceSupplier.QIC }
+                    .Select(c => c.ToString()).FirstOrDefault(c => Convert.ToString(Shared.Value(c + "_IsActive")) == "1");
+                if (supplier == null)
+                {
+                    return new List<Ins_Product_Quotation>();
+                }
+            }
+            return SupplierJson.Post<List<Ins_Product_Quotation>>(supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
         }
 
         /// <summary>The quotations that are not outside the travel policy, cheapest first.</summary>

@@ -101,15 +101,15 @@ namespace ZendeFen.Classes
                     // is "WLK" is handled on the visitor path, not as a group user.
                     if (CommonBL.IsUsergroup())
                     {
-                        UserGroup group = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.En_Session_Usergroup.ToString());
+                        UserGroup group = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                         str2 = group.GroupType;
                     }
 
                     // A group user needs an authenticated identity, a user object in session and a
                     // user group in session, and the group type must not be "WLK". If any of these
                     // is missing, the request takes the visitor path.
-                    bool isGroupUser = (HttpContextHelper.Current.User != null) && HttpContextHelper.Current.User.Identity.IsAuthenticated && ((SessionHelper.GetObjectFromJson<vw_Users>(En_Session.En_Session_User.ToString()) != null) && CommonBL.IsUsergroup()) && (
-                        (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.En_Session_Usergroup.ToString()) != null)
+                    bool isGroupUser = (HttpContextHelper.Current.User != null) && HttpContextHelper.Current.User.Identity.IsAuthenticated && ((SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null) && CommonBL.IsUsergroup()) && (
+                        (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null)
                         &&
                         (
                             (str2 == null) || (str2 != "WLK")
@@ -378,14 +378,14 @@ namespace ZendeFen.Classes
                         {
                             CommonBL.VerifyRetriveItienerarySession();
                         }
-                        UserGroup groupObj = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.En_Session_Usergroup.ToString());
+                        UserGroup groupObj = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                         // Activity time is not updated for the checksessionalive poll. Otherwise
                         // the keep-alive polling would hold the session active forever.
                         if (!currentActionName.Contains("checksessionalive") && groupObj != null)
                         {
                             HttpContext.Session.SetString(En_Session.En_Session_ActivityTime.ToString(), DateTime.Now.ToString());
                         }
-                        vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.En_Session_User.ToString());
+                        vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         // These paths bypass the per-module permission checks for group users. The
                         // match against Request.Path is exact and case-sensitive.
                         List<string> list = new List<string>()

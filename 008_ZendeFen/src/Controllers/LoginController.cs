@@ -378,7 +378,7 @@ namespace ZendeFen.Controllers
             //Corporate Login
             if ((userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Counsellor.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate_User.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GDS.ToString()) && VALDEDOR.CommonBL.Is_TC_Active())
             {
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
 
               if (EnableSOtoBOBackWithoutredirect == 1 && string.IsNullOrEmpty(objUserLogin.SSORedirectType))
@@ -468,7 +468,7 @@ namespace ZendeFen.Controllers
                     this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                     this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                     this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                    this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                    this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                     this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                     this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                     this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -685,7 +685,7 @@ namespace ZendeFen.Controllers
                 signInManager.SignInAsync(userLogged, isPersistent: false, null);
                 VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
                 HttpContextHelper.Current.Session.SetString(En_Session.UserCorporateIdSession.ToString(), corporate[0].CorporateId.ToString());
-                SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+                SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
                 this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.CorporateWebPageList.ToString());
@@ -750,7 +750,7 @@ namespace ZendeFen.Controllers
                   this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                   this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                   this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                  this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                  this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                   this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                   this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                   this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -826,7 +826,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
               HttpContextHelper.Current.Session.SetString(En_Session.UserSubAgencyIdSession.ToString(), userResult.SubAgencyId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), En_RoleType.Temployee.ToString());
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
 
               if (B2BEnableGSA == 1)
               {
@@ -895,7 +895,7 @@ namespace ZendeFen.Controllers
                 this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                 this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -968,7 +968,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
               HttpContextHelper.Current.Session.SetString(En_Session.UserSubAgencyIdSession.ToString(), userResult.SubAgencyId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), En_RoleType.TSubAgency.ToString());
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.CorporateWebPageList.ToString());
@@ -1034,7 +1034,7 @@ namespace ZendeFen.Controllers
                 this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                 this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -1107,7 +1107,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
               HttpContextHelper.Current.Session.SetString(En_Session.UserSubAgencyIdSession.ToString(), userResult.SubAgencyId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), En_RoleType.TSubAgency.ToString());
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.CorporateWebPageList.ToString());
@@ -1174,7 +1174,7 @@ namespace ZendeFen.Controllers
                 this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                 this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -1252,7 +1252,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
               HttpContextHelper.Current.Session.SetString(En_Session.AdminUserIdSession.ToString(), userResult.UserId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), En_RoleType.SuperAdmin.ToString());
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
 
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
@@ -1314,7 +1314,7 @@ namespace ZendeFen.Controllers
                 this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                 this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -1383,7 +1383,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
               HttpContextHelper.Current.Session.SetString(En_Session.AdminUserIdSession.ToString(), userResult.UserId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), role);
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
 
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
@@ -1500,7 +1500,7 @@ namespace ZendeFen.Controllers
               HttpContextHelper.Current.Session.SetString(En_Session.UserNameSession.ToString(), userResult.UserName.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.AdminUserIdSession.ToString(), userResult.UserId.ToString());
               HttpContextHelper.Current.Session.SetString(En_Session.UsrGrpType.ToString(), role);
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
 
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
@@ -1610,7 +1610,7 @@ namespace ZendeFen.Controllers
               }
 
               HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
-              SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+              SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               this.HttpContext.Session.Remove(En_Session.CorporatedetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.SubAgencyDetailSession.ToString());
               this.HttpContext.Session.Remove(En_Session.CorporateWebPageList.ToString());
@@ -1659,7 +1659,7 @@ namespace ZendeFen.Controllers
                 this.HttpContext.Session.Remove(En_Session.UserSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.Actoffcbkng.ToString());
-                this.HttpContext.Session.Remove(En_Session.UserGrpSession.ToString());
+                this.HttpContext.Session.Remove(En_Session.UserGroup.ToString());
                 this.HttpContext.Session.Remove(En_Session.UserCorporateIdSession.ToString());
                 this.HttpContext.Session.Remove(En_Session.UsrGrpType.ToString());
                 this.HttpContext.Session.Remove(En_Session.CountCorporates.ToString());
@@ -1863,7 +1863,7 @@ namespace ZendeFen.Controllers
           }
 
 
-          SessionHelper.SetObjectAsJson(En_Session.UserGrpSession.ToString(), userGrp);
+          SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
           VALDEDOR.CommonBL.UpdateActiveSession("", false);
           HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
           this.HttpContext.Session.Remove("IsLoginSuccess");

@@ -73,5 +73,18 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal("{\"PolicyId\":42}", request.Body);
             Assert.Equal("%PDF-1.4", Encoding.ASCII.GetString(pdf.ToArray()));
         }
+
+        [Fact]
+        public async Task AQuotationWithNoInsurerNamedGoesToTheFirstActiveInsurerInTheBookingsOrder()
+        {
+            var insurer = Serve("[{\"ProductName\":\"Safe\",\"BasePrice\":10}]");
+            Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", insurer.Url + "axa"), ("AIG_URL", insurer.Url + "aig"));
+            NewSession();
+
+            var quotations = InsSearchBL.GetQuotation(new global::TalviNex.Insurance.Ins_Search_RQ());
+
+            Assert.Equal("/axa/GetQuotation", (await insurer.Call).Path);
+            Assert.Equal("Safe", Assert.Single(quotations).ProductName);
+        }
     }
 }
