@@ -8,9 +8,9 @@ namespace VALDEDOR.BounzPoint
     public partial class RedemptionAPI
     {
         /// <summary>
-        /// Sends one request to the loyalty service: the body is posted as JSON to the operation
-        /// named by apiName under the BounzPoint_URL setting, and the reply body is returned as
-        /// it came. Transport errors surface as an exception tagged with the BounzPoint provider.
+        /// Sends one request to the loyalty service: the body is posted to the operation named by
+        /// apiName under the BounzPoint_URL setting (a JSON body as JSON, a bare value such as
+        /// GetPoints' membership number as plain text), and the reply body is returned as it came. Transport errors surface as an exception tagged with the BounzPoint provider.
         /// </summary>
         private static string ExecuteApiRequest(string apiName, string request)
         {
@@ -18,7 +18,8 @@ namespace VALDEDOR.BounzPoint
             {
                 string url = (Shared.Value("BounzPoint_URL") ?? "").TrimEnd('/') + "/" + apiName;
                 using var client = new HttpClient();
-                using var content = new StringContent(request ?? "", Encoding.UTF8, "application/json");
+                string body = (request ?? "").Trim();
+                using var content = new StringContent(body, Encoding.UTF8, body.StartsWith("{") || body.StartsWith("[") ? "application/json" : "text/plain");
                 var response = client.PostAsync(url, content).Result;
                 return response.Content.ReadAsStringAsync().Result;
             }

@@ -5,6 +5,6 @@ namespace ZendeFen.Areas.Booking.Controllers
 {
     public partial class HomeController
     {
-        private static readonly int Zaldarel_VisaIsActive = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString());
+        private static int Zaldarel_VisaIsActive => Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Zaldarel_VisaIsActive")) ? "0" : Shared.Value("Zaldarel_VisaIsActive").ToString());
     }
 }

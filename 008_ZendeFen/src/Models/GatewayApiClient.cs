@@ -1,4 +1,4 @@
-// Stands in for the Credimax gateway kit's client: sends a GatewayApiRequest to the gateway with the
+// The Credimax hosted checkout's client: sends a GatewayApiRequest to the gateway with the
 // merchant's API credentials (HTTP basic) and returns the response body.
 using System.Net.Http.Headers;
 using System.Text;

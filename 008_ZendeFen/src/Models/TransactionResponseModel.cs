@@ -1,4 +1,4 @@
-// Stands in for the Credimax gateway kit's order answer: the order amount and the receipt and
+// The Credimax hosted checkout's order answer: the order amount and the receipt and
 // transaction numbers of its last transaction.
 using Newtonsoft.Json.Linq;
 

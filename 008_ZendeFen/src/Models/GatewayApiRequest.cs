@@ -1,4 +1,4 @@
-// Stands in for the Credimax gateway kit's request: the operation, order, URL and JSON body of one
+// The Credimax hosted checkout's request: the operation, order, URL and JSON body of one
 // REST call to the gateway.
 using Newtonsoft.Json.Linq;
 

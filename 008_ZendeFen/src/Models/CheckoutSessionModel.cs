@@ -1,4 +1,4 @@
-// Stands in for the Credimax gateway kit's checkout-session answer: the session id and version and
+// The Credimax hosted checkout's checkout-session answer: the session id and version and
 // the success indicator the hosted checkout page needs.
 using Newtonsoft.Json.Linq;
 

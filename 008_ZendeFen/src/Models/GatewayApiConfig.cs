@@ -1,4 +1,4 @@
-// Stands in for the Credimax (hosted checkout) gateway kit's configuration: the gateway address,
+// The Credimax (hosted checkout) gateway's configuration: the gateway address,
 // API version, merchant, API password and currency the checkout uses, read from settings.
 namespace ZendeFen.Models
 {
