@@ -1,0 +1,207 @@
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using MELTAFEN.Models;
+using Newtonsoft.Json.Linq;
+using STPSessionHelper;
+using TalviNex;
+using TalviNex.Classes;
+using VALDEDOR;
+using VALDEDOR.Payment;
+
+namespace ZendeFen.Controllers
+{
+    public partial class PaymentGatewayController
+    {
+        /// <summary>
+        /// Where every booking area sends the payment (pg_parameters and currentpaymentgateway in
+        /// session): the amount to charge goes into pg_parameters (pg_paidAmount, success_url),
+        /// the gateway the name picks is asked through its BL's request method, and the customer
+        /// goes to the gateway's page; a gateway that fails or is not handled here sends the
+        /// customer back to the module's cancel action.
+        /// </summary>
+        public ActionResult Service()
+        {
+            Dictionary<string, dynamic> pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
+            PaymentGateway objcurrentpaymentgateway = SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway");
+            if (pg_parameters == null || objcurrentpaymentgateway == null)
+            {
+                ErrorLogBL.MyLog("Service_Session_pg_parameters", "NULL", "PaymentGateway", "_Error_", null);
+                return Redirect("/Home");
+            }
+            En_STP_Module module = (En_STP_Module)pg_parameters["en_stp_module"];
+            Dictionary<string, dynamic> objstrModule_ActionController = GetStpModule(module);
+            string maction = objstrModule_ActionController["maction"], mcancelaction = objstrModule_ActionController["mcancelaction"];
+            string mcontroller = objstrModule_ActionController["mcontroller"], marea = objstrModule_ActionController["marea"];
+            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
+            string redirecturl = pg_parameters["redirecturl"];
+            string cartid = Convert.ToString(pg_parameters["cartid"]);
+            decimal servicefees = Convert.ToDecimal(pg_parameters["servicefees"]);
+            decimal nettotal = Convert.ToDecimal(pg_parameters["nettotal"]);
+            decimal amount = PGPaymentCalculation.GetPGCalculatedAmt(objcurrentpaymentgateway.PaymentGatewayName, nettotal, servicefees, module);
+            pg_parameters["pg_paidAmount"] = amount;
+            pg_parameters["success_url"] = Request.Scheme + "://" + Request.Host.ToString() + redirecturl;
+            pg_parameters["en_obvato_module"] = module;
+            SessionHelper.SetObjectAsJson("pg_parameters", pg_parameters);
+
+            string url = "", error = "No payment page from " + provider;
+            try
+            {
+                if (provider == "benefit")
+                {
+                    url = new BenefitBL().Payment_Request(amount, cartid, redirecturl, servicefees, module);
+                }
+                else if (provider == "knet")
+                {
+                    url = KnetBL.Checkout_Request(pg_parameters)["Knet_PaymentUrl"];
+                }
+                else if (provider == "telr")
+                {
+                    string[] order = new TelrBL().Payment_Request(nettotal, cartid, redirecturl, servicefees, module).Split('|');
+                    HttpContext.Session.SetString("OrderRef", order[0]);
+                    url = order[1];
+                }
+                else if (provider == "tabby")
+                {
+                    Dictionary<string, object> checkout = TabbyBL.Checkout(pg_parameters, 0);
+                    url = checkout.ContainsKey("redirect_url") ? Convert.ToString(checkout["redirect_url"]) : "";
+                }
+                else if (provider == "ngenius")
+                {
+                    Dictionary<string, string> order = NGeniusBL.OrderCreate_Request(pg_parameters.ToDictionary(p => p.Key, p => (object)p.Value));
+                    pg_parameters["Ngenius_orderReference"] = order["Ngenius_orderReference"];
+                    SessionHelper.SetObjectAsJson("pg_parameters", pg_parameters);
+                    url = order["PaymentRedirct_URL"];
+                }
+                else if (provider == "tabadul")
+                {
+                    url = TabadulBL.Register_Request(pg_parameters, provider);
+                }
+                else if (provider == "zaincash")
+                {
+                    pg_parameters["pg_paidAmountInIQD"] = amount;
+                    url = Convert.ToString(ZainCashBL.InitTransaction(pg_parameters)["redirect_url"]);
+                }
+                else if (provider == "ottu")
+                {
+                    JObject session = JObject.Parse(OttuBL.Payment_Request(ObbeMex.Shared.Value("Ottu_URL"), true, pg_parameters));
+                    url = (string)session["checkout_url"];
+                }
+                else if (provider == "qpay")
+                {
+                    SortedDictionary<string, string> fields = new QpayBL().Payment_Request(amount, cartid, redirecturl, servicefees, module);
+                    ViewBag.Action = fields["PG_REDIRECT_URL"];
+                    fields.Remove("PG_REDIRECT_URL");
+                    return View("Post", fields);
+                }
+                else if (provider.Contains("cybersource"))
+                {
+                    CyberSourceBL objCyberSource = new CyberSourceBL(nettotal, module);
+                    for (int i = 1; i <= 51; i++)
+                    {
+                        objCyberSource.MDD[i] = Convert.ToString(pg_parameters["cybersource" + i.ToString()]);
+                    }
+                    TempData["CyberSourcePay"] = objCyberSource.Payment_Request(servicefees, module);
+                    TempData["CyberSourceRedirect"] = redirecturl == "/PaymentGateway/ConfirmationWaiting"
+                        ? "/" + marea + "/" + mcontroller + "/" + maction : redirecturl;
+                    return RedirectToAction("Payment", "CyberSource");
+                }
+                else if (provider == "credimax")
+                {
+                    return RedirectToAction("HostedCheckout", "Credimax");
+                }
+            }
+            catch (Exception ex)
+            {
+                ErrorLogBL.MyLog("Service_" + cartid, "Exception-" + ex.Message, provider, "Log", ex);
+                error = ex.Message;
+            }
+            if (string.IsNullOrEmpty(url))
+            {
+                TempData["errormsg"] = error;
+                return RedirectToAction(mcancelaction, mcontroller, new { area = marea });
+            }
+            return Redirect(url);
+        }
+
+        /// <summary>
+        /// Where the gateways return: the answer is read with PG_Response, checked with the
+        /// gateway's BL and recorded as a receipt; a paid booking goes on to the module's next
+        /// step (the caller's redirecturl when it is another page, else the module's action),
+        /// anything else back to the module's cancel action with the error.
+        /// </summary>
+        public ActionResult ConfirmationWaiting()
+        {
+            Dictionary<string, dynamic> pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
+            PaymentGateway objcurrentpaymentgateway = SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway");
+            if (pg_parameters == null || objcurrentpaymentgateway == null)
+            {
+                ErrorLogBL.MyLog("ConfirmationWaiting_Session_pg_parameters", "NULL", "PaymentGateway", "_Error_", null);
+                return Redirect("/Home");
+            }
+            En_STP_Module module = (En_STP_Module)pg_parameters["en_stp_module"];
+            Dictionary<string, dynamic> objstrModule_ActionController = GetStpModule(module);
+            string maction = objstrModule_ActionController["maction"], mcancelaction = objstrModule_ActionController["mcancelaction"];
+            string mcontroller = objstrModule_ActionController["mcontroller"], marea = objstrModule_ActionController["marea"];
+            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
+            Dictionary<string, string> paymentresponse = PG_Response(provider, module, (int)objstrModule_ActionController["SearchId"]);
+            try
+            {
+                if (provider == "benefit")
+                    paymentresponse = new BenefitBL().Payment_Response(paymentresponse, module);
+                else if (provider == "knet")
+                    paymentresponse = KnetBL.GetPaymentStatus(paymentresponse);
+                else if (provider == "telr")
+                    paymentresponse = new TelrBL().Payment_Response(paymentresponse, module);
+                else if (provider == "tabby")
+                    paymentresponse = TabbyBL.CapturePayment(TabbyBL.GetPayment(paymentresponse));
+                else if (provider == "ngenius")
+                    paymentresponse = NGeniusBL.OrderStatus_Request(paymentresponse);
+                else if (provider == "tabadul")
+                    paymentresponse = TabadulBL.GetPaymentStatus(paymentresponse);
+                else if (provider == "zaincash")
+                    paymentresponse = ZainCashBL.PaymentResponse(paymentresponse);
+                else if (provider == "qpay")
+                    paymentresponse = new QpayBL().Payment_Response(paymentresponse, module);
+                else if (provider == "ottu" && paymentresponse.ContainsKey("result") && paymentresponse["result"] == "success")
+                    paymentresponse[En_Payment_RS.ResponseType.ToString()] = En_Payment_ResponseType.Success.ToString();
+            }
+            catch (Exception ex)
+            {
+                ErrorLogBL.MyLog("ConfirmationWaiting_" + provider, "Exception-" + ex.Message, provider, "Log", ex);
+            }
+            bool _ispaymentsuccess = paymentresponse != null && new[] { En_Payment_RS.ResponseType.ToString(), En_Payment_RS.Status.ToString(), En_Payment_RS.ResponseStatus.ToString() }
+                .Any(key => paymentresponse.TryGetValue(key, out string value) && (string.Equals(value, En_Payment_ResponseType.Success.ToString(), StringComparison.OrdinalIgnoreCase) || value == En_Payment_ResponseType.P.ToString()));
+            if (paymentresponse != null)
+            {
+                paymentresponse[En_Payment_RS.ResponseType.ToString()] = (_ispaymentsuccess ? En_Payment_ResponseType.SUCCESS : En_Payment_ResponseType.ERROR).ToString();
+                try
+                {
+                    GenerateReceipt(provider, paymentresponse, module);
+                }
+                catch (Exception ex)
+                {
+                    ErrorLogBL.MyLog("ConfirmationWaiting_Receipt_" + provider, "Exception-" + ex.Message, provider, "Log", ex);
+                }
+            }
+            TempData["PaymentSuccess"] = _ispaymentsuccess;
+            if (_ispaymentsuccess)
+            {
+                string redirecturl = pg_parameters["redirecturl"];
+                if (!string.IsNullOrEmpty(redirecturl) && redirecturl != "/PaymentGateway/ConfirmationWaiting")
+                {
+                    return Redirect(redirecturl);
+                }
+                return RedirectToAction(maction, mcontroller, new { area = marea });
+            }
+            TempData["errormsg"] = paymentresponse != null && paymentresponse.ContainsKey("ResponseMessage") ? paymentresponse["ResponseMessage"] : "Payment failed (" + provider + ")";
+            return RedirectToAction(mcancelaction, mcontroller, new { area = marea });
+        }
+
+        /// <summary>Ottu's disclosure call: its JSON answer is recorded as a receipt (Feedback_Response).</summary>
+        public ActionResult Ottu_FeedbackWaiting()
+        {
+            Feedback_Response("ottu");
+            return Content("OK");
+        }
+    }
+}
