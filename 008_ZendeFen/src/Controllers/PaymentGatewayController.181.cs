@@ -62,6 +62,7 @@ namespace ZendeFen.Controllers
                 }
                 else if (provider == "tabby")
                 {
+                    pg_parameters["currency"] = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
                     Dictionary<string, object> checkout = TabbyBL.Checkout(pg_parameters, 0);
                     url = checkout.ContainsKey("redirect_url") ? Convert.ToString(checkout["redirect_url"]) : "";
                 }
