@@ -406,13 +406,15 @@ namespace TalviNex
     }
 
     /// <summary>
-    /// Members are numbered by position, so ADT is 0, CNN is 1 and INF is 2. Besides passenger
+    /// Members are numbered by position, so ADT is 0, CNN is 1 and INF is 2. ADULT is another name
+    /// of ADT, declared before it so that the value's name (ToString) stays ADT. Besides passenger
     /// types, the list also holds ancillary kinds (Bag, Seats, CabinBag, Meal), so code that counts
     /// passengers must filter these out.
     /// </summary>
     public enum En_PaxType
     {
-        ADT,
+        ADULT,
+        ADT = ADULT,
         CNN,
         INF,
         Bag,
@@ -429,7 +431,6 @@ namespace TalviNex
         SeniorAdult,
         Children,
         Infrant,
-        ADULT,
         CHILD,
         Senior,
         SRC,

@@ -12,7 +12,7 @@ namespace VALDEDOR.WebService
     {
         public static TalviNex.SabreWebservices.AirResult FetchByAirResultId(int AirResultId, bool IsCallWS = true, string fareFamilyName = "")
         {            
-            List<AirResult> lstAirResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.AirSearch.ToString());
+            List<AirResult> lstAirResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.AirResultLists.ToString());
             AirSearch objAirSearch = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.objAirSearch.ToString());
             // SingleOrDefault throws if two cached results share the id. An unknown id gives null,
             // and the supplier check on the next line then fails.
@@ -2007,7 +2007,7 @@ namespace VALDEDOR.WebService
                 // the list is saved back. The next call for the same result then skips the
                 // bundle-recalculation block, which runs only when some bundle has that flag.
                 lstAirResult.Where(x => x.AirResultId == AirResultId).ToList().ForEach(x => { x.IsBestWorkAway = false; });
-                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), lstAirResult);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), lstAirResult);
                 throw new Exception(ZentaVik.ErrorHandling.CustomErrorMessage(En_ExceptionType.LOG, System.Reflection.MethodBase.GetCurrentMethod(), ex, ""));
             }
         }

@@ -50,6 +50,7 @@ namespace VALDEDOR.WebService
         {
             SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), objAirSearch);
             SessionHelper.SetObjectAsJson(En_Session.airSearch.ToString(), objAirSearch);
+            SessionHelper.SetObjectAsJson(En_Session.Air_Search.ToString(), objAirSearch);
 
             List<AirResult> lstAirResult = new List<AirResult>();
             if (Shared.Value("Kiwi_IsActive") == "1" && objAirSearch.FlightType != En_FlightType.MultiCity.ToString())
@@ -59,6 +60,24 @@ namespace VALDEDOR.WebService
                 {
                     lstAirResult.AddRange(ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(response, objAirSearch) ?? new List<AirResult>());
                 }
+            }
+            if (Shared.Value("Flybaghdad_IsActive") == "1")
+            {
+                lstAirResult.AddRange(ObbeMex.Air.Flybaghdad.OTA_AirLowFareSearchWS.ToAirResult(ObbeMex.Air.Flybaghdad.OTA_AirLowFareSearchWS.OTA_AirLowFareSearchRQ(objAirSearch)));
+            }
+            if (Shared.Value("GTRSystem_IsActive") == "1")
+            {
+                lstAirResult.AddRange(ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_AirResult(ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_SearchRQ(objAirSearch)));
+            }
+            if (Shared.Value("Cockpit_IsActive") == "1")
+            {
+                lstAirResult.AddRange(ObbeMex.Air.Cockpit.Cockpit_Search.Cockpit_SearchRS(ObbeMex.Air.Cockpit.Cockpit_Search.Cockpit_SearchRQ(objAirSearch)));
+            }
+            // Each supplier numbers its own results from 1: the merged list is numbered again so
+            // the steps that pick a result by AirResultId find the one chosen.
+            for (int i = 0; i < lstAirResult.Count; i++)
+            {
+                lstAirResult[i].AirResultId = i + 1;
             }
             SetCurrencyConvertToAirResult(lstAirResult);
             lstAirResult = AirServiceRuleBL.ApplyServiceFee(lstAirResult) ?? lstAirResult;

@@ -16,6 +16,27 @@ namespace ObbeMex.Air.Cockpit
     public class Cockpit_Search
     {
         /// <summary>
+        /// Asks Cockpit for the fares of the search: the legs (departure and arrival airports and
+        /// date; the return leg from ArrivalOn on a round trip) and the passenger counts, with the
+        /// Cockpit_login/Cockpit_password credentials, posted to Cockpit_URL + "/search". The reply
+        /// text is what Cockpit_SearchRS reads.
+        /// </summary>
+        public static string Cockpit_SearchRQ(AirSearch objAirSearch)
+        {
+            var legs = objAirSearch.FareLocations.Select(l => new { departure = STPFunctions.GetAirlinesCode(l.DepartureLocation), destination = STPFunctions.GetAirlinesCode(l.ArrivalLocation), departureDate = l.DepartureOn.ToString("yyyy-MM-dd") }).ToList();
+            if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+                legs.Add(new { departure = legs[0].destination, destination = legs[0].departure, departureDate = objAirSearch.FareLocations[0].ArrivalOn.Value.ToString("yyyy-MM-dd") });
+            string request = JsonConvert.SerializeObject(new
+            {
+                login = Shared.Value("Cockpit_login"),
+                password = Shared.Value("Cockpit_password"),
+                legList = legs,
+                passengerTypeList = objAirSearch.PaxType.Where(p => p.Qty > 0).Select(p => new { passengerTypeCode = p.Type.ToString(), count = p.Qty }).ToList(),
+            });
+            return SupplierHttp.Post((Shared.Value("Cockpit_URL") ?? "").TrimEnd('/') + "/search", request, "application/json", new Dictionary<string, string>(), En_Provider.CockpitAir.ToString(), "Cockpit_SearchRQ");
+        }
+
+        /// <summary>
         /// Returns an empty list for an empty body, a missing "success" flag, zero results or no
         /// fares. It throws when "success" is false.
         /// </summary>

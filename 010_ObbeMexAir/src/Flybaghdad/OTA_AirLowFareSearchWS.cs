@@ -19,6 +19,28 @@ namespace ObbeMex.Air.Flybaghdad
     /// </summary>
     public static class OTA_AirLowFareSearchWS
     {
+        /// <summary>
+        /// Asks Fly Baghdad for the lowest fares of the search: an OTA_AirLowFareSearchRQ with the
+        /// Flybaghdad_AgentID as requestor, one OriginDestinationInformation per leg (the return
+        /// leg from ArrivalOn on a round trip) and the passenger counts (children as CHD), sent to
+        /// Flybaghdad_URL; the reply text, which ToAirResult maps.
+        /// </summary>
+        public static string OTA_AirLowFareSearchRQ(AirSearch objAirSearch)
+        {
+            var legs = objAirSearch.FareLocations.Select(l => (l.DepartureOn, l.DepartureLocation, l.ArrivalLocation)).ToList();
+            if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+                legs.Add((objAirSearch.FareLocations[0].ArrivalOn.Value, objAirSearch.FareLocations[0].ArrivalLocation, objAirSearch.FareLocations[0].DepartureLocation));
+            string request = "<OTA_AirLowFareSearchRQ xmlns='http://www.opentravel.org/OTA/2003/05' EchoToken='50987' TimeStamp='" + SabreUtility.ToSabreDateTime(DateTime.Now)
+                + "' Target='" + Shared.Value("Flybaghdad_Target") + "' Version='2.001' SequenceNmbr='1' PrimaryLangID='En-us'>"
+                + "<POS><Source AirlineVendorID='IF' ISOCountry='IQ' ISOCurrency='USD'><RequestorID Type='5' ID='" + Shared.Value("Flybaghdad_AgentID") + "'/></Source></POS>"
+                + string.Concat(legs.Select(l => "<OriginDestinationInformation><DepartureDateTime>" + l.Item1.ToString("yyyy-MM-dd") + "T00:00:00</DepartureDateTime><OriginLocation LocationCode='"
+                    + STPFunctions.GetAirlinesCode(l.Item2) + "'/><DestinationLocation LocationCode='" + STPFunctions.GetAirlinesCode(l.Item3) + "'/></OriginDestinationInformation>"))
+                + "<TravelerInfoSummary><AirTravelerAvail>" + string.Concat(objAirSearch.PaxType.Where(p => p.Qty > 0 && (p.Type == En_PaxType.ADT || p.Type == En_PaxType.CNN || p.Type == En_PaxType.INF))
+                    .Select(p => "<PassengerTypeQuantity Code='" + (p.Type == En_PaxType.CNN ? "CHD" : p.Type.ToString()) + "' Quantity='" + p.Qty + "'/>"))
+                + "</AirTravelerAvail></TravelerInfoSummary></OTA_AirLowFareSearchRQ>";
+            return FlybaghdadCommon.GetResponse(request, FlybaghdadCommon.En_RequestName.OTA_AirLowFareSearchWS);
+        }
+
         public static List<AirResult> ToAirResult(string ObjRespoce)
         {
             List<AirResult> lstAirResult = new List<AirResult>();

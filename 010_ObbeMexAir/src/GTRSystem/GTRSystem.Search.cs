@@ -16,6 +16,30 @@ namespace ObbeMex.Air.GTRSystem
     public class GTRSystem_Search
     {
         /// <summary>
+        /// Asks GTR for the fares of the search: the legs (origin, destination, departure_date; the
+        /// return leg from ArrivalOn on a round trip), the passenger counts and the cabin class,
+        /// posted as JSON to GTRSystem_URL/search with the Apikey and Secretecode headers. Returns
+        /// the reply text, which GTRSystem_AirResult maps.
+        /// </summary>
+        public static string GTRSystem_SearchRQ(AirSearch objAirSearch)
+        {
+            var legs = objAirSearch.FareLocations.Select(l => new { origin = STPFunctions.GetAirlinesCode(l.DepartureLocation), destination = STPFunctions.GetAirlinesCode(l.ArrivalLocation), departure_date = l.DepartureOn.ToString("yyyy-MM-dd") }).ToList();
+            if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+                legs.Add(new { origin = legs[0].destination, destination = legs[0].origin, departure_date = objAirSearch.FareLocations[0].ArrivalOn.Value.ToString("yyyy-MM-dd") });
+            string body = JsonConvert.SerializeObject(new
+            {
+                journey_type = objAirSearch.FlightType,
+                routes = legs,
+                adult = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.ADT).Sum(p => p.Qty),
+                child = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty),
+                infant = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.INF).Sum(p => p.Qty),
+                cabin_class = objAirSearch.Class
+            });
+            var headers = new Dictionary<string, string> { { "apikey", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Apikey) ?? "" }, { "secretecode", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Secretecode) ?? "" } };
+            return SupplierHttp.Post((Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + "/search", body, "application/json", headers, En_Provider.GTRSystem.ToString(), "Search");
+        }
+
+        /// <summary>
         /// Returns an empty list when the reply is null or when "status" is missing or anything but
         /// "success". Only results that carry a price breakdown are returned.
         /// </summary>

@@ -25,15 +25,11 @@ namespace ObbeMex.Air.Kiwi
             {
                 throw new Exception(Const_Kiwi.Kiwi_Url + " is not set");
             }
-            string from = objSearch.FareLocations[0].DepartureLocation ?? "";
-            if (from.Contains('('))
-            {
-                from = from.Substring(from.LastIndexOf('(') + 1, 3);
-            }
             DateTime start = objSearch.FareLocations[0].DepartureOn.Date > DateTime.Today ? objSearch.FareLocations[0].DepartureOn.Date : DateTime.Today;
             var request = new
             {
-                fly_from = from,
+                fly_from = ZentaVik.STPFunctions.GetAirlinesCode(objSearch.FareLocations[0].DepartureLocation),
+                fly_to = ZentaVik.STPFunctions.GetAirlinesCode(objSearch.FareLocations[0].ArrivalLocation),
                 date_from = start.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
                 date_to = start.AddMonths(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
                 flight_type = objSearch.FlightType == En_FlightType.RoundTrip.ToString() ? "round" : "oneway",
@@ -66,6 +62,7 @@ namespace ObbeMex.Air.Kiwi
                 }
                 results.Add(new AirResult
                 {
+                    AirResultId = results.Count + 1,
                     Supplier = En_Provider.Kiwi.ToString(),
                     NetPrice = price,
                     AirResultFromTo = legs,

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
@@ -11,7 +12,7 @@ using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.ObbeMex
 {
-    /// <summary>The deals page's Kiwi search (Deals HomeController.SearchKiwi), against a listener on 127.0.0.1.</summary>
+    /// <summary>The deals page's Kiwi search (Deals HomeController.Search and its SearchKiwi thread), against a listener on 127.0.0.1.</summary>
     [Collection("ObbeMex")]
     public class KiwiDealsTests
     {
@@ -36,23 +37,26 @@ namespace EnterpriseApplications.Tests.ObbeMex
                 call.Response.Close();
                 return (call.Request.Url.AbsolutePath + " " + call.Request.Headers["apikey"], body);
             });
-            Settings(("Kiwi_Url", $"http://127.0.0.1:{port}/"), ("Kiwi_APIkey", "K1"), ("Kiwi_Currency", "AED"));
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", $"http://127.0.0.1:{port}/"), ("Kiwi_APIkey", "K1"), ("Kiwi_Currency", "AED"));
             NewSession();
-            var search = new AirSearch
+            var deals = new global::ZendeFen.Areas.Deals.Controllers.HomeController();
+            deals.InitializeController(STPSessionHelper.HttpContextHelper.Current);
+
+            // The deals themselves come from the database, which is not here: the action stops there.
+            Assert.ThrowsAny<Exception>(() => deals.Search(new AirSearch
             {
                 FlightType = En_FlightType.One_Way.ToString(),
                 FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "Dubai (DXB)" } },
-                PaxType = new[] { new PaxType { Type = En_PaxType.ADULT, Qty = 1 }, new PaxType(), new PaxType() }
-            };
-
-            string reply = global::ObbeMex.Air.Kiwi.AirSearchWS.DealsSearchRequest(search);
-            List<AirResult> results = global::ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(reply, search);
+            }));
+            List<AirResult> results = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.SearchAirResult.ToString());
+            AirResult deal = Assert.Single(results);
 
             var (call, body) = await served;
+
             Assert.Equal("/DealsSearch K1", call);
             Assert.Contains(@"""fly_from"":""DXB""", body);
             Assert.Contains(@"""flight_type"":""oneway""", body);
-            AirResult deal = Assert.Single(results);
+            Assert.Contains(@"""adults"":1", body);
             Assert.Equal((1500m, "AED"), (deal.NetPrice, deal.PriceInfo[0].Currency));
             AirResultFromTo leg = Assert.Single(deal.AirResultFromTo);
             Assert.Equal(("DXB", "LHR", 17), (leg.DepartureLocation, leg.ArrivalLocation, leg.ArrivalDateTime.Hour));

@@ -72,7 +72,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "TravelPort_IsAirAvailability", Val = "1" }, new Config { KeyName = "TravelPort_URL", Val = $"http://127.0.0.1:{port}/" } };
             using var scope = factory.Services.CreateScope();
             FlightHome home = Controller(scope);
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new List<AirResult> { Result(7, En_Provider.Travelport.ToString(), 100) });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), new List<AirResult> { Result(7, En_Provider.Travelport.ToString(), 100) });
 
             var view = (PartialViewResult)home.AirAvailabilityOnResult(7, true, false);
 

@@ -153,7 +153,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
             if (objAirResult == null)
             {
-                return RedirectToAction("Index");
+                return RedirectToAction("Index", "Home", new { area = "" });
             }
             try
             {

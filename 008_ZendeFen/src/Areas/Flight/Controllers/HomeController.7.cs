@@ -36,8 +36,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// extra services, currency, fees and markup. The updated fare is written to the session
         /// under SelectedFlightResult. The return value is "success", or an error message built
         /// from the exception; callers can only tell the two apart by the text. A supplier not
-        /// listed below is fetched but nothing is written to the session, and the method still
-        /// returns "success".
+        /// listed below is stored as fetched.
         /// </summary>
         public string ReReview(int Id, string fareFamilyName = "")
         {
@@ -547,13 +546,12 @@ namespace ZendeFen.Areas.Flight.Controllers
                     #region "Set GoogleANS CommissionCalculateAndApplyFareRuleConvertAndApplyStatic"
 
 
-                    // The final fare is stored here: converted, with fees applied, and with markup
-                    // added if there is any. Booking steps that read SelectedFlightResult see this
-                    // copy.
-                    SessionHelper.SetObjectAsJson(En_Session.SelectedFlightResult.ToString(), airResult);
-
                     #endregion
                 }
+                // The final fare is stored here: converted, with fees applied, and with markup
+                // added if there is any (a supplier not listed above as fetched). Review and the
+                // booking steps that read SelectedFlightResult see this copy.
+                SessionHelper.SetObjectAsJson(En_Session.SelectedFlightResult.ToString(), airResult);
             }
             catch (Exception ex)
             {

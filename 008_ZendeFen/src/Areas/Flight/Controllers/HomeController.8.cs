@@ -27,7 +27,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// <returns></returns>
         public ActionResult Review(int Id)
         {
-            var result = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SessionAirResult.ToString());
+            var result = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedFlightResult.ToString());
             TripBasket tripbasket = SessionHelper.GetObjectFromJson<TripBasket>(En_Session.TicketBasket.ToString());
             // With no trip basket in the session, PNR records left from an earlier booking are
             // cleared so they are not mixed into this one.
@@ -66,7 +66,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             // The step marker and the filtered result are stored back in the session before the
             // view renders, so later steps see the same price rows.
             UpdateStep(En_Session.SessionStep.ToString(), "3");
-            SessionHelper.SetObjectAsJson(En_Session.SessionAirResult.ToString(), result);
+            SessionHelper.SetObjectAsJson(En_Session.SelectedFlightResult.ToString(), result);
             return RenderView("Reviews", "Review", result);
         }
         #region " Update BaggagePrice Amount if Baggage has Chnaged "
