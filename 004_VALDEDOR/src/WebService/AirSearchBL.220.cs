@@ -1,6 +1,11 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using ObbeMex;
+using ObbeMex.Air.Almenix;
+using ObbeMex.Air.Cockpit;
+using ObbeMex.Air.Flybaghdad;
+using ObbeMex.Air.GTRSystem;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -51,27 +56,29 @@ namespace VALDEDOR.WebService
             SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), objAirSearch);
             SessionHelper.SetObjectAsJson(En_Session.airSearch.ToString(), objAirSearch);
             SessionHelper.SetObjectAsJson(En_Session.Air_Search.ToString(), objAirSearch);
+            SessionHelper.SetObjectAsJson(En_Session.SearchCriteria.ToString(), objAirSearch);
 
             List<AirResult> lstAirResult = new List<AirResult>();
-            if (Shared.Value("Kiwi_IsActive") == "1" && objAirSearch.FlightType != En_FlightType.MultiCity.ToString())
+            // Each active supplier (<Supplier>_IsActive 1) is asked in its own protocol; one that
+            // fails is logged and the others' results still come back.
+            var suppliers = new (string Supplier, Func<List<AirResult>> Search)[]
             {
-                string response = ObbeMex.Air.Kiwi.AirSearchWS.DealsSearchRequest(objAirSearch);
-                if (response != null)
+                ("Kiwi", () => objAirSearch.FlightType == En_FlightType.MultiCity.ToString() ? null : ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(ObbeMex.Air.Kiwi.AirSearchWS.DealsSearchRequest(objAirSearch), objAirSearch)),
+                ("Almenix", () => AlmenixCommon.ToAirResult(AlmenixCommon.SearchFlight(objAirSearch))),
+                ("Flybaghdad", () => OTA_AirLowFareSearchWS.ToAirResult(OTA_AirLowFareSearchWS.OTA_AirLowFareSearchRQ(objAirSearch))),
+                ("GTRSystem", () => GTRSystem_Search.GTRSystem_AirResult(GTRSystem_Search.GTRSystem_SearchRQ(objAirSearch))),
+                ("Cockpit", () => Cockpit_Search.Cockpit_SearchRS(Cockpit_Search.Cockpit_SearchRQ(objAirSearch))),
+            };
+            foreach (var supplier in suppliers.Where(s => Shared.Value(s.Supplier + "_IsActive") == "1"))
+            {
+                try
                 {
-                    lstAirResult.AddRange(ObbeMex.Air.Kiwi.AirSearchWS.DealsToAirResult(response, objAirSearch) ?? new List<AirResult>());
+                    lstAirResult.AddRange(supplier.Search() ?? new List<AirResult>());
                 }
-            }
-            if (Shared.Value("Flybaghdad_IsActive") == "1")
-            {
-                lstAirResult.AddRange(ObbeMex.Air.Flybaghdad.OTA_AirLowFareSearchWS.ToAirResult(ObbeMex.Air.Flybaghdad.OTA_AirLowFareSearchWS.OTA_AirLowFareSearchRQ(objAirSearch)));
-            }
-            if (Shared.Value("GTRSystem_IsActive") == "1")
-            {
-                lstAirResult.AddRange(ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_AirResult(ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_SearchRQ(objAirSearch)));
-            }
-            if (Shared.Value("Cockpit_IsActive") == "1")
-            {
-                lstAirResult.AddRange(ObbeMex.Air.Cockpit.Cockpit_Search.Cockpit_SearchRS(ObbeMex.Air.Cockpit.Cockpit_Search.Cockpit_SearchRQ(objAirSearch)));
+                catch (Exception ex)
+                {
+                    ZentaVik.Log.Error("Error in SearchAirFare " + supplier.Supplier, ex);
+                }
             }
             // Each supplier numbers its own results from 1: the merged list is numbered again so
             // the steps that pick a result by AirResultId find the one chosen.

@@ -11,6 +11,34 @@ namespace ObbeMex.Air.Almenix
 {
     public static partial class AlmenixCommon
     {
+        /// <summary>
+        /// Asks Almenix for the flights of the search (SearchFlights: the first leg's airports and
+        /// date, the return date on a round trip, the passenger counts), with the credentials
+        /// PrepareBookFlight uses, through the service client at Almenix_URL. ToAirResult maps the
+        /// reply.
+        /// </summary>
+        public static AlmenixWS.SearchFlights SearchFlight(AirSearch objAirSearch)
+        {
+            MELTAFEN.Models.vw_Users user = Shared.Value("Consolidator_Application") == "1" ? STPSessionHelper.SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.UserLogin.ToString()) : null;
+            string username = user != null ? user.Almenix_Username : Shared.Value("Almenix_UserName");
+            string password = user != null ? user.Almenix_Password : Encryptions.Decrypt_AESString(Shared.Value("Almenix_Password"));
+            var client = new AlmenixWS.WebServiceSoapClient(CommonServiceUtility.GetBasicHttpBinding(new TimeSpan(0, 0, Shared.Value<int>("MISC_FlightTimeoutSeconds", "60"))), new System.ServiceModel.EndpointAddress(Shared.Value("Almenix_URL")));
+            client.ClientCredentials.UserName.UserName = username;
+            client.ClientCredentials.UserName.Password = password;
+            FareLocation leg = objAirSearch.FareLocations[0];
+            var request = new AlmenixWS.SearchFlightParams
+            {
+                DepCode = STPFunctions.GetAirlinesCode(leg.DepartureLocation),
+                DestCode = STPFunctions.GetAirlinesCode(leg.ArrivalLocation),
+                DepDate = AlmenixDateFormat(leg.DepartureOn),
+                RetDate = objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && leg.ArrivalOn.HasValue ? AlmenixDateFormat(leg.ArrivalOn.Value) : null,
+                NumADT = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.ADT).Sum(p => p.Qty),
+                NumCHD = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty),
+                NumINF = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.INF).Sum(p => p.Qty),
+            };
+            return client.SearchFlightsAsync(new AlmenixWS.SearchFlightsRequest1(new AlmenixWS.SearchFlights { Username = username, Password = password, LanguageCode = AlmenixWS.LanguageCode.EN, Request = request })).Result.SoapMessage;
+        }
+
         /// <summary>An amount in minor units (cents), as Almenix gives prices, in the currency's units: 12345 gives 123.45.</summary>
         public static decimal PriceDevide(long Amount)
         {

@@ -101,9 +101,13 @@ namespace ObbeMex.Air.Almenix.AlmenixWS
         public string IssueCity { get; set; }
     }
 
-    /// <summary>The search reply the result parser reads.</summary>
+    /// <summary>The SearchFlights message: credentials and search in, error code, message and the flights out.</summary>
     public class SearchFlights
     {
+        public string Username { get; set; }
+        public string Password { get; set; }
+        public LanguageCode LanguageCode { get; set; }
+        public SearchFlightParams Request { get; set; }
         public int ErrorCode { get; set; }
         public string ErrorMessage { get; set; }
         public SearchFlightsResponse Response { get; set; }
@@ -168,6 +172,10 @@ namespace ObbeMex.Air.Almenix.AlmenixWS
 
     public class SearchFlightParams
     {
+        public string DepCode { get; set; }
+        public string DestCode { get; set; }
+        public string DepDate { get; set; }
+        public string RetDate { get; set; }
         public int NumADT { get; set; }
         public int NumCHD { get; set; }
         public int NumINF { get; set; }
@@ -212,12 +220,36 @@ namespace ObbeMex.Air.Almenix.AlmenixWS
         public PrepareBookFlights SoapMessage;
     }
 
+    [MessageContract(IsWrapped = false)]
+    public class SearchFlightsRequest1
+    {
+        [MessageBodyMember(Name = "SearchFlights", Order = 0)]
+        public SearchFlights SoapMessage;
+
+        public SearchFlightsRequest1() { }
+
+        public SearchFlightsRequest1(SearchFlights SoapMessage)
+        {
+            this.SoapMessage = SoapMessage;
+        }
+    }
+
+    [MessageContract(IsWrapped = false)]
+    public class SearchFlightsResponse1
+    {
+        [MessageBodyMember(Name = "SearchFlightsResponse", Order = 0)]
+        public SearchFlights SoapMessage;
+    }
+
     [ServiceContract(Namespace = "http://tempuri.org/", Name = "WebServiceSoap")]
     [XmlSerializerFormat]
     public interface WebServiceSoap
     {
         [OperationContract(Action = "http://tempuri.org/PrepareBookFlights", ReplyAction = "*")]
         Task<PrepareBookFlightsResponse1> PrepareBookFlightsAsync(PrepareBookFlightsRequest1 request);
+
+        [OperationContract(Action = "http://tempuri.org/SearchFlights", ReplyAction = "*")]
+        Task<SearchFlightsResponse1> SearchFlightsAsync(SearchFlightsRequest1 request);
     }
 
     public class WebServiceSoapClient : ClientBase<WebServiceSoap>, WebServiceSoap
@@ -225,5 +257,7 @@ namespace ObbeMex.Air.Almenix.AlmenixWS
         public WebServiceSoapClient(Binding binding, EndpointAddress remoteAddress) : base(ObbeMex.Air.CommonServiceUtility.ForAddress(binding, remoteAddress), remoteAddress) { }
 
         public Task<PrepareBookFlightsResponse1> PrepareBookFlightsAsync(PrepareBookFlightsRequest1 request) => Channel.PrepareBookFlightsAsync(request);
+
+        public Task<SearchFlightsResponse1> SearchFlightsAsync(SearchFlightsRequest1 request) => Channel.SearchFlightsAsync(request);
     }
 }
