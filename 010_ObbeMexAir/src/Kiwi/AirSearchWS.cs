@@ -11,8 +11,8 @@ using TalviNex.SabreWebservices;
 namespace ObbeMex.Air.Kiwi
 {
     /// <summary>
-    /// Kiwi deals: the cheapest fare to each destination from the search's departure city over the
-    /// coming days. The search goes as JSON to Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the
+    /// Kiwi deals: the cheapest fare to each destination (the search's arrival city when it has
+    /// one) from the search's departure city over the coming days. The search goes as JSON to Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the
     /// apikey header; the reply lists the offers under "data" (flyFrom, flyTo, price,
     /// local_departure, local_arrival, route) in the reply's "currency".
     /// </summary>
