@@ -329,6 +329,14 @@ namespace VALDEDOR
             foreach (var r in rows)
                 body.Append($"<tr><td>{r.SearchId}</td><td>{r.BookingType}</td><td>{r.Supplier}</td><td>{r.PaxDetail}</td><td>{r.Amount}</td><td>{r.PaymentType}</td><td>{r.SearchDate}</td></tr>");
             Utility.SendMail(body.Append("</table>").ToString(), to, "Failed transactions");
+            // Marked as mailed, so the next run leaves them out.
+            List<int> searchIds = rows.Select(r => r.SearchId).ToList();
+            using (STPEntities db = new STPEntities())
+            {
+                foreach (BookMaster booking in db.BookMaster.Where(b => b.SearchId != null && searchIds.Contains(b.SearchId.Value)))
+                    booking.IsEmailSend = true;
+                db.SaveChanges();
+            }
         }
 
         /// <summary>Runs the customer credit-limit check (Usp_GetCustomerLimitExceeded).</summary>

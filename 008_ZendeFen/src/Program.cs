@@ -22,6 +22,8 @@ builder.Services.AddDistributedMemoryCache();
 builder.Services.AddSession();
 builder.Services.AddMemoryCache();
 builder.Services.AddSignalR();
+// MessengerHub has two public constructors: registered, it is made through the one the container can fill.
+builder.Services.AddTransient<SignalRApp.SignalR.MessengerHub.MessengerHub>();
 
 // The portal database (005) and the Identity store: SQL Server, opened only when a request needs them.
 builder.Services.AddDbContext<RENLERIXContext>(o => o.UseSqlServer(DecryptConnectionString.Decrypt(builder.Configuration.GetConnectionString("OBVATOEntities"))));

@@ -1,5 +1,6 @@
 // Stands in for Quartz.NET 2.x's IJob (synchronous Execute); the served Quartz (3.0.7 and later)
-// returns a Task. The jobs that implement it are never scheduled by the program.
+// returns a Task. HangfireJobIntializer schedules the birthday and document-expiry jobs on Hangfire
+// (Execute(null)); the other jobs' work has Hangfire jobs of its own there.
 namespace Quartz
 {
     public interface IJob

@@ -67,6 +67,9 @@ namespace ZendeFen.AppStart
             CreateJobs4PendingPayLaterBookingsNotification();
             CreateJobs4PendingPayLaterBookingsCancel();
             CreateJob4OverStayNotification();
+            CreateJobs4PesapalPendigStatusCheck();
+            CreateJobs4ExpediaHotelActiveDeActive();
+            CreateJobs4UserNotifyMail();
         }
 
         /// <summary>
@@ -344,12 +347,12 @@ namespace ZendeFen.AppStart
             // Hangfire stores the value of reqData with the job when it is registered. Every run
             // calls the URL that was built at startup, not one rebuilt at run time.
             String reqData = OBVATOStaticData.initialRequest;
-            // With a live request the URL is the request's PathBase plus "/api/ProfileSync".
-            // Without one it is the configured initial request plus
+            // With a live request the URL is the request's address (kept as the initial request)
+            // plus "/api/ProfileSync". Without one it is the initial request plus
             // "/api/ProfileSync/ProfileSync".
             if (HttpContextHelper.Current != null)
             {
-                reqData = (String)HttpContextHelper.Current.Request.PathBase;
+                reqData = OBVATOStaticData.initialRequest = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host + HttpContextHelper.Current.Request.PathBase;
                 reqData += "/api/ProfileSync";
             }
             else
@@ -828,6 +831,27 @@ namespace ZendeFen.AppStart
                 Log.Error(" Error in HangfireJobIntializer.CreateJob4OverStayNotification Job ", ex);
             }
             return "Job is Created";
+        }
+
+        /// <summary>
+        /// the Quartz mail jobs: birthday greetings and document expiry reminders
+        /// </summary>
+        public static string CreateJobs4UserNotifyMail()
+        {
+            // Daily at 00:00, with no switch: the birthday mail takes the users born on the day it runs.
+            string cron = "0 0 0 * * ?"; //everyday at 12 AM
+            try
+            {
+                RecurringJob.RemoveIfExists("Tasks-BirthdayGreetingMail");
+                RecurringJob.AddOrUpdate<ZendeFen.Job.BirthdayGreetingMail>("Tasks-BirthdayGreetingMail", j => j.Execute(null), cron);
+                RecurringJob.RemoveIfExists("Tasks-DocumentExpiredMail");
+                RecurringJob.AddOrUpdate<ZendeFen.Job.DocumentExpiredMail>("Tasks-DocumentExpiredMail", j => j.Execute(null), cron);
+            }
+            catch (Exception ex)
+            {
+                Log.Error(" Error in HangfireJobIntializer.CJobs4UserNotifyMail Job ", ex);
+            }
+            return "User Notify Mail Job is Created.";
         }
         #endregion
     }

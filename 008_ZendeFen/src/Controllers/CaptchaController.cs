@@ -48,8 +48,8 @@ namespace ZendeFen.Controllers
         {
             string CaptchaText = GenerateRandomText(length);
             var captchaHash = ComputeSha256Hash(CaptchaText + GetSalt());
-            // The area is picked from the request path; with no match the full URL is used as the
-            // session key prefix.
+            // The area is picked from the request path; with no match the key is the one
+            // IsValidCaptchaValue reads (ADMIN).
             string currentModule = (this.Request.Scheme + "://" + this.Request.Host.ToString() + this.Request.Path).ToString();
 
             if (currentModule.Contains("/Insurance"))
@@ -67,6 +67,10 @@ namespace ZendeFen.Controllers
             else if (currentModule.Contains("/Car"))
             {
                 currentModule = TalviNex.En_STP_Module.CAR.ToString();
+            }
+            else
+            {
+                currentModule = TalviNex.En_STP_Module.ADMIN.ToString();
             }
             // Only the salted hash is kept in session, never the plain code.
             this.HttpContext.Session.SetString(currentModule + "CaptchaHash", captchaHash);
@@ -95,9 +99,9 @@ namespace ZendeFen.Controllers
             format.LineAlignment = StringAlignment.Center;
 
             GraphicsPath path = new GraphicsPath();
-            // The path is drawn at a fixed size of 30, not the measured fontSize; the loop only
-            // settles which font is used.
-            path.AddString(CaptchaText, font.FontFamily, (int)font.Style, 30, rectangle, format);
+            // The path is drawn at the measured fontSize, so the code stays on one line inside the
+            // box whatever sans-serif font the machine has.
+            path.AddString(CaptchaText, font.FontFamily, (int)font.Style, fontSize, rectangle, format);
             System.Random rnd = new System.Random();
 
             //draw the texture

@@ -19,7 +19,8 @@ namespace ZendeFen.Controllers
 {
     public class ProfileSyncController : ControllerBase
     {
-        [HttpGet]
+        [HttpGet("api/ProfileSync")]
+        [HttpGet("api/ProfileSync/ProfileSync")]
         public string ProfileSync()
         {
             string strResult = string.Empty;

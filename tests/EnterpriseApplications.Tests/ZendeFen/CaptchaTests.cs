@@ -1,4 +1,13 @@
+using System.Reflection;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.Session;
+using Microsoft.Extensions.Caching.Distributed;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Logging.Abstractions;
+using Microsoft.Extensions.Options;
+using ZendeFen.Controllers;
 using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
@@ -22,6 +31,26 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("image/png", response.Content.Headers.ContentType.MediaType);
             var bytes = await response.Content.ReadAsByteArrayAsync();
             Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, bytes.Take(4).ToArray());
+        }
+
+        [Fact]
+        public void TheShownCodeIsAcceptedAndAnotherRefused()
+        {
+            var http = new DefaultHttpContext();
+            http.Request.Path = "/Captcha/Show";
+            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
+            var controller = new CaptchaController { ControllerContext = new ControllerContext { HttpContext = http } };
+
+            controller.Show();
+            // The code is drawn only in the picture: the stored hash is swapped for that of a known code
+            // under the key Show used, hashed as Show hashes.
+            string key = Assert.Single(http.Session.Keys);
+            string salt = (string)typeof(CaptchaController).GetMethod("GetSalt", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            http.Session.SetString(key, (string)typeof(CaptchaController).GetMethod("ComputeSha256Hash", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { "Ab3Cd4Ef" + salt }));
+
+            Assert.Equal(true, controller.ValidateCaptcha("Ab3Cd4Ef").Value);
+            Assert.Equal("", controller.ValidateCaptcha("Ab3Cd4EF").Value);
         }
 
         [Fact]

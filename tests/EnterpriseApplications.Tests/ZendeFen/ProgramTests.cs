@@ -1,3 +1,5 @@
+using System.Net.WebSockets;
+using System.Text;
 using CacheManager;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Xunit;
@@ -20,6 +22,22 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var response = await client.PostAsync("/resultHub/negotiate?negotiateVersion=1", null);
             response.EnsureSuccessStatusCode();
             Assert.Contains("connectionToken", await response.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task MessengerHubAnswersACall()
+        {
+            factory.CreateClient();
+            var socket = await factory.Server.CreateWebSocketClient().ConnectAsync(new Uri("ws://localhost/messenger"), CancellationToken.None);
+            async Task<string> Send(string json)
+            {
+                await socket.SendAsync(Encoding.UTF8.GetBytes(json + "\u001e"), WebSocketMessageType.Text, true, CancellationToken.None);
+                var buffer = new byte[4096];
+                return Encoding.UTF8.GetString(buffer, 0, (await socket.ReceiveAsync(buffer, CancellationToken.None)).Count);
+            }
+
+            Assert.Equal("{}\u001e", await Send("{\"protocol\":\"json\",\"version\":1}"));
+            Assert.StartsWith("{\"type\":3,\"invocationId\":\"1\",\"result\":[", await Send("{\"type\":1,\"invocationId\":\"1\",\"target\":\"GetAllMessages\",\"arguments\":[]}"));
         }
 
         [Fact]
