@@ -97,6 +97,7 @@ namespace ZendeFen.Controllers
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
+            format.FormatFlags = StringFormatFlags.NoWrap;
 
             GraphicsPath path = new GraphicsPath();
             // The path is drawn at the measured fontSize, so the code stays on one line inside the
