@@ -135,8 +135,8 @@ namespace ZendeFen.Controllers
         }
 
         /// <summary>
-        /// Reads the hash under the key for the current area, so the answer must come from the same
-        /// area that showed the image.
+        /// Reads the hash under the ADMIN key (GetCurrentModule hands a named module back as it is),
+        /// the key Show uses for /Captcha/Show.
         /// </summary>
         public static bool IsValidCaptchaValue(string captchaValue)
         {
