@@ -48,8 +48,8 @@ namespace ZendeFen.Controllers
         {
             string CaptchaText = GenerateRandomText(length);
             var captchaHash = ComputeSha256Hash(CaptchaText + GetSalt());
-            // The area is picked from the request path; with no match the full URL is used as the
-            // session key prefix.
+            // The area is picked from the request path; with no match the key is the one
+            // IsValidCaptchaValue reads (ADMIN).
             string currentModule = (this.Request.Scheme + "://" + this.Request.Host.ToString() + this.Request.Path).ToString();
 
             if (currentModule.Contains("/Insurance"))
@@ -67,6 +67,10 @@ namespace ZendeFen.Controllers
             else if (currentModule.Contains("/Car"))
             {
                 currentModule = TalviNex.En_STP_Module.CAR.ToString();
+            }
+            else
+            {
+                currentModule = TalviNex.En_STP_Module.ADMIN.ToString();
             }
             // Only the salted hash is kept in session, never the plain code.
             this.HttpContext.Session.SetString(currentModule + "CaptchaHash", captchaHash);
@@ -93,11 +97,12 @@ namespace ZendeFen.Controllers
             StringFormat format = new StringFormat();
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
+            format.FormatFlags = StringFormatFlags.NoWrap;
 
             GraphicsPath path = new GraphicsPath();
-            // The path is drawn at a fixed size of 30, not the measured fontSize; the loop only
-            // settles which font is used.
-            path.AddString(CaptchaText, font.FontFamily, (int)font.Style, 30, rectangle, format);
+            // The path is drawn at the measured fontSize, so the code stays on one line inside the
+            // box whatever sans-serif font the machine has.
+            path.AddString(CaptchaText, font.FontFamily, (int)font.Style, fontSize, rectangle, format);
             System.Random rnd = new System.Random();
 
             //draw the texture
@@ -130,8 +135,8 @@ namespace ZendeFen.Controllers
         }
 
         /// <summary>
-        /// Reads the hash under the key for the current area, so the answer must come from the same
-        /// area that showed the image.
+        /// Reads the hash under the ADMIN key (GetCurrentModule hands a named module back as it is),
+        /// the key Show uses for /Captcha/Show.
         /// </summary>
         public static bool IsValidCaptchaValue(string captchaValue)
         {
