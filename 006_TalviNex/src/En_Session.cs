@@ -1043,7 +1043,6 @@ namespace TalviNex
         SearchAirResult,
         CommomInfo,
         PriceQuoteResult_NT,
-        airResult,
         CompletedPaxDetails,
         airSearchResult,
         NewPNRView,

@@ -61,7 +61,30 @@ namespace ObbeMex
             {
                 return PIAHITIT_TicketReservation.PIAHITIT_TicketReservationRQ();
             }
-            throw NoAdapter("booking", supplier);
+            if (supplier == En_Provider.Almenix.ToString())
+            {
+                return Air.Almenix.AlmenixCommon.PrepareBookFlight(objPassengerDetailsRequest, SessionResult()) != null;
+            }
+            if (supplier == En_Provider.FlyDubai.ToString())
+            {
+                AirSearch search = SessionSearch();
+                return new Air.Fz.Reservation(ref search).retriveSummaryPNR(objPassengerDetailsRequest, SessionResult()).Exceptions[0].ExceptionCode == 0;
+            }
+            if (supplier == En_Provider.SalamAir.ToString())
+            {
+                return Air.SalamAir.SalamAirReservation.retriveSummaryPNR(objPassengerDetailsRequest, SessionResult()).Exceptions[0].ExceptionCode == 0;
+            }
+            if (supplier == En_Provider.SereneAir.ToString())
+            {
+                return Air.SereneAir.SereneAirReservation.retriveSummaryPNR(objPassengerDetailsRequest, SessionResult()).Exceptions[0].ExceptionCode == 0;
+            }
+            if (supplier == En_Provider.Ukraine.ToString())
+            {
+                AirResult result = SessionResult();
+                Air.Ukraine.OrderCreateWS.AddTicketNo(Air.Ukraine.OrderCreateWS.OrderCreateRQ(objPassengerDetailsRequest, result), result);
+                return true;
+            }
+            return Air.AirSupplierJson.Call(supplier, "BookPNR", objPassengerDetailsRequest);
         }
 
         /// <summary>BookPNR for a booking made from a saved itinerary.</summary>
@@ -82,29 +105,29 @@ namespace ObbeMex
             {
                 return TPNDC_AddPayment.AddPaymentToBooking(STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
             }
-            throw NoAdapter("ticketing", supplier);
+            return Air.AirSupplierJson.Call(supplier, "BookTicket", STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
         }
 
         /// <summary>Tickets an Amadeus NDC order booked before (the completed passenger request).</summary>
         public static bool AmadeusNDC_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            throw NoAdapter("order ticketing", En_Provider.AmadeusNDC.ToString());
+            return Air.AirSupplierJson.Call(En_Provider.AmadeusNDC.ToString(), "RNTBook", objPassengerDetailsRequest);
         }
 
         public static bool AmadeusNDCX_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            throw NoAdapter("order ticketing", "AmadeusNDCX");
+            return Air.AirSupplierJson.Call("AmadeusNDCX", "RNTBook", objPassengerDetailsRequest);
         }
 
         public static bool SQNDC_RNTBook(PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            throw NoAdapter("order ticketing", En_Provider.SQNDC.ToString());
+            return Air.AirSupplierJson.Call(En_Provider.SQNDC.ToString(), "RNTBook", objPassengerDetailsRequest);
         }
 
-        /// <summary>Whether the supplier of the session's result tickets part of the passengers.</summary>
+        /// <summary>Tells the supplier of the session's result to ticket part of the passengers.</summary>
         public static void PartialTicketing()
         {
-            throw NoAdapter("partial ticketing", SessionSupplier());
+            Air.AirSupplierJson.Call(SessionSupplier(), "PartialTicketing");
         }
     }
 }

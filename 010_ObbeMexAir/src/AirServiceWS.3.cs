@@ -28,7 +28,7 @@ namespace ObbeMex
                 int multiSupplierId = Convert.ToInt32(SessionHelper.GetObjectFromJson<System.Collections.Generic.Dictionary<string, string>>(En_Session.KplusCredentials.ToString())["Kplus_MultiSupplierId"]);
                 return KplusVoid.Void("", PNRNo, KplusSession.GetToken(multiSupplierId));
             }
-            throw NoAdapter("void", Supplier);
+            return Air.AirSupplierJson.TextFor(Supplier, "VoidTicket", null, new { TicketNo, PNRNo, GM_BookingReferenceID, IsTicket, FareType, ProviderCode });
         }
 
         /// <summary>Cancels the PNR at its supplier; the reply text says "Success" when it went through.</summary>
@@ -38,7 +38,7 @@ namespace ObbeMex
             {
                 return AirCancelWS.CancelPNR(PNRNo, GM_BookingReferenceID, "");
             }
-            throw NoAdapter("cancel", Supplier);
+            return Air.AirSupplierJson.TextFor(Supplier, "CancelPNR", null, new { PNRNo, GM_BookingReferenceID, FareType, ServiceHandler });
         }
     }
 }

@@ -17,21 +17,27 @@ namespace ObbeMex
         {
             if (objAirResult.Supplier == En_Provider.Indigo.ToString())
             {
-                IndigoGetSSRAvailabilityForBooking.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult));
+                IndigoGetSSRAvailabilityForBooking.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult, "Indigo"));
                 return;
             }
-            throw NoAdapter("extra service", objAirResult.Supplier);
+            if (objAirResult.Supplier == En_Provider.Spicejet.ToString())
+            {
+                Air.Spicejet.SpicejetGetSSRAvailibiltyForBookings.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult, En_Provider.Spicejet.ToString()));
+                return;
+            }
+            Air.AirSupplierJson.CallFor(objAirResult.Supplier, "ExtraService", objAirResult);
         }
 
         /// <summary>
-        /// The SSRs IndiGo offers on the result's flights for the searched passengers
-        /// (GetSSRAvailabilityForBooking at Indigo_URL/BookingManager.svc, with the result's signature).
+        /// The SSRs the Navitaire airline (IndiGo, Spicejet) offers on the result's flights for the
+        /// searched passengers (GetSSRAvailabilityForBooking at PROVIDER_URL/BookingManager.svc,
+        /// PROVIDER_Version and PROVIDER_CurrencyCode, with the result's signature).
         /// </summary>
-        private static IndigoBM.GetSSRAvailabilityForBookingResponse IndigoSSRAvailability(AirResult objAirResult)
+        private static IndigoBM.GetSSRAvailabilityForBookingResponse IndigoSSRAvailability(AirResult objAirResult, string Provider)
         {
             AirSearch search = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
             int passengers = search.PaxType.Where(p => p.Type != En_PaxType.INF).Sum(p => p.Qty);
-            string version = Shared.Value("Indigo_Version", objAirResult.MultiSupplierId);
+            string version = Shared.Value(Provider + "_Version", objAirResult.MultiSupplierId);
             var request = new IndigoBM.GetSSRAvailabilityForBookingRequest
             {
                 Signature = objAirResult.Indigo_Signature,
@@ -51,12 +57,12 @@ namespace ObbeMex
                     NonInventoryControlled = true,
                     SeatDependent = true,
                     NonSeatDependent = true,
-                    CurrencyCode = Shared.Value("Indigo_CurrencyCode", objAirResult.MultiSupplierId)
+                    CurrencyCode = Shared.Value(Provider + "_CurrencyCode", objAirResult.MultiSupplierId)
                 }
             };
-            var address = new EndpointAddress(Shared.Value("Indigo_URL", objAirResult.MultiSupplierId) + "/BookingManager.svc");
+            var address = new EndpointAddress(Shared.Value(Provider + "_URL", objAirResult.MultiSupplierId) + "/BookingManager.svc");
             var binding = Air.CommonServiceUtility.ForAddress(Air.CommonServiceUtility.GetBasicHttpBinding(TimeSpan.FromSeconds(Shared.Value<int>("MISC_FlightTimeoutSeconds", "60"))), address);
-            Common_WSLog_Request log = DBService.GenerateFileName("GetSSRAvailabilityForBooking", En_Provider.Indigo.ToString());
+            Common_WSLog_Request log = DBService.GenerateFileName("GetSSRAvailabilityForBooking", Provider);
             var client = IndigoCommon.GetBookingManagerClient(binding, address, log);
             return ((IndigoBM.IBookingManager)client).GetSSRAvailabilityForBookingAsync(request).Result;
         }
@@ -64,31 +70,31 @@ namespace ObbeMex
         /// <summary>Adds the supplier's seat map to the result.</summary>
         public static void Add_SeatMap(AirResult objAirResult)
         {
-            throw NoAdapter("seat map", objAirResult.Supplier);
+            Air.AirSupplierJson.CallFor(objAirResult.Supplier, "SeatMap", objAirResult);
         }
 
         /// <summary>Adds the baggage of each bundle fare to the result.</summary>
         public static void BundleFareBaggage(ref AirResult objAirResult)
         {
-            throw NoAdapter("bundle baggage", objAirResult.Supplier);
+            Air.AirSupplierJson.CallFor(objAirResult.Supplier, "BundleFareBaggage", objAirResult);
         }
 
         /// <summary>The fare rules of one leg at the supplier the request names.</summary>
         public static List<AirFareRule> GetAirFareRules(AirFareRulesRequest objAirFareRulesRequest, bool IsFormatted)
         {
-            throw NoAdapter("fare rules", objAirFareRulesRequest.Suplier);
+            return Air.AirSupplierJson.SendFor(objAirFareRulesRequest.Suplier, "FareRules", null, new { FareRulesRequest = objAirFareRulesRequest, IsFormatted })?["Result"]?.ToObject<List<AirFareRule>>();
         }
 
         /// <summary>Whether the PNR stands on the sub-agency's Travelport queue.</summary>
         public static bool GetQueuePNR(string QueueNo, string PNRNo, string RetrivalPCC, string PCC)
         {
-            throw NoAdapter("queue", En_Provider.Travelport.ToString());
+            return Air.AirSupplierJson.SendFor(En_Provider.Travelport.ToString(), "QueuePNR", null, new { QueueNo, PNRNo, RetrivalPCC, PCC })?["Result"]?.ToObject<bool>() == true;
         }
 
         /// <summary>Loads the supplier's traveller preference lists.</summary>
         public static void GetPreferencesList()
         {
-            throw NoAdapter("preferences", SessionSupplier());
+            Air.AirSupplierJson.Call(SessionSupplier(), "PreferencesList");
         }
     }
 }

@@ -19,7 +19,7 @@ namespace ObbeMex.Air
         /// <summary>The reply when the airline accepted the call, else null.</summary>
         public static JObject Send(string Provider, string Operation, PassengerDetailsRequest objPaxReq = null, object Args = null)
         {
-            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString());
+            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
             string reply = SupplierJson.Post(Provider, Operation, new { AirResult = objAirResult, PassengerDetails = objPaxReq, Args });
             if (string.IsNullOrWhiteSpace(reply))
             {
@@ -34,7 +34,7 @@ namespace ObbeMex.Air
             if (json["AirResult"] is JObject result && objAirResult != null)
             {
                 JsonConvert.PopulateObject(result.ToString(), objAirResult);
-                SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), objAirResult);
+                SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
             }
             return json;
         }

@@ -25,7 +25,7 @@ namespace VALDEDOR.Air
 
         public static void IssueTicket(TalviNex.SabreWebservices.Air.Ticketing ticketing_info)
         {
-            TalviNex.SabreWebservices.AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString());
+            TalviNex.SabreWebservices.AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
             bool blnTicketIssued = false;
             try
             {
@@ -718,7 +718,7 @@ namespace VALDEDOR.Air
                     // As with Bookingagora, the fallback call runs when the session AirResult
                     // still has no TicketNo after the first attempt. The result of the fallback
                     // replaces the first flag.
-                    if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString()).TicketNo == null)
+                    if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()).TicketNo == null)
                     {
                         blnTicketIssued = ObbeMex.Air.Kplus.KplusReservationToTicket.BookTicketWithPnr2();
                     }
@@ -891,7 +891,7 @@ namespace VALDEDOR.Air
                     // Both the passenger details and the AirResult are written back to session, so
                     // later steps see the confirmed statuses.
                     SessionHelper.SetObjectAsJson(En_Session.CompletedPaxDetails.ToString(), objPaxReq);
-                    SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), objAirResult);
+                    SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                     // Manual bookings always count as issued, even when there are no segments to
                     // confirm.
                     blnTicketIssued = true;
@@ -957,7 +957,7 @@ namespace VALDEDOR.Air
                     // isRT is set to true and saved to session before the order change, presumably
                     // so the order-change service reads it from session.
                     objAirResult.isRT = true;
-                    SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), objAirResult);
+                    SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                     blnTicketIssued = ObbeMex.Air.OmanAir.OrderChangeWS.OrderChangeRQ();
                 }
 
@@ -1199,7 +1199,7 @@ namespace VALDEDOR.Air
                     // The second booking call runs only when the first left no TicketNo on the
                     // AirResult in session. The check re-reads session rather than the local
                     // objAirResult, because the first call records its result there.
-                    if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString()).TicketNo == null)
+                    if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()).TicketNo == null)
                     {
                         blnTicketIssued = ObbeMex.Air.Bookingagora.BookingagoraReservationToTicket.BookTicketWithPnr2();
                     }
@@ -1313,7 +1313,7 @@ namespace VALDEDOR.Air
                             // The policy flags are written back to session before ticketing,
                             // presumably so the ticketing call reads the updated AirResult. Moving
                             // this after IsssueTicket would change what it sees.
-                            SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), objAirResult);
+                            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                         }
                     }
 

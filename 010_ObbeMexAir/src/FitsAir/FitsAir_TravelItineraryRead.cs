@@ -308,5 +308,18 @@ namespace ObbeMex.Air.FitsAir
             }
         }
 
+
+        /// <summary>
+        /// Reads the booking PNRNo from FitsAir: a KIU_TravelItineraryReadRQ with the POS of the
+        /// FitsAir_* settings, sent to FitsAir_URL; the reply is what ReadRS reads.
+        /// </summary>
+        public static string ReadRQ(string PNRNo)
+        {
+            string request = "<KIU_TravelItineraryReadRQ xmlns=\"http://www.opentravel.org/OTA/2003/05\" EchoToken=\"1\" TimeStamp=\"" + DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss")
+                + "\" Target=\"" + Shared.Value("FitsAir_Target") + "\" Version=\"" + Shared.Value("FitsAir_Version") + "\" SequenceNmbr=\"1\">"
+                + "<POS><Source AgentSine=\"" + Shared.Value("FitsAir_AgentSine") + "\" TerminalID=\"" + Shared.Value("FitsAir_TerminalID") + "\" ISOCountry=\"" + Shared.Value("FitsAir_CountryCode") + "\"/></POS>"
+                + "<UniqueID Type=\"14\" ID=\"" + System.Security.SecurityElement.Escape(PNRNo) + "\"/></KIU_TravelItineraryReadRQ>";
+            return FitsAirCommon.GetResponse(request, "KIU_TravelItineraryRead");
+        }
     }
 }

@@ -406,5 +406,22 @@ namespace ObbeMex.Air.GTRSystem
                 throw new Exception(ErrorHandling.CustomErrorMessage(enException, currentMethod, exception, supplierName.ToString()));
             }
         }
+
+        /// <summary>
+        /// Validates the chosen fare: posts {"flight_key", "tracking_id"} of the result to
+        /// GTRSystem_URL/validate with the Apikey and Secretecode headers; returns the reply text
+        /// that GTRSystem_ValidateRS reads.
+        /// </summary>
+        public static string GTRSystem_ValidateRQ(AirResult objAirResult)
+        {
+            var headers = new System.Collections.Generic.Dictionary<string, string>
+            {
+                { "apikey", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Apikey) ?? "" },
+                { "secretecode", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Secretecode) ?? "" }
+            };
+            string body = new JObject { ["flight_key"] = objAirResult.GTRSystem_flight_key, ["tracking_id"] = objAirResult.GTRSystem_tracking_id }.ToString(Formatting.None);
+            string url = (Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + "/validate";
+            return SupplierHttp.Post(url, body, "application/json", headers, En_Provider.GTRSystem.ToString(), "Validate");
+        }
     }
 }

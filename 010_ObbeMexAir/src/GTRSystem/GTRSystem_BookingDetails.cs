@@ -26,7 +26,7 @@ namespace ObbeMex.Air.GTRSystem
         {
             if (string.IsNullOrEmpty(BookingId))
             {
-                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString());
+                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
                 BookingId = string.IsNullOrEmpty(objAirResult?.OrderID) ? objAirResult?.AirlinePNRNo : objAirResult.OrderID;
             }
             var headers = new Dictionary<string, string>
@@ -52,7 +52,7 @@ namespace ObbeMex.Air.GTRSystem
             {
                 return false;
             }
-            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString()) ?? new AirResult();
+            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) ?? new AirResult();
             PassengerDetailsRequest objPaxReq = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString());
             if (data["pnr"] != null)
             {
@@ -78,7 +78,7 @@ namespace ObbeMex.Air.GTRSystem
             }
             if (SaveToSession)
             {
-                SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), objAirResult);
+                SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
                 if (objPaxReq != null)
                 {
                     SessionHelper.SetObjectAsJson(En_Session.CompletedPaxDetails.ToString(), objPaxReq);

@@ -14,7 +14,7 @@ namespace ObbeMex.Air.PIAHITIT
             AirResult result = AirSupplierJson.ResultFor("PIAHITIT", "ReadBooking", new { PNRNo });
             if (result != null)
             {
-                SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), result);
+                SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), result);
             }
             return result;
         }

@@ -22,7 +22,7 @@ namespace ObbeMex.Air.TravelPortNDC
         /// </summary>
         public static bool AddPaymentToBooking(PassengerDetailsRequest objPaxReq)
         {
-            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.airResult.ToString());
+            AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
             string token = HttpContextHelper.Current.Session.GetString(En_Session.TPV11_TokenResponse.ToString()) ?? "";
             if (token.TrimStart().StartsWith("{"))
             {

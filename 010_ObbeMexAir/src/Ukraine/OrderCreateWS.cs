@@ -222,5 +222,24 @@ namespace ObbeMex.Air.Ukraine
 
         }
 
+
+        /// <summary>
+        /// Creates the order of the chosen offer (the result's ResultIndex) for the passengers: an
+        /// IATA 19.2 OrderCreateRQ in a SOAP envelope posted to the setting Ukraine_URL, the agency
+        /// from Ukraine_AgencyID (name chosen here); returns the reply that AddTicketNo reads.
+        /// </summary>
+        public static string OrderCreateRQ(TalviNex.SabreWebservices.PassengerDetailsRequest objPax, TalviNex.SabreWebservices.AirResult objAirResult)
+        {
+            int i = 0;
+            string paxList = string.Concat(objPax.PassengerDetails.Select(p => "<Pax><PaxID>PAX" + (++i) + "</PaxID><PTC>" + (p.Type == En_PaxType.ADT ? "ADT" : p.Type == En_PaxType.INF ? "INF" : "CHD")
+                + "</PTC><Individual><Birthdate>" + p.DateOfBirth.ToString("yyyy-MM-dd") + "</Birthdate><GivenName>" + System.Security.SecurityElement.Escape(p.FirstName)
+                + "</GivenName><Surname>" + System.Security.SecurityElement.Escape(p.SurName) + "</Surname></Individual></Pax>"));
+            string request = "<soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Body><IATA_OrderCreateRQ xmlns=\"http://www.iata.org/IATA/2015/00/2019.2/IATA_OrderCreateRQ\">"
+                + "<Party><Sender><TravelAgency><AgencyID>" + Shared.Value("Ukraine_AgencyID") + "</AgencyID></TravelAgency></Sender></Party>"
+                + "<Request><CreateOrder><SelectedOffer><OfferRefID>" + System.Security.SecurityElement.Escape(objAirResult.ResultIndex) + "</OfferRefID></SelectedOffer></CreateOrder>"
+                + "<DataLists><ContactInfoList><ContactInfo><EmailAddress><EmailAddressText>" + System.Security.SecurityElement.Escape(objPax.Email) + "</EmailAddressText></EmailAddress></ContactInfo></ContactInfoList>"
+                + "<PaxList>" + paxList + "</PaxList></DataLists></Request></IATA_OrderCreateRQ></soapenv:Body></soapenv:Envelope>";
+            return SupplierHttp.PostSoap(Shared.Value("Ukraine_URL"), request, "OrderCreate", En_Provider.Ukraine.ToString(), "OrderCreate");
+        }
     }
 }

@@ -39,7 +39,6 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             NewSession();
             var booked = new AirResult { Supplier = En_Provider.TravelPortNDC.ToString(), OrderID = "ORD42", TotalPrice = 1250m };
             SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), booked);
-            SessionHelper.SetObjectAsJson(En_Session.airResult.ToString(), booked);
 
             bool ticketed = global::ObbeMex.AirServiceWS.BookTicket();
 
