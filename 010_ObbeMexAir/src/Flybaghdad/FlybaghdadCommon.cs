@@ -14,6 +14,7 @@ namespace ObbeMex.Air.Flybaghdad
             OTA_AirLowFareSearchWS,
             OTA_AirBookWS,
             OTA_ReadWS,
+            OTA_CancelWS,
         }
 
         public static string GetResponse(string Request, En_RequestName RequestName)

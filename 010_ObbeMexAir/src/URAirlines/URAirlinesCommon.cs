@@ -14,6 +14,7 @@ namespace ObbeMex.Air.URAirlines
             OTA_AirLowFareSearch,
             OTA_OrderCreate,
             OTA_Read,
+            OTA_Cancel,
         }
 
         public static string GetResponse(string Request, En_RequestName RequestName)

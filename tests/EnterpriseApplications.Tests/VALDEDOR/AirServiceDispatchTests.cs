@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -11,7 +12,7 @@ using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
-    /// <summary>The air engine's ticketing step (Book_Ticket's AirServiceWS.BookTicket) reaching the booking's supplier adapter.</summary>
+    /// <summary>The air engine's booking and ticketing steps (AirBookingsBL, AirServiceWS) reaching the result's supplier adapter.</summary>
     [Collection("ZentaVik static state")]
     public class AirServiceDispatchTests
     {
@@ -46,6 +47,49 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.True(ticketed);
             Assert.Equal("/payment/reservationworkbench/ORD42/payments", path);
             Assert.Contains("\"value\":1250", body);
+        }
+    
+        [Fact]
+        public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            Task<(string Action, string Body)> served = Task.Run(async () =>
+            {
+                HttpListenerContext call = await listener.GetContextAsync();
+                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
+                byte[] reply = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><SummaryPNRResponse xmlns=\"http://tempuri.org/\"><SummaryPNRResult>"
+                    + "<Exceptions><ExceptionInformation><ExceptionSource>FZ</ExceptionSource><ExceptionCode>0</ExceptionCode><ExceptionDescription>OK</ExceptionDescription></ExceptionInformation></Exceptions>"
+                    + "</SummaryPNRResult></SummaryPNRResponse></s:Body></s:Envelope>");
+                call.Response.ContentType = "text/xml";
+                await call.Response.OutputStream.WriteAsync(reply);
+                call.Response.Close();
+                return (call.Request.Headers["SOAPAction"], body);
+            });
+            Settings(("Fz_ReservationURL", $"http://127.0.0.1:{port}/"), ("Currency_Default", "AED"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new global::MELTAFEN.Models.vw_PortalSettings { Phone = "+971 4 1234567", CountryCode = "AE" } };
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch { fz = new fzCredential { LoginName = "agent", LoginPwd = "pw", SecurityGUID = "G1" } });
+            var leg = new AirResultFromTo { fzFareInfoId = 77, FlightDetails = new List<FlightDetails> { new FlightDetails { ArrivalDateTime = new System.DateTime(2030, 5, 1, 12, 0, 0) } } };
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.FlyDubai.ToString(), AirResultFromTo = new List<AirResultFromTo> { leg } });
+            var passengers = new PassengerDetailsRequest
+            {
+                Email = "a@b.c", Phone_CountryCode = "971", Phone_AreaCode = "50", Phone_PhoneNumber = "1234567",
+                PassengerDetails = new List<PassengerDetails> { new PassengerDetails { Type = En_PaxType.ADT, FirstName = "ALI", SurName = "HASSAN", Gender = "Male", Title = "Mr", DateOfBirth = new System.DateTime(1990, 1, 1) } }
+            };
+
+            bool booked = global::VALDEDOR.Air.AirBookingsBL.PostPassengerDetails(passengers);
+
+            var (action, body) = await served;
+            Assert.True(booked);
+            Assert.Contains("SummaryPNR", action);
+            Assert.Contains("ALI", body);
+            Assert.Contains("<FareInformationID>77</FareInformationID>", body);
         }
     }
 }
