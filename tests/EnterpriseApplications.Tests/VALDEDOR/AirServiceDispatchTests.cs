@@ -91,5 +91,34 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Contains("ALI", body);
             Assert.Contains("<FareInformationID>77</FareInformationID>", body);
         }
+    
+        [Fact]
+        public async Task A_seat_map_for_a_supplier_without_an_adapter_is_asked_at_its_JSON_url_and_added_to_the_result()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            Task<string> served = Task.Run(async () =>
+            {
+                HttpListenerContext call = await listener.GetContextAsync();
+                byte[] reply = Encoding.UTF8.GetBytes("{\"AirResult\":{\"BaggageDetails\":\"12A 12B\"}}");
+                call.Response.ContentType = "application/json";
+                await call.Response.OutputStream.WriteAsync(reply);
+                call.Response.Close();
+                return call.Request.Url.AbsolutePath;
+            });
+            Settings(("Jazeera_URL", $"http://127.0.0.1:{port}/"));
+            NewSession();
+            var result = new AirResult { Supplier = En_Provider.Jazeera.ToString() };
+
+            global::VALDEDOR.Air.AirBookingsBL.AddSeatMap(result);
+
+            Assert.Equal("/SeatMap", await served);
+            Assert.Equal("12A 12B", result.BaggageDetails);
+        }
     }
 }
