@@ -1309,8 +1309,8 @@ namespace VALDEDOR
                 string html = viewtostring(controller, "~/Areas/Insurance/Views/Home/Confirmation/TakafulTemplate.cshtml", bookid);
 
                 // This builds the physical path "wwwroot\InsurancePDF\{id}.pdf" under the content
-                // root, using backslash separators.
-                var pdfurl = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("~/InsurancePDF".ToString()).Replace("~", "").Replace("/", "\\") + "\\" + newBookingId + ".pdf";
+                // root, with the system's separators (where SavePrintHtmlPdf writes it).
+                var pdfurl = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("~/InsurancePDF".ToString()).Replace("~", "").Replace("/", "\\") + "\\" + newBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 var pdfusRequestPath = $"{controller.Request.Scheme}{Uri.SchemeDelimiter}{controller.Request.Host.ToString()}";
                 var htmlPath = "/InsurancePDF/" + newBookingId + ".html";
                 // A non-empty AWSS3_OptionalUrl replaces the request's scheme and host as the base

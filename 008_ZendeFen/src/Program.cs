@@ -39,6 +39,8 @@ var app = builder.Build();
 HttpContextHelper.Configure(app.Services.GetRequiredService<IHttpContextAccessor>());
 ConfigurationAccessor.Configure(app.Configuration);
 STPConfigurationAccessor.Configure(app.Configuration);
+// The files build paths as ContentRootPath + "wwwroot" + ...: the root is handed on with its separator.
+app.Environment.ContentRootPath = Path.TrimEndingDirectorySeparator(app.Environment.ContentRootPath) + Path.DirectorySeparatorChar;
 HostEnvironmentAccessor.Configure(app.Environment);
 log4net.Config.XmlConfigurator.Configure(log4net.LogManager.GetRepository(System.Reflection.Assembly.GetEntryAssembly()), new FileInfo(Path.Combine(AppContext.BaseDirectory, "log4net.config")));
 MemoryCacheAccessor.Configure(app.Services.GetRequiredService<IMemoryCache>());
@@ -55,12 +57,15 @@ app.UseSession();
 app.Use(async (context, next) =>
 {
     var path = context.Request.Path;
-    if (context.GetEndpoint() != null && !path.StartsWithSegments("/Error") && !path.StartsWithSegments("/CustomError")
+    // Only an action (not the 405 answer routing gives to a wrong method). The login page and LogOff need neither
+    // the static data nor the session defaults; the login post needs the settings only.
+    bool loginPage = path.Value.TrimEnd('/').Equals("/Login", StringComparison.OrdinalIgnoreCase) || path.StartsWithSegments("/Login/Index");
+    if (context.GetEndpoint()?.Metadata.GetMetadata<Microsoft.AspNetCore.Mvc.Controllers.ControllerActionDescriptor>() != null && !path.StartsWithSegments("/Error") && !path.StartsWithSegments("/CustomError")
         && !path.StartsWithSegments("/hangfire") && !path.StartsWithSegments("/messenger") && !path.StartsWithSegments("/resultHub")
-        && !path.StartsWithSegments("/Captcha"))
+        && !path.StartsWithSegments("/Captcha") && !path.StartsWithSegments("/Home/LogOff") && !(loginPage && HttpMethods.IsGet(context.Request.Method)))
     {
         ApplicationsInitializer.StaticDataInitialize();
-        if (!path.StartsWithSegments("/api"))
+        if (!path.StartsWithSegments("/api") && !loginPage)
             ApplicationsInitializer.SessionInitialize();
     }
     await next();

@@ -7,7 +7,7 @@ namespace ZendeFen.Controllers
 {
     /// <summary>
     /// The Identity services the account pieces use (CreateNewUser sets the user name and e-mail
-    /// through the stores), and InitializeController for a controller built by hand.
+    /// through the stores), LogOff, and InitializeController for a controller built by hand.
     /// </summary>
     public partial class HomeController : Controller
     {
@@ -24,6 +24,15 @@ namespace ZendeFen.Controllers
             this.httpContextAccessor = httpContextAccessor;
             this.signInManager = signInManager;
             emailStore = (IUserEmailStore<CoreIdentityUser>)userStore;
+        }
+
+        /// <summary>Signs the user out, clears the session (and its active-session entry) and goes back to the login page.</summary>
+        public ActionResult LogOff(string fromWhere = "")
+        {
+            signInManager.SignOutAsync().Wait();
+            VALDEDOR.CommonBL.Clear_All_Sessions(false);
+            HttpContext.Session.Clear();
+            return RedirectToAction("Index", "Login", new { area = "" });
         }
 
         public void InitializeController(HttpContext context)

@@ -42,6 +42,18 @@ namespace ZendeFen.Controllers
             }
         }
 
+        /// <summary>
+        /// The login page the redirects to Index/Login and ~/Login land on: its form posts to
+        /// Index(UserLogin, returnUrl); a message left for it in TempData is shown.
+        /// </summary>
+        [HttpGet]
+        public ActionResult Index(string returnUrl)
+        {
+            ViewBag.ReturnUrl = returnUrl;
+            ViewBag.errormsg = TempData["login_errormsg"];
+            return View(new UserLogin { Stage = En_UserLoginStage.Login });
+        }
+
         public string AuthenticateCaptchaV3(string responcehash, string requestaction)
         {
             return CommonBL.AuthenticateCaptchaV3(responcehash, requestaction);

@@ -100,7 +100,7 @@ namespace ZendeFen.Controllers.ApiController
                 // The path is built by plain concatenation, so it is ContentRootPath followed
                 // directly by "wwwroot\VisaDocuments\VMSDocuments". This only works when
                 // ContentRootPath ends with a separator.
-                var uploadsFolder = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", "\\");
+                var uploadsFolder = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", "\\")).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 var filePath = Path.Combine(uploadsFolder, fileName);
 
                 using (var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
@@ -423,7 +423,7 @@ namespace ZendeFen.Controllers.ApiController
 
                 //Save the file
                 var fileName = $"VMSVisaData_{DateTime.Now:yyyyMMdd_HHmmss}.csv";
-                var uploadsFolder = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", "\\");
+                var uploadsFolder = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", "\\")).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 var filePath = Path.Combine(uploadsFolder, fileName);
 
                 using (var fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))

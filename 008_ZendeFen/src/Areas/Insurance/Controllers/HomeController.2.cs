@@ -80,7 +80,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 }
                 if (isIxdalinTakaful)
                 {
-                    string Filepath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/InsurancePDF".Replace("~", "").Replace("/", "\\") + "\\" + objRQ.SearchId.ToString() + "_" + objRQ.NewBookingId.ToString() + ".pdf";
+                    string Filepath = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/InsurancePDF".Replace("~", "").Replace("/", "\\") + "\\" + objRQ.SearchId.ToString() + "_" + objRQ.NewBookingId.ToString() + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     if (System.IO.File.Exists(Filepath))
                     {
                         attachment[0] = new Attachment(Filepath);
@@ -180,7 +180,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             {
                 int refid = int.Parse(bookingid);
                 string pcontent = Helper.viewtostring(this, "~/Areas/Insurance/Views/Home/Confirmation/TakafulTemplate.cshtml", refid);
-                string Filepath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/InsurancePDF".Replace("~", "").Replace("/", "\\") + "\\" + bookingid + ".pdf";
+                string Filepath = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/InsurancePDF".Replace("~", "").Replace("/", "\\") + "\\" + bookingid + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 string domain = this.Request.Scheme + System.Uri.SchemeDelimiter + this.Request.Host.ToString();
                 string Url = "/InsurancePDF/" + bookingid + ".html";
 

@@ -321,7 +321,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 //AXA
                 if (stream != null)
                 {
-                    string path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf";
+                    string path = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     System.IO.FileStream file = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
                     stream.WriteTo(file);
                     System.Net.Mime.ContentType ct = new System.Net.Mime.ContentType();
@@ -338,7 +338,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 {
                     if (IxdalinGenratePolicy_Pdf(InsurResult.NewBookingId.ToString()))
                     {
-                        string path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf";
+                        string path = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                         if (System.IO.File.Exists(path))
                         {
                             System.Net.Mime.ContentType ct = new System.Net.Mime.ContentType();
@@ -361,8 +361,8 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     else
                     {
 
-                        string WordingFilepath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\Wording_" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf";
-                        string CertificateFilepath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\Certificate_" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf";
+                        string WordingFilepath = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\Wording_" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
+                        string CertificateFilepath = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\InsurancePDF" + "\\Certificate_" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                         if (!System.IO.File.Exists(CertificateFilepath) && !System.IO.File.Exists(WordingFilepath))
                         {
                             if (!string.IsNullOrEmpty(objRQ.SelectedProduct.WIS_PolicyCertificate))
@@ -404,7 +404,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 //To Add Attachment
                 if ((HttpContext.Session.GetString(TalviNex.En_Session.UserGroup.ToString()) != null) || (userGroup == null && B2C_IsEmailWithAttachment == "1"))
                 {
-                    string path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\PDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf";
+                    string path = (ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "\\PDF" + "\\" + InsurResult.SearchId + "_" + InsurResult.NewBookingId + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     attachment[1] = new System.Net.Mail.Attachment(path);
                     attachment[1].Name = "InsurancePolicyDetails.pdf";
                 }
