@@ -1674,7 +1674,8 @@ namespace TalviNex
         Coco_PassengerDetails,
         LoginBookingagora,
         IRIXFlight_Itinerary,
-        ConnectionId
+        ConnectionId,
+        ForgetPasswordUserId
 
         }
 }

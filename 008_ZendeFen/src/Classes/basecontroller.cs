@@ -85,10 +85,10 @@ namespace ZendeFen.Classes
                             // exempt. Without the ChangePassword exemption, that page would
                             // redirect to itself forever. The paths are compared case-sensitively.
                             if (filterContext.HttpContext.Request.Path.ToString() != "/Reports/Home/DEReportsFilter")
-                                if (filterContext.HttpContext.Request.Path.ToString() != null && filterContext.HttpContext.Request.Path.ToString() != "/Account/ChangePassword")
-                                    if (filterContext.HttpContext.Request.Path.ToString() != "/Account/ChangePassword")
+                                if (filterContext.HttpContext.Request.Path.ToString() != null && filterContext.HttpContext.Request.Path.ToString() != "/Home/ProfileChangePassword")
+                                    if (filterContext.HttpContext.Request.Path.ToString() != "/Home/ProfileChangePassword")
                                     {
-                                        filterContext.Result = new RedirectResult("~/Account/ChangePassword");
+                                        filterContext.Result = new RedirectResult("~/Home/ProfileChangePassword");
                                         base.OnActionExecuting(filterContext);
                                         return;
                                     }

@@ -440,7 +440,7 @@ namespace ZendeFen.Controllers
         [Authorize]
         public ActionResult ChangePassword()
         {
-            return RedirectToAction("ChangePassword", "Account", new { passwordLength = signInManager.Options.Password.RequiredLength });
+            return RedirectToAction("ProfileChangePassword");
            
         }
 
@@ -586,8 +586,9 @@ namespace ZendeFen.Controllers
                     if (dt >= System.DateTime.Now)
                     {
                         this.HttpContext.Session.Clear();
+                        this.HttpContext.Session.SetString(En_Session.ForgetPasswordUserId.ToString(), user.UserId.ToString());
 
-                        return View("Account/ForgetPasswordLink", new ForgotChangePasswordModel());
+                        return View("Account/ForgetPasswordLink", new ForgotChangePasswordModel { UserId = user.UserId });
                     }
                 }                
                 return this.RedirectToAction("Index", "Home");

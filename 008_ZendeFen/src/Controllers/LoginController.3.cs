@@ -80,6 +80,7 @@ namespace ZendeFen.Controllers
                         }
                         HttpContextHelper.Current.Session.SetString(En_Session.OTPRequestTime.ToString(), reqtime.ToString());
                         HttpContextHelper.Current.Session.SetString(En_Session.SessionOTP.ToString(), r.ToString());
+                        HttpContextHelper.Current.Session.SetString(En_Session.OTPDigits.ToString(), r.ToString());
                         UserGroup userGroup = VALDEDOR.Users.UserGroupBL.FetchUserGroupByUserId(vw_Users.UserId);
                         if (userGroup.IsB2BIssueTicketByOTP)
                         {

@@ -51,6 +51,8 @@ namespace ZendeFen.Controllers
         {
             ViewBag.ReturnUrl = returnUrl;
             ViewBag.errormsg = TempData["login_errormsg"];
+            // A login begins: its two-factor state (checked by the admin logins) starts here.
+            SessionHelper.SetObjectAsJson(En_Session.VerificationViewModel.ToString(), new VerificationViewModel());
             return View(new UserLogin { Stage = En_UserLoginStage.Login });
         }
 
@@ -60,12 +62,17 @@ namespace ZendeFen.Controllers
         }
 
         /// <summary>
-        /// Keeps the two-factor state of the admin signing in (UserRole names which); a state
-        /// already verified stays verified. It is stored under both session names the checks read.
+        /// The two-factor state of the admin signing in as UserRole: a state verified in this
+        /// session for that role stays verified; any other starts unverified, so the caller sends
+        /// the admin to the authenticator page. It is stored under both session names the checks read.
         /// </summary>
         private void GenerateVerification(string UserRole)
         {
             VerificationViewModel model = SessionHelper.GetObjectFromJson<VerificationViewModel>(En_Session.VerificationViewModel.ToString()) ?? new VerificationViewModel();
+            if (model.UserRole != UserRole)
+            {
+                model = new VerificationViewModel { UserRole = UserRole };
+            }
             SessionHelper.SetObjectAsJson(En_Session.VerificationViewModel.ToString(), model);
             SessionHelper.SetObjectAsJson(En_Session.En_Session_VeifyAuth.ToString(), model);
         }

@@ -497,7 +497,7 @@ namespace ZendeFen.Controllers
                   {
                     HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
                     VALDEDOR.Users.UsersBL.UpdateIsB2BRequesteduser(userResult.UserId, false);
-                    return RedirectToAction("ChangePassword", "Account");
+                    return RedirectToAction("ProfileChangePassword", "Home");
                   }
                   else
                   {
@@ -589,7 +589,7 @@ namespace ZendeFen.Controllers
                 if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true)
                 {
                   HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-                  return RedirectToAction("ChangePassword", "Account");
+                  return RedirectToAction("ProfileChangePassword", "Home");
                 }
                 else
                 {
@@ -782,7 +782,7 @@ namespace ZendeFen.Controllers
                 {
                   HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
                   VALDEDOR.Users.UsersBL.UpdateIsB2BRequesteduser(userResult.UserId, false);
-                  return RedirectToAction("ChangePassword", "Account");
+                  return RedirectToAction("ProfileChangePassword", "Home");
                 }
                 else
                 {
@@ -925,7 +925,7 @@ namespace ZendeFen.Controllers
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true)
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
               else
               {
@@ -1063,7 +1063,7 @@ namespace ZendeFen.Controllers
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
                 VALDEDOR.Users.UsersBL.UpdateIsB2BRequesteduser(userResult.UserId, false);
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
               else
               {
@@ -1203,7 +1203,7 @@ namespace ZendeFen.Controllers
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
                 VALDEDOR.Users.UsersBL.UpdateIsB2BRequesteduser(userResult.UserId, false);
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
               else
               {
@@ -1344,7 +1344,7 @@ namespace ZendeFen.Controllers
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true || isB2BRequestedUser)
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
               else
               {
@@ -1426,7 +1426,7 @@ namespace ZendeFen.Controllers
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true)
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
 
               bool is2faEnable = false;
@@ -1543,7 +1543,7 @@ namespace ZendeFen.Controllers
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true)
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
 
               bool is2faEnable = false;
@@ -1688,7 +1688,7 @@ namespace ZendeFen.Controllers
               {
                 HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
                 VALDEDOR.Users.UsersBL.UpdateIsB2BRequesteduser(userResult.UserId, false);
-                return RedirectToAction("ChangePassword", "Account");
+                return RedirectToAction("ProfileChangePassword", "Home");
               }
               else
               {
@@ -1900,7 +1900,7 @@ namespace ZendeFen.Controllers
           if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true)
           {
             HttpContextHelper.Current.Session.SetString(En_Session.sCheckChangePassword.ToString(), "true");
-            return RedirectToAction("ChangePassword", "Account");
+            return RedirectToAction("ProfileChangePassword", "Home");
           }
 
           if (string.IsNullOrEmpty(returnUrl))
