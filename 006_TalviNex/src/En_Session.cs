@@ -1673,7 +1673,8 @@ namespace TalviNex
         Coco_PassengerDetails,
         LoginBookingagora,
         IRIXFlight_Itinerary,
-        ConnectionId
+        ConnectionId,
+        ForgetPasswordUserId
 
         }
 }
