@@ -48,5 +48,16 @@ namespace EnterpriseApplications.Tests.Oracle
             Assert.EndsWith(supplementaryBytes.Replace(" ", ""), Convert.ToHexString(bytes));
             Assert.Equal(text, set.toString(bytes, 0, bytes.Length));
         }
+
+        [Theory]
+        [InlineData(1, "Gate 7 @ 10:45", "4761746520372040203130 3A3435")]
+        [InlineData(31, "Zürich café", "5AFC7269636820636166E9")]
+        public void OneByteCharacterSetsRoundTripText(int oracleId, string text, string hex)
+        {
+            CharacterSet set = CharacterSet.make(oracleId);
+            byte[] bytes = set.convert(text);
+            Assert.Equal(hex.Replace(" ", ""), Convert.ToHexString(bytes));
+            Assert.Equal(text, set.toString(bytes, 0, bytes.Length));
+        }
     }
 }
