@@ -91,8 +91,8 @@ namespace oracle.jdbc.dbaccess
 		public abstract string fileGetName(BFILE bf);
 
 		// The session and statement calls the driver's connection and statements make.
-		/// <summary>Opens the session; answers the character-set conversion the server negotiated.</summary>
-		public abstract DBConversion logon(string user, string password, string database, java.util.Properties info);
+		/// <summary>Opens the session of the connection; answers the character-set conversion the server negotiated.</summary>
+		public abstract DBConversion logon(oracle.jdbc.driver.OracleConnection oc, string user, string password, string database, java.util.Properties info);
 		public abstract void logoff();
 		public abstract void commit();
 		public abstract void rollback();

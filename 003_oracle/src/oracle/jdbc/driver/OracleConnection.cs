@@ -60,7 +60,7 @@ namespace oracle.jdbc.driver
                 restrict_get_tables = "true" == info.getProperty("restrictGetTables");
                 default_fixed_string = "true" == info.getProperty("fixedString");
             }
-            conversion = db_access.logon(user, password, database, info);
+            conversion = db_access.logon(this, user, password, database, info);
         }
 
         /// <summary>The physical connection behind a connection handed to the driver's SQL types.</summary>
