@@ -5,7 +5,8 @@ namespace java.lang
 {
   public static class System
   {
-    private static readonly ConcurrentDictionary<string, string> properties = new ConcurrentDictionary<string, string>();
+    // A JVM always sets user.name; the others are set by the program.
+    private static readonly ConcurrentDictionary<string, string> properties = new ConcurrentDictionary<string, string>(new[] { new global::System.Collections.Generic.KeyValuePair<string, string>("user.name", global::System.Environment.UserName) });
 
     public static void arraycopy(object src, int srcPos, object dest, int destPos, int length)
     {
