@@ -180,10 +180,11 @@ namespace oracle.jdbc.driver
             {
                 connection.needLine();
                 int rows = connection.db_access.executeFetch(dbstmt, (byte)sql_kind, sql_query, binds_in, binds_out, defines, need_to_parse, row_prefetch);
+                // The prepared statements read the rows changed from valid_rows too.
+                valid_rows = rows;
                 if (sql_kind == 0)
                 {
                     if (defines == null) defines = connection.db_access.getDefines(dbstmt);
-                    valid_rows = rows;
                     got_last_batch = valid_rows < row_prefetch;
                     current_row = -1;
                 }
