@@ -28,6 +28,8 @@ namespace oracle.jdbc.ttc7
 		private short versionNumber;
 		private string versionText;
 		private byte[] o3logSessionKey;
+		private int longLeft = -1;
+		private bool longChunked;
 		private java.util.Properties properties;
 		private readonly java.util.Hashtable described = new java.util.Hashtable();
 
@@ -451,19 +453,41 @@ namespace oracle.jdbc.ttc7
 			return null;
 		}
 
-		/// <summary>The bytes of a LONG column of the current row that follow what was read so far; -1 at its end.</summary>
+		/// <summary>
+		/// The next bytes of the LONG column i2 (1-based) the fetch stopped at, as they come: one
+		/// length byte and its bytes, or the chunked form (254, then chunks until a zero length).
+		/// At its end (-1) its indicator is read, then the rest of the row and of the reply.
+		/// </summary>
 		public override int read(DBStatement dbs, byte[] barr, int i1, int i2)
 		{
 			try
 			{
-				int[] length = new int[1];
-				byte[] chunk = this.meg.unmarshalCLR(i1, length);
-				if (chunk == null || length[0] <= 0)
+				if (this.longLeft < 0)
 				{
+					int length = this.meg.unmarshalUB1();
+					this.longChunked = length == MAREngine.TTCC_LNG;
+					this.longLeft = this.longChunked ? this.meg.unmarshalUB1() : (this.meg.escapeSequenceNull(length) ? 0 : length);
+				}
+				if (this.longLeft == 0)
+				{
+					this.longLeft = -1;
+					this.meg.processIndicator(false, 0);
+					int last = this.all7.defines.numberOfColumns() - 1;
+					if (i2 <= last)
+					{
+						this.all7.rxd.unmarshal(i2, last);
+					}
+					this.all7.getColumnsUptoNextSream();
 					return -1;
 				}
-				java.lang.System.arraycopy(chunk, 0, barr, 0, length[0]);
-				return length[0];
+				int n = java.lang.Math.min(this.longLeft, i1);
+				this.meg.unmarshalNBytes(barr, 0, n);
+				this.longLeft -= n;
+				if (this.longLeft == 0 && this.longChunked)
+				{
+					this.longLeft = this.meg.unmarshalUB1();
+				}
+				return n;
 			}
 			catch (java.io.IOException ex)
 			{
@@ -811,7 +835,9 @@ namespace oracle.jdbc.ttc7
 				this.flush();
 				this.all7.receive();
 				ttcs.rows_processed = this.all7.rowsProcessed;
-				return this.all7.getNumRows();
+				// -2: a LONG column stopped the reply; its row counts and read takes the column's bytes.
+				int rows = this.all7.getNumRows();
+				return rows == -2 ? this.all7.defines.unmarshaledRows + 1 : rows;
 			}
 			catch (java.io.IOException ex)
 			{
