@@ -7,7 +7,8 @@ namespace oracle.jdbc.dbaccess
 	/// <summary>
 	/// The wire protocol a connection talks through: the factories for data sets, items and
 	/// types, the statement calls the driver makes on the server, and the LOB and BFILE
-	/// operations. Every operation goes to an Oracle server; no implementation ships here.
+	/// operations. Every operation goes to an Oracle server; the thin protocol's
+	/// oracle.jdbc.ttc7.TTC7Protocol implements it.
 	/// </summary>
 	[Throws(new string[] { "java.sql.SQLException" })]
 	public abstract class DBAccess : java.lang.Object
