@@ -55,8 +55,9 @@ namespace EnterpriseApplications.Tests.Oracle
             });
 
             var ex = Assert.Throws<java.sql.SQLException>(() => new OracleDriver().connect($"jdbc:oracle:thin:@127.0.0.1:{port}:ORCL", new java.util.Properties()));
-            var (seen, negotiation) = server.Result;
             listener.Stop();
+            Assert.True(server.Wait(10000), "the listener saw no connect packet");
+            var (seen, negotiation) = server.Result;
 
             Assert.Contains("(SID=ORCL)", seen);
             Assert.Contains($"(HOST=127.0.0.1)(PORT={port})", seen);
