@@ -7,7 +7,8 @@ namespace oracle.jdbc.dbaccess
 	/// <summary>
 	/// The wire protocol a connection talks through: the factories for data sets, items and
 	/// types, the statement calls the driver makes on the server, and the LOB and BFILE
-	/// operations. Every operation goes to an Oracle server; no implementation ships here.
+	/// operations. Every operation goes to an Oracle server; the thin protocol's
+	/// oracle.jdbc.ttc7.TTC7Protocol implements it.
 	/// </summary>
 	[Throws(new string[] { "java.sql.SQLException" })]
 	public abstract class DBAccess : java.lang.Object
@@ -91,8 +92,8 @@ namespace oracle.jdbc.dbaccess
 		public abstract string fileGetName(BFILE bf);
 
 		// The session and statement calls the driver's connection and statements make.
-		/// <summary>Opens the session; answers the character-set conversion the server negotiated.</summary>
-		public abstract DBConversion logon(string user, string password, string database, java.util.Properties info);
+		/// <summary>Opens the session of the connection; answers the character-set conversion the server negotiated.</summary>
+		public abstract DBConversion logon(oracle.jdbc.driver.OracleConnection oc, string user, string password, string database, java.util.Properties info);
 		public abstract void logoff();
 		public abstract void commit();
 		public abstract void rollback();
