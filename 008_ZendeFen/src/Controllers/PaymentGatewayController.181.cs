@@ -21,18 +21,13 @@ namespace ZendeFen.Controllers
         /// </summary>
         public ActionResult Service()
         {
-            Dictionary<string, dynamic> pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
-            PaymentGateway objcurrentpaymentgateway = SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway");
-            if (pg_parameters == null || objcurrentpaymentgateway == null)
+            if (!PaymentInSession("Service", out Dictionary<string, dynamic> pg_parameters, out PaymentGateway objcurrentpaymentgateway, out En_STP_Module module, out Dictionary<string, dynamic> objstrModule_ActionController))
             {
-                ErrorLogBL.MyLog("Service_Session_pg_parameters", "NULL", "PaymentGateway", "_Error_", null);
                 return Redirect("/Home");
             }
-            En_STP_Module module = (En_STP_Module)pg_parameters["en_stp_module"];
-            Dictionary<string, dynamic> objstrModule_ActionController = GetStpModule(module);
+            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
             string maction = objstrModule_ActionController["maction"], mcancelaction = objstrModule_ActionController["mcancelaction"];
             string mcontroller = objstrModule_ActionController["mcontroller"], marea = objstrModule_ActionController["marea"];
-            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
             string redirecturl = pg_parameters["redirecturl"];
             string cartid = Convert.ToString(pg_parameters["cartid"]);
             decimal servicefees = Convert.ToDecimal(pg_parameters["servicefees"]);
@@ -94,6 +89,31 @@ namespace ZendeFen.Controllers
                     fields.Remove("PG_REDIRECT_URL");
                     return View("Post", fields);
                 }
+                else if (provider.Contains("hyperpay"))
+                {
+                    pg_parameters["pg_ConvertedpaidAmount"] = amount;
+                    Dictionary<string, string> checkout = HyperPayBL.HyperpayCheckout(pg_parameters, provider);
+                    if (checkout["PaymentStatus"] == "Success")
+                    {
+                        ViewBag.WidgetUrl = new Uri(new Uri(ObbeMex.Shared.Value("Hyperpay_URL")), "paymentWidgets.js?checkoutId=" + Uri.EscapeDataString(checkout["id"])).ToString();
+                        ViewBag.Action = pg_parameters["success_url"];
+                        ViewBag.Brands = provider.Contains("mada") ? "MADA" : "VISA MASTER";
+                        return View("HyperPay");
+                    }
+                }
+                else if (provider == "mpgs")
+                {
+                    Dictionary<string, object> checkout = MPGSBL.Checkout(pg_parameters.ToDictionary(p => p.Key, p => (object)p.Value));
+                    if (checkout.ContainsKey("session"))
+                    {
+                        pg_parameters["MPGS_successIndicator"] = Convert.ToString(checkout["successIndicator"]);
+                        SessionHelper.SetObjectAsJson("pg_parameters", pg_parameters);
+                        ViewBag.CheckoutJsUrl = ObbeMex.Shared.Value("MPGS_URL") + "/static/checkout/checkout.min.js";
+                        ViewBag.SessionId = (string)((JObject)checkout["session"])["id"];
+                        ViewBag.ReturnUrl = pg_parameters["success_url"];
+                        return View("MPGS");
+                    }
+                }
                 else if (provider.Contains("cybersource"))
                 {
                     CyberSourceBL objCyberSource = new CyberSourceBL(nettotal, module);
@@ -132,18 +152,13 @@ namespace ZendeFen.Controllers
         /// </summary>
         public ActionResult ConfirmationWaiting()
         {
-            Dictionary<string, dynamic> pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
-            PaymentGateway objcurrentpaymentgateway = SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway");
-            if (pg_parameters == null || objcurrentpaymentgateway == null)
+            if (!PaymentInSession("ConfirmationWaiting", out Dictionary<string, dynamic> pg_parameters, out PaymentGateway objcurrentpaymentgateway, out En_STP_Module module, out Dictionary<string, dynamic> objstrModule_ActionController))
             {
-                ErrorLogBL.MyLog("ConfirmationWaiting_Session_pg_parameters", "NULL", "PaymentGateway", "_Error_", null);
                 return Redirect("/Home");
             }
-            En_STP_Module module = (En_STP_Module)pg_parameters["en_stp_module"];
-            Dictionary<string, dynamic> objstrModule_ActionController = GetStpModule(module);
+            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
             string maction = objstrModule_ActionController["maction"], mcancelaction = objstrModule_ActionController["mcancelaction"];
             string mcontroller = objstrModule_ActionController["mcontroller"], marea = objstrModule_ActionController["marea"];
-            string provider = objcurrentpaymentgateway.PaymentGatewayName.ToLower();
             Dictionary<string, string> paymentresponse = PG_Response(provider, module, (int)objstrModule_ActionController["SearchId"]);
             try
             {
@@ -163,6 +178,10 @@ namespace ZendeFen.Controllers
                     paymentresponse = ZainCashBL.PaymentResponse(paymentresponse);
                 else if (provider == "qpay")
                     paymentresponse = new QpayBL().Payment_Response(paymentresponse, module);
+                else if (provider.Contains("hyperpay"))
+                    paymentresponse = HyperPayBL.GetPaymentStatus(paymentresponse, provider);
+                else if (provider == "mpgs" && paymentresponse.ContainsKey("resultIndicator") && paymentresponse["resultIndicator"] == Convert.ToString(pg_parameters["MPGS_successIndicator"]))
+                    paymentresponse[En_Payment_RS.ResponseType.ToString()] = En_Payment_ResponseType.Success.ToString();
                 else if (provider == "ottu" && paymentresponse.ContainsKey("result") && paymentresponse["result"] == "success")
                     paymentresponse[En_Payment_RS.ResponseType.ToString()] = En_Payment_ResponseType.Success.ToString();
             }
@@ -196,6 +215,27 @@ namespace ZendeFen.Controllers
             }
             TempData["errormsg"] = paymentresponse != null && paymentresponse.ContainsKey("ResponseMessage") ? paymentresponse["ResponseMessage"] : "Payment failed (" + provider + ")";
             return RedirectToAction(mcancelaction, mcontroller, new { area = marea });
+        }
+
+        /// <summary>
+        /// The payment a step of the hand-off works on: pg_parameters and currentpaymentgateway in
+        /// session, the module and its pages (GetStpModule); false, logged under the step's name,
+        /// when either session entry is missing.
+        /// </summary>
+        private bool PaymentInSession(string step, out Dictionary<string, dynamic> pg_parameters, out PaymentGateway objcurrentpaymentgateway, out En_STP_Module module, out Dictionary<string, dynamic> objstrModule_ActionController)
+        {
+            pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
+            objcurrentpaymentgateway = SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway");
+            module = En_STP_Module.Default;
+            objstrModule_ActionController = null;
+            if (pg_parameters == null || objcurrentpaymentgateway == null)
+            {
+                ErrorLogBL.MyLog(step + "_Session_pg_parameters", "NULL", "PaymentGateway", "_Error_", null);
+                return false;
+            }
+            module = (En_STP_Module)pg_parameters["en_stp_module"];
+            objstrModule_ActionController = GetStpModule(module);
+            return true;
         }
 
         /// <summary>Ottu's disclosure call: its JSON answer is recorded as a receipt (Feedback_Response).</summary>
