@@ -89,6 +89,11 @@ namespace ZendeFen.Controllers
                     fields.Remove("PG_REDIRECT_URL");
                     return View("Post", fields);
                 }
+                else if (provider == "payfort" || provider == "payfort_installments" || provider == "sadad")
+                {
+                    ViewBag.Action = ObbeMex.Shared.Value(Const_PayFort.Payfort_Url);
+                    return View("Post", new PayFortBL().Payment_RequestV9_4(provider, amount, cartid, redirecturl, servicefees, module, (string)objstrModule_ActionController["Email"], (string)objstrModule_ActionController["FirstName"]));
+                }
                 else if (provider.Contains("hyperpay"))
                 {
                     pg_parameters["pg_ConvertedpaidAmount"] = amount;
@@ -178,6 +183,11 @@ namespace ZendeFen.Controllers
                     paymentresponse = ZainCashBL.PaymentResponse(paymentresponse);
                 else if (provider == "qpay")
                     paymentresponse = new QpayBL().Payment_Response(paymentresponse, module);
+                else if (provider == "payfort" || provider == "payfort_installments" || provider == "sadad")
+                {
+                    paymentresponse = new PayFortBL().Payment_Response(paymentresponse, module);
+                    paymentresponse[En_Payment_RS.ResponseType.ToString()] = paymentresponse[En_Payment_RS.Value.ToString()];
+                }
                 else if (provider.Contains("hyperpay"))
                     paymentresponse = HyperPayBL.GetPaymentStatus(paymentresponse, provider);
                 else if (provider == "mpgs" && paymentresponse.ContainsKey("resultIndicator") && paymentresponse["resultIndicator"] == Convert.ToString(pg_parameters["MPGS_successIndicator"]))
