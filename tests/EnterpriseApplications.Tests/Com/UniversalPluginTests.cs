@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using com.melvetec.commerce.gateway.plugins;
 using Xunit;
 
@@ -29,42 +27,26 @@ namespace EnterpriseApplications.Tests.Com
             "</TRANSACTION>\n";
 
         private readonly string contentRoot = Path.Combine(Path.GetTempPath(), "benefit-" + Guid.NewGuid().ToString("N")) + "/";
-        private readonly HttpListener gateway = new HttpListener();
+        private readonly TestListener gateway = new TestListener();
         private readonly string gatewayUrl;
         private string received;
 
         public UniversalPluginTests()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            gatewayUrl = "http://127.0.0.1:" + port + "/PaymentInit";
-            gateway.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            gateway.Start();
+            gatewayUrl = gateway.Url + "PaymentInit";
             Directory.CreateDirectory(contentRoot + "wwwroot/Uploads/BenefitResource/Test");
             File.WriteAllText(contentRoot + "wwwroot/Uploads/BenefitResource/Test/PaymentInit.xml", string.Format(Definition, gatewayUrl));
         }
 
         public void Dispose()
         {
-            gateway.Close();
+            gateway.Dispose();
             Directory.Delete(contentRoot, true);
         }
 
-        private Task AnswerOnce(string reply)
+        private async Task AnswerOnce(string reply)
         {
-            return Task.Run(() =>
-            {
-                var context = gateway.GetContext();
-                using (var reader = new StreamReader(context.Request.InputStream))
-                {
-                    received = reader.ReadToEnd();
-                }
-                var bytes = System.Text.Encoding.UTF8.GetBytes(reply);
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            });
+            received = (await gateway.Answer(reply)).Body;
         }
 
         // The calls BenefitBL.Payment_Request makes, its resource path built the same way.

@@ -1,7 +1,3 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using TalviNex.SabreWebservices;
 using Xunit;
@@ -26,31 +22,15 @@ namespace EnterpriseApplications.Tests.ObbeMex
         [Fact]
         public async Task FlybaghdadReadGoesToItsUrlAndTheReplyIsParsed()
         {
-            int port;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Task<string> served = Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes(ReadReply);
-                call.Response.ContentType = "text/xml";
-                await call.Response.OutputStream.WriteAsync(reply);
-                call.Response.Close();
-                return body;
-            });
-            Settings(("Flybaghdad_URL", $"http://127.0.0.1:{port}/"), ("Flybaghdad_AgentID", "AG1"), ("Flybaghdad_Target", "Test"));
+            using var listener = new TestListener();
+            var served = listener.Answer(ReadReply, "text/xml");
+            Settings(("Flybaghdad_URL", listener.Url), ("Flybaghdad_AgentID", "AG1"), ("Flybaghdad_Target", "Test"));
             NewSession();
 
             string xml = global::ObbeMex.Air.Flybaghdad.OTA_ReadWS.OTA_ReadRQ("ABC123");
             AirResult result = global::ObbeMex.Air.Flybaghdad.OTA_ReadWS.ToMyAirResult(xml);
 
-            string request = await served;
+            string request = (await served).Body;
             Assert.Contains("<UniqueID Type='14' ID='ABC123'/>", request);
             Assert.Contains("ID='AG1'", request);
             Assert.Equal("ABC123", result.PNRNo);

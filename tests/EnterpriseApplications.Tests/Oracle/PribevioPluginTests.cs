@@ -1,6 +1,4 @@
 using System.IO.Compression;
-using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
 using com.pribevio.plugin;
@@ -56,30 +54,14 @@ namespace EnterpriseApplications.Tests.Oracle
         [Fact]
         public void TranPortalTransactionPostsToTheGatewayAndJoinsTheReplyLines()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint) probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var gateway = new HttpListener();
-            gateway.Prefixes.Add($"http://127.0.0.1:{port}/");
-            gateway.Start();
-            string received = null, contentType = null, path = null;
-            var served = Task.Run(() =>
-            {
-                var context = gateway.GetContext();
-                path = context.Request.Url.PathAndQuery;
-                contentType = context.Request.ContentType;
-                received = new StreamReader(context.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.ASCII.GetBytes("<result>CAPTURED</result>\r\n<tranid>7</tranid>\n");
-                context.Response.OutputStream.Write(reply);
-                context.Response.Close();
-            });
+            using var gateway = new TestListener();
+            var served = gateway.Answer("<result>CAPTURED</result>\r\n<tranid>7</tranid>\n");
 
-            string result = new norveVoTransactionPipe().performTranPortalTransaction("<id>1</id>", $"http://127.0.0.1:{port}/PG");
-            served.Wait();
+            string result = new norveVoTransactionPipe().performTranPortalTransaction("<id>1</id>", gateway.Url + "PG");
+            var (_, received, call) = served.Result;
             Assert.Equal("<result>CAPTURED</result><tranid>7</tranid>", result);
-            Assert.Equal("/PG/tranPipe.htm?param=tranInit", path);
-            Assert.Equal("application/xml", contentType);
+            Assert.Equal("/PG/tranPipe.htm?param=tranInit", call.Url.PathAndQuery);
+            Assert.Equal("application/xml", call.ContentType);
             Assert.Equal("<id>1</id>", received);
         }
     }

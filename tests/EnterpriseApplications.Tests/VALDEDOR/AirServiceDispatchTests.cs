@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using STPSessionHelper;
 using TalviNex;
@@ -19,31 +15,16 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public async Task Ticketing_a_TravelPortNDC_booking_adds_its_payment_at_the_supplier()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Task<(string Path, string Body)> served = Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"PaymentResponse\":{\"Payment\":[{\"id\":\"P1\"}]}}");
-                call.Response.ContentType = "application/json";
-                await call.Response.OutputStream.WriteAsync(reply);
-                call.Response.Close();
-                return (call.Request.Url.AbsolutePath, body);
-            });
-            Settings(("TravelPortNDC_BaseURL", $"http://127.0.0.1:{port}/"), ("TravelPortNDC_Currency", "AED"));
+            using var listener = new TestListener();
+            var served = listener.Answer("{\"PaymentResponse\":{\"Payment\":[{\"id\":\"P1\"}]}}", "application/json");
+            Settings(("TravelPortNDC_BaseURL", listener.Url), ("TravelPortNDC_Currency", "AED"));
             NewSession();
             var booked = new AirResult { Supplier = En_Provider.TravelPortNDC.ToString(), OrderID = "ORD42", TotalPrice = 1250m };
             SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), booked);
 
             bool ticketed = global::ObbeMex.AirServiceWS.BookTicket();
 
-            var (path, body) = await served;
+            var (path, body, _) = await served;
             Assert.True(ticketed);
             Assert.Equal("/payment/reservationworkbench/ORD42/payments", path);
             Assert.Contains("\"value\":1250", body);
@@ -52,26 +33,11 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Task<(string Action, string Body)> served = Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><SummaryPNRResponse xmlns=\"http://tempuri.org/\"><SummaryPNRResult>"
-                    + "<Exceptions><ExceptionInformation><ExceptionSource>FZ</ExceptionSource><ExceptionCode>0</ExceptionCode><ExceptionDescription>OK</ExceptionDescription></ExceptionInformation></Exceptions>"
-                    + "</SummaryPNRResult></SummaryPNRResponse></s:Body></s:Envelope>");
-                call.Response.ContentType = "text/xml";
-                await call.Response.OutputStream.WriteAsync(reply);
-                call.Response.Close();
-                return (call.Request.Headers["SOAPAction"], body);
-            });
-            Settings(("Fz_ReservationURL", $"http://127.0.0.1:{port}/"), ("Currency_Default", "AED"));
+            using var listener = new TestListener();
+            var served = listener.Answer("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><SummaryPNRResponse xmlns=\"http://tempuri.org/\"><SummaryPNRResult>"
+                + "<Exceptions><ExceptionInformation><ExceptionSource>FZ</ExceptionSource><ExceptionCode>0</ExceptionCode><ExceptionDescription>OK</ExceptionDescription></ExceptionInformation></Exceptions>"
+                + "</SummaryPNRResult></SummaryPNRResponse></s:Body></s:Envelope>", "text/xml");
+            Settings(("Fz_ReservationURL", listener.Url), ("Currency_Default", "AED"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new global::MELTAFEN.Models.vw_PortalSettings { Phone = "+971 4 1234567", CountryCode = "AE" } };
             NewSession();
             SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch { fz = new fzCredential { LoginName = "agent", LoginPwd = "pw", SecurityGUID = "G1" } });
@@ -85,9 +51,9 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             bool booked = global::VALDEDOR.Air.AirBookingsBL.PostPassengerDetails(passengers);
 
-            var (action, body) = await served;
+            var (_, body, call) = await served;
             Assert.True(booked);
-            Assert.Contains("SummaryPNR", action);
+            Assert.Contains("SummaryPNR", call.Headers["SOAPAction"]);
             Assert.Contains("ALI", body);
             Assert.Contains("<FareInformationID>77</FareInformationID>", body);
         }
@@ -95,29 +61,15 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public async Task A_seat_map_for_a_supplier_without_an_adapter_is_asked_at_its_JSON_url_and_added_to_the_result()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Task<string> served = Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"AirResult\":{\"BaggageDetails\":\"12A 12B\"}}");
-                call.Response.ContentType = "application/json";
-                await call.Response.OutputStream.WriteAsync(reply);
-                call.Response.Close();
-                return call.Request.Url.AbsolutePath;
-            });
-            Settings(("Jazeera_URL", $"http://127.0.0.1:{port}/"));
+            using var listener = new TestListener();
+            var served = listener.Answer("{\"AirResult\":{\"BaggageDetails\":\"12A 12B\"}}", "application/json");
+            Settings(("Jazeera_URL", listener.Url));
             NewSession();
             var result = new AirResult { Supplier = En_Provider.Jazeera.ToString() };
 
             global::VALDEDOR.Air.AirBookingsBL.AddSeatMap(result);
 
-            Assert.Equal("/SeatMap", await served);
+            Assert.Equal("/SeatMap", (await served).Path);
             Assert.Equal("12A 12B", result.BaggageDetails);
         }
     }

@@ -1,11 +1,7 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using MELTAFEN.Models;
-using TalviNex;
 using TalviNex.SabreWebservices;
 using VALDEDOR.Payment;
 using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
@@ -20,37 +16,20 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public void Reservation_goes_with_the_login_token_and_a_refusal_is_thrown()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var http = new HttpListener();
-            http.Prefixes.Add($"http://127.0.0.1:{port}/");
-            http.Start();
+            using var http = new TestListener();
             var authorizations = new List<string>();
-            var server = Task.Run(() =>
+            var server = http.Answer(3, (ctx, login) =>
             {
-                for (int i = 0; i < 3; i++)
+                string body = "{\"Token\":{\"Value\":\"" + (login.Contains("\"client-1\"") ? "tok-7" : "") + "\"}}";
+                if (ctx.Request.Url.AbsolutePath == "/api/reservation")
                 {
-                    var ctx = http.GetContext();
-                    string login = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                    string body = "{\"Token\":{\"Value\":\"" + (login.Contains("\"client-1\"") ? "tok-7" : "") + "\"}}";
-                    if (ctx.Request.Url.AbsolutePath == "/api/reservation")
-                    {
-                        authorizations.Add(ctx.Request.Headers["Authorization"]);
-                        body = "{}";
-                        ctx.Response.StatusCode = authorizations.Count == 1 ? 200 : 400;
-                    }
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
+                    authorizations.Add(ctx.Request.Headers["Authorization"]);
+                    body = "{}";
+                    ctx.Response.StatusCode = authorizations.Count == 1 ? 200 : 400;
                 }
+                return body;
             });
-            OBVATOStaticData.ObvatoConfig = new List<Config>
-            {
-                new Config { KeyName = "ClearSale_URL", Val = $"http://127.0.0.1:{port}" },
-                new Config { KeyName = "ClearSale_ClientId", Val = "client-1" },
-            };
+            Settings(("ClearSale_URL", $"http://127.0.0.1:{http.Port}"), ("ClearSale_ClientId", "client-1"));
 
             var token = ClearSaleBL.login();
             ClearSaleBL.SendReservation(token.TokenValue, new clearpay());

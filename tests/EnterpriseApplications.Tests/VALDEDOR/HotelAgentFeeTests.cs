@@ -1,12 +1,6 @@
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
-using Microsoft.AspNetCore.Http;
-using Microsoft.AspNetCore.Http.Features;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Hosting.Internal;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.Hotel;
 using VALDEDOR.Hotel;
@@ -20,11 +14,7 @@ namespace EnterpriseApplications.Tests.VALDEDOR
     {
         private static void StartRequest(string groupType)
         {
-            var context = new DefaultHttpContext();
-            var cache = new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions()));
-            var session = new DistributedSession(cache, Guid.NewGuid().ToString(), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = context });
+            SessionContext.Start();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
             // CommonBL prepares its upload folders under the content root once, when first used.
             global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-hotel") + Path.DirectorySeparatorChar });

@@ -1,7 +1,3 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using TalviNex.Hotel;
 using VALDEDOR.Hotel;
@@ -17,24 +13,9 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public async Task BlockRoomsSendsTheRoomsAndWritesTheSupplierAnswerOntoThem()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            Task<(string Path, string Body)> served = Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"RoomDetail\":[{\"NumberOfAdult\":2,\"Room_BookingDetail\":{\"Selected_RoomTypeCode\":\"DBL\",\"Selected_RateBasis_Price\":412.5,\"CurrentStatus\":\"Blocked\"}}]}");
-                call.Response.ContentType = "application/json";
-                await call.Response.OutputStream.WriteAsync(reply);
-                call.Response.Close();
-                return (call.Request.Url.AbsolutePath, body);
-            });
-            Settings(("GTA_URL", $"http://127.0.0.1:{port}/"));
+            using var listener = new TestListener();
+            var served = listener.Answer("{\"RoomDetail\":[{\"NumberOfAdult\":2,\"Room_BookingDetail\":{\"Selected_RoomTypeCode\":\"DBL\",\"Selected_RateBasis_Price\":412.5,\"CurrentStatus\":\"Blocked\"}}]}", "application/json");
+            Settings(("GTA_URL", listener.Url));
             var request = new Hotel_Search_RQ { SearchId = 31, CurrentServiceCode = "GTA", RoomDetail = new() { new Room { NumberOfAdult = 2, Room_BookingDetail = new Room_BookingDetail { Selected_RoomTypeCode = "DBL" } } } };
 
             HotelBookingBL.GTA_BlockRooms(request);

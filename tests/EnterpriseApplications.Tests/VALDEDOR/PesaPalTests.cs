@@ -1,10 +1,7 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using MELTAFEN.Models;
 using TalviNex;
 using VALDEDOR.Payment;
 using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
@@ -21,44 +18,20 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [InlineData("2", "Failed", "Failure")]
         public void Callback_status_is_asked_with_the_token_and_read_into_the_response(string statusCode, string description, string expected)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            using var http = new HttpListener();
-            listener.Stop();
-            http.Prefixes.Add($"http://127.0.0.1:{port}/");
-            http.Start();
+            using var http = new TestListener();
             string statusAuthorization = null, statusQuery = null;
-            var server = Task.Run(() =>
+            var server = http.Answer(2, (ctx, request) =>
             {
-                for (int i = 0; i < 2; i++)
+                if (ctx.Request.Url.AbsolutePath == "/api/Auth/RequestToken")
                 {
-                    var ctx = http.GetContext();
-                    string body;
-                    if (ctx.Request.Url.AbsolutePath == "/api/Auth/RequestToken")
-                    {
-                        string request = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                        body = request.Contains("\"key-1\"") && request.Contains("\"secret-1\"") ? "{\"token\":\"tok-42\",\"status\":\"200\"}" : "{\"token\":null,\"error\":{\"code\":\"invalid\"}}";
-                    }
-                    else
-                    {
-                        statusAuthorization = ctx.Request.Headers["Authorization"];
-                        statusQuery = ctx.Request.QueryString["orderTrackingId"];
-                        body = "{\"payment_method\":\"Visa\",\"amount\":125.5,\"confirmation_code\":\"CONF9\",\"payment_status_description\":\"" + description + "\",\"status_code\":" + statusCode + ",\"merchant_reference\":\"77_1\",\"currency\":\"KES\",\"status\":\"200\"}";
-                    }
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
-                    ctx.Response.ContentType = "application/json";
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
+                    return request.Contains("\"key-1\"") && request.Contains("\"secret-1\"") ? "{\"token\":\"tok-42\",\"status\":\"200\"}" : "{\"token\":null,\"error\":{\"code\":\"invalid\"}}";
                 }
-            });
-            OBVATOStaticData.ObvatoConfig = new List<Config>
-            {
-                new Config { KeyName = "Pesapal_URL", Val = $"http://127.0.0.1:{port}" },
-                new Config { KeyName = "Pesapal_ConsumerKey", Val = "key-1" },
-                new Config { KeyName = "Pesapal_ConsumerSecret", Val = "secret-1" },
-                new Config { KeyName = "WS_LogPath", Val = Path.Combine(Path.GetTempPath(), "pesapal-test-logs") },
-            };
+                statusAuthorization = ctx.Request.Headers["Authorization"];
+                statusQuery = ctx.Request.QueryString["orderTrackingId"];
+                return "{\"payment_method\":\"Visa\",\"amount\":125.5,\"confirmation_code\":\"CONF9\",\"payment_status_description\":\"" + description + "\",\"status_code\":" + statusCode + ",\"merchant_reference\":\"77_1\",\"currency\":\"KES\",\"status\":\"200\"}";
+            }, "application/json");
+            Settings(("Pesapal_URL", $"http://127.0.0.1:{http.Port}"), ("Pesapal_ConsumerKey", "key-1"), ("Pesapal_ConsumerSecret", "secret-1"),
+                ("WS_LogPath", Path.Combine(Path.GetTempPath(), "pesapal-test-logs")));
             var callback = new Dictionary<string, string> { { "OrderTrackingId", "trk-1" }, { "OrderMerchantReference", "77_1" } };
 
             var result = PesaPalBL.GetTransactionStatus_Request(callback);

@@ -1,15 +1,9 @@
 using System.Data;
 using System.Security.Cryptography;
 using System.Text;
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
-using Microsoft.AspNetCore.Http;
-using Microsoft.AspNetCore.Http.Features;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Hosting.Internal;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.Report;
 using TalviNex.SabreWebservices;
@@ -30,12 +24,8 @@ namespace EnterpriseApplications.Tests.VALDEDOR
     {
         private static void StartRequest(params (string Key, string Val)[] settings)
         {
-            var context = new DefaultHttpContext();
-            var cache = new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions()));
-            var session = new DistributedSession(cache, Guid.NewGuid().ToString(), TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            context.Features.Set<ISessionFeature>(new SessionFeature { Session = session });
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = context });
-            OBVATOStaticData.ObvatoConfig = settings.Select(s => new Config { KeyName = s.Key, Val = s.Val }).ToList();
+            SessionContext.Start();
+            ObbeMex.ObbeMexTestContext.Settings(settings);
             // CommonBL prepares its upload folders under the content root once, when first used.
             global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = ContentRoot });
         }

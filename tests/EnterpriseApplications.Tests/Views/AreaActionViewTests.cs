@@ -1,15 +1,11 @@
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using TalviNex;
 using Xunit;
@@ -18,24 +14,18 @@ namespace EnterpriseApplications.Tests.Views
 {
     /// <summary>Area actions run on a request of the started site (its services, a session, no database) and the views they return rendered.</summary>
     [Collection("ZentaVik static state")]
-    public class AreaActionViewTests : IClassFixture<WebApplicationFactory<Program>>
+    public class AreaActionViewTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public AreaActionViewTests(WebApplicationFactory<Program> factory)
+        public AreaActionViewTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         private async Task<(IActionResult Result, string Html)> Run<T>(string area, string action, Func<T, IActionResult> call, Action<ISession> before = null) where T : Controller, new()
         {
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            var http = SessionContext.Start(scope.ServiceProvider);
             http.Response.Body = new MemoryStream();
             http.SetEndpoint(new Endpoint(null, null, "area action test"));
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
             before?.Invoke(http.Session);
             var values = new Dictionary<string, string> { { "area", area }, { "controller", "Home" }, { "action", action } };
             var routeData = new RouteData();

@@ -10,15 +10,12 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.Views
 {
-    public class ViewTests : IClassFixture<WebApplicationFactory<Program>>
+    public class ViewTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
         private static readonly string Src = Path.Combine(FindRoot(), "008_ZendeFen", "src");
 
-        public ViewTests(WebApplicationFactory<Program> factory)
+        public ViewTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         private static string FindRoot()

@@ -1,17 +1,11 @@
 using System.Security.Claims;
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using TalviNex;
 using Xunit;
@@ -21,14 +15,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The back office's gate on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
-    public class AdminGateTests : IClassFixture<WebApplicationFactory<Program>>
+    public class AdminGateTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public AdminGateTests(WebApplicationFactory<Program> factory)
+        public AdminGateTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         [Theory]
@@ -38,10 +28,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
             OBVATOStaticData.ObvatoConfig = new List<Config>();
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            var http = SessionContext.Start(scope.ServiceProvider);
             http.Request.Path = "/Admin/Home/Index";
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
             if (adminLogin)
             {
                 // what LoginController's super-admin branch leaves: a signed-in user, the user, the group, the admin id
@@ -51,11 +39,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 http.Session.SetString(En_Session.AdminUserIdSession.ToString(), "1");
                 http.Session.SetString(En_Session.UsrGrpType.ToString(), En_RoleType.SuperAdmin.ToString());
             }
-            var routeData = new RouteData();
-            routeData.Values["area"] = "Admin";
-            var action = new ActionContext(http, routeData, new ControllerActionDescriptor());
-            var admin = new AdminHome { ControllerContext = new ControllerContext(action) };
-            var context = new ActionExecutingContext(action, new List<IFilterMetadata>(), new Dictionary<string, object>(), admin);
+            var admin = SessionContext.Controller<AdminHome>(http, "Admin");
+            var context = new ActionExecutingContext(admin.ControllerContext, new List<IFilterMetadata>(), new Dictionary<string, object>(), admin);
 
             admin.OnActionExecuting(context);
 

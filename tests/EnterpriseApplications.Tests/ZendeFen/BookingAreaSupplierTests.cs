@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Security.Cryptography;
-using System.Text;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -22,32 +20,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
     [Collection("ObbeMex")]
     public class BookingAreaSupplierTests
     {
-        /// <summary>Answers each call in turn with the given replies; hands back what each call carried (path, authorization, body).</summary>
-        private static (string Url, Task<List<(string Path, string Auth, string Body)>> Calls) Serve(params string[] replies)
+        /// <summary>Answers each call in turn with the given replies; hands back what each call carried.</summary>
+        private static (string Url, Task<List<(string Path, string Body, HttpListenerRequest Request)>> Calls) Serve(params string[] replies)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            var calls = Task.Run(async () =>
-            {
-                var seen = new List<(string, string, string)>();
-                foreach (string reply in replies)
-                {
-                    HttpListenerContext call = await listener.GetContextAsync();
-                    seen.Add((call.Request.Url.AbsolutePath, call.Request.Headers["Authorization"], new StreamReader(call.Request.InputStream).ReadToEnd()));
-                    byte[] bytes = Encoding.UTF8.GetBytes(reply);
-                    call.Response.ContentType = "application/json";
-                    await call.Response.OutputStream.WriteAsync(bytes);
-                    call.Response.Close();
-                }
-                listener.Stop();
-                return seen;
-            });
-            return ($"http://127.0.0.1:{port}/", calls);
+            var listener = new TestListener();
+            var next = new Queue<string>(replies);
+            var calls = listener.Answer(replies.Length, (call, body) => next.Dequeue(), "application/json");
+            calls.ContinueWith(t => listener.Dispose());
+            return (listener.Url, calls);
         }
 
         [Fact]
@@ -75,7 +55,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.True(mrz.IsValid);
             var seen = await calls;
             Assert.Contains("grant_type=urn%3Aietf%3Aparams%3Aoauth%3Agrant-type%3Ajwt-bearer", seen[0].Body);
-            Assert.Equal(("/v1/images:annotate", "Bearer tok-1"), (seen[1].Path, seen[1].Auth));
+            Assert.Equal(("/v1/images:annotate", "Bearer tok-1"), (seen[1].Path, seen[1].Request.Headers["Authorization"]));
             Assert.Contains("DOCUMENT_TEXT_DETECTION", seen[1].Body);
         }
 

@@ -1,24 +1,17 @@
 using System.Reflection;
+using EnterpriseApplications.Tests.ZentaVik;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using ZendeFen.Controllers;
 using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    public class CaptchaTests : IClassFixture<WebApplicationFactory<Program>>
+    public class CaptchaTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public CaptchaTests(WebApplicationFactory<Program> factory)
+        public CaptchaTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]
@@ -36,10 +29,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public void TheShownCodeIsAcceptedAndAnotherRefused()
         {
-            var http = new DefaultHttpContext();
+            var http = SessionContext.Start();
             http.Request.Path = "/Captcha/Show";
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
             var controller = new CaptchaController { ControllerContext = new ControllerContext { HttpContext = http } };
 
             controller.Show();

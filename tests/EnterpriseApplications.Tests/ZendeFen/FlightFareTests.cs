@@ -1,7 +1,3 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json.Linq;
@@ -18,31 +14,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
     [Collection("ObbeMex")]
     public class FlightFareTests
     {
-        private static (HttpListener Listener, string Url) Listen()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            return (listener, $"http://127.0.0.1:{port}/");
-        }
-
-        private static Task<(string Path, string Body)> Serve(HttpListener listener, string reply)
-        {
-            return Task.Run(async () =>
-            {
-                HttpListenerContext call = await listener.GetContextAsync();
-                string body = new StreamReader(call.Request.InputStream).ReadToEnd();
-                byte[] bytes = Encoding.UTF8.GetBytes(reply);
-                await call.Response.OutputStream.WriteAsync(bytes);
-                call.Response.Close();
-                return (call.Request.Url.AbsolutePath, body);
-            });
-        }
-
         private static global::ZendeFen.Areas.Flight.Controllers.HomeController Controller(AirResult selected)
         {
             var controller = new global::ZendeFen.Areas.Flight.Controllers.HomeController();
@@ -54,17 +25,16 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public async Task SelectBundleFareAsksTravelportForTheFamilyAndAnswersThePassengerCount()
         {
-            var (listener, url) = Listen();
-            using (listener)
+            using (var listener = new TestListener())
             {
-                Settings(("TravelPort_URL", url));
+                Settings(("TravelPort_URL", listener.Url));
                 NewSession();
-                var served = Serve(listener, "{\"Result\":\"priced\"}");
+                var served = listener.Answer("{\"Result\":\"priced\"}");
                 var selected = new AirResult { PNRNo = "ABC123", PriceInfo = new[] { new PriceInfo { PaxType = "ADT", PaxQty = 2 }, new PriceInfo { PaxType = "CNN", PaxQty = 1 } } };
 
                 string answer = Controller(selected).SelectBundleFare(new Ticketing(), "FLEX", new FormCollection(null));
 
-                var (path, body) = await served;
+                var (path, body, _) = await served;
                 Assert.Equal("/FareFamilySelect", path);
                 Assert.Equal("FLEX", (string)JObject.Parse(body)["Args"]["FareFamilyName"]);
                 Assert.Equal(("3", "success"), ((string)JObject.Parse(answer)["Data"], (string)JObject.Parse(answer)["Status"]));
@@ -74,13 +44,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public async Task AirPriceOfTheSabreWorkAreaPutsThePassengerFaresOnTheResult()
         {
-            var (listener, url) = Listen();
-            using (listener)
+            using (var listener = new TestListener())
             {
-                Settings(("Sabre_URL", url), ("Sabre_IPCC", "AB12"));
+                Settings(("Sabre_URL", listener.Url), ("Sabre_IPCC", "AB12"));
                 NewSession();
                 SessionHelper.SetObjectAsJson(En_Session.SabreSession.ToString(), new SabreSession { SecurityToken = "Shared/IDL:Token" });
-                var served = Serve(listener, @"<soap-env:Envelope xmlns:soap-env=""http://schemas.xmlsoap.org/soap/envelope/""><soap-env:Body>
+                var served = listener.Answer(@"<soap-env:Envelope xmlns:soap-env=""http://schemas.xmlsoap.org/soap/envelope/""><soap-env:Body>
                     <OTA_AirPriceRS xmlns=""http://webservices.sabre.com/sabreXML/2011/10""><PriceQuote><PricedItinerary CurrencyCode=""USD"">
                       <AirItineraryPricingInfo><PassengerTypeQuantity Code=""ADT"" Quantity=""2""/><ItinTotalFare><EquivFare Amount=""100.00"" CurrencyCode=""USD""/><TotalFare Amount=""130.00"" CurrencyCode=""USD""/></ItinTotalFare></AirItineraryPricingInfo>
                       <AirItineraryPricingInfo><PassengerTypeQuantity Code=""CNN"" Quantity=""1""/><ItinTotalFare><EquivFare Amount=""75.00"" CurrencyCode=""USD""/><TotalFare Amount=""100.00"" CurrencyCode=""USD""/></ItinTotalFare></AirItineraryPricingInfo>
@@ -88,7 +57,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
                 AirResult priced = global::VALDEDOR.WebService.AirSearchBL.CallAirPrice(new AirResult(), null, "WP", 2, 1, 0);
 
-                var (_, body) = await served;
+                var (_, body, _) = await served;
                 Assert.Contains("Shared/IDL:Token", body);
                 Assert.Contains("<PassengerType Code=\"ADT\" Quantity=\"2\"", body);
                 Assert.Equal((360m, 120m, "USD"), (priced.NetPrice, priced.AvgPrice, priced.Currency));

@@ -1,19 +1,8 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
-using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -24,24 +13,15 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>Flight result-page actions on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
-    public class FlightResultTests : IClassFixture<WebApplicationFactory<Program>>
+    public class FlightResultTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public FlightResultTests(WebApplicationFactory<Program> factory)
+        public FlightResultTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         private FlightHome Controller(IServiceScope scope)
         {
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
-            var values = new RouteData();
-            values.Values["area"] = "Flight";
-            return new FlightHome { ControllerContext = new ControllerContext(new ActionContext(http, values, new ControllerActionDescriptor())) };
+            return SessionContext.Controller<FlightHome>(SessionContext.Start(scope.ServiceProvider), "Flight");
         }
 
         private static AirResult Result(int id, string supplier, decimal price) => new AirResult
@@ -53,23 +33,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public async Task TravelportAvailabilityIsAskedForTheOpenedResultAndKeptWithIt()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            var call = Task.Run(async () =>
-            {
-                HttpListenerContext c = await listener.GetContextAsync();
-                string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                byte[] reply = Encoding.UTF8.GetBytes("{\"AvailabilitySearchResult\":[{\"SegmentID\":\"DXBKHI71\",\"AirAvailInfo\":[{\"BookingCounts\":[\"Y9\",\"B4\"]}]}]}");
-                await c.Response.OutputStream.WriteAsync(reply);
-                c.Response.Close();
-                return (c.Request.Url.AbsolutePath, body);
-            });
-            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "TravelPort_IsAirAvailability", Val = "1" }, new Config { KeyName = "TravelPort_URL", Val = $"http://127.0.0.1:{port}/" } };
+            using var listener = new TestListener();
+            var call = listener.Answer("{\"AvailabilitySearchResult\":[{\"SegmentID\":\"DXBKHI71\",\"AirAvailInfo\":[{\"BookingCounts\":[\"Y9\",\"B4\"]}]}]}");
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "TravelPort_IsAirAvailability", Val = "1" }, new Config { KeyName = "TravelPort_URL", Val = listener.Url } };
             using var scope = factory.Services.CreateScope();
             FlightHome home = Controller(scope);
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), new List<AirResult> { Result(7, En_Provider.Travelport.ToString(), 100) });
@@ -77,8 +43,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var view = (PartialViewResult)home.AirAvailabilityOnResult(7, true, false);
 
             var request = await call;
-            Assert.Equal("/AvailabilitySearch", request.AbsolutePath);
-            Assert.Contains("\"AirResultId\":7", request.body);
+            Assert.Equal("/AvailabilitySearch", request.Path);
+            Assert.Contains("\"AirResultId\":7", request.Body);
             Assert.Equal("Result/AirAvailabilityforFlights", view.ViewName);
             Assert.Equal(new[] { "Y9", "B4" }, ((AirResult)view.Model).AvailabilitySearchResult.Single().AirAvailInfo.Single().BookingCounts);
             Assert.Equal("DXBKHI71", STPSessionHelper.SessionHelper.GetObjectFromJson<AirResult>(En_Session.SearchAirResults.ToString()).AvailabilitySearchResult.Single().SegmentID);

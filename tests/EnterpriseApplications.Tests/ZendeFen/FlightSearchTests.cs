@@ -1,37 +1,24 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using VALDEDOR.WebService;
 using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The flight search the site page and the partner APIs call (no database reached).</summary>
     [Collection("ZentaVik static state")]
-    public class FlightSearchTests : IClassFixture<WebApplicationFactory<Program>>
+    public class FlightSearchTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public FlightSearchTests(WebApplicationFactory<Program> factory)
+        public FlightSearchTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         [Fact]
@@ -48,43 +35,32 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public async Task SearchAsksEachActiveSupplierAndTheChosenResultGoesOnToReviewAndTravellers()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
+            using var listener = new TestListener();
             var calls = new List<(string Path, string Body)>();
             _ = Task.Run(async () =>
             {
-                while (listener.IsListening)
+                while (true)
                 {
-                    HttpListenerContext c = await listener.GetContextAsync();
-                    string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                    lock (calls) calls.Add((c.Request.Url.AbsolutePath, body));
-                    string reply = c.Request.Url.AbsolutePath switch
+                    await listener.Answer((c, body) =>
                     {
-                        "/DealsSearch" => @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
-                        "/fb" => "<OTA_AirLowFareSearchRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><PricedItineraries><PricedItinerary><AirItinerary><OriginDestinationOptions><OriginDestinationOption>"
-                            + "<FlightSegment DepartureDateTime=\"2030-05-01T10:00:00+04:00\" ArrivalDateTime=\"2030-05-01T13:00:00+05:00\" ResBookDesigCode=\"Y\" FlightNumber=\"301\"><DepartureAirport LocationCode=\"DXB\"/><ArrivalAirport LocationCode=\"KHI\"/>"
-                            + "<OperatingAirline Code=\"IF\"/><Equipment AirEquipType=\"737\"/><MarketingAirline Code=\"IF\"/></FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>"
-                            + "<AirItineraryPricingInfo><ItinTotalFare><TotalFare Amount=\"500\" CurrencyCode=\"USD\"/></ItinTotalFare><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=\"ADT\" Quantity=\"2\"/>"
-                            + "<PassengerFare><BaseFare CurrencyCode=\"USD\" Amount=\"200\"/><TotalFare CurrencyCode=\"USD\" Amount=\"250\"/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></AirItineraryPricingInfo></PricedItinerary></PricedItineraries></OTA_AirLowFareSearchRS>",
-                        _ => "{}",
-                    };
-                    await c.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
-                    c.Response.Close();
+                        lock (calls) calls.Add((c.Request.Url.AbsolutePath, body));
+                        return c.Request.Url.AbsolutePath switch
+                        {
+                            "/DealsSearch" => @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
+                            "/fb" => "<OTA_AirLowFareSearchRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><PricedItineraries><PricedItinerary><AirItinerary><OriginDestinationOptions><OriginDestinationOption>"
+                                + "<FlightSegment DepartureDateTime=\"2030-05-01T10:00:00+04:00\" ArrivalDateTime=\"2030-05-01T13:00:00+05:00\" ResBookDesigCode=\"Y\" FlightNumber=\"301\"><DepartureAirport LocationCode=\"DXB\"/><ArrivalAirport LocationCode=\"KHI\"/>"
+                                + "<OperatingAirline Code=\"IF\"/><Equipment AirEquipType=\"737\"/><MarketingAirline Code=\"IF\"/></FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>"
+                                + "<AirItineraryPricingInfo><ItinTotalFare><TotalFare Amount=\"500\" CurrencyCode=\"USD\"/></ItinTotalFare><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=\"ADT\" Quantity=\"2\"/>"
+                                + "<PassengerFare><BaseFare CurrencyCode=\"USD\" Amount=\"200\"/><TotalFare CurrencyCode=\"USD\" Amount=\"250\"/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></AirItineraryPricingInfo></PricedItinerary></PricedItineraries></OTA_AirLowFareSearchRS>",
+                            _ => "{}",
+                        };
+                    });
                 }
             });
-            OBVATOStaticData.ObvatoConfig = new[] { ("Kiwi_IsActive", "1"), ("Kiwi_Url", $"http://127.0.0.1:{port}/"), ("Flybaghdad_IsActive", "1"), ("Flybaghdad_URL", $"http://127.0.0.1:{port}/fb"), ("B2C_IsActive", "1") }
-                .Select(s => new Config { KeyName = s.Item1, Val = s.Item2 }).ToList();
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("Flybaghdad_IsActive", "1"), ("Flybaghdad_URL", listener.Url + "fb"), ("B2C_IsActive", "1"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
-            var home = new FlightHome { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "Flight" }), new ControllerActionDescriptor())) };
+            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(scope.ServiceProvider), "Flight");
 
             AirSearchBL.SearchAirFare(new AirSearch
             {
@@ -104,7 +80,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var travellers = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann", SurName = "Lee" } } };
             Assert.Equal("Success_RedirectToReview", ((ContentResult)home.TravellersBooking(travellers, null)).Content);
             Assert.Equal("Ann", STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()).PassengerDetails[0].FirstName);
-            listener.Stop();
         }
     }
 }

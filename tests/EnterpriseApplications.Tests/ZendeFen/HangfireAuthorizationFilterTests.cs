@@ -4,13 +4,10 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    public class HangfireAuthorizationFilterTests : IClassFixture<WebApplicationFactory<Program>>
+    public class HangfireAuthorizationFilterTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public HangfireAuthorizationFilterTests(WebApplicationFactory<Program> factory)
+        public HangfireAuthorizationFilterTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]

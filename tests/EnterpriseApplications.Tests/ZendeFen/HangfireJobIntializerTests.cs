@@ -10,13 +10,10 @@ using ZendeFen.AppStart;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    public class HangfireJobIntializerTests : IClassFixture<WebApplicationFactory<Program>>
+    public class HangfireJobIntializerTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public HangfireJobIntializerTests(WebApplicationFactory<Program> factory)
+        public HangfireJobIntializerTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]

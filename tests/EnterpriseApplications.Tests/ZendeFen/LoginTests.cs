@@ -5,13 +5,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The login page, a wrong method and LogOff on the started site (no database).</summary>
     [Collection("ZentaVik static state")]
-    public class LoginTests : IClassFixture<WebApplicationFactory<Program>>
+    public class LoginTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public LoginTests(WebApplicationFactory<Program> factory)
+        public LoginTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]

@@ -1,47 +1,35 @@
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
+using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.Classes;
 using Xunit;
 using ZendeFen.Controllers;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The payment hand-off of a hotel booking (pg_parameters in the session, no database).</summary>
     [Collection("ZentaVik static state")]
-    public class PaymentGatewayTests : IClassFixture<WebApplicationFactory<Program>>
+    public class PaymentGatewayTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public PaymentGatewayTests(WebApplicationFactory<Program> factory)
+        public PaymentGatewayTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         private PaymentGatewayController Controller(string gateway, string query = "")
         {
             var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+            var http = SessionContext.Start(scope.ServiceProvider);
             http.Request.Scheme = "http";
             http.Request.Host = new HostString("localhost");
             http.Request.Path = "/PaymentGateway/Service";
             http.Request.QueryString = new QueryString(query);
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
             STPSessionHelper.SessionHelper.SetObjectAsJson("currentpaymentgateway", new PaymentGateway { PaymentGatewayName = gateway });
             STPSessionHelper.SessionHelper.SetObjectAsJson("pg_parameters", new Dictionary<string, object>
             {
@@ -57,25 +45,11 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [InlineData("telr")]
         public async Task ServiceHandsTheBookingToTheGatewayAndSendsTheCustomerToItsPage(string gateway)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string gatewayUrl = $"http://127.0.0.1:{port}/";
-            using var listener = new HttpListener();
-            listener.Prefixes.Add(gatewayUrl);
-            listener.Start();
-            var call = listener.GetContextAsync().ContinueWith(async t =>
-            {
-                HttpListenerContext c = t.Result;
-                string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                string reply = c.Request.Url.AbsolutePath == "/PaymentInit"
-                    ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
-                    : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}}}}";
-                await c.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
-                c.Response.Close();
-                return body;
-            }).Unwrap();
+            using var listener = new TestListener();
+            string gatewayUrl = listener.Url;
+            var call = listener.Answer((c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
+                ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
+                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}}}}");
             // BenefitBL's resource folder, where it looks under the content root.
             string resources = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot/Uploads/BenefitResource/Test/";
             string created = resources;
@@ -85,19 +59,15 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 + "<FIELD ID=\"id\" REFID=\"TerminalAlias\" REQUIRED=\"true\"/><FIELD ID=\"amt\" REQUIRED=\"true\"/><FIELD ID=\"udf1\"/></REQUEST>"
                 + "<RESPONSE TYPE=\"SUCCESS\"><FIELD ID=\"paymentid\" REFID=\"PAYMENTID\"/><FIELD ID=\"paymentpage\" REFID=\"PAYMENTPAGE\"/></RESPONSE></TRANSACTION>");
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
-            OBVATOStaticData.ObvatoConfig = new List<Config>
-            {
-                new Config { KeyName = "Benefit_IsTest", Val = "1" }, new Config { KeyName = "Benefit_Alias", Val = "benefit01" },
-                new Config { KeyName = "Knet_PaymentApiUrl", Val = gatewayUrl + "pay?param=paymentInit" }, new Config { KeyName = "Knet_TerminalResourceKey", Val = "0123456789abcdef" },
-                new Config { KeyName = "Telr_URL", Val = gatewayUrl + "order.json" }, new Config { KeyName = "Telr_StoreId", Val = "1" }, new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0.000" },
-            };
+            Settings(("Benefit_IsTest", "1"), ("Benefit_Alias", "benefit01"), ("Knet_PaymentApiUrl", gatewayUrl + "pay?param=paymentInit"), ("Knet_TerminalResourceKey", "0123456789abcdef"),
+                ("Telr_URL", gatewayUrl + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.000"));
             try
             {
                 var result = Assert.IsType<RedirectResult>(Controller(gateway).Service());
 
                 Assert.StartsWith(gatewayUrl + "pay?", result.Url);
-                if (gateway == "benefit") Assert.Equal("id=benefit01&amt=12.500&udf1=42", await call);
-                if (gateway == "telr") Assert.Contains("\"cartid\":\"42\"", await call);
+                if (gateway == "benefit") Assert.Equal("id=benefit01&amt=12.500&udf1=42", (await call).Body);
+                if (gateway == "telr") Assert.Contains("\"cartid\":\"42\"", (await call).Body);
             }
             finally
             {

@@ -8,13 +8,10 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    public class ProgramTests : IClassFixture<WebApplicationFactory<Program>>
+    public class ProgramTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public ProgramTests(WebApplicationFactory<Program> factory)
+        public ProgramTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]

@@ -8,13 +8,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The site run with no SQL Server: the settings live in OBVATOStaticData.ObvatoConfig.</summary>
     [Collection("ZentaVik static state")]
-    public class SiteWithoutDatabaseTests : IClassFixture<WebApplicationFactory<Program>>
+    public class SiteWithoutDatabaseTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public SiteWithoutDatabaseTests(WebApplicationFactory<Program> factory)
+        public SiteWithoutDatabaseTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]

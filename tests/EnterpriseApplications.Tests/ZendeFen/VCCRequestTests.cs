@@ -1,9 +1,8 @@
 using System.IO;
+using EnterpriseApplications.Tests.ZentaVik;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using TalviNex.VCC;
@@ -14,24 +13,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The VCC request form of the started site checks its attachments before anything is stored.</summary>
     [Collection("ZentaVik static state")]
-    public class VCCRequestTests : IClassFixture<WebApplicationFactory<Program>>
+    public class VCCRequestTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public VCCRequestTests(WebApplicationFactory<Program> factory)
+        public VCCRequestTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         [Fact]
         public void AnAttachmentWhoseContentIsNotItsTypeIsRefused()
         {
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            var values = new RouteData();
-            values.Values["area"] = "VCCRequest";
-            var home = new VCCHome { ControllerContext = new ControllerContext(new ActionContext(http, values, new ControllerActionDescriptor())) };
+            var home = SessionContext.Controller<VCCHome>(new DefaultHttpContext { RequestServices = scope.ServiceProvider }, "VCCRequest");
             var bytes = new byte[] { 0xFF, 0xD8, 0xFF, 0xE0, 0, 0 };
             IFormFile file = new FormFile(new MemoryStream(bytes), 0, bytes.Length, "UploadAttachments", "invoice.pdf") { Headers = new HeaderDictionary(), ContentType = "application/pdf" };
 

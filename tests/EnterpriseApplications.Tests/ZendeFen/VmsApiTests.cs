@@ -8,13 +8,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The visa-management API refuses a caller whose APIAuthKey is not Visa_Apiauthkey.</summary>
     [Collection("ZentaVik static state")]
-    public class VmsApiTests : IClassFixture<WebApplicationFactory<Program>>
+    public class VmsApiTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public VmsApiTests(WebApplicationFactory<Program> factory)
+        public VmsApiTests(WebApplicationFactory<Program> factory) : base(factory, start: false)
         {
-            this.factory = factory;
         }
 
         [Fact]
