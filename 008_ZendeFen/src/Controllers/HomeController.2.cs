@@ -37,9 +37,9 @@ namespace ZendeFen.Controllers
             {
                 int B2C_DisableProfilePicture = Convert.ToInt16(string.IsNullOrEmpty(Shared.Value("B2C_DisableUploadProfileImage")) ? "0" : Shared.Value("B2C_DisableUploadProfileImage").ToString());
                 string functionReturnValue = string.Empty;
-                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUser.ToString()) != null)
+                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                 {
-                    var Loggeduser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUser.ToString());
+                    var Loggeduser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     oProfileDetails.UserId = Loggeduser.UserId;
                     oProfileDetails.ModifiedBy = Loggeduser.UserName.ToString();
                     oProfileDetails.ModifiedOn = DateTime.Now;
@@ -87,7 +87,7 @@ namespace ZendeFen.Controllers
                         if (Loggeduser.UserUniqueId != null)
                         {
                             Loggeduser = VALDEDOR.Users.UsersBL.FetchUserByGuid((Guid)Loggeduser.UserUniqueId);
-                            SessionHelper.SetObjectAsJson(En_Session.LoggedUser.ToString(), Loggeduser);
+                            SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), Loggeduser);
                         }
                     }
                 }
@@ -463,10 +463,10 @@ namespace ZendeFen.Controllers
                 int DeletePAssHistoryId = 0;
                 vw_Users loggedUser = null;
 
-                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUser.ToString()) != null)
+                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                 {
 
-                    loggedUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUser.ToString());
+                    loggedUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                     if (LastNumberOfPass > 0)
                     {
