@@ -127,7 +127,7 @@ namespace VALDEDOR
             {
                 Directory.CreateDirectory(temp);
             }
-             temp = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace("/", @"\");
+             temp = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace('/', Path.DirectorySeparatorChar);
 
             if (!Directory.Exists(temp))
             {
@@ -961,7 +961,7 @@ namespace VALDEDOR
                 Directory.CreateDirectory(temp);
             }
 
-            temp = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace("/", @"\");
+            temp = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/SystemLogs".Replace("~", "").Replace('/', Path.DirectorySeparatorChar);
             if (!Directory.Exists(temp))
             {
                 Directory.CreateDirectory(temp);

@@ -373,8 +373,8 @@ namespace ZentaVik
                 string msg = ErrorMsg + "</ br>SearchId : " + SearchID;
                 string FileName_Url = HttpContextHelper.Current.Request.Host.ToString() + HttpContextHelper.Current.Request.Path.ToString().Replace('/', '_');
                 // ContentRootPath is joined by plain concatenation, so it must end with a
-                // separator. The result uses Windows '\' separators.
-                string LogFilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace("/", @"\");
+                // separator. The result uses the system's separators (the folder the start makes).
+                string LogFilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace('/', System.IO.Path.DirectorySeparatorChar);
                 // The "hh" in the format is the 12-hour clock, so the random suffix from 100 to
                 // 998 is what mainly keeps file names distinct.
                 string FileName = FileName_Url + "_" + DateTime.Now.ToString("dd-MM-yy-hhmmssffff") + "_" + new Random().Next(100, 999).ToString() + ".txt";

@@ -25,7 +25,7 @@ namespace ZendeFen.Controllers
 
                     // Save Error message to file
                     string myResponseFile = Request.Host.ToString() + Request.Path.ToString().Replace('/', '_');
-                    string myResponsePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace("/", "\\");
+                    string myResponsePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/ServiceRQRS/MyLogs".Replace("~", "").Replace('/', System.IO.Path.DirectorySeparatorChar);
                     string fileName = myResponseFile + "_" + DateTime.Now.ToString("dd-MM-yy-hhmmssffff") + "_" + new Random().Next(100, 999).ToString() + ".txt";
                     string fullFileName = System.IO.Path.Combine(myResponsePath, fileName);
                     VALDEDOR.ErrorLogBL.MyLog(fullFileName, mailContent);
