@@ -40,10 +40,10 @@ namespace VALDEDOR
                         bkMaster.InvoiceAmount = RefundAmount;
                         bkMaster.BookingId = 0;
                         bkMaster.BookDate = DateTime.Now;
-                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         int _userid = 0; vw_Users LoggedUser = null;
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.SessionUser.ToString()) != null)
-                        { LoggedUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString()); }
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
+                        { LoggedUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()); }
                         _userid = LoggedUser.UserId;
                         if (_userid > 0)
                         {
@@ -171,7 +171,7 @@ namespace VALDEDOR
                         bkMaster.InvoiceAmount = RefundAmount;
                         bkMaster.BookingId = 0;
                         bkMaster.BookDate = DateTime.Now;
-                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                         if (HttpContextHelper.Current.User.Identity.Name != null)
                         {
@@ -217,7 +217,7 @@ namespace VALDEDOR
                 {
                     using (STPEntities myEntities = new STPEntities())
                     {
-                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                        var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         if (HttpContextHelper.Current.User.Identity.Name != null)
                         {
                             bkMaster1.VoidedBy = HttpContextHelper.Current.User.Identity.Name;
@@ -260,9 +260,9 @@ namespace VALDEDOR
             try
             {
                 vw_Users users = new vw_Users();
-                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString()) != null)
+                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                 {
-                    users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                    users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 }
                 using (STPEntities myEntities = new STPEntities())
                 {
@@ -410,7 +410,7 @@ namespace VALDEDOR
         {
             using (STPEntities myEntities = new STPEntities())
             {
-                var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                var _SessionUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 if (_SessionUser != null)
                 {
 

@@ -60,9 +60,9 @@ namespace VALDEDOR
                     #endregion exception  Details
 
                     // UserId is filled only when a SessionUser entry exists in the session.
-                    if (HttpContextHelper.Current.Session.GetString(En_Session.SessionUser.ToString()) != null)
+                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
                     {
-                        vw_Users objContext = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.SessionUser.ToString());
+                        vw_Users objContext = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         error.UserId = objContext.UserId;
                     }
                     error.PageURL = (HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host.ToString() + HttpContextHelper.Current.Request.Path).ToString();
