@@ -24,8 +24,8 @@ namespace ObbeMex.Air.Flybaghdad
             _AgentId = string.IsNullOrEmpty(Shared.Value("Flybaghdad_AgentID")) ? "" : Shared.Value("Flybaghdad_AgentID");
             _CompanyShortName = string.IsNullOrEmpty(Shared.Value("Flybaghdad_CompanyShortName")) ? "" : Shared.Value("Flybaghdad_CompanyShortName");
             _Target = string.IsNullOrEmpty(Shared.Value("Flybaghdad_Target")) ? "" : Shared.Value("Flybaghdad_Target");
-            AirResult res = SessionHelper.GetObjectFromJson<AirResult>(En_Session.OTAAirSearchResult.ToString());
-            AirSearch search = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.OTAAirSearchRequest.ToString());
+            AirResult res = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+            AirSearch search = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
             try
             {
                 String totalfare = XDocument.Parse(res.Flybaghdad_ItinTotalFare).Element("ItinTotalFare").Element("TotalFare").Attribute("Amount").Value.ToString();
@@ -75,7 +75,7 @@ namespace ObbeMex.Air.Flybaghdad
             {
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.XmlGenerationFails, MethodBase.GetCurrentMethod(), ex, En_Provider.Flybaghdad.ToString()));
             }
-            SearchId = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.OTAAirSearchRequest.ToString()).SearchId;
+            SearchId = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString()).SearchId;
             WSSqlDb.UpdateSearchDetail(SearchId, "", "", En_Search_TransectionStatus.BookingRequestSent.ToString(), (int)En_ServiceType.Booking);
 
             xdoc = XDocument.Parse(FlybaghdadCommon.GetResponse(_strResponse, FlybaghdadCommon.En_RequestName.OTA_AirBookWS).Replace("xmlns=\"http://www.opentravel.org/OTA/2003/05\"", ""));
@@ -172,7 +172,7 @@ namespace ObbeMex.Air.Flybaghdad
                         _CountPass++;
                     }
                     SessionHelper.SetObjectAsJson(En_Session.PassengerDetails.ToString(), objPassengerDetailsRequest);
-                    SessionHelper.SetObjectAsJson(En_Session.OTAAirSearchResult.ToString(), res);
+                    SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), res);
                 }
                 catch (Exception ex)
                 {

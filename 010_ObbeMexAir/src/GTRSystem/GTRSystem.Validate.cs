@@ -24,7 +24,7 @@ namespace ObbeMex.Air.GTRSystem
         {
             try
             {
-                var session = En_Session.GNR_AirSearch;
+                var session = En_Session.AirSearch;
                 // Relies on the search criteria stored in the session. Without them, airSearch is
                 // null and the loop below throws.
                 var airSearch = SessionHelper.GetObjectFromJson<AirSearch>(session.ToString());
