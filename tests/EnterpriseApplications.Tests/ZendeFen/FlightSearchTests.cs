@@ -85,13 +85,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [Fact]
         public async Task AGtrResultChosenFromTheSearchIsValidatedForTheSearchedPassengers()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
+            using var listener = new TestListener();
             const string fare = @"""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" }, ""marketing"": { ""carrier"": ""BG"" },
                 ""origin"": ""DAC"", ""destination"": ""DXB"", ""departure_time"": ""2030-05-01T08:00:00"", ""arrival_time"": ""2030-05-01T12:00:00"", ""booking_class"": { ""cabin_class"": ""Economy"" } } ] } ],
                 ""price"": { ""total"": 2346, ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 2, ""currency"": ""BDT"",
@@ -99,26 +93,21 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var validated = new List<string>();
             _ = Task.Run(async () =>
             {
-                while (listener.IsListening)
+                while (true)
                 {
-                    HttpListenerContext c = await listener.GetContextAsync();
-                    string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                    bool validate = c.Request.Url.AbsolutePath == "/validate";
-                    if (validate) lock (validated) validated.Add(body);
-                    string reply = validate ? @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K2"", ""tracking_id"": ""T2"", " + fare + " } }"
-                        : @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"", " + fare + " } ] }";
-                    await c.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
-                    c.Response.Close();
+                    await listener.Answer((c, body) =>
+                    {
+                        bool validate = c.Request.Url.AbsolutePath == "/validate";
+                        if (validate) lock (validated) validated.Add(body);
+                        return validate ? @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K2"", ""tracking_id"": ""T2"", " + fare + " } }"
+                            : @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"", " + fare + " } ] }";
+                    });
                 }
             });
-            OBVATOStaticData.ObvatoConfig = new[] { ("GTRSystem_IsActive", "1"), ("GTRSystem_URL", $"http://127.0.0.1:{port}"), ("B2C_IsActive", "1") }
-                .Select(s => new Config { KeyName = s.Item1, Val = s.Item2 }).ToList();
+            Settings(("GTRSystem_IsActive", "1"), ("GTRSystem_URL", listener.Url.TrimEnd('/')), ("B2C_IsActive", "1"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
-            var home = new FlightHome { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "Flight" }), new ControllerActionDescriptor())) };
+            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(scope.ServiceProvider), "Flight");
             AirSearchBL.SearchAirFare(new AirSearch
             {
                 FlightType = En_FlightType.OneWay.ToString(),
@@ -130,7 +119,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var review = (AirResult)((ViewResult)home.Review(1)).Model;
             Assert.Contains(validated, b => b.Contains(@"""flight_key"":""K1"""));
             Assert.Equal(("K2", "T2"), (review.GTRSystem_flight_key, review.GTRSystem_tracking_id));
-            listener.Stop();
         }
     }
 }

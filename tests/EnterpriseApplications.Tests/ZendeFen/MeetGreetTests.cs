@@ -1,61 +1,33 @@
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using MELTAFEN.Models;
-using Microsoft.AspNetCore.Http;
+using EnterpriseApplications.Tests.ZentaVik;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
-using Microsoft.AspNetCore.Session;
-using Microsoft.Extensions.Caching.Distributed;
-using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Logging.Abstractions;
-using Microsoft.Extensions.Options;
 using TalviNex;
 using TalviNex.MeetGreet;
 using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 using MeetGreetHome = ZendeFen.Areas.MeetGreet.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>The meet-and-greet search and its results page on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
-    public class MeetGreetTests : IClassFixture<WebApplicationFactory<Program>>
+    public class MeetGreetTests : HostedSiteTests
     {
-        private readonly WebApplicationFactory<Program> factory;
-
-        public MeetGreetTests(WebApplicationFactory<Program> factory)
+        public MeetGreetTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
-            this.factory = factory;
-            factory.CreateClient();
         }
 
         [Fact]
         public async Task SearchAsksTheSupplierAndTheResultsPageShowsTheKeptOffers()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            using var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            var call = Task.Run(async () =>
-            {
-                HttpListenerContext c = await listener.GetContextAsync();
-                string body = new StreamReader(c.Request.InputStream).ReadToEnd();
-                await c.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(@"[{""ProductCode"":""A1"",""ProductName"":""Arrival VIP"",""TotalBasePrice"":40.0}]"));
-                c.Response.Close();
-                return (c.Request.Url.AbsolutePath, body);
-            });
-            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "MeetGreet_URL", Val = $"http://127.0.0.1:{port}/" }, new Config { KeyName = "B2C_IsActive", Val = "1" } };
+            using var listener = new TestListener();
+            var call = listener.Answer(@"[{""ProductCode"":""A1"",""ProductName"":""Arrival VIP"",""TotalBasePrice"":40.0}]");
+            Settings(("MeetGreet_URL", listener.Url), ("B2C_IsActive", "1"));
             using var scope = factory.Services.CreateScope();
-            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
-            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
-            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
+            var http = SessionContext.Start(scope.ServiceProvider);
             var action = new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "MeetGreet", ["controller"] = "Home", ["action"] = "Result" }), new ControllerActionDescriptor());
             var home = new MeetGreetHome { ControllerContext = new ControllerContext(action) };
 
@@ -63,8 +35,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             home.Search(new MeetGreet_Search_RQ { Airport = "DXB", Service = "IN", Origin = "London (LHR)", NumberOfAdult = 2 });
 
             var request = await call.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Equal("/Search", request.AbsolutePath);
-            Assert.Contains(@"""OriginCode"":""LHR""", request.body);
+            Assert.Equal("/Search", request.Path);
+            Assert.Contains(@"""OriginCode"":""LHR""", request.Body);
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_Result.ToString(), new List<MeetGreet_Search_Result> { new MeetGreet_Search_Result { ProductName = "Arrival VIP", NetPrice = 42m } });
             http.Response.Body = new MemoryStream();
             await home.Result().ExecuteResultAsync(action);
