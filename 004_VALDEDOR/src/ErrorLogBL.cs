@@ -59,7 +59,7 @@ namespace VALDEDOR
                     }
                     #endregion exception  Details
 
-                    // UserId is filled only when a SessionUser entry exists in the session.
+                    // UserId is filled only when a UserSession entry exists in the session.
                     if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
                     {
                         vw_Users objContext = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());

@@ -308,7 +308,6 @@ namespace ObbeMex.Air.FitsAir
             }
         }
 
-
         /// <summary>
         /// Reads the booking PNRNo from FitsAir: a KIU_TravelItineraryReadRQ with the POS of the
         /// FitsAir_* settings, sent to FitsAir_URL; the reply is what ReadRS reads.

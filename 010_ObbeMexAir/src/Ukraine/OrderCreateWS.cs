@@ -222,7 +222,6 @@ namespace ObbeMex.Air.Ukraine
 
         }
 
-
         /// <summary>
         /// Creates the order of the chosen offer (the result's ResultIndex) for the passengers: an
         /// IATA 19.2 OrderCreateRQ in a SOAP envelope posted to the setting Ukraine_URL, the agency

@@ -70,7 +70,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             });
 
             Assert.Contains(calls, c => c.Path == "/DealsSearch" && c.Body.Contains(@"""fly_to"":""KHI""") && c.Body.Contains(@"""adults"":2"));
-            Assert.Contains(calls, c => c.Path == "/fb" && c.Body.Contains("<PassengerTypeQuantity Code='CHD' Quantity='1'/>"));
+            Assert.Contains(calls, c => c.Path == "/fb" && c.Body.Contains("<PassengerTypeQuantity Code='ADT' Quantity='2'/><PassengerTypeQuantity Code='CHD' Quantity='1'/>"));
             var page = (FlightResult_View_Model)((PartialViewResult)home.Sorting("asc", En_AirResultSorting.Amount.ToString())).Model;
             Assert.Equal(new[] { ("Kiwi", 1), ("Flybaghdad", 2) }, page.PageResult.Select(r => (r.Supplier, r.AirResultId)).ToArray());
 

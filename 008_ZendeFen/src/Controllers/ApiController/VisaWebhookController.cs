@@ -97,9 +97,8 @@ namespace ZendeFen.Controllers.ApiController
 
                 //Save the file
                 var fileName = $"VMSVisaData_{DateTime.Now:yyyyMMdd_HHmmss}.csv";
-                // The path is built by plain concatenation, so it is ContentRootPath followed
-                // directly by "wwwroot\VisaDocuments\VMSDocuments". This only works when
-                // ContentRootPath ends with a separator.
+                // The path is built by plain concatenation: ContentRootPath (handed on with its
+                // separator) followed by wwwroot/VisaDocuments/VMSDocuments in the system's separators.
                 var uploadsFolder = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", "\\")).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 var filePath = Path.Combine(uploadsFolder, fileName);
 
