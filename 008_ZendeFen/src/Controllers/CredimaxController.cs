@@ -33,7 +33,7 @@ namespace ZendeFen.Controllers
             }
             if (string.IsNullOrEmpty(mcurrentGateway.PaymentGatewayName))
             {
-                return RedirectToAction("/Home");
+                return RedirectToAction("Index", "Home");
             }
 
             Dictionary<String, object> pg_parameters = new Dictionary<string, object>();
@@ -43,7 +43,7 @@ namespace ZendeFen.Controllers
             }
             else
             {
-                return RedirectToAction("Home");
+                return RedirectToAction("Index", "Home");
             }
 
             MELTAFEN.Models.vw_PortalSettings portalSettings = PortalSettingsBL.PortalSettings_User("1");

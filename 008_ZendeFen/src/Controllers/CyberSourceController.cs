@@ -25,7 +25,7 @@ namespace ZendeFen.Controllers
 
             if (string.IsNullOrEmpty(objPaymentGateway.PaymentGatewayName))
             {
-                return RedirectToAction("/Home");
+                return RedirectToAction("Index", "Home");
             }
             IDictionary<string, string> values = new Dictionary<string, string>();
             if (Shared.Value("CyberSource_API").StartsWith("https://test") && TempData["CyberSourcePay"] == null)

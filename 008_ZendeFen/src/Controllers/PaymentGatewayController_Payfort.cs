@@ -37,7 +37,7 @@ namespace ZendeFen.Controllers
             else
             {
                 ErrorLogBL.MyLog("Payfort_Token_Session_pg_parameters", "NULL", "Payfort", "_Error_", null);
-                return RedirectToAction("Home");
+                return RedirectToAction("Index", "Home");
             }
             PaymentGateway objcurrentpaymentgateway = new PaymentGateway();
             if (SessionHelper.GetObjectFromJson<PaymentGateway>("currentpaymentgateway") != null)
@@ -47,7 +47,7 @@ namespace ZendeFen.Controllers
             else
             {
                 ErrorLogBL.MyLog("Payfort_Token_Session_currentpaymentgateway", "NULL", "Payfort", "_Error_", null);
-                return RedirectToAction("Home");
+                return RedirectToAction("Index", "Home");
             }
             int _SearchId = 0;
             string maction = ""; string mcancelaction = "";

@@ -14,6 +14,8 @@ using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using Microsoft.Extensions.Options;
+using Microsoft.Extensions.Primitives;
+using Newtonsoft.Json.Linq;
 using TalviNex;
 using TalviNex.MeetGreet;
 using Xunit;
@@ -21,7 +23,7 @@ using MeetGreetHome = ZendeFen.Areas.MeetGreet.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The meet-and-greet search and its results page on a request of the started site (a session, no database).</summary>
+    /// <summary>The meet-and-greet search, its results page and the travellers post on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
     public class MeetGreetTests : IClassFixture<WebApplicationFactory<Program>>
     {
@@ -70,6 +72,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
             await home.Result().ExecuteResultAsync(action);
             http.Response.Body.Position = 0;
             Assert.Contains("Arrival VIP", new StreamReader(http.Response.Body).ReadToEnd());
+        }
+
+        [Fact]
+        public void TravellersPostKeepsTheTravellersAndHandsACardPaymentToTheGateway()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "PaymentGateway_Provider", Val = "telr:2" } };
+            using var scope = factory.Services.CreateScope();
+            var http = new DefaultHttpContext { RequestServices = scope.ServiceProvider };
+            http.Session = new DistributedSession(new MemoryDistributedCache(Options.Create(new MemoryDistributedCacheOptions())), "test", TimeSpan.FromMinutes(5), TimeSpan.FromMinutes(1), () => true, NullLoggerFactory.Instance, true);
+            STPSessionHelper.HttpContextHelper.Configure(new HttpContextAccessor { HttpContext = http });
+            var home = new MeetGreetHome { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(), new ControllerActionDescriptor())) };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new MeetGreet_Search_RQ { SearchId = 7, Selected_NetTotal = 42m });
+            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann" } } };
+
+            var answer = (JsonResult)home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "Telr" }));
+
+            Assert.Equal("/PaymentGateway/Service", JObject.FromObject(answer.Value)["UrlRedirect"]?.ToString());
+            var pg = STPSessionHelper.SessionHelper.GetObjectFromJson<Dictionary<string, object>>("pg_parameters");
+            Assert.Equal("telr", pg["paymentgatewayname"]);
+            Assert.Equal(42m, Convert.ToDecimal(pg["nettotal"]));
+            Assert.Equal("Ann", STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PAX_INFO.ToString()).PassengerDetails[0].FirstName);
         }
     }
 }

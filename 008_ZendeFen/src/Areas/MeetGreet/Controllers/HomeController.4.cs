@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Rendering;
 using ObbeMex;
@@ -44,6 +45,61 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
             catch (Exception ex)
             {
                 return ex.Message;
+            }
+        }
+
+        /// <summary>
+        /// The travellers page's post: the travellers are checked (ValidateTravellersDetails),
+        /// written onto the search row (addTravellerSearchDetails) and kept with the search for
+        /// the payment hand-off (MeetGreet_PassengerDetailsRequest) and MeetGreetBookingBL
+        /// (PAX_INFO, ObjectMeetGreet_Search_RQ). A card payment goes to the gateway
+        /// (/PaymentGateway/Service), any other to "SuccessReturnToConfirmationWaiting"; else why not.
+        /// </summary>
+        [HttpPost]
+        public ActionResult Travellers(PassengerDetailsRequest objPassengerDetailsRequest, IFormCollection fc)
+        {
+            try
+            {
+                MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());
+                if (objMeetGreet_Search_RQ == null || objPassengerDetailsRequest?.PassengerDetails == null || objPassengerDetailsRequest.PassengerDetails.Count == 0)
+                {
+                    return Json("No meet and greet search or travellers");
+                }
+                string Message = ValidateTravellersDetails(objPassengerDetailsRequest);
+                if (Message != "Success")
+                {
+                    return Json(Message);
+                }
+                addTravellerSearchDetails(objPassengerDetailsRequest);
+                SessionHelper.SetObjectAsJson(En_Session.MeetGreet_PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+                SessionHelper.SetObjectAsJson(En_Session.PAX_INFO.ToString(), objPassengerDetailsRequest);
+                SessionHelper.SetObjectAsJson(En_Session.ObjectMeetGreet_Search_RQ.ToString(), objMeetGreet_Search_RQ);
+                if (objPassengerDetailsRequest.PaymentType != En_PaymentType.CreditCard)
+                {
+                    return Json("SuccessReturnToConfirmationWaiting");
+                }
+                string provider = Convert.ToString(fc["hdfCurrentPaymentGateWay"]).ToLower();
+                if (string.IsNullOrEmpty(provider))
+                {
+                    provider = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+                }
+                TalviNex.Classes.PaymentGateway objPaymentParam = Shared.GetPaymentGatewayList().Where(p => p.PaymentGatewayName.ToLower() == provider).FirstOrDefault();
+                SessionHelper.SetObjectAsJson("currentpaymentgateway", objPaymentParam);
+                Dictionary<string, object> PaymentParameters = GetPaymentParameters();
+                PaymentParameters["paymentgatewayname"] = objPaymentParam.PaymentGatewayName.ToLower();
+                PaymentParameters["nettotal"] = objMeetGreet_Search_RQ.Selected_NetTotal;
+                PaymentParameters["servicefees"] = objPaymentParam.ServiceFees;
+                PaymentParameters["en_stp_module"] = En_STP_Module.MeetGreet;
+                PaymentParameters["redirecturl"] = "/PaymentGateway/ConfirmationWaiting";
+                PaymentParameters["Email"] = objPassengerDetailsRequest.Email;
+                PaymentParameters["cartid"] = objMeetGreet_Search_RQ.SearchId.ToString();
+                PaymentParameters["en_provider"] = En_Provider.MeetGreet.ToString();
+                SessionHelper.SetObjectAsJson("pg_parameters", PaymentParameters);
+                return Json(new { msg = "SuccessPaymentGateWayUrl", UrlRedirect = "/PaymentGateway/Service" });
+            }
+            catch (Exception ex)
+            {
+                return Json(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.UserDefined, System.Reflection.MethodBase.GetCurrentMethod(), ex), true));
             }
         }
 
