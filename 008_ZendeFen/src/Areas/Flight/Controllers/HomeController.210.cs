@@ -144,6 +144,53 @@ namespace ZendeFen.Areas.Flight.Controllers
         }
 
         /// <summary>
+        /// The page a card booking waits on after the gateway (the payment hand-off's and
+        /// CyberSource's return): it posts the payment's outcome to ReservationProcessing.
+        /// </summary>
+        public ActionResult ReservationWaiting()
+        {
+            return View("Reservation/ReservationWaiting");
+        }
+
+        /// <summary>
+        /// The waiting page's post: with the payment reported successful, the PNR of the session
+        /// travellers is booked (PostPassengerDetails) and the booking saved as paid, once, as
+        /// ReservationProcessing_LPO_OR_PrePaid does; "Success", or why not.
+        /// </summary>
+        [HttpPost]
+        public string ReservationProcessing(string PaymentSuccess)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(PaymentSuccess) || !Convert.ToBoolean(PaymentSuccess))
+                {
+                    return TalviNex.Resources.GetResourceString("Common.Error.Payment");
+                }
+                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+                if (objPassengerDetailsRequest == null || SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) == null)
+                {
+                    return "Error_RedirectToSearch";
+                }
+                if (!objPassengerDetailsRequest.IsInsertedInDB)
+                {
+                    if (!AirBookingsBL.PostPassengerDetails(objPassengerDetailsRequest) || !AirBookingsBL.InsertAirBooking(true, "", objPassengerDetailsRequest.PassengerDetails))
+                    {
+                        return "Error";
+                    }
+                    objPassengerDetailsRequest.IsInsertedInDB = true;
+                    SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+                    SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
+                }
+                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()));
+                return "Success";
+            }
+            catch (Exception ex)
+            {
+                return ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, ""));
+            }
+        }
+
+        /// <summary>
         /// The reservation page of the saved booking. When the booking step was asked to issue
         /// and ticketing is not blocked, the tickets are issued first (BookTicket) and the
         /// booking updated as paid.
