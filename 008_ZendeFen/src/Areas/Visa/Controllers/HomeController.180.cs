@@ -72,6 +72,15 @@ public partial class HomeController
     }
 
     /// <summary>
+    /// The confirmation page the waiting page goes to once ConfirmationProcessing booked the visa:
+    /// the session travellers (Visa_PassengerDetails) on the page VMSController also renders.
+    /// </summary>
+    public ActionResult Confirmation()
+    {
+        return View("Confirmation/LORRADEX/Confirmation", SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.Visa_PassengerDetails.ToString()));
+    }
+
+    /// <summary>
     /// Keeps the confirmation page (pcontent1) as HTML and PDF under ~/PDF, named
     /// {SearchId}_{BookingId}; pcontent2 is the itinerary part, which visas do not add.
     /// </summary>
