@@ -1,9 +1,12 @@
 using EnterpriseApplications.Tests.ZentaVik;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Primitives;
+using Newtonsoft.Json.Linq;
 using TalviNex;
 using TalviNex.MeetGreet;
 using Xunit;
@@ -12,7 +15,7 @@ using MeetGreetHome = ZendeFen.Areas.MeetGreet.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The meet-and-greet search and its results page on a request of the started site (a session, no database).</summary>
+    /// <summary>The meet-and-greet search, its results page and the travellers post on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
     public class MeetGreetTests : HostedSiteTests
     {
@@ -42,6 +45,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
             await home.Result().ExecuteResultAsync(action);
             http.Response.Body.Position = 0;
             Assert.Contains("Arrival VIP", new StreamReader(http.Response.Body).ReadToEnd());
+        }
+
+        [Fact]
+        public void TravellersPostKeepsTheTravellersAndHandsACardPaymentToTheGateway()
+        {
+            Settings(("PaymentGateway_Provider", "telr:2"));
+            using var scope = factory.Services.CreateScope();
+            var home = SessionContext.Controller<MeetGreetHome>(SessionContext.Start(scope.ServiceProvider), null);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new MeetGreet_Search_RQ { SearchId = 7, Selected_NetTotal = 42m });
+            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann" } } };
+
+            var answer = (JsonResult)home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "Telr" }));
+
+            Assert.Equal("/PaymentGateway/Service", JObject.FromObject(answer.Value)["UrlRedirect"]?.ToString());
+            var pg = STPSessionHelper.SessionHelper.GetObjectFromJson<Dictionary<string, object>>("pg_parameters");
+            Assert.Equal("telr", pg["paymentgatewayname"]);
+            Assert.Equal(42m, Convert.ToDecimal(pg["nettotal"]));
+            Assert.Equal("Ann", STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PAX_INFO.ToString()).PassengerDetails[0].FirstName);
         }
     }
 }
