@@ -37,14 +37,14 @@ namespace VALDEDOR.Payment
                 if (_en_obvato_module == Convert.ToString(En_STP_Module.Hotel))
                 {
                     TalviNex.Hotel.Hotel_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Searched_Object.ToString());
-                    TalviNex.Hotel.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.Hotel_CustomerInfo.ToString());
+                    TalviNex.Hotel.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.Flight))
                 {
                     SabreWebservices.AirResult obj = SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>(En_Session.Flight_OW_Selected_Obj.ToString());
                     SabreWebservices.AirSearch objSearch = SessionHelper.GetObjectFromJson<SabreWebservices.AirSearch>(En_Session.Flight_OW_Searched_Obj.ToString());
-                    SabreWebservices.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<SabreWebservices.PassengerDetailsRequest>(En_Session.Flight_OW_CustomerInfo.ToString());
+                    SabreWebservices.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<SabreWebservices.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.Insurance))
@@ -56,13 +56,13 @@ namespace VALDEDOR.Payment
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.MeetGreet))
                 {
                     TalviNex.MeetGreet.MeetGreet_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.MeetGreet_Searched_Object.ToString());
-                    TalviNex.MeetGreet.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(En_Session.MeetGreet_CustomerInfo.ToString());
+                    TalviNex.MeetGreet.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(En_Session.MeetGreet_PassengerDetailsRequest.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.Visa))
                 {
                     TalviNex.Visa.Visa_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(En_Session.Visa_Searched_Object.ToString());
-                    TalviNex.Visa.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.Visa_CustomerInfo.ToString());
+                    TalviNex.Visa.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.Packages))

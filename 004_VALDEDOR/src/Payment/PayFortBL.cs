@@ -333,7 +333,7 @@ namespace VALDEDOR.Payment
                 // The card fields are added after the signature, so they are sent but not part of
                 // the signed string. If the session holds no card detail, CC is null and the catch
                 // returns the unsigned request.
-                CreditCard CC = SessionHelper.GetObjectFromJson<CreditCard>(En_Session.Payment_CardDetail.ToString());
+                CreditCard CC = SessionHelper.GetObjectFromJson<CreditCard>(En_Session.CC.ToString());
 
                 string expiredate = "";
                 string expiredmonth = "";

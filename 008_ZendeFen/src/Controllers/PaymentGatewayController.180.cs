@@ -22,14 +22,14 @@ namespace ZendeFen.Controllers
                 case En_STP_Module.Flight:
                 case En_STP_Module.Flights:
                     search = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirSearch>(En_Session.AirSearch.ToString());
-                    pax = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.Air_PassengerDetailsRequest.ToString());
+                    pax = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     area = "Flight";
                     action = "ReservationWaiting";
                     break;
                 case En_STP_Module.Hotel:
                 case En_STP_Module.Hotels:
                     search = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
-                    pax = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.Hotel_PassengerDetailsRequest.ToString());
+                    pax = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
                     area = "Hotel";
                     break;
                 case En_STP_Module.Insurance:
@@ -38,7 +38,7 @@ namespace ZendeFen.Controllers
                     break;
                 case En_STP_Module.Visa:
                     search = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
-                    pax = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.Visa_PassengerDetailsRequest.ToString());
+                    pax = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     break;
                 case En_STP_Module.MeetGreet:
                     search = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());

@@ -1145,7 +1145,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                             ccPayFort.CardSecurityCode = !string.IsNullOrEmpty(fc["CVCCode"]) ? fc["CVCCode"].ToString() : "";
                             ccPayFort.NameOnCard = !string.IsNullOrEmpty(fc["NameOnCard"]) ? fc["NameOnCard"].ToString() : "";
 
-                            SessionHelper.SetObjectAsJson(En_Session.CreditCardInfo.ToString(), ccPayFort);
+                            SessionHelper.SetObjectAsJson(En_Session.CC.ToString(), ccPayFort);
                         }
                     }
                     SessionHelper.SetObjectAsJson("currentpaymentgateway", objPaymentParam);
