@@ -48,6 +48,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 { "paymentgatewayname", gateway }, { "nettotal", 12.5m }, { "servicefees", 0 }, { "en_stp_module", En_STP_Module.Hotel },
                 { "redirecturl", "/PaymentGateway/ConfirmationWaiting" }, { "cartid", "42" }, { "Email", "guest@example.com" }
             });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { Email = "guest@example.com", PassengerDetails = new List<global::TalviNex.Hotel.PassengerDetails> { new() { FirstName = "Sara", SurName = "Ali" } } });
             return new PaymentGatewayController { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(), new ControllerActionDescriptor())) };
         }
 
@@ -55,6 +56,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [InlineData("benefit")]
         [InlineData("knet")]
         [InlineData("telr")]
+        [InlineData("hyperpay")]
         public async Task ServiceHandsTheBookingToTheGatewayAndSendsTheCustomerToItsPage(string gateway)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -71,7 +73,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 string body = new StreamReader(c.Request.InputStream).ReadToEnd();
                 string reply = c.Request.Url.AbsolutePath == "/PaymentInit"
                     ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
-                    : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}}}}";
+                    : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}},\"result\":{{\"code\":\"000.200.100\"}},\"id\":\"C1\"}}";
                 await c.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply));
                 c.Response.Close();
                 return body;
@@ -85,15 +87,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 + "<FIELD ID=\"id\" REFID=\"TerminalAlias\" REQUIRED=\"true\"/><FIELD ID=\"amt\" REQUIRED=\"true\"/><FIELD ID=\"udf1\"/></REQUEST>"
                 + "<RESPONSE TYPE=\"SUCCESS\"><FIELD ID=\"paymentid\" REFID=\"PAYMENTID\"/><FIELD ID=\"paymentpage\" REFID=\"PAYMENTPAGE\"/></RESPONSE></TRANSACTION>");
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { Address1 = "Road 1", CityName = "Manama", CountryCode = "BH", ZipCode = "100" } };
             OBVATOStaticData.ObvatoConfig = new List<Config>
             {
                 new Config { KeyName = "Benefit_IsTest", Val = "1" }, new Config { KeyName = "Benefit_Alias", Val = "benefit01" },
                 new Config { KeyName = "Knet_PaymentApiUrl", Val = gatewayUrl + "pay?param=paymentInit" }, new Config { KeyName = "Knet_TerminalResourceKey", Val = "0123456789abcdef" },
                 new Config { KeyName = "Telr_URL", Val = gatewayUrl + "order.json" }, new Config { KeyName = "Telr_StoreId", Val = "1" }, new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0.000" },
+                new Config { KeyName = "Hyperpay_URL", Val = gatewayUrl + "checkouts" },
             };
             try
             {
-                var result = Assert.IsType<RedirectResult>(Controller(gateway).Service());
+                ActionResult page = Controller(gateway).Service();
+                if (gateway == "hyperpay")
+                {
+                    Assert.Equal("HyperPay", Assert.IsType<ViewResult>(page).ViewName);
+                    Assert.Contains("customer.email=guest%40example.com", await call);
+                    return;
+                }
+                var result = Assert.IsType<RedirectResult>(page);
 
                 Assert.StartsWith(gatewayUrl + "pay?", result.Url);
                 if (gateway == "benefit") Assert.Equal("id=benefit01&amt=12.500&udf1=42", await call);
