@@ -36,6 +36,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 { "paymentgatewayname", gateway }, { "nettotal", 12.5m }, { "servicefees", 0 }, { "en_stp_module", En_STP_Module.Hotel },
                 { "redirecturl", "/PaymentGateway/ConfirmationWaiting" }, { "cartid", "42" }, { "Email", "guest@example.com" }
             });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { Email = "guest@example.com", PassengerDetails = new List<global::TalviNex.Hotel.PassengerDetails> { new() { FirstName = "Sara", SurName = "Ali" } } });
             return new PaymentGatewayController { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(), new ControllerActionDescriptor())) };
         }
 
@@ -43,13 +44,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [InlineData("benefit")]
         [InlineData("knet")]
         [InlineData("telr")]
+        [InlineData("hyperpay")]
         public async Task ServiceHandsTheBookingToTheGatewayAndSendsTheCustomerToItsPage(string gateway)
         {
             using var listener = new TestListener();
             string gatewayUrl = listener.Url;
             var call = listener.Answer((c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
                 ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
-                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}}}}");
+                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}},\"result\":{{\"code\":\"000.200.100\"}},\"id\":\"C1\"}}");
             // BenefitBL's resource folder, where it looks under the content root.
             string resources = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot/Uploads/BenefitResource/Test/";
             string created = resources;
@@ -59,11 +61,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 + "<FIELD ID=\"id\" REFID=\"TerminalAlias\" REQUIRED=\"true\"/><FIELD ID=\"amt\" REQUIRED=\"true\"/><FIELD ID=\"udf1\"/></REQUEST>"
                 + "<RESPONSE TYPE=\"SUCCESS\"><FIELD ID=\"paymentid\" REFID=\"PAYMENTID\"/><FIELD ID=\"paymentpage\" REFID=\"PAYMENTPAGE\"/></RESPONSE></TRANSACTION>");
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { Address1 = "Road 1", CityName = "Manama", CountryCode = "BH", ZipCode = "100" } };
             Settings(("Benefit_IsTest", "1"), ("Benefit_Alias", "benefit01"), ("Knet_PaymentApiUrl", gatewayUrl + "pay?param=paymentInit"), ("Knet_TerminalResourceKey", "0123456789abcdef"),
-                ("Telr_URL", gatewayUrl + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.000"));
+                ("Telr_URL", gatewayUrl + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.000"), ("Hyperpay_URL", gatewayUrl + "checkouts"));
             try
             {
-                var result = Assert.IsType<RedirectResult>(Controller(gateway).Service());
+                ActionResult page = Controller(gateway).Service();
+                if (gateway == "hyperpay")
+                {
+                    Assert.Equal("HyperPay", Assert.IsType<ViewResult>(page).ViewName);
+                    Assert.Contains("customer.email=guest%40example.com", (await call).Body);
+                    return;
+                }
+                var result = Assert.IsType<RedirectResult>(page);
 
                 Assert.StartsWith(gatewayUrl + "pay?", result.Url);
                 if (gateway == "benefit") Assert.Equal("id=benefit01&amt=12.500&udf1=42", (await call).Body);
