@@ -107,35 +107,14 @@ namespace ZendeFen.Areas.Flight.Controllers
         }
 
         /// <summary>
-        /// Books the PNR of the session travellers (PostPassengerDetails) and saves the booking,
-        /// unpaid (LPO / prepaid are settled later), once: the new id goes on the session result
-        /// (NewBookingId) and the request is marked IsInsertedInDB.
+        /// Books the PNR of the session travellers and saves the booking unpaid (LPO / prepaid are
+        /// settled later); see BookAndSaveSessionBooking.
         /// </summary>
         public string ReservationProcessing_LPO_OR_PrePaid()
         {
             try
             {
-                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
-                if (objPassengerDetailsRequest == null || SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) == null)
-                {
-                    return "Error_RedirectToSearch";
-                }
-                if (!objPassengerDetailsRequest.IsInsertedInDB)
-                {
-                    if (!AirBookingsBL.PostPassengerDetails(objPassengerDetailsRequest))
-                    {
-                        return "Error";
-                    }
-                    if (!AirBookingsBL.InsertAirBooking(false, "", objPassengerDetailsRequest.PassengerDetails))
-                    {
-                        return "Error";
-                    }
-                    objPassengerDetailsRequest.IsInsertedInDB = true;
-                    SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
-                    SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
-                }
-                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()));
-                return "Success";
+                return BookAndSaveSessionBooking(false);
             }
             catch (Exception ex)
             {
@@ -153,9 +132,8 @@ namespace ZendeFen.Areas.Flight.Controllers
         }
 
         /// <summary>
-        /// The waiting page's post: with the payment reported successful, the PNR of the session
-        /// travellers is booked (PostPassengerDetails) and the booking saved as paid, once, as
-        /// ReservationProcessing_LPO_OR_PrePaid does; "Success", or why not.
+        /// The waiting page's post: with the payment reported successful, the booking is made and
+        /// saved as paid (BookAndSaveSessionBooking); "Success", or why not.
         /// </summary>
         [HttpPost]
         public string ReservationProcessing(string PaymentSuccess)
@@ -166,28 +144,38 @@ namespace ZendeFen.Areas.Flight.Controllers
                 {
                     return TalviNex.Resources.GetResourceString("Common.Error.Payment");
                 }
-                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
-                if (objPassengerDetailsRequest == null || SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) == null)
-                {
-                    return "Error_RedirectToSearch";
-                }
-                if (!objPassengerDetailsRequest.IsInsertedInDB)
-                {
-                    if (!AirBookingsBL.PostPassengerDetails(objPassengerDetailsRequest) || !AirBookingsBL.InsertAirBooking(true, "", objPassengerDetailsRequest.PassengerDetails))
-                    {
-                        return "Error";
-                    }
-                    objPassengerDetailsRequest.IsInsertedInDB = true;
-                    SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
-                    SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
-                }
-                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()));
-                return "Success";
+                return BookAndSaveSessionBooking(true);
             }
             catch (Exception ex)
             {
                 return ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.ExceptionWithLog, MethodBase.GetCurrentMethod(), ex, ""));
             }
+        }
+
+        /// <summary>
+        /// Books the PNR of the session travellers (PostPassengerDetails) and saves the booking,
+        /// paid or not, once: the new id goes on the session result (NewBookingId) and the request
+        /// is marked IsInsertedInDB.
+        /// </summary>
+        private static string BookAndSaveSessionBooking(bool paid)
+        {
+            PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+            if (objPassengerDetailsRequest == null || SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()) == null)
+            {
+                return "Error_RedirectToSearch";
+            }
+            if (!objPassengerDetailsRequest.IsInsertedInDB)
+            {
+                if (!AirBookingsBL.PostPassengerDetails(objPassengerDetailsRequest) || !AirBookingsBL.InsertAirBooking(paid, "", objPassengerDetailsRequest.PassengerDetails))
+                {
+                    return "Error";
+                }
+                objPassengerDetailsRequest.IsInsertedInDB = true;
+                SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+                SessionHelper.SetObjectAsJson(En_Session.passengerDetailsReq.ToString(), objPassengerDetailsRequest);
+            }
+            SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString()));
+            return "Success";
         }
 
         /// <summary>
