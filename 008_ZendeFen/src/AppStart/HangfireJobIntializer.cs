@@ -834,7 +834,7 @@ namespace ZendeFen.AppStart
         }
 
         /// <summary>
-        /// the Quartz mail jobs: birthday greetings and document expiry reminders
+        /// The Quartz mail jobs: birthday greetings and document expiry reminders
         /// </summary>
         public static string CreateJobs4UserNotifyMail()
         {

@@ -1,4 +1,3 @@
-
 namespace ZendeFen.Models
 {
     public class Cms_All_Airlines_ApiModel

@@ -1,4 +1,3 @@
-
 namespace ZendeFen.Models
 {
     public class PackageList
