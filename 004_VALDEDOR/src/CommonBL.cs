@@ -1253,7 +1253,7 @@ namespace VALDEDOR
             {
                 Directory.CreateDirectory(temp);
             }
-            temp = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace("/", @"\")).Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            temp = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/VisaDocuments/VMSDocuments".Replace("~", "").Replace('/', Path.DirectorySeparatorChar);
             if (!Directory.Exists(temp))
             {
                 Directory.CreateDirectory(temp);

@@ -165,7 +165,7 @@ namespace VALDEDOR.Activities
                 objBookMaster.MainPersonName = objPassengerDetails.FirstName + " " + objPassengerDetails.LastName;
                 objBookMaster.EmailAddress = objPassengerDetails.Email;
                 objBookMaster.PaymentType = objPassengerDetails.PaymentType.ToString();
-                objBookMaster.UserId = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString())?.UserId;
+                objBookMaster.UserId = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString())?.UserId;
                 objBookMaster.CreatedOn = DateTime.Now;
                 objBookMaster.CreatedBy = HttpContextHelper.Current.User.Identity.Name;
                 objBookMaster.IPAddress = Utility.GetClientIPAddress();

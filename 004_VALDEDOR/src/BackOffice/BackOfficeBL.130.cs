@@ -19,7 +19,7 @@ namespace VALDEDOR.BackOffice
             ISession session = HttpContextHelper.Current?.Session;
             int.TryParse(session?.GetString(En_Session.UserSubAgencyIdSession.ToString()), out int subAgencyId);
             int.TryParse(session?.GetString(En_Session.UserCorporateIdSession.ToString()), out int corporateId);
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             using (var db = new STPEntities())
             {
                 decimal? balance = subAgencyId > 0

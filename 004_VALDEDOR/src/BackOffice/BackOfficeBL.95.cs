@@ -38,16 +38,11 @@ namespace VALDEDOR.BackOffice
         /// </summary>
         public static TalviNex.SabreWebservices.BackOfficeRS GetCreditLimit_EnhanceNew(string GLAccountNo)
         {
-            string url = Shared.Value("BackOffice_CreditLimitURL");
-            if (string.IsNullOrEmpty(url) || string.IsNullOrEmpty(GLAccountNo))
+            string reply = GetCreditLimit_Enhance(GLAccountNo);
+            if (string.IsNullOrEmpty(reply))
                 return null;
             try
             {
-                using var httpClient = new HttpClient();
-                var response = httpClient.Send(new HttpRequestMessage(HttpMethod.Get, url + "/GetCreditLimit_Enhance?GLAccountNo=" + Uri.EscapeDataString(GLAccountNo) + "&AccessCode=" + Uri.EscapeDataString(Shared.Value("BackOffice_AccessCode") ?? "")));
-                string reply = response.Content.ReadAsStringAsync().Result;
-                if (!response.IsSuccessStatusCode)
-                    return null;
                 var xml = System.Xml.Linq.XDocument.Parse(reply);
                 string Read(string name) => xml.Descendants().Where(e => e.Name.LocalName == name).Select(e => e.Value).FirstOrDefault();
                 decimal limit, balance;

@@ -10,7 +10,8 @@ namespace VALDEDOR.BounzPoint
         /// <summary>
         /// Sends one request to the loyalty service: the body is posted to the operation named by
         /// apiName under the BounzPoint_URL setting (a JSON body as JSON, a bare value such as
-        /// GetPoints' membership number as plain text), and the reply body is returned as it came. Transport errors surface as an exception tagged with the BounzPoint provider.
+        /// GetPoints' membership number as plain text), and the reply body is returned as it came.
+        /// Transport errors surface as an exception tagged with the BounzPoint provider.
         /// </summary>
         private static string ExecuteApiRequest(string apiName, string request)
         {

@@ -15,8 +15,8 @@ namespace VALDEDOR.Hotel
         /// <summary>
         /// The hotel search: every supplier whose switch is on (and, when the request names
         /// SelectedSupplier, only the named ones) is searched on its own thread through its search
-        /// callback above; the results are merged, Giata-matched when Giata is on, and kept in
-        /// session (Results_Hotel) for the detail step.
+        /// callback (listed below with its switch's default); the results are merged, Giata-matched
+        /// when Giata is on, and kept in session (Results_Hotel) for the detail step.
         /// </summary>
         public static List<Hotel_Search_Result> SearchHotels(Hotel_Search_RQ objHotel_Search_RQ, bool IsTripBasket = false)
         {

@@ -24,10 +24,7 @@ namespace VALDEDOR.Insurance
         /// <summary>Only published languages are returned.</summary>
         public static List<Language> FetchLanguage()
         {
-            using (STPEntities context = new STPEntities())
-            {
-                return context.Language.Where(c => c.Published == true).ToList();
-            }
+            return Visa.VisaServiceBL.FetchLanguage();
         }
 
         public static List<Ins_AIGPlans> Fetch_AIGTripCoverage()

@@ -18,18 +18,16 @@ namespace VALDEDOR.Payment
     public class CyberSourceBL
     {
         decimal _amount;
-        En_STP_Module _module;
         public string[] MDD = new string[101];
 
         public CyberSourceBL(decimal amount, En_STP_Module currentModule)
         {
             _amount = amount;
-            _module = currentModule;
         }
 
         /// <summary>
-        /// The signed request for the module given in the constructor, returning to that module's
-        /// waiting page through CyberSource/Receipt. On failure it returns the fields gathered so far.
+        /// The signed request; CyberSource posts its answer back to CyberSource/Receipt. On failure
+        /// it returns the fields gathered so far.
         /// </summary>
         public IDictionary<string, string> Payment_Request(decimal servicefees = 0, En_STP_Module en_stpmodule = En_STP_Module.Default)
         {

@@ -23,14 +23,10 @@ namespace VALDEDOR.VCC
             }
         }
 
-        /// <summary>Stores a new VCC request; its VCCRequestId is set on the given object.</summary>
+        /// <summary>Stores a new VCC request (AutoInsertVCCRequestMaster); its VCCRequestId is set on the given object.</summary>
         public static void InsertVCCRequestMaster(VCCRequestMaster objVCCRequestMaster)
         {
-            using (STPEntities context = new STPEntities())
-            {
-                context.VCCRequestMaster.Add(objVCCRequestMaster);
-                context.SaveChanges();
-            }
+            AutoInsertVCCRequestMaster(objVCCRequestMaster);
         }
 
         public static void InsertVCCRequestDocuments(VCCRequestDocuments objVCCRequestDocuments)
@@ -171,7 +167,7 @@ namespace VALDEDOR.VCC
         /// </summary>
         public static JsonResult FetchGriddata(GridSettings grid)
         {
-            var user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.AppLoggedInUserModel.ToString());
+            var user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             using (STPEntities context = new STPEntities())
             {
                 int total;
@@ -230,7 +226,7 @@ namespace VALDEDOR.VCC
             VccDeleteResponse response = VCCServiceBL.DeleteVCCRequestPost(m);
             if (response == null || !response.success)
                 return response?.message ?? "Unable to cancel the VCC.";
-            var user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.AppLoggedInUserModel.ToString());
+            var user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             using (STPEntities context = new STPEntities())
             {
                 VCCRequestMaster stored = context.VCCRequestMaster.Single(t => t.VCCRequestId == VCCRequestId);
