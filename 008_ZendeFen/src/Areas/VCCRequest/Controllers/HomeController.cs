@@ -102,7 +102,7 @@ namespace ZendeFen.Areas.VCCRequest.Controllers
                 }
 
 
-                var userModelData = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.AppLoggedInUserModel.ToString());
+                var userModelData = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.UserSession.ToString());
                 int branchId = 0, customerId = 0;
                 int? CorporateId = null;
                 int? SubAgencyId = null;
@@ -296,7 +296,7 @@ namespace ZendeFen.Areas.VCCRequest.Controllers
                 int intBranchId = 0;
                 int intCustomerId = 0;
                 decimal approverAmountLimit = Convert.ToDecimal(String.IsNullOrEmpty(Shared.Value("VCC_ApproverAmountLimit")) ? "0" : Shared.Value("VCC_ApproverAmountLimit"));
-                var userModel = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.AppLoggedInUserModel.ToString());
+                var userModel = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.UserSession.ToString());
 
                 VCCRequestApprovalDetails model_VCCRequestApprovalDetails = new VCCRequestApprovalDetails()
                 {
