@@ -536,29 +536,28 @@ namespace oracle.jdbc.ttc7
 			return type == 2004 ? (v8TTILob)new v8TTIBlob(this.meg) : (type == 2005 ? (v8TTILob)new v8TTIClob(this.meg) : new v8TTIBfile(this.meg));
 		}
 
-		public override Datum createTemporaryLob(java.sql.Connection c, bool b, int i1, int i2)
+		/// <summary>One LOB or BFILE call; a transport fault ends in an SQLException.</summary>
+		private T lobCall<T>(global::System.Func<T> call)
 		{
 			try
 			{
-				return this.lobFor(i2).createTemporaryLob(c, b, i1);
+				return call();
 			}
 			catch (java.io.IOException ex)
 			{
 				DBError.throwSqlException(ex);
 			}
-			return null;
+			return default(T);
+		}
+
+		public override Datum createTemporaryLob(java.sql.Connection c, bool b, int i1, int i2)
+		{
+			return this.lobCall(() => this.lobFor(i2).createTemporaryLob(c, b, i1));
 		}
 
 		public override void freeTemporaryLob(java.sql.Connection c, Datum d, int i)
 		{
-			try
-			{
-				this.lobFor(i).freeTemporaryLob(d.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
+			this.lobCall(() => { this.lobFor(i).freeTemporaryLob(d.shareBytes()); return true; });
 		}
 
 		/// <summary>A temporary LOB's locator carries the temporary flag in byte 7.</summary>
@@ -569,129 +568,52 @@ namespace oracle.jdbc.ttc7
 
 		public override void openLob(java.sql.Connection c, Datum d, int i1, int i2)
 		{
-			try
-			{
-				this.lobFor(i2).open(d.shareBytes(), i1);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
+			this.lobCall(() => this.lobFor(i2).open(d.shareBytes(), i1));
 		}
 
 		public override void closeLob(java.sql.Connection c, Datum d, int i)
 		{
-			try
-			{
-				this.lobFor(i).close(d.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
+			this.lobCall(() => this.lobFor(i).close(d.shareBytes()));
 		}
 
 		public override bool isLobOpen(java.sql.Connection c, Datum d, int i)
 		{
-			try
-			{
-				return this.lobFor(i).isOpen(d.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return false;
+			return this.lobCall(() => this.lobFor(i).isOpen(d.shareBytes()));
 		}
 
 		public override void trimLob(java.sql.Connection c, Datum d, int i, long l)
 		{
-			try
-			{
-				this.lobFor(i).trim(d.shareBytes(), l);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
+			this.lobCall(() => this.lobFor(i).trim(d.shareBytes(), l));
 		}
 
 		public override long lobLength(Datum d)
 		{
-			try
-			{
-				return this.lobFor(d).getLength(d.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => this.lobFor(d).getLength(d.shareBytes()));
 		}
 
 		public override long getLobChunkSize(Datum d)
 		{
-			try
-			{
-				return this.lobFor(d).getChunkSize(d.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => this.lobFor(d).getChunkSize(d.shareBytes()));
 		}
 
 		public override long lobRead(Datum d, long l1, long l2, byte[] barr)
 		{
-			try
-			{
-				return this.lobFor(d).read(d.shareBytes(), l1, l2, barr);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => this.lobFor(d).read(d.shareBytes(), l1, l2, barr));
 		}
 
 		public override long lobRead(Datum d, long l1, long l2, char[] charr)
 		{
-			try
-			{
-				return new v8TTIClob(this.meg).read(d.shareBytes(), l1, l2, ((CLOB)d).isNCLOB(), charr);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => new v8TTIClob(this.meg).read(d.shareBytes(), l1, l2, ((CLOB)d).isNCLOB(), charr));
 		}
 
 		public override long lobWrite(Datum d, long l, byte[] barr, int i)
 		{
-			try
-			{
-				return this.lobFor(d).write(d.shareBytes(), l, (long)i, barr);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => this.lobFor(d).write(d.shareBytes(), l, (long)i, barr));
 		}
 
 		public override long lobWrite(Datum d, long l, char[] charr, int i)
 		{
-			try
-			{
-				return new v8TTIClob(this.meg).write(d.shareBytes(), l, (long)i, ((CLOB)d).isNCLOB(), charr);
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return 0L;
+			return this.lobCall(() => new v8TTIClob(this.meg).write(d.shareBytes(), l, (long)i, ((CLOB)d).isNCLOB(), charr));
 		}
 
 		public override long hasPattern(Datum d, byte[] barr, long l)
@@ -724,15 +646,7 @@ namespace oracle.jdbc.ttc7
 
 		public override bool fileExists(BFILE bf)
 		{
-			try
-			{
-				return new v8TTIBfile(this.meg).doesExist(bf.shareBytes());
-			}
-			catch (java.io.IOException ex)
-			{
-				DBError.throwSqlException(ex);
-			}
-			return false;
+			return this.lobCall(() => new v8TTIBfile(this.meg).doesExist(bf.shareBytes()));
 		}
 
 		public override bool fileIsOpen(BFILE bf)
