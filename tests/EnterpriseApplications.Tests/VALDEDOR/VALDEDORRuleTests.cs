@@ -99,6 +99,7 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal(expected.ToString(), result[En_Payment_RS.ResponseType.ToString()]);
             Assert.Equal(knetResult, result[En_Payment_RS.Status.ToString()]);
+            Assert.Equal(knetResult, result[En_Payment_RS.Paid.ToString()]);
             Assert.Equal("T1", result["trackid"]);
         }
 

@@ -1,3 +1,4 @@
+using System.Net;
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
@@ -21,6 +22,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
         }
 
+        /// <summary>
+        /// Answers every call at the listener as reply says, then searches one way on 1 May 2030 on a
+        /// request of the started site; hands back the flight area's controller of that request.
+        /// </summary>
+        private FlightHome Search(TestListener listener, Func<HttpListenerContext, string, string> reply, string from, string to, params PaxType[] pax)
+        {
+            _ = Task.Run(async () =>
+            {
+                while (true) await listener.Answer(reply);
+            });
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Flight");
+            AirSearchBL.SearchAirFare(new AirSearch
+            {
+                FlightType = En_FlightType.OneWay.ToString(),
+                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = from, ArrivalLocation = to, DepartureOn = new DateTime(2030, 5, 1) } },
+                PaxType = pax,
+            });
+            return home;
+        }
+
         [Fact]
         public void SearchWithoutLegsSendsThePageBackToTheSearchForm()
         {
@@ -33,41 +55,26 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task SearchAsksEachActiveSupplierAndTheChosenResultGoesOnToReviewAndTravellers()
+        public void SearchAsksEachActiveSupplierAndTheChosenResultGoesOnToReviewAndTravellers()
         {
             using var listener = new TestListener();
             var calls = new List<(string Path, string Body)>();
-            _ = Task.Run(async () =>
-            {
-                while (true)
-                {
-                    await listener.Answer((c, body) =>
-                    {
-                        lock (calls) calls.Add((c.Request.Url.AbsolutePath, body));
-                        return c.Request.Url.AbsolutePath switch
-                        {
-                            "/DealsSearch" => @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
-                            "/fb" => "<OTA_AirLowFareSearchRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><PricedItineraries><PricedItinerary><AirItinerary><OriginDestinationOptions><OriginDestinationOption>"
-                                + "<FlightSegment DepartureDateTime=\"2030-05-01T10:00:00+04:00\" ArrivalDateTime=\"2030-05-01T13:00:00+05:00\" ResBookDesigCode=\"Y\" FlightNumber=\"301\"><DepartureAirport LocationCode=\"DXB\"/><ArrivalAirport LocationCode=\"KHI\"/>"
-                                + "<OperatingAirline Code=\"IF\"/><Equipment AirEquipType=\"737\"/><MarketingAirline Code=\"IF\"/></FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>"
-                                + "<AirItineraryPricingInfo><ItinTotalFare><TotalFare Amount=\"500\" CurrencyCode=\"USD\"/></ItinTotalFare><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=\"ADT\" Quantity=\"2\"/>"
-                                + "<PassengerFare><BaseFare CurrencyCode=\"USD\" Amount=\"200\"/><TotalFare CurrencyCode=\"USD\" Amount=\"250\"/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></AirItineraryPricingInfo></PricedItinerary></PricedItineraries></OTA_AirLowFareSearchRS>",
-                            _ => "{}",
-                        };
-                    });
-                }
-            });
             Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("Flybaghdad_IsActive", "1"), ("Flybaghdad_URL", listener.Url + "fb"), ("B2C_IsActive", "1"));
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
-            using var scope = factory.Services.CreateScope();
-            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(scope.ServiceProvider), "Flight");
 
-            AirSearchBL.SearchAirFare(new AirSearch
+            var home = Search(listener, (c, body) =>
             {
-                FlightType = En_FlightType.OneWay.ToString(),
-                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "Dubai (DXB)", ArrivalLocation = "Karachi (KHI)", DepartureOn = new DateTime(2030, 5, 1) } },
-                PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 } },
-            });
+                lock (calls) calls.Add((c.Request.Url.AbsolutePath, body));
+                return c.Request.Url.AbsolutePath switch
+                {
+                    "/DealsSearch" => @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
+                    "/fb" => "<OTA_AirLowFareSearchRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><PricedItineraries><PricedItinerary><AirItinerary><OriginDestinationOptions><OriginDestinationOption>"
+                        + "<FlightSegment DepartureDateTime=\"2030-05-01T10:00:00+04:00\" ArrivalDateTime=\"2030-05-01T13:00:00+05:00\" ResBookDesigCode=\"Y\" FlightNumber=\"301\"><DepartureAirport LocationCode=\"DXB\"/><ArrivalAirport LocationCode=\"KHI\"/>"
+                        + "<OperatingAirline Code=\"IF\"/><Equipment AirEquipType=\"737\"/><MarketingAirline Code=\"IF\"/></FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>"
+                        + "<AirItineraryPricingInfo><ItinTotalFare><TotalFare Amount=\"500\" CurrencyCode=\"USD\"/></ItinTotalFare><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=\"ADT\" Quantity=\"2\"/>"
+                        + "<PassengerFare><BaseFare CurrencyCode=\"USD\" Amount=\"200\"/><TotalFare CurrencyCode=\"USD\" Amount=\"250\"/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></AirItineraryPricingInfo></PricedItinerary></PricedItineraries></OTA_AirLowFareSearchRS>",
+                    _ => "{}",
+                };
+            }, "Dubai (DXB)", "Karachi (KHI)", new PaxType { Type = En_PaxType.ADT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 });
 
             Assert.Contains(calls, c => c.Path == "/DealsSearch" && c.Body.Contains(@"""fly_to"":""KHI""") && c.Body.Contains(@"""adults"":2"));
             Assert.Contains(calls, c => c.Path == "/fb" && c.Body.Contains("<PassengerTypeQuantity Code='ADT' Quantity='2'/><PassengerTypeQuantity Code='CHD' Quantity='1'/>"));
@@ -83,7 +90,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task AGtrResultChosenFromTheSearchIsValidatedForTheSearchedPassengers()
+        public void AGtrResultChosenFromTheSearchIsValidatedForTheSearchedPassengers()
         {
             using var listener = new TestListener();
             const string fare = @"""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" }, ""marketing"": { ""carrier"": ""BG"" },
@@ -91,29 +98,15 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 ""price"": { ""total"": 2346, ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 2, ""currency"": ""BDT"",
                 ""gross"": { ""base_fare"": 2000, ""tax"": 400, ""discount"": 100, ""ait"": 6, ""service_charge"": 40 } } ] }";
             var validated = new List<string>();
-            _ = Task.Run(async () =>
-            {
-                while (true)
-                {
-                    await listener.Answer((c, body) =>
-                    {
-                        bool validate = c.Request.Url.AbsolutePath == "/validate";
-                        if (validate) lock (validated) validated.Add(body);
-                        return validate ? @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K2"", ""tracking_id"": ""T2"", " + fare + " } }"
-                            : @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"", " + fare + " } ] }";
-                    });
-                }
-            });
             Settings(("GTRSystem_IsActive", "1"), ("GTRSystem_URL", listener.Url.TrimEnd('/')), ("B2C_IsActive", "1"));
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
-            using var scope = factory.Services.CreateScope();
-            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(scope.ServiceProvider), "Flight");
-            AirSearchBL.SearchAirFare(new AirSearch
+
+            var home = Search(listener, (c, body) =>
             {
-                FlightType = En_FlightType.OneWay.ToString(),
-                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "Dhaka (DAC)", ArrivalLocation = "Dubai (DXB)", DepartureOn = new DateTime(2030, 5, 1) } },
-                PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Qty = 2 } },
-            });
+                bool validate = c.Request.Url.AbsolutePath == "/validate";
+                if (validate) lock (validated) validated.Add(body);
+                return validate ? @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K2"", ""tracking_id"": ""T2"", " + fare + " } }"
+                    : @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"", " + fare + " } ] }";
+            }, "Dhaka (DAC)", "Dubai (DXB)", new PaxType { Type = En_PaxType.ADT, Qty = 2 });
 
             Assert.Equal("success", home.ReReview(1));
             var review = (AirResult)((ViewResult)home.Review(1)).Model;

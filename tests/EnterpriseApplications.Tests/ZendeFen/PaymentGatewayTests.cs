@@ -2,9 +2,7 @@ using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
-using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Testing;
-using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using TalviNex;
 using TalviNex.Classes;
@@ -37,7 +35,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 { "redirecturl", "/PaymentGateway/ConfirmationWaiting" }, { "cartid", "42" }, { "Email", "guest@example.com" }
             });
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { Email = "guest@example.com", PassengerDetails = new List<global::TalviNex.Hotel.PassengerDetails> { new() { FirstName = "Sara", SurName = "Ali" } } });
-            return new PaymentGatewayController { ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(), new ControllerActionDescriptor())) };
+            return SessionContext.Controller<PaymentGatewayController>(http, null);
         }
 
         [Theory]
