@@ -185,6 +185,13 @@ namespace ZentaVik
 
                 //sender
                 message.From.Add(new MailboxAddress(OBVATOStaticData.EmailConfiguration.FromName, OBVATOStaticData.EmailConfiguration.From));
+                //recipient: the site's own mailbox; the visitor's address is the one to reply to
+                message.To.Add(new MailboxAddress(OBVATOStaticData.EmailConfiguration.FromName, OBVATOStaticData.EmailConfiguration.From));
+                message.ReplyTo.Add(new MailboxAddress(from, from));
+                // Exchange SMTP credential
+                emailClient.Connect(OBVATOStaticData.EmailConfiguration.SmtpServer, OBVATOStaticData.EmailConfiguration.Port, false);
+                emailClient.AuthenticationMechanisms.Remove("XOAUTH2");
+                emailClient.Authenticate(OBVATOStaticData.EmailConfiguration.UserName, OBVATOStaticData.EmailConfiguration.Password);
 
                 emailClient.Send(message);
             }
@@ -194,6 +201,11 @@ namespace ZentaVik
                 // SendMail ones.
                 Log.Error("Send Contact us Email", ex);
                 throw;
+            }
+            finally
+            {
+                emailClient.Disconnect(true);
+                emailClient.Dispose();
             }
         }
 
