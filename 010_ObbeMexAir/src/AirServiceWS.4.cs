@@ -17,7 +17,7 @@ namespace ObbeMex
         {
             if (objAirResult.Supplier == En_Provider.Indigo.ToString())
             {
-                IndigoGetSSRAvailabilityForBooking.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult, "Indigo"));
+                IndigoGetSSRAvailabilityForBooking.AddToResult(objAirResult, IndigoSSRAvailability(objAirResult, En_Provider.Indigo.ToString()));
                 return;
             }
             if (objAirResult.Supplier == En_Provider.Spicejet.ToString())

@@ -3,7 +3,7 @@ using MELTAFEN.Models;
 
 namespace MELTAFEN.Data;
 
-/// <summary>The tables the flight booking pages read (keys by attribute on the entities).</summary>
+/// <summary>The tables the flight booking pages read.</summary>
 public partial class RENLERIXContext : DbContext
 {
     public virtual DbSet<QCAttributes> QCAttributes { get; set; }

@@ -1216,9 +1216,29 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
+        modelBuilder.Entity<Master_Airports>(entity =>
+        {
+            entity.HasKey(e => e.Code);
+        });
+
         modelBuilder.Entity<Master_Lang>(entity =>
         {
             entity.HasNoKey();
+        });
+
+        modelBuilder.Entity<Master_QueueCode>(entity =>
+        {
+            entity.HasKey(e => e.QueueCodeID);
+        });
+
+        modelBuilder.Entity<MasterMarkup>(entity =>
+        {
+            entity.HasKey(e => e.MarkupID);
+        });
+
+        modelBuilder.Entity<MasterSuppliers>(entity =>
+        {
+            entity.HasKey(e => e.SupplierID);
         });
 
         modelBuilder.Entity<MealData>(entity =>
@@ -1387,6 +1407,11 @@ public partial class RENLERIXContext : DbContext
         });
 
         modelBuilder.Entity<QCAttribute>(entity =>
+        {
+            entity.HasKey(e => e.AttributeId);
+        });
+
+        modelBuilder.Entity<QCAttributes>(entity =>
         {
             entity.HasKey(e => e.AttributeId);
         });
@@ -1931,6 +1956,11 @@ public partial class RENLERIXContext : DbContext
             entity.HasNoKey();
         });
 
+        modelBuilder.Entity<User_Config>(entity =>
+        {
+            entity.HasKey(e => e.ConfigID);
+        });
+
         modelBuilder.Entity<UserAccess>(entity =>
         {
             entity.HasNoKey();
@@ -2269,6 +2299,11 @@ public partial class RENLERIXContext : DbContext
         modelBuilder.Entity<WhatsappTemplates>(entity =>
         {
             entity.HasKey(e => e.TemplateId);
+        });
+
+        modelBuilder.Entity<Worldwide_Airlines>(entity =>
+        {
+            entity.HasKey(e => e.AirlineCode);
         });
 
         modelBuilder.Entity<WS_Details>(entity =>

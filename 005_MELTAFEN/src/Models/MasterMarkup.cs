@@ -1,12 +1,9 @@
 #nullable disable
 
-using System.ComponentModel.DataAnnotations;
-
 namespace MELTAFEN.Models
 {
     public partial class MasterMarkup
     {
-        [Key]
         public int MarkupID { get; set; }
         public int? AddCorpID { get; set; }
         public string other_AddCorpIds { get; set; }

@@ -1,13 +1,10 @@
 #nullable disable
 
-using System.ComponentModel.DataAnnotations;
-
 namespace MELTAFEN.Models
 {
     /// <summary>A supplier of the markup rules, by its code.</summary>
     public partial class MasterSuppliers
     {
-        [Key]
         public int SupplierID { get; set; }
         public string SupplierCode { get; set; }
     }

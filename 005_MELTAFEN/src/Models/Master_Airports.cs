@@ -1,13 +1,10 @@
 #nullable disable
 
-using System.ComponentModel.DataAnnotations;
-
 namespace MELTAFEN.Models
 {
     /// <summary>An airport by its code, with its country id.</summary>
     public partial class Master_Airports
     {
-        [Key]
         public string Code { get; set; }
         public int Country { get; set; }
     }

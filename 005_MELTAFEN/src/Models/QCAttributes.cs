@@ -1,13 +1,10 @@
 #nullable disable
 
-using System.ComponentModel.DataAnnotations;
-
 namespace MELTAFEN.Models
 {
     /// <summary>The QC attributes (UDID captions) of the booking pages, per traveller reference.</summary>
     public partial class QCAttributes
     {
-        [Key]
         public int AttributeId { get; set; }
         public string BookingTravelerRef { get; set; }
         public string CaptionType { get; set; }

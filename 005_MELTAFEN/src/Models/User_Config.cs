@@ -1,13 +1,10 @@
 #nullable disable
 
-using System.ComponentModel.DataAnnotations;
-
 namespace MELTAFEN.Models
 {
     /// <summary>An agent's booking settings (whether a queue code is asked).</summary>
     public partial class User_Config
     {
-        [Key]
         public int ConfigID { get; set; }
         public int? AgentID { get; set; }
         public bool? QueueCodeRequired { get; set; }

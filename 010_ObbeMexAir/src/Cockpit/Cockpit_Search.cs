@@ -25,7 +25,9 @@ namespace ObbeMex.Air.Cockpit
         {
             var legs = objAirSearch.FareLocations.Select(l => new { departure = STPFunctions.GetAirlinesCode(l.DepartureLocation), destination = STPFunctions.GetAirlinesCode(l.ArrivalLocation), departureDate = l.DepartureOn.ToString("yyyy-MM-dd") }).ToList();
             if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+            {
                 legs.Add(new { departure = legs[0].destination, destination = legs[0].departure, departureDate = objAirSearch.FareLocations[0].ArrivalOn.Value.ToString("yyyy-MM-dd") });
+            }
             string request = JsonConvert.SerializeObject(new
             {
                 login = Shared.Value("Cockpit_login"),

@@ -29,7 +29,9 @@ namespace ObbeMex.Air.Flybaghdad
         {
             var legs = objAirSearch.FareLocations.Select(l => (l.DepartureOn, l.DepartureLocation, l.ArrivalLocation)).ToList();
             if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+            {
                 legs.Add((objAirSearch.FareLocations[0].ArrivalOn.Value, objAirSearch.FareLocations[0].ArrivalLocation, objAirSearch.FareLocations[0].DepartureLocation));
+            }
             string request = "<OTA_AirLowFareSearchRQ xmlns='http://www.opentravel.org/OTA/2003/05' EchoToken='50987' TimeStamp='" + SabreUtility.ToSabreDateTime(DateTime.Now)
                 + "' Target='" + Shared.Value("Flybaghdad_Target") + "' Version='2.001' SequenceNmbr='1' PrimaryLangID='En-us'>"
                 + "<POS><Source AirlineVendorID='IF' ISOCountry='IQ' ISOCurrency='USD'><RequestorID Type='5' ID='" + Shared.Value("Flybaghdad_AgentID") + "'/></Source></POS>"

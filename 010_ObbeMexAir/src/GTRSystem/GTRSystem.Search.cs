@@ -25,7 +25,9 @@ namespace ObbeMex.Air.GTRSystem
         {
             var legs = objAirSearch.FareLocations.Select(l => new { origin = STPFunctions.GetAirlinesCode(l.DepartureLocation), destination = STPFunctions.GetAirlinesCode(l.ArrivalLocation), departure_date = l.DepartureOn.ToString("yyyy-MM-dd") }).ToList();
             if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString() && objAirSearch.FareLocations[0].ArrivalOn.HasValue)
+            {
                 legs.Add(new { origin = legs[0].destination, destination = legs[0].origin, departure_date = objAirSearch.FareLocations[0].ArrivalOn.Value.ToString("yyyy-MM-dd") });
+            }
             string body = JsonConvert.SerializeObject(new
             {
                 journey_type = objAirSearch.FlightType,
@@ -35,8 +37,7 @@ namespace ObbeMex.Air.GTRSystem
                 infant = objAirSearch.PaxType.Where(p => p.Type == En_PaxType.INF).Sum(p => p.Qty),
                 cabin_class = objAirSearch.Class
             });
-            var headers = new Dictionary<string, string> { { "apikey", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Apikey) ?? "" }, { "secretecode", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Secretecode) ?? "" } };
-            return SupplierHttp.Post((Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + "/search", body, "application/json", headers, En_Provider.GTRSystem.ToString(), "Search");
+            return GTRSystem_BookingDetails.Post("/search", body, "Search");
         }
 
         /// <summary>

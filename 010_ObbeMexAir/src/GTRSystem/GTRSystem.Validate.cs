@@ -414,14 +414,8 @@ namespace ObbeMex.Air.GTRSystem
         /// </summary>
         public static string GTRSystem_ValidateRQ(AirResult objAirResult)
         {
-            var headers = new System.Collections.Generic.Dictionary<string, string>
-            {
-                { "apikey", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Apikey) ?? "" },
-                { "secretecode", Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_Secretecode) ?? "" }
-            };
             string body = new JObject { ["flight_key"] = objAirResult.GTRSystem_flight_key, ["tracking_id"] = objAirResult.GTRSystem_tracking_id }.ToString(Formatting.None);
-            string url = (Shared.Value(TalviNex.Classes.Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + "/validate";
-            return SupplierHttp.Post(url, body, "application/json", headers, En_Provider.GTRSystem.ToString(), "Validate");
+            return GTRSystem_BookingDetails.Post("/validate", body, "Validate");
         }
     }
 }

@@ -29,14 +29,22 @@ namespace ObbeMex.Air.GTRSystem
                 AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
                 BookingId = string.IsNullOrEmpty(objAirResult?.OrderID) ? objAirResult?.AirlinePNRNo : objAirResult.OrderID;
             }
+            return Post("/booking-details", new JObject { ["booking_id"] = BookingId }.ToString(Formatting.None), "BookingDetails");
+        }
+
+        /// <summary>
+        /// Posts the JSON body to GTRSystem_URL + Path with the Apikey and Secretecode headers;
+        /// returns the reply text.
+        /// </summary>
+        internal static string Post(string Path, string Body, string RequestName)
+        {
             var headers = new Dictionary<string, string>
             {
                 { "apikey", Shared.Value(Const_GTRSystem.GTRSystem_Apikey) ?? "" },
                 { "secretecode", Shared.Value(Const_GTRSystem.GTRSystem_Secretecode) ?? "" }
             };
-            string body = new JObject { ["booking_id"] = BookingId }.ToString(Formatting.None);
-            string url = (Shared.Value(Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + "/booking-details";
-            return SupplierHttp.Post(url, body, "application/json", headers, En_Provider.GTRSystem.ToString(), "BookingDetails");
+            string url = (Shared.Value(Const_GTRSystem.GTRSystem_URL) ?? "").TrimEnd('/') + Path;
+            return SupplierHttp.Post(url, Body, "application/json", headers, En_Provider.GTRSystem.ToString(), RequestName);
         }
 
         /// <summary>

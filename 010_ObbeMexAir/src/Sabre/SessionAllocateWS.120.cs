@@ -1,3 +1,4 @@
+using System.Xml.Linq;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -22,7 +23,7 @@ namespace ObbeMex.Air
         }
 
         /// <summary>One request in the work area of WorkAreaSession(false).</summary>
-        public static System.Xml.Linq.XDocument SendInWorkArea(string Action, System.Xml.Linq.XElement Body)
+        public static XDocument SendInWorkArea(string Action, XElement Body)
         {
             return Send(Action, Body, WorkAreaSession(false).SecurityToken);
         }

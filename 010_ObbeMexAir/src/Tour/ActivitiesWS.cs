@@ -9,9 +9,9 @@ namespace ObbeMex.Tour
     /// </summary>
     public static class ActivitiesWS
     {
-        public static System.Collections.Generic.List<ActivityServiceResult> Search(string Supplier, ActivitiesSearch objActivitiesSearch)
+        public static List<ActivityServiceResult> Search(string Supplier, ActivitiesSearch objActivitiesSearch)
         {
-            return SupplierJson.Post<System.Collections.Generic.List<ActivityServiceResult>>(Supplier, "Search", new { Search = objActivitiesSearch });
+            return SupplierJson.Post<List<ActivityServiceResult>>(Supplier, "Search", new { Search = objActivitiesSearch });
         }
 
         public static ActivityServiceResult RePricing(string Supplier, ActivityServiceResult objActivity, ActivitiesSearch objActivitiesSearch)
