@@ -54,18 +54,20 @@ app.UseExceptionHandler("/Error");
 app.UseStatusCodePagesWithReExecute("/CustomError", "?code={0}");
 app.UseStaticFiles();
 // On Linux an upload written as "<root>wwwroot\Uploads\...\name" is one file named with backslashes: its URL serves it.
-app.Use(async (context, next) =>
-{
-    string file = app.Environment.ContentRootPath + "wwwroot" + context.Request.Path.Value.Replace('/', '\\');
-    if ((context.Request.Path.StartsWithSegments("/Uploads") || context.Request.Path.StartsWithSegments("/Profiles")) && File.Exists(file)
-        && new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(file, out string type))
+// Only where '/' is the separator: elsewhere the backslashes are separators and the static files serve the upload.
+if (Path.DirectorySeparatorChar == '/')
+    app.Use(async (context, next) =>
     {
-        context.Response.ContentType = type;
-        await context.Response.SendFileAsync(file);
-        return;
-    }
-    await next();
-});
+        string file = app.Environment.ContentRootPath + "wwwroot" + context.Request.Path.Value.Replace('/', '\\');
+        if ((context.Request.Path.StartsWithSegments("/Uploads") || context.Request.Path.StartsWithSegments("/Profiles")) && File.Exists(file)
+            && new Microsoft.AspNetCore.StaticFiles.FileExtensionContentTypeProvider().TryGetContentType(file, out string type))
+        {
+            context.Response.ContentType = type;
+            await context.Response.SendFileAsync(file);
+            return;
+        }
+        await next();
+    });
 app.UseRouting();
 app.UseSession();
 // Per-session defaults and, on first use, the static data (ApplicationsInitializer), as each request begins.
