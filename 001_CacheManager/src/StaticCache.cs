@@ -62,29 +62,15 @@ namespace CacheManager
 
 		public void RemoveByPattern(string pattern)
 		{
-			// Reads a non-public property; if it is absent, nothing is removed.
-			var entries = typeof(MemoryCache).GetProperty("EntriesCollection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-			if (entries != null)
+			var regex = new System.Text.RegularExpressions.Regex(pattern,
+																 System.Text.RegularExpressions.RegexOptions.Singleline |
+																 System.Text.RegularExpressions.RegexOptions.Compiled |
+																 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+			foreach (var key in ((MemoryCache)_memoryCache).Keys)
 			{
-				var collection = entries.GetValue(_memoryCache) as System.Collections.ICollection;
-				var regex = new System.Text.RegularExpressions.Regex(pattern,
-																	 System.Text.RegularExpressions.RegexOptions.Singleline |
-																	 System.Text.RegularExpressions.RegexOptions.Compiled |
-																	 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-				if (collection != null)
+				if (regex.IsMatch(key.ToString()))
 				{
-					foreach (var item in collection)
-					{
-						var methodInfo = item.GetType().GetProperty("Key");
-						if (methodInfo != null)
-						{
-							var cacheItem = methodInfo.GetValue(item);
-							if (cacheItem != null && regex.IsMatch(cacheItem.ToString()))
-							{
-								_memoryCache.Remove(cacheItem);
-							}
-						}
-					}
+					_memoryCache.Remove(key);
 				}
 			}
 		}

@@ -40,13 +40,18 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public void StaticCacheUsesTheMemoryCacheTheStartConfigured()
+        public void StaticCacheUsesTheMemoryCacheTheStartConfiguredAndRemovesByPattern()
         {
             var memoryCache = factory.Services.GetRequiredService<IMemoryCache>();
 
             CacheFactory.Instance.StaticCache.Add("OTP_user@example.com", "482913");
 
             Assert.Equal("482913", memoryCache.Get("OTP_user@example.com"));
+
+            CacheFactory.Instance.StaticCache.Add("Fare_user@example.com", "120");
+            CacheFactory.Instance.StaticCache.RemoveByPattern("^otp_user@");
+            Assert.Null(memoryCache.Get("OTP_user@example.com"));
+            Assert.Equal("120", memoryCache.Get("Fare_user@example.com"));
         }
     }
 }
