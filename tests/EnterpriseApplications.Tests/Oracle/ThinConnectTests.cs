@@ -10,7 +10,7 @@ namespace EnterpriseApplications.Tests.Oracle
 {
     // A thin URL connects through a listener on this machine: the connect packet carries the
     // descriptor; a refuse ends in an SQLException with the listener's reason, an accept goes on to
-    // the protocol negotiation message.
+    // the logon and the query's calls.
     public class ThinConnectTests
     {
         private static byte[] ReadPacket(Stream s)
@@ -23,10 +23,8 @@ namespace EnterpriseApplications.Tests.Oracle
             return packet;
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public void ThinUrlConnectsThroughTheListener(bool accept)
+        [Fact]
+        public void ThinUrlConnectsThroughTheListener()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -38,36 +36,83 @@ namespace EnterpriseApplications.Tests.Oracle
                 var s = client.GetStream();
                 byte[] connect = ReadPacket(s);
                 string descriptor = Encoding.ASCII.GetString(connect, 34, connect[24] << 8 | connect[25]);
-                if (!accept)
-                {
-                    byte[] data = Encoding.ASCII.GetBytes(reason);
-                    var refuse = new byte[12 + data.Length];
-                    refuse[1] = (byte) refuse.Length;
-                    refuse[4] = 4;
-                    refuse[8] = 1;
-                    refuse[11] = (byte) data.Length;
-                    data.CopyTo(refuse, 12);
-                    s.Write(refuse);
-                    return (descriptor, (byte[]) null);
-                }
-                s.Write(new byte[] { 0, 24, 0, 0, 2, 0, 0, 0, 1, 52, 0, 0, 8, 0, 127, 255, 1, 0, 0, 0, 0, 24, 0, 0 });
-                return (descriptor, ReadPacket(s));
+                byte[] data = Encoding.ASCII.GetBytes(reason);
+                var refuse = new byte[12 + data.Length];
+                refuse[1] = (byte) refuse.Length;
+                refuse[4] = 4;
+                refuse[8] = 1;
+                refuse[11] = (byte) data.Length;
+                data.CopyTo(refuse, 12);
+                s.Write(refuse);
+                return descriptor;
             });
 
             var ex = Assert.Throws<java.sql.SQLException>(() => new OracleDriver().connect($"jdbc:oracle:thin:@127.0.0.1:{port}:ORCL", new java.util.Properties()));
             listener.Stop();
             Assert.True(server.Wait(10000), "the listener saw no connect packet");
-            var (seen, negotiation) = server.Result;
+            string seen = server.Result;
 
             Assert.Contains("(SID=ORCL)", seen);
             Assert.Contains($"(HOST=127.0.0.1)(PORT={port})", seen);
-            if (!accept)
-                Assert.Contains(reason, ex.getMessage());
-            else
+            Assert.Contains(reason, ex.getMessage());
+        }
+
+        [Fact]
+        public void QueryRunsThroughTheThinProtocol()
+        {
+            // The listener's replies, in turn, to the calls after the accept: negotiation (protocol 6,
+            // UTF8), session key, logon status, version 8.1.0, open cursor 1, parse status, describe
+            // (VARCHAR2(20) CITY), the execute's row header, two rows and ORA-1403 after 2, and the
+            // end of the close the last next() sends.
+            string status = "04" + new string('0', 94);
+            string[] replies =
             {
-                Assert.Equal(6, negotiation[4]);
-                Assert.Equal(new byte[] { 1, 6, 5, 4, 3, 2, 1, 0 }, negotiation[10..18]);
-            }
+                "01 06 00 00 6703 00 0000 000B 0000000000000000000000 00 00",
+                "08 1000 00112233445566778899AABBCCDDEEFF" + status,
+                status,
+                "08 0500 4F7261636C 08100000 09",
+                "08 00000001 09",
+                status,
+                "08 0100 01 00 00 00 00000014 00000000 00000000 00000000 0000 6703 01 01 04 00000004 04 43495459 00000000 00000000 09",
+                "06 00 0000 0000 0000 0000 07 05 5061726973 0000 07 04 526F6D65 0000 04 00000002 7B05" + new string('0', 82) + "01 2E",
+                "09",
+            };
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var server = Task.Run(() =>
+            {
+                using var client = listener.AcceptTcpClient();
+                var s = client.GetStream();
+                ReadPacket(s);
+                s.Write(new byte[] { 0, 24, 0, 0, 2, 0, 0, 0, 1, 52, 0, 0, 8, 0, 127, 255, 1, 0, 0, 0, 0, 24, 0, 0 });
+                var calls = new List<string>();
+                foreach (string reply in replies)
+                {
+                    calls.Add(Encoding.ASCII.GetString(ReadPacket(s)));
+                    byte[] data = Convert.FromHexString(reply.Replace(" ", ""));
+                    var packet = new byte[10 + data.Length];
+                    packet[0] = (byte) (packet.Length >> 8);
+                    packet[1] = (byte) packet.Length;
+                    packet[4] = 6;
+                    data.CopyTo(packet, 10);
+                    s.Write(packet);
+                }
+                return calls;
+            });
+
+            java.sql.DriverManager.registerDriver(new OracleDriver());
+            var connection = java.sql.DriverManager.getConnection($"jdbc:oracle:thin:@127.0.0.1:{((IPEndPoint) listener.LocalEndpoint).Port}:ORCL", "scott", "tiger");
+            var rs = connection.createStatement().executeQuery("SELECT city FROM airports");
+
+            Assert.True(rs.next());
+            Assert.Equal("Paris", rs.getString(1));
+            Assert.True(rs.next());
+            Assert.Equal("Rome", rs.getString(1));
+            Assert.False(rs.next());
+            Assert.True(server.Wait(10000));
+            listener.Stop();
+            Assert.Contains("scott", server.Result[1]);
+            Assert.Contains("SELECT city FROM airports", server.Result[5]);
         }
     }
 }

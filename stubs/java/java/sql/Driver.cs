@@ -3,6 +3,7 @@ namespace java.sql
 {
   public interface Driver
   {
+    Connection connect(string url, java.util.Properties info);
     java.util.logging.Logger getParentLogger();
   }
 }
