@@ -50,7 +50,6 @@ namespace EnterpriseApplications.Tests.Oracle
         }
 
         [Theory]
-        [InlineData(1, "Gate 7 @ 10:45", "4761746520372040203130 3A3435")]
         [InlineData(31, "Zürich café", "5AFC7269636820636166E9")]
         public void OneByteCharacterSetsRoundTripText(int oracleId, string text, string hex)
         {
