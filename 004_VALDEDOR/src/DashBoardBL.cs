@@ -25,7 +25,7 @@ namespace VALDEDOR
             {
                 // The user group comes from session JSON. If it is missing, objUsersGroup is null
                 // and reading GroupType below throws, which the catch logs and rethrows.
-                var objUsersGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroupType.ToString());
+                var objUsersGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                 var langId = CommonBL.GetLanguageId();
                 DashboadModel objDashboadModel = new DashboadModel();
                 objDashboadModel.lstAnnouncement = VALDEDOR.AnnouncementBL.Fetch_Current_Annoucement_ForDashboard(objVw_User.UserId);
@@ -47,7 +47,7 @@ namespace VALDEDOR
         {
             try
             {
-                var objUsersGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroupType.ToString());
+                var objUsersGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                 var langId = CommonBL.GetLanguageId();
                 DashboadModel objDashboadModel = new DashboadModel();
                 // The quotation lists are filled only for groups with QuoteReport set. Otherwise
@@ -186,7 +186,7 @@ namespace VALDEDOR
                 SearchCriteria.DocumentNo = null;
 
                 var values = VALDEDOR.ApproveOrder.OrderApproveSearchRequestBL.FetchOrderApproveDetailsNew(SearchCriteria);
-                var user = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroupType.ToString());
+                var user = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
 
                 // A CRT user gets up to 10 own trips (IsMyTrip == 1) followed by up to 10 others,
                 // for at most 20 rows. Every other user gets the first 10 rows in the order the

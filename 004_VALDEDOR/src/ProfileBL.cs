@@ -6,7 +6,6 @@ using MELTAFEN.Models;
 using System.Xml.Linq;
 using System.Data.OleDb;
 using System.Data.SqlClient;
-using System.Data.Entity.Core.Objects;
 using TalviNex;
 using ZentaVik;
 using STPSessionHelper;
@@ -601,7 +600,7 @@ namespace VALDEDOR
 
                 using (STPEntities context = new STPEntities())
                 {
-                     lstUser = context.User.Where(c => EntityFunctions.TruncateTime(c.DOB) == DateTime.Today).ToList();
+                     lstUser = context.User.Where(c => c.DOB.Value.Date == DateTime.Today).ToList();
                 }
 
                 if (lstUser != null && lstUser.Count > 0)

@@ -376,7 +376,7 @@ namespace ZendeFen.Controllers
             }
 
             //Corporate Login
-            if ((userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Counsellor.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate_User.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GDS.ToString()) && VALDEDOR.CommonBL.Is_TC_Active())
+            if ((userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Counsellor.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate_User.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GDS.ToString().ToUpper()) && VALDEDOR.CommonBL.Is_TC_Active())
             {
               SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
@@ -638,7 +638,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate.ToString() && VALDEDOR.CommonBL.Is_Corporate_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate.ToString().ToUpper() && VALDEDOR.CommonBL.Is_Corporate_Active())
             {
               //In case of Corporate Login - CorporateID will get updated in the session for online transactions
 
@@ -797,7 +797,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgency.ToString() && VALDEDOR.CommonBL.Is_SubAgency_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgency.ToString().ToUpper() && VALDEDOR.CommonBL.Is_SubAgency_Active())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -939,7 +939,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GSA.ToString() && B2BEnableGSA == 1)
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GSA.ToString().ToUpper() && B2BEnableGSA == 1)
             {
               userid = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1077,7 +1077,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgencyMaster.ToString() && VALDEDOR.CommonBL.Is_SubAgency_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgencyMaster.ToString().ToUpper() && VALDEDOR.CommonBL.Is_SubAgency_Active())
             {
               userid = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1227,7 +1227,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SuperAdmin.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.DSRAdmin.ToString())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SuperAdmin.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.DSRAdmin.ToString().ToUpper())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1358,7 +1358,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.BackOffice.ToString())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.BackOffice.ToString().ToUpper())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1484,7 +1484,7 @@ namespace ZendeFen.Controllers
                 return Redirect(returnUrl);
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Developer.ToString())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Developer.ToString().ToUpper())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1588,7 +1588,7 @@ namespace ZendeFen.Controllers
                 return Redirect(returnUrl);
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Staff.ToString())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Staff.ToString().ToUpper())
             {
               userid = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);

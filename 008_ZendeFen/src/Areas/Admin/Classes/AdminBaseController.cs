@@ -15,7 +15,8 @@ namespace ZendeFen.Areas.Admin.Classes
     /// group is super admin or developer admin; any other session goes to Login. An admitted
     /// session then goes through BaseController's checks.
     /// The one exception: the new password that the page of a mailed reset link (Home/ForgetPasswordLink)
-    /// posts to User/SaveChangePassword, for the user that link was checked for.
+    /// posts to User/SaveChangePassword, for the user that link was checked for, goes on to that action
+    /// without BaseController's checks, which send a signed-out visitor to Login.
     /// </summary>
     public class AdminBaseController : BaseController
     {
@@ -29,6 +30,8 @@ namespace ZendeFen.Areas.Admin.Classes
                 filterContext.Result = new RedirectResult("~/Login");
                 return;
             }
+            if (resetByLink)
+                return;
             base.OnActionExecuting(filterContext);
         }
     }

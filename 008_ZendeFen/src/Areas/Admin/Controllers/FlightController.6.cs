@@ -26,7 +26,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             // The session value must be present and hold an integer. A missing key throws here and
             // a non-numeric value throws at the conversion below, before any model is built.
-            string userType = HttpContext.Session.GetString(En_Session.LoggedInUser.ToString()).ToString();
+            string userType = HttpContext.Session.GetString(En_Session.UserIdSession.ToString()).ToString();
             List<Sp_GetSupplierList_Result> activeSupplierList = CommonBL.GetActiveSupplier_Flight(Convert.ToInt32(userType));
             ViewBag.ManualSupplierData = activeSupplierList;
             // The view gets a model even when no template is loaded, so every property used by the

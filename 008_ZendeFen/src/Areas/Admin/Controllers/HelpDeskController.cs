@@ -111,7 +111,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             try
             {
-                vw_Users objLoggedMarketUser = STPSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                vw_Users objLoggedMarketUser = STPSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 UserGroup objUGroup = new UserGroup();
                 string GroupType = "";
                 bool isAdminEnabled = false;

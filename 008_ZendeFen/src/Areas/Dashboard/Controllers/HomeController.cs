@@ -24,7 +24,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
     {
         public ActionResult Index()
         {
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             DashboadModel _DashboadModel = new DashboadModel();
             _DashboadModel = DashBoardBL.FetchData(user);
             return View(_DashboadModel);
@@ -35,7 +35,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
         {
             int ddlNewAssignment = 0;
             int UserId = 0;
-            vw_Users _vw_Users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users _vw_Users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (ddlNewAssignment > 0)
@@ -69,7 +69,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
         {
             int ddlNewAssignment = 0;
             int UserId = 0;
-            vw_Users _vw_Users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users _vw_Users = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (ddlNewAssignment > 0)
@@ -178,7 +178,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             _SAPTravelRequestModel.fetchSAPTravelRequestList = new List<FetchSAPTravelRequestGrid_Result>();
             List<FetchSAPTravelRequestGrid_Result> lstFetchSAPTravelRequestGrid_Results = new List<FetchSAPTravelRequestGrid_Result>();
             UserGroup _UserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             HttpContext.Session.Remove(En_Session.SAPTravelSearch.ToString());
             if (user != null)
             {
@@ -214,7 +214,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
         {
 
             int pageSize = 10;
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             UserGroup _UserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
             if (FromDate == null)
                 FromDate = System.DateTime.Now;
@@ -285,7 +285,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -349,7 +349,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -421,7 +421,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -487,7 +487,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -553,7 +553,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
             if (UserId > 0)
             {
@@ -615,7 +615,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -687,7 +687,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
             {
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
             int langId = CommonBL.GetLanguageId();
 
@@ -813,7 +813,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
         #region Dashboard New UI Around March 2019
         public ActionResult LoadDashboardChart()
         {
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             DashboadModel _DashboadModel = new DashboadModel();
             _DashboadModel = DashBoardBL.FetchDataDashBoard2(user);
             return PartialView("_DashBoardChart", _DashboadModel);
@@ -821,7 +821,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
 
         public ActionResult LoadBasicDashboard()
         {
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             DashboadModel _DashboadModel = new DashboadModel();
             _DashboadModel = DashBoardBL.FetchData(user);
             return PartialView("_BasicDashboard", _DashboadModel);
@@ -829,7 +829,7 @@ namespace ZendeFen.Areas.Dashboard.Controllers
 
         public ActionResult LoadQuotationChart()
         {
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUsr.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             DashboadModel _DashboadModel = new DashboadModel();
             _DashboadModel = DashBoardBL.FetchDataDashBoard2(user);
             return PartialView("_QuotationDashboard", _DashboadModel);

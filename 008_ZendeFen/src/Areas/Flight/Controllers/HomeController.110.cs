@@ -13,7 +13,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// </summary>
         private void FillDropdown()
         {
-            ViewBag.ManualSupplierData = CommonBL.GetActiveSupplier_Flight(Convert.ToInt32(HttpContext.Session.GetString(En_Session.LoggedInUser.ToString())));
+            ViewBag.ManualSupplierData = CommonBL.GetActiveSupplier_Flight(Convert.ToInt32(HttpContext.Session.GetString(En_Session.UserIdSession.ToString())));
         }
     }
 }

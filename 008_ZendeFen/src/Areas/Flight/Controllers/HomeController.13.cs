@@ -1829,7 +1829,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     }
                 }
 
-                vw_Users user1 = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                vw_Users user1 = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 UserGroup ug = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedInUserGroup.ToString());
                 if (user1 != null)
                 {

@@ -153,7 +153,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     MELTAFEN.Models.OrderApprove objOrderApprove = new MELTAFEN.Models.OrderApprove();
                     if (!string.IsNullOrEmpty(fc["Password"]))
                     {
-                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                         if (objUser != null) { objOrderApprove.UserID = objUser.UserId; }
 
@@ -193,9 +193,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                                         }
                                         else
                                         {
-                                            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString()) != null)
+                                            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                                             {
-                                                loggeInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                                                loggeInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                                             }
                                         }
                                         if (loggeInUser != null)
@@ -250,7 +250,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
                 if (!string.IsNullOrEmpty(fc["Password"]))
                 {
-                    vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                    vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     string empid = OrderApproveBL.GetUserNameIdByBookingId(Convert.ToInt32(fc["BookingId"]));
 
                     sRoleId = objUser.UserId;
@@ -294,9 +294,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                                         }
                                         else
                                         {
-                                            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString()) != null)
+                                            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                                             {
-                                                loggeInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedInUser.ToString());
+                                                loggeInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                                             }
                                         }
                                         if (loggeInUser != null)
