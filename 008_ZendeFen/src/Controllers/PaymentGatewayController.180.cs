@@ -16,7 +16,7 @@ namespace ZendeFen.Controllers
         private Dictionary<string, dynamic> GetStpModule(En_STP_Module module)
         {
             dynamic search = null, pax = null;
-            string area = module.ToString(), action = "ConfirmationWaiting";
+            string area = module.ToString(), action = "ConfirmationWaiting", cancelaction = "Travellers";
             switch (module)
             {
                 case En_STP_Module.Flight:
@@ -25,16 +25,19 @@ namespace ZendeFen.Controllers
                     pax = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     area = "Flight";
                     action = "ReservationWaiting";
+                    cancelaction = "Review";
                     break;
                 case En_STP_Module.Hotel:
                 case En_STP_Module.Hotels:
                     search = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.hotelSearch.ToString());
                     pax = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
                     area = "Hotel";
+                    cancelaction = "Guests";
                     break;
                 case En_STP_Module.Insurance:
                     search = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
                     pax = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_PassengerDetailsRequest.ToString());
+                    cancelaction = "Payment";
                     break;
                 case En_STP_Module.Visa:
                     search = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
@@ -44,6 +47,10 @@ namespace ZendeFen.Controllers
                     search = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());
                     pax = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(En_Session.MeetGreet_PassengerDetailsRequest.ToString());
                     break;
+                case En_STP_Module.Activities:
+                    action = "Confirmation";
+                    cancelaction = "Traveller";
+                    break;
             }
             return new Dictionary<string, dynamic>
             {
@@ -52,7 +59,7 @@ namespace ZendeFen.Controllers
                 { "Email", pax == null ? "" : (string)pax.Email },
                 { "FirstName", pax == null || pax.PassengerDetails == null || pax.PassengerDetails.Count == 0 ? "" : (string)pax.PassengerDetails[0].FirstName },
                 { "maction", action },
-                { "mcancelaction", "Travellers" },
+                { "mcancelaction", cancelaction },
                 { "mcontroller", "Home" },
                 { "marea", area }
             };

@@ -79,7 +79,7 @@ namespace ZendeFen.Controllers
                 }
                 else if (provider == "ottu")
                 {
-                    JObject session = JObject.Parse(OttuBL.Payment_Request(ObbeMex.Shared.Value("Ottu_URL"), true, pg_parameters));
+                    JObject session = JObject.Parse(OttuBL.Payment_Request(Request.Scheme + "://" + Request.Host.ToString(), true, pg_parameters));
                     url = (string)session["checkout_url"];
                 }
                 else if (provider == "qpay")

@@ -39,7 +39,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             string ReturnResult = "Success";
             try
             {
-                var verifyPayment = CommonBL.VerifyPayment(OBVATOStaticData.STPModule.ToString(), "B2B");
+                var verifyPayment = CommonBL.VerifyPayment(En_STP_Module.Hotel.ToString(), "B2B");
                 if (!verifyPayment) { throw new Exception(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.General, MethodBase.GetCurrentMethod(), new Exception("You alerady book hotel."), ""), false)); }
 
                 objPassengerDetailsRequest.TripPlannerGoTo = (string)fc["hdnTripPlannerGoTo"];
@@ -340,7 +340,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                                     UsersBL.Edit(objUserModel, En_CustomerTypes.UserPropfileAgent);
                                 }
 
-                                var iscustomerIsAlreadyRegisterd = OBVATOStaticData.STPModule;
+                                var iscustomerIsAlreadyRegisterd = En_STP_Module.Hotel;
                                 isExistingUser = RegisterCustomer.RegisterCustomerWS(iscustomerIsAlreadyRegisterd.ToString(), countryname);
                                 HttpContext.Session.SetString(En_Session.ExistingUser.ToString(), isExistingUser.ToString());
 
@@ -613,7 +613,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                     paramlist["PaymentType"] = objPassengerDetailsRequest.PaymentType;
                     paramlist["servicefees"] = row.ServiceFees;
                     paramlist["servicecode"] = FL_HotelSearch_RQ.CurrentServiceCode;
-                    paramlist["en_stp_module"] = OBVATOStaticData.STPModule;
+                    paramlist["en_stp_module"] = En_STP_Module.Hotel;
                     paramlist["redirecturl"] = "/PaymentGateway/ConfirmationWaiting";
                     paramlist["is_migs_sf_apply"] = true;
                     paramlist["Email"] = objPassengerDetailsRequest.Email;
