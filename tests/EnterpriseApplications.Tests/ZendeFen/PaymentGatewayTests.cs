@@ -85,8 +85,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
         [Theory]
         [InlineData("CAPTURED", "ConfirmationWaiting")]
-        [InlineData("NOT CAPTURED", "Travellers")]
-        public void TheGatewaysReturnGoesOnToTheConfirmationOrBackToTheTravellers(string result, string action)
+        [InlineData("NOT CAPTURED", "Guests")]
+        public void TheGatewaysReturnGoesOnToTheConfirmationOrBackToTheGuests(string result, string action)
         {
             OBVATOStaticData.ObvatoConfig = new List<Config>();
             var controller = Controller("benefit", $"?PaymentID=700123&Result={Uri.EscapeDataString(result)}&UDF1=42&Ref=9&TrackID=5");
