@@ -47,26 +47,22 @@ namespace VALDEDOR.Insurance
 
         /// <summary>
         /// The search goes to the chosen insurer's GetQuotation operation; its products come back.
-        /// With no insurer named, every active insurer is asked, in the order InsBookingBL.IssuePolicy
-        /// chooses the insurer that issues the policy, and each product carries the insurer that
-        /// quoted it (none active: no products).
+        /// With no insurer named, the first active one is asked, in the order InsBookingBL.IssuePolicy
+        /// chooses the insurer that issues the policy (none active: no products).
         /// </summary>
         public static List<Ins_Product_Quotation> GetQuotation(Ins_Search_RQ objIns_Search_RQ)
         {
-            IEnumerable<string> suppliers = new[] { objIns_Search_RQ.Supplier };
-            if (string.IsNullOrEmpty(objIns_Search_RQ.Supplier))
+            string supplier = objIns_Search_RQ.Supplier;
+            if (string.IsNullOrEmpty(supplier))
             {
-                suppliers = new[] { En_InsuranceSupplier.AXA, En_InsuranceSupplier.AIG, En_InsuranceSupplier.ISA, En_InsuranceSupplier.TuneProtect, En_InsuranceSupplier.WIS, En_InsuranceSupplier.GIG, En_InsuranceSupplier.Oriental, En_InsuranceSupplier.QIC }
-                    .Select(c => c.ToString()).Where(c => Convert.ToString(Shared.Value(c + "_IsActive")) == "1");
+                supplier = new[] { En_InsuranceSupplier.AXA, En_InsuranceSupplier.AIG, En_InsuranceSupplier.ISA, En_InsuranceSupplier.TuneProtect, En_InsuranceSupplier.WIS, En_InsuranceSupplier.GIG, En_InsuranceSupplier.Oriental, En_InsuranceSupplier.QIC }
+                    .Select(c => c.ToString()).FirstOrDefault(c => Convert.ToString(Shared.Value(c + "_IsActive")) == "1");
+                if (supplier == null)
+                {
+                    return new List<Ins_Product_Quotation>();
+                }
             }
-            var quotations = new List<Ins_Product_Quotation>();
-            foreach (string supplier in suppliers)
-            {
-                var quoted = SupplierJson.Post<List<Ins_Product_Quotation>>(supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
-                quoted.ForEach(c => c.Service_Provider = c.Service_Provider ?? supplier);
-                quotations.AddRange(quoted);
-            }
-            return quotations;
+            return SupplierJson.Post<List<Ins_Product_Quotation>>(supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
         }
 
         /// <summary>The quotations that are not outside the travel policy, cheapest first.</summary>
@@ -87,7 +83,7 @@ namespace VALDEDOR.Insurance
             decimal basePrice = objQuotation.BasePrice, gross = 0, markup = 0, discount = 0;
             var rules = InsMngServiceRuleBL.FetchAllActive()
                 .Where(c => c.ServiceType == En_STP_Module.Insurance.ToString()
-                    && (string.IsNullOrEmpty(c.Provider) || c.Provider == (objQuotation.Service_Provider ?? objIns_Search_RQ.Supplier))
+                    && (string.IsNullOrEmpty(c.Provider) || c.Provider == objIns_Search_RQ.Supplier)
                     && (string.IsNullOrEmpty(c.Product_Name) || c.Product_Name == objQuotation.ProductName)
                     && AppliesToUser(c))
                 .OrderBy(c => c.ExecutionSequence);

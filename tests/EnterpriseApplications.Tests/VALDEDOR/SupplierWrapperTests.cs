@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using MELTAFEN.Models;
@@ -53,17 +52,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
-        public async Task AQuotationWithNoInsurerNamedAsksEveryActiveInsurerAndMarksTheirProducts()
+        public async Task AQuotationWithNoInsurerNamedGoesToTheFirstActiveInsurerInTheBookingsOrder()
         {
             using var insurer = new TestListener();
-            var served = insurer.Answer(2, (context, body) => "[{\"ProductName\":\"Safe\",\"BasePrice\":10}]", "application/json");
+            var served = insurer.Answer("[{\"ProductName\":\"Safe\",\"BasePrice\":10}]", "application/json");
             Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", insurer.Url + "axa"), ("AIG_URL", insurer.Url + "aig"));
             NewSession();
 
             var quotations = InsSearchBL.GetQuotation(new global::TalviNex.Insurance.Ins_Search_RQ());
 
-            Assert.Equal(new[] { "/axa/GetQuotation", "/aig/GetQuotation" }, (await served).Select(c => c.Path));
-            Assert.Equal(new[] { "AXA", "AIG" }, quotations.Select(c => c.Service_Provider));
+            Assert.Equal("/axa/GetQuotation", (await served).Path);
+            Assert.Equal("Safe", Assert.Single(quotations).ProductName);
         }
     }
 }
