@@ -184,7 +184,7 @@ namespace VALDEDOR
                                 // and only when the GIG_IsActive setting is exactly "1".
                                 if (functionReturnValue == "Success" && Shared.Value("GIG_IsActive") == "1")
                                 {
-                                    ObbeMex.Insurance.GIG.GIG_Document.GetPolicyDocument(SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_SearchRQ.ToString()));
+                                    ObbeMex.Insurance.GIG.GIG_Document.GetPolicyDocument(SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString()));
                                 }
 
                                 if (functionReturnValue != "Success")
@@ -426,7 +426,7 @@ namespace VALDEDOR
         /// </summary>
         public static void ItineraryProcessInsurance()
         {
-            var objInsSearchRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_SearchRQ.ToString());
+            var objInsSearchRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             if ((string.IsNullOrEmpty(Shared.Value("LORRADEX_MasterPNR")) ? 0 : Convert.ToInt32(Shared.Value("LORRADEX_MasterPNR"))) == 1 && !CommonBL.Is_Individual())
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.TripBasketItineraryItem.ToString()) != null && objInsSearchRQ.SendMailForItinerary)
@@ -966,7 +966,7 @@ namespace VALDEDOR
             var objAirSearch = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirSearch>(En_Session.AirSearchObject.ToString());
             var objAirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(En_Session.AirResultObject.ToString());
             var objHotelSearch = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelsearch.ToString());
-            var objInsSearch = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_SearchRQ.ToString());
+            var objInsSearch = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             try
             {
 
@@ -1079,7 +1079,7 @@ namespace VALDEDOR
                 objInsSearch.NumberOfAdult = Convert.ToInt16(fc["InsuranceAdult"]);
                 objInsSearch.NumberOfChildren = Convert.ToInt16(fc["InsuranceChild"]);
                 objInsSearch.NumberOfSenior = Convert.ToInt16(fc["InsuranceSenior"]);
-                SessionHelper.SetObjectAsJson(En_Session.Ins_SearchRQ.ToString(), objInsSearch);
+                SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), objInsSearch);
             }
             catch (Exception ex)
             {

@@ -42,7 +42,7 @@ namespace VALDEDOR
                 }
                 else if (Module == En_STP_Module.Insurance.ToString())
                 {
-                    var Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                    var Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                     if (Ins_Search_RQ != null)
                         BookingId = Ins_Search_RQ.NewBookingId;
                 }
@@ -591,7 +591,7 @@ namespace VALDEDOR
                             }
                             else if (Service == En_STP_Module.Insurance.ToString())
                             {
-                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                                 if (ins_Search_RQ != null) searchId = ins_Search_RQ.SearchId;
                                 var pax_Details_Insurance = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Pax_Details_Insurance.ToString());
                                 if (pax_Details_Insurance != null)
@@ -749,7 +749,7 @@ namespace VALDEDOR
                             }
                             else if (Service == En_STP_Module.Insurance.ToString())
                             {
-                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                                 if (ins_Search_RQ != null) searchId = ins_Search_RQ.SearchId;
                                 var pax_Details_Insurance = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Pax_Details_Insurance.ToString());
                                 if (pax_Details_Insurance != null)
@@ -1679,7 +1679,7 @@ namespace VALDEDOR
                             }
                             else if (Service == En_STP_Module.Insurance.ToString())
                             {
-                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                                var ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                                 if (ins_Search_RQ != null) searchId = ins_Search_RQ.SearchId;
                                 var pax_Details_Insurance = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Pax_Details_Insurance.ToString());
                                 if (pax_Details_Insurance != null)
@@ -1788,7 +1788,7 @@ namespace VALDEDOR
                 }
                 else if (Module == En_STP_Module.Insurance)
                 {
-                    var Insurance_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                    var Insurance_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                     if (Insurance_Search_RQ != null)
                         BookingId = Insurance_Search_RQ.NewBookingId;
                 }

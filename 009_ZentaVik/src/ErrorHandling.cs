@@ -89,9 +89,9 @@ namespace ZentaVik
                     SearchID = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(Convert.ToString(En_Session.Hotel_Search_RQ)).SearchId;
                     return Convert.ToString(SearchID);
                 }
-                else if (SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.Ins_Search_RQ)) != null)
+                else if (SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.InsSearchRQ)) != null)
                 {
-                    SearchID = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.Ins_Search_RQ)).SearchId;
+                    SearchID = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.InsSearchRQ)).SearchId;
                     return Convert.ToString(SearchID);
                 }
                 else if (SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(Convert.ToString(En_Session.MeetGreet_Search_RQ)) != null)

@@ -70,9 +70,9 @@ namespace ZentaVik
                         strSearchID = objAir.SearchId.ToString();
                     }
                 }
-                else if (HttpContextHelper.Current.Session.GetString(Convert.ToString(En_Session.Ins_Search_RQ)) != null)
+                else if (HttpContextHelper.Current.Session.GetString(Convert.ToString(En_Session.InsSearchRQ)) != null)
                 {
-                    var objAir = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.Ins_Search_RQ));
+                    var objAir = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(Convert.ToString(En_Session.InsSearchRQ));
                     if (objAir != null)
                     {
                         strSearchID = objAir.SearchId.ToString();

@@ -73,7 +73,7 @@ namespace VALDEDOR.Insurance
                 string strResult = "";
 
                 PassengerDetailsRequest objPassengerDetailsRequest = STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
-                Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Insurance_Search_RQ.ToString());
+                Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                 List<Ins_Product_Quotation> objInsurance = STPSessionHelper.SessionHelper.GetObjectFromJson<List<Ins_Product_Quotation>>(En_Session.Ins_Product_Quotations.ToString());
 
                 try
@@ -353,7 +353,7 @@ namespace VALDEDOR.Insurance
         {
             try
             {
-                Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Insurance_Search_RQ.ToString());
+                Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
 
                 // A booking already stored with the same policy number marks a repeat. A missing
                 // session request throws, is logged, and returns false.
@@ -384,7 +384,7 @@ namespace VALDEDOR.Insurance
         public static bool InsertBooking()
         {
             #region MyRegion
-            Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Insurance_Search_RQ.ToString());
+            Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             Ins_Product_Quotation objIns_Product_Quotation = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Product_Quotation>(En_Session.SelectedInsurance.ToString());
             List<Ins_Product_Quotation> objInsurance = STPSessionHelper.SessionHelper.GetObjectFromJson<List<Ins_Product_Quotation>>(En_Session.Ins_Product_Quotations.ToString());
             // Only these four suppliers are distinguished here. They matter for the product name,
@@ -1524,7 +1524,7 @@ namespace VALDEDOR.Insurance
                         // and IsAllowLPO set above reach later requests. Assignments made after
                         // this line stay in the local object only unless the session is written
                         // again.
-                        SessionHelper.SetObjectAsJson(En_Session.Insurance_Search_RQ.ToString(), objIns_Search_RQ);
+                        SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), objIns_Search_RQ);
 
                         if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.Bookingid_List.ToString()) != null)
                         {
@@ -1728,7 +1728,7 @@ namespace VALDEDOR.Insurance
                 using (STPEntities ctx = new STPEntities())
                 {
                     PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
-                    Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Insurance_Search_RQ.ToString());
+                    Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
 
                     using (var transaction = ctx.Database.BeginTransaction())
                     {
@@ -1842,7 +1842,7 @@ namespace VALDEDOR.Insurance
         /// <returns>Ixdalin PolicyId</returns>
         public static PassengerDetailsRequest GenerateIxdalin_Policy(PassengerDetailsRequest objPassengerDetailsRequest)
         {
-            En_Session session = En_Session.Insurance_Search_RQ;
+            En_Session session = En_Session.InsSearchRQ;
 
             Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(session.ToString());
             string divn_code = Convert.ToString(Shared.Value("IxdalinTakaful_DIVNCODE"));

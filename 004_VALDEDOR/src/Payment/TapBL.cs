@@ -52,7 +52,7 @@ namespace VALDEDOR.Payment
             }
             else if (StpModule == En_STP_Module.Insurance.ToString())
             {
-                TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                 TalviNex.Insurance.PassengerDetailsRequest PassengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_PassengerDetailsRequest.ToString());
                 OrderId = Ins_Search_RQ.SearchId.ToString() + "_" + RandomNo;
                 EmailAddress = PassengerDetailsRequest.Email.Trim();

@@ -232,12 +232,12 @@ namespace VALDEDOR.Payment
                         }
                         if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Insurance)
                         {
-                            En_Session SessionName = En_Session.Ins_Search_RQ;
+                            En_Session SessionName = En_Session.InsSearchRQ;
                             TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(SessionName.ToString());
                             Ins_Search_RQ.SelectedProduct.NetPrice = Ins_Search_RQ.SelectedProduct.NetPrice - Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
                             Ins_Search_RQ.SelectedProduct.PG_Amount = Ins_Search_RQ.SelectedProduct.PG_Amount- Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
                             Ins_Search_RQ.SelectedProduct.PG_ServiceFee = 0;
-                            SessionName = En_Session.Ins_Search_RQ;
+                            SessionName = En_Session.InsSearchRQ;
                             SessionHelper.SetObjectAsJson(SessionName.ToString(), Ins_Search_RQ);
                         }
                         if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Hotel)

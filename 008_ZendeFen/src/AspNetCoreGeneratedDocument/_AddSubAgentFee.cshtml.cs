@@ -36,7 +36,7 @@ using TalviNex;
     vWPortalSetting = VALDEDOR.PortalSettingsBL.PortalSettings_User("");
 
     TalviNex.Insurance.Ins_Search_RQ ins_Search_RQ = new TalviNex.Insurance.Ins_Search_RQ();
-    ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.Insurance_Search_RQ.ToString());
+    ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
     TalviNex.Insurance.Ins_Product_Quotation ins_Product_Quotation = new TalviNex.Insurance.Ins_Product_Quotation();
     ins_Product_Quotation = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Product_Quotation>(TalviNex.En_Session.Insurance_Products.ToString());
 

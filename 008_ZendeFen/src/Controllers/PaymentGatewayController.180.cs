@@ -33,7 +33,7 @@ namespace ZendeFen.Controllers
                     area = "Hotel";
                     break;
                 case En_STP_Module.Insurance:
-                    search = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                    search = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                     pax = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_PassengerDetailsRequest.ToString());
                     break;
                 case En_STP_Module.Visa:

@@ -30,7 +30,7 @@ namespace ObbeMex.Insurance
                 return error;
             }
             JsonConvert.PopulateObject(reply, objIns_Search_RQ);
-            SessionHelper.SetObjectAsJson(En_Session.Insurance_Search_RQ.ToString(), objIns_Search_RQ);
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), objIns_Search_RQ);
             return "";
         }
 

@@ -36,7 +36,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         {
             try
             {
-                Ins_Search_RQ objRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.CURRENT_SEARCH_INPUT.ToString());
+                Ins_Search_RQ objRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                 Ins_Product_Quotation objPQ = SessionHelper.GetObjectFromJson<Ins_Product_Quotation>(En_Session.SELECTED_PRODUCT.ToString());
                 //To Send Voucher HTML AS PDFContent
                 pcontent1 = pcontent1.Replace("/Content", "../../Content");
@@ -113,7 +113,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
 
         public void ItineraryProcess()
         {
-            Ins_Search_RQ objRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.CURRENT_SEARCH_INPUT.ToString());
+            Ins_Search_RQ objRQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             //Process For ItineraryCart
             int LORRADEX_MasterPNR = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("LORRADEX_MasterPNR")) ? "0" : Shared.Value("LORRADEX_MasterPNR"));
             if (LORRADEX_MasterPNR == 1 && CommonBL.IsUsergroup() && !CommonBL.Is_Individual())
@@ -217,7 +217,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         public void FillItineraryCartWithHtml(string Domain, bool isWhatsapp = false)
         {
             ItineraryCart objItineraryCart = new ItineraryCart();
-            Ins_Search_RQ objSearch_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.CURRENT_SEARCH_INPUT.ToString());
+            Ins_Search_RQ objSearch_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             try
             {
                 objItineraryCart.ItineraryItemList = new List<ItineraryItem>();

@@ -113,12 +113,12 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 int searchId = 0;
 
                 //----Check for Editbooking Flow ----//
-                if (SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_SearchRQ.ToString()) != null && HttpContext.Session.GetString(En_Session.EditBooking.ToString()) != null)
+                if (SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString()) != null && HttpContext.Session.GetString(En_Session.EditBooking.ToString()) != null)
                 {
                     // This branch only runs in the edit-booking flow, when both a stored search
                     // and the EditBooking marker exist. It reuses the stored SearchId and
                     // Duration, so the edited search updates the existing record.
-                    sr = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Ins_SearchRQ.ToString());
+                    sr = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                     searchId = sr.SearchId;
 
                     //Set Duration value same as that of In Edit booking process   
@@ -584,7 +584,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                         // The request and the filtered results are stored only once the search has
                         // succeeded.
                         SessionHelper.SetObjectAsJson(En_Session.ModifySearchResult.ToString(), listInsProductQuotations); // result should be stored for modify search purpose also
-                        SessionHelper.SetObjectAsJson(En_Session.Ins_SearchRQ.ToString(), objIns_Search_RQ);
+                        SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), objIns_Search_RQ);
 
                         return En_Status.Success.ToString();
                     }

@@ -32,7 +32,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         {
             try
             {
-                Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.objSearchDetailsQuote.ToString());
+                Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                 Ins_Product_Quotation objIns_Product_Quotation = SessionHelper.GetObjectFromJson<Ins_Product_Quotation>(En_Session.objTuneQuoteDetails.ToString());
                 if (objIns_Search_RQ != null && objIns_Search_RQ.SearchId > 0)
                 {
@@ -122,7 +122,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
 
 
 
-            Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.objSearchDetailsQuote.ToString());
+            Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             if (objIns_Search_RQ != null && !string.IsNullOrEmpty(objIns_Search_RQ.Supplier))
             {
                 if (objIns_Search_RQ.Supplier == En_InsuranceSupplier.TuneProtect.ToString())
@@ -479,7 +479,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         {
             decimal Credit = 0;
             Credit = 0;
-            Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.objSearchDetailsQuote.ToString());
+            Ins_Search_RQ objIns_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
             decimal NetAmount = Convert.ToDecimal(objIns_Search_RQ.SelectedProduct.NetPrice);
 
             return Credit - NetAmount;
@@ -523,7 +523,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             {
 
             }
-            SessionHelper.SetObjectAsJson(En_Session.objSearchDetailsQuote.ToString(), objIns_Search_RQ);
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), objIns_Search_RQ);
 
             return RenderPartialView("Travellers", "_AddSubAgentFee");
         }
