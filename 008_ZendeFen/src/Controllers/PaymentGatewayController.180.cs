@@ -35,7 +35,7 @@ namespace ZendeFen.Controllers
                     cancelaction = "Guests";
                     break;
                 case En_STP_Module.Insurance:
-                    search = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Search_RQ.ToString());
+                    search = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
                     pax = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_PassengerDetailsRequest.ToString());
                     cancelaction = "Payment";
                     break;
