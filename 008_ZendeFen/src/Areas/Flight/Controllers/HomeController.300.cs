@@ -50,11 +50,16 @@ namespace ZendeFen.Areas.Flight.Controllers
 
         #region Travellers
 
-        /// <summary>Fills a traveller from the chosen user (vw_Users).</summary>
+        /// <summary>Fills a traveller from the chosen user (vw_Users): name, title, birth date, gender, country; "" for none.</summary>
         [HttpPost]
         public JsonResult FetchSelectedUser(int UserId)
         {
-            return Json(VALDEDOR.Users.UsersBL.FetchUserByUserId(UserId));
+            MELTAFEN.Models.vw_Users user = VALDEDOR.Users.UsersBL.FetchUserByUserId(UserId);
+            if (user == null)
+            {
+                return Json("");
+            }
+            return Json(new { user.FirstName, user.LastName, user.Title, user.DOB, user.Gender, user.CountryCode });
         }
 
         /// <summary>
