@@ -20,7 +20,7 @@ namespace ObbeMex.Air
         public static JObject Send(string Provider, string Operation, PassengerDetailsRequest objPaxReq = null, object Args = null)
         {
             AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
-            string reply = SupplierJson.Post(Provider, Operation, new { AirResult = objAirResult, PassengerDetails = objPaxReq, Args });
+            string reply = SupplierJson.Post(UrlName(Provider), Operation, new { AirResult = objAirResult, PassengerDetails = objPaxReq, Args });
             if (string.IsNullOrWhiteSpace(reply))
             {
                 return null;
@@ -37,6 +37,12 @@ namespace ObbeMex.Air
                 SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
             }
             return json;
+        }
+
+        /// <summary>The name of the airline's URL setting: Cockpit's results (CockpitAir) go to Cockpit_URL, where its search goes.</summary>
+        private static string UrlName(string Provider)
+        {
+            return Provider == En_Provider.CockpitAir.ToString() ? "Cockpit" : Provider;
         }
 
         /// <summary>True when the airline accepted the call.</summary>

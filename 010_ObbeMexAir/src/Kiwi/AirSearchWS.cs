@@ -14,7 +14,8 @@ namespace ObbeMex.Air.Kiwi
     /// Kiwi deals: the cheapest fare to each destination (the search's arrival city when it has
     /// one) from the search's departure city over the coming days. The search goes as JSON to Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the
     /// apikey header; the reply lists the offers under "data" (flyFrom, flyTo, price,
-    /// local_departure, local_arrival, route) in the reply's "currency".
+    /// local_departure, local_arrival, route) in the reply's "currency". It counts the adults and
+    /// children searched, and a round trip sends the return leg's date (return_from/return_to).
     /// </summary>
     public class AirSearchWS
     {
@@ -26,19 +27,24 @@ namespace ObbeMex.Air.Kiwi
                 throw new Exception(Const_Kiwi.Kiwi_Url + " is not set");
             }
             DateTime start = objSearch.FareLocations[0].DepartureOn.Date > DateTime.Today ? objSearch.FareLocations[0].DepartureOn.Date : DateTime.Today;
+            bool round = objSearch.FlightType == En_FlightType.RoundTrip.ToString();
+            string returnOn = round && objSearch.FareLocations[0].ArrivalOn.HasValue ? objSearch.FareLocations[0].ArrivalOn.Value.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture) : null;
             var request = new
             {
                 fly_from = ZentaVik.STPFunctions.GetAirlinesCode(objSearch.FareLocations[0].DepartureLocation),
                 fly_to = ZentaVik.STPFunctions.GetAirlinesCode(objSearch.FareLocations[0].ArrivalLocation),
                 date_from = start.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
                 date_to = start.AddMonths(1).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
-                flight_type = objSearch.FlightType == En_FlightType.RoundTrip.ToString() ? "round" : "oneway",
+                return_from = returnOn,
+                return_to = returnOn,
+                flight_type = round ? "round" : "oneway",
                 adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty),
+                children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty),
                 curr = Shared.Value(Const_Kiwi.Kiwi_Currency),
                 one_for_city = 1
             };
             var headers = new Dictionary<string, string> { { "apikey", Shared.Value(Const_Kiwi.Kiwi_APIkey) } };
-            return SupplierHttp.Post(url.TrimEnd('/') + "/DealsSearch", JsonConvert.SerializeObject(request), "application/json", headers, En_Provider.Kiwi.ToString(), "DealsSearch");
+            return SupplierHttp.Post(url.TrimEnd('/') + "/DealsSearch", JsonConvert.SerializeObject(request, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore }), "application/json", headers, En_Provider.Kiwi.ToString(), "DealsSearch");
         }
 
         public static List<AirResult> DealsToAirResult(string Response, AirSearch objSearch)
@@ -47,6 +53,7 @@ namespace ObbeMex.Air.Kiwi
             JObject reply = JObject.Parse(Response);
             string currency = (string)reply["currency"];
             int adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty);
+            int children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty);
             foreach (JObject offer in (reply["data"] as JArray ?? new JArray()).OfType<JObject>())
             {
                 decimal price = (decimal?)offer["price"] ?? 0;
@@ -66,10 +73,21 @@ namespace ObbeMex.Air.Kiwi
                     Supplier = En_Provider.Kiwi.ToString(),
                     NetPrice = price,
                     AirResultFromTo = legs,
-                    PriceInfo = new[] { new PriceInfo { Currency = currency, PaxType = "ADT", PaxQty = adults, TotalPrice = price } }
+                    PriceInfo = children > 0 ? new[] { Fare(currency, "ADT", adults, price, adults + children), Fare(currency, "CNN", children, price, adults + children) } : new[] { Fare(currency, "ADT", adults, price, adults) }
                 });
             }
             return results;
+        }
+
+        /// <summary>
+        /// The price row of one passenger type: the offer's price (for every passenger searched)
+        /// shared equally, as base fare and per-passenger price with no tax, which the service-fee
+        /// step rebuilds the price from.
+        /// </summary>
+        private static PriceInfo Fare(string currency, string paxType, int paxQty, decimal price, int passengers)
+        {
+            decimal perPassenger = passengers > 0 ? price / passengers : price;
+            return new PriceInfo { Currency = currency, PaxType = paxType, PaxQty = paxQty, EquivPrice = perPassenger, TotalPrice = perPassenger, NetPrice = perPassenger * paxQty };
         }
 
         private static AirResultFromTo Leg(JObject first, JObject last)

@@ -884,7 +884,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                     return ex.Message;
                 }
             }
-            if (Supplier == En_Provider.FlyBaghdad.ToString())
+            if (Supplier == En_Provider.Flybaghdad.ToString())
             {
                 int VoidTicketingTime = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value($"Flybaghdad_VoidTicketingTime")) ? "24" : ObbeMex.Shared.Value($"Flybaghdad_VoidTicketingTime"));
                 bool isReleased = false;

@@ -111,7 +111,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             TempData["errormsg"] = ex.Message;
                             TempData["successmsg"] = null;
                             SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
-                            return RedirectToAction("Index", "Home", new { area = "" });
+                            return RedirectToAction("Index", "Home");
                         }
                     }
                 }
@@ -152,7 +152,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         TempData["errormsg"] = "This pnr is already ticketed.";
                         TempData["successmsg"] = null;
                         SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
-                        return RedirectToAction("Index", "Home", new { area = "" });
+                        return RedirectToAction("Index", "Home");
                     }
                     else
                     {
@@ -166,7 +166,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             TempData["errormsg"] = "This pnr is not allowed to issue after 24 hrs of bookings.";
                             TempData["successmsg"] = null;
                             SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
-                            return RedirectToAction("Index", "Home", new { area = "" });
+                            return RedirectToAction("Index", "Home");
                         }
                         book = getBooking.FirstOrDefault();
                     }
@@ -2163,7 +2163,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
                         TempData["errormsg"] = "Such PNR doesn't exists Or PNR was canceled.";
                         TempData["successmsg"] = null;
-                        return RedirectToAction("Index", "Home", new { area = "" });
+                        return RedirectToAction("Index", "Home");
                     }
 
                     if (book != null && book.Supplier.ToString() == En_Provider.BraveVo.ToString())
@@ -2175,7 +2175,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
                             TempData["errormsg"] = "Such PNR doesn't exists Or PNR was canceled.";
                             TempData["successmsg"] = null;
-                            return RedirectToAction("Index", "Home", new { area = "" });
+                            return RedirectToAction("Index", "Home");
                         }
                     }
 
@@ -2186,7 +2186,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
                             TempData["errormsg"] = "Such PNR doesn't exists Or PNR was canceled.";
                             TempData["successmsg"] = null;
-                            return RedirectToAction("Index", "Home", new { area = "" });
+                            return RedirectToAction("Index", "Home");
                         }
                     }
                     return RenderView("PartialTicketing", "Ticketing");
@@ -2209,7 +2209,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 SessionHelper.SetObjectAsJson(En_Session.PNR_RetrieveError.ToString(), true);
                 TempData["errormsg"] = custommsg;
                 TempData["successmsg"] = null;
-                return RedirectToAction("Index", "Home", new { area = "" });
+                return RedirectToAction("Index", "Home");
             }
         }
     }

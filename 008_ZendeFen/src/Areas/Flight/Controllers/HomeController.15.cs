@@ -1047,7 +1047,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                                 {
                                     TempData["errormsg"] = "This pnr is already ticketed.";
                                     TempData["successmsg"] = null;
-                                    return RedirectToAction("Index", "Home", new { area = "" });
+                                    return RedirectToAction("Index", "Home");
                                 }
                             }
                             MELTAFEN.Models.BookMaster objBooking = objBookMasterList.FirstOrDefault();
@@ -1057,7 +1057,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             {
                                 TempData["errormsg"] = "This pnr is not allowed to issue after 24 hrs of bookings.";
                                 TempData["successmsg"] = null;
-                                return RedirectToAction("Index", "Home", new { area = "" });
+                                return RedirectToAction("Index", "Home");
                             }
 
                             objBookMaster = objBookMasterList.FirstOrDefault();
