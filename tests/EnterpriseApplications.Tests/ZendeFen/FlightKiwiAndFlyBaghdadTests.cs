@@ -1,0 +1,101 @@
+using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using TalviNex;
+using TalviNex.SabreWebservices;
+using VALDEDOR.WebService;
+using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
+
+namespace EnterpriseApplications.Tests.ZendeFen
+{
+    /// <summary>The flight search page; a Kiwi round trip through the search and its fee step to the results page; a Fly Baghdad void at its OTA endpoint.</summary>
+    [Collection("ZentaVik static state")]
+    public class FlightKiwiAndFlyBaghdadTests : HostedSiteTests
+    {
+        public FlightKiwiAndFlyBaghdadTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
+        {
+        }
+
+        [Fact]
+        public async Task TheSearchPageSendsChildrenAndInfantsAsTheSearchCountsThemAndTheOtherPagesWithoutASearchGoBackToIt()
+        {
+            Settings(("B2C_IsActive", "1"));
+            using var scope = factory.Services.CreateScope();
+            var http = SessionContext.Start(scope.ServiceProvider);
+            http.Response.Body = new MemoryStream();
+            http.SetEndpoint(new Endpoint(null, null, "flight pages test"));
+            var home = SessionContext.Controller<FlightHome>(http, "Flight");
+            home.ControllerContext.RouteData.Values["controller"] = "Home";
+
+            var search = (ViewResult)home.Index();
+            await search.ExecuteResultAsync(home.ControllerContext);
+            http.Response.Body.Position = 0;
+            string page = new StreamReader(http.Response.Body).ReadToEnd();
+
+            Assert.Contains("name=\"PaxType[1].Type\" type=\"text\" value=\"CNN\"", page);
+            Assert.Contains("name=\"PaxType[2].Type\" type=\"text\" value=\"INF\"", page);
+            Assert.Contains("name=\"FareLocations[0].ArrivalOn\"", page);
+            var result = (RedirectToActionResult)home.Result();
+            var travellers = (RedirectToActionResult)home.Travellers();
+            Assert.Equal(("Index", "Index"), (result.ActionName, travellers.ActionName));
+        }
+
+        [Fact]
+        public async Task AKiwiRoundTripWithAChildSendsTheChildAndReturnDateAndKeepsItsPriceOnTheResultsPage()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
+                {""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0},
+                {""flyFrom"":""KHI"",""flyTo"":""DXB"",""local_departure"":""2030-05-08T08:00:00"",""local_arrival"":""2030-05-08T10:00:00"",""return"":1}]}]}");
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            var http = SessionContext.Start(factory.Services.CreateScope().ServiceProvider);
+            http.SetEndpoint(new Endpoint(null, null, "flight pages test"));
+            var home = SessionContext.Controller<FlightHome>(http, "Flight");
+            home.ControllerContext.RouteData.Values["controller"] = "Home";
+
+            // The pax types the search page's fields carry.
+            AirSearchBL.SearchAirFare(new AirSearch
+            {
+                FlightType = En_FlightType.RoundTrip.ToString(),
+                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "Dubai (DXB)", ArrivalLocation = "Karachi (KHI)", DepartureOn = new DateTime(2030, 5, 1), ArrivalOn = new DateTime(2030, 5, 8) } },
+                PaxType = new[] { new PaxType { Type = En_PaxType.ADULT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 }, new PaxType { Type = En_PaxType.INF, Qty = 0 } },
+            });
+
+            var (_, body, _) = await served;
+            Assert.Contains(@"""return_from"":""08/05/2030""", body);
+            Assert.Contains(@"""flight_type"":""round"",""adults"":2,""children"":1", body);
+            var result = (ViewResult)home.Result();
+            AirResult kiwi = Assert.Single(((FlightResult_View_Model)result.Model).PageResult);
+            Assert.Equal(("Kiwi", 300m, 2), (kiwi.Supplier, kiwi.NetPrice, kiwi.AirResultFromTo.Count));
+            // The results page renders up to its texts, which are read from the database.
+            await Assert.ThrowsAnyAsync<Microsoft.Data.SqlClient.SqlException>(() => result.ExecuteResultAsync(home.ControllerContext));
+        }
+
+        [Fact]
+        public void AFlyBaghdadVoidReadsTheBookingAndVoidsItsTicketsInOtaXml()
+        {
+            using var listener = new TestListener();
+            var calls = listener.Answer(2, (c, body) => body.StartsWith("<OTA_ReadRQ")
+                ? "<OTA_AirBookRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><AirReservation><BookingReferenceID ID=\"IFPNR1\" ID_Context=\"BookingRef\"/>"
+                    + "<Ticketing TravelerRefNumber=\"1\" TicketDocumentNbr=\"1234567890\"/></AirReservation></OTA_AirBookRS>"
+                : "<OTA_CancelRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><Success/></OTA_CancelRS>");
+            Settings(("Flybaghdad_URL", listener.Url), ("Flybaghdad_AgentID", "AG1"));
+            SessionContext.Start();
+
+            string reply = global::ObbeMex.AirServiceWS.voidTicket("1234567890", "IFPNR1", En_Provider.Flybaghdad.ToString(), "", true, "", "");
+
+            Assert.Contains("Success", reply);
+            var (read, cancel) = (calls.Result[0].Body, calls.Result[1].Body);
+            Assert.Contains("<UniqueID Type='14' ID='IFPNR1'/></OTA_ReadRQ>", read);
+            Assert.StartsWith("<OTA_CancelRQ", cancel);
+            Assert.Contains("CancelType='Commit'", cancel);
+            Assert.Contains("<UniqueID Type='30' ID='1234567890'/>", cancel);
+        }
+    }
+}
