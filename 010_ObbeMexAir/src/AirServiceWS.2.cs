@@ -93,13 +93,26 @@ namespace ObbeMex
             return BookPNR(objPassengerDetailsRequest);
         }
 
-        /// <summary>Issues the tickets of the booked PNR in session at its supplier.</summary>
+        /// <summary>
+        /// Issues the tickets of the booked PNR in session at its supplier; Fly Baghdad and UR
+        /// Airlines in their OTA XML.
+        /// </summary>
         public static bool BookTicket()
         {
             string supplier = SessionSupplier();
             if (supplier == En_Provider.GoldMedal.ToString())
             {
                 return ReintiateWS.reinitiateticketing();
+            }
+            if (supplier == En_Provider.Flybaghdad.ToString())
+            {
+                // Fly Baghdad tickets in the booking itself (its OTA_AirBookRQ pays by direct bill):
+                // the booking read back carries the ticket numbers.
+                return System.Xml.Linq.XDocument.Parse(Air.Flybaghdad.OTA_ReadWS.OTA_ReadRQ(SessionResult().PNRNo)).Descendants().Any(e => e.Name.LocalName == "Ticketing" && e.Attribute("TicketDocumentNbr") != null);
+            }
+            if (supplier == En_Provider.URAirlines.ToString())
+            {
+                return Air.URAirlines.OTA_AirBookWS.OTA_AirBookModifyRQ(STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
             }
             if (supplier == En_Provider.TravelPortNDC.ToString())
             {

@@ -15,6 +15,7 @@ namespace ObbeMex.Air.URAirlines
             OTA_OrderCreate,
             OTA_Read,
             OTA_Cancel,
+            OTA_AirBookModify,
         }
 
         public static string GetResponse(string Request, En_RequestName RequestName)
