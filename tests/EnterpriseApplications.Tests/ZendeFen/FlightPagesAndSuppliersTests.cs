@@ -13,11 +13,11 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip through the search and its fee step to the results page; a Fly Baghdad void at its OTA endpoint.</summary>
+    /// <summary>The flight search page; a Kiwi round trip through the search and its fee step to the results page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
-    public class FlightKiwiAndFlyBaghdadTests : HostedSiteTests
+    public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
-        public FlightKiwiAndFlyBaghdadTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
+        public FlightPagesAndSuppliersTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
         }
 
@@ -96,6 +96,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.StartsWith("<OTA_CancelRQ", cancel);
             Assert.Contains("CancelType='Commit'", cancel);
             Assert.Contains("<UniqueID Type='30' ID='1234567890'/>", cancel);
+        }
+
+        [Fact]
+        public async Task ACockpitBookingGoesWhereItsSearchGoes()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"{""AirResult"":{""PNRNo"":""CP1""}}");
+            Settings(("Cockpit_URL", listener.Url));
+            SessionContext.Start();
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.CockpitAir.ToString() });
+
+            Assert.True(global::ObbeMex.AirServiceWS.BookPNR(new PassengerDetailsRequest()));
+            Assert.Equal("/BookPNR", (await served).Path);
         }
     }
 }
