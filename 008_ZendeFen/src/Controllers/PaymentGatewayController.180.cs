@@ -25,7 +25,6 @@ namespace ZendeFen.Controllers
                     pax = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
                     area = "Flight";
                     action = "ReservationWaiting";
-                    cancelaction = "Review";
                     break;
                 case En_STP_Module.Hotel:
                 case En_STP_Module.Hotels:
