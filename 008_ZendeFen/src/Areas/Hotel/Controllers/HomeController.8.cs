@@ -78,7 +78,8 @@ namespace ZendeFen.Areas.Hotel.Controllers
 
         /// <summary>
         /// Loads the rooms of the chosen hotel from its supplier (with every supplier offering the
-        /// same Giata hotel, when a Giata id is given) into session for the details page.
+        /// same Giata hotel, when a Giata id is given) into session for the details page and for
+        /// the card payment of GuestBooking (RoomDetail).
         /// </summary>
         public string GetHotelDetails(string HotelCode, string ServiceType, string GiataHotelId)
         {
@@ -96,6 +97,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
             }
             HotelSearchBL.GetHotelDetails(objHotel_Search_RQ, lstGiata);
             SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString()));
+            SessionHelper.SetObjectAsJson(En_Session.RoomDetail.ToString(), SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString()));
             return "Success";
         }
 
