@@ -36,12 +36,12 @@ namespace VALDEDOR.Hotel
             // objHSrh is read outside the try because the outer catch uses it to build the log
             // message. It is changed below and written back to the session once the booking is
             // committed.
-            Hotel_Search_RQ objHSrh = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.clsHotel_Search_RQ.ToString());
+            Hotel_Search_RQ objHSrh = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
             // This is a second, independent copy deserialized from the same session key. It is
             // used only for CurrentServiceCode when narrowing the room result below, and changes
             // to objHSrh do not reach it.
-            Hotel_Search_RQ objHotel_Search_RQBook = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.clsHotel_Search_RQ.ToString());
-            Hotel_RoomDetail_Result objHotel_RoomDetail_Result = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.clsHotel_RoomDetail_Res.ToString());
+            Hotel_Search_RQ objHotel_Search_RQBook = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
+            Hotel_RoomDetail_Result objHotel_RoomDetail_Result = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.RoomDetail.ToString());
             var NFC_DisplayOption = Convert.ToInt32(ObbeMex.Shared.Value("Giata_IsActive") == "" ? "0" : ObbeMex.Shared.Value("Giata_IsActive"));
             var IsDisplayRowWiseRoom = Convert.ToInt32(ObbeMex.Shared.Value("Giata_IsDisplayRowWiseRoom") == "" ? "0" : ObbeMex.Shared.Value("Giata_IsDisplayRowWiseRoom"));
 
@@ -63,7 +63,7 @@ namespace VALDEDOR.Hotel
             // method still returns true.
             try
             {
-                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetails.ToString());
+                PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
                 using (STPEntities STPEntities = new STPEntities())
                 {
                     // The transaction wraps the two SaveChanges calls for the master and pax rows.
@@ -1460,7 +1460,7 @@ namespace VALDEDOR.Hotel
 
                         // The session copy is refreshed so the next request sees NewBookingId,
                         // TRNo, NewSuperPNRNo and RefundBookingPrice.
-                        SessionHelper.SetObjectAsJson(En_Session.clsHotel_Search_RQ.ToString(), objHSrh);
+                        SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_RQ.ToString(), objHSrh);
 
                         // BookingIdNew accumulates every booking id created in this session.
                         if (HttpContextHelper.Current.Session.GetString(En_Session.BookingIdNew.ToString()) != null)
