@@ -12,7 +12,7 @@ namespace ObbeMex.Air.Fz
     /// <summary>
     /// The ConnectPoint pricing call (RetrieveFareQuote) of FlyDubai and SalamAir: the chosen
     /// result's legs and the searched passengers go as a SOAP envelope to the pricing URL
-    /// (settings Fz_PricingURL, SalamAir_PricingURL per MultiSupplierId; names chosen here) and
+    /// (settings Fz_PricingURL, SalamAir_PricingURL per MultiSupplierId) and
     /// the reply is read by the pricing parsers (Pricing.ToAirResultV1, SalamAirPricing.ToAirResult).
     /// </summary>
     public static class FareQuoteRQ

@@ -12,10 +12,11 @@ namespace ObbeMex.Air.Kiwi
 {
     /// <summary>
     /// Kiwi deals: the cheapest fare to each destination (the search's arrival city when it has
-    /// one) from the search's departure city over the coming days. The search goes as JSON to Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the
-    /// apikey header; the reply lists the offers under "data" (flyFrom, flyTo, price,
-    /// local_departure, local_arrival, route) in the reply's "currency". It counts the adults and
-    /// children searched, and a round trip sends the return leg's date (return_from/return_to).
+    /// one) from the search's departure city over the coming days. The search goes as JSON to
+    /// Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the apikey header; the reply lists the offers
+    /// under "data" (flyFrom, flyTo, price, local_departure, local_arrival, route) in the reply's
+    /// "currency". It counts the adults and children searched, and a round trip sends the return
+    /// leg's date (return_from/return_to).
     /// </summary>
     public class AirSearchWS
     {

@@ -271,13 +271,13 @@ namespace ObbeMex.Air.TBO
 
         /// <summary>
         /// Asks TBO to quote the chosen result again: XML naming its ResultIndex, posted to the
-        /// setting TBO_URL + /GetFareQuote (request format chosen here); the reply is the Response
-        /// that AirResultWithFareQuoteV1 reads.
+        /// setting TBO_FareQuoteUrl (request format chosen here); the reply is the Response that
+        /// AirResultWithFareQuoteV1 reads.
         /// </summary>
         public static string GetFareQuoteRQ(AirResult objAirResult)
         {
             string request = "<Request><ResultIndex>" + System.Security.SecurityElement.Escape(objAirResult.ResultIndex) + "</ResultIndex></Request>";
-            return SupplierHttp.Post((Shared.Value("TBO_URL") ?? "").TrimEnd('/') + "/GetFareQuote", request, "text/xml", null, En_Provider.TBO.ToString(), "GetFareQuote");
+            return SupplierHttp.Post(Shared.Value("TBO_FareQuoteUrl"), request, "text/xml", null, En_Provider.TBO.ToString(), "GetFareQuote");
         }
     }
 }

@@ -225,7 +225,7 @@ namespace ObbeMex.Air.Ukraine
         /// <summary>
         /// Creates the order of the chosen offer (the result's ResultIndex) for the passengers: an
         /// IATA 19.2 OrderCreateRQ in a SOAP envelope posted to the setting Ukraine_URL, the agency
-        /// from Ukraine_AgencyID (name chosen here); returns the reply that AddTicketNo reads.
+        /// from Ukraine_AgencyID; returns the reply that AddTicketNo reads.
         /// </summary>
         public static string OrderCreateRQ(TalviNex.SabreWebservices.PassengerDetailsRequest objPax, TalviNex.SabreWebservices.AirResult objAirResult)
         {
