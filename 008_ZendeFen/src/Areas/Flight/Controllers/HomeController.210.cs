@@ -188,7 +188,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
             if (objAirResult == null)
             {
-                return RedirectToAction("Index", "Home");
+                return RedirectToAction("Index");
             }
             try
             {

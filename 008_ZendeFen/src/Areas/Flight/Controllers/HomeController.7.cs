@@ -549,8 +549,8 @@ namespace ZendeFen.Areas.Flight.Controllers
                     #endregion
                 }
                 // The final fare is stored here: converted, with fees applied, and with markup
-                // added if there is any (a supplier not listed above as fetched). Review and the
-                // booking steps that read SelectedFlightResult see this copy.
+                // added if there is any; for a supplier not listed above, as fetched. Review and
+                // the booking steps that read SelectedFlightResult see this copy.
                 SessionHelper.SetObjectAsJson(En_Session.SelectedFlightResult.ToString(), airResult);
             }
             catch (Exception ex)
