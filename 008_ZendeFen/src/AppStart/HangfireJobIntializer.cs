@@ -347,12 +347,12 @@ namespace ZendeFen.AppStart
             // Hangfire stores the value of reqData with the job when it is registered. Every run
             // calls the URL that was built at startup, not one rebuilt at run time.
             String reqData = OBVATOStaticData.initialRequest;
-            // With a live request the URL is the request's address (kept as the initial request)
-            // plus "/api/ProfileSync". Without one it is the initial request plus
+            // With a live request the URL is the request's address plus "/api/ProfileSync".
+            // Without one it is the configured initial request plus
             // "/api/ProfileSync/ProfileSync".
             if (HttpContextHelper.Current != null)
             {
-                reqData = OBVATOStaticData.initialRequest = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host + HttpContextHelper.Current.Request.PathBase;
+                reqData = HttpContextHelper.Current.Request.Scheme + "://" + HttpContextHelper.Current.Request.Host + HttpContextHelper.Current.Request.PathBase;
                 reqData += "/api/ProfileSync";
             }
             else
