@@ -48,7 +48,6 @@ log4net.Config.XmlConfigurator.Configure(log4net.LogManager.GetRepository(System
 MemoryCacheAccessor.Configure(app.Services.GetRequiredService<IMemoryCache>());
 ResultHubAccessor.Configure(app.Services.GetRequiredService<IHubContext<ResultHub>>());
 SignalRApp.SignalR.MessengerHub.Messenger.Configure(app.Services.GetRequiredService<IHubContext<SignalRApp.SignalR.MessengerHub.MessengerHub>>());
-ZendeFen.Models.GatewayApiConfig.Setting = ObbeMex.Shared.Value;
 
 app.UseExceptionHandler("/Error");
 app.UseStatusCodePagesWithReExecute("/CustomError", "?code={0}");
