@@ -69,7 +69,7 @@ namespace VALDEDOR
                 // Users whose group has AdminSettings, but who are not dev admins, only see rows
                 // marked DisplayForOther. Dev admins, and groups without AdminSettings, are not
                 // filtered here.
-                IsDevAdmin = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()).AdminSettings;
+                IsDevAdmin = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).AdminSettings;
                 if (!CommonBL.Is_DevAdmin() && IsDevAdmin)
                 {
                     query = query.Where(c => c.DisplayForOther == true).AsQueryable().OrderBy(c => c.KeyName);
@@ -139,7 +139,7 @@ namespace VALDEDOR
             bool IsDevAdmin = false;
             // Read before the context opens. The session group decides filtering after the rows
             // are loaded.
-            IsDevAdmin = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoggedUserGroup.ToString()).AdminSettings;
+            IsDevAdmin = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).AdminSettings;
             List<spGetConfig_Result> objConfig = new List<spGetConfig_Result>();
             using (STPEntities db = new STPEntities())
             {

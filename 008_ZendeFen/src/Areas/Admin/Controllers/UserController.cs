@@ -858,7 +858,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 string resetPasswordToken = userManager.GeneratePasswordResetTokenAsync(APPUser).Result;
                 resetPasswordToken = WebEncoders.Base64UrlEncode(Encoding.UTF8.GetBytes(resetPasswordToken));
                 var userUni = objUser.UserUniqueId.Value;
-                var callbackUrl = this.Request.Scheme + "://" + this.Request.Host.ToString() + "/Home/ForgetPasswordLink?Email=" + objUser.PassengerEmail + "&Key=" + resetPasswordToken + "&GroupType=&UserId=" + userUni.ToString();
+                var callbackUrl = this.Request.Scheme + "://" + this.Request.Host.ToString() + "/Login/OneTimeForgetPasswordLink?Email=" + objUser.PassengerEmail + "&Key=" + resetPasswordToken + "&GroupType=&UserId=" + userUni.ToString();
                 bool IsRequestedForGetForgetPasswordLink = false;
 
                 IsRequestedForGetForgetPasswordLink = VALDEDOR.Users.UsersBL.VerifyUserAlreadyRequestedToResetPassword(objUser.UserId);

@@ -27,9 +27,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
             if (user == "undefined") user = "";
 
 
-            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUserInfo.ToString()) != null)
+            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
             {
-                var loggedInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoggedUserInfo.ToString());
+                var loggedInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 if (loggedInUser != null) currentUserId = loggedInUser.UserId;
                 if (loggedInUser.GroupType == "CRT")
                 {
