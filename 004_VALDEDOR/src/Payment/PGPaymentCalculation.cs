@@ -101,7 +101,7 @@ namespace VALDEDOR.Payment
 				// When this setting is 1, test mode still charges the real amount instead of the
 				// fixed test amount.
 				var paymentGatewayTestIsPassCorrectAmount = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("PaymentGateway_TestIsPassCorrectAmount")) ? "0" : ObbeMex.Shared.Value("PaymentGateway_TestIsPassCorrectAmount"));
-				TalviNex.TripBasket.TripBasket TB = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.TripBasket.TripBasket>(TalviNex.En_Session.sessTripBasket.ToString());
+				TalviNex.TripBasket.TripBasket TB = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.TripBasket.TripBasket>(TalviNex.En_Session.TripBasket.ToString());
 				if (isTest == 1 && paymentGatewayTestIsPassCorrectAmount != 1)
 				{
 					if (TalviNex.En_PaymentGateWay.Migs.ToString() == PG)
@@ -136,7 +136,7 @@ namespace VALDEDOR.Payment
 							decMulAmt = item.NetPrice;
 							if (item.ServiceType == TalviNex.En_STP_Module.Flight.ToString())
 							{
-								var _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.sessAirResult.ToString());
+								var _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.AirResult.ToString());
 
 								// Without UCCF the whole flight price is charged. With UCCF and a
 								// positive service fee, only that fee is charged, unless the saved
@@ -212,44 +212,44 @@ namespace VALDEDOR.Payment
 							// fee, so these writes must run after the fee is known.
 							if (item.ServiceType == TalviNex.En_STP_Module.Flight.ToString())
 							{
-								TalviNex.SabreWebservices.AirResult _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.sessAirResult.ToString());
+								TalviNex.SabreWebservices.AirResult _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.AirResult.ToString());
 								_Result.PG_ServiceFee = dblPG_ServiceFee;
 								_Result.NetPrice = _Result.NetPrice + dblPG_ServiceFee;
 								_Result.PG_Amount = decTotalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessAirResult.ToString(), _Result);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.AirResult.ToString(), _Result);
 
 								TB.TB_AirResult = _Result;
 							}
 
 							if (item.ServiceType == TalviNex.En_STP_Module.Insurance.ToString())
 							{
-								TalviNex.Insurance.Ins_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.sessInsSearchRQ.ToString());
+								TalviNex.Insurance.Ins_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
 								_searchRQ.SelectedProduct.PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.SelectedProduct.NetPrice = _searchRQ.SelectedProduct.NetPrice + dblPG_ServiceFee;
 								_searchRQ.SelectedProduct.PG_Amount = decTotalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessInsSearchRQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsSearchRQ.ToString(), _searchRQ);
 
 								TB.TB_Ins_Search_RQ = _searchRQ;
 							}
 
 							if (item.ServiceType == TalviNex.En_STP_Module.MeetGreet.ToString())
 							{
-								TalviNex.MeetGreet.MeetGreet_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.sessMeetGreetSearch_RQ.ToString());
+								TalviNex.MeetGreet.MeetGreet_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.ObjectMeetGreet_Search_RQ.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.Selected_NetTotal = _searchRQ.Selected_NetTotal + dblPG_ServiceFee;
 								_searchRQ.PG_Amount = decTotalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessMeetGreetSearch_RQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.ObjectMeetGreet_Search_RQ.ToString(), _searchRQ);
 
 								TB.TB_MeetGreet_Search_RQ = _searchRQ;
 							}
 
 							if (item.ServiceType == TalviNex.En_STP_Module.Hotel.ToString())
 							{
-								TalviNex.Hotel.Hotel_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.sessHotelSearch_RQ.ToString());
+								TalviNex.Hotel.Hotel_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.hotelSearch.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.Selected_TotalAmount = _searchRQ.Selected_TotalAmount + dblPG_ServiceFee;
 								_searchRQ.PG_Amount = decTotalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessHotelSearch_RQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.hotelSearch.ToString(), _searchRQ);
 
 								TB.TB_Hotel_Search_RQ = _searchRQ;
 							}
@@ -310,38 +310,38 @@ namespace VALDEDOR.Payment
 							// fee and the gateway amount.
 							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
 							{
-								TalviNex.SabreWebservices.AirResult _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.sessAirResult.ToString());
+								TalviNex.SabreWebservices.AirResult _Result = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(TalviNex.En_Session.AirResult.ToString());
 								_Result.PG_ServiceFee = dblPG_ServiceFee;
 								_Result.NetPrice = _Result.NetPrice + dblPG_ServiceFee;
 								_Result.PG_Amount = totalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessAirResult.ToString(), _Result);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.AirResult.ToString(), _Result);
 							}
 
 							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Insurance)
 							{
-								TalviNex.Insurance.Ins_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.sessInsSearchRQ.ToString());
+								TalviNex.Insurance.Ins_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
 								_searchRQ.SelectedProduct.PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.SelectedProduct.NetPrice = _searchRQ.SelectedProduct.NetPrice + dblPG_ServiceFee;
 								_searchRQ.SelectedProduct.PG_Amount = totalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessInsSearchRQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsSearchRQ.ToString(), _searchRQ);
 							}
 
 							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Hotel)
 							{
-								TalviNex.Hotel.Hotel_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.sessHotelSearch_RQ.ToString());
+								TalviNex.Hotel.Hotel_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.hotelSearch.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.Selected_NetTotal = _searchRQ.Selected_NetTotal + dblPG_ServiceFee;
 								_searchRQ.PG_Amount = totalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessHotelSearch_RQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.hotelSearch.ToString(), _searchRQ);
 							}
 
 							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.MeetGreet)
 							{
-								TalviNex.MeetGreet.MeetGreet_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.sessMeetGreetSearch_RQ.ToString());
+								TalviNex.MeetGreet.MeetGreet_Search_RQ _searchRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(TalviNex.En_Session.ObjectMeetGreet_Search_RQ.ToString());
 								_searchRQ.Selected_PG_ServiceFee = dblPG_ServiceFee;
 								_searchRQ.Selected_NetTotal = _searchRQ.Selected_NetTotal + dblPG_ServiceFee;
 								_searchRQ.PG_Amount = totalAmt;
-								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.sessMeetGreetSearch_RQ.ToString(), _searchRQ);
+								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.ObjectMeetGreet_Search_RQ.ToString(), _searchRQ);
 							}
 
 						}

@@ -242,12 +242,12 @@ namespace VALDEDOR.Payment
                         }
                         if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Hotel)
                         {
-                            En_Session SessionName = En_Session.Hotel_Search_RQ;
+                            En_Session SessionName = En_Session.hotelSearch;
                             TalviNex.Hotel.Hotel_Search_RQ Hotel_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(SessionName.ToString());
                             Hotel_Search_RQ.Selected_NetTotal = Hotel_Search_RQ.Selected_NetTotal - Hotel_Search_RQ.Selected_PG_ServiceFee;
                             Hotel_Search_RQ.PG_Amount = Hotel_Search_RQ.PG_Amount- Hotel_Search_RQ.Selected_PG_ServiceFee;
                             Hotel_Search_RQ.Selected_PG_ServiceFee = 0;
-                            SessionName = En_Session.Hotel_Search_RQ;
+                            SessionName = En_Session.hotelSearch;
                             SessionHelper.SetObjectAsJson(SessionName.ToString(), Hotel_Search_RQ);
                         }
                         if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.MeetGreet)

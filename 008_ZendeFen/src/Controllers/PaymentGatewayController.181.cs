@@ -14,8 +14,10 @@ namespace ZendeFen.Controllers
     {
         /// <summary>
         /// Where every booking area sends the payment (pg_parameters and currentpaymentgateway in
-        /// session): the amount to charge goes into pg_parameters (pg_paidAmount, success_url),
-        /// the gateway the name picks is asked through its BL's request method, and the customer
+        /// session): the amount to charge, with the gateway's fee put once on the module's booking,
+        /// goes into pg_parameters (pg_paidAmount, success_url), the gateway the name picks is asked
+        /// through its BL's request method (Telr and CyberSource, which would add a fee themselves,
+        /// with that amount and no fee), and the customer
         /// goes to the gateway's page; a gateway that fails or is not handled here sends the
         /// customer back to the module's cancel action.
         /// </summary>
@@ -51,7 +53,7 @@ namespace ZendeFen.Controllers
                 }
                 else if (provider == "telr")
                 {
-                    string[] order = new TelrBL().Payment_Request(nettotal, cartid, redirecturl, servicefees, module).Split('|');
+                    string[] order = new TelrBL().Payment_Request(amount, cartid, redirecturl, 0, module).Split('|');
                     HttpContext.Session.SetString("OrderRef", order[0]);
                     url = order[1];
                 }
@@ -121,12 +123,12 @@ namespace ZendeFen.Controllers
                 }
                 else if (provider.Contains("cybersource"))
                 {
-                    CyberSourceBL objCyberSource = new CyberSourceBL(nettotal, module);
+                    CyberSourceBL objCyberSource = new CyberSourceBL(amount, module);
                     for (int i = 1; i <= 51; i++)
                     {
                         objCyberSource.MDD[i] = Convert.ToString(pg_parameters["cybersource" + i.ToString()]);
                     }
-                    TempData["CyberSourcePay"] = objCyberSource.Payment_Request(servicefees, module);
+                    TempData["CyberSourcePay"] = objCyberSource.Payment_Request(0, module);
                     TempData["CyberSourceRedirect"] = redirecturl == "/PaymentGateway/ConfirmationWaiting"
                         ? "/" + marea + "/" + mcontroller + "/" + maction : redirecturl;
                     return RedirectToAction("Payment", "CyberSource");
