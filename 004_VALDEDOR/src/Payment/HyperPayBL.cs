@@ -49,8 +49,8 @@ namespace VALDEDOR.Payment
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.Insurance))
                 {
-                    TalviNex.Insurance.Ins_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.Ins_Searched_Object.ToString()); //return the object after deserialization
-                    TalviNex.Insurance.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_Cust_Info.ToString()); //casting string to the Customer Type 
+                    TalviNex.Insurance.Ins_Search_RQ objSearch = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.InsSearchRQ.ToString()); //return the object after deserialization
+                    TalviNex.Insurance.PassengerDetailsRequest objCustomerInfo = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString()); //casting string to the Customer Type 
                     strEmail = objCustomerInfo.Email.Trim(); strFirstName = objCustomerInfo.PassengerDetails[0].FirstName.Trim(); strLastName = objCustomerInfo.PassengerDetails[0].SurName;
                 }
                 else if (_en_obvato_module == Convert.ToString(En_STP_Module.MeetGreet))

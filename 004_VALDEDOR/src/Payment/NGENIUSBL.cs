@@ -166,8 +166,8 @@ namespace VALDEDOR.Payment
             {
 
 
-                Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(((En_Session)En_Session.Ins_Search_Session).ToString());
-                TalviNex.Insurance.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(((En_Session)En_Session.Ins_PassengerDetails).ToString());
+                Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(((En_Session)En_Session.InsSearchRQ).ToString());
+                TalviNex.Insurance.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(((En_Session)En_Session.PassengerDetailRequest).ToString());
 
                 Email_Address = booking_general.Email.Trim();
                 Fname = booking_general.PassengerDetails[0].FirstName;

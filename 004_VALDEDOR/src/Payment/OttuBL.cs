@@ -70,7 +70,7 @@ namespace VALDEDOR.Payment
                 else if (en_stp_module == TalviNex.En_STP_Module.Insurance.ToString())
                 {
                     STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
-                    var objBookingRequest = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.InsurancePassengerDetailsRequest.ToString());
+                    var objBookingRequest = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.PassengerDetailRequest.ToString());
                     var Email = objBookingRequest.Email.Trim();
                     var MobileTelephone = objBookingRequest.Phone_PhoneNumber.Trim();
                     var FirstName = objBookingRequest.PassengerDetails[0].FirstName.Trim();

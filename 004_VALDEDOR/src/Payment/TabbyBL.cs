@@ -118,8 +118,8 @@ namespace VALDEDOR.Payment
                 }
                 else if (en_stp_module == En_STP_Module.Insurance.ToString())
                 {
-                    Ins_Search_RQ Hotelcartdetails = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsCartList.ToString());
-                    TalviNex.Insurance.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.InsPassengerDetails.ToString());
+                    Ins_Search_RQ Hotelcartdetails = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
+                    TalviNex.Insurance.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
                     Mobileno = passengerDetailsRequest.Phone_PhoneNumber.Trim();
                     Email = passengerDetailsRequest.Email.Trim();
                     FirstName = passengerDetailsRequest.PassengerDetails[0].FirstName.Trim();

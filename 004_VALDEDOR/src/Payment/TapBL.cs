@@ -53,7 +53,7 @@ namespace VALDEDOR.Payment
             else if (StpModule == En_STP_Module.Insurance.ToString())
             {
                 TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
-                TalviNex.Insurance.PassengerDetailsRequest PassengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.Ins_PassengerDetailsRequest.ToString());
+                TalviNex.Insurance.PassengerDetailsRequest PassengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
                 OrderId = Ins_Search_RQ.SearchId.ToString() + "_" + RandomNo;
                 EmailAddress = PassengerDetailsRequest.Email.Trim();
                 PhoneNumber = PassengerDetailsRequest.Phone_PhoneNumber.Trim();

@@ -878,6 +878,34 @@ namespace ZendeFen.Classes
         }
 
         /// <summary>
+        /// A travellers step's card payment: the gateway the form names (hdfCurrentPaymentGateWay,
+        /// else the portal's PG_Provider) is kept as currentpaymentgateway and the booking's
+        /// pg_parameters (its total, the gateway's fee, the module) for /PaymentGateway/Service,
+        /// which returns to /PaymentGateway/ConfirmationWaiting; the answer the page follows.
+        /// </summary>
+        public JsonResult StartCardPayment(IFormCollection fc, decimal nettotal, En_STP_Module module, string email, string cartid, string provider = "")
+        {
+            string gateway = Convert.ToString(fc["hdfCurrentPaymentGateWay"]).ToLower();
+            if (string.IsNullOrEmpty(gateway))
+            {
+                gateway = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
+            }
+            PaymentGateway objPaymentParam = ObbeMex.Shared.GetPaymentGatewayList().Where(p => p.PaymentGatewayName.ToLower() == gateway).FirstOrDefault();
+            SessionHelper.SetObjectAsJson("currentpaymentgateway", objPaymentParam);
+            Dictionary<string, object> PaymentParameters = GetPaymentParameters();
+            PaymentParameters["paymentgatewayname"] = objPaymentParam.PaymentGatewayName.ToLower();
+            PaymentParameters["nettotal"] = nettotal;
+            PaymentParameters["servicefees"] = objPaymentParam.ServiceFees;
+            PaymentParameters["en_stp_module"] = module;
+            PaymentParameters["redirecturl"] = "/PaymentGateway/ConfirmationWaiting";
+            PaymentParameters["Email"] = email;
+            PaymentParameters["cartid"] = cartid;
+            PaymentParameters["en_provider"] = provider;
+            SessionHelper.SetObjectAsJson("pg_parameters", PaymentParameters);
+            return Json(new { msg = "SuccessPaymentGateWayUrl", UrlRedirect = "/PaymentGateway/Service" });
+        }
+
+        /// <summary>
         /// Country dialling-code options in the current language. Countries with a DisplayNo come
         /// first in that order, and the rest use 9999 and follow alphabetically by label. For
         /// example, "India (91)" has the text "India (91)" and the value "91".

@@ -221,7 +221,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             try
             {
                 objItineraryCart.ItineraryItemList = new List<ItineraryItem>();
-                PassengerDetailsRequest objCapturePassengerDetails = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CapturePassengerDetails.ToString());
+                PassengerDetailsRequest objCapturePassengerDetails = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
                 string strRequest1 = Helper.viewtostring(this, "~/Areas/Insurance/Views/Home/Confirmation/LORRADEX/Confirmation.cshtml");
                 HtmlDocument htmlDoc1 = new HtmlDocument();
                 htmlDoc1.LoadHtml(strRequest1);

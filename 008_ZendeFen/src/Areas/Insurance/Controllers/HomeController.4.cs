@@ -140,7 +140,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     isQIC = true;
                 }
             }
-            List<Ins_Product_Quotation> InsProducts = SessionHelper.GetObjectFromJson<List<Ins_Product_Quotation>>(En_Session.InsProducts.ToString());
+            List<Ins_Product_Quotation> InsProducts = SessionHelper.GetObjectFromJson<List<Ins_Product_Quotation>>(En_Session.SearchResult.ToString());
             Ins_Product_Quotation selectedQuote = new Ins_Product_Quotation();
             Ins_Selected_Product SelectedProduct = new Ins_Selected_Product();
             String PlanCode = "";

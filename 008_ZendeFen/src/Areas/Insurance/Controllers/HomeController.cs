@@ -31,7 +31,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             #endregion
 
             TalviNex.Insurance.Ins_Search_RQ objRQ = new TalviNex.Insurance.Ins_Search_RQ();
-            objRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
+            objRQ = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
             string B2C_IsEmailWithAttachment = string.IsNullOrEmpty(ObbeMex.Shared.Value("B2C_IsEmailWithAttachment")) ? "0" : ObbeMex.Shared.Value("B2C_IsEmailWithAttachment");
 
             if (objRQ != null && !string.IsNullOrEmpty(objRQ.Supplier))
@@ -105,7 +105,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             try
             {
 
-                TalviNex.Insurance.PassengerDetailsRequest req = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.InsurCookiesPaxDetailsRequest.ToString());
+                TalviNex.Insurance.PassengerDetailsRequest req = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(TalviNex.En_Session.PassengerDetailRequest.ToString());
 
                 #region | Master PNR Itinerary |
                 int LORRADEX_MasterPNR = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("LORRADEX_MasterPNR")) ? "0" : ObbeMex.Shared.Value("LORRADEX_MasterPNR"));
@@ -176,7 +176,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
 
                 #region | AWSS3 Path for pdf|
 
-                TalviNex.Insurance.Ins_Search_RQ InsurResult = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsurObjSearchResponse.ToString());
+                TalviNex.Insurance.Ins_Search_RQ InsurResult = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(TalviNex.En_Session.InsSearchRQ.ToString());
                 string pdfPath = "/PDF/" + objRQ.SearchId + "_" + InsurResult.NewBookingId + ".html";
                 string AWSS3_OptionalUrl = string.IsNullOrEmpty(ObbeMex.Shared.Value("AWSS3_OptionalUrl")) ? "" : ObbeMex.Shared.Value("AWSS3_OptionalUrl");
                 int AWSS3_IsActive = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("AWSS3_IsActive")) ? "1" : ObbeMex.Shared.Value("AWSS3_IsActive"));
@@ -583,7 +583,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     TRId = Convert.ToInt32(reqCart.OrderNo);
 
                 objRQ.IsEmailSend = true;
-                STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsurObjSearchResponse.ToString(), objRQ);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.InsSearchRQ.ToString(), objRQ);
 
                 #endregion
 

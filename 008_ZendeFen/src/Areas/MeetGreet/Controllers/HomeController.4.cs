@@ -78,24 +78,7 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 {
                     return Json("SuccessReturnToConfirmationWaiting");
                 }
-                string provider = Convert.ToString(fc["hdfCurrentPaymentGateWay"]).ToLower();
-                if (string.IsNullOrEmpty(provider))
-                {
-                    provider = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();
-                }
-                TalviNex.Classes.PaymentGateway objPaymentParam = Shared.GetPaymentGatewayList().Where(p => p.PaymentGatewayName.ToLower() == provider).FirstOrDefault();
-                SessionHelper.SetObjectAsJson("currentpaymentgateway", objPaymentParam);
-                Dictionary<string, object> PaymentParameters = GetPaymentParameters();
-                PaymentParameters["paymentgatewayname"] = objPaymentParam.PaymentGatewayName.ToLower();
-                PaymentParameters["nettotal"] = objMeetGreet_Search_RQ.Selected_NetTotal;
-                PaymentParameters["servicefees"] = objPaymentParam.ServiceFees;
-                PaymentParameters["en_stp_module"] = En_STP_Module.MeetGreet;
-                PaymentParameters["redirecturl"] = "/PaymentGateway/ConfirmationWaiting";
-                PaymentParameters["Email"] = objPassengerDetailsRequest.Email;
-                PaymentParameters["cartid"] = objMeetGreet_Search_RQ.SearchId.ToString();
-                PaymentParameters["en_provider"] = En_Provider.MeetGreet.ToString();
-                SessionHelper.SetObjectAsJson("pg_parameters", PaymentParameters);
-                return Json(new { msg = "SuccessPaymentGateWayUrl", UrlRedirect = "/PaymentGateway/Service" });
+                return StartCardPayment(fc, objMeetGreet_Search_RQ.Selected_NetTotal, En_STP_Module.MeetGreet, objPassengerDetailsRequest.Email, objMeetGreet_Search_RQ.SearchId.ToString(), En_Provider.MeetGreet.ToString());
             }
             catch (Exception ex)
             {
