@@ -6,14 +6,18 @@ using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
+using System.Text.Json;
 using TalviNex;
+using TalviNex.Insurance;
 using Xunit;
+using ZendeFen.Controllers;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+using InsuranceHome = ZendeFen.Areas.Insurance.Controllers.HomeController;
 using SessionHelper = STPSessionHelper.SessionHelper;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The insurance, visa and meet-and-greet bookings from the payment return (ConfirmationWaiting) on a request of the started site (a session, no database).</summary>
+    /// <summary>The insurance booking from its quotes, and the insurance, visa and meet-and-greet bookings from the payment return (ConfirmationWaiting) on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
     public class ConfirmationWaitingTests : HostedSiteTests
     {
@@ -21,11 +25,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
         }
 
-        private T Controller<T>(string area, out ActionContext action) where T : Controller, new()
+        private T Controller<T>(string area, out ActionContext action, HttpContext http = null, string actionName = "ConfirmationWaiting") where T : Controller, new()
         {
-            var http = SessionContext.Start(factory.Services.CreateScope().ServiceProvider);
+            http ??= SessionContext.Start(factory.Services.CreateScope().ServiceProvider);
             http.Response.Body = new MemoryStream();
-            var values = new Dictionary<string, string> { { "area", area }, { "controller", "Home" }, { "action", "ConfirmationWaiting" } };
+            (http.Request.Scheme, http.Request.Host, http.Request.Path) = ("http", new HostString("localhost"), "/PaymentGateway/Service");
+            var values = new Dictionary<string, string> { { "area", area }, { "controller", "Home" }, { "action", actionName } };
             var route = new RouteData();
             foreach (var v in values) route.Values[v.Key] = v.Value;
             action = new ActionContext(http, route, new ControllerActionDescriptor { RouteValues = values });
@@ -33,20 +38,47 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task InsuranceIssuesThePolicyAtTheFirstActiveInsurerForTheSearchThePagesKept()
+        public async Task AQuoteChosenOnTheQuotationPageIsPaidAtTelrAndItsPolicyIssuedAtTheQuotingInsurerForBothTravellers()
         {
-            using var insurer = new TestListener();
-            var call = insurer.Answer("{}", "application/json");
-            Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", insurer.Url + "axa"), ("AIG_URL", insurer.Url + "aig"));
-            var home = Controller<global::ZendeFen.Areas.Insurance.Controllers.HomeController>("Insurance", out _);
-            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new global::TalviNex.Insurance.Ins_Search_RQ { SearchId = 31 });
+            using var listener = new TestListener();
+            string url = listener.Url;
+            var calls = listener.Answer(3, (call, body) => call.Request.Url.AbsolutePath == "/axa/IssuePolicy" ? "{}"
+                : body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{url}pay?o=R1\"}}}}"
+                : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""3""}}}", "application/json");
+            Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", url + "axa"), ("AIG_URL", url + "aig"), ("PaymentGateway_Provider", "telr"),
+                ("Telr_URL", url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1 } };
+            SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
+            var home = Controller<InsuranceHome>("Insurance", out var action, actionName: "Travellers");
+            // What Search keeps: the request and the first active insurer's quotes.
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new Ins_Search_RQ { NumberOfAdult = 2 });
+            SessionHelper.SetObjectAsJson(En_Session.SearchResult.ToString(), new List<Ins_Product_Quotation> { new() { ProductName = "TravelSmart", BasePrice = 50m }, new() { ProductName = "Schengen", BasePrice = 30m } });
 
-            var page = Assert.IsType<ViewResult>(home.ConfirmationWaiting());
+            Assert.Equal(2, Assert.IsType<List<Ins_Product_Quotation>>(Assert.IsType<ViewResult>(home.Quotation()).Model).Count);
+            // The Quotation page's choice (product and base price): GetPrice keeps the product on the search, then reads its price rules from the database.
+            Assert.ThrowsAny<System.Data.Common.DbException>(() => home.GetPrice("TravelSmart", null, null, null, null, null, null, 0, null, null, "50", null, null, null, null, null, null, null, null, null, null, null, null));
+            var search = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
+            Assert.Equal(En_Ins_Product.TravelSmart, search.SelectedProduct.Product);
+            search.SelectedProduct.NetPrice = 60m;
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), search);
+            await home.Travellers().ExecuteResultAsync(action);
+            action.HttpContext.Response.Body.Position = 0;
+            Assert.Contains("name=\"PassengerDetails[1].FirstName\"", new StreamReader(action.HttpContext.Response.Body).ReadToEnd());
+            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new()
+                { new() { FirstName = "Ann", SurName = "Lee", DateOfBirth = new DateTime(1990, 1, 1) }, new() { FirstName = "Bob", SurName = "Lee", DateOfBirth = new DateTime(1985, 5, 5) } } };
+            var gateway = new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "telr" });
 
-            var request = await call.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Equal("/axa/IssuePolicy", request.Path);
-            Assert.Contains("\"SearchId\":31", request.Body);
-            Assert.Equal("Confirmation/LORRADEX/Confirmation", page.ViewName);
+            Assert.Contains("/PaymentGateway/Service", JsonSerializer.Serialize(Assert.IsType<JsonResult>(home.Travellers(travellers, gateway)).Value));
+            Assert.Equal(url + "pay?o=R1", Assert.IsType<RedirectResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).Service()).Url);
+            var back = Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).ConfirmationWaiting());
+            Assert.Equal(("ConfirmationWaiting", "Insurance"), (back.ActionName, (string)back.RouteValues["area"]));
+            Assert.Equal("Confirmation/LORRADEX/Confirmation", Assert.IsType<ViewResult>(home.ConfirmationWaiting()).ViewName);
+
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Contains("\"amount\":60.00", seen[0].Body);
+            Assert.Equal("/axa/IssuePolicy", seen[2].Path);
+            Assert.Contains("\"FirstName\":\"ANN\"", seen[2].Body);
+            Assert.Contains("\"FirstName\":\"BOB\"", seen[2].Body);
         }
 
         [Fact]
@@ -69,12 +101,15 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task AChosenMeetGreetOfferIsPaidAtItsTotalAndConfirmedAtTheSupplier()
+        public async Task AChosenMeetGreetOfferIsPaidAtItsTotalWithTheGatewaysFeeAndConfirmedAtTheSupplier()
         {
             using var supplier = new TestListener();
-            var call = supplier.Answer("{\"BookingReferenceId\":\"MG7\",\"ConfirmStatus\":true}", "application/json");
-            Settings(("MeetGreet_URL", supplier.Url), ("PaymentGateway_Provider", "telr:2"));
-            var home = Controller<global::ZendeFen.Areas.MeetGreet.Controllers.HomeController>("MeetGreet", out _);
+            var calls = supplier.Answer(2, (call, body) => call.Request.Url.AbsolutePath == "/ConfirmBooking" ? "{\"BookingReferenceId\":\"MG7\",\"ConfirmStatus\":true}"
+                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{supplier.Url}pay?o=R1\"}}}}", "application/json");
+            Settings(("MeetGreet_URL", supplier.Url), ("PaymentGateway_Provider", "telr:2"), ("Telr_URL", supplier.Url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, MNG_Is_PaymentFee_Apply = true } };
+            SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
+            var home = Controller<global::ZendeFen.Areas.MeetGreet.Controllers.HomeController>("MeetGreet", out var action);
             SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new global::TalviNex.MeetGreet.MeetGreet_Search_RQ { SearchId = 7, Origin = "London, LHR" });
             SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_Result.ToString(), new List<global::TalviNex.MeetGreet.MeetGreet_Search_Result>
             {
@@ -86,13 +121,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var travellers = new global::TalviNex.MeetGreet.PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new() { new() { FirstName = "Ann" } } };
             home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "Telr" }));
             Assert.Equal(44m, Convert.ToDecimal(SessionHelper.GetObjectFromJson<Dictionary<string, object>>("pg_parameters")["nettotal"]));
+            Assert.IsType<RedirectResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).Service());
 
             Assert.IsType<ViewResult>(home.ConfirmationWaiting());
 
-            var request = await call.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Equal("/ConfirmBooking", request.Path);
-            Assert.Contains("\"ProductCode\":\"A1\"", request.Body);
-            Assert.DoesNotContain("\"B2\"", request.Body);
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            // Telr is asked for the price and its 2% fee; the booking carries the fee once.
+            Assert.Contains("\"amount\":44.88", seen[0].Body);
+            Assert.Equal("/ConfirmBooking", seen[1].Path);
+            Assert.Contains("\"ProductCode\":\"A1\"", seen[1].Body);
+            Assert.Contains("\"Selected_NetTotal\":44.88", seen[1].Body);
+            Assert.DoesNotContain("\"B2\"", seen[1].Body);
         }
     }
 }
