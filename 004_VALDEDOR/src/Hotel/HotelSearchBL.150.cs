@@ -108,11 +108,11 @@ namespace VALDEDOR.Hotel
         }
 
         /// <summary>
-        /// The cancellation terms of one offer: the search, the hotel and the chosen room type (with
+        /// The room call of the details page: the search, the hotel and the chosen room type (with
         /// the supplier's own tokens) go to the supplier's GetCancellationPolicy operation, and the
         /// reply (the room type's rate bases with their cancellation rules) is written onto that
-        /// room type. Without a Rooms object the hotel's rooms in session (HotelRoomDetail) are
-        /// used and saved back.
+        /// room type, which becomes the room's choice on the search (ChooseRoom). Without a Rooms
+        /// object the hotel's rooms in session (HotelRoomDetail) are used and saved back.
         /// </summary>
         private static Hotel_RoomDetail_Result CancellationDetail(string Supplier, int Room, int RoomTypeList, object Offer, Hotel_RoomDetail_Result Rooms = null)
         {
@@ -122,9 +122,10 @@ namespace VALDEDOR.Hotel
                 Rooms = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelRoomDetail.ToString());
             }
             RoomType roomType = Rooms.RoomList[Room].RoomTypeList[RoomTypeList];
+            Hotel_Search_RQ search = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.SearchParams.ToString());
             var request = new
             {
-                Search = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.SearchParams.ToString()),
+                Search = search,
                 HotelCode = Rooms.HotelDetail?.HotelCode,
                 RoomId = Rooms.RoomList[Room].RoomId,
                 RoomType = roomType,
@@ -135,7 +136,72 @@ namespace VALDEDOR.Hotel
             {
                 SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), Rooms);
             }
+            ChooseRoom(search, Room, roomType);
             return Rooms;
+        }
+
+        /// <summary>
+        /// The room type chosen for the search's room at index Room: its first rate basis becomes
+        /// the room's booking detail (Room_BookingDetail), which the service fee (ApplyServiceFee2,
+        /// by Selected_RoomTypeCode), the guests step, the payment and the booking's save read.
+        /// </summary>
+        private static void ChooseRoom(Hotel_Search_RQ search, int Room, RoomType roomType)
+        {
+            RateBasis rate = roomType.RateBasisList[0];
+            search.RoomDetail[Room].Room_BookingDetail = new Room_BookingDetail
+            {
+                Selected_RoomTypeCode = roomType.RoomTypeCode,
+                Selected_RoomTypeName = roomType.RoomTypeName,
+                HotelManual_AllowOnHoldBooking = roomType.HotelManual_AllowOnHoldBooking,
+                Selected_RateBasisId = rate.RateBasisId,
+                Selected_RateBasisName = rate.RateBasisName,
+                Selected_RateBasis_ResponsePrice = rate.ResponsePrice,
+                Selected_RateBasis_Base = rate.Base,
+                Selected_RateBasis_Tax = rate.Tax,
+                Selected_RateBasis_Price = rate.Price,
+                Selected_RateBasis_OrginalPrice = rate.OrignalPrice,
+                Selected_RateBasis_ServiceFee = rate.ServiceFee,
+                Selected_RateBasis_OrginalServiceFee = rate.OrignalServiceFee,
+                Selected_RateBasis_NetPrice = rate.NetPrice,
+                Selected_RateBasis_OrginalNetPrice = rate.OrignalNetPrice,
+                Selected_RateBasis_GrossServiceFee = rate.GrossServiceFee,
+                Selected_RateBasis_MarkupFee = rate.MarkupFee,
+                Selected_RateBasis_AdditionalFee = rate.AdditionalFee,
+                Selected_RateBasis_AgencyFee = rate.AgencyFee,
+                Selected_RateBasis_AutoDiscount = rate.AutoDiscount,
+                Selected_RateBasis_ManualDiscount = rate.ManualDiscount,
+                Selected_RateBasis_VATRate = rate.VATRate,
+                Selected_RateBasis_VATAmount = rate.VATAmount,
+                Selected_RateBasis_VATCode = rate.VATCode,
+                Selected_RateBasis_InputVAT = rate.InputVAT,
+                Selected_CheckInDate = search.CheckInDate,
+                Selected_CheckOutDate = search.CheckOutDate,
+                Selected_NoOfNIghts = search.Night
+            };
+            KeepChosenRooms(search);
+        }
+
+        /// <summary>
+        /// The search's Selected_ totals are the sums over its chosen rooms (the price, fees and
+        /// net price the payment charges and the booking's save stores), and the search is kept
+        /// where the room steps (SearchParams) and the guests step and payment (hotelSearch) read it.
+        /// </summary>
+        public static void KeepChosenRooms(Hotel_Search_RQ search)
+        {
+            List<Room_BookingDetail> chosen = search.RoomDetail.Where(r => r.Room_BookingDetail != null).Select(r => r.Room_BookingDetail).ToList();
+            search.Selected_TotalAmount = chosen.Sum(c => c.Selected_RateBasis_Price);
+            search.Selected_ServiceFee = chosen.Sum(c => c.Selected_RateBasis_ServiceFee);
+            search.Selected_OrginalServiceFee = chosen.Sum(c => c.Selected_RateBasis_OrginalServiceFee);
+            search.Selected_NetTotal = chosen.Sum(c => c.Selected_RateBasis_NetPrice);
+            search.Selected_OrginalNetTotal = chosen.Sum(c => c.Selected_RateBasis_OrginalNetPrice);
+            search.Selected_GrossServiceFee = chosen.Sum(c => c.Selected_RateBasis_GrossServiceFee);
+            search.Selected_MarkupFee = chosen.Sum(c => c.Selected_RateBasis_MarkupFee);
+            search.Selected_AdditionalFee = chosen.Sum(c => c.Selected_RateBasis_AdditionalFee);
+            search.Selected_AgencyFee = chosen.Sum(c => c.Selected_RateBasis_AgencyFee);
+            search.Selected_AutoDiscount = chosen.Sum(c => c.Selected_RateBasis_AutoDiscount);
+            search.Selected_ManualDiscount = chosen.Sum(c => c.Selected_RateBasis_ManualDiscount);
+            SessionHelper.SetObjectAsJson(En_Session.SearchParams.ToString(), search);
+            SessionHelper.SetObjectAsJson(En_Session.hotelSearch.ToString(), search);
         }
 
         public static void GetCancellationDetail_ViaCom(int Room, int RoomTypeList)

@@ -1990,9 +1990,10 @@ namespace VALDEDOR.Hotel
                 }
             }
             // Both objects go back to session. The VAT-adjusted Rate.Price and the booking-detail
-            // fields set above are what the booking steps read later.
+            // fields set above are what the booking steps read later: the search's totals follow
+            // its chosen rooms (KeepChosenRooms).
             SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), objHotel_RoomDetail_Result);
-            SessionHelper.SetObjectAsJson(En_Session.SearchParams.ToString(), objHotel_Search_RQ);
+            HotelSearchBL.KeepChosenRooms(objHotel_Search_RQ);
         }
 
         /// <summary>

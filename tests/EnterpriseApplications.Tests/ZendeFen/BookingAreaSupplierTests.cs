@@ -87,6 +87,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 RoomList = new List<RoomDetail> { new RoomDetail { RoomTypeList = new List<RoomType> { new RoomType { RoomTypeCode = "DBL", RateBasisList = new List<RateBasis> { new RateBasis { RateBasisName = "BB" } } } } } }
             };
             SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), rooms);
+            SessionHelper.SetObjectAsJson(En_Session.SearchParams.ToString(), new Hotel_Search_RQ { RoomDetail = new List<Room> { new Room() } });
 
             var result = new global::ZendeFen.Areas.Hotel.Controllers.HomeController().GetCancellationCharge_DWT(0, 0);
 
