@@ -7,17 +7,19 @@ namespace ObbeMex.Hotel
 {
     /// <summary>
     /// Booking, cancellation and voucher calls to the hotel suppliers through HotelSupplierHttp. A
-    /// booking call sends the request to the supplier's operation, writes the supplier's answer
-    /// (confirmation codes and status per room) onto the request and keeps the request in the
-    /// session, from where the booking is saved. A cancellation or voucher call answers the
-    /// supplier's reply text, which the callers read (status, penalty and currency).
+    /// booking call sends the request with the guests the guests step kept (guestBookingModel) to
+    /// the supplier's operation, writes the supplier's answer (confirmation codes and status per
+    /// room) onto the request and keeps the request in the session, from where the booking is
+    /// saved. A cancellation or voucher call answers the supplier's reply text, which the callers
+    /// read (status, penalty and currency).
     /// </summary>
     public static partial class Hotel_ConfirmBookingWS
     {
-        /// <summary>Books at the supplier: the reply is written onto the request, which goes back into the session.</summary>
+        /// <summary>Books the search and its guests at the supplier: the reply is written onto the request, which goes back into the session.</summary>
         private static void Book(string Supplier, string Operation, Hotel_Search_RQ objHotel_Search_RQ)
         {
-            HotelSupplierHttp.PostInto(Supplier, Operation, objHotel_Search_RQ, objHotel_Search_RQ);
+            var request = new { Search = objHotel_Search_RQ, Guests = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.guestBookingModel.ToString()) };
+            HotelSupplierHttp.PostInto(Supplier, Operation, request, objHotel_Search_RQ);
             SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_RQ.ToString(), objHotel_Search_RQ);
         }
 
