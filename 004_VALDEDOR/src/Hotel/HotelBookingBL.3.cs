@@ -58,7 +58,7 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                Hotel_Search_RQ objHotel_Search = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.Obj_HotelSearch.ToString());
+                Hotel_Search_RQ objHotel_Search = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString());
 
                 if(!string.IsNullOrEmpty(objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode))
                 {

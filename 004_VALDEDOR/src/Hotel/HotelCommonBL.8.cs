@@ -53,7 +53,7 @@ namespace VALDEDOR.Hotel
 
             // Suggestions come only from the first room of the room detail kept in session; a
             // missing session object throws and the method returns null.
-            var objRoomType = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Hotel_RoomDetail_Result.ToString());
+            var objRoomType = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelRoomDetail.ToString());
 
             try
             {

@@ -142,8 +142,8 @@ namespace VALDEDOR.Payment
             if (module == TalviNex.En_STP_Module.Hotel)
             {
 
-                Hotel_Search_RQ hotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(((En_Session)En_Session.Hotel_Search_RQ).ToString());
-                TalviNex.Hotel.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(((En_Session)En_Session.Hotel_Passenger_Input).ToString());
+                Hotel_Search_RQ hotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(((En_Session)En_Session.hotelSearch).ToString());
+                TalviNex.Hotel.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(((En_Session)En_Session.guestBookingModel).ToString());
 
                 Email_Address = passengerDetailsRequest.Email.Trim();
                 Fname = passengerDetailsRequest.PassengerDetails[0].FirstName;

@@ -42,7 +42,7 @@ namespace VALDEDOR.Payment
                 if (en_stp_module == TalviNex.En_STP_Module.Hotel.ToString())
                 {
                     STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(TalviNex.En_Session.Hotel_Search_RQ.ToString());
-                    var objBookingRequest = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(TalviNex.En_Session.HotelBookingRequest.ToString());
+                    var objBookingRequest = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(TalviNex.En_Session.guestBookingModel.ToString());
                     var Email = objBookingRequest.Email.Trim();
                     var MobileTelephone = objBookingRequest.Phone_PhoneNumber.Trim();
                     var FirstName = objBookingRequest.PassengerDetails[0].FirstName.Trim();

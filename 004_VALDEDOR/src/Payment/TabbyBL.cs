@@ -54,10 +54,10 @@ namespace VALDEDOR.Payment
                 // rep_request, and each shape differs. If the module matches no branch,
                 // rep_request stays empty and the buyer fields stay empty strings. Missing session
                 // data or an empty PassengerDetails list throws here and is logged by the catch.
-                if (en_stp_module == En_STP_Module.Hotels.ToString())
+                if (en_stp_module == En_STP_Module.Hotel.ToString())
                 {
-                    Hotel_Search_RQ Hotelcartdetails = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.HotelCartDetails.ToString());
-                    PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.FinalPassengerDetails.ToString());
+                    Hotel_Search_RQ Hotelcartdetails = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString());
+                    PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
                     Mobileno = passengerDetailsRequest.Phone_PhoneNumber.Trim();
                     Email = passengerDetailsRequest.Email.Trim();
                     FirstName = passengerDetailsRequest.PassengerDetails[0].FirstName.Trim();
