@@ -29,7 +29,8 @@ namespace ZendeFen.Areas.Hotel.Controllers
         /// The step after payment (or a booking without card payment): the search the guests step
         /// kept (hotelSearch) is booked at its supplier (HotelBookingBL.ConfirmBooking, which reads
         /// it as Hotel_Search_RQ); when that fails the booking is kept order-only (ConfirmOrdering)
-        /// unless it was already saved, as the trip basket does; then the confirmation page.
+        /// unless its first room's booking code was already saved (Is_Duplicate_Process); then the
+        /// confirmation page.
         /// </summary>
         public ActionResult ConfirmationWaiting()
         {
