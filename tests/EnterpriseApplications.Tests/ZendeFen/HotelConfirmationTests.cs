@@ -27,19 +27,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task ASearchPaidAtTelrIsBookedAtItsSupplierByConfirmationWaitingAndShowsTheConfirmation()
+        public async Task TheRoomChosenOnTheDetailsPageIsPaidAtTelrAtItsPriceAndBookedWithTheGuestsAtItsSupplier()
         {
             using var listener = new TestListener();
             string url = listener.Url;
-            var calls = listener.Answer(5, (call, body) => call.Request.Url.AbsolutePath switch
+            var calls = listener.Answer(6, (call, body) => call.Request.Url.AbsolutePath switch
             {
                 "/Search" => @"[{""HotelCode"":""H1"",""HotelName"":""Palm"",""PriceFrom"":90.0}]",
-                "/GetRooms" => @"{""HotelDetail"":{""HotelCode"":""H1"",""HotelName"":""Palm""},""RoomList"":[]}",
+                "/GetRooms" => @"{""HotelDetail"":{""HotelCode"":""H1"",""HotelName"":""Palm""},""RoomList"":[{""RoomTypeList"":[
+                    {""RoomTypeCode"":""SGL"",""RoomTypeName"":""Single"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":90.0,""NetPrice"":90.0}]},
+                    {""RoomTypeCode"":""DBL"",""RoomTypeName"":""Double"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":160.0,""NetPrice"":160.0}]}]}]}",
+                "/GetCancellationPolicy" => @"{""RateBasisList"":[{""CancellationRule_List"":[{""Charge"":50.0}]}]}",
                 "/ConfirmBooking" => @"{""RoomDetail"":[{""Room_BookingDetail"":{""Confirm_BookingReferenceNo"":""VC-881"",""Confirm_Status"":true}}]}",
                 _ => body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{url}pay?o=R1\"}}}}" : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""3""}}}"
             }, "application/json");
             Settings(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", url), ("Telr_URL", url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Agency" } };
+            SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
             using var scope = factory.Services.CreateScope();
             var http = SessionContext.Start(scope.ServiceProvider);
             (http.Request.Scheme, http.Request.Host, http.Request.Path) = ("http", new HostString("localhost"), "/PaymentGateway/Service");
@@ -50,14 +54,22 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 { ["Destination"] = "Dubai", ["RoomDetail[0].NumberOfAdult"] = "2", ["RoomDetail[0].NumberOfChild"] = "1", ["RoomDetail[0].ChildList[0].Age"] = "7" }), CultureInfo.InvariantCulture));
 
             Assert.Equal("Success", home.SearchHotels(search));
-            // The rooms come from the supplier; their amenities are read from the database next.
+            // The rooms come from the supplier; their amenities are read from the database next, after which GetHotelDetails keeps them for the details page.
             Assert.ThrowsAny<System.Data.Common.DbException>(() => home.GetHotelDetails("H1", "ViaCom", ""));
-            // The room chosen and the card payment GuestBooking hands to the gateway (its account and search-record steps need the database).
-            Hotel_Search_RQ kept = GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString());
-            kept.RoomDetail[0].Room_BookingDetail = new Room_BookingDetail { Selected_RoomTypeCode = "DBL" };
-            SetObjectAsJson(En_Session.hotelSearch.ToString(), kept);
+            var rooms = GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString());
+            SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), rooms);
+            SetObjectAsJson(En_Session.RoomDetail.ToString(), rooms);
+            // The details page's room call for the double room (no service fee rules without the database).
+            Assert.IsType<PartialViewResult>(home.GetCancellationCharge_ViaCom(0, 1));
+            // The guests form (Guests/Guests.cshtml) posted to GuestBooking: the guests are kept, then the guest's account is looked up in the database.
+            var guestsForm = new FormCollection(new Dictionary<string, StringValues> { ["PassengerDetails[0].FirstName"] = "Sara", ["PassengerDetails[0].SurName"] = "Ali",
+                ["PassengerDetails[1].FirstName"] = "Omar", ["PassengerDetails[1].SurName"] = "Haddad", ["Email"] = "sara@example.com", ["PaymentType"] = "CreditCard", ["hdfCurrentPaymentGateWay"] = "telr" });
+            var guests = new PassengerDetailsRequest();
+            await home.TryUpdateModelAsync(guests, "", new FormValueProvider(BindingSource.Form, guestsForm, CultureInfo.InvariantCulture));
+            Assert.ThrowsAny<System.Data.Common.DbException>(() => home.GuestBooking(guests, guestsForm, null));
+            // The card payment GuestBooking then hands to the gateway: the kept search's total (HomeController.cs, paramlist["nettotal"]).
             var payment = home.GetPaymentParameters();
-            (payment["paymentgatewayname"], payment["nettotal"], payment["redirecturl"], payment["cartid"]) = ("telr", 180m, "/PaymentGateway/ConfirmationWaiting", "0");
+            (payment["paymentgatewayname"], payment["nettotal"], payment["redirecturl"], payment["cartid"]) = ("telr", GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString()).Selected_NetTotal, "/PaymentGateway/ConfirmationWaiting", "0");
             SetObjectAsJson("pg_parameters", payment);
             SetObjectAsJson("currentpaymentgateway", new PaymentGateway { PaymentGatewayName = "telr" });
 
@@ -68,10 +80,13 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var page = Assert.IsType<ViewResult>(SessionContext.Controller<HotelHome>(http, "Hotel").ConfirmationWaiting());
 
             var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Equal(new[] { "/Search", "/GetRooms", "/order.json", "/order.json", "/ConfirmBooking" }, seen.Select(c => c.Path));
+            Assert.Equal(new[] { "/Search", "/GetRooms", "/GetCancellationPolicy", "/order.json", "/order.json", "/ConfirmBooking" }, seen.Select(c => c.Path));
             Assert.Contains("\"Age\":7", seen[0].Body);
-            Assert.Contains("\"Agent_Name\":\"Agency\"", seen[4].Body);
-            Assert.Contains("\"CurrentServiceCode\":\"ViaCom\"", seen[4].Body);
+            Assert.Contains("\"amount\":160.00", seen[3].Body);
+            Assert.Contains("\"Selected_RoomTypeCode\":\"DBL\"", seen[5].Body);
+            Assert.Contains("\"Agent_Name\":\"Agency\"", seen[5].Body);
+            Assert.Contains("\"FirstName\":\"Sara\"", seen[5].Body);
+            Assert.Contains("\"FirstName\":\"Omar\"", seen[5].Body);
             Assert.Equal("Confirmation/LORRADEX/Confirmation", page.ViewName);
             Assert.Equal("VC-881", Assert.IsType<Hotel_Search_RQ>(page.Model).RoomDetail[0].Room_BookingDetail.Confirm_BookingReferenceNo);
         }

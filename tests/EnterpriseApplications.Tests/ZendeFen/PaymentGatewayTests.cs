@@ -34,7 +34,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 { "paymentgatewayname", gateway }, { "nettotal", 12.5m }, { "servicefees", 0 }, { "en_stp_module", En_STP_Module.Hotel },
                 { "redirecturl", "/PaymentGateway/ConfirmationWaiting" }, { "cartid", "42" }, { "Email", "guest@example.com" }
             });
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { Email = "guest@example.com", PassengerDetails = new List<global::TalviNex.Hotel.PassengerDetails> { new() { FirstName = "Sara", SurName = "Ali" } } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { Email = "guest@example.com", Phone_PhoneNumber = "33445566", CountyISd_Code = "973", PassengerDetails = new List<global::TalviNex.Hotel.PassengerDetails> { new() { FirstName = "Sara", SurName = "Ali" } } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.hotelSearch.ToString(), new global::TalviNex.Hotel.Hotel_Search_RQ { HotelName = "Palm" });
             return SessionContext.Controller<PaymentGatewayController>(http, null);
         }
 
@@ -43,13 +44,20 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [InlineData("knet")]
         [InlineData("telr")]
         [InlineData("hyperpay")]
+        [InlineData("ngenius")]
+        [InlineData("tabby")]
+        [InlineData("ottu")]
         public async Task ServiceHandsTheBookingToTheGatewayAndSendsTheCustomerToItsPage(string gateway)
         {
             using var listener = new TestListener();
             string gatewayUrl = listener.Url;
-            var call = listener.Answer((c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
+            // NGenius takes a token before the order; Tabby opens its checkout twice.
+            var calls = listener.Answer(gateway == "ngenius" || gateway == "tabby" ? 2 : 1, (c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
                 ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
-                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}},\"result\":{{\"code\":\"000.200.100\"}},\"id\":\"C1\"}}");
+                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}},\"result\":{{\"code\":\"000.200.100\"}},\"id\":\"C1\",\"access_token\":\"T1\","
+                    + $"\"_links\":{{\"payment\":{{\"href\":\"{gatewayUrl}pay?n=1\"}}}},\"reference\":\"N1\",\"checkout_url\":\"{gatewayUrl}pay?u=1\","
+                    + $"\"configuration\":{{\"available_products\":{{\"installments\":[{{\"web_url\":\"{gatewayUrl}pay?t=1\"}}]}}}}}}");
+            var call = calls.ContinueWith(t => t.Result[^1]);
             // BenefitBL's resource folder, where it looks under the content root.
             string resources = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot/Uploads/BenefitResource/Test/";
             string created = resources;
@@ -59,9 +67,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 + "<FIELD ID=\"id\" REFID=\"TerminalAlias\" REQUIRED=\"true\"/><FIELD ID=\"amt\" REQUIRED=\"true\"/><FIELD ID=\"udf1\"/></REQUEST>"
                 + "<RESPONSE TYPE=\"SUCCESS\"><FIELD ID=\"paymentid\" REFID=\"PAYMENTID\"/><FIELD ID=\"paymentpage\" REFID=\"PAYMENTPAGE\"/></RESPONSE></TRANSACTION>");
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { Address1 = "Road 1", CityName = "Manama", CountryCode = "BH", ZipCode = "100" } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, Address1 = "Road 1", CityName = "Manama", CountryCode = "BH", ZipCode = "100" } };
             Settings(("Benefit_IsTest", "1"), ("Benefit_Alias", "benefit01"), ("Knet_PaymentApiUrl", gatewayUrl + "pay?param=paymentInit"), ("Knet_TerminalResourceKey", "0123456789abcdef"),
-                ("Telr_URL", gatewayUrl + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.000"), ("Hyperpay_URL", gatewayUrl + "checkouts"));
+                ("Telr_URL", gatewayUrl + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.000"), ("Hyperpay_URL", gatewayUrl + "checkouts"),
+                ("NGenius_TokenURL", gatewayUrl + "token"), ("NGenius_OrderURL", gatewayUrl + "outlets"), ("Tabby_URL", gatewayUrl.TrimEnd('/')), ("Ottu_URL", gatewayUrl.TrimEnd('/')), ("Ottu_IsNewVersion", "1"));
             try
             {
                 ActionResult page = Controller(gateway).Service();
@@ -76,6 +85,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.StartsWith(gatewayUrl + "pay?", result.Url);
                 if (gateway == "benefit") Assert.Equal("id=benefit01&amt=12.500&udf1=42", (await call).Body);
                 if (gateway == "telr") Assert.Contains("\"cartid\":\"42\"", (await call).Body);
+                // The hotel's lead guest (guestBookingModel): e-mail and name at NGenius, phone too at Tabby and Ottu.
+                if (gateway == "ngenius") Assert.Contains("\"emailAddress\":\"guest@example.com\"", (await call).Body);
+                if (gateway == "tabby" || gateway == "ottu") Assert.Contains("33445566", (await call).Body);
+                if (gateway == "ngenius" || gateway == "tabby" || gateway == "ottu") Assert.Contains("Sara", (await call).Body);
             }
             finally
             {
