@@ -36,7 +36,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         /// written onto the search row (addTravellerSearchDetails) and kept as PassengerDetailRequest,
         /// where the policy's issue and the payment read them. A card payment of the chosen
         /// product's NetPrice goes to the gateway (/PaymentGateway/Service), any other payment type
-        /// to "SuccessReturnToConfirmationWaiting"; else why not.
+        /// to "SuccessReturnToConfirmationWaiting"; a refused check answers its message.
         /// </summary>
         [HttpPost]
         public ActionResult Travellers(PassengerDetailsRequest objPassengerDetailsRequest, IFormCollection fc)
