@@ -161,7 +161,7 @@ namespace VALDEDOR
                         }
                         catch (Exception ex)
                         {
-                            DBService.GenerateLog(Request, "", 0, En_ExecutionStatus.Failure.ToString(), "", En_Provider.E_Travel.ToString(), "EtravelFlightRefund", ex.Message, 0, 0);
+                            DBService.GenerateLog(Request, "", 0, En_ExecutionStatus.Failure.ToString(), "", En_Provider.Etravel.ToString(), "EtravelFlightRefund", ex.Message, 0, 0);
                         }
                     }
                 }

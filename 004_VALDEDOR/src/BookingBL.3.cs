@@ -18,7 +18,7 @@ namespace VALDEDOR
         public static bool Is_LoggedInUser_Authorized_ForPNR(string PNR)
         {
             bool IsAuthorized = false;
-            string PnrorBidSupplier = !string.IsNullOrEmpty(ObbeMex.Shared.Value("MISC_DefaultSupplier")) ? ObbeMex.Shared.Value("MISC_DefaultSupplier") : En_Provider.Travelport.ToString();
+            string PnrorBidSupplier = !string.IsNullOrEmpty(ObbeMex.Shared.Value("MISC_DefaultSupplier")) ? ObbeMex.Shared.Value("MISC_DefaultSupplier") : En_Provider.TravelPort.ToString();
             string PnrorBidSupplier1 = "";
             #region Get Supplier According PNR and Its Length
             if (PNR.Length > 6)
@@ -39,7 +39,7 @@ namespace VALDEDOR
                     else
                         if (prefix == "1S")
                     {
-                        PnrorBidSupplier1 = En_Provider.Travelport.ToString();
+                        PnrorBidSupplier1 = En_Provider.TravelPort.ToString();
                     }
                     PNR = PNR.Substring(PNR.Length - 6);
                     PnrorBidSupplier = PnrorBidSupplier1;
@@ -95,8 +95,8 @@ namespace VALDEDOR
                     else
                     {
                         //Check Remote PNR /Bid
-                        var Supplier = (!string.IsNullOrEmpty(ObbeMex.Shared.Value("MISC_DefaultSupplier")) ? ObbeMex.Shared.Value("MISC_DefaultSupplier") : En_Provider.Travelport.ToString());
-                        if (Supplier == En_Provider.Travelport.ToString() && PNR.Length == 6 || (PnrorBidSupplier1 == En_Provider.Travelport.ToString()))
+                        var Supplier = (!string.IsNullOrEmpty(ObbeMex.Shared.Value("MISC_DefaultSupplier")) ? ObbeMex.Shared.Value("MISC_DefaultSupplier") : En_Provider.TravelPort.ToString());
+                        if (Supplier == En_Provider.TravelPort.ToString() && PNR.Length == 6 || (PnrorBidSupplier1 == En_Provider.TravelPort.ToString()))
                         {
                             if (GroupType == "SAC" || GroupType == "SAA" || GroupType == "TAC")
                             {
@@ -112,7 +112,7 @@ namespace VALDEDOR
 
                                     if (IsAuthorized == false && objSubAgency.QueueNo != null && objSubAgency.QueueNo != "")
                                     {
-                                        if (PnrorBidSupplier == En_Provider.Travelport.ToString() || PnrorBidSupplier1 == En_Provider.Travelport.ToString())
+                                        if (PnrorBidSupplier == En_Provider.TravelPort.ToString() || PnrorBidSupplier1 == En_Provider.TravelPort.ToString())
                                         {
                                             if (HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyId.ToString()) != null)
                                             {
@@ -158,7 +158,7 @@ namespace VALDEDOR
                     if (IsAuthorized == false && objSubAgency.QueueNo != null && objSubAgency.QueueNo != "")
                     {
 
-                        if (PnrorBidSupplier == En_Provider.Travelport.ToString() && PNR.Length == 6 || PnrorBidSupplier1 == En_Provider.Travelport.ToString())
+                        if (PnrorBidSupplier == En_Provider.TravelPort.ToString() && PNR.Length == 6 || PnrorBidSupplier1 == En_Provider.TravelPort.ToString())
                         {
                             if (HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyId.ToString()) != null)
                             {

@@ -1018,7 +1018,7 @@ namespace VALDEDOR
                     }
                     if ((Shared.Value("TuneProtect_IsActive") ?? String.Empty) == "1")
                     {
-                        list.Add(En_Provider.TUNEPROTECT.ToString());
+                        list.Add(En_Provider.TuneProtect.ToString());
                     }
                     if ((Shared.Value("IxdalinTakaful_IsActive") ?? String.Empty) == "1")
                     {
@@ -1034,7 +1034,7 @@ namespace VALDEDOR
                     }
                     if ((Shared.Value("Oriental_IsActive") ?? String.Empty) == "1")
                     {
-                        list.Add(En_Provider.ORIENTAL.ToString());
+                        list.Add(En_Provider.Oriental.ToString());
                     }
                     if ((Shared.Value("QIC_IsActive") ?? String.Empty) == "1")
                     {

@@ -1157,7 +1157,7 @@ namespace VALDEDOR
                 {
                     if (objServiceList.ServiceType == En_BookingType.Hotel.ToString())
                     {
-                        if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == En_Provider.SABRE.ToString())
+                        if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == En_Provider.Sabre.ToString())
                         {
                             functionReturnValue = functionReturnValue + objServiceList.Price + objServiceList.TaxFee;
                         }
@@ -1187,7 +1187,7 @@ namespace VALDEDOR
                 {
                     if (objServiceList.ServiceType == En_BookingType.Hotel.ToString())
                     {
-                        if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == En_Provider.SABRE.ToString())
+                        if (objTripBasket.TB_Hotel_Search_RQ.CurrentServiceCode == En_Provider.Sabre.ToString())
                         {
                             if (CurrentModule.ToString() != En_STP_Module.Hotel.ToString())
                             {
@@ -1198,7 +1198,7 @@ namespace VALDEDOR
                     }
                     if (objServiceList.ServiceType == En_BookingType.Flight.ToString())
                     {
-                        if (objTripBasket.TB_AirResult.Supplier == En_Provider.SABRE.ToString())
+                        if (objTripBasket.TB_AirResult.Supplier == En_Provider.Sabre.ToString())
                         {
                             if (CurrentModule.ToString() != En_STP_Module.Flight.ToString())
                             {

@@ -351,9 +351,9 @@ namespace ZentaVik
         /// <returns></returns>
         public static string GetSuppliercode(string Supplier)
         {
-            // Matching is against the enum member names and is exact and case-sensitive. Because
-            // of that, AmadeusProvider and AMADEUSProvider are distinct and map to different
-            // images. The first matching branch wins.
+            // Matching is against the enum member names and is exact and case-sensitive. The
+            // first matching branch wins, so Amadeus takes 1G.png and its later AMDQ.png branch
+            // is never reached.
             if (Supplier == TalviNex.En_Provider.GalileoProvider.ToString())
             {
                 return "/Content/Site/LORRADEX/images/1S.png";
@@ -362,7 +362,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/TB.png";
             }
-            else if (Supplier == TalviNex.En_Provider.FlyDubaiProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.FlyDubai.ToString())
             {
                 return "/Content/Site/LORRADEX/images/FZ.png";
             }
@@ -370,7 +370,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/G9.png";
             }
-            else if (Supplier == TalviNex.En_Provider.FlyNasProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Flynas.ToString())
             {
                 return "/Content/Site/LORRADEX/images/E5.png";
             }
@@ -382,7 +382,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/3O.png";
             }
-            else if (Supplier == TalviNex.En_Provider.AmadeusProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Amadeus.ToString())
             {
                 // AmadeusSupplier further down maps to this same image, and likewise
                 // GalileoProvider and Galileo share 1S.png, and EkiProvider and TBGL share TB.png.
@@ -404,7 +404,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/LH.png";
             }
-            else if (Supplier == TalviNex.En_Provider.EmiratesProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Emirates.ToString())
             {
                 return "/Content/Site/LORRADEX/images/EL.png";
             }
@@ -428,7 +428,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/YL.png".ToString();
             }
-            else if (Supplier == TalviNex.En_Provider.ViaComProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.ViaCom.ToString())
             {
                 return "/Content/Site/LORRADEX/images/ViaCom.png".ToString();
             }
@@ -436,11 +436,11 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/AMD.png".ToString();
             }
-            else if (Supplier == TalviNex.En_Provider.AMADEUSProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Amadeus.ToString())
             {
                 return "/Content/site/LORRADEX/images/AMDQ.png".ToString();
             }
-            else if (Supplier == TalviNex.En_Provider.FlyaDealProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.FlyaDeal.ToString())
             {
                 return "/Content/Site/LORRADEX/images/FlyaDeal.png".ToString();
             }
@@ -472,7 +472,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/STPSupplier.png";
             }
-            else if (Supplier == TalviNex.En_Provider.PegasusProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Pegasus.ToString())
             {
                 return "/Content/site/LORRADEX/images/Pegasus.png";
             }
@@ -484,7 +484,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/emirates.png";
             }
-            else if (Supplier == TalviNex.En_Provider.JambojetProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Jambojet.ToString())
             {
                 return "/Content/site/LORRADEX/images/Jambojet.png";
             }
@@ -492,7 +492,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/Flynas.png";
             }
-            else if (Supplier == TalviNex.En_Provider.GofirstProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.GoFirst.ToString())
             {
                 return "/Content/site/LORRADEX/images/gofirst.png";
             }
@@ -500,11 +500,11 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/Aljazeera.png";
             }
-            else if (Supplier == TalviNex.En_Provider.AirSialProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.AirSial.ToString())
             {
                 return "/Content/site/LORRADEX/images/airsial.png";
             }
-            else if (Supplier == TalviNex.En_Provider.BraveVoProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.BraveVo.ToString())
             {
                 return "/Content/site/LORRADEX/images/bravevo.png";
             }
@@ -520,7 +520,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/IRIX.png";
             }
-            else if (Supplier == TalviNex.En_Provider.MyanmarProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Myanmar.ToString())
             {
                 return "/Content/site/LORRADEX/images/Myanmar.png";
             }
@@ -528,7 +528,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/SereneAir.png";
             }
-            else if (Supplier == TalviNex.En_Provider.SpicejetProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Spicejet.ToString())
             {
                 return "/Content/site/LORRADEX/images/Spicejet.png";
             }
@@ -552,7 +552,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/WM.png";
             }
-            else if (Supplier == TalviNex.En_Provider.Irix_Hotel.ToString())
+            else if (Supplier == TalviNex.En_Provider.IrixHotel.ToString())
             {
                 return "/Content/Site/LORRADEX/images/Ir.png";
             }
@@ -560,11 +560,11 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/imagescustomize/favicon.png";
             }
-            else if (Supplier == TalviNex.En_Provider.PobedaProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Pobeda.ToString())
             {
                 return "/Content/Site/LORRADEX/images/Pobeda.png";
             }
-            else if (Supplier == TalviNex.En_Provider.KiwiProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Kiwi.ToString())
             {
                 return "/Content/Site/LORRADEX/images/Kiwi.png";
             }
@@ -572,11 +572,11 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/GM.png";
             }
-            else if (Supplier == TalviNex.En_Provider.NDCProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.NDC.ToString())
             {
                 return "/Content/Site/LORRADEX/images/NDC.png";
             }
-            else if (Supplier == TalviNex.En_Provider.FlyBaghdadProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.Flybaghdad.ToString())
             {
                 return "/Content/Site/LORRADEX/images/Flybaghdad.png";
             }
@@ -652,7 +652,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/BilletBank.png";
             }
-            else if (Supplier == TalviNex.En_Provider.FlyEgyptProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.FlyEgypt.ToString())
             {
                 return "/Content/Site/LORRADEX/images/FlyEgypt.png";
             }
@@ -700,7 +700,7 @@ namespace ZentaVik
             {
                 return "/Content/site/LORRADEX/images/KamAir.png";
             }
-            else if (Supplier == TalviNex.En_Provider.FITSAir.ToString())
+            else if (Supplier == TalviNex.En_Provider.FitsAir.ToString())
             {
                 return "/Content/site/LORRADEX/images/FitsAir.png";
             }
@@ -732,7 +732,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/FlyErbil.png";
             }
-            else if (Supplier == TalviNex.En_Provider.PKFaresProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.PKFares.ToString())
             {
                 return "/Content/site/LORRADEX/images/PKFares.png";
             }
@@ -744,7 +744,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/Flytoday.png";
             }
-            else if (Supplier == TalviNex.En_Provider.IKGlobalProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.IKGlobal.ToString())
             {
                 return "/Content/Site/LORRADEX/images/IKGlobal.png";
             }
@@ -756,11 +756,11 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/CloudFares.png";
             }
-            else if (Supplier == TalviNex.En_Provider.SQNDCProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.SQNDC.ToString())
             {
                 return "/Content/Site/LORRADEX/images/SQNDC.png";
             }
-            else if (Supplier == TalviNex.En_Provider.TKNDCProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.TKNDC.ToString())
             {
                 return "/Content/Site/LORRADEX/images/TKNDC.png";
             }
@@ -804,7 +804,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/CounterMan.png";
             }
-            else if (Supplier == TalviNex.En_Provider.CloudFaresTKProvider.ToString())
+            else if (Supplier == TalviNex.En_Provider.CloudFaresTK.ToString())
             {
                 return "/Content/Site/LORRADEX/images/CloudFaresTK.png";
             }
@@ -812,7 +812,7 @@ namespace ZentaVik
             {
                 return "/Content/Site/LORRADEX/images/Cockpit.png";
             }
-            else if (Supplier == TalviNex.En_Provider.BookingAgora.ToString())
+            else if (Supplier == TalviNex.En_Provider.Bookingagora.ToString())
             {
                 return "/Content/Site/LORRADEX/images/Bookingagora.png";
             }

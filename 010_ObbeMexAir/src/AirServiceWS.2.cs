@@ -100,7 +100,7 @@ namespace ObbeMex
         public static bool BookTicket()
         {
             string supplier = SessionSupplier();
-            if (supplier == En_Provider.GoldMedal.ToString())
+            if (supplier == En_Provider.Goldmedal.ToString())
             {
                 return ReintiateWS.reinitiateticketing();
             }

@@ -46,7 +46,7 @@ namespace ObbeMex
         /// </summary>
         public static string CancelPNR(string PNRNo, string Supplier, string GM_BookingReferenceID, string FareType, string ServiceHandler)
         {
-            if (Supplier == En_Provider.GoldMedal.ToString())
+            if (Supplier == En_Provider.Goldmedal.ToString())
             {
                 return AirCancelWS.CancelPNR(PNRNo, GM_BookingReferenceID, "");
             }

@@ -88,7 +88,7 @@ namespace ObbeMex
         /// <summary>Whether the PNR stands on the sub-agency's Travelport queue.</summary>
         public static bool GetQueuePNR(string QueueNo, string PNRNo, string RetrivalPCC, string PCC)
         {
-            return Air.AirSupplierJson.SendFor(En_Provider.Travelport.ToString(), "QueuePNR", null, new { QueueNo, PNRNo, RetrivalPCC, PCC })?["Result"]?.ToObject<bool>() == true;
+            return Air.AirSupplierJson.SendFor(En_Provider.TravelPort.ToString(), "QueuePNR", null, new { QueueNo, PNRNo, RetrivalPCC, PCC })?["Result"]?.ToObject<bool>() == true;
         }
 
         /// <summary>Loads the supplier's traveller preference lists.</summary>

@@ -524,14 +524,14 @@ namespace VALDEDOR.Air
 
                 }
 
-                if (Supplier == Convert.ToString(En_Provider.Travelport))
+                if (Supplier == Convert.ToString(En_Provider.TravelPort))
                 {
                     TP_Utility.GetTPCredentialsForRnt(PCC, GM_BookingReferenceID, PVC, MultiSupplierId);
                     
                 }
 
 
-                if (Supplier == Convert.ToString(En_Provider.GoldMedal))
+                if (Supplier == Convert.ToString(En_Provider.Goldmedal))
                 {
 
                     op = ObbeMex.Air.GoldMedal.AirCancelWS.CancelPNR(PNRNo, GM_BookingReferenceID, GM_CreationDate);

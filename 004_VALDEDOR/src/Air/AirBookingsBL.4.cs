@@ -398,12 +398,12 @@ namespace VALDEDOR.Air
                             TransBook_AirMaster.Supplier == En_Provider.Flynas.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Farelogix.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Indigo.ToString() ||
-                            TransBook_AirMaster.Supplier == En_Provider.Bravevo.ToString() ||
+                            TransBook_AirMaster.Supplier == En_Provider.BraveVo.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Airchathams.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Flightroutes.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Sabre.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.CTM.ToString() ||
-                            TransBook_AirMaster.Supplier == En_Provider.Flydubai.ToString()))
+                            TransBook_AirMaster.Supplier == En_Provider.FlyDubai.ToString()))
                         {
                             foreach (var _TransPax in _TransBook_PaxMaster)
                             {
@@ -535,12 +535,12 @@ namespace VALDEDOR.Air
                             TransBook_AirMaster.Supplier == En_Provider.Flynas.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Farelogix.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Indigo.ToString() ||
-                            TransBook_AirMaster.Supplier == En_Provider.Bravevo.ToString() ||
+                            TransBook_AirMaster.Supplier == En_Provider.BraveVo.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Airchathams.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Flightroutes.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Sabre.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.CTM.ToString() ||
-                            TransBook_AirMaster.Supplier == En_Provider.Flydubai.ToString())
+                            TransBook_AirMaster.Supplier == En_Provider.FlyDubai.ToString())
                             {
                                 foreach (var _TransPax in _TransBook_PaxMaster)
                                 {
@@ -605,11 +605,11 @@ namespace VALDEDOR.Air
                             TransBook_AirMaster.Supplier == En_Provider.Flynas.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Farelogix.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Indigo.ToString() ||
-                           TransBook_AirMaster.Supplier == En_Provider.Bravevo.ToString() ||
+                           TransBook_AirMaster.Supplier == En_Provider.BraveVo.ToString() ||
                            TransBook_AirMaster.Supplier == En_Provider.Flightroutes.ToString() ||
                            TransBook_AirMaster.Supplier == En_Provider.Sabre.ToString() ||
                            TransBook_AirMaster.Supplier == En_Provider.CTM.ToString() ||
-                           TransBook_AirMaster.Supplier == En_Provider.Flydubai.ToString()))
+                           TransBook_AirMaster.Supplier == En_Provider.FlyDubai.ToString()))
                             {
                                 foreach (var _TransPax in _TransBook_PaxMaster)
                                 {
@@ -649,7 +649,7 @@ namespace VALDEDOR.Air
                             TransBook_AirMaster.Supplier == En_Provider.Flynas.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Farelogix.ToString() ||
                             TransBook_AirMaster.Supplier == En_Provider.Indigo.ToString() ||
-                               TransBook_AirMaster.Supplier == En_Provider.Bravevo.ToString() ||
+                               TransBook_AirMaster.Supplier == En_Provider.BraveVo.ToString() ||
                                TransBook_AirMaster.Supplier == En_Provider.Airchathams.ToString() ||
                                TransBook_AirMaster.Supplier == En_Provider.CTM.ToString())
                                 {

@@ -126,7 +126,7 @@ namespace VALDEDOR.Air
                 // check it's not cash booking
                 if (objPassengerDetailsRequest.PaymentType != En_PaymentType.CASH)
                 {
-                    if (objAirResult.Supplier == Convert.ToString(En_Provider.Travelport))
+                    if (objAirResult.Supplier == Convert.ToString(En_Provider.TravelPort))
                     {
                         var ifares = SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>(En_Session.AirResult.ToString());
                         var ress = new List<SabreWebservices.AirResult>() { ifares };
@@ -196,7 +196,7 @@ namespace VALDEDOR.Air
                 // check it's not cash booking
                 if (objPassengerDetailsRequest.PaymentType != En_PaymentType.CASH)
                 {
-                    if (objAirResult.Supplier == Convert.ToString(En_Provider.Travelport))
+                    if (objAirResult.Supplier == Convert.ToString(En_Provider.TravelPort))
                     {
                         var ifares = SessionHelper.GetObjectFromJson<SabreWebservices.AirResult>(En_Session.AirResult.ToString());
                         var ress = new List<SabreWebservices.AirResult>() { ifares };
@@ -439,7 +439,7 @@ namespace VALDEDOR.Air
                                 // For the listed suppliers the meal codes are kept as they are.
                                 // For all other suppliers they are rewritten into a per-flight
                                 // form.
-                                if (!(objResult.Supplier == En_Provider.GoAir.ToString() || objResult.Supplier == En_Provider.Indigo.ToString() || objResult.Supplier == En_Provider.SpiceJet.ToString() || objResult.Supplier == En_Provider.AirAsia.ToString() || objResult.Supplier == En_Provider.TruJet.ToString() || objResult.Supplier == En_Provider.AirIndiaExpress.ToString() || objResult.Supplier == En_Provider.Mystifly.ToString() || objResult.Supplier == En_Provider.CreativeNewReliance.ToString() || objResult.Supplier == En_Provider.FlyDubai.ToString() || objResult.Supplier == En_Provider.NDC_6E_V2.ToString() || objResult.Supplier == En_Provider.VerteilStandAlone.ToString() || objResult.Supplier == En_Provider.Amadeus.ToString() || objResult.Supplier==En_Provider.SuprtShare.ToString() || objResult.Supplier==En_Provider.Akasa.ToString() || objResult.Supplier==En_Provider.Sabre_Air_Works.ToString()  || objResult.Supplier == En_Provider.Mystifly_ND.ToString() || objResult.Supplier == En_Provider.AirArabia.ToString() || objResult.Supplier == En_Provider.FlyNas.ToString() || objResult.Supplier == En_Provider.SalamAir.ToString()))
+                                if (!(objResult.Supplier == En_Provider.GoAir.ToString() || objResult.Supplier == En_Provider.Indigo.ToString() || objResult.Supplier == En_Provider.Spicejet.ToString() || objResult.Supplier == En_Provider.AirAsia.ToString() || objResult.Supplier == En_Provider.TruJet.ToString() || objResult.Supplier == En_Provider.AirIndiaExpress.ToString() || objResult.Supplier == En_Provider.MystiFly.ToString() || objResult.Supplier == En_Provider.CreativeNewReliance.ToString() || objResult.Supplier == En_Provider.FlyDubai.ToString() || objResult.Supplier == En_Provider.NDC_6E_V2.ToString() || objResult.Supplier == En_Provider.VerteilStandAlone.ToString() || objResult.Supplier == En_Provider.Amadeus.ToString() || objResult.Supplier==En_Provider.SuprtShare.ToString() || objResult.Supplier==En_Provider.Akasa.ToString() || objResult.Supplier==En_Provider.Sabre_Air_Works.ToString()  || objResult.Supplier == En_Provider.Mystifly_ND.ToString() || objResult.Supplier == En_Provider.AirArabia.ToString() || objResult.Supplier == En_Provider.Flynas.ToString() || objResult.Supplier == En_Provider.SalamAir.ToString()))
                                 {
                                     List<string> updatedmeals = new List<string>();
                                     // Each comma-separated entry is split on "-". Entries whose

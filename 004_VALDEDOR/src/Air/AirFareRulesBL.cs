@@ -226,7 +226,7 @@ namespace VALDEDOR.Air
                                     objAirFareRulesRequest.SegmentKey = objAirResult.AirResultFromTo[AirResultFromToIndex].AJ_fareAvailabilityKey;
                                 }
                             }
-                            if (objAirResult.Supplier == En_Provider.Air_India_Express.ToString())
+                            if (objAirResult.Supplier == En_Provider.AirIndiaExpress.ToString())
                             {
                                 if (objAirResult.BundleFareDetailsList != null && objAirResult.BundleFareDetailsList.Count() > 0 && objAirResult.BundleFareDetailsList.Any(c => c.IsSelectedfare))
                                 {
@@ -262,7 +262,7 @@ namespace VALDEDOR.Air
                                 objAirFareRulesRequest.Multireisen_ItemId = objAirResult.Multireisen_ItemId;
                             }
 
-                            if (objAirResult.Supplier == En_Provider.SpiceJet.ToString())
+                            if (objAirResult.Supplier == En_Provider.Spicejet.ToString())
                             {
                                 if (objAirResult.BundleFareDetailsList != null && objAirResult.BundleFareDetailsList.Count() > 0 && objAirResult.BundleFareDetailsList.Any(c => c.IsSelectedfare))
                                 {
@@ -580,7 +580,7 @@ namespace VALDEDOR.Air
                             if (!String.IsNullOrEmpty(FlightIndex))
                             {
                                 if (objAirResult.Supplier != En_Provider.Indigo.ToString()
-                                    && objAirResult.Supplier != En_Provider.SpiceJet.ToString()
+                                    && objAirResult.Supplier != En_Provider.Spicejet.ToString()
                                     && objAirResult.Supplier != En_Provider.GoFirst.ToString()
                                     && objAirResult.Supplier != En_Provider.CloudFareExpert.ToString()
                                     && objAirResult.Supplier != En_Provider.FlyAbu.ToString())
@@ -727,7 +727,7 @@ namespace VALDEDOR.Air
                             && objAirResult.Supplier != En_Provider.FlyaOTA.ToString() && objAirResult.Supplier != En_Provider.FlyaNDC.ToString()
                             && objAirResult.Supplier !=En_Provider.FlyaOTANDC.ToString() && objAirResult.Supplier !=En_Provider.SriLankan.ToString() 
                             && objAirResult.Supplier !=En_Provider.OmanAir.ToString() && objAirResult.Supplier !=En_Provider.TYPHOON.ToString() 
-                            && objAirResult.Supplier !=En_Provider.FlyNas.ToString() && objAirResult.Supplier !=En_Provider.Ethiopian_AirlinesAPI.ToString()
+                            && objAirResult.Supplier !=En_Provider.Flynas.ToString() && objAirResult.Supplier !=En_Provider.Ethiopian_AirlinesAPI.ToString()
                             && objAirResult.Supplier !=En_Provider.YatraNDC_POST.ToString() && objAirResult.Supplier !=En_Provider.Xpal.ToString()
                             && objAirResult.Supplier !=En_Provider.IndigoNDC.ToString() )
                         {
@@ -821,7 +821,7 @@ namespace VALDEDOR.Air
                             {
                                 objAirFareRulesRequest.JM_ClassOfService = objAirResult.JM_ClassOfService;
                             }
-                            if (objAirResult.Supplier == En_Provider.SpiceJet.ToString())
+                            if (objAirResult.Supplier == En_Provider.Spicejet.ToString())
                             {
                                 objAirFareRulesRequest.Spicejet_ClassOfService = objAirResult.Spicejet_ClassOfService;
                             }
@@ -835,7 +835,7 @@ namespace VALDEDOR.Air
                             {
                                 SessionHelper.SetObjectAsJson(En_Session.PreFareRuleSelectedResult.ToString(), objAirResult);
                             }
-                            if (objAirResult.Supplier == En_Provider.Air_India_Express.ToString())
+                            if (objAirResult.Supplier == En_Provider.AirIndiaExpress.ToString())
                             {
                                 objAirFareRulesRequest.AirIndiaExpress_FareAvailabilityKey = objAirResult.AirResultFromTo[AirResultFromToIndex].AirIndiaExpress_FareSellKey;
                             }

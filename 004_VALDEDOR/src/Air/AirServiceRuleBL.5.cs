@@ -123,8 +123,8 @@ namespace VALDEDOR.Air
                         // For Travelport results the test is on TP_FFkey, for others on
                         // TP_PriceInfoKEY. A skipped row gets no fees and is left out of every
                         // total, the pax count used for the average included.
-                        if ((lstAirResult[k].Supplier == TalviNex.En_Provider.Travelport.ToString() || objPriceLoop.TP_PriceInfoKEY == null || (!objPriceLoop.TP_PriceInfoKEY.StartsWith("AE") && !objPriceLoop.TP_PriceInfoKEY.StartsWith("PQR")))
-                            && (lstAirResult[k].Supplier != TalviNex.En_Provider.Travelport.ToString() || objPriceLoop.TP_FFkey == null || (!objPriceLoop.TP_FFkey.StartsWith("AE") && !objPriceLoop.TP_FFkey.StartsWith("PQR"))))
+                        if ((lstAirResult[k].Supplier == TalviNex.En_Provider.TravelPort.ToString() || objPriceLoop.TP_PriceInfoKEY == null || (!objPriceLoop.TP_PriceInfoKEY.StartsWith("AE") && !objPriceLoop.TP_PriceInfoKEY.StartsWith("PQR")))
+                            && (lstAirResult[k].Supplier != TalviNex.En_Provider.TravelPort.ToString() || objPriceLoop.TP_FFkey == null || (!objPriceLoop.TP_FFkey.StartsWith("AE") && !objPriceLoop.TP_FFkey.StartsWith("PQR"))))
                         {
 
                             //**********************ProcessTax************************************
@@ -1598,7 +1598,7 @@ namespace VALDEDOR.Air
                             }
 
                             //**********To check pvt fare comm appliabl to ps=GuaranteedUsingAirlinePrivateFare
-                            if (lstAirResult[k].Supplier == TalviNex.En_Provider.Travelport.ToString() && objPriceLoop.PricingMethod == TalviNex.En_Sabre_TicketPricingMethodCode.GuaranteedUsingAirlinePrivateFare.ToString() && chkCommPrivateFareAirline)
+                            if (lstAirResult[k].Supplier == TalviNex.En_Provider.TravelPort.ToString() && objPriceLoop.PricingMethod == TalviNex.En_Sabre_TicketPricingMethodCode.GuaranteedUsingAirlinePrivateFare.ToString() && chkCommPrivateFareAirline)
                             {
 
                                 objPriceLoop.Commission = 0;
@@ -3227,7 +3227,7 @@ namespace VALDEDOR.Air
                                     }
 
                                     //********* To check pvt fare comm appliabl to 
-                                    if (lstAirResult[k].Supplier == TalviNex.En_Provider.Travelport.ToString() && objPriceLoop.PricingMethod == TalviNex.En_Sabre_TicketPricingMethodCode.GuaranteedUsingAirlinePrivateFare.ToString() && chkCommTPBundle)
+                                    if (lstAirResult[k].Supplier == TalviNex.En_Provider.TravelPort.ToString() && objPriceLoop.PricingMethod == TalviNex.En_Sabre_TicketPricingMethodCode.GuaranteedUsingAirlinePrivateFare.ToString() && chkCommTPBundle)
                                     {
                                         objPriceLoop.Commission = 0;
                                         objPriceLoop.IsCommissionAdded = true;

@@ -87,7 +87,7 @@ namespace VALDEDOR.Air
                 // In this branch and the next three, the code is set to "No Bag" just above its
                 // check. So the else path always runs, zeroing the slot and clearing the
                 // preselected code.
-                if (objAirResult.Supplier == TalviNex.En_Provider.SABRE.ToString())
+                if (objAirResult.Supplier == TalviNex.En_Provider.Sabre.ToString())
                 {
 
                     BagDecription = "";
@@ -286,7 +286,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.JAZEERA.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.Jazeera.ToString())
                 {
                     BagDecription = "";
                     Bagcode = "No Bag";
@@ -400,7 +400,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.IndiGo.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.Indigo.ToString())
                 {
                     // The description is set to "No Bag", so the conditional yields 0. The
                     // selected code is then cleared through the null in Bagcode.
@@ -434,7 +434,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.FLYJINNAH.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.FlyJinnah.ToString())
                 {
                     BagDecription = "No Bag";
                     Bagcode = null;
@@ -554,7 +554,7 @@ namespace VALDEDOR.Air
                     
                     
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.FLYNAS.ToString() ||
+                else if (objAirResult.Supplier == TalviNex.En_Provider.Flynas.ToString() ||
                      objAirResult.Supplier == TalviNex.En_Provider.FLYNASMARINER.ToString())
                 {
                     BagDecription = "No Bag";
@@ -619,7 +619,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.AMADEUS.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.Amadeus.ToString())
                 {
                     BagDecription = "No Bag";
                     Bagcode = null;
@@ -715,7 +715,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.SALAMAIR.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.SalamAir.ToString())
                 {
                     BagDecription = "No Bag";
                     Bagcode = null;
@@ -747,7 +747,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.FLYDUBAI.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.FlyDubai.ToString())
                 {
                     BagDecription = "No Bag";
                     Bagcode = null;
@@ -779,7 +779,7 @@ namespace VALDEDOR.Air
                         }
                     }
                 }
-                else if (objAirResult.Supplier == TalviNex.En_Provider.FLYADEAL.ToString())
+                else if (objAirResult.Supplier == TalviNex.En_Provider.FlyaDeal.ToString())
                 {
                     BagDecription = "No Bag";
                     Bagcode = null;

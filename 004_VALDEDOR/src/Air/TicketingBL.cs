@@ -607,7 +607,7 @@ namespace VALDEDOR.Air
 
                 #region for GoldMedal
 
-                else if (objAirResult.Supplier == En_Provider.GoldMedal.ToString())
+                else if (objAirResult.Supplier == En_Provider.Goldmedal.ToString())
                 {
                     blnTicketIssued = ObbeMex.Air.GoldMedal.ReintiateWS.reinitiateticketing();
                 }
@@ -1102,7 +1102,7 @@ namespace VALDEDOR.Air
 
                 #region for Spice Jet
 
-                else if (objAirResult.Supplier == En_Provider.SpiceJet.ToString())
+                else if (objAirResult.Supplier == En_Provider.Spicejet.ToString())
                 {
                     PassengerDetailsRequest objPaxReq = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.CompletedPaxDetails.ToString());
                     if (ObbeMex.Air.Spicejet.SpicejetAddPaymentToBooking.AddPaymentToBooking(objPaxReq))
@@ -1383,7 +1383,7 @@ namespace VALDEDOR.Air
                     // ReadPNR would run against a record it does not handle.
                     string[] arrNoReadPNRSuppliers = new string[]
                     {
-                        En_Provider.GoldMedal.ToString(),
+                        En_Provider.Goldmedal.ToString(),
                         En_Provider.AirArabia.ToString(),
                         En_Provider.AirArabiaEgypt.ToString(),
                         En_Provider.AirArabiaAbuDhabi.ToString(),
@@ -1392,7 +1392,7 @@ namespace VALDEDOR.Air
                         En_Provider.AmadeusNDC.ToString(),
                         En_Provider.FlyEgypt.ToString(),
                         En_Provider.MahanAir.ToString(),
-                        En_Provider.FlyBaghdad.ToString(),
+                        En_Provider.Flybaghdad.ToString(),
                         En_Provider.IraqiAirways.ToString(),
                         En_Provider.Emirates.ToString(),
                         En_Provider.Paximum.ToString(),
@@ -1412,7 +1412,7 @@ namespace VALDEDOR.Air
                         En_Provider.PKFares.ToString(),
                         En_Provider.Indigo.ToString(),
                         En_Provider.AirIndiaExpress.ToString(),
-                        En_Provider.SpiceJet.ToString(),
+                        En_Provider.Spicejet.ToString(),
                         En_Provider.USBangla.ToString(),
                         En_Provider.GTRSystem.ToString(),
                         En_Provider.CloudFaresTK.ToString(),

@@ -212,7 +212,7 @@ namespace VALDEDOR.BackOffice
 
                 // Bookings from these providers count as BSP-settled and take the GDS service fee
                 // code. Every other supplier gets the plain flight fee code and flag "N".
-                if (ObjbookMaster.Supplier == En_Provider.Amadeus.ToString() || ObjbookMaster.Supplier == En_Provider.Galileo.ToString() || ObjbookMaster.Supplier == En_Provider.Sabre.ToString() || ObjbookMaster.Supplier == En_Provider.Worldspan.ToString() || ObjbookMaster.Supplier == En_Provider.Travelfusion.ToString())
+                if (ObjbookMaster.Supplier == En_Provider.Amadeus.ToString() || ObjbookMaster.Supplier == En_Provider.Galileo.ToString() || ObjbookMaster.Supplier == En_Provider.Sabre.ToString() || ObjbookMaster.Supplier == En_Provider.Worldspan.ToString() || ObjbookMaster.Supplier == En_Provider.TravelFusion.ToString())
                 {
                     _airservicefeecode = _Etravel_FlightServiceFeeCode_GDS;
                     _bspflag = "Y";

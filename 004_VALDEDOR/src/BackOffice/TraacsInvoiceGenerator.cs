@@ -650,7 +650,7 @@ namespace VALDEDOR.BackOffice
             json_master.STR_BOOKING_DATE = DateTime.Now.ToString("dd/MM/yyyy");
             // Only these three providers are reported as GDS, and every other supplier is reported
             // as VS.
-            if (sItem.Supplier == En_Provider.AmadeusAPI.ToString() || sItem.Supplier == En_Provider.Travelport.ToString() || sItem.Supplier == En_Provider.Touricoholidays.ToString())
+            if (sItem.Supplier == En_Provider.AmadeusAPI.ToString() || sItem.Supplier == En_Provider.TravelPort.ToString() || sItem.Supplier == En_Provider.Touricoholidays.ToString())
             {
                 json_master.STR_TYPE = "GDS";
             }

@@ -1193,7 +1193,7 @@ namespace VALDEDOR.DynamicPackage
                                 }
                                 catch (Exception ex)
                                 {
-                                    DBService.GenerateLog(etravelRes, "", 0, En_ExecutionStatus.Error.ToString(), "", En_Provider.ETRAVEL.ToString(), "EtravelPushBookings", ex.Message, 0, 0, "");
+                                    DBService.GenerateLog(etravelRes, "", 0, En_ExecutionStatus.Error.ToString(), "", En_Provider.Etravel.ToString(), "EtravelPushBookings", ex.Message, 0, 0, "");
                                 }
                             }
                         }

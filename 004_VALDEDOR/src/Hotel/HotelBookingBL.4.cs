@@ -1535,7 +1535,7 @@ namespace VALDEDOR.Hotel
                                 }
                                 catch (Exception e)
                                 {
-                                    ObbeMex.DBService.GenerateLog(requestPayload, "", 0, En_ExecutionStatus.Error.ToString(), "", En_Provider.TRAACS.ToString(), "EtravelPushBookings", e.Message, 0, 0, "", null, ""); ;
+                                    ObbeMex.DBService.GenerateLog(requestPayload, "", 0, En_ExecutionStatus.Error.ToString(), "", En_Provider.Traacs.ToString(), "EtravelPushBookings", e.Message, 0, 0, "", null, ""); ;
                                 }
                             }
                         }

@@ -137,11 +137,11 @@ namespace VALDEDOR.Hotel
                 else if (supplier == TalviNex.OBVATOStaticData.SABRECode || (supplier.Contains("Sabre")))
                 {
                     var bookDetails = BookingBL.FethBy_bookingId(bookingId);
-                    var sessionData = ObbeMex.Air.SessionAllocateWS.GetSession(Convert.ToString(En_Provider.SABRE), En_SessionPurpose.HotelCancel.ToString());
+                    var sessionData = ObbeMex.Air.SessionAllocateWS.GetSession(Convert.ToString(En_Provider.Sabre), En_SessionPurpose.HotelCancel.ToString());
                     string hotelConfirmNo = "";
                     try
                     {
-                        HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.SabreCurrentProvider.ToString(), Convert.ToString(En_Provider.SABRE));
+                        HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.SabreCurrentProvider.ToString(), Convert.ToString(En_Provider.Sabre));
                         ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS oldItinerary = new ObbeMex.Sabre.Air.TravelItineraryReadRQ.TravelItineraryReadRS();
                         oldItinerary = ObbeMex.Air.TravelItineraryWS.Read_TravelItinerary(bookDetails.PNRNo, false, false, En_STP_Module.HotelRefund.ToString());
                         if (oldItinerary.TravelItinerary.ItineraryInfo != null && oldItinerary.TravelItinerary.ItineraryInfo.ReservationItems.Count() > 0)
@@ -874,7 +874,7 @@ namespace VALDEDOR.Hotel
                                     catch (Exception ex)
                                     {
                                         ObbeMex.DBService.GenerateLog(traacsPushRequest, "", 0,
-                                           Convert.ToString(En_ExecutionStatus.Fail), "", Convert.ToString(En_Provider.TRAACS), "TraacsPushBookings", ex.Message, 0, 0, "", null);
+                                           Convert.ToString(En_ExecutionStatus.Fail), "", Convert.ToString(En_Provider.Traacs), "TraacsPushBookings", ex.Message, 0, 0, "", null);
 
                                     }
 

@@ -335,7 +335,7 @@ namespace VALDEDOR.Hotel
                 }
                 SessionAllocateWS.UpdateSessionState(objsabreSesson.SecurityToken, false, "");
             }
-            if (bm.Supplier == En_Provider.Ratespro.ToString())
+            if (bm.Supplier == En_Provider.RatesPro.ToString())
             {
                 Hotel_ConfirmBookingWS.RatesPro_GetBookingDetail(bpd, bm);
             }
@@ -343,7 +343,7 @@ namespace VALDEDOR.Hotel
             {
                 Hotel_ConfirmBookingWS.DWT_GetBookingDetails(bpd, bm);
             }
-            if (bm.Supplier == En_Provider.TravelgateX.ToString())
+            if (bm.Supplier == En_Provider.TravelGateX.ToString())
             {
                 Hotel_ConfirmBookingWS.TravelGateX_GetBookingDetail(bpd, bm);
             }
@@ -359,7 +359,7 @@ namespace VALDEDOR.Hotel
                 List<BookTROtherPaxDetails> lstOtherPaxDetails = BookingBL.FetchBookTROtherPaxDetailsByBookingId(bm.BookingId).ToList();
                 Hotel_ConfirmBookingWS.ManualHotel_GetBookingDetails(objLstPaxDetails, bm, lstOtherPaxDetails);
             }
-            if (bm.Supplier == En_Provider.Irix_Hotel.ToString())
+            if (bm.Supplier == En_Provider.IrixHotel.ToString())
             {
                 Hotel_ConfirmBookingWS.IrixHotel_GetBookingDetail(bpd, bm);
             }
@@ -375,7 +375,7 @@ namespace VALDEDOR.Hotel
             {
                 Hotel_ConfirmBookingWS.DidaTravel_GetBookingDetail(bpd, bm);
             }
-            if (bm.Supplier == En_Provider.itrip.ToString())
+            if (bm.Supplier == En_Provider.ITrip.ToString())
             {
                 Hotel_ConfirmBookingWS.ITrip_GetBookingDetail(bpd, bm);
             }
@@ -404,7 +404,7 @@ namespace VALDEDOR.Hotel
             {
                 Hotel_ConfirmBookingWS.RateHawk_GetBookingDetail(bpd, bm);
             }
-            if (bm.Supplier == En_Provider.Hotelrack.ToString())
+            if (bm.Supplier == En_Provider.HotelRack.ToString())
             {
                 // The false flag is passed through unchanged, as with Ibyta below.
                 Hotel_ConfirmBookingWS.HotelRack_GetBookingDetail(bpd, bm, false);
@@ -417,7 +417,7 @@ namespace VALDEDOR.Hotel
             {
                 Hotel_ConfirmBookingWS.WithinEarth_RetrieveBooking(bpd, bm);
             }
-            if (bm.Supplier == En_Provider.Fly4all.ToString())
+            if (bm.Supplier == En_Provider.Fly4All.ToString())
             {
                 Hotel_ConfirmBookingWS.Fly4AllHotel_BookingDetails(bpd, bm);
             }

@@ -1445,7 +1445,7 @@ namespace VALDEDOR.Visa
                                         }
                                         catch (Exception ex)
                                         {
-                                            ObbeMex.DBService.GenerateLog(etravelJsonData, "", 0, En_ExecutionStatus.InProgress.ToString(), "", En_Provider.ETRAVEL.ToString(), "EtravelPushBookings", ex.Message);
+                                            ObbeMex.DBService.GenerateLog(etravelJsonData, "", 0, En_ExecutionStatus.InProgress.ToString(), "", En_Provider.Etravel.ToString(), "EtravelPushBookings", ex.Message);
                                         }
                                     }
                                 }

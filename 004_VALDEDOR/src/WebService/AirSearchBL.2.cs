@@ -498,7 +498,7 @@ namespace VALDEDOR.WebService
                         }
                         objAirResult.PriceInfo = priceinfoList.ToArray();
                     }
-                    else if (objAirResult.Supplier == En_Provider.FlyAdeal.ToString())
+                    else if (objAirResult.Supplier == En_Provider.FlyaDeal.ToString())
                     {
                         List<PriceInfo> priceinfoList = new List<PriceInfo>();
                         foreach (var itemm in objAirResult.AirResultFromTo)
@@ -1719,13 +1719,13 @@ namespace VALDEDOR.WebService
                     // entry here.
                     if (objAirResult.Supplier == En_Provider.TBO.ToString() || objAirResult.Supplier == En_Provider.MAN.ToString()
                         || objAirResult.Supplier == En_Provider.Amadeus.ToString() || objAirResult.Supplier == En_Provider.Spring.ToString()
-                        || objAirResult.Supplier == En_Provider.Travelfusion.ToString() || objAirResult.Supplier == En_Provider.Salam_Air.ToString()
+                        || objAirResult.Supplier == En_Provider.TravelFusion.ToString() || objAirResult.Supplier == En_Provider.SalamAir.ToString()
                         || objAirResult.Supplier == En_Provider.Flyone.ToString() || objAirResult.Supplier == En_Provider.OneApi.ToString()
                         || objAirResult.Supplier == En_Provider.Akasa.ToString() || objAirResult.Supplier == En_Provider.AirArabiaKNR.ToString()
                         || objAirResult.Supplier == En_Provider.IndigoKNR.ToString() || objAirResult.Supplier == En_Provider.KNR.ToString()
                         || objAirResult.Supplier == En_Provider.AirKlikTunisair.ToString() || objAirResult.Supplier == En_Provider.TunisAir.ToString()
                         || objAirResult.Supplier == En_Provider.TunisAirKNR.ToString() || objAirResult.Supplier == En_Provider.Spyder.ToString()
-                        || objAirResult.Supplier == En_Provider.Flyadeal.ToString() || objAirResult.Supplier == En_Provider.AirMandalay.ToString()
+                        || objAirResult.Supplier == En_Provider.FlyaDeal.ToString() || objAirResult.Supplier == En_Provider.AirMandalay.ToString()
                         || objAirResult.Supplier == En_Provider.AirSial.ToString() || (objAirResult.Supplier == En_Provider.FlyDubai.ToString() && isV3 == "1")
                         || objAirResult.Supplier == En_Provider.FlyExpress.ToString() || objAirResult.Supplier == En_Provider.AirAsia.ToString()
                         || objAirResult.Supplier == En_Provider.BraveVo.ToString() || objAirResult.Supplier == En_Provider.Jazeera.ToString()
@@ -1733,16 +1733,16 @@ namespace VALDEDOR.WebService
                         || objAirResult.Supplier == En_Provider.Airjamhariya.ToString() || objAirResult.Supplier == En_Provider.Nokair.ToString()
                         || objAirResult.Supplier == En_Provider.Passur.ToString() || objAirResult.Supplier == En_Provider.Spicejet.ToString()
                         || objAirResult.Supplier == En_Provider.AirIndiaX.ToString() || objAirResult.Supplier == En_Provider.Alisarda.ToString()
-                        || objAirResult.Supplier == En_Provider.PCFares.ToString() || objAirResult.Supplier == En_Provider.Oman_Air.ToString()
+                        || objAirResult.Supplier == En_Provider.PCFares.ToString() || objAirResult.Supplier == En_Provider.OmanAir.ToString()
                         || objAirResult.Supplier == En_Provider.AkasaAir.ToString() || objAirResult.Supplier == En_Provider.BookingJini.ToString()
-                        || objAirResult.Supplier == En_Provider.BulgariaAir.ToString() || objAirResult.Supplier == En_Provider.IndiGo.ToString()
+                        || objAirResult.Supplier == En_Provider.BulgariaAir.ToString() || objAirResult.Supplier == En_Provider.Indigo.ToString()
                         || objAirResult.Supplier == En_Provider.AirIQ.ToString() || objAirResult.Supplier == En_Provider.Cleartrip.ToString()
                         || objAirResult.Supplier == En_Provider.Yatra.ToString() || objAirResult.Supplier == En_Provider.AeroVista.ToString()
                         || objAirResult.Supplier == En_Provider.FlyJinnah.ToString() || objAirResult.Supplier == En_Provider.RubyFares.ToString()
-                        || objAirResult.Supplier == En_Provider.RBP.ToString() || objAirResult.Supplier == En_Provider.FlyNas.ToString()
+                        || objAirResult.Supplier == En_Provider.RBP.ToString() || objAirResult.Supplier == En_Provider.Flynas.ToString()
                         || objAirResult.Supplier == En_Provider.FlyErbil.ToString() || objAirResult.Supplier == En_Provider.PKFares.ToString()
                         || objAirResult.Supplier == En_Provider.FlyGas.ToString() || objAirResult.Supplier == En_Provider.IraqiAirways.ToString()
-                        || objAirResult.Supplier == En_Provider.FlyBaghdad.ToString() || objAirResult.Supplier == En_Provider.UrAirlines.ToString()
+                        || objAirResult.Supplier == En_Provider.Flybaghdad.ToString() || objAirResult.Supplier == En_Provider.URAirlines.ToString()
                         || objAirResult.Supplier == En_Provider.OmanAir.ToString() || objAirResult.Supplier == En_Provider.Verteil.ToString()
                         || objAirResult.Supplier == En_Provider.AkbarTravels.ToString() || objAirResult.Supplier == En_Provider.CloudFaresNDC.ToString()
                         || objAirResult.Supplier == En_Provider.SQNDC.ToString() || objAirResult.Supplier == En_Provider.GoAir.ToString()
@@ -1788,7 +1788,7 @@ namespace VALDEDOR.WebService
                         // The IndiGo wallet balance check runs only when multi-wallet is active
                         // and this supplier name is one of the comma-separated entries in
                         // OBVATO_MultiWalletSupplier. That list uses exact matches.
-                        if (objAirResult.Supplier == En_Provider.IndiGo.ToString() && Multiwallet_IsActive == 1 && multiWalletSupplier.Split(",").Any(x => x == objAirResult.Supplier))
+                        if (objAirResult.Supplier == En_Provider.Indigo.ToString() && Multiwallet_IsActive == 1 && multiWalletSupplier.Split(",").Any(x => x == objAirResult.Supplier))
                         {
                             VALDEDOR.MultiWallet.MultiWalletBL.BalanceCheckWalletMaster(En_STP_Module.B2B.ToString());
                         }
@@ -1856,7 +1856,7 @@ namespace VALDEDOR.WebService
                         // entirely. Service fees are still applied to them below.
                         if (!suppliersAreValid)
                         {
-                            if (objAirResult.Supplier != En_Provider.Travelfusion.ToString()
+                            if (objAirResult.Supplier != En_Provider.TravelFusion.ToString()
                                 && (objAirResult.Supplier != En_Provider.Pegasus.ToString() || Pegasus_V21_3_IsActive == "1"))
                             {
                                 if (!isFlyDubaiV3 && objAirResult.Supplier != En_Provider.Spyder.ToString()
@@ -1864,7 +1864,7 @@ namespace VALDEDOR.WebService
                                     && objAirResult.Supplier != En_Provider.AirMandalay.ToString() && objAirResult.Supplier != En_Provider.Passur.ToString()
                                     && objAirResult.Supplier != En_Provider.Spicejet.ToString() && objAirResult.Supplier != En_Provider.PCFares.ToString()
                                     && objAirResult.Supplier != En_Provider.AkasaAir.ToString() && objAirResult.Supplier != En_Provider.BulgariaAir.ToString()
-                                    && objAirResult.Supplier != En_Provider.IndiGo.ToString() && objAirResult.Supplier != En_Provider.FlySpice.ToString()
+                                    && objAirResult.Supplier != En_Provider.Indigo.ToString() && objAirResult.Supplier != En_Provider.FlySpice.ToString()
                                     && !(objAirResult.Supplier == En_Provider.Amadeus.ToString() && objAirResult.Amadeus_PriceType == "N")
                                     && objAirResult.Supplier != En_Provider.GoAir.ToString())
                                 {

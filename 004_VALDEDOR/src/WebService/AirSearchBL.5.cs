@@ -37,7 +37,7 @@ namespace VALDEDOR.WebService
                // An empty setting splits into a single empty entry, which matches no provider, so
                // the offline rule stays off.
                var lstBackOffice_IQD_Supplier = (from String lS in BackOffice_IQD_Supplier.Split(',') select lS).ToList();
-               var intersect = lstBackOffice_IQD_Supplier.Intersect(new[] { En_Provider.GLIL.ToString(), En_Provider.SRAR.ToString(), En_Provider.EXPEDIA.ToString(), En_Provider.WORLDBOX.ToString() });
+               var intersect = lstBackOffice_IQD_Supplier.Intersect(new[] { En_Provider.GLIL.ToString(), En_Provider.SRAR.ToString(), En_Provider.Expedia.ToString(), En_Provider.WORLDBOX.ToString() });
                bool CheckBackOffice_IQD_SupplierProvider = false;
 
                // This is true only when the session marks the supplier offline and the configured
@@ -124,7 +124,7 @@ namespace VALDEDOR.WebService
                        objAirResult[i].Supplier == En_Provider.STAMINA.ToString() ||
                        objAirResult[i].Supplier == En_Provider.UVPNET.ToString() ||
                        objAirResult[i].Supplier == En_Provider.ARSNEW.ToString() ||
-                        (!CheckBackOffice_IQD_SupplierProvider && objAirResult[i].Supplier == En_Provider.EXPEDIA.ToString()) ||
+                        (!CheckBackOffice_IQD_SupplierProvider && objAirResult[i].Supplier == En_Provider.Expedia.ToString()) ||
                        objAirResult[i].Supplier == En_Provider.SMARTFLY.ToString() ||
                        objAirResult[i].Supplier == En_Provider.PIA.ToString() ||
                        objAirResult[i].Supplier == En_Provider.GALILEO_WEBAPI.ToString() ||
@@ -132,7 +132,7 @@ namespace VALDEDOR.WebService
                        objAirResult[i].Supplier == En_Provider.BalkanSkySrmHitit.ToString() ||
                        objAirResult[i].Supplier == En_Provider.ORDERGJBAZAR.ToString() ||
                        objAirResult[i].Supplier == En_Provider.WORLDBOX.ToString() ||
-                       objAirResult[i].Supplier == En_Provider.Travelfusion.ToString() ||
+                       objAirResult[i].Supplier == En_Provider.TravelFusion.ToString() ||
                        objAirResult[i].Supplier == En_Provider.NIKIDOMESTIC.ToString() ||
                        objAirResult[i].Supplier == En_Provider.VamaDomestic.ToString() ||
                        objAirResult[i].Supplier == En_Provider.WorldBoxC_nooB.ToString() ||
@@ -267,7 +267,7 @@ namespace VALDEDOR.WebService
                            }
                        }
                    }
-                   else if (objAirResult[i].Supplier == En_Provider.Travelfusion.ToString())
+                   else if (objAirResult[i].Supplier == En_Provider.TravelFusion.ToString())
                    {
                        // Zero means not fetched yet. The Travelfusion rate is requested once, from
                        // the first PriceInfo currency of the first Travelfusion result, and then
@@ -301,7 +301,7 @@ namespace VALDEDOR.WebService
                        objAirResult[i].AvgPrice = objAirResult[i].AvgPrice * apcon;
                        objAirResult[i].EquivPrice = objAirResult[i].EquivPrice * apcon;
 
-                       if (objAirResult[i].Supplier == En_Provider.Travelfusion.ToString())
+                       if (objAirResult[i].Supplier == En_Provider.TravelFusion.ToString())
                        {
                            // The applied rate is kept on the result for later Travelfusion steps.
                            objAirResult[i].AJ_CurrancyRate = apcon;

@@ -348,7 +348,7 @@ namespace ObbeMex.Air.Almenix
                             else
                                 _ErrorTravelFusion = TalviNex.Resources.GetErrorResourceString("Error.TravelFusionReIssueMessage_B2C", true, objAirResult.Supplier);
 
-                            throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Response, MethodBase.GetCurrentMethod(), new Exception(_ErrorTravelFusion), En_Provider.Travelport.ToString()));
+                            throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Response, MethodBase.GetCurrentMethod(), new Exception(_ErrorTravelFusion), En_Provider.TravelPort.ToString()));
 
                         }
 

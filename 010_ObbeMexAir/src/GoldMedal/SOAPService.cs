@@ -9,8 +9,8 @@ namespace ObbeMex.Air.GoldMedal
         public static string Request(string Envelope, string Url, string SoapAction, bool IsSoap)
         {
             return IsSoap
-                ? SupplierHttp.PostSoap(Url, Envelope, SoapAction, En_Provider.GoldMedal.ToString(), SoapAction)
-                : SupplierHttp.Post(Url, Envelope, "application/xml", null, En_Provider.GoldMedal.ToString(), SoapAction);
+                ? SupplierHttp.PostSoap(Url, Envelope, SoapAction, En_Provider.Goldmedal.ToString(), SoapAction)
+                : SupplierHttp.Post(Url, Envelope, "application/xml", null, En_Provider.Goldmedal.ToString(), SoapAction);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace ObbeMex.Air.Sabre
                         new XElement(XName.Get("OriginLocation", NS), new XAttribute("LocationCode", objAirResultFromTo.DepartureLocation)))),
                 string.IsNullOrEmpty(airline) ? null : new XElement(XName.Get("OptionalQualifiers", NS),
                     new XElement(XName.Get("FlightQualifiers", NS), new XElement(XName.Get("VendorPrefs", NS), new XElement(XName.Get("Airline", NS), new XAttribute("Code", airline))))));
-            SabreSession session = SessionAllocateWS.GetSession(En_Provider.SABRE.ToString(), En_STP_Module.Flight.ToString());
+            SabreSession session = SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), En_STP_Module.Flight.ToString());
             XDocument reply;
             try
             {

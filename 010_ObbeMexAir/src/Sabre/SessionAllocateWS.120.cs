@@ -17,7 +17,7 @@ namespace ObbeMex.Air
             SabreSession session = SessionHelper.GetObjectFromJson<SabreSession>(En_Session.SabreSession.ToString());
             if (IsNew || session == null || string.IsNullOrEmpty(session.SecurityToken))
             {
-                session = GetSession(En_Provider.SABRE.ToString(), En_STP_Module.Flight.ToString(), IsNewSession: true);
+                session = GetSession(En_Provider.Sabre.ToString(), En_STP_Module.Flight.ToString(), IsNewSession: true);
             }
             return session;
         }

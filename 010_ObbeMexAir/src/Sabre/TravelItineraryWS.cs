@@ -17,7 +17,7 @@ namespace ObbeMex.Air
 
         public static TravelItineraryReadRS Read_TravelItinerary(string PNRNo, bool IsTicketing, bool IsQueue, string Module)
         {
-            SabreSession session = SessionAllocateWS.GetSession(En_Provider.SABRE.ToString(), Module);
+            SabreSession session = SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), Module);
             XElement body = new XElement(XName.Get("TravelItineraryReadRQ", NS), new XAttribute("Version", "3.10.0"),
                 new XElement(XName.Get("MessagingDetails", NS), new XElement(XName.Get("SubjectAreas", NS), new XElement(XName.Get("SubjectArea", NS), "FULL"))),
                 new XElement(XName.Get("UniqueID", NS), new XAttribute("ID", PNRNo)));

@@ -334,7 +334,7 @@ namespace ObbeMex.Air.SereneAir
             }
             catch (Exception ex)
             {
-                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.GeneralError, MethodBase.GetCurrentMethod(), ex, En_Provider.Serene_Air.ToString()));
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.GeneralError, MethodBase.GetCurrentMethod(), ex, En_Provider.SereneAir.ToString()));
             }
             #endregion
 
@@ -365,9 +365,9 @@ namespace ObbeMex.Air.SereneAir
                 // logged time is whatever had elapsed.
                 intExtime = (int)Math.Ceiling(stopWatch.Elapsed.TotalSeconds);
                 //update obvatoLog and ErrorLog
-                DBService.GenerateLog(request, null, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, ex.Message);
+                DBService.GenerateLog(request, null, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.SereneAir.ToString(), request.GetType().Name, ex.Message);
 
-                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WebserviceError, MethodBase.GetCurrentMethod(), ex, En_Provider.Serene_Air.ToString()));
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WebserviceError, MethodBase.GetCurrentMethod(), ex, En_Provider.SereneAir.ToString()));
             }
 
             // Reads the first entry of Exceptions, so the response must hold at least one. A code
@@ -376,12 +376,12 @@ namespace ObbeMex.Air.SereneAir
             if (response.Exceptions[0].ExceptionCode > 0)
             {
                 // The failed call is logged with its response before the business error is thrown.
-                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, strErrorMsg);
-                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Business, MethodBase.GetCurrentMethod(), new Exception(strErrorMsg), En_Provider.Serene_Air.ToString()));
+                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Failed.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.SereneAir.ToString(), request.GetType().Name, strErrorMsg);
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Business, MethodBase.GetCurrentMethod(), new Exception(strErrorMsg), En_Provider.SereneAir.ToString()));
             }
             else
             {
-                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Successful.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.Serene_Air.ToString(), request.GetType().Name, "Successful");
+                DBService.GenerateLog(request, response, intExtime, En_ExecutionStatus.Successful.ToString(), En_STP_Module.BookFlight.ToString(), En_Provider.SereneAir.ToString(), request.GetType().Name, "Successful");
             }
             #endregion
 

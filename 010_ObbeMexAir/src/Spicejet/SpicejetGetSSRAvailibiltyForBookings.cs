@@ -418,7 +418,7 @@ namespace ObbeMex.Air.Spicejet
             }
             catch (Exception ex)
             {
-                throw new Exception(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Page, MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.Spice_Jet.ToString()));
+                throw new Exception(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Page, MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.Spicejet.ToString()));
             }
             // This runs after the session save and only when no exception was thrown. Only the
             // caller's object gets the list.

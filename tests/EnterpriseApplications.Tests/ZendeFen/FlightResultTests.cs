@@ -38,7 +38,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "TravelPort_IsAirAvailability", Val = "1" }, new Config { KeyName = "TravelPort_URL", Val = listener.Url } };
             using var scope = factory.Services.CreateScope();
             FlightHome home = Controller(scope);
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), new List<AirResult> { Result(7, En_Provider.Travelport.ToString(), 100) });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), new List<AirResult> { Result(7, En_Provider.TravelPort.ToString(), 100) });
 
             var view = (PartialViewResult)home.AirAvailabilityOnResult(7, true, false);
 
@@ -56,7 +56,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             OBVATOStaticData.ObvatoConfig = new List<Config>();
             using var scope = factory.Services.CreateScope();
             FlightHome home = Controller(scope);
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), Enumerable.Range(1, 60).Select(i => Result(i, En_Provider.Travelport.ToString(), 100 + i)).ToList());
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResultLists.ToString(), Enumerable.Range(1, 60).Select(i => Result(i, En_Provider.TravelPort.ToString(), 100 + i)).ToList());
 
             var page = (FlightResult_View_Model)((PartialViewResult)home.Sorting("desc", En_AirResultSorting.Amount.ToString())).Model;
 

@@ -82,6 +82,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(new[] { ("Kiwi", 1), ("Flybaghdad", 2) }, page.PageResult.Select(r => (r.Supplier, r.AirResultId)).ToArray());
 
             Assert.Equal("success", home.ReReview(2));
+            // Fly Baghdad is among the suppliers whose chosen result is quoted again.
+            Assert.Contains(calls, c => c.Path == "/fb/FareQuote");
             var review = (AirResult)((ViewResult)home.Review(2)).Model;
             Assert.Equal(("Flybaghdad", "301"), (review.Supplier, review.AirResultFromTo[0].FlightDetails[0].FlightNo));
             var travellers = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann", SurName = "Lee" } } };

@@ -346,7 +346,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 // no segment booking is done here, and success is returned straight away.
                 if (FinalResult.Supplier == En_Provider.ASG.ToString() || FinalResult.Supplier == En_Provider.KaizoF9.ToString()
                     || FinalResult.Supplier == En_Provider.Amadeus_Agency.ToString() || FinalResult.Supplier == En_Provider.Amadeus_Corp.ToString()
-                    || FinalResult.Supplier == En_Provider.Amadeus_MP.ToString() || FinalResult.Supplier == En_Provider.Mystifly.ToString()
+                    || FinalResult.Supplier == En_Provider.Amadeus_MP.ToString() || FinalResult.Supplier == En_Provider.MystiFly.ToString()
                     || FinalResult.Supplier == En_Provider.Sabre_INT.ToString() || FinalResult.Supplier == En_Provider.TravelFusion.ToString()
                     || FinalResult.Supplier == En_Provider.BA.ToString() || FinalResult.Supplier == En_Provider.G9.ToString()
                     || FinalResult.Supplier == En_Provider.WY.ToString() || FinalResult.Airavail_IsLastResult
@@ -381,7 +381,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || FinalResult.Supplier == En_Provider.JazeeraE2E.ToString() || FinalResult.Supplier == En_Provider.SalamAirE2E.ToString()
                     || FinalResult.Supplier == En_Provider.IndigoE2E.ToString() || FinalResult.Supplier == En_Provider.DigiYatra.ToString()
                     || FinalResult.Supplier == En_Provider.AirArabia.ToString() || FinalResult.Supplier == En_Provider.AirIndiaExpress.ToString()
-                    || FinalResult.Supplier == En_Provider.IndigoSEAE.ToString() || FinalResult.Supplier == En_Provider.SpiceJet.ToString()
+                    || FinalResult.Supplier == En_Provider.IndigoSEAE.ToString() || FinalResult.Supplier == En_Provider.Spicejet.ToString()
                     || FinalResult.Supplier == En_Provider.IndigoV2.ToString() || FinalResult.Supplier == En_Provider.AkasaAir.ToString()
                     || FinalResult.Supplier == En_Provider.JazeeraE2EAPI.ToString()
                     )
@@ -450,7 +450,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             {
                 if (objAirResult.Supplier == En_Provider.Amadeus_Agency.ToString()
                     || objAirResult.Supplier == En_Provider.Amadeus_Corp.ToString()
-                    || objAirResult.Supplier == En_Provider.Amadeus_MP.ToString() || objAirResult.Supplier == En_Provider.Mystifly.ToString()
+                    || objAirResult.Supplier == En_Provider.Amadeus_MP.ToString() || objAirResult.Supplier == En_Provider.MystiFly.ToString()
                     || objAirResult.Supplier == En_Provider.MystiflyV2.ToString() || objAirResult.Supplier == En_Provider.MystiflyV3.ToString())
                 {
                     lsTitle = Enum.GetNames(typeof(En_AATitles)).ToList();

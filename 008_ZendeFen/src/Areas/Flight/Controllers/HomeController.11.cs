@@ -215,7 +215,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                     return ex.Message;
                 }
             }
-            if (Supplier == En_Provider.Airindiaexpress.ToString())
+            if (Supplier == En_Provider.AirIndiaExpress.ToString())
             {
                 try
                 {
@@ -585,7 +585,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                     return ex.Message;
                 }
             }
-            if (Supplier == En_Provider.USBANGLA.ToString())
+            if (Supplier == En_Provider.USBangla.ToString())
             {
                 try
                 {
@@ -627,7 +627,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                     return ex.Message;
                 }
             }
-            if (Supplier == En_Provider.AEGEANAIR.ToString())
+            if (Supplier == En_Provider.AegeanAir.ToString())
             {
                 try
                 {

@@ -603,7 +603,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     SessionHelper.SetObjectAsJson(En_Session.selectedflight.ToString(), air);
                     SessionHelper.SetObjectAsJson(En_Session.PaxDetailRequests.ToString(), passR);
                 }
-                else if (book != null && (book.Supplier.ToString() == En_Provider.Tbo.ToString() || book.Supplier.ToString() == En_Provider.Travelopro.ToString()))
+                else if (book != null && (book.Supplier.ToString() == En_Provider.TBO.ToString() || book.Supplier.ToString() == En_Provider.Travelopro.ToString()))
                 {
                     if (bookPax.Where(r => !string.IsNullOrEmpty(r.TicketNo)).Count() > 0)
                     {
@@ -1072,7 +1072,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     SessionHelper.SetObjectAsJson(En_Session.PaxDetailRequests.ToString(), passR);
                 }
                 else if (book != null && (book.Supplier.ToString() == En_Provider.Jazeera.ToString() || book.Supplier.ToString() == En_Provider.Indigo.ToString()
-                                      || book.Supplier.ToString() == En_Provider.Bravevo.ToString() || book.Supplier.ToString() == En_Provider.AirArabia.ToString()
+                                      || book.Supplier.ToString() == En_Provider.BraveVo.ToString() || book.Supplier.ToString() == En_Provider.AirArabia.ToString()
                                       || book.Supplier.ToString() == En_Provider.BraveVoAPI.ToString() || book.Supplier.ToString() == En_Provider.AirSial.ToString()
                                       || book.Supplier.ToString() == En_Provider.Airsial_API.ToString() || book.Supplier.ToString() == En_Provider.Sky.ToString()))
                 {
@@ -1350,11 +1350,11 @@ namespace ZendeFen.Areas.Flight.Controllers
                         book.Supplier.ToString() == En_Provider.Qatar_NDC.ToString() ||
                         book.Supplier.ToString() == En_Provider.Emirates_NDC.ToString() ||
                         book.Supplier.ToString() == En_Provider.Pegasus.ToString() ||
-                        book.Supplier.ToString() == En_Provider.Tbo.ToString() ||
-                        book.Supplier.ToString() == En_Provider.Airsial.ToString() ||
-                        book.Supplier.ToString() == En_Provider.IndiGo.ToString() ||
+                        book.Supplier.ToString() == En_Provider.TBO.ToString() ||
+                        book.Supplier.ToString() == En_Provider.AirSial.ToString() ||
+                        book.Supplier.ToString() == En_Provider.Indigo.ToString() ||
                         book.Supplier.ToString() == En_Provider.Swayam.ToString() ||
-                        book.Supplier.ToString() == En_Provider.FlyNas.ToString() ||
+                        book.Supplier.ToString() == En_Provider.Flynas.ToString() ||
                         book.Supplier.ToString() == En_Provider.Travelopro.ToString() ||
                         book.Supplier.ToString() == En_Provider.Etihad_NDC.ToString() ||
                         book.Supplier.ToString() == En_Provider.Bookingagora.ToString() ||
@@ -1491,9 +1491,9 @@ namespace ZendeFen.Areas.Flight.Controllers
                     // one PQ per passenger type.
                     if (air_result.Supplier == En_Provider.Google.ToString() || air_result.Supplier == En_Provider.AirIndiaExpress.ToString()
                        || air_result.Supplier == En_Provider.AkasaAir.ToString() || air_result.Supplier == En_Provider.Spicejet.ToString() ||
-                       air_result.Supplier == En_Provider.Mystifly.ToString() || air_result.Supplier == En_Provider.BraveVo.ToString() ||
-                       air_result.Supplier == En_Provider.Pegasus.ToString() || air_result.Supplier == En_Provider.Tbo.ToString() ||
-                       air_result.Supplier == En_Provider.Travelopro.ToString() || air_result.Supplier == En_Provider.Travelfusion.ToString())
+                       air_result.Supplier == En_Provider.MystiFly.ToString() || air_result.Supplier == En_Provider.BraveVo.ToString() ||
+                       air_result.Supplier == En_Provider.Pegasus.ToString() || air_result.Supplier == En_Provider.TBO.ToString() ||
+                       air_result.Supplier == En_Provider.Travelopro.ToString() || air_result.Supplier == En_Provider.TravelFusion.ToString())
                     {
                         pnr.PQ_List = new List<PQ>();
 
@@ -1548,8 +1548,8 @@ namespace ZendeFen.Areas.Flight.Controllers
                     // not rebuilt from PQ_List.
                     if (air_result.Supplier == En_Provider.Google.ToString() || air_result.Supplier == En_Provider.AirIndiaExpress.ToString()
                        || air_result.Supplier == En_Provider.AkasaAir.ToString() || air_result.Supplier == En_Provider.Spicejet.ToString() ||
-                       air_result.Supplier == En_Provider.Mystifly.ToString() || air_result.Supplier == En_Provider.BraveVo.ToString() ||
-                       air_result.Supplier == En_Provider.Pegasus.ToString() || air_result.Supplier == En_Provider.Tbo.ToString() ||
+                       air_result.Supplier == En_Provider.MystiFly.ToString() || air_result.Supplier == En_Provider.BraveVo.ToString() ||
+                       air_result.Supplier == En_Provider.Pegasus.ToString() || air_result.Supplier == En_Provider.TBO.ToString() ||
                        air_result.Supplier == En_Provider.Travelopro.ToString())
                     {
                         // One PriceInfo per PQ line. The key "PQn" links them again when fees are
@@ -1719,18 +1719,18 @@ namespace ZendeFen.Areas.Flight.Controllers
                         air_result.Supplier == En_Provider.Spicejet.ToString() ||
                         air_result.Supplier == En_Provider.FlyJinnah.ToString() ||
                         air_result.Supplier == En_Provider.Qatar_NDC.ToString() ||
-                        air_result.Supplier == En_Provider.Mystifly.ToString() ||
+                        air_result.Supplier == En_Provider.MystiFly.ToString() ||
                         air_result.Supplier == En_Provider.BraveVo.ToString() ||
                         air_result.Supplier == En_Provider.Singapore_NDC.ToString() ||
                         air_result.Supplier == En_Provider.Pegasus.ToString() ||
-                        air_result.Supplier == En_Provider.Tbo.ToString() ||
-                        air_result.Supplier == En_Provider.IndiGo.ToString() ||
-                        air_result.Supplier == En_Provider.Airsial.ToString() ||
+                        air_result.Supplier == En_Provider.TBO.ToString() ||
+                        air_result.Supplier == En_Provider.Indigo.ToString() ||
+                        air_result.Supplier == En_Provider.AirSial.ToString() ||
                         air_result.Supplier == En_Provider.Jazeera.ToString() ||
                         air_result.Supplier == En_Provider.Indigo.ToString() ||
-                        air_result.Supplier == En_Provider.Bravevo.ToString() ||
+                        air_result.Supplier == En_Provider.BraveVo.ToString() ||
                         air_result.Supplier == En_Provider.Swayam.ToString() ||
-                        air_result.Supplier == En_Provider.FlyNas.ToString() ||
+                        air_result.Supplier == En_Provider.Flynas.ToString() ||
                         air_result.Supplier == En_Provider.Travelopro.ToString() ||
                         air_result.Supplier == En_Provider.Lufthansa_NDC.ToString() ||
                         air_result.Supplier == En_Provider.Etihad_NDC.ToString() ||
@@ -2071,11 +2071,11 @@ namespace ZendeFen.Areas.Flight.Controllers
                     if (air_result.Supplier == En_Provider.Google.ToString() || air_result.Supplier == En_Provider.AirIndiaExpress.ToString()
                        || air_result.Supplier == En_Provider.AkasaAir.ToString() || air_result.Supplier == En_Provider.Kplus.ToString() ||
                        air_result.Supplier == En_Provider.Spicejet.ToString() || air_result.Supplier == En_Provider.FlyJinnah.ToString() ||
-                       air_result.Supplier == En_Provider.Qatar_NDC.ToString() || air_result.Supplier == En_Provider.Mystifly.ToString() ||
+                       air_result.Supplier == En_Provider.Qatar_NDC.ToString() || air_result.Supplier == En_Provider.MystiFly.ToString() ||
                        air_result.Supplier == En_Provider.BraveVo.ToString() || air_result.Supplier == En_Provider.Pegasus.ToString() ||
-                       air_result.Supplier == En_Provider.Tbo.ToString() || air_result.Supplier == En_Provider.IndiGo.ToString() ||
-                       air_result.Supplier == En_Provider.Airsial.ToString() || air_result.Supplier == En_Provider.Jazeera.ToString() ||
-                       air_result.Supplier == En_Provider.Swayam.ToString() || air_result.Supplier == En_Provider.FlyNas.ToString() ||
+                       air_result.Supplier == En_Provider.TBO.ToString() || air_result.Supplier == En_Provider.Indigo.ToString() ||
+                       air_result.Supplier == En_Provider.AirSial.ToString() || air_result.Supplier == En_Provider.Jazeera.ToString() ||
+                       air_result.Supplier == En_Provider.Swayam.ToString() || air_result.Supplier == En_Provider.Flynas.ToString() ||
                        air_result.Supplier == En_Provider.Travelopro.ToString() || air_result.Supplier == En_Provider.Etihad_NDC.ToString() ||
                        air_result.Supplier == En_Provider.Bookingagora.ToString())
                     {
@@ -2179,7 +2179,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         }
                     }
 
-                    if (book != null && book.Supplier.ToString() == En_Provider.Airsial.ToString())
+                    if (book != null && book.Supplier.ToString() == En_Provider.AirSial.ToString())
                     {
                         if (air_result.A3_StatusCode == "CLOSED")
                         {

@@ -77,7 +77,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     GDSCode = ticketing.PNRNo.Split('-')[0];
 
                     if (GDSCode == "PA")
-                        Supplier = En_Provider.Bravevo.ToString();
+                        Supplier = En_Provider.BraveVo.ToString();
                     else if (GDSCode == "3O")
                         Supplier = En_Provider.AirArabiaMaroc.ToString();
                     else if (GDSCode == "G9")
@@ -243,13 +243,13 @@ namespace ZendeFen.Areas.Flight.Controllers
                             || objAirResult.Supplier == En_Provider.AirArabiaGo.ToString()
                             || objAirResult.Supplier == En_Provider.TurkishAirline.ToString()
                             || objAirResult.Supplier == En_Provider.FlyDubaiGroup.ToString()
-                            || objAirResult.Supplier == En_Provider.Bravevo.ToString()
+                            || objAirResult.Supplier == En_Provider.BraveVo.ToString()
                             || objAirResult.Supplier == En_Provider.WataniaAirline.ToString()
                             || objAirResult.Supplier == En_Provider.AfrcanLift.ToString()
                             || objAirResult.Supplier == En_Provider.SalamAir.ToString()
                             || objAirResult.Supplier == En_Provider.NDC.ToString()
                             || objAirResult.Supplier == En_Provider.JazeeraAirways.ToString()
-                            || objAirResult.Supplier == En_Provider.FlyNas.ToString();
+                            || objAirResult.Supplier == En_Provider.Flynas.ToString();
 
                         if (objAirResult.IsFlyDubai == false && !(IsLowCostSupplier && objAirResult.Ticket_VendorPrefCode == null))
                         {
@@ -564,7 +564,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.AirArabiaEgypt.ToString()
                     || objAirResult.Supplier == En_Provider.NewGds.ToString()
                     || objAirResult.Supplier == En_Provider.Galileo.ToString()
-                    || objAirResult.Supplier == En_Provider.SpiceJet.ToString()
+                    || objAirResult.Supplier == En_Provider.Spicejet.ToString()
                     || objAirResult.Supplier == En_Provider.FlyDubai.ToString()
                     || objAirResult.Supplier == En_Provider.GoAir.ToString()
                     || objAirResult.Supplier == En_Provider.FlyDubai1.ToString()
@@ -576,7 +576,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.AirArabiaGo.ToString()
                     || objAirResult.Supplier == En_Provider.TurkishAirline.ToString()
                     || objAirResult.Supplier == En_Provider.EgyptAir.ToString()
-                    || objAirResult.Supplier == En_Provider.FlyBaghdad.ToString()
+                    || objAirResult.Supplier == En_Provider.Flybaghdad.ToString()
                     || objAirResult.Supplier == En_Provider.KuwaitAirways.ToString()
                     || objAirResult.Supplier == En_Provider.JazeeraAirways.ToString()
                     )
@@ -1502,7 +1502,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         || objAirResult.Supplier == En_Provider.TruJet.ToString()
                         || objAirResult.Supplier == En_Provider.AirAstra.ToString()
                         || objAirResult.Supplier == En_Provider.FlyDubaiGroup.ToString()
-                        || objAirResult.Supplier == En_Provider.Bravevo.ToString()
+                        || objAirResult.Supplier == En_Provider.BraveVo.ToString()
                         || objAirRedisplay.Supplier == En_Provider.AfrcanLift.ToString()
                         || objAirRedisplay.Supplier == En_Provider.NDC.ToString()
                         || objAirRedisplay.Supplier == En_Provider.JazeeraAirways.ToString();

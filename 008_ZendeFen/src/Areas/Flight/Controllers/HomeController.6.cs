@@ -42,7 +42,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         // availability.
                         string IsAmadeusAirAvailability = string.IsNullOrEmpty(ObbeMex.Shared.Value("Amadeus_IsAirAvailability")) ? "0" : ObbeMex.Shared.Value("Amadeus_IsAirAvailability");
 
-                        if (AirResult.Supplier == TalviNex.En_Provider.Travelport.ToString() && IsTPAirAvailability == 1)
+                        if (AirResult.Supplier == TalviNex.En_Provider.TravelPort.ToString() && IsTPAirAvailability == 1)
                         {
                             TPService.Air.AvailabilitySearchRsp availabilityResponse = ObbeMex.Air.TravelPort.AvailabilitySearch.AvailabilitySearchReq(AirResult);
                             if (availabilityResponse != null)
@@ -233,7 +233,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         else if (
                             AirResult.Supplier == TalviNex.En_Provider.Saudia.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.UAE.ToString() ||
-                            AirResult.Supplier == TalviNex.En_Provider.Flydubai.ToString() ||
+                            AirResult.Supplier == TalviNex.En_Provider.FlyDubai.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.PIA.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.PIA_C.ToString())
                         {
@@ -255,7 +255,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         {
                             SQNDCReq.IATA_OfferPriceRQ_UPSELL(ref AirResult);
                         }
-                        else if (AirResult.Supplier == TalviNex.En_Provider.Travelport.ToString())
+                        else if (AirResult.Supplier == TalviNex.En_Provider.TravelPort.ToString())
                         {
                             if(AirResult.TP_ProviderCode != "ACH")
                             {
@@ -425,7 +425,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         if (AirResult.Supplier == TalviNex.En_Provider.BraveVo.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Nas.ToString() ||
                              AirResult.Supplier == TalviNex.En_Provider.Wings.ToString() ||
-                             AirResult.Supplier == TalviNex.En_Provider.Airsial.ToString())
+                             AirResult.Supplier == TalviNex.En_Provider.AirSial.ToString())
                         {
                             ObbeMex.AirServiceWS.BundleFareBaggage(ref AirResult);
                         }
@@ -457,7 +457,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                                                         {
                                                             if (AirResult.Supplier != TalviNex.En_Provider.Bookingagora.ToString())
                                                             {
-                                                                if (AirResult.Supplier != TalviNex.En_Provider.Airsial.ToString())
+                                                                if (AirResult.Supplier != TalviNex.En_Provider.AirSial.ToString())
                                                                 {
                                                                     if (AirResult.Supplier != TalviNex.En_Provider.Nas.ToString())
                                                                     {
@@ -473,7 +473,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                                                                                         {
                                                                                             if (AirResult.Supplier != TalviNex.En_Provider.AirArabia.ToString())
                                                                                             {
-                                                                                                if (AirResult.Supplier != TalviNex.En_Provider.Bravevo.ToString())
+                                                                                                if (AirResult.Supplier != TalviNex.En_Provider.BraveVo.ToString())
                                                                                                 {
                                                                                                     VALDEDOR.WebService.AirSearchBL.SetCurrencyConvertToAirResultBundleFare(AirResultList);
                                                                                                 }
@@ -508,7 +508,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             AirResult.Supplier == TalviNex.En_Provider.Wings.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Kplus.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Bookingagora.ToString() ||
-                            AirResult.Supplier == TalviNex.En_Provider.Airsial.ToString() ||
+                            AirResult.Supplier == TalviNex.En_Provider.AirSial.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Nas.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Ibex.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.Orange.ToString() ||
@@ -516,7 +516,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             AirResult.Supplier == TalviNex.En_Provider.AirArabiaAPI.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.BraveVo.ToString() ||
                             AirResult.Supplier == TalviNex.En_Provider.AirArabia.ToString() ||
-                            AirResult.Supplier == TalviNex.En_Provider.Bravevo.ToString()
+                            AirResult.Supplier == TalviNex.En_Provider.BraveVo.ToString()
                             )
                         {
                             if (AirResult.Is_EmiratesConversation == false)

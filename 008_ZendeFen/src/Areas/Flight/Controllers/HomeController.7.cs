@@ -54,7 +54,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 // write below. A supplier must be listed here as well as having its own branch
                 // further down; being listed here alone is enough for the fee and markup steps.
                 if (airResult.Supplier == En_Provider.Airiq.ToString() || airResult.Supplier == En_Provider.IATICI.ToString()
-                    || airResult.Supplier == En_Provider.SpiceJet.ToString() || airResult.Supplier == En_Provider.Gofrugal.ToString()
+                    || airResult.Supplier == En_Provider.Spicejet.ToString() || airResult.Supplier == En_Provider.Gofrugal.ToString()
                     || airResult.Supplier == En_Provider.Reliable.ToString() || airResult.Supplier == En_Provider.Amadeus.ToString()
                     || airResult.Supplier == En_Provider.FlyJinnah.ToString() || airResult.Supplier == En_Provider.Paramount.ToString()
                     || airResult.Supplier == En_Provider.IDS.ToString() || airResult.Supplier == En_Provider.Kafilaa.ToString() || airResult.Supplier == En_Provider.PerfectFly.ToString()
@@ -154,7 +154,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         WebService.AirSearchBL.SetCurrencyConvertToAirBaggage(lstAirResult);
                         airResult = lstAirResult[0];
                     }
-                    else if (airResult.Supplier == En_Provider.SpiceJet.ToString())
+                    else if (airResult.Supplier == En_Provider.Spicejet.ToString())
                     {
                         lstAirResult.Add(airResult);
                         WebService.AirSearchBL.SetCurrencyConvertToAirBaggage(lstAirResult);

@@ -195,7 +195,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                                 objAFR = AFR.FirstOrDefault(c => c.RuleTitle.ToUpper().Contains(RuleName.ToUpper()));
                             }
                         }
-                        else if (objAR.Supplier == En_Provider.Bravevo.ToString())
+                        else if (objAR.Supplier == En_Provider.BraveVo.ToString())
                         {
                             if (AFR != null)
                             {

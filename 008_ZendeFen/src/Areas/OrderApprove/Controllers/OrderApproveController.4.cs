@@ -493,11 +493,11 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                                     // whole booking.
                                     if ((bm.Supplier != En_Provider.I_Hotel.ToString() && bm.Supplier != En_Provider.Sabre_Hotel.ToString()
                                         && bm.Supplier != En_Provider.AgodaDotnet.ToString()
-                                         && bm.Supplier != En_Provider.Hotelbeds.ToString()
-                                         && bm.Supplier != En_Provider.TBO_Hotel.ToString()
+                                         && bm.Supplier != En_Provider.HotelBeds.ToString()
+                                         && bm.Supplier != En_Provider.TBOHotel.ToString()
                                          && bm.Supplier != En_Provider.TOP_Air.ToString()
                                          && bm.Supplier != En_Provider.Expedia.ToString()
-                                         && bm.Supplier != En_Provider.Dotw.ToString()
+                                         && bm.Supplier != En_Provider.DOTW.ToString()
                                          && bm.Supplier != En_Provider.GRN_Hotel.ToString()
                                          && bm.Supplier != En_Provider.RateHawk.ToString()) || iCnt <= 0)
                                     {
@@ -505,11 +505,11 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                                     }
                                     if (bm.Supplier == En_Provider.I_Hotel.ToString() || bm.Supplier == En_Provider.Sabre_Hotel.ToString()
                                         || bm.Supplier == En_Provider.AgodaDotnet.ToString()
-                                         || bm.Supplier == En_Provider.Hotelbeds.ToString()
-                                         || bm.Supplier == En_Provider.TBO_Hotel.ToString()
+                                         || bm.Supplier == En_Provider.HotelBeds.ToString()
+                                         || bm.Supplier == En_Provider.TBOHotel.ToString()
                                          || bm.Supplier == En_Provider.TOP_Air.ToString()
                                          || bm.Supplier == En_Provider.Expedia.ToString()
-                                         || bm.Supplier == En_Provider.Dotw.ToString()
+                                         || bm.Supplier == En_Provider.DOTW.ToString()
                                          || bm.Supplier == En_Provider.GRN_Hotel.ToString()
                                          || bm.Supplier == En_Provider.RateHawk.ToString())
                                     {
