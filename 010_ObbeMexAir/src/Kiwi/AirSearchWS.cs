@@ -15,8 +15,8 @@ namespace ObbeMex.Air.Kiwi
     /// one) from the search's departure city over the coming days. The search goes as JSON to
     /// Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the apikey header; the reply lists the offers
     /// under "data" (flyFrom, flyTo, price, local_departure, local_arrival, route) in the reply's
-    /// "currency". It counts the adults and children searched, and a round trip sends the return
-    /// leg's date (return_from/return_to).
+    /// "currency". It counts the adults, children and infants searched, and a round trip sends the
+    /// return leg's date (return_from/return_to).
     /// </summary>
     public class AirSearchWS
     {
@@ -41,6 +41,7 @@ namespace ObbeMex.Air.Kiwi
                 flight_type = round ? "round" : "oneway",
                 adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty),
                 children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty),
+                infants = objSearch.PaxType.Where(p => p.Type == En_PaxType.INF).Sum(p => p.Qty),
                 curr = Shared.Value(Const_Kiwi.Kiwi_Currency),
                 one_for_city = 1
             };
@@ -53,8 +54,9 @@ namespace ObbeMex.Air.Kiwi
             List<AirResult> results = new List<AirResult>();
             JObject reply = JObject.Parse(Response);
             string currency = (string)reply["currency"];
-            int adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty);
-            int children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty);
+            var paxQty = new[] { ("ADT", En_PaxType.ADULT), ("CNN", En_PaxType.CNN), ("INF", En_PaxType.INF) }
+                .Select(t => (Type: t.Item1, Qty: objSearch.PaxType.Where(p => p.Type == t.Item2).Sum(p => p.Qty))).ToList();
+            int passengers = paxQty.Sum(t => t.Qty);
             foreach (JObject offer in (reply["data"] as JArray ?? new JArray()).OfType<JObject>())
             {
                 decimal price = (decimal?)offer["price"] ?? 0;
@@ -74,7 +76,7 @@ namespace ObbeMex.Air.Kiwi
                     Supplier = En_Provider.Kiwi.ToString(),
                     NetPrice = price,
                     AirResultFromTo = legs,
-                    PriceInfo = children > 0 ? new[] { Fare(currency, "ADT", adults, price, adults + children), Fare(currency, "CNN", children, price, adults + children) } : new[] { Fare(currency, "ADT", adults, price, adults) }
+                    PriceInfo = paxQty.Where(t => t.Type == "ADT" || t.Qty > 0).Select(t => Fare(currency, t.Type, t.Qty, price, passengers)).ToArray()
                 });
             }
             return results;

@@ -1,9 +1,15 @@
+using System.Globalization;
+using System.Text;
+using System.Text.RegularExpressions;
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Primitives;
+using Newtonsoft.Json.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using VALDEDOR.WebService;
@@ -13,7 +19,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip through the search and its fee step to the results page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -46,10 +52,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task AKiwiRoundTripWithAChildSendsTheChildAndReturnDateAndKeepsItsPriceOnTheResultsPage()
+        public async Task AKiwiRoundTripForTwoAdultsAChildAndAnInfantIsPricedForFourAndItsTravellersPageBooksFour()
         {
             using var listener = new TestListener();
-            var served = listener.Answer(@"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
+            var calls = listener.Answer(4, (c, body) => c.Request.Url.AbsolutePath != "/DealsSearch" ? "{}" : @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":400,""route"":[
                 {""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0},
                 {""flyFrom"":""KHI"",""flyTo"":""DXB"",""local_departure"":""2030-05-08T08:00:00"",""local_arrival"":""2030-05-08T10:00:00"",""return"":1}]}]}");
             Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url));
@@ -64,17 +70,41 @@ namespace EnterpriseApplications.Tests.ZendeFen
             {
                 FlightType = En_FlightType.RoundTrip.ToString(),
                 FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "Dubai (DXB)", ArrivalLocation = "Karachi (KHI)", DepartureOn = new DateTime(2030, 5, 1), ArrivalOn = new DateTime(2030, 5, 8) } },
-                PaxType = new[] { new PaxType { Type = En_PaxType.ADULT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 }, new PaxType { Type = En_PaxType.INF, Qty = 0 } },
+                PaxType = new[] { new PaxType { Type = En_PaxType.ADULT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 }, new PaxType { Type = En_PaxType.INF, Qty = 1 } },
             });
 
-            var (_, body, _) = await served;
-            Assert.Contains(@"""return_from"":""08/05/2030""", body);
-            Assert.Contains(@"""flight_type"":""round"",""adults"":2,""children"":1", body);
             var result = (ViewResult)home.Result();
             AirResult kiwi = Assert.Single(((FlightResult_View_Model)result.Model).PageResult);
-            Assert.Equal(("Kiwi", 300m, 2), (kiwi.Supplier, kiwi.NetPrice, kiwi.AirResultFromTo.Count));
+            Assert.Equal(("Kiwi", 400m, 2), (kiwi.Supplier, kiwi.NetPrice, kiwi.AirResultFromTo.Count));
+            Assert.Equal((4, 400m), (kiwi.PriceInfo.Sum(p => p.PaxQty), kiwi.PriceInfo.Sum(p => p.NetPrice)));
             // The results page renders up to its texts, which are read from the database.
             await Assert.ThrowsAnyAsync<Microsoft.Data.SqlClient.SqlException>(() => result.ExecuteResultAsync(home.ControllerContext));
+
+            Assert.Equal("success", home.ReReview(1));
+            http.Response.Body = new MemoryStream();
+            await ((ViewResult)home.Travellers()).ExecuteResultAsync(home.ControllerContext);
+            string page = Encoding.UTF8.GetString(((MemoryStream)http.Response.Body).ToArray());
+            // The page's fields, filled in as a traveller would, bound as MVC binds the post.
+            var form = Regex.Matches(page, "<input[^>]* name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => new StringValues(m.Groups[2].Value));
+            Assert.Equal(4, form.Keys.Count(k => k.EndsWith(".FirstName")));
+            foreach (string row in form.Keys.Where(k => k.EndsWith(".FirstName")).Select(k => k[..^"FirstName".Length]).ToList())
+            {
+                (form[row + "FirstName"], form[row + "SurName"], form[row + "Title"], form[row + "Gender"], form[row + "DateOfBirth"]) = (row, "Lee", "Mr", "Male", "2020-01-31");
+            }
+            form["PaymentType"] = "PrePaid";
+            var travellers = new PassengerDetailsRequest();
+            await home.TryUpdateModelAsync(travellers, "", new FormValueProvider(BindingSource.Form, new FormCollection(form), CultureInfo.InvariantCulture));
+            Assert.Equal("Success_RedirectToPrePaid", ((ContentResult)home.TravellersBooking(travellers, null)).Content);
+            // The booking's save (InsertAirBooking) needs the database.
+            Assert.Equal("Error", home.ReservationProcessing_LPO_OR_PrePaid());
+
+            var seen = await calls;
+            Assert.Contains(@"""flight_type"":""round"",""adults"":2,""children"":1,""infants"":1", seen[0].Body);
+            Assert.Contains(@"""return_from"":""08/05/2030""", seen[0].Body);
+            Assert.Equal(new[] { "/DealsSearch", "/FareQuote", "/IsBookable", "/BookPNR" }, seen.Select(c => c.Path));
+            var booked = JObject.Parse(seen[3].Body).SelectTokens("PassengerDetails.PassengerDetails[*]").ToList();
+            Assert.Equal(new[] { En_PaxType.ADT, En_PaxType.ADT, En_PaxType.CNN, En_PaxType.INF }, booked.Select(p => (En_PaxType)(int)p["Type"]));
+            Assert.All(booked, p => Assert.Equal(new DateTime(2020, 1, 31), (DateTime)p["DateOfBirth"]));
         }
 
         [Fact]
