@@ -112,7 +112,11 @@ namespace ObbeMex
             }
             if (supplier == En_Provider.URAirlines.ToString())
             {
-                return Air.URAirlines.OTA_AirBookWS.OTA_AirBookModifyRQ(STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
+                // The ticket numbers go on the session's travellers, which the booking's update reads.
+                PassengerDetailsRequest travellers = STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+                bool ticketed = Air.URAirlines.OTA_AirBookWS.OTA_AirBookModifyRQ(travellers);
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), travellers);
+                return ticketed;
             }
             if (supplier == En_Provider.TravelPortNDC.ToString())
             {

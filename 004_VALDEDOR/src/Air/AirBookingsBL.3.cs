@@ -27,11 +27,11 @@ namespace VALDEDOR.Air
         {
             try
             {
-                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirRepriceResponse.ToString());
+                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
                 using (STPEntities db = new STPEntities())
                 {
                     PassengerDetailsRequest objPassengerDetailsRequest = new PassengerDetailsRequest();
-                    objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.AirPassengerDetails.ToString());
+                    objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
 
                     using (var contextTransaction = db.Database.BeginTransaction())
                     {

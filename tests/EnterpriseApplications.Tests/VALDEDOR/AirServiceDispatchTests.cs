@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using STPSessionHelper;
 using TalviNex;
@@ -30,6 +31,27 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Contains("\"value\":1250", body);
         }
     
+        [Fact]
+        public async Task Ticketing_a_UR_booking_keeps_the_ticket_numbers_on_the_sessions_travellers()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer("<OTA_AirBookRS xmlns=\"http://www.opentravel.org/OTA/2003/05\"><AirReservation><Ticketing TravelerRefNumber=\"1\" TicketDocumentNbr=\"2291234567\"/>"
+                + "<Ticketing TravelerRefNumber=\"2\" TicketDocumentNbr=\"2291234568\"/></AirReservation></OTA_AirBookRS>", "text/xml");
+            Settings(("URAirlines_URL", listener.Url));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.URAirlines.ToString(), PNRNo = "UR1" });
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), new PassengerDetailsRequest
+            {
+                PassengerDetails = new List<PassengerDetails> { new PassengerDetails { ReferenceNo = "1" }, new PassengerDetails { ReferenceNo = "2" } }
+            });
+
+            Assert.True(global::ObbeMex.AirServiceWS.BookTicket());
+
+            Assert.Contains("<BookingReferenceID Type='14' ID='UR1'/>", (await served).Body);
+            var kept = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+            Assert.Equal(new[] { "2291234567", "2291234568" }, kept.PassengerDetails.Select(p => p.eTicketNumber));
+        }
+
         [Fact]
         public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
         {
