@@ -345,10 +345,14 @@ namespace VALDEDOR
 
         #region Small helpers
 
-        /// <summary>Decrypts a value the pages send AES-encrypted (card fields).</summary>
+        /// <summary>
+        /// Decrypts a value the pages send AES-encrypted (card fields): the card page encrypts under
+        /// the settings PADSS_EncryptionKey and PADSS_EncryptionSalt, or its placeholders when unset.
+        /// </summary>
         public static string Decrypt_AESString(string cipherText)
         {
-            return Encryptions.Decrypt_AESString(cipherText);
+            string key = Shared.Value("PADSS_EncryptionKey"), salt = Shared.Value("PADSS_EncryptionSalt");
+            return Encryptions.DecryptStringAES(string.IsNullOrEmpty(key) ? "PADSS_KEY_PLACEH" : key, string.IsNullOrEmpty(salt) ? "PADSS_IV_PLACEHO" : salt, cipherText);
         }
 
         /// <summary>The value as text; the default when it is null or empty.</summary>

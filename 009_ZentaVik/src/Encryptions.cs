@@ -63,15 +63,15 @@ namespace ZentaVik
         }
 
         /// <summary>
-        /// AES-CBC whose key and IV derive from the pass phrase and salt (PBKDF2, SHA-1, 1000 rounds).
+        /// Reverse of the pages' CryptoJS.AES.encrypt: AES-CBC with PKCS7, the key and IV the UTF-8
+        /// of passPhrase and salt, the cipher text Base64.
         /// </summary>
         public static string DecryptStringAES(string passPhrase, string salt, string cipherText)
         {
-            using (var derive = new Rfc2898DeriveBytes(passPhrase, Encoding.UTF8.GetBytes(salt), 1000, HashAlgorithmName.SHA1))
             using (Aes aes = Aes.Create())
             {
-                aes.Key = derive.GetBytes(32);
-                aes.IV = derive.GetBytes(16);
+                aes.Key = Encoding.UTF8.GetBytes(passPhrase);
+                aes.IV = Encoding.UTF8.GetBytes(salt);
                 byte[] data = Convert.FromBase64String(cipherText);
                 return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
             }

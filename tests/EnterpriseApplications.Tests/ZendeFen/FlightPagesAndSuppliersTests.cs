@@ -19,7 +19,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; the UCCF card page's post; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -105,6 +105,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var booked = JObject.Parse(seen[3].Body).SelectTokens("PassengerDetails.PassengerDetails[*]").ToList();
             Assert.Equal(new[] { En_PaxType.ADT, En_PaxType.ADT, En_PaxType.CNN, En_PaxType.INF }, booked.Select(p => (En_PaxType)(int)p["Type"]));
             Assert.All(booked, p => Assert.Equal(new DateTime(2020, 1, 31), (DateTime)p["DateOfBirth"]));
+        }
+
+        [Fact]
+        public void TheUccfCardPagesEncryptedCardIsKeptInClear()
+        {
+            Settings(("PADSS_EncryptionKey", "K7sP2qLm9XwR4tZb"), ("PADSS_EncryptionSalt", "Iv3nD8fH1jQ6uY0c"));
+            var home = SessionContext.Controller<FlightHome>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Flight");
+
+            // "4111111111111111" and "12" as the page's CryptoJS.AES.encrypt gives them under those settings.
+            home.ReservationProcessing_UCCF(null, "c49P3lgOVJ6mIpzQg5ZkIdqGYljLi4vG2qfOwdcblw8=", null, "sn1lvwoA5pIt6xUP5CWBqw==", null, null, 120m);
+
+            CreditCard card = STPSessionHelper.SessionHelper.GetObjectFromJson<CreditCard>(En_Session.CreditCard.ToString());
+            Assert.Equal(("4111111111111111", "12", 120m), (card.CardNumber, card.Expire_Month, card.Amount));
         }
 
         [Fact]
