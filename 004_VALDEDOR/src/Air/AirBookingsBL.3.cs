@@ -27,11 +27,11 @@ namespace VALDEDOR.Air
         {
             try
             {
-                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirRepriceResponse.ToString());
+                AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
                 using (STPEntities db = new STPEntities())
                 {
                     PassengerDetailsRequest objPassengerDetailsRequest = new PassengerDetailsRequest();
-                    objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.AirPassengerDetails.ToString());
+                    objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
 
                     using (var contextTransaction = db.Database.BeginTransaction())
                     {
@@ -524,14 +524,14 @@ namespace VALDEDOR.Air
 
                 }
 
-                if (Supplier == Convert.ToString(En_Provider.Travelport))
+                if (Supplier == Convert.ToString(En_Provider.TravelPort))
                 {
                     TP_Utility.GetTPCredentialsForRnt(PCC, GM_BookingReferenceID, PVC, MultiSupplierId);
                     
                 }
 
 
-                if (Supplier == Convert.ToString(En_Provider.GoldMedal))
+                if (Supplier == Convert.ToString(En_Provider.Goldmedal))
                 {
 
                     op = ObbeMex.Air.GoldMedal.AirCancelWS.CancelPNR(PNRNo, GM_BookingReferenceID, GM_CreationDate);

@@ -77,7 +77,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     GDSCode = ticketing.PNRNo.Split('-')[0];
 
                     if (GDSCode == "PA")
-                        Supplier = En_Provider.Bravevo.ToString();
+                        Supplier = En_Provider.BraveVo.ToString();
                     else if (GDSCode == "3O")
                         Supplier = En_Provider.AirArabiaMaroc.ToString();
                     else if (GDSCode == "G9")
@@ -243,13 +243,13 @@ namespace ZendeFen.Areas.Flight.Controllers
                             || objAirResult.Supplier == En_Provider.AirArabiaGo.ToString()
                             || objAirResult.Supplier == En_Provider.TurkishAirline.ToString()
                             || objAirResult.Supplier == En_Provider.FlyDubaiGroup.ToString()
-                            || objAirResult.Supplier == En_Provider.Bravevo.ToString()
+                            || objAirResult.Supplier == En_Provider.BraveVo.ToString()
                             || objAirResult.Supplier == En_Provider.WataniaAirline.ToString()
                             || objAirResult.Supplier == En_Provider.AfrcanLift.ToString()
                             || objAirResult.Supplier == En_Provider.SalamAir.ToString()
                             || objAirResult.Supplier == En_Provider.NDC.ToString()
                             || objAirResult.Supplier == En_Provider.JazeeraAirways.ToString()
-                            || objAirResult.Supplier == En_Provider.FlyNas.ToString();
+                            || objAirResult.Supplier == En_Provider.Flynas.ToString();
 
                         if (objAirResult.IsFlyDubai == false && !(IsLowCostSupplier && objAirResult.Ticket_VendorPrefCode == null))
                         {
@@ -564,7 +564,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.AirArabiaEgypt.ToString()
                     || objAirResult.Supplier == En_Provider.NewGds.ToString()
                     || objAirResult.Supplier == En_Provider.Galileo.ToString()
-                    || objAirResult.Supplier == En_Provider.SpiceJet.ToString()
+                    || objAirResult.Supplier == En_Provider.Spicejet.ToString()
                     || objAirResult.Supplier == En_Provider.FlyDubai.ToString()
                     || objAirResult.Supplier == En_Provider.GoAir.ToString()
                     || objAirResult.Supplier == En_Provider.FlyDubai1.ToString()
@@ -576,7 +576,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.AirArabiaGo.ToString()
                     || objAirResult.Supplier == En_Provider.TurkishAirline.ToString()
                     || objAirResult.Supplier == En_Provider.EgyptAir.ToString()
-                    || objAirResult.Supplier == En_Provider.FlyBaghdad.ToString()
+                    || objAirResult.Supplier == En_Provider.Flybaghdad.ToString()
                     || objAirResult.Supplier == En_Provider.KuwaitAirways.ToString()
                     || objAirResult.Supplier == En_Provider.JazeeraAirways.ToString()
                     )
@@ -819,10 +819,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.Sabrevirtuallyconect.ToString()
                 )
                 {
-                    string GDSKey = String.IsNullOrEmpty(Shared.Value("PADSS_EncryptionKey")) ? "<PADSS_ENCRYPTION_KEY>" : Shared.Value("PADSS_EncryptionKey").ToString();
-                    string GDSSalt = String.IsNullOrEmpty(Shared.Value("PADSS_EncryptionSalt")) ? "<PADSS_ENCRYPTION_SALT>" : Shared.Value("PADSS_EncryptionSalt").ToString();
-
-                    string TKT_CMD = string.IsNullOrEmpty(fc["hdnTKT_CMD_1"]) ? "" : ZentaVik.Encryptions.DecryptStringAES(GDSKey, GDSSalt, fc["hdnTKT_CMD_1"].ToString());
+                    string TKT_CMD = string.IsNullOrEmpty(fc["hdnTKT_CMD_1"]) ? "" : VALDEDOR.CommonBL.Decrypt_AESString(fc["hdnTKT_CMD_1"].ToString());
                     if (!String.IsNullOrEmpty(TKT_CMD))
                     {
                         List<string> _PQSelected = TKT_CMD.Split('¥').Where(x => x.Contains("PQ") && !x.Contains("LPQ")).ToList();
@@ -1502,7 +1499,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         || objAirResult.Supplier == En_Provider.TruJet.ToString()
                         || objAirResult.Supplier == En_Provider.AirAstra.ToString()
                         || objAirResult.Supplier == En_Provider.FlyDubaiGroup.ToString()
-                        || objAirResult.Supplier == En_Provider.Bravevo.ToString()
+                        || objAirResult.Supplier == En_Provider.BraveVo.ToString()
                         || objAirRedisplay.Supplier == En_Provider.AfrcanLift.ToString()
                         || objAirRedisplay.Supplier == En_Provider.NDC.ToString()
                         || objAirRedisplay.Supplier == En_Provider.JazeeraAirways.ToString();
