@@ -819,7 +819,10 @@ namespace ZendeFen.Areas.Flight.Controllers
                     || objAirResult.Supplier == En_Provider.Sabrevirtuallyconect.ToString()
                 )
                 {
-                    string TKT_CMD = string.IsNullOrEmpty(fc["hdnTKT_CMD_1"]) ? "" : VALDEDOR.CommonBL.Decrypt_AESString(fc["hdnTKT_CMD_1"].ToString());
+                    string GDSKey = String.IsNullOrEmpty(Shared.Value("PADSS_EncryptionKey")) ? "PADSS_KEY_PLACEH" : Shared.Value("PADSS_EncryptionKey").ToString();
+                    string GDSSalt = String.IsNullOrEmpty(Shared.Value("PADSS_EncryptionSalt")) ? "PADSS_IV_PLACEHO" : Shared.Value("PADSS_EncryptionSalt").ToString();
+
+                    string TKT_CMD = string.IsNullOrEmpty(fc["hdnTKT_CMD_1"]) ? "" : ZentaVik.Encryptions.DecryptStringAES(GDSKey, GDSSalt, fc["hdnTKT_CMD_1"].ToString());
                     if (!String.IsNullOrEmpty(TKT_CMD))
                     {
                         List<string> _PQSelected = TKT_CMD.Split('¥').Where(x => x.Contains("PQ") && !x.Contains("LPQ")).ToList();
