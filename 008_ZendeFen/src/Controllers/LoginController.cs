@@ -376,7 +376,7 @@ namespace ZendeFen.Controllers
             }
 
             //Corporate Login
-            if ((userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Counsellor.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate_User.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GDS.ToString().ToUpper()) && VALDEDOR.CommonBL.Is_TC_Active())
+            if ((userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.TAC.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.CRT.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.TAM.ToString()) && VALDEDOR.CommonBL.Is_TC_Active())
             {
               SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
@@ -638,7 +638,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.Corporate.ToString().ToUpper() && VALDEDOR.CommonBL.Is_Corporate_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.CRC.ToString() && VALDEDOR.CommonBL.Is_Corporate_Active())
             {
               //In case of Corporate Login - CorporateID will get updated in the session for online transactions
 
@@ -797,7 +797,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgency.ToString().ToUpper() && VALDEDOR.CommonBL.Is_SubAgency_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SAC.ToString() && VALDEDOR.CommonBL.Is_SubAgency_Active())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -939,7 +939,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GSA.ToString().ToUpper() && B2BEnableGSA == 1)
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.GAD.ToString() && B2BEnableGSA == 1)
             {
               userid = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1077,7 +1077,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SubAgencyMaster.ToString().ToUpper() && VALDEDOR.CommonBL.Is_SubAgency_Active())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SAA.ToString() && VALDEDOR.CommonBL.Is_SubAgency_Active())
             {
               userid = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
@@ -1227,7 +1227,7 @@ namespace ZendeFen.Controllers
                 }
               }
             }
-            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SuperAdmin.ToString().ToUpper() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.DSRAdmin.ToString().ToUpper())
+            else if (userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.SA.ToString() || userGrp.GroupType.ToUpper().ToString() == En_UserGroupType.DA.ToString())
             {
               userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
               userId = Guid.Parse(userid);
