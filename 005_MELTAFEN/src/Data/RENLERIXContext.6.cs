@@ -1088,7 +1088,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Login_Activity>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.LoginActivityId);
         });
 
         modelBuilder.Entity<LORRADEXCustomerGrplrbylpomailid>(entity =>

@@ -6,6 +6,8 @@ namespace MELTAFEN.Models
     {
         public string Device { get; set; }
         public string IPAddress { get; set; }
+        /// <summary>The table's identity key (vw_LoginActivity shows it).</summary>
+        public int LoginActivityId { get; set; }
         public DateTime LoginOn { get; set; }
         public string SessionId { get; set; }
         public Guid? UserId { get; set; }
