@@ -16,7 +16,9 @@ using ZentaVik;
 
 var builder = WebApplication.CreateBuilder(args);
 
-builder.Services.AddControllersWithViews().AddNewtonsoftJson();
+// JSON names as declared; the pages' Json(...) results carry MVC's /Date(ms)/ dates (JsonResultDateFilter).
+builder.Services.AddControllersWithViews(o => o.Filters.Add(new JsonResultDateFilter()))
+    .AddNewtonsoftJson(o => o.SerializerSettings.ContractResolver = new Newtonsoft.Json.Serialization.DefaultContractResolver());
 builder.Services.AddHttpContextAccessor();
 builder.Services.AddDistributedMemoryCache();
 builder.Services.AddSession();
@@ -31,6 +33,8 @@ builder.Services.AddDbContext<ApplicationDbContext>(o => o.UseSqlServer(builder.
 builder.Services.AddIdentity<CoreIdentityUser, IdentityRole>()
     .AddEntityFrameworkStores<ApplicationDbContext>()
     .AddDefaultTokenProviders();
+// [Authorize] pages send a signed-out visitor to the site's login.
+builder.Services.ConfigureApplicationCookie(o => o.LoginPath = "/Login");
 
 // Hangfire on in-memory storage: runs here without a server.
 builder.Services.AddHangfire(c => c.UseInMemoryStorage());
