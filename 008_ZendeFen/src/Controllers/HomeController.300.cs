@@ -1,14 +1,27 @@
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
+using TalviNex.Model;
 
 namespace ZendeFen.Controllers
 {
     public partial class HomeController
     {
-        /// <summary>The travellers pages' sign-in: the user name and password go on, posted, to the login (Login Index).</summary>
+        /// <summary>
+        /// The travellers pages' sign-in, answered in the page's terms: "false_UserNamePasswordRequire"
+        /// for an empty field, "false_WrongUser" when the login (Login Index, which signs the user in)
+        /// refuses, "true" otherwise.
+        /// </summary>
         [HttpPost]
-        public ActionResult Login()
+        public JsonResult Login(UserLogin objUserLogin)
         {
-            return RedirectToActionPreserveMethod("Index", "Login");
+            if (string.IsNullOrEmpty(objUserLogin.UserName) || string.IsNullOrEmpty(objUserLogin.Password))
+            {
+                return Json("false_UserNamePasswordRequire");
+            }
+            LoginController login = ActivatorUtilities.CreateInstance<LoginController>(HttpContext.RequestServices);
+            login.ControllerContext = ControllerContext;
+            ActionResult result = login.Index(objUserLogin);
+            return Json(result is ViewResult view && view.ViewData["errormsg"] != null ? "false_WrongUser" : "true");
         }
     }
 }
