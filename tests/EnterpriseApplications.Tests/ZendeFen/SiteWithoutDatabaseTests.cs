@@ -37,8 +37,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             response.EnsureSuccessStatusCode();
             JObject answer = JObject.Parse(await response.Content.ReadAsStringAsync());
-            Assert.False((bool)answer.GetValue("IsSuccess", StringComparison.OrdinalIgnoreCase));
-            Assert.Equal(108, (int)answer.GetValue("StatusCode", StringComparison.OrdinalIgnoreCase));
+            Assert.False((bool)answer["IsSuccess"]);
+            Assert.Equal(108, (int)answer["StatusCode"]);
             Assert.Contains("InsuranceApi is disable", answer.ToString());
         }
     }

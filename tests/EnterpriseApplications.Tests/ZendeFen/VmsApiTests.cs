@@ -25,9 +25,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var response = await client.PostAsync("/api/VMS/GetVisaStatusMasterList", null);
 
             response.EnsureSuccessStatusCode();
-            JObject message = (JObject)JObject.Parse(await response.Content.ReadAsStringAsync()).GetValue("Message", StringComparison.OrdinalIgnoreCase);
-            Assert.Equal(401, (int)message.GetValue("StatusCode", StringComparison.OrdinalIgnoreCase));
-            Assert.Equal("Invalid authentication key.", (string)message.GetValue("Message", StringComparison.OrdinalIgnoreCase));
+            JObject message = (JObject)JObject.Parse(await response.Content.ReadAsStringAsync())["Message"];
+            Assert.Equal(401, (int)message["StatusCode"]);
+            Assert.Equal("Invalid authentication key.", (string)message["Message"]);
         }
     }
 }

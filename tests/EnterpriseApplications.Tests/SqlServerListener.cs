@@ -1,0 +1,306 @@
+using System.Buffers.Binary;
+using System.Net;
+using System.Net.Sockets;
+using System.Numerics;
+using System.Text;
+using System.Text.RegularExpressions;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
+
+namespace EnterpriseApplications.Tests
+{
+    /// <summary>
+    /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
+    /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
+    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read), a
+    /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
+    /// else with one row affected.
+    /// </summary>
+    internal sealed class SqlServerListener : IDisposable
+    {
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        private readonly object[] rows;
+
+        public SqlServerListener(params object[] rows)
+        {
+            this.rows = rows;
+            listener.Start();
+            _ = Accept();
+        }
+
+        public string ConnectionString => $"Server=127.0.0.1,{((IPEndPoint)listener.LocalEndpoint).Port};Database=STP;User Id=sa;Password=test;Encrypt=False;Connect Timeout=5";
+
+        /// <summary>The EF models whose tables the statements name (set once the program's contexts exist).</summary>
+        public List<IModel> Models { get; } = new List<IModel>();
+
+        private async Task Accept()
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = await listener.AcceptTcpClientAsync(); }
+                catch (Exception) { return; }
+                _ = Task.Run(() => Serve(client));
+            }
+        }
+
+        private void Serve(TcpClient client)
+        {
+            client.NoDelay = true;
+            using (client)
+            using (NetworkStream stream = client.GetStream())
+            {
+                try
+                {
+                    while (true)
+                    {
+                        (byte type, byte[] body) = Read(stream);
+                        int headers = type == 0x01 || type == 0x03 ? BinaryPrimitives.ReadInt32LittleEndian(body) : 0;
+                        byte[] answer = type switch
+                        {
+                            0x12 => new byte[] { 0, 0, 21, 0, 6, 1, 0, 27, 0, 1, 2, 0, 28, 0, 1, 4, 0, 29, 0, 1, 0xFF, 16, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 },
+                            0x10 => LoginAck(),
+                            0x01 => Answer(Encoding.Unicode.GetString(body, headers, body.Length - headers)),
+                            0x03 => Answer(RpcStatement(body, headers)),
+                            _ => Done(new BinaryWriter(new MemoryStream()), 0, 0, 0),
+                        };
+                        for (int at = 0; at < answer.Length || at == 0; at += 4088)
+                        {
+                            int n = Math.Min(4088, answer.Length - at);
+                            stream.Write(new byte[] { 4, (byte)(at + n >= answer.Length ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 0, 1, 0 });
+                            stream.Write(answer, at, n);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // the client closed the connection
+                }
+            }
+        }
+
+        private static (byte, byte[]) Read(Stream stream)
+        {
+            var body = new MemoryStream();
+            byte[] header = new byte[8];
+            do
+            {
+                stream.ReadExactly(header);
+                byte[] part = new byte[BinaryPrimitives.ReadUInt16BigEndian(header.AsSpan(2)) - 8];
+                stream.ReadExactly(part);
+                body.Write(part);
+            } while ((header[1] & 1) == 0);
+            return (header[0], body.ToArray());
+        }
+
+        private static byte[] LoginAck()
+        {
+            var w = new BinaryWriter(new MemoryStream());
+            w.Write((byte)0xAD);
+            w.Write((ushort)(1 + 4 + 1 + 8 + 4));
+            w.Write(new byte[] { 1, 0x74, 0, 0, 4, 4 });
+            w.Write(Encoding.Unicode.GetBytes("Test"));
+            w.Write(new byte[] { 16, 0, 0, 0 });
+            w.Write(new byte[] { 0xE3, 8, 0, 7, 5, 0x09, 0x04, 0xD0, 0x00, 0x34, 0 }); // the server's collation, for string parameters
+            return Done(w, 0, 0, 0);
+        }
+
+        // sp_executesql's statement: the first parameter of the call (NVARCHAR, NVARCHAR(MAX) or NTEXT).
+        private static string RpcStatement(byte[] body, int at)
+        {
+            int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
+            at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
+            at += 1 + body[at] * 2 + 1;
+            byte type = body[at++];
+            var text = new MemoryStream();
+            if (type == 0x63)
+            {
+                at += 4 + 5;
+                text.Write(body, at + 4, BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)));
+            }
+            else if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
+            {
+                for (at += 2 + 5 + 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
+                    text.Write(body, at + 4, chunk);
+            }
+            else
+            {
+                at += 2 + 5;
+                text.Write(body, at + 2, BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)));
+            }
+            return Encoding.Unicode.GetString(text.ToArray());
+        }
+
+        private byte[] Answer(string sql)
+        {
+            var columns = new List<(string Name, Type Type, Func<object, object> Value)>();
+            IEnumerable<object> answer = new object[0];
+            Match output = Regex.Match(sql, @"OUTPUT (1|INSERTED\..*?)(?:\s+(?:VALUES|WHERE|INTO)|;)", RegexOptions.Singleline);
+            Match exec = Regex.Match(sql, @"^\s*EXEC\b.*?\[(\w+)\]\s", RegexOptions.Singleline);
+            Match select = Regex.Match(sql, @"^\s*SELECT\s+(?:TOP\(\w+\)\s+|DISTINCT\s+)*(.*?)\s+FROM\s+\[(\w+)\]\s+AS\s+\[(\w+)\]", RegexOptions.Singleline);
+            if (output.Success)
+            {
+                IEntityType table = Table(Regex.Match(sql, @"(?:INSERT INTO|UPDATE)\s+\[(\w+)\]").Groups[1].Value);
+                foreach (Match column in Regex.Matches(output.Groups[1].Value, @"INSERTED\.\[(\w+)\]"))
+                {
+                    Type type = table.GetProperties().First(p => p.GetColumnName() == column.Groups[1].Value).ClrType;
+                    columns.Add((column.Groups[1].Value, type, row => One(Plain(type))));
+                }
+                if (columns.Count == 0) columns.Add(("", typeof(int), row => 1));
+                answer = new object[] { null };
+            }
+            else if (exec.Success)
+            {
+                IEntityType result = Models.SelectMany(m => m.GetEntityTypes()).First(e => e.ClrType.Name == exec.Groups[1].Value + "Result");
+                columns.AddRange(result.GetProperties().Select(p => (p.GetColumnName() ?? p.Name, p.ClrType, (Func<object, object>)(row => null))));
+            }
+            else if (select.Success)
+            {
+                var aliases = Regex.Matches(sql, @"\[(\w+)\]\s+AS\s+\[(\w+)\]").Where(m => Table(m.Groups[1].Value) != null).GroupBy(m => m.Groups[2].Value).ToDictionary(g => g.Key, g => Table(g.First().Groups[1].Value));
+                IEntityType from = aliases[select.Groups[3].Value];
+                foreach (string item in Split(select.Groups[1].Value))
+                {
+                    Match column = Regex.Match(item, @"^\[(\w+)\]\.\[(\w+)\](?:\s+AS\s+\[(\w+)\])?$");
+                    IProperty property = column.Success && aliases.TryGetValue(column.Groups[1].Value, out IEntityType table) ? table.GetProperties().FirstOrDefault(p => p.GetColumnName() == column.Groups[2].Value) : null;
+                    string name = column.Success ? (column.Groups[3].Success ? column.Groups[3].Value : column.Groups[2].Value) : Regex.Match(item, @"AS\s+\[(\w+)\]$").Groups[1].Value;
+                    bool own = property != null && column.Groups[1].Value == select.Groups[3].Value;
+                    columns.Add((name, property?.ClrType ?? typeof(string), row => own ? property.PropertyInfo?.GetValue(row) : null));
+                }
+                answer = rows.Where(r => r.GetType() == from.ClrType);
+                if (Regex.IsMatch(select.Value, @"TOP\(1\)")) answer = answer.Take(1);
+            }
+            else
+            {
+                return Done(new BinaryWriter(new MemoryStream()), 0x10, 0, 1);
+            }
+
+            var w = new BinaryWriter(new MemoryStream());
+            w.Write((byte)0x81);
+            w.Write((ushort)columns.Count);
+            foreach (var column in columns)
+            {
+                w.Write(0);
+                w.Write((ushort)1);
+                w.Write(Metadata(column.Type));
+                w.Write((byte)column.Name.Length);
+                w.Write(Encoding.Unicode.GetBytes(column.Name));
+            }
+            int count = 0;
+            foreach (object row in answer)
+            {
+                w.Write((byte)0xD1);
+                foreach (var column in columns) Value(w, column.Type, column.Value(row));
+                count++;
+            }
+            return Done(w, 0x10, 0xC1, count);
+        }
+
+        private IEntityType Table(string name)
+        {
+            return Models.SelectMany(m => m.GetEntityTypes()).FirstOrDefault(e => (e.GetTableName() ?? e.GetViewName()) == name);
+        }
+
+        private static IEnumerable<string> Split(string list)
+        {
+            int depth = 0, start = 0;
+            for (int i = 0; i <= list.Length; i++)
+            {
+                if (i == list.Length || list[i] == ',' && depth == 0)
+                {
+                    yield return list.Substring(start, i - start).Trim();
+                    start = i + 1;
+                }
+                else if (list[i] == '(') depth++;
+                else if (list[i] == ')') depth--;
+            }
+        }
+
+        private static byte[] Done(BinaryWriter w, ushort status, ushort command, long count)
+        {
+            w.Write((byte)0xFD);
+            w.Write(status);
+            w.Write(command);
+            w.Write(count);
+            return ((MemoryStream)w.BaseStream).ToArray();
+        }
+
+        private static Type Plain(Type type)
+        {
+            type = Nullable.GetUnderlyingType(type) ?? type;
+            return type.IsEnum ? Enum.GetUnderlyingType(type) : type;
+        }
+
+        // A generated value of a new or changed row.
+        private static object One(Type type)
+        {
+            return type == typeof(Guid) ? Guid.NewGuid() : type == typeof(string) ? "1" : type == typeof(DateTime) ? DateTime.Now
+                : type == typeof(byte[]) ? new byte[8] : type == typeof(bool) ? true : Convert.ChangeType(1, type);
+        }
+
+        private static byte[] Metadata(Type type)
+        {
+            type = Plain(type);
+            return
+                type == typeof(int) ? new byte[] { 0x26, 4 } : type == typeof(long) ? new byte[] { 0x26, 8 } :
+                type == typeof(short) ? new byte[] { 0x26, 2 } : type == typeof(byte) ? new byte[] { 0x26, 1 } :
+                type == typeof(bool) ? new byte[] { 0x68, 1 } : type == typeof(decimal) ? new byte[] { 0x6A, 17, 38, 4 } :
+                type == typeof(double) ? new byte[] { 0x6D, 8 } : type == typeof(float) ? new byte[] { 0x6D, 4 } :
+                type == typeof(Guid) ? new byte[] { 0x24, 16 } : type == typeof(DateTime) ? new byte[] { 0x6F, 8 } :
+                type == typeof(DateTimeOffset) ? new byte[] { 0x2B, 7 } : type == typeof(byte[]) ? new byte[] { 0xA5, 0x40, 0x1F } :
+                new byte[] { 0xE7, 0x40, 0x1F, 0x09, 0x04, 0xD0, 0x00, 0x34 };
+        }
+
+        private static void Value(BinaryWriter w, Type type, object value)
+        {
+            type = Plain(type);
+            if (value == null)
+            {
+                if (Metadata(type)[0] is 0xE7 or 0xA5) w.Write((ushort)0xFFFF);
+                else w.Write((byte)0);
+                return;
+            }
+            if (type.IsPrimitive && type != typeof(bool) && type != typeof(double) && type != typeof(float))
+            {
+                long number = Convert.ToInt64(value);
+                int size = type == typeof(int) ? 4 : type == typeof(long) ? 8 : type == typeof(short) ? 2 : 1;
+                w.Write((byte)size);
+                w.Write(BitConverter.GetBytes(number), 0, size);
+            }
+            else if (value is bool flag) { w.Write((byte)1); w.Write(flag); }
+            else if (value is double real) { w.Write((byte)8); w.Write(real); }
+            else if (value is float single) { w.Write((byte)4); w.Write(single); }
+            else if (value is decimal amount)
+            {
+                byte[] digits = BigInteger.Abs(new BigInteger(decimal.Round(amount * 10000))).ToByteArray();
+                w.Write((byte)17);
+                w.Write((byte)(amount < 0 ? 0 : 1));
+                w.Write(digits.Concat(new byte[16]).Take(16).ToArray());
+            }
+            else if (value is Guid id) { w.Write((byte)16); w.Write(id.ToByteArray()); }
+            else if (value is DateTime date)
+            {
+                w.Write((byte)8);
+                w.Write((date.Date - new DateTime(1900, 1, 1)).Days);
+                w.Write((uint)(date.TimeOfDay.TotalMilliseconds * 0.3));
+            }
+            else if (value is DateTimeOffset moment)
+            {
+                w.Write((byte)10);
+                w.Write(BitConverter.GetBytes(moment.UtcDateTime.TimeOfDay.Ticks), 0, 5);
+                w.Write(BitConverter.GetBytes((moment.UtcDateTime.Date - DateTime.MinValue).Days), 0, 3);
+                w.Write((short)moment.Offset.TotalMinutes);
+            }
+            else
+            {
+                byte[] bytes = value as byte[] ?? Encoding.Unicode.GetBytes(value.ToString());
+                w.Write((ushort)bytes.Length);
+                w.Write(bytes);
+            }
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
+        }
+    }
+}
