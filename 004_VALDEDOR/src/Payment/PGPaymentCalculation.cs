@@ -1,4 +1,7 @@
 using System;
+using MELTAFEN.Models;
+using STPSessionHelper;
+using TalviNex;
 
 namespace VALDEDOR.Payment
 {
@@ -356,6 +359,78 @@ namespace VALDEDOR.Payment
 			{
 				ZentaVik.Log.Error("Error in GetPGCalcute PG " + PG + " amount " + amount, ex);
 				return 0;
+			}
+		}
+
+		/// <summary>
+		/// A declined payment's fee taken back off the module's booking, where GetPGCalculatedAmt
+		/// put it (flight AirResult, insurance InsSearchRQ, hotel hotelSearch, meet and greet
+		/// ObjectMeetGreet_Search_RQ, visa Visa_Search_RQ), when the portal applies a payment fee.
+		/// The fee is then 0, so the booking carries it once at most.
+		/// </summary>
+		public static void RemovePGServiceFee(TalviNex.En_STP_Module stp_module)
+		{
+			try
+			{
+				vw_PortalSettings PortalSettings = PortalSettingsBL.PortalSettings_User("");
+				if (PortalSettings.Air_Is_PaymentFee_Apply || PortalSettings.Hotel_Is_PaymentFee_Apply || PortalSettings.Ins_Is_PaymentFee_Apply || PortalSettings.MNG_Is_PaymentFee_Apply)
+				{
+					if(CommonBL.GetCurrentModule(stp_module) == En_STP_Module.Flight)
+					{
+						En_Session SessionName = En_Session.AirResult;
+						TalviNex.SabreWebservices.AirResult AirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(SessionName.ToString());
+						AirResult.NetPrice = AirResult.NetPrice- AirResult.PG_ServiceFee;
+						AirResult.PG_Amount = AirResult.NetPrice;
+						AirResult.PG_ServiceFee = 0;
+						SessionName = En_Session.AirResult;
+						SessionHelper.SetObjectAsJson(SessionName.ToString(), AirResult);
+
+					}
+					if (CommonBL.GetCurrentModule(stp_module) == En_STP_Module.Insurance)
+					{
+						En_Session SessionName = En_Session.InsSearchRQ;
+						TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(SessionName.ToString());
+						Ins_Search_RQ.SelectedProduct.NetPrice = Ins_Search_RQ.SelectedProduct.NetPrice - Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
+						Ins_Search_RQ.SelectedProduct.PG_Amount = Ins_Search_RQ.SelectedProduct.PG_Amount- Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
+						Ins_Search_RQ.SelectedProduct.PG_ServiceFee = 0;
+						SessionName = En_Session.InsSearchRQ;
+						SessionHelper.SetObjectAsJson(SessionName.ToString(), Ins_Search_RQ);
+					}
+					if (CommonBL.GetCurrentModule(stp_module) == En_STP_Module.Hotel)
+					{
+						En_Session SessionName = En_Session.hotelSearch;
+						TalviNex.Hotel.Hotel_Search_RQ Hotel_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(SessionName.ToString());
+						Hotel_Search_RQ.Selected_NetTotal = Hotel_Search_RQ.Selected_NetTotal - Hotel_Search_RQ.Selected_PG_ServiceFee;
+						Hotel_Search_RQ.PG_Amount = Hotel_Search_RQ.PG_Amount- Hotel_Search_RQ.Selected_PG_ServiceFee;
+						Hotel_Search_RQ.Selected_PG_ServiceFee = 0;
+						SessionName = En_Session.hotelSearch;
+						SessionHelper.SetObjectAsJson(SessionName.ToString(), Hotel_Search_RQ);
+					}
+					if (CommonBL.GetCurrentModule(stp_module) == En_STP_Module.MeetGreet)
+					{
+						En_Session SessionName = En_Session.ObjectMeetGreet_Search_RQ;
+						TalviNex.MeetGreet.MeetGreet_Search_RQ MeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(SessionName.ToString());
+						MeetGreet_Search_RQ.Selected_NetTotal = MeetGreet_Search_RQ.Selected_NetTotal - MeetGreet_Search_RQ.Selected_PG_ServiceFee;
+						MeetGreet_Search_RQ.PG_Amount = MeetGreet_Search_RQ.PG_Amount - MeetGreet_Search_RQ.Selected_PG_ServiceFee;
+						MeetGreet_Search_RQ.Selected_PG_ServiceFee = 0;
+						SessionName = En_Session.ObjectMeetGreet_Search_RQ;
+						SessionHelper.SetObjectAsJson(SessionName.ToString(), MeetGreet_Search_RQ);
+					}
+					if (CommonBL.GetCurrentModule(stp_module) == En_STP_Module.Visa)
+					{
+						En_Session SessionName = En_Session.Visa_Search_RQ;
+						TalviNex.Visa.Visa_Search_RQ Visa_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(SessionName.ToString());
+						Visa_Search_RQ.NetPrice = Visa_Search_RQ.NetPrice - Visa_Search_RQ.Selected_PG_ServiceFee;
+						Visa_Search_RQ.PG_Amount = Visa_Search_RQ.PG_Amount - Visa_Search_RQ.Selected_PG_ServiceFee;
+						Visa_Search_RQ.Selected_PG_ServiceFee = 0;
+						SessionName = En_Session.Visa_Search_RQ;
+						SessionHelper.SetObjectAsJson(SessionName.ToString(), Visa_Search_RQ);
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				ZentaVik.Log.Error("Error in RemovePGServiceFee " + stp_module, ex);
 			}
 		}
 	}

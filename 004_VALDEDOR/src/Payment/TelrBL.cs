@@ -216,61 +216,6 @@ namespace VALDEDOR.Payment
                             }
                         }
                     }
-                    vw_PortalSettings PortalSettings = PortalSettingsBL.PortalSettings_User("");
-                    if ((PortalSettings.Air_Is_PaymentFee_Apply || PortalSettings.Hotel_Is_PaymentFee_Apply || PortalSettings.Ins_Is_PaymentFee_Apply || PortalSettings.MNG_Is_PaymentFee_Apply) && Valid_Response[En_Payment_RS.ResponseType.ToString()] == En_Payment_ResponseType.Failure.ToString())
-                    {
-                        if(CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Flights)
-                        {
-                            En_Session SessionName = En_Session.Air_AirResult;
-                            TalviNex.SabreWebservices.AirResult AirResult = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.AirResult>(SessionName.ToString());
-                            AirResult.NetPrice = AirResult.NetPrice- AirResult.PG_ServiceFee;
-                            AirResult.PG_Amount = AirResult.NetPrice;
-                            AirResult.PG_ServiceFee = 0;
-                            SessionName = En_Session.Air_AirResult;
-                            SessionHelper.SetObjectAsJson(SessionName.ToString(), AirResult);
-
-                        }
-                        if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Insurance)
-                        {
-                            En_Session SessionName = En_Session.InsSearchRQ;
-                            TalviNex.Insurance.Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Search_RQ>(SessionName.ToString());
-                            Ins_Search_RQ.SelectedProduct.NetPrice = Ins_Search_RQ.SelectedProduct.NetPrice - Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
-                            Ins_Search_RQ.SelectedProduct.PG_Amount = Ins_Search_RQ.SelectedProduct.PG_Amount- Ins_Search_RQ.SelectedProduct.PG_ServiceFee;
-                            Ins_Search_RQ.SelectedProduct.PG_ServiceFee = 0;
-                            SessionName = En_Session.InsSearchRQ;
-                            SessionHelper.SetObjectAsJson(SessionName.ToString(), Ins_Search_RQ);
-                        }
-                        if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Hotel)
-                        {
-                            En_Session SessionName = En_Session.hotelSearch;
-                            TalviNex.Hotel.Hotel_Search_RQ Hotel_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(SessionName.ToString());
-                            Hotel_Search_RQ.Selected_NetTotal = Hotel_Search_RQ.Selected_NetTotal - Hotel_Search_RQ.Selected_PG_ServiceFee;
-                            Hotel_Search_RQ.PG_Amount = Hotel_Search_RQ.PG_Amount- Hotel_Search_RQ.Selected_PG_ServiceFee;
-                            Hotel_Search_RQ.Selected_PG_ServiceFee = 0;
-                            SessionName = En_Session.hotelSearch;
-                            SessionHelper.SetObjectAsJson(SessionName.ToString(), Hotel_Search_RQ);
-                        }
-                        if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.MeetGreet)
-                        {
-                            En_Session SessionName = En_Session.MeetGreet_Search_RQ;
-                            TalviNex.MeetGreet.MeetGreet_Search_RQ MeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.MeetGreet_Search_RQ>(SessionName.ToString());
-                            MeetGreet_Search_RQ.Selected_NetTotal = MeetGreet_Search_RQ.Selected_NetTotal - MeetGreet_Search_RQ.Selected_PG_ServiceFee;
-                            MeetGreet_Search_RQ.PG_Amount = MeetGreet_Search_RQ.PG_Amount - MeetGreet_Search_RQ.Selected_PG_ServiceFee;
-                            MeetGreet_Search_RQ.Selected_PG_ServiceFee = 0;
-                            SessionName = En_Session.MeetGreet_Search_RQ;
-                            SessionHelper.SetObjectAsJson(SessionName.ToString(), MeetGreet_Search_RQ);
-                        }
-                        if (CommonBL.GetCurrentModule(Pg_en_stp_module) == En_STP_Module.Visa)
-                        {
-                            En_Session SessionName = En_Session.Visa_Search_RQ;
-                            TalviNex.Visa.Visa_Search_RQ Visa_Search_RQ = SessionHelper.GetObjectFromJson<TalviNex.Visa.Visa_Search_RQ>(SessionName.ToString());
-                            Visa_Search_RQ.NetPrice = Visa_Search_RQ.NetPrice - Visa_Search_RQ.Selected_PG_ServiceFee;
-                            Visa_Search_RQ.PG_Amount = Visa_Search_RQ.PG_Amount - Visa_Search_RQ.Selected_PG_ServiceFee;
-                            Visa_Search_RQ.Selected_PG_ServiceFee = 0;
-                            SessionName = En_Session.Visa_Search_RQ;
-                            SessionHelper.SetObjectAsJson(SessionName.ToString(), Visa_Search_RQ);
-                        }
-                    }
                 }
                 catch (Exception ex)
                 {

@@ -60,7 +60,7 @@ namespace ZendeFen.Controllers
                 else if (provider == "tabby")
                 {
                     pg_parameters["currency"] = !string.IsNullOrEmpty(ObbeMex.Shared.Value("Currency_Default")) ? ObbeMex.Shared.Value("Currency_Default") : OBVATOStaticData.Currency_Default;
-                    Dictionary<string, object> checkout = TabbyBL.Checkout(pg_parameters, 0);
+                    Dictionary<string, object> checkout = TabbyBL.Checkout(pg_parameters, 1);
                     url = checkout.ContainsKey("redirect_url") ? Convert.ToString(checkout["redirect_url"]) : "";
                 }
                 else if (provider == "ngenius")
@@ -155,7 +155,8 @@ namespace ZendeFen.Controllers
         /// Where the gateways return: the answer is read with PG_Response, checked with the
         /// gateway's BL and recorded as a receipt; a paid booking goes on to the module's next
         /// step (the caller's redirecturl when it is another page, else the module's action),
-        /// anything else back to the module's cancel action with the error.
+        /// anything else back to the module's cancel action with the error, the gateway's fee
+        /// taken back off the module's booking.
         /// </summary>
         public ActionResult ConfirmationWaiting()
         {
@@ -225,6 +226,7 @@ namespace ZendeFen.Controllers
                 }
                 return RedirectToAction(maction, mcontroller, new { area = marea });
             }
+            PGPaymentCalculation.RemovePGServiceFee(module);
             TempData["errormsg"] = paymentresponse != null && paymentresponse.ContainsKey("ResponseMessage") ? paymentresponse["ResponseMessage"] : "Payment failed (" + provider + ")";
             return RedirectToAction(mcancelaction, mcontroller, new { area = marea });
         }

@@ -1,7 +1,9 @@
+using System.Globalization;
 using EnterpriseApplications.Tests.ZentaVik;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
@@ -37,6 +39,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
             return new T { ControllerContext = new ControllerContext(action) };
         }
 
+        /// <summary>
+        /// What a travellers page posts (insurance Travellers.cshtml, with birth dates; meet and greet _TravellersPaxDetails,
+        /// without): a row per traveller, e-mail, phone and a card payment, no gateway field; bound as MVC binds it.
+        /// </summary>
+        private static async Task<(TModel Model, FormCollection Form)> TravellersForm<TModel>(Controller home, bool birthDates, params string[] firstNames) where TModel : class, new()
+        {
+            var fields = new Dictionary<string, StringValues> { ["Email"] = "a@example.com", ["Phone_PhoneNumber"] = "5550100", ["PaymentType"] = "CreditCard" };
+            for (int i = 0; i < firstNames.Length; i++)
+            {
+                (fields[$"PassengerDetails[{i}].Title"], fields[$"PassengerDetails[{i}].FirstName"], fields[$"PassengerDetails[{i}].SurName"]) = ("Mr", firstNames[i], "Lee");
+                if (birthDates) fields[$"PassengerDetails[{i}].DateOfBirth"] = "1990-01-01";
+            }
+            var form = new FormCollection(fields);
+            var model = new TModel();
+            await home.TryUpdateModelAsync(model, "", new FormValueProvider(BindingSource.Form, form, CultureInfo.InvariantCulture));
+            return (model, form);
+        }
+
         [Fact]
         public async Task AQuoteChosenOnTheQuotationPageIsPaidAtTelrAndItsPolicyIssuedAtTheQuotingInsurerForBothTravellers()
         {
@@ -47,7 +67,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""3""}}}", "application/json");
             Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", url + "axa"), ("AIG_URL", url + "aig"), ("PaymentGateway_Provider", "telr"),
                 ("Telr_URL", url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1 } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
             SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
             var home = Controller<InsuranceHome>("Insurance", out var action, actionName: "Travellers");
             // What Search keeps: the request and the first active insurer's quotes.
@@ -63,12 +83,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
             SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), search);
             await home.Travellers().ExecuteResultAsync(action);
             action.HttpContext.Response.Body.Position = 0;
-            Assert.Contains("name=\"PassengerDetails[1].FirstName\"", new StreamReader(action.HttpContext.Response.Body).ReadToEnd());
-            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new()
-                { new() { FirstName = "Ann", SurName = "Lee", DateOfBirth = new DateTime(1990, 1, 1) }, new() { FirstName = "Bob", SurName = "Lee", DateOfBirth = new DateTime(1985, 5, 5) } } };
-            var gateway = new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "telr" });
+            string page = new StreamReader(action.HttpContext.Response.Body).ReadToEnd();
+            // The page's own fields, which name no gateway: the portal's PG_Provider takes the payment.
+            var (travellers, form) = await TravellersForm<PassengerDetailsRequest>(home, true, "Ann", "Bob");
+            Assert.All(form.Keys, name => Assert.Contains($"name=\"{name}\"", page));
 
-            Assert.Contains("/PaymentGateway/Service", JsonSerializer.Serialize(Assert.IsType<JsonResult>(home.Travellers(travellers, gateway)).Value));
+            Assert.Contains("/PaymentGateway/Service", JsonSerializer.Serialize(Assert.IsType<JsonResult>(home.Travellers(travellers, form)).Value));
             Assert.Equal(url + "pay?o=R1", Assert.IsType<RedirectResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).Service()).Url);
             var back = Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).ConfirmationWaiting());
             Assert.Equal(("ConfirmationWaiting", "Insurance"), (back.ActionName, (string)back.RouteValues["area"]));
@@ -104,10 +124,11 @@ namespace EnterpriseApplications.Tests.ZendeFen
         public async Task AChosenMeetGreetOfferIsPaidAtItsTotalWithTheGatewaysFeeAndConfirmedAtTheSupplier()
         {
             using var supplier = new TestListener();
-            var calls = supplier.Answer(2, (call, body) => call.Request.Url.AbsolutePath == "/ConfirmBooking" ? "{\"BookingReferenceId\":\"MG7\",\"ConfirmStatus\":true}"
-                : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{supplier.Url}pay?o=R1\"}}}}", "application/json");
+            var calls = supplier.Answer(3, (call, body) => call.Request.Url.AbsolutePath == "/ConfirmBooking" ? "{\"BookingReferenceId\":\"MG7\",\"ConfirmStatus\":true}"
+                : body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{supplier.Url}pay?o=R1\"}}}}"
+                : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""3""}}}", "application/json");
             Settings(("MeetGreet_URL", supplier.Url), ("PaymentGateway_Provider", "telr:2"), ("Telr_URL", supplier.Url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, MNG_Is_PaymentFee_Apply = true } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, MNG_Is_PaymentFee_Apply = true, PG_Provider = "telr" } };
             SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
             var home = Controller<global::ZendeFen.Areas.MeetGreet.Controllers.HomeController>("MeetGreet", out var action);
             SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new global::TalviNex.MeetGreet.MeetGreet_Search_RQ { SearchId = 7, Origin = "London, LHR" });
@@ -118,20 +139,91 @@ namespace EnterpriseApplications.Tests.ZendeFen
             });
 
             Assert.Equal("Travellers", Assert.IsType<RedirectToActionResult>(home.SelectProduct("A1")).ActionName);
-            var travellers = new global::TalviNex.MeetGreet.PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new() { new() { FirstName = "Ann" } } };
-            home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["hdfCurrentPaymentGateWay"] = "Telr" }));
+            var (travellers, form) = await TravellersForm<global::TalviNex.MeetGreet.PassengerDetailsRequest>(home, false, "Ann");
+            home.Travellers(travellers, form);
             Assert.Equal(44m, Convert.ToDecimal(SessionHelper.GetObjectFromJson<Dictionary<string, object>>("pg_parameters")["nettotal"]));
             Assert.IsType<RedirectResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).Service());
+            var back = Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).ConfirmationWaiting());
+            Assert.Equal(("ConfirmationWaiting", "MeetGreet"), (back.ActionName, (string)back.RouteValues["area"]));
 
             Assert.IsType<ViewResult>(home.ConfirmationWaiting());
 
             var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
             // Telr is asked for the price and its 2% fee; the booking carries the fee once.
             Assert.Contains("\"amount\":44.88", seen[0].Body);
-            Assert.Equal("/ConfirmBooking", seen[1].Path);
-            Assert.Contains("\"ProductCode\":\"A1\"", seen[1].Body);
-            Assert.Contains("\"Selected_NetTotal\":44.88", seen[1].Body);
-            Assert.DoesNotContain("\"B2\"", seen[1].Body);
+            Assert.Equal("/ConfirmBooking", seen[2].Path);
+            Assert.Contains("\"ProductCode\":\"A1\"", seen[2].Body);
+            Assert.Contains("\"Selected_NetTotal\":44.88", seen[2].Body);
+            Assert.DoesNotContain("\"B2\"", seen[2].Body);
+        }
+
+        [Fact]
+        public async Task AConfirmationWaitingWithoutAPaidAnswerGoesBackToTheTravellersPageAndOnlyANonCardBookingIsBooked()
+        {
+            using var supplier = new TestListener();
+            var call = supplier.Answer("{}", "application/json");
+            Settings(("AXA_URL", supplier.Url + "axa"), ("MeetGreet_URL", supplier.Url), ("ViaCom_URL", supplier.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1 } };
+            SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
+            var insurance = Controller<InsuranceHome>("Insurance", out var action);
+            var http = action.HttpContext;
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new Ins_Search_RQ { Supplier = "AXA", NumberOfAdult = 1, SelectedProduct = new() { NetPrice = 60m } });
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailRequest.ToString(), new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, PassengerDetails = new() { new() { FirstName = "Ann" } } });
+            SessionHelper.SetObjectAsJson(En_Session.ObjectMeetGreet_Search_RQ.ToString(), new global::TalviNex.MeetGreet.MeetGreet_Search_RQ { SearchId = 7 });
+            SessionHelper.SetObjectAsJson(En_Session.MeetGreet_PassengerDetailsRequest.ToString(), new global::TalviNex.MeetGreet.PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard });
+            SessionHelper.SetObjectAsJson(En_Session.hotelSearch.ToString(), new global::TalviNex.Hotel.Hotel_Search_RQ { CurrentServiceCode = "ViaCom" });
+            SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new global::TalviNex.Hotel.PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard });
+
+            // Opened with no payment made: each card booking goes back to its travellers (guests) page.
+            Assert.Equal("Travellers", Assert.IsType<RedirectToActionResult>(insurance.ConfirmationWaiting()).ActionName);
+            Assert.Equal("Travellers", Assert.IsType<RedirectToActionResult>(Controller<global::ZendeFen.Areas.MeetGreet.Controllers.HomeController>("MeetGreet", out _, http).ConfirmationWaiting()).ActionName);
+            Assert.Equal("Guests", Assert.IsType<RedirectToActionResult>(Controller<global::ZendeFen.Areas.Hotel.Controllers.HomeController>("Hotel", out _, http).ConfirmationWaiting()).ActionName);
+            // A booking paid otherwise is issued at its insurer: the first call any supplier gets.
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailRequest.ToString(), new PassengerDetailsRequest { PaymentType = En_PaymentType.PayAtAgency, PassengerDetails = new() { new() { FirstName = "Ann" } } });
+            Assert.IsType<ViewResult>(Controller<InsuranceHome>("Insurance", out _, http).ConfirmationWaiting());
+
+            Assert.Equal("/axa/IssuePolicy", (await call.WaitAsync(TimeSpan.FromSeconds(10))).Path);
+        }
+
+        [Fact]
+        public async Task ADeclinedPaymentTakesTheGatewaysFeeBackOffSoTheRetryIsAskedThePriceAndTheFeeOnce()
+        {
+            using var gateway = new TestListener();
+            var calls = gateway.Answer(4, (call, body) => body.Contains("INITIATE_CHECKOUT") ? @"{""session"":{""id"":""S1""},""successIndicator"":""OK1""}"
+                : body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gateway.Url}pay?o=R1\"}}}}"
+                : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""-2"",""text"":""Declined""}}}", "application/json");
+            Settings(("PaymentGateway_Provider", "mpgs:2,telr:2"), ("MPGS_URL", gateway.Url.TrimEnd('/')), ("MPGS_MerchantId", "M1"), ("Telr_URL", gateway.Url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "mpgs", Ins_Is_PaymentFee_Apply = true, MNG_Is_PaymentFee_Apply = true } };
+            SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
+            var home = Controller<InsuranceHome>("Insurance", out var action);
+            var http = action.HttpContext;
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new Ins_Search_RQ { NumberOfAdult = 1, SelectedProduct = new() { NetPrice = 160m } });
+            var (travellers, form) = await TravellersForm<PassengerDetailsRequest>(home, true, "Ann");
+
+            // A 160 policy at MPGS (2%), declined: the checkout's successIndicator does not come back.
+            home.Travellers(travellers, form);
+            Assert.Equal("MPGS", Assert.IsType<ViewResult>(SessionContext.Controller<PaymentGatewayController>(http, null).Service()).ViewName);
+            http.Request.QueryString = new QueryString("?resultIndicator=NO");
+            Assert.Equal("Travellers", Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(http, null).ConfirmationWaiting()).ActionName);
+            http.Request.QueryString = QueryString.Empty;
+            Assert.Equal(160m, SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString()).SelectedProduct.NetPrice);
+            // The retry from the travellers page.
+            home.Travellers(travellers, form);
+            SessionContext.Controller<PaymentGatewayController>(http, null).Service();
+            // A meet and greet declined at Telr: the fee comes off the booking it went onto.
+            OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider = "telr";
+            SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new global::TalviNex.MeetGreet.MeetGreet_Search_RQ { SearchId = 7, Selected_NetTotal = 44m });
+            var meetGreet = Controller<global::ZendeFen.Areas.MeetGreet.Controllers.HomeController>("MeetGreet", out _, http);
+            var (pax, paxForm) = await TravellersForm<global::TalviNex.MeetGreet.PassengerDetailsRequest>(meetGreet, false, "Ann");
+            meetGreet.Travellers(pax, paxForm);
+            SessionContext.Controller<PaymentGatewayController>(http, null).Service();
+            Assert.Equal(44.88m, SessionHelper.GetObjectFromJson<global::TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString()).Selected_NetTotal);
+            Assert.Equal("Travellers", Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(http, null).ConfirmationWaiting()).ActionName);
+
+            Assert.Equal(44m, SessionHelper.GetObjectFromJson<global::TalviNex.MeetGreet.MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString()).Selected_NetTotal);
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Contains("\"amount\":163.2", seen[0].Body);
+            Assert.Contains("\"amount\":163.2", seen[1].Body);
         }
     }
 }

@@ -63,7 +63,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.IsType<PartialViewResult>(home.GetCancellationCharge_ViaCom(0, 1));
             // The guests form (Guests/Guests.cshtml) posted to GuestBooking: the guests are kept, then the guest's account is looked up in the database.
             var guestsForm = new FormCollection(new Dictionary<string, StringValues> { ["PassengerDetails[0].FirstName"] = "Sara", ["PassengerDetails[0].SurName"] = "Ali",
-                ["PassengerDetails[1].FirstName"] = "Omar", ["PassengerDetails[1].SurName"] = "Haddad", ["Email"] = "sara@example.com", ["PaymentType"] = "CreditCard", ["hdfCurrentPaymentGateWay"] = "telr" });
+                ["PassengerDetails[1].FirstName"] = "Omar", ["PassengerDetails[1].SurName"] = "Haddad", ["Email"] = "sara@example.com", ["PaymentType"] = "CreditCard" });
             var guests = new PassengerDetailsRequest();
             await home.TryUpdateModelAsync(guests, "", new FormValueProvider(BindingSource.Form, guestsForm, CultureInfo.InvariantCulture));
             Assert.ThrowsAny<System.Data.Common.DbException>(() => home.GuestBooking(guests, guestsForm, null));

@@ -56,6 +56,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             }
             // An address no action answers (README names it) is still routing's 404.
             Assert.Equal(404, (int)(await client.PostAsync("/Flight/Home/IsCouponCodeValid?CouponCode=A", null)).StatusCode);
+            // The travellers steps' card payment start is no action.
+            Assert.Equal(404, (int)(await client.PostAsync("/MeetGreet/Home/StartCardPayment?nettotal=0.01", null)).StatusCode);
         }
     }
 }

@@ -51,8 +51,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
             using var listener = new TestListener();
             string gatewayUrl = listener.Url;
-            // NGenius takes a token before the order; Tabby opens its checkout twice.
-            var calls = listener.Answer(gateway == "ngenius" || gateway == "tabby" ? 2 : 1, (c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
+            // NGenius takes a token before the order; Tabby opens one checkout session.
+            var calls = listener.Answer(gateway == "ngenius" ? 2 : 1, (c, body) => c.Request.Url.AbsolutePath == "/PaymentInit"
                 ? $"<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700123</paymentid><paymentpage>{gatewayUrl}pay?id=700123</paymentpage></RESPONSE></reply>"
                 : $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{gatewayUrl}pay?o=R1\"}},\"result\":{{\"code\":\"000.200.100\"}},\"id\":\"C1\",\"access_token\":\"T1\","
                     + $"\"_links\":{{\"payment\":{{\"href\":\"{gatewayUrl}pay?n=1\"}}}},\"reference\":\"N1\",\"checkout_url\":\"{gatewayUrl}pay?u=1\","

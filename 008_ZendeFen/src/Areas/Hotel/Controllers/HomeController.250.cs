@@ -26,9 +26,10 @@ namespace ZendeFen.Areas.Hotel.Controllers
         }
 
         /// <summary>
-        /// The step after payment (or a booking without card payment): the search the guests step
-        /// kept (hotelSearch) is booked at its supplier (HotelBookingBL.ConfirmBooking, which reads
-        /// it as Hotel_Search_RQ); when that fails the booking is kept order-only (ConfirmOrdering)
+        /// The step after payment (or a booking without card payment): a card booking
+        /// (CreditCard, PayFortCC) without the gateway's paid answer (PaymentSuccess) goes back to
+        /// the guests page; else the search the guests step kept (hotelSearch) is booked at its
+        /// supplier (HotelBookingBL.ConfirmBooking, which reads it as Hotel_Search_RQ); when that fails the booking is kept order-only (ConfirmOrdering)
         /// unless its first room's booking code was already saved (Is_Duplicate_Process); then the
         /// confirmation page.
         /// </summary>
@@ -38,6 +39,11 @@ namespace ZendeFen.Areas.Hotel.Controllers
             if (objHotel_Search_RQ == null)
             {
                 return RedirectToAction("Index", "Home", new { area = "" });
+            }
+            En_PaymentType paymentType = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.guestBookingModel.ToString())?.PaymentType ?? En_PaymentType.CreditCard;
+            if (!Convert.ToBoolean(TempData["PaymentSuccess"]) && (paymentType == En_PaymentType.CreditCard || paymentType == En_PaymentType.PayFortCC))
+            {
+                return RedirectToAction("Guests");
             }
             SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_RQ.ToString(), objHotel_Search_RQ);
             if (HotelBookingBL.ConfirmBooking() != "true" && !HotelBookingBL.Is_Duplicate_Process())

@@ -11,13 +11,18 @@ namespace ZendeFen.Areas.Insurance.Controllers
     public partial class HomeController
     {
         /// <summary>
-        /// Where a paid insurance booking returns: the policy is issued and booked
+        /// Where a paid insurance booking returns (a card booking without the gateway's paid
+        /// answer, PaymentSuccess, goes back to the travellers page): the policy is issued and booked
         /// (InsBookingBL.IssuePolicy, with GIG's policy document when GIG_IsActive is "1"), as the
         /// trip basket does; when it fails the booking is kept as an order only (ConfirmOrdering).
         /// Then the confirmation page with the session search.
         /// </summary>
         public ActionResult ConfirmationWaiting()
         {
+            if (!Convert.ToBoolean(TempData["PaymentSuccess"]) && (SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString())?.PaymentType ?? En_PaymentType.CreditCard) == En_PaymentType.CreditCard)
+            {
+                return RedirectToAction("Travellers");
+            }
             try
             {
                 string result = InsBookingBL.IssuePolicy();

@@ -91,12 +91,17 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
         }
 
         /// <summary>
-        /// Where the travellers page sends a booking not paid by card: the offer is confirmed at the
-        /// supplier and booked (MeetGreetBookingBL.ConfirmBooking), or kept as an order only
-        /// (ConfirmOrdering) when that fails; then the confirmation page.
+        /// Where the travellers page sends a booking not paid by card (a card booking without the
+        /// gateway's paid answer, PaymentSuccess, goes back to the travellers page): the offer is
+        /// confirmed at the supplier and booked (MeetGreetBookingBL.ConfirmBooking), or kept as an
+        /// order only (ConfirmOrdering) when that fails; then the confirmation page.
         /// </summary>
         public ActionResult TransferToConfirmationWaiting()
         {
+            if (!Convert.ToBoolean(TempData["PaymentSuccess"]) && (SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.MeetGreet_PassengerDetailsRequest.ToString())?.PaymentType ?? En_PaymentType.CreditCard) == En_PaymentType.CreditCard)
+            {
+                return RedirectToAction("Travellers");
+            }
             if (MeetGreetBookingBL.ConfirmBooking() != "Success")
             {
                 MeetGreetBookingBL.ConfirmOrdering();
