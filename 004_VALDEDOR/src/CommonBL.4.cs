@@ -111,8 +111,8 @@ namespace VALDEDOR
         }
 
         /// <summary>
-        /// Records this session in the active-session list (last access, current page and module).
-        /// With IsUserLogin the logged-in user is put on the entry; when
+        /// Records this session in the active-session list (last access, current page and module)
+        /// and the logged-in user the session holds. With IsUserLogin, when
         /// MISC_DonotAllowUsersMultilogin is 1 the user's entries on other sessions are dropped,
         /// so those sessions are sent to Login by LogOutIfUserNotSet.
         /// </summary>
@@ -134,15 +134,12 @@ namespace VALDEDOR
                 entry.CurrentPageURL = context.Request?.Path.ToString();
                 entry.CurrentPage = entry.CurrentPageURL?.Split('/').LastOrDefault();
                 entry.Module = string.IsNullOrEmpty(Module) ? context.Request?.RouteValues["area"]?.ToString() : Module;
-                if (IsUserLogin)
-                {
-                    vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
-                    entry.UserId = user?.UserId ?? Get_CurrentUserId();
-                    entry.UserName = user?.UserName ?? context.Session.GetString(En_Session.UserNameSession.ToString());
-                    entry.ExtNo = user?.ExtNo;
-                    if (entry.UserId > 0 && Shared.Value<int>("MISC_DonotAllowUsersMultilogin", "0") == 1)
-                        ActiveSessions.RemoveAll(s => s.UserId == entry.UserId && s.SessionId != sessionId);
-                }
+                vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+                entry.UserId = user?.UserId ?? Get_CurrentUserId();
+                entry.UserName = user?.UserName ?? context.Session.GetString(En_Session.UserNameSession.ToString());
+                entry.ExtNo = user?.ExtNo;
+                if (IsUserLogin && entry.UserId > 0 && Shared.Value<int>("MISC_DonotAllowUsersMultilogin", "0") == 1)
+                    ActiveSessions.RemoveAll(s => s.UserId == entry.UserId && s.SessionId != sessionId);
             }
         }
 

@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.AspNetCore.Mvc;
 
 namespace TalviNex
 {
     /// <summary>
     /// One jqGrid request: paging, sorting and the search filter, as GridModelBinder reads it.
     /// </summary>
+    [ModelBinder(typeof(GridModelBinder))]
     public class GridSettings
     {
         public bool IsSearch { get; set; }

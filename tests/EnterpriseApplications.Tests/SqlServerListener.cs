@@ -12,7 +12,7 @@ namespace EnterpriseApplications.Tests
     /// <summary>
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
-    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read), a
+    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read) or their count, a
     /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
     /// else with one row affected.
     /// </summary>
@@ -168,6 +168,12 @@ namespace EnterpriseApplications.Tests
                 }
                 answer = rows.Where(r => r.GetType() == from.ClrType);
                 if (Regex.IsMatch(select.Value, @"TOP\(1\)")) answer = answer.Take(1);
+                if (select.Groups[1].Value == "COUNT(*)")
+                {
+                    int n = answer.Count();
+                    columns[0] = ("", typeof(int), row => n);
+                    answer = new object[] { null };
+                }
             }
             else
             {

@@ -9,7 +9,8 @@ namespace ZendeFen.Controllers
         /// <summary>
         /// The travellers pages' sign-in, answered in the page's terms: "false_UserNamePasswordRequire"
         /// for an empty field, "false_WrongUser" when the login (Login Index, which signs the user in)
-        /// refuses, "true" otherwise.
+        /// refuses (its page with a message; its redirect to the login page for an account deactivated
+        /// for inactivity, or away for a blocked IP), "true" otherwise.
         /// </summary>
         [HttpPost]
         public JsonResult Login(UserLogin objUserLogin)
@@ -21,7 +22,7 @@ namespace ZendeFen.Controllers
             LoginController login = ActivatorUtilities.CreateInstance<LoginController>(HttpContext.RequestServices);
             login.ControllerContext = ControllerContext;
             ActionResult result = login.Index(objUserLogin);
-            return Json(result is ViewResult view && view.ViewData["errormsg"] != null ? "false_WrongUser" : "true");
+            return Json(result is ViewResult view && view.ViewData["errormsg"] != null || result is RedirectResult { Url: "~/Login" or "http://www.google.co.in/" } ? "false_WrongUser" : "true");
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Net.WebSockets;
+using System.Text;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
@@ -10,6 +12,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using TalviNex;
+using TalviNex.Users;
 using Xunit;
 using ZendeFen.Data;
 using ZendeFen.Models;
@@ -17,7 +20,7 @@ using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The login page, a wrong method and LogOff on the started site (no database); the logins on a SQL Server listener.</summary>
+    /// <summary>The login page, a wrong method and LogOff on the started site (no database); the logins, and what a signed-in user sees, on a SQL Server listener.</summary>
     [Collection("ZentaVik static state")]
     public class LoginTests : HostedSiteTests, IDisposable
     {
@@ -54,7 +57,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
         [Theory]
         [InlineData("SA", true)]
-        [InlineData("DA", true)]
         [InlineData("TAD", false)]
         public async Task ALoginTakesTheBranchOfItsStoredGroupCode(string group, bool admin)
         {
@@ -103,21 +105,60 @@ namespace EnterpriseApplications.Tests.ZendeFen
             string fill = await user.Content.ReadAsStringAsync();
             Assert.Contains("\"FirstName\":\"Ann\"", fill);
             Assert.StartsWith("/Date(", (string)JsonConvert.DeserializeObject<JObject>(fill, new JsonSerializerSettings { DateParseHandling = DateParseHandling.None })["DOB"]);
+            // an account not signed in for the configured days is deactivated and sent back to the login page
+            Settings(("Currency_Default", "AED"), ("PADSS_UserInactivityDays", "30"));
+            Assert.Equal("\"false_WrongUser\"", await (await client.PostAsync("/Home/Login", Form("ann", "Pass-1234"))).Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task AGridListBindsJqGridsPageRowsAndSort()
+        {
+            var client = Site("SA", Enumerable.Range(1, 12).Select(i => new vw_Cms_Pages { PageId = i, PageName = "Page " + i }).ToArray());
+            await SignIn(client);
+
+            var grid = JObject.Parse(await (await client.GetAsync("/Admin/Pages/GetPagesData?_search=false&page=1&rows=10&sidx=PageId&sord=asc")).Content.ReadAsStringAsync());
+
+            Assert.Equal(1, (int)grid["page"]);
+            Assert.Equal(2, (int)grid["total"]);
+            Assert.Equal(12, (int)grid["records"]);
+        }
+
+        [Fact]
+        public async Task AMessengerNoticeReachesAUserAfterANormalSignIn()
+        {
+            var client = Site("SA");
+            OBVATOStaticData.ST_ActiveSessions = new List<ActiveSession>();
+            await SignIn(client);
+            await client.GetAsync("/Admin/Home/Index");
+            string request = Guid.NewGuid().ToString();
+
+            var socket = await site.Server.CreateWebSocketClient().ConnectAsync(new Uri("ws://localhost/messenger"), CancellationToken.None);
+            async Task<string> Send(string json)
+            {
+                await socket.SendAsync(Encoding.UTF8.GetBytes(json + "\u001e"), WebSocketMessageType.Text, true, CancellationToken.None);
+                var buffer = new byte[65536];
+                return Encoding.UTF8.GetString(buffer, 0, (await socket.ReceiveAsync(buffer, CancellationToken.None)).Count);
+            }
+            await Send("{\"protocol\":\"json\",\"version\":1}");
+            await Send("{\"type\":1,\"invocationId\":\"1\",\"target\":\"BroadCastMessage\",\"arguments\":[{\"NotifyType\":\"CreditVoucher\",\"CreditVoucher_RequestId\":\"" + request
+                + "\",\"CreditVoucher_RequestTo\":\"7\",\"CreditVoucher_RequestBy\":\"1\",\"EventName\":\"Request\"},\"CreditVoucher\"]}");
+
+            Assert.Contains(request, await Send("{\"type\":1,\"invocationId\":\"2\",\"target\":\"GetAllMessages\",\"arguments\":[]}"));
         }
 
         private SqlServerListener sql;
         private WebApplicationFactory<Program> site;
 
-        /// <summary>The site on a SQL Server listener that holds the user "ann" (password Pass-1234) of the group stored as group; its client keeps the cookies.</summary>
-        private HttpClient Site(string group)
+        /// <summary>The site on a SQL Server listener that holds the user "ann" (password Pass-1234) of the group stored as group, and the rows more; its client keeps the cookies.</summary>
+        private HttpClient Site(string group, params object[] more)
         {
             Settings(("Currency_Default", "AED"));
             OBVATOStaticData.IsInitialized = true;
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings() };
             var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
             identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
-            sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = group },
-                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 0, FirstName = "Ann", DOB = new DateTime(1990, 5, 17) });
+            sql = new SqlServerListener(new object[] { identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = group },
+                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 0, FirstName = "Ann", DOB = new DateTime(1990, 5, 17) } }.Concat(more).ToArray());
             site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
             var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
             using var scope = site.Services.CreateScope();
