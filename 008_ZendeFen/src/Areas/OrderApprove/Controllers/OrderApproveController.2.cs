@@ -39,7 +39,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                 }
                 if (!string.IsNullOrEmpty(fc["Password"]))
                 {
-                    vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                    vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     sRoleId = objUser.UserId;
                     sUserName = objUser.UserName;
                     var login = signInManager.PasswordSignInAsync(sUserName, fc["Password"], false, true).Result;
@@ -88,7 +88,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         if (objbookingdetail.BookingId == item.BookingId)
                         {
                             blnIsTRDone = true;
-                            vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                            vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                             if (objUsers != null) { item.Issueuserid = objUsers.UserId; } item.IssueDate = DateTime.Now; item.IsTRdone = true;
                             BookingBL.UpdateBookingMaster(item);
                         }
@@ -160,7 +160,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     }
                     else
                     {
-                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                         if (objUser != null) { objOrderApprove.UserID = objUser.UserId; }
                     }
@@ -524,9 +524,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
         {
             User LogInUserdata = new User();
             MELTAFEN.Models.OrderApprove OrderApproveDetail = new MELTAFEN.Models.OrderApprove();
-            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString()) != null)
+            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
             {
-                vw_Users userdetail = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                vw_Users userdetail = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 if (userdetail != null)
                 {
                     if (userdetail.GroupType != "TAC" && Convert.ToInt32(userdetail.ReportingTo) == 0)

@@ -54,9 +54,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                          
         ViewBag.FilterOption = FilterList;
 
-            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString()) != null)
+            if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
             {
-                var objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                var objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 if (objUserDt != null)
                 {
                     objOAPageVM.UserId = objUserDt.UserId;
@@ -85,7 +85,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
         public JsonResult GetUserByLowLevel()
         {
             int UserId = 0;
-            vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserDetails.ToString());
+            vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserSession.ToString());
             if (objUserDt != null)
             {
                 UserId = objUserDt.UserId;
@@ -95,7 +95,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
         public JsonResult GetUserList(int CorporateId, string? term)
         {
             int UserId = 0;
-            vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserDetails.ToString());
+            vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserSession.ToString());
             if (objUserDt != null)
             {
                 UserId = objUserDt.UserId;
@@ -110,7 +110,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
                 string TripPartialView = "";
                 int UserId = 0;
-                vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserDetails.ToString());
+                vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserSession.ToString());
 
                 if (objUserDt != null)
                 {
@@ -195,9 +195,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
             try
             {
                 int UserId = 0;
-                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString()) != null)
+                if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                 {
-                    vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                    vw_Users objUserDt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     if (objUserDt != null)
                     {
                         UserId = objUserDt.UserId;
