@@ -173,10 +173,7 @@ namespace VALDEDOR.Hotel
                 Selected_RateBasis_VATRate = rate.VATRate,
                 Selected_RateBasis_VATAmount = rate.VATAmount,
                 Selected_RateBasis_VATCode = rate.VATCode,
-                Selected_RateBasis_InputVAT = rate.InputVAT,
-                Selected_CheckInDate = search.CheckInDate,
-                Selected_CheckOutDate = search.CheckOutDate,
-                Selected_NoOfNIghts = search.Night
+                Selected_RateBasis_InputVAT = rate.InputVAT
             };
             KeepChosenRooms(search);
         }
