@@ -12,7 +12,7 @@ namespace EnterpriseApplications.Tests
     /// <summary>
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
-    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read) or their count, a
+    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read), a
     /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
     /// else with one row affected.
     /// </summary>
@@ -105,20 +105,14 @@ namespace EnterpriseApplications.Tests
             return Done(w, 0, 0, 0);
         }
 
-        // sp_executesql's statement: the first parameter of the call (NVARCHAR, NVARCHAR(MAX) or NTEXT).
+        // sp_executesql's statement: the first parameter of the call (NVARCHAR or NVARCHAR(MAX)), after the
+        // procedure's id (0xFFFF and the id), the options, and the parameter's name, status and type.
         private static string RpcStatement(byte[] body, int at)
         {
-            int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
-            at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
-            at += 1 + body[at] * 2 + 1;
-            byte type = body[at++];
+            at += 2 + 2 + 2;
+            at += 1 + body[at] * 2 + 1 + 1;
             var text = new MemoryStream();
-            if (type == 0x63)
-            {
-                at += 4 + 5;
-                text.Write(body, at + 4, BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)));
-            }
-            else if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
+            if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
             {
                 for (at += 2 + 5 + 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
                     text.Write(body, at + 4, chunk);
@@ -171,7 +165,7 @@ namespace EnterpriseApplications.Tests
                 if (select.Groups[1].Value == "COUNT(*)")
                 {
                     int n = answer.Count();
-                    columns[0] = ("", typeof(int), row => n);
+                    columns[0] = ("", typeof(int), row => n); // COUNT(*): one row, the number of rows
                     answer = new object[] { null };
                 }
             }
@@ -232,15 +226,13 @@ namespace EnterpriseApplications.Tests
 
         private static Type Plain(Type type)
         {
-            type = Nullable.GetUnderlyingType(type) ?? type;
-            return type.IsEnum ? Enum.GetUnderlyingType(type) : type;
+            return Nullable.GetUnderlyingType(type) ?? type;
         }
 
         // A generated value of a new or changed row.
         private static object One(Type type)
         {
-            return type == typeof(Guid) ? Guid.NewGuid() : type == typeof(string) ? "1" : type == typeof(DateTime) ? DateTime.Now
-                : type == typeof(byte[]) ? new byte[8] : type == typeof(bool) ? true : Convert.ChangeType(1, type);
+            return type == typeof(Guid) ? Guid.NewGuid() : Convert.ChangeType(1, type);
         }
 
         private static byte[] Metadata(Type type)
@@ -250,7 +242,7 @@ namespace EnterpriseApplications.Tests
                 type == typeof(int) ? new byte[] { 0x26, 4 } : type == typeof(long) ? new byte[] { 0x26, 8 } :
                 type == typeof(short) ? new byte[] { 0x26, 2 } : type == typeof(byte) ? new byte[] { 0x26, 1 } :
                 type == typeof(bool) ? new byte[] { 0x68, 1 } : type == typeof(decimal) ? new byte[] { 0x6A, 17, 38, 4 } :
-                type == typeof(double) ? new byte[] { 0x6D, 8 } : type == typeof(float) ? new byte[] { 0x6D, 4 } :
+                type == typeof(double) ? new byte[] { 0x6D, 8 } :
                 type == typeof(Guid) ? new byte[] { 0x24, 16 } : type == typeof(DateTime) ? new byte[] { 0x6F, 8 } :
                 type == typeof(DateTimeOffset) ? new byte[] { 0x2B, 7 } : type == typeof(byte[]) ? new byte[] { 0xA5, 0x40, 0x1F } :
                 new byte[] { 0xE7, 0x40, 0x1F, 0x09, 0x04, 0xD0, 0x00, 0x34 };
@@ -265,7 +257,7 @@ namespace EnterpriseApplications.Tests
                 else w.Write((byte)0);
                 return;
             }
-            if (type.IsPrimitive && type != typeof(bool) && type != typeof(double) && type != typeof(float))
+            if (type.IsPrimitive && type != typeof(bool) && type != typeof(double))
             {
                 long number = Convert.ToInt64(value);
                 int size = type == typeof(int) ? 4 : type == typeof(long) ? 8 : type == typeof(short) ? 2 : 1;
@@ -274,7 +266,6 @@ namespace EnterpriseApplications.Tests
             }
             else if (value is bool flag) { w.Write((byte)1); w.Write(flag); }
             else if (value is double real) { w.Write((byte)8); w.Write(real); }
-            else if (value is float single) { w.Write((byte)4); w.Write(single); }
             else if (value is decimal amount)
             {
                 byte[] digits = BigInteger.Abs(new BigInteger(decimal.Round(amount * 10000))).ToByteArray();
