@@ -111,6 +111,21 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task TheMeetGreetTravellersPageHasItsSignInBoxAndFillsTheSignedInUser()
+        {
+            var client = Site("SA");
+            Settings(("Currency_Default", "AED"), ("PaymentGateway_Provider", "Telr"), ("B2C_MeetGreetCountDownSecond", "0"), ("Currency_DecimalDigit_Format", "0.00"));
+
+            await client.PostAsync("/Home/Login", Form("ann", "Pass-1234"));
+            string page = await (await client.GetAsync("/MeetGreet/Home/Travellers")).Content.ReadAsStringAsync();
+
+            Assert.Contains("<input type=\"text\" id=\"TravellersUserName\" /> <input type=\"password\" id=\"TravellersPassword\" />", page);
+            Assert.Contains("<div id=\"dvLogInFailure\"", page);
+            Assert.Contains("<input type=\"text\" id=\"userId\"", page);
+            Assert.Contains("$(\"#userId\").val('7');", page);
+        }
+
+        [Fact]
         public async Task AGridListBindsJqGridsPageRowsAndSort()
         {
             var client = Site("SA", Enumerable.Range(1, 12).Select(i => new vw_Cms_Pages { PageId = i, PageName = "Page " + i }).ToArray());

@@ -139,7 +139,7 @@ namespace ZendeFen.Areas.MeetGreet.Views.Home.Travellers
             string userTitle = "";
             string userGender = "";
             int userId = 0;
-            vw_Users loggedInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+            vw_Users loggedInUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             if (loggedInUser != null)
             {
                 userId = loggedInUser.UserId;
