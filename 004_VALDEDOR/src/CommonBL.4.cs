@@ -144,8 +144,9 @@ namespace VALDEDOR
         }
 
         /// <summary>
-        /// True when the logged-in user no longer owns this session in the active-session list
-        /// (the user logged in elsewhere with multi-login not allowed, or the entry expired).
+        /// True when this session's entry is gone from the active-session list (the user logged in
+        /// elsewhere with multi-login not allowed, or the entry expired); an entry recorded before
+        /// the sign-in gets its user at the next update.
         /// </summary>
         public static bool LogOutIfUserNotSet()
         {
@@ -155,7 +156,7 @@ namespace VALDEDOR
             string sessionId = context.Session.Id;
             lock (activeSessionLock)
             {
-                return !ActiveSessions.Any(s => s.SessionId == sessionId && s.UserId > 0);
+                return !ActiveSessions.Any(s => s.SessionId == sessionId);
             }
         }
 

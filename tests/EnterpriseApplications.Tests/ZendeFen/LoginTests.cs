@@ -161,6 +161,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains(request, await Send("{\"type\":1,\"invocationId\":\"2\",\"target\":\"GetAllMessages\",\"arguments\":[]}"));
         }
 
+        [Fact]
+        public async Task WithoutMultiLoginASignInKeepsItsSessionAndSendsTheUsersOtherSessionToLogin()
+        {
+            var first = Site("DA");
+            Settings(("Currency_Default", "AED"), ("MISC_DonotAllowUsersMultilogin", "1"));
+            OBVATOStaticData.ST_ActiveSessions = new List<ActiveSession>();
+            await first.GetAsync("/Home/Index");
+            await SignIn(first);
+            Assert.Equal(200, (int)(await first.GetAsync("/Admin/Home/Index")).StatusCode);
+
+            var second = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            await SignIn(second);
+            Assert.Equal(200, (int)(await second.GetAsync("/Admin/Home/Index")).StatusCode);
+
+            Assert.Equal("/Login", (await first.GetAsync("/Admin/Home/Index")).Headers.Location.OriginalString);
+        }
+
         private SqlServerListener sql;
         private WebApplicationFactory<Program> site;
 
