@@ -1470,7 +1470,6 @@ namespace TalviNex
         IsExternalMediation,
         OriginalExternalUrl,
         Session_Step,
-        Session_VisaSearchRQ,
         VisaDuplicateStatus,
         PaxQuoteUser,
         session_MobileAccess,

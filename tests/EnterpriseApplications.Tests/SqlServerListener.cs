@@ -12,7 +12,7 @@ namespace EnterpriseApplications.Tests
     /// <summary>
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
-    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read), a
+    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column), a
     /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
     /// else with one row affected.
     /// </summary>
@@ -160,7 +160,7 @@ namespace EnterpriseApplications.Tests
                 IEntityType from = aliases[select.Groups[3].Value];
                 foreach (string item in Split(select.Groups[1].Value))
                 {
-                    Match column = Regex.Match(item, @"^\[(\w+)\]\.\[(\w+)\](?:\s+AS\s+\[(\w+)\])?$");
+                    Match column = Regex.Match(item, @"^(?:COALESCE\()?\[(\w+)\]\.\[(\w+)\](?:, [^\[]*\))?(?:\s+AS\s+\[(\w+)\])?$");
                     IProperty property = column.Success && aliases.TryGetValue(column.Groups[1].Value, out IEntityType table) ? table.GetProperties().FirstOrDefault(p => p.GetColumnName() == column.Groups[2].Value) : null;
                     string name = column.Success ? (column.Groups[3].Success ? column.Groups[3].Value : column.Groups[2].Value) : Regex.Match(item, @"AS\s+\[(\w+)\]$").Groups[1].Value;
                     bool own = property != null && column.Groups[1].Value == select.Groups[3].Value;

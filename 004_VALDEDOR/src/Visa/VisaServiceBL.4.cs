@@ -67,7 +67,7 @@ namespace VALDEDOR.Visa
             // Auto Assign Visa Supplier
             dynamic IsAutoassignVisRate = VisaTypeMasterBL.IsAutoAssignSupplier(visa_Search_RQ.VisaTypeId);
             VisaRateMasterModel autoAssignVisaRate = new VisaRateMasterModel();
-            if (IsAutoassignVisRate.IsAutoassignVisRate)
+            if (IsAutoassignVisRate.IsAutoAssign)
             {
                 var visaSupplierCostList = VisaRateBL.FetchApplicableRates(visa_Search_RQ.VisaTypeId, visa_Search_RQ.CountryOfNationality);
                 if (visaSupplierCostList != null)
@@ -89,7 +89,7 @@ namespace VALDEDOR.Visa
 
             foreach (VisaPriceInfo visaPriceInfo in visa_Search_RQ.VisaPriceInfos)
             {
-                if (IsAutoassignVisRate.IsAutoassignVisRate)  //Auto Assign Visa Rate
+                if (IsAutoassignVisRate.IsAutoAssign)  //Auto Assign Visa Rate
                 {
                     if (visaPriceInfo.Type == En_PaxType.ADULT)
                     {
@@ -429,7 +429,7 @@ namespace VALDEDOR.Visa
                 visaPriceInfo.Pax_OrginalServiceFee = visaPriceInfo.Pax_OrginalGrossServiceFee + visaPriceInfo.Pax_MarkupFee + visaPriceInfo.OfflinePaxBankCharge + visaPriceInfo.AgencyFee - visaPriceInfo.Pax_AutoDiscount - visaPriceInfo.Pax_ManualDiscount;
                 visaPriceInfo.Pax_ServiceFee = visaPriceInfo.Pax_OrginalServiceFee;
                 visaPriceInfo.Deposit = Deposit;
-                if (!IsAutoassignVisRate.IsAutoassignVisRate)
+                if (!IsAutoassignVisRate.IsAutoAssign)
                 {
                     visaPriceInfo.Supplier_Deposit = SupplierDeposit;
                 }
@@ -484,7 +484,7 @@ namespace VALDEDOR.Visa
                             visaPriceInfo.Pax_OrginalServiceFee = visaPriceInfo.Pax_OrginalGrossServiceFee + visaPriceInfo.Pax_MarkupFee + visaPriceInfo.OfflinePaxBankCharge + visaPriceInfo.AgencyFee - visaPriceInfo.Pax_AutoDiscount - visaPriceInfo.Pax_ManualDiscount;
                             visaPriceInfo.Pax_ServiceFee = visaPriceInfo.Pax_OrginalServiceFee;
                             visaPriceInfo.Deposit = Deposit;
-                            if (!IsAutoassignVisRate.IsAutoassignVisRate)
+                            if (!IsAutoassignVisRate.IsAutoAssign)
                             {
                                 visaPriceInfo.Supplier_Deposit = SupplierDeposit;
                             }

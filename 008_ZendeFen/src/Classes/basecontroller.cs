@@ -885,7 +885,7 @@ namespace ZendeFen.Classes
         /// </summary>
         public JsonResult StartCardPayment(IFormCollection fc, decimal nettotal, En_STP_Module module, string email, string cartid, string provider = "")
         {
-            string gateway = Convert.ToString(fc["hdfCurrentPaymentGateWay"]).ToLower();
+            string gateway = Convert.ToString(!string.IsNullOrEmpty((string)fc["hdfCurrentPaymentGateWay"]) ? (string)fc["hdfCurrentPaymentGateWay"] : "").ToLower();
             if (string.IsNullOrEmpty(gateway))
             {
                 gateway = OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider.ToLower();

@@ -52,13 +52,17 @@ namespace ZendeFen.Areas.Hotel.Controllers
         }
 
         /// <summary>
-        /// Runs the hotel search at the active suppliers and keeps the request and the hotels in
-        /// session; "Success" when hotels were found, else the reason.
+        /// Stores the search (unless PolicyMessage did), runs it at the active suppliers and keeps
+        /// the request and the hotels in session; "Success" when hotels were found, else the reason.
         /// </summary>
         public string SearchHotels(Hotel_Search_RQ objHotel_Search_RQ)
         {
             try
             {
+                if (objHotel_Search_RQ.SearchId == 0) // PolicyMessage may have stored it already
+                {
+                    CommonSearchDetailsBL.InsertHotelSearchDetails(objHotel_Search_RQ);
+                }
                 foreach (En_Session key in HotelSearchKeys)
                 {
                     SessionHelper.SetObjectAsJson(key.ToString(), objHotel_Search_RQ);
@@ -79,7 +83,8 @@ namespace ZendeFen.Areas.Hotel.Controllers
         /// <summary>
         /// Loads the rooms of the chosen hotel from its supplier (with every supplier offering the
         /// same Giata hotel, when a Giata id is given) into session for the details page and for
-        /// the card payment of GuestBooking (RoomDetail).
+        /// the card payment of GuestBooking (RoomDetail), marked with the supplier they came from
+        /// (Currentsupplier), whose room call the details page's Choose buttons ask.
         /// </summary>
         public string GetHotelDetails(string HotelCode, string ServiceType, string GiataHotelId)
         {
@@ -96,8 +101,13 @@ namespace ZendeFen.Areas.Hotel.Controllers
                 SessionHelper.SetObjectAsJson(key.ToString(), objHotel_Search_RQ);
             }
             HotelSearchBL.GetHotelDetails(objHotel_Search_RQ, lstGiata);
-            SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString()));
-            SessionHelper.SetObjectAsJson(En_Session.RoomDetail.ToString(), SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString()));
+            Hotel_RoomDetail_Result objHotel_RoomDetail_Result = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString());
+            if (objHotel_RoomDetail_Result != null)
+            {
+                objHotel_RoomDetail_Result.Currentsupplier = ServiceType;
+            }
+            SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), objHotel_RoomDetail_Result);
+            SessionHelper.SetObjectAsJson(En_Session.RoomDetail.ToString(), objHotel_RoomDetail_Result);
             return "Success";
         }
 

@@ -7,37 +7,69 @@ using TalviNex;
 using TalviNex.Visa;
 using VALDEDOR.Classes;
 using VALDEDOR.Visa;
+using ZentaVik;
 
 namespace ZendeFen.Areas.Visa.Controllers;
 
 public partial class HomeController
 {
+    /// <summary>The travellers page for the kept search (a row per traveller of its price lines); without one, the search page.</summary>
+    [HttpGet]
+    public ActionResult Travellers()
+    {
+        if (SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString()) == null)
+        {
+            return RedirectToAction("Index", "Search");
+        }
+        return View("Travellers/Travellers", SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()));
+    }
+
     /// <summary>
-    /// Keeps the travellers for the booking step (the session's PassengerDetailsRequest, which
-    /// VisaServiceBL.InsertBooking reads) and saves the uploaded documents under
-    /// wwwroot/Uploads/Visa as {SearchId}_{file name}; "SuccessReturnToConfirmationWaiting", or why
-    /// the travellers were refused.
+    /// The travellers page's post: the travellers are checked (ValidateTravellersDetails), written
+    /// onto the search row (addTravellerSearchDetails) and kept for the booking step (the
+    /// session's PassengerDetailsRequest, which ConfirmationProcessing and VisaServiceBL.InsertBooking
+    /// read); the uploaded documents are saved under wwwroot/Uploads/Visa as {SearchId}_{file name}.
+    /// A card payment of the search's NetPrice goes to the gateway (/PaymentGateway/Service), any
+    /// other payment type to "SuccessReturnToConfirmationWaiting"; a refused check answers its message.
     /// </summary>
+    [HttpPost]
     public ActionResult Travellers(PassengerDetailsRequest objPassengerDetailsRequest, IFormCollection fc, params IFormFile[] Documents)
     {
-        Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
-        if (objVisa_Search_RQ == null || objPassengerDetailsRequest?.PassengerDetails == null || objPassengerDetailsRequest.PassengerDetails.Count == 0)
+        try
         {
-            return Json("No visa search or travellers");
-        }
-        string folder = Path.Combine(ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath, "wwwroot", "Uploads", "Visa");
-        foreach (IFormFile document in Documents ?? Array.Empty<IFormFile>())
-        {
-            if (document != null && document.Length > 0)
+            Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
+            if (objVisa_Search_RQ == null || objPassengerDetailsRequest?.PassengerDetails == null || objPassengerDetailsRequest.PassengerDetails.Count == 0)
             {
-                Directory.CreateDirectory(folder);
-                using FileStream stream = System.IO.File.Create(Path.Combine(folder, objVisa_Search_RQ.SearchId + "_" + Path.GetFileName(document.FileName)));
-                document.CopyTo(stream);
+                return Json("No visa search or travellers");
             }
+            string Message = ValidateTravellersDetails(objPassengerDetailsRequest);
+            if (Message != "Success")
+            {
+                return Json(Message);
+            }
+            addTravellerSearchDetails(objPassengerDetailsRequest);
+            string folder = Path.Combine(ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath, "wwwroot", "Uploads", "Visa");
+            foreach (IFormFile document in Documents ?? Array.Empty<IFormFile>())
+            {
+                if (document != null && document.Length > 0)
+                {
+                    Directory.CreateDirectory(folder);
+                    using FileStream stream = System.IO.File.Create(Path.Combine(folder, objVisa_Search_RQ.SearchId + "_" + Path.GetFileName(document.FileName)));
+                    document.CopyTo(stream);
+                }
+            }
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
+            SessionHelper.SetObjectAsJson(En_Session.Visa_PassengerDetails.ToString(), objPassengerDetailsRequest);
+            if (objPassengerDetailsRequest.PaymentType != En_PaymentType.CreditCard)
+            {
+                return Json("SuccessReturnToConfirmationWaiting");
+            }
+            return StartCardPayment(fc, objVisa_Search_RQ.NetPrice, En_STP_Module.Visa, objPassengerDetailsRequest.Email, objVisa_Search_RQ.SearchId.ToString());
         }
-        SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPassengerDetailsRequest);
-        SessionHelper.SetObjectAsJson(En_Session.Visa_PassengerDetails.ToString(), objPassengerDetailsRequest);
-        return Json("SuccessReturnToConfirmationWaiting");
+        catch (Exception ex)
+        {
+            return Json(ErrorHandling.ErrorMessageRoleWise(ErrorHandling.CustomErrorMessage(En_ExceptionType.UserDefined, System.Reflection.MethodBase.GetCurrentMethod(), ex), true));
+        }
     }
 
     /// <summary>

@@ -155,7 +155,7 @@ namespace ZendeFen.Areas.Visa.Controllers
 
             try
             {
-                Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Session_VisaSearchRQ.ToString());
+                Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
                 if (objVisa_Search_RQ != null && objVisa_Search_RQ.SearchId > 0)
                 {
                     using (STPEntities dc = new STPEntities())
@@ -220,7 +220,7 @@ namespace ZendeFen.Areas.Visa.Controllers
             // any non-zero value skips them all.
             int HideChild = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("Visa_HideChild")) ? "0" : Shared.Value("Visa_HideChild").ToString());
             MELTAFEN.Models.VisaTypeMaster objVisaTypeMaster = new MELTAFEN.Models.VisaTypeMaster();
-            Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Session_VisaSearchRQ.ToString());
+            Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
             if (objVisa_Search_RQ != null && HideChild == 0)
             {
                 objVisaTypeMaster = VALDEDOR.Visa.VisaTypeMasterBL.FetchById(objVisa_Search_RQ.VisaTypeId);
