@@ -105,14 +105,20 @@ namespace EnterpriseApplications.Tests
             return Done(w, 0, 0, 0);
         }
 
-        // sp_executesql's statement: the first parameter of the call (NVARCHAR or NVARCHAR(MAX)), after the
-        // procedure's id (0xFFFF and the id), the options, and the parameter's name, status and type.
+        // sp_executesql's statement: the first parameter of the call (NVARCHAR, NVARCHAR(MAX) or NTEXT).
         private static string RpcStatement(byte[] body, int at)
         {
-            at += 2 + 2 + 2;
-            at += 1 + body[at] * 2 + 1 + 1;
+            int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
+            at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
+            at += 1 + body[at] * 2 + 1;
+            byte type = body[at++];
             var text = new MemoryStream();
-            if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
+            if (type == 0x63)
+            {
+                at += 4 + 5;
+                text.Write(body, at + 4, BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)));
+            }
+            else if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
             {
                 for (at += 2 + 5 + 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
                     text.Write(body, at + 4, chunk);
