@@ -740,7 +740,7 @@ namespace VALDEDOR
                                     // instead of the GL account. Otherwise the IQD GL account is
                                     // used for IQD bookings and the normal GL account for all
                                     // others.
-                                    if (!string.IsNullOrEmpty(strUDIDSupplier) && strUDIDSupplier == TalviNex.En_Provider.Traacs.ToString())
+                                    if (!string.IsNullOrEmpty(strUDIDSupplier) && strUDIDSupplier == TalviNex.En_Provider.TRAACS.ToString())
                                     {
                                         glaccountno = subAgencyData.GDSDKNumber;
                                     }
@@ -901,7 +901,7 @@ namespace VALDEDOR
                             {
                                 if (subAgencyData != null)
                                 {
-                                    if (!string.IsNullOrEmpty(strUDIDSupplier) && strUDIDSupplier == TalviNex.En_Provider.Traacs.ToString())
+                                    if (!string.IsNullOrEmpty(strUDIDSupplier) && strUDIDSupplier == TalviNex.En_Provider.TRAACS.ToString())
                                     {
                                         glaccountno = subAgencyData.GDSDKNumber;
                                     }

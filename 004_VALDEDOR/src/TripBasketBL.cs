@@ -981,7 +981,7 @@ namespace VALDEDOR
                 // A return trip books one night from the outbound date. Other trips check in at
                 // the first leg's arrival and check out at the second leg's departure, so they
                 // need at least two legs.
-                if (objAirSearch.FlightType == En_FlightType.ReturnTrip.ToString())
+                if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                 {
                     objSearchRQ.CheckInDate = Convert.ToDateTime(objAirSearch.FareLocations[0].DepartureOn);
                     objSearchRQ.CheckOutDate = Convert.ToDateTime(objAirSearch.FareLocations[0].DepartureOn).AddDays(1);

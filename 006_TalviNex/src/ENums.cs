@@ -1595,12 +1595,13 @@ namespace TalviNex
         Omni,
         SabreV5,
         KIU,
-        CockpitAir,
         OneAPI_UA_IT_DEV,
         TBO_AIR,
         ST_SalamAir,
         BounzPoint_ActivityCode,
-        BounzPoint_StoreId
+        BounzPoint_StoreId,
+        TRAACS,
+        EXPEDIA
     }
 
     #endregion

@@ -6,11 +6,6 @@ namespace TalviNex
     public enum En_FlightType
     {
         OneWay, RoundTrip, MultiCity ,Nomad,
-        ReturnTrip,
-        Roundtrip,
-        Multisector,
-        RT,
-        Sector,
         Return,
         MultiStops,
         Normal,

@@ -1586,7 +1586,6 @@ namespace TalviNex
         SabreAffordability,
         CurrentAirResponse,
         Tripbasket,
-        ResultInSession,
         B2CUserLoggedId,
         B2BEmpCode,
         B2BSubAgencyId,

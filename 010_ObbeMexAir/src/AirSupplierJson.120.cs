@@ -16,7 +16,7 @@ namespace ObbeMex.Air
         /// <summary>The reply when the airline accepted the call, else null.</summary>
         public static JObject SendFor(string Provider, string Operation, AirResult Target, object Args = null)
         {
-            string reply = SupplierJson.Post(UrlName(Provider), Operation, new { AirResult = Target, Args });
+            string reply = SupplierJson.Post(Provider, Operation, new { AirResult = Target, Args });
             if (string.IsNullOrWhiteSpace(reply))
             {
                 return null;

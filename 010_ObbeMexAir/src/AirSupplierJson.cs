@@ -11,8 +11,10 @@ namespace ObbeMex.Air
     /// session's AirResult, the passengers and the call's own values go as JSON to the airline's
     /// URL (setting PROVIDER_URL) followed by the operation name (SupplierJson). A reply member
     /// "Error" is the airline's refusal; a reply member "AirResult" (PNR, order, ticket numbers,
-    /// status, ...) is written onto the session's AirResult; a reply member "Result" is the value
-    /// a step hands on (a token, a retrieve key, a reply to read).
+    /// status, ...) is written onto the session's AirResult; a reply member "PassengerDetails" (the
+    /// travellers in the order sent, e.g. their eTicketNumber) is written onto the travellers sent,
+    /// which are kept as the session's; a reply member "Result" is the value a step hands on (a
+    /// token, a retrieve key, a reply to read).
     /// </summary>
     public static partial class AirSupplierJson
     {
@@ -20,7 +22,7 @@ namespace ObbeMex.Air
         public static JObject Send(string Provider, string Operation, PassengerDetailsRequest objPaxReq = null, object Args = null)
         {
             AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
-            string reply = SupplierJson.Post(UrlName(Provider), Operation, new { AirResult = objAirResult, PassengerDetails = objPaxReq, Args });
+            string reply = SupplierJson.Post(Provider, Operation, new { AirResult = objAirResult, PassengerDetails = objPaxReq, Args });
             if (string.IsNullOrWhiteSpace(reply))
             {
                 return null;
@@ -36,13 +38,15 @@ namespace ObbeMex.Air
                 JsonConvert.PopulateObject(result.ToString(), objAirResult);
                 SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
             }
+            if (json["PassengerDetails"] is JArray travellers && objPaxReq?.PassengerDetails != null)
+            {
+                foreach (var (pax, replied) in objPaxReq.PassengerDetails.Zip(travellers))
+                {
+                    JsonConvert.PopulateObject(replied.ToString(), pax);
+                }
+                SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), objPaxReq);
+            }
             return json;
-        }
-
-        /// <summary>The name of the airline's URL setting: Cockpit's results (CockpitAir) go to Cockpit_URL, where its search goes.</summary>
-        private static string UrlName(string Provider)
-        {
-            return Provider == En_Provider.CockpitAir.ToString() ? "Cockpit" : Provider;
         }
 
         /// <summary>True when the airline accepted the call.</summary>

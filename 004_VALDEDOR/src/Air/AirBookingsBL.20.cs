@@ -121,7 +121,7 @@ namespace VALDEDOR.Air
                         UserId = user?.UserId,
                         UserId_Air_PNR_Booking = user?.UserId,
                         AdultCount = (short)paxs.Count(p => p.Type == En_PaxType.ADT),
-                        ChildCount = (short)paxs.Count(p => p.Type == En_PaxType.CHD),
+                        ChildCount = (short)paxs.Count(p => p.Type == En_PaxType.CNN),
                         InfantCount = (short)paxs.Count(p => p.Type == En_PaxType.INF),
                         PaxCount = (short)paxs.Count,
                         Airline = objAirResult.AirResultFromTo[0].FlightDetails[0].AirlineCode,

@@ -250,7 +250,7 @@ namespace VALDEDOR.Air
                     date_of_submission = DateTime.Now;
                     foreach (var objSearch in objAirSearch.FareLocations)
                     {
-                        if (objAirSearch.FlightType == En_FlightType.Sector.ToString() && objSearch.DepartureLocation != null && objSearch.ArrivalLocation != null)
+                        if (objAirSearch.FlightType == En_FlightType.MultiCity.ToString() && objSearch.DepartureLocation != null && objSearch.ArrivalLocation != null)
                         {
 
                             // The IATA code is read as the three characters after "(". For
@@ -259,7 +259,7 @@ namespace VALDEDOR.Air
                             segments.Add(objSearch.DepartureLocation.Substring(objSearch.DepartureLocation.IndexOf("(") + 1, 3) + "_" + objSearch.ArrivalLocation.Substring(objSearch.ArrivalLocation.IndexOf("(") + 1, 3));
                       }
                     }
-                    if (objAirSearch.FlightType == En_FlightType.Sector.ToString())
+                    if (objAirSearch.FlightType == En_FlightType.MultiCity.ToString())
                     {
                         location = String.Join(";", segments);
                     }

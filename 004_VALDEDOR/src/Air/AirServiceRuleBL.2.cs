@@ -86,7 +86,7 @@ namespace VALDEDOR.Air
                         // the fees from all legs build up in that single entry. Round trips add a
                         // fresh entry per leg in the loop below, so each leg keeps its own rule
                         // fees.
-                        if (SabreAirSearch.FlightType != En_FlightType.RT.ToString())
+                        if (SabreAirSearch.FlightType != En_FlightType.RoundTrip.ToString())
                         {
                             lstServiceRulePrices.Add(new ServiceRulePrices());
                         }
@@ -94,7 +94,7 @@ namespace VALDEDOR.Air
                         {
                             // Round trip only: open a new entry for this leg. The calls below
                             // always write into the last entry in the list.
-                            if (SabreAirSearch.FlightType == En_FlightType.RT.ToString())
+                            if (SabreAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                             {
                                 lstServiceRulePrices.Add(new ServiceRulePrices());
                             }

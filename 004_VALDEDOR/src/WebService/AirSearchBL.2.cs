@@ -185,7 +185,7 @@ namespace VALDEDOR.WebService
                                         objAirResult.TotalPrice = priceinfo.TotalPrice;
                                         objAirResult.EK_Price = priceinfo.NetPrice;
                                         objAirResult.Currency = priceinfo.Currency;
-                                        if (objAirSearch.FlightType == En_FlightType.Roundtrip.ToString())
+                                        if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                                         {
                                             // The second leg's offer item id goes into the
                                             // round-trip slot on the merged entry. The first leg's
@@ -199,7 +199,7 @@ namespace VALDEDOR.WebService
                                             itemm.FlightDetails[0].ResBookDesigCode = bundleFareDetails.fareFamilyServiceList[0].Emirates_RBD;
                                             itemm.FlightDetails[0].BaggageAllowance = bundleFareDetails.fareFamilyServiceList[0].BaggageText;
                                         }
-                                        else if (objAirSearch.FlightType == En_FlightType.Multisector.ToString())
+                                        else if (objAirSearch.FlightType == En_FlightType.MultiCity.ToString())
                                         {
                                             priceinfo.OfferItemID_MultiCity_2 = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferID_MultiCity_2 = bundleFareDetails.OfferID;
@@ -645,7 +645,7 @@ namespace VALDEDOR.WebService
                                         objAirResult.TotalPrice = priceinfo.TotalPrice;
                                         objAirResult.EK_Price = priceinfo.NetPrice;
                                         objAirResult.Currency = priceinfo.Currency;
-                                        if (objAirSearch.FlightType == En_FlightType.Roundtrip.ToString())
+                                        if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                                         {
                                             priceinfo.OfferItemID_RT = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferIDRound = bundleFareDetails.OfferID;
@@ -653,7 +653,7 @@ namespace VALDEDOR.WebService
                                             itemm.FlightDetails[0].ResBookDesigCode = bundleFareDetails.fareFamilyServiceList[0].Emirates_RBD;
                                             itemm.FlightDetails[0].BaggageAllowance = bundleFareDetails.fareFamilyServiceList[0].BaggageText;
                                         }
-                                        else if (objAirSearch.FlightType == En_FlightType.Multisector.ToString())
+                                        else if (objAirSearch.FlightType == En_FlightType.MultiCity.ToString())
                                         {
                                             priceinfo.OfferItemID_MultiCity_2 = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferID_MultiCity_2 = bundleFareDetails.OfferID;
@@ -783,7 +783,7 @@ namespace VALDEDOR.WebService
                                         objAirResult.TaxFee = priceinfo.TaxFee;
                                         objAirResult.TotalPrice = priceinfo.TotalPrice;
                                         objAirResult.Currency = priceinfo.Currency;
-                                        if (objAirSearch.FlightType == En_FlightType.Roundtrip.ToString())
+                                        if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                                         {
                                             priceinfo.OfferItemID_RT = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferIDRound = bundleFareDetails.OfferID;
@@ -964,7 +964,7 @@ namespace VALDEDOR.WebService
                                         objAirResult.TotalPrice = priceinfo.TotalPrice;
                                         objAirResult.OmanAir_Price = priceinfo.NetPrice;
                                         objAirResult.Currency = priceinfo.Currency;
-                                        if (objAirSearch.FlightType == En_FlightType.Roundtrip.ToString())
+                                        if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                                         {
                                             objAirResult.FareFamilyname = bundleFareDetails.fareFamilyname;
                                             priceinfo.OfferItemID_RT = bundlePriceInfo.OfferItemID_OW;
@@ -1027,7 +1027,7 @@ namespace VALDEDOR.WebService
                                         objAirResult.TotalPrice = priceinfo.TotalPrice;
                                         objAirResult.EK_Price = priceinfo.NetPrice;
                                         objAirResult.Currency = priceinfo.Currency;
-                                        if (objAirSearch.FlightType == En_FlightType.Roundtrip.ToString())
+                                        if (objAirSearch.FlightType == En_FlightType.RoundTrip.ToString())
                                         {
                                             priceinfo.OfferItemID_RT = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferIDRound = bundleFareDetails.OfferID;
@@ -1035,7 +1035,7 @@ namespace VALDEDOR.WebService
                                             itemm.FlightDetails[0].ResBookDesigCode = bundleFareDetails.fareFamilyServiceList[0].Emirates_RBD;
                                             itemm.FlightDetails[0].BaggageAllowance = bundleFareDetails.fareFamilyServiceList[0].BaggageText;
                                         }
-                                        else if (objAirSearch.FlightType == En_FlightType.Multisector.ToString())
+                                        else if (objAirSearch.FlightType == En_FlightType.MultiCity.ToString())
                                         {
                                             priceinfo.OfferItemID_MultiCity_2 = bundlePriceInfo.OfferItemID_OW;
                                             objAirResult.OfferID_MultiCity_2 = bundleFareDetails.OfferID;

@@ -37,7 +37,7 @@ namespace VALDEDOR.WebService
                // An empty setting splits into a single empty entry, which matches no provider, so
                // the offline rule stays off.
                var lstBackOffice_IQD_Supplier = (from String lS in BackOffice_IQD_Supplier.Split(',') select lS).ToList();
-               var intersect = lstBackOffice_IQD_Supplier.Intersect(new[] { En_Provider.GLIL.ToString(), En_Provider.SRAR.ToString(), En_Provider.Expedia.ToString(), En_Provider.WORLDBOX.ToString() });
+               var intersect = lstBackOffice_IQD_Supplier.Intersect(new[] { En_Provider.GLIL.ToString(), En_Provider.SRAR.ToString(), En_Provider.EXPEDIA.ToString(), En_Provider.WORLDBOX.ToString() });
                bool CheckBackOffice_IQD_SupplierProvider = false;
 
                // This is true only when the session marks the supplier offline and the configured
@@ -124,7 +124,7 @@ namespace VALDEDOR.WebService
                        objAirResult[i].Supplier == En_Provider.STAMINA.ToString() ||
                        objAirResult[i].Supplier == En_Provider.UVPNET.ToString() ||
                        objAirResult[i].Supplier == En_Provider.ARSNEW.ToString() ||
-                        (!CheckBackOffice_IQD_SupplierProvider && objAirResult[i].Supplier == En_Provider.Expedia.ToString()) ||
+                        (!CheckBackOffice_IQD_SupplierProvider && objAirResult[i].Supplier == En_Provider.EXPEDIA.ToString()) ||
                        objAirResult[i].Supplier == En_Provider.SMARTFLY.ToString() ||
                        objAirResult[i].Supplier == En_Provider.PIA.ToString() ||
                        objAirResult[i].Supplier == En_Provider.GALILEO_WEBAPI.ToString() ||

@@ -818,7 +818,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<Error_Log>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.ErrorLogId);
         });
 
         modelBuilder.Entity<ErrorReporting>(entity =>

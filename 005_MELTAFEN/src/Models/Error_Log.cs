@@ -7,6 +7,8 @@ namespace MELTAFEN.Models
         public string Description { get; set; }
         public string ErrorModule { get; set; }
         public DateTime? ErrorOn { get; set; }
+        /// <summary>The table's identity key.</summary>
+        public int ErrorLogId { get; set; }
         public string ErrorType { get; set; }
         public string IPAddress { get; set; }
         public string PageURL { get; set; }

@@ -79,7 +79,7 @@ namespace ObbeMex.Air.Almenix
             switch (PaxType)
             {
                 case nameof(AlmenixWS.PaxType.CHILD):
-                    return En_PaxType.CHD;
+                    return En_PaxType.CNN;
                 case nameof(AlmenixWS.PaxType.INFANT):
                     return En_PaxType.INF;
                 default:

@@ -134,10 +134,10 @@ namespace ObbeMex.Air.Almenix
                 {
                     AlmenixWS.Passenger passengeData = new AlmenixWS.Passenger();
 
-                    // Types that are neither ADT nor CHD are sent as INFANT. This includes INS.
+                    // Types that are neither ADT nor CNN are sent as INFANT. This includes INS.
                     if (item.Type == En_PaxType.ADT)
                     { passengeData.Type = AlmenixWS.PaxType.ADULT; }
-                    else if (item.Type == En_PaxType.CHD)
+                    else if (item.Type == En_PaxType.CNN)
                     { passengeData.Type = AlmenixWS.PaxType.CHILD; }
                     else
                     { passengeData.Type = AlmenixWS.PaxType.INFANT; }
@@ -494,8 +494,8 @@ namespace ObbeMex.Air.Almenix
                             _PriceInfo.TotalPrice = PriceDevide(item.Outbound.FareCHD) + dividedTaxes;
                             _PriceInfo.OriginalBaseFare = _PriceInfo.EquivPrice;
                             _PriceInfo.OriginalTaxFare = dividedTaxes;
-                            _PriceInfo.PaxType = En_PaxType.CHD.ToString();
-                            _PriceInfo.PaxQty = _AirSearch.PaxType.Single(c => c.Type == En_PaxType.CHD).Qty;
+                            _PriceInfo.PaxType = En_PaxType.CNN.ToString();
+                            _PriceInfo.PaxQty = _AirSearch.PaxType.Single(c => c.Type == En_PaxType.CNN).Qty;
                             _PriceInfo.NetPrice = _PriceInfo.TotalPrice * _PriceInfo.PaxQty;
                             lstPriceinfo.Add(_PriceInfo);
                             objAirResult.PriceInfo = lstPriceinfo.ToArray();
@@ -603,8 +603,8 @@ namespace ObbeMex.Air.Almenix
                                 _PriceInfo.TotalPrice = PriceDevide(item.Inbound.FareCHD) + dividedTaxes;
                                 _PriceInfo.OriginalBaseFare = _PriceInfo.EquivPrice;
                                 _PriceInfo.OriginalTaxFare = dividedTaxes;
-                                _PriceInfo.PaxType = En_PaxType.CHD.ToString();
-                                _PriceInfo.PaxQty = _AirSearch.PaxType.Single(c => c.Type == En_PaxType.CHD).Qty;
+                                _PriceInfo.PaxType = En_PaxType.CNN.ToString();
+                                _PriceInfo.PaxQty = _AirSearch.PaxType.Single(c => c.Type == En_PaxType.CNN).Qty;
                                 _PriceInfo.NetPrice = _PriceInfo.TotalPrice * _PriceInfo.PaxQty;
                                 lstPriceinfoIn.Add(_PriceInfo);
                                 objAirResult.PriceInfo = lstPriceinfoIn.ToArray();

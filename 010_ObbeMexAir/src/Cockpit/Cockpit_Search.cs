@@ -35,7 +35,7 @@ namespace ObbeMex.Air.Cockpit
                 legList = legs,
                 passengerTypeList = objAirSearch.PaxType.Where(p => p.Qty > 0).Select(p => new { passengerTypeCode = p.Type.ToString(), count = p.Qty }).ToList(),
             });
-            return SupplierHttp.Post((Shared.Value("Cockpit_URL") ?? "").TrimEnd('/') + "/search", request, "application/json", new Dictionary<string, string>(), En_Provider.CockpitAir.ToString(), "Cockpit_SearchRQ");
+            return SupplierHttp.Post((Shared.Value("Cockpit_URL") ?? "").TrimEnd('/') + "/search", request, "application/json", new Dictionary<string, string>(), En_Provider.Cockpit.ToString(), "Cockpit_SearchRQ");
         }
 
         /// <summary>
@@ -72,7 +72,7 @@ namespace ObbeMex.Air.Cockpit
                     }
                     // This exception is wrapped a second time by the outer catch, so the message
                     // goes through CustomErrorMessage twice.
-                    throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Search, MethodBase.GetCurrentMethod(), new Exception(errorMessage), En_Provider.CockpitAir.ToString()));
+                    throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Search, MethodBase.GetCurrentMethod(), new Exception(errorMessage), En_Provider.Cockpit.ToString()));
                 }
 
                 if (Response["resultCount"] != null && Response["resultCount"].ToObject<int>() == 0)
@@ -135,7 +135,7 @@ namespace ObbeMex.Air.Cockpit
                         // fareId and the same passenger prices.
                         AirResult result = new AirResult
                         {
-                            Supplier = En_Provider.CockpitAir.ToString(),
+                            Supplier = En_Provider.Cockpit.ToString(),
                             AirResultId = resultId++,
                             ResultType = 2,
                             ClassList = new List<string>(),
@@ -413,7 +413,7 @@ namespace ObbeMex.Air.Cockpit
             }
             catch (Exception ex)
             {
-                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Search, MethodBase.GetCurrentMethod(), ex, En_Provider.CockpitAir.ToString()));
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Search, MethodBase.GetCurrentMethod(), ex, En_Provider.Cockpit.ToString()));
             }
 
             return AirResultlist;

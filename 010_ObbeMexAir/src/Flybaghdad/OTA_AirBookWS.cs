@@ -34,7 +34,7 @@ namespace ObbeMex.Air.Flybaghdad
                 {
                     flightType = "OneWay";
                 }
-                else if (search.FlightType == En_FlightType.Return.ToString())
+                else if (search.FlightType == En_FlightType.RoundTrip.ToString())
                 {
                     flightType = "Return";
                 }

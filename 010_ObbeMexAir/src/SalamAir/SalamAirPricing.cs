@@ -309,7 +309,7 @@ namespace ObbeMex.Air.SalamAir
                             return null;
                         }
 
-                        if (objAirSearch.FlightType == TalviNex.En_FlightType.Return.ToString())
+                        if (objAirSearch.FlightType == TalviNex.En_FlightType.RoundTrip.ToString())
                         {
                             // An option counts as inbound when its first leg matches the second
                             // requested location, either by departure or by arrival. Its id is

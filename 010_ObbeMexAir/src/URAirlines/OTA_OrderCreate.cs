@@ -38,7 +38,7 @@ namespace ObbeMex.Air.URAirlines
                 {
                     directInd = "OneWay";
                 }
-                else if (objAirSearch.FlightType.ToString() == En_FlightType.Return.ToString())
+                else if (objAirSearch.FlightType.ToString() == En_FlightType.RoundTrip.ToString())
                 {
                     directInd = "Return";
                 }
@@ -46,15 +46,15 @@ namespace ObbeMex.Air.URAirlines
                 string Passengers = string.Empty;
                 string contactPerson = string.Empty;
 
-                int infantCount = objPassengerDetailsRequest.PassengerDetails.Where(p => p.Type == En_PaxType.Infant).ToList().Count();
-                int adultCount = objPassengerDetailsRequest.PassengerDetails.Where(p => p.Type == En_PaxType.Adult).ToList().Count();
+                int infantCount = objPassengerDetailsRequest.PassengerDetails.Where(p => p.Type == En_PaxType.INF).ToList().Count();
+                int adultCount = objPassengerDetailsRequest.PassengerDetails.Where(p => p.Type == En_PaxType.ADT).ToList().Count();
 
                 int j = 1;
                 for (int i = 0; i < objPassengerDetailsRequest.PassengerDetails.Count(); i++)
                 {
                     string parentRPH = string.Empty;
                     string infantPassanger = "false";
-                    if (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.Infant)
+                    if (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.INF)
                     {
                         // Infants are linked to adults in list order: the n-th infant gets
                         // ParentRPH n. This equals the adult's RPH (i + 1) only when adults come
@@ -70,7 +70,7 @@ namespace ObbeMex.Air.URAirlines
                     // The first infantCount adults in list order are flagged as accompanied by an
                     // infant. For example, with 3 adults and 2 infants, adults one and two are
                     // true and the third is false.
-                    if (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.Adult && infantCount > 0)
+                    if (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.ADT && infantCount > 0)
                     {
                         infantCount = infantCount - 1;
                         infantPassanger = "true";
@@ -78,7 +78,7 @@ namespace ObbeMex.Air.URAirlines
                     // ReferenceNo is set to the same 1-based value written as TravelerRefNumber
                     // RPH, so later steps can match passengers to the booking.
                     objPassengerDetailsRequest.PassengerDetails[i].ReferenceNo = Convert.ToString(i + 1);
-                    Passengers = Passengers + "<AirTraveler BirthDate='" + objPassengerDetailsRequest.PassengerDetails[i].DateOfBirth.ToString("yyyy-MM-dd") + "' PassengerTypeCode='" + (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.Child ? "CHD" : objPassengerDetailsRequest.PassengerDetails[i].Type.ToString()) + "' AccompaniedByInfantInd='" + infantPassanger + "' Gender='" + SecurityElement.Escape(objPassengerDetailsRequest.PassengerDetails[i].Gender.Substring(0, 1)) + "' TravelerNationality='" + SecurityElement.Escape(objPassengerDetailsRequest.PassengerDetails[i].DocumentNationalityCountry) + "'>" +
+                    Passengers = Passengers + "<AirTraveler BirthDate='" + objPassengerDetailsRequest.PassengerDetails[i].DateOfBirth.ToString("yyyy-MM-dd") + "' PassengerTypeCode='" + (objPassengerDetailsRequest.PassengerDetails[i].Type == En_PaxType.CNN ? "CHD" : objPassengerDetailsRequest.PassengerDetails[i].Type.ToString()) + "' AccompaniedByInfantInd='" + infantPassanger + "' Gender='" + SecurityElement.Escape(objPassengerDetailsRequest.PassengerDetails[i].Gender.Substring(0, 1)) + "' TravelerNationality='" + SecurityElement.Escape(objPassengerDetailsRequest.PassengerDetails[i].DocumentNationalityCountry) + "'>" +
                       "\r\n\t\t\t                            <PersonName>" +
                       "\r\n\t\t\t\t                            <NamePrefix>" + SecurityElement.Escape(char.ToUpper(objPassengerDetailsRequest.PassengerDetails[i].Title[0]) + objPassengerDetailsRequest.PassengerDetails[i].Title.Substring(1).ToLower()) + "</NamePrefix>" +
                       "\r\n\t\t\t\t                            <GivenName>" + SecurityElement.Escape(objPassengerDetailsRequest.PassengerDetails[i].FirstName) + "</GivenName>" +

@@ -76,7 +76,7 @@ namespace EnterpriseApplications.Tests.ObbeMex
             };
             var search = new AirSearch
             {
-                FlightType = En_FlightType.Return.ToString(),
+                FlightType = En_FlightType.RoundTrip.ToString(),
                 PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Code = "ADT", Qty = 2 } },
                 FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "MCT", ArrivalLocation = "DXB" }, new FareLocation { DepartureLocation = "DXB", ArrivalLocation = "MCT" } }
             };

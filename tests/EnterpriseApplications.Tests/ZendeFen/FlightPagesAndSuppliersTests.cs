@@ -148,7 +148,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var served = listener.Answer(@"{""AirResult"":{""PNRNo"":""CP1""}}");
             Settings(("Cockpit_URL", listener.Url));
             SessionContext.Start();
-            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.CockpitAir.ToString() });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.Cockpit.ToString() });
 
             Assert.True(global::ObbeMex.AirServiceWS.BookPNR(new PassengerDetailsRequest()));
             Assert.Equal("/BookPNR", (await served).Path);
