@@ -2,11 +2,14 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.TestHost;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json.Linq;
@@ -19,7 +22,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; the UCCF card page's post; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -105,6 +108,37 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var booked = JObject.Parse(seen[3].Body).SelectTokens("PassengerDetails.PassengerDetails[*]").ToList();
             Assert.Equal(new[] { En_PaxType.ADT, En_PaxType.ADT, En_PaxType.CNN, En_PaxType.INF }, booked.Select(p => (En_PaxType)(int)p["Type"]));
             Assert.All(booked, p => Assert.Equal(new DateTime(2020, 1, 31), (DateTime)p["DateOfBirth"]));
+        }
+
+        [Fact]
+        public async Task TheUccfCardPageShowsTheChosenFaresAmountAndThePaidReturnsPageRenders()
+        {
+            Settings(("Currency_DecimalDigit_Format", "0.00"));
+            // The pages' texts are read from the database: a listener that holds none, so each text is its name.
+            using var sql = new SqlServerListener();
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString));
+            var http = SessionContext.Start(site.Services.CreateScope().ServiceProvider);
+            http.SetEndpoint(new Endpoint(null, null, "flight pages test"));
+            var home = SessionContext.Controller<FlightHome>(http, "Flight");
+            home.ControllerContext.RouteData.Values["controller"] = "Home";
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { EquivPrice = 300m, TaxFee = 45.5m });
+
+            http.Response.Body = new MemoryStream();
+            await ((ViewResult)home.Reservation_Redirect_UCCF()).ExecuteResultAsync(home.ControllerContext);
+            string card = Encoding.UTF8.GetString(((MemoryStream)http.Response.Body).ToArray());
+            http.Response.Body = new MemoryStream();
+            await ((ViewResult)home.ReservationWaiting()).ExecuteResultAsync(home.ControllerContext);
+            string waiting = Encoding.UTF8.GetString(((MemoryStream)http.Response.Body).ToArray());
+
+            Assert.Matches("<input[^>]*id=\"UCCFAmount\"[^>]*value=\"345.5", card);
+            Assert.Contains("<form id=\"Form\">", card);
+            Assert.Contains("name=\"Card_VenderCode\" type=\"radio\" value=\"VI\"", card);
+            Assert.All(new[] { "CardNumber", "Expire_Month", "Expire_Year", "CVCCode", "UCCFLastName", "hdnCardNumber", "hdnCard_VenderCode", "hdnExpire_Month", "hdnExpire_Year", "hdnCVCCode", "hdnUCCFLastName" },
+                id => Assert.Contains("id=\"" + id + "\"", card));
+            Assert.Contains("onclick=\"Process()\"", card);
+            Assert.Contains("$.post(\"/Flight/Home/ReservationProcessing\"", waiting);
+            Assert.Contains("class=\"steps\"", waiting);
+            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
         }
 
         [Fact]
