@@ -53,6 +53,27 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public async Task Ticketing_a_booking_over_the_JSON_convention_keeps_the_replys_ticket_numbers_on_the_sessions_travellers()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer("{\"AirResult\":{\"PNRNo\":\"CP1\"},\"PassengerDetails\":[{\"eTicketNumber\":\"1761234567\"},{\"eTicketNumber\":\"1761234568\"}]}", "application/json");
+            Settings(("Cockpit_URL", listener.Url));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.Cockpit.ToString(), PNRNo = "CP1" });
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), new PassengerDetailsRequest
+            {
+                PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "ANN" }, new PassengerDetails { FirstName = "BOB" } }
+            });
+
+            Assert.True(global::ObbeMex.AirServiceWS.BookTicket());
+
+            Assert.Equal("/BookTicket", (await served).Path);
+            // UpdateAirBooking saves the booking as ticketed from these numbers.
+            var kept = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
+            Assert.Equal(new[] { ("ANN", "1761234567"), ("BOB", "1761234568") }, kept.PassengerDetails.Select(p => (p.FirstName, p.eTicketNumber)));
+        }
+
+        [Fact]
         public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
         {
             using var listener = new TestListener();

@@ -92,6 +92,34 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void AnAlmenixSearchWithAChildKeepsItsResultPricedForEachSearchedPassenger()
+        {
+            using var listener = new TestListener();
+            const string leg = "<DepCode>DXB</DepCode><DestCode>KHI</DestCode><DepDateTime>2030-05-01T08:00:00</DepDateTime><ArrDateTime>2030-05-01T11:00:00</ArrDateTime>";
+            string asked = null;
+            var config = global::ZentaVik.ConfigurationAccessor.Configurations;
+            (config["AppSettings:AES_Key"], config["AppSettings:AES_IV"]) = (new string('1', 64), new string('2', 32));
+            Settings(("Almenix_IsActive", "1"), ("Almenix_URL", listener.Url), ("Almenix_UserName", "agent"), ("Almenix_Password", global::ZentaVik.Encryptions.Encrypt_AESString("pw")));
+
+            var home = Search(listener, (c, body) =>
+            {
+                asked = body;
+                c.Response.ContentType = "text/xml";
+                return "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><SearchFlightsResponse xmlns=\"http://tempuri.org/\"><ErrorCode>0</ErrorCode>"
+                    + "<Response><SearchFlightId>S1</SearchFlightId><Flights><Flight><FlightId>F1</FlightId><Outbound><FareId>7</FareId>" + leg + "<Duration>3:00</Duration><CarCode>PK</CarCode><FareClass>Y</FareClass>"
+                    + "<FareADT>20000</FareADT><FareCHD>15000</FareCHD><FareINF>2000</FareINF><Taxes>8000</Taxes><Legs><Leg>" + leg + "<CarCode>PK</CarCode><FlightNo>214</FlightNo></Leg></Legs></Outbound></Flight></Flights></Response>"
+                    + "</SearchFlightsResponse></s:Body></s:Envelope>";
+            }, "Dubai (DXB)", "Karachi (KHI)", new PaxType { Type = En_PaxType.ADT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 }, new PaxType { Type = En_PaxType.INF, Qty = 1 });
+            (config["AppSettings:AES_Key"], config["AppSettings:AES_IV"]) = ("", "");
+
+            Assert.Contains("<NumADT>2</NumADT><NumCHD>1</NumCHD><NumINF>1</NumINF>", asked);
+            AirResult almenix = Assert.Single(((FlightResult_View_Model)((PartialViewResult)home.Sorting("asc", En_AirResultSorting.Amount.ToString())).Model).PageResult);
+            Assert.Equal(("Almenix", "214"), (almenix.Supplier, almenix.AirResultFromTo[0].FlightDetails[0].FlightNo));
+            // The rows the travellers page makes its passengers from: the types the search gave.
+            Assert.Equal(new[] { ("ADT", 2, 220m), ("CNN", 1, 170m), ("INF", 1, 40m) }, almenix.PriceInfo.Select(p => (p.PaxType, p.PaxQty, p.TotalPrice)));
+        }
+
+        [Fact]
         public void AGtrResultChosenFromTheSearchIsValidatedForTheSearchedPassengers()
         {
             using var listener = new TestListener();
