@@ -129,6 +129,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             http.Response.Body = new MemoryStream();
             await ((ViewResult)home.ReservationWaiting()).ExecuteResultAsync(home.ControllerContext);
             string waiting = Encoding.UTF8.GetString(((MemoryStream)http.Response.Body).ToArray());
+            // the site's start pointed the data layer at the listener
+            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
 
             Assert.Matches("<input[^>]*id=\"UCCFAmount\"[^>]*value=\"345.5", card);
             Assert.Contains("<form id=\"Form\">", card);
@@ -138,7 +140,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("onclick=\"Process()\"", card);
             Assert.Contains("$.post(\"/Flight/Home/ReservationProcessing\"", waiting);
             Assert.Contains("class=\"steps\"", waiting);
-            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
         }
 
         [Fact]
