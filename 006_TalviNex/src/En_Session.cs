@@ -1585,7 +1585,6 @@ namespace TalviNex
         SabreAffordability,
         CurrentAirResponse,
         Tripbasket,
-        ResultInSession,
         B2CUserLoggedId,
         B2BEmpCode,
         B2BSubAgencyId,
