@@ -66,8 +66,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
             Assert.Equal(new[] { "/Search", "/GetRooms", "/GetCancellationPolicy", "/order.json", "/order.json", "/ConfirmBooking" }, seen.Select(c => c.Path));
+            Assert.Contains("\"Age\":7", seen[0].Body);
             // Telr is asked the double room's price, with the saved search (SearchId 1 from the database) as the cart.
             Assert.Contains("\"cartid\":\"1\",\"test\":0,\"amount\":160.00", seen[3].Body);
+            Assert.Contains("\"Selected_RoomTypeCode\":\"DBL\"", seen[5].Body);
             Assert.Contains("\"FirstName\":\"Omar\",\"SurName\":\"Haddad\",\"Title\":\"MR\"", seen[5].Body);
             Assert.Contains("\"FirstName\":\"Sara\",\"SurName\":\"Haddad\",\"Title\":\"MRS\"", seen[5].Body);
             Assert.Contains("\"FirstName\":\"Lina\",\"SurName\":\"Haddad\",\"Title\":\"MISS\"", seen[5].Body);
