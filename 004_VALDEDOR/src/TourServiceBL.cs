@@ -196,7 +196,7 @@ namespace VALDEDOR
 
                         // A logged-in user gets agency, corporate, order and master reference
                         // handling here. The else branch handles anonymous bookings.
-                        vw_Users dt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                        vw_Users dt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         if (dt != null)
                         {
                             objTourDetails.UserId = dt.UserId;

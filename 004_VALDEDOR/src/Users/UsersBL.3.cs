@@ -57,7 +57,7 @@ namespace VALDEDOR.Users
         {
             List<User> Users = new List<User>();
             int UserTypeId = 0;
-            MELTAFEN.Models.vw_Users CurrentUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(TalviNex.En_Session.UserDetails.ToString());
+            MELTAFEN.Models.vw_Users CurrentUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(TalviNex.En_Session.UserSession.ToString());
             int Bid = 0;
             int UserId = 0;
 

@@ -274,7 +274,7 @@ namespace VALDEDOR.Visa
                             }
 
                             vw_Users User = new vw_Users();
-                            User = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserDetails.ToString());
+                            User = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                             // A logged-in user attaches the booking to their user id and to the
                             // corporate or sub-agency taken from session. Ids of zero or less are
                             // not stored.
