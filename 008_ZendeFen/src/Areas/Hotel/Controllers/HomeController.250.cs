@@ -29,9 +29,9 @@ namespace ZendeFen.Areas.Hotel.Controllers
         /// The step after payment (or a booking without card payment): a card booking
         /// (CreditCard, PayFortCC) without the gateway's paid answer (PaymentSuccess) goes back to
         /// the guests page; else the search the guests step kept (hotelSearch) is booked at its
-        /// supplier (HotelBookingBL.ConfirmBooking, which reads it as Hotel_Search_RQ); when that fails the booking is kept order-only (ConfirmOrdering)
-        /// unless its first room's booking code was already saved (Is_Duplicate_Process); then the
-        /// confirmation page.
+        /// supplier (HotelBookingBL.ConfirmBooking, which reads it as Hotel_Search_RQ); when that
+        /// fails the booking is kept order-only (ConfirmOrdering) unless its first room's booking
+        /// code was already saved (Is_Duplicate_Process); then the confirmation page.
         /// </summary>
         public ActionResult ConfirmationWaiting()
         {
