@@ -4,22 +4,28 @@ using System.Net.Sockets;
 using System.Numerics;
 using System.Text;
 using System.Text.RegularExpressions;
+using MELTAFEN;
+using MELTAFEN.Data;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.Extensions.Configuration;
 
 namespace EnterpriseApplications.Tests
 {
     /// <summary>
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
-    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column), a
-    /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
-    /// else with one row affected.
+    /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column;
+    /// a FROM of a SELECT reads the inner table), a stored procedure with its result type's columns and the rows
+    /// of that type, an OUTPUT clause with one row (a MERGE's with one for each of its rows, a batch's with one for
+    /// each statement), anything else with one row affected. It keeps each statement it was sent (Statements).
     /// </summary>
     internal sealed class SqlServerListener : IDisposable
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly object[] rows;
+        private Action restore;
 
         public SqlServerListener(params object[] rows)
         {
@@ -32,6 +38,16 @@ namespace EnterpriseApplications.Tests
 
         /// <summary>The EF models whose tables the statements name (set once the program's contexts exist).</summary>
         public List<IModel> Models { get; } = new List<IModel>();
+
+        /// <summary>Points the data layer (STPEntities, at its connection string OBVATOEntities) at this listener, with its model, until disposed.</summary>
+        public SqlServerListener ForDataLayer()
+        {
+            IConfiguration before = STPConfigurationAccessor.Configurations;
+            restore = () => STPConfigurationAccessor.Configure(before);
+            STPConfigurationAccessor.Configure(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionStrings:OBVATOEntities"] = ConnectionString }).Build());
+            using (var db = new STPEntities()) Models.Add(db.GetService<IDesignTimeModel>().Model);
+            return this;
+        }
 
         private async Task Accept()
         {
@@ -60,8 +76,8 @@ namespace EnterpriseApplications.Tests
                         {
                             0x12 => new byte[] { 0, 0, 21, 0, 6, 1, 0, 27, 0, 1, 2, 0, 28, 0, 1, 4, 0, 29, 0, 1, 0xFF, 16, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 },
                             0x10 => LoginAck(),
-                            0x01 => Answer(Encoding.Unicode.GetString(body, headers, body.Length - headers)),
-                            0x03 => Answer(RpcStatement(body, headers)),
+                            0x01 => Answer(Record(new List<string> { Encoding.Unicode.GetString(body, headers, body.Length - headers) })),
+                            0x03 => Answer(Record(RpcValues(body, headers))),
                             _ => Done(new BinaryWriter(new MemoryStream()), 0, 0, 0),
                         };
                         for (int at = 0; at < answer.Length || at == 0; at += 4088)
@@ -77,6 +93,16 @@ namespace EnterpriseApplications.Tests
                     // the client closed the connection
                 }
             }
+        }
+
+        /// <summary>The statements received, in order, each with the values of its parameters (see RpcValues).</summary>
+        public List<(string Sql, List<string> Values)> Statements { get; } = new List<(string, List<string>)>();
+
+        // A call's statement and, after sp_executesql's declaration of them, its parameters.
+        private string Record(List<string> call)
+        {
+            lock (Statements) Statements.Add((call[0], call.Skip(2).ToList()));
+            return call[0];
         }
 
         private static (byte, byte[]) Read(Stream stream)
@@ -105,54 +131,105 @@ namespace EnterpriseApplications.Tests
             return Done(w, 0, 0, 0);
         }
 
-        // sp_executesql's statement: the first parameter of the call (NVARCHAR, NVARCHAR(MAX) or NTEXT).
-        private static string RpcStatement(byte[] body, int at)
+        // The values of the call's parameters, sp_executesql's statement first: the text of a string
+        // ((N)(VAR)CHAR, (N)(VAR)CHAR(MAX), (N)TEXT), null for a value of another type or a null.
+        private static List<string> RpcValues(byte[] body, int at)
         {
+            var values = new List<string>();
             int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
-            at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
-            at += 1 + body[at] * 2 + 1;
-            byte type = body[at++];
-            var text = new MemoryStream();
-            if (type == 0x63)
+            for (at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2; at < body.Length && body[at] < 0x80; )
             {
-                at += 4 + 5;
-                text.Write(body, at + 4, BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)));
+                at += 1 + body[at] * 2 + 1;
+                byte type = body[at++];
+                bool unicode = type is 0xE7 or 0xEF or 0x63, text = unicode || type is 0xA7 or 0xAF or 0x23;
+                var data = new MemoryStream();
+                int length = -1;
+                if (type is 0x63 or 0x23 or 0x22)
+                {
+                    at += 4 + (text ? 5 : 0);
+                    length = BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at));
+                    at += 4;
+                }
+                else if (type is 0xE7 or 0xEF or 0xA7 or 0xAF or 0xA5 or 0xAD && BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
+                {
+                    at += 2 + (text ? 5 : 0);
+                    if (BinaryPrimitives.ReadInt64LittleEndian(body.AsSpan(at)) != -1)
+                    {
+                        for (at += 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
+                            data.Write(body, at + 4, chunk);
+                        length = (int)data.Length;
+                        at += 4;
+                    }
+                    else at += 8;
+                }
+                else if (type is 0xE7 or 0xEF or 0xA7 or 0xAF or 0xA5 or 0xAD)
+                {
+                    at += 2 + (text ? 5 : 0);
+                    length = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) is ushort n && n != 0xFFFF ? n : -1;
+                    at += 2;
+                }
+                else
+                {
+                    // a fixed-size value: its type's length (precision and scale for a decimal, a scale
+                    // for a time; none for a date), then its own length and bytes
+                    at += type is 0x6A or 0x6C ? 3 : type is 0x28 ? 0 : 1;
+                    at += 1 + body[at];
+                }
+                if (length >= 0 && data.Length == 0) // a value not sent in chunks
+                {
+                    data.Write(body, at, length);
+                    at += length;
+                }
+                values.Add(!text || length < 0 ? null : unicode ? Encoding.Unicode.GetString(data.ToArray()) : Encoding.Latin1.GetString(data.ToArray()));
             }
-            else if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
-            {
-                for (at += 2 + 5 + 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
-                    text.Write(body, at + 4, chunk);
-            }
-            else
-            {
-                at += 2 + 5;
-                text.Write(body, at + 2, BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)));
-            }
-            return Encoding.Unicode.GetString(text.ToArray());
+            return values;
         }
 
         private byte[] Answer(string sql)
         {
+            // A batch of statements with OUTPUT clauses (as SaveChanges sends): the answer of each, all but
+            // the last marked as followed by more.
+            string[] outputs = Regex.Split(sql, @";\s*\n").Where(statement => Regex.IsMatch(statement, @"\bOUTPUT\b")).ToArray();
+            if (outputs.Length > 1)
+            {
+                var batch = new List<byte>();
+                for (int i = 0; i < outputs.Length; i++)
+                {
+                    byte[] one = Answer(outputs[i] + ";");
+                    if (i < outputs.Length - 1) one[^12] |= 1; // the DONE token's status: more follows
+                    batch.AddRange(one);
+                }
+                return batch.ToArray();
+            }
             var columns = new List<(string Name, Type Type, Func<object, object> Value)>();
             IEnumerable<object> answer = new object[0];
             Match output = Regex.Match(sql, @"OUTPUT (1|INSERTED\..*?)(?:\s+(?:VALUES|WHERE|INTO)|;)", RegexOptions.Singleline);
             Match exec = Regex.Match(sql, @"^\s*EXEC\b.*?\[(\w+)\]\s", RegexOptions.Singleline);
+            // A SELECT from a SELECT of one table (as Take(1) before SingleOrDefault gives) reads as one from that table.
+            sql = Regex.Replace(sql, @"FROM\s+\(\s*SELECT\b.*?\sFROM\s+(\[\w+\])\s+AS\s+\[\w+\].*\)\s+AS\s+(\[\w+\])", "FROM $1 AS $2", RegexOptions.Singleline);
             Match select = Regex.Match(sql, @"^\s*SELECT\s+(?:TOP\(\w+\)\s+|DISTINCT\s+)*(.*?)\s+FROM\s+\[(\w+)\]\s+AS\s+\[(\w+)\]", RegexOptions.Singleline);
             if (output.Success)
             {
-                IEntityType table = Table(Regex.Match(sql, @"(?:INSERT INTO|UPDATE)\s+\[(\w+)\]").Groups[1].Value);
+                IEntityType table = Table(Regex.Match(sql, @"(?:INSERT INTO|UPDATE|MERGE)\s+\[(\w+)\]").Groups[1].Value);
                 foreach (Match column in Regex.Matches(output.Groups[1].Value, @"INSERTED\.\[(\w+)\]"))
                 {
                     Type type = table.GetProperties().First(p => p.GetColumnName() == column.Groups[1].Value).ClrType;
-                    columns.Add((column.Groups[1].Value, type, row => One(Plain(type))));
+                    columns.Add((column.Groups[1].Value, type, row => One(Plain(type), row as int? ?? 0)));
                 }
                 if (columns.Count == 0) columns.Add(("", typeof(int), row => 1));
                 answer = new object[] { null };
+                if (output.Groups[1].Value.EndsWith("i._Position"))
+                {
+                    // a MERGE of several rows: one for each row of its VALUES, with that row's position
+                    columns.Add(("_Position", typeof(int), row => row));
+                    answer = Enumerable.Range(0, Regex.Matches(sql, @"^(?:VALUES )?\(@", RegexOptions.Multiline).Count).Cast<object>().ToList();
+                }
             }
             else if (exec.Success)
             {
                 IEntityType result = Models.SelectMany(m => m.GetEntityTypes()).First(e => e.ClrType.Name == exec.Groups[1].Value + "Result");
-                columns.AddRange(result.GetProperties().Select(p => (p.GetColumnName() ?? p.Name, p.ClrType, (Func<object, object>)(row => null))));
+                columns.AddRange(result.GetProperties().Select(p => (p.GetColumnName() ?? p.Name, p.ClrType, (Func<object, object>)(row => p.PropertyInfo?.GetValue(row)))));
+                answer = rows.Where(r => r.GetType() == result.ClrType);
             }
             else if (select.Success)
             {
@@ -235,10 +312,10 @@ namespace EnterpriseApplications.Tests
             return Nullable.GetUnderlyingType(type) ?? type;
         }
 
-        // A generated value of a new or changed row.
-        private static object One(Type type)
+        // A generated value of a new or changed row (of a MERGE's row at that position).
+        private static object One(Type type, int position)
         {
-            return type == typeof(Guid) ? Guid.NewGuid() : Convert.ChangeType(1, type);
+            return type == typeof(Guid) ? Guid.NewGuid() : Convert.ChangeType(1 + position, type);
         }
 
         private static byte[] Metadata(Type type)
@@ -249,7 +326,7 @@ namespace EnterpriseApplications.Tests
                 type == typeof(short) ? new byte[] { 0x26, 2 } : type == typeof(byte) ? new byte[] { 0x26, 1 } :
                 type == typeof(bool) ? new byte[] { 0x68, 1 } : type == typeof(decimal) ? new byte[] { 0x6A, 17, 38, 4 } :
                 type == typeof(double) ? new byte[] { 0x6D, 8 } :
-                type == typeof(Guid) ? new byte[] { 0x24, 16 } : type == typeof(DateTime) ? new byte[] { 0x6F, 8 } :
+                type == typeof(Guid) ? new byte[] { 0x24, 16 } : type == typeof(DateTime) ? new byte[] { 0x2A, 7 } :
                 type == typeof(DateTimeOffset) ? new byte[] { 0x2B, 7 } : type == typeof(byte[]) ? new byte[] { 0xA5, 0x40, 0x1F } :
                 new byte[] { 0xE7, 0x40, 0x1F, 0x09, 0x04, 0xD0, 0x00, 0x34 };
         }
@@ -282,9 +359,10 @@ namespace EnterpriseApplications.Tests
             else if (value is Guid id) { w.Write((byte)16); w.Write(id.ToByteArray()); }
             else if (value is DateTime date)
             {
+                // DATETIME2(7), which holds every DateTime (an unset one too)
                 w.Write((byte)8);
-                w.Write((date.Date - new DateTime(1900, 1, 1)).Days);
-                w.Write((uint)(date.TimeOfDay.TotalMilliseconds * 0.3));
+                w.Write(BitConverter.GetBytes(date.TimeOfDay.Ticks), 0, 5);
+                w.Write(BitConverter.GetBytes((date.Date - DateTime.MinValue).Days), 0, 3);
             }
             else if (value is DateTimeOffset moment)
             {
@@ -303,6 +381,7 @@ namespace EnterpriseApplications.Tests
 
         public void Dispose()
         {
+            restore?.Invoke();
             listener.Stop();
         }
     }
