@@ -39,6 +39,7 @@ namespace VALDEDOR.Air
                         vw_Users user;
                         #region Booking Master
                         BookMaster book = Fetch_LatestBooking_ByPNR(objAirResult.PNRNo);
+                        book.BookPaxDetails = Fetch_BookPax_ByBookingId(book.BookingId);
                         // The attempt count starts at 1 and increases on every call. It is stored
                         // as a byte, so Convert.ToByte throws once the count would pass 255.
                         book.AttemptCount = Convert.ToByte(book.AttemptCount.HasValue ? book.AttemptCount + 1 : 1);
@@ -142,10 +143,8 @@ namespace VALDEDOR.Air
 
                         #endregion
                         #endregion
-                        // A stub with only the key is attached before Update so the context tracks
-                        // this booking id. Update then marks every column of the loaded booking as
+                        // Update marks every column of the loaded booking and of its passengers as
                         // modified.
-                        db.BookMaster.Attach(new BookMaster { BookingId = book.BookingId });
                         db.BookMaster.Update(book);
                         db.SaveChanges();
                         // The quotation status and back-office steps run after the commit, so a
@@ -339,7 +338,6 @@ namespace VALDEDOR.Air
                         }
 
                         #endregion
-                        db.BookMaster.Attach(new BookMaster { BookingId = book.BookingId });
                         db.BookMaster.Update(book);
                         db.SaveChanges();
                         contextTransaction.Commit();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using MELTAFEN.Models;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -53,11 +54,13 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
-        public async Task Ticketing_a_booking_over_the_JSON_convention_keeps_the_replys_ticket_numbers_on_the_sessions_travellers()
+        public async Task Ticketing_a_booking_over_the_JSON_convention_saves_the_replys_ticket_numbers_on_the_bookings_travellers()
         {
             using var listener = new TestListener();
             var served = listener.Answer("{\"AirResult\":{\"PNRNo\":\"CP1\"},\"PassengerDetails\":[{\"eTicketNumber\":\"1761234567\"},{\"eTicketNumber\":\"1761234568\"}]}", "application/json");
-            Settings(("Cockpit_URL", listener.Url));
+            Settings(("Cockpit_URL", listener.Url), ("BackOffice_Provider", ""));
+            using var sql = new SqlServerListener(new BookMaster { BookingId = 5, PNRNo = "CP1", PaymentType = "PrePaid" },
+                new BookPaxDetails { PaxId = 1, BookingId = 5, FirstName = "ANN" }, new BookPaxDetails { PaxId = 2, BookingId = 5, FirstName = "BOB" }).ForDataLayer();
             NewSession();
             SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.Cockpit.ToString(), PNRNo = "CP1" });
             SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), new PassengerDetailsRequest
@@ -68,9 +71,12 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.True(global::ObbeMex.AirServiceWS.BookTicket());
 
             Assert.Equal("/BookTicket", (await served).Path);
-            // UpdateAirBooking saves the booking as ticketed from these numbers.
-            var kept = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
-            Assert.Equal(new[] { ("ANN", "1761234567"), ("BOB", "1761234568") }, kept.PassengerDetails.Select(p => (p.FirstName, p.eTicketNumber)));
+            // The reservation page's next step, after a ticketing there.
+            Assert.True(global::VALDEDOR.Air.AirBookingsBL.UpdateAirBooking(true));
+            var saved = Assert.Single(sql.Statements, s => s.Sql.Contains("UPDATE [BookPaxDetails]"));
+            Assert.Contains("UPDATE [BookMaster]", saved.Sql);
+            // each traveller's row with its number (FirstName comes before TicketNo)
+            Assert.Equal(new[] { "ANN", "1761234567", "BOB", "1761234568" }, saved.Values.Where(v => v is "ANN" or "BOB" or "1761234567" or "1761234568"));
         }
 
         [Fact]
