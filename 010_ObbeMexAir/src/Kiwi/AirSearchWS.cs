@@ -14,9 +14,9 @@ namespace ObbeMex.Air.Kiwi
     /// Kiwi deals: the cheapest fare to each destination (the search's arrival city when it has
     /// one) from the search's departure city over the coming days. The search goes as JSON to
     /// Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the apikey header; the reply lists the offers
-    /// under "data" (flyFrom, flyTo, price, local_departure, local_arrival, route) in the reply's
-    /// "currency". It counts the adults, children and infants searched, and a round trip sends the
-    /// return leg's date (return_from/return_to).
+    /// under "data" (flyFrom, flyTo, price, local_departure, local_arrival, route: its flights with
+    /// their airline and flight_no) in the reply's "currency". It counts the adults, children and
+    /// infants searched, and a round trip sends the return leg's date (return_from/return_to).
     /// </summary>
     public class AirSearchWS
     {
@@ -64,11 +64,11 @@ namespace ObbeMex.Air.Kiwi
                 var legs = new List<AirResultFromTo>();
                 foreach (var direction in route.GroupBy(s => (int?)s["return"] ?? 0).OrderBy(g => g.Key))
                 {
-                    legs.Add(Leg(direction.First(), direction.Last()));
+                    legs.Add(Leg(direction.ToList()));
                 }
                 if (legs.Count == 0)
                 {
-                    legs.Add(Leg(offer, offer));
+                    legs.Add(Leg(new List<JObject> { offer }));
                 }
                 results.Add(new AirResult
                 {
@@ -93,14 +93,24 @@ namespace ObbeMex.Air.Kiwi
             return new PriceInfo { Currency = currency, PaxType = paxType, PaxQty = paxQty, EquivPrice = perPassenger, TotalPrice = perPassenger, NetPrice = perPassenger * paxQty };
         }
 
-        private static AirResultFromTo Leg(JObject first, JObject last)
+        /// <summary>One direction of the route: from its first flight to its last, with a flight row for each (airline, flight_no).</summary>
+        private static AirResultFromTo Leg(List<JObject> flights)
         {
             return new AirResultFromTo
             {
-                DepartureLocation = (string)first["flyFrom"],
-                ArrivalLocation = (string)last["flyTo"],
-                DepartureDateTime = (DateTime?)first["local_departure"] ?? DateTime.MinValue,
-                ArrivalDateTime = (DateTime?)last["local_arrival"] ?? DateTime.MinValue
+                DepartureLocation = (string)flights[0]["flyFrom"],
+                ArrivalLocation = (string)flights[^1]["flyTo"],
+                DepartureDateTime = (DateTime?)flights[0]["local_departure"] ?? DateTime.MinValue,
+                ArrivalDateTime = (DateTime?)flights[^1]["local_arrival"] ?? DateTime.MinValue,
+                FlightDetails = flights.Select(f => new FlightDetails
+                {
+                    AirlineCode = (string)f["airline"],
+                    FlightNo = (string)f["flight_no"],
+                    DepartureLocation = (string)f["flyFrom"],
+                    ArrivalLocation = (string)f["flyTo"],
+                    DepartureDateTime = (DateTime?)f["local_departure"] ?? DateTime.MinValue,
+                    ArrivalDateTime = (DateTime?)f["local_arrival"] ?? DateTime.MinValue
+                }).ToList()
             };
         }
     }

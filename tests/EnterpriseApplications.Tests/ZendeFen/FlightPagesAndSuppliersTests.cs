@@ -22,7 +22,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page and the booking; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -55,12 +55,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task AKiwiRoundTripForTwoAdultsAChildAndAnInfantIsPricedForFourAndItsTravellersPageBooksFour()
+        public async Task AKiwiRoundTripForTwoAdultsAChildAndAnInfantIsPricedForFourAndItsTravellersPageBooksAndSavesFour()
         {
             using var listener = new TestListener();
             var calls = listener.Answer(4, (c, body) => c.Request.Url.AbsolutePath != "/DealsSearch" ? "{}" : @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":400,""route"":[
-                {""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0},
-                {""flyFrom"":""KHI"",""flyTo"":""DXB"",""local_departure"":""2030-05-08T08:00:00"",""local_arrival"":""2030-05-08T10:00:00"",""return"":1}]}]}");
+                {""airline"":""FZ"",""flight_no"":331,""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0},
+                {""airline"":""FZ"",""flight_no"":332,""flyFrom"":""KHI"",""flyTo"":""DXB"",""local_departure"":""2030-05-08T08:00:00"",""local_arrival"":""2030-05-08T10:00:00"",""return"":1}]}]}");
             Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             var http = SessionContext.Start(factory.Services.CreateScope().ServiceProvider);
@@ -98,8 +98,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var travellers = new PassengerDetailsRequest();
             await home.TryUpdateModelAsync(travellers, "", new FormValueProvider(BindingSource.Form, new FormCollection(form), CultureInfo.InvariantCulture));
             Assert.Equal("Success_RedirectToPrePaid", ((ContentResult)home.TravellersBooking(travellers, null)).Content);
-            // The booking's save (InsertAirBooking) needs the database.
-            Assert.Equal("Error", home.ReservationProcessing_LPO_OR_PrePaid());
+            // The booking's save (InsertAirBooking), at the listener.
+            using var sql = new SqlServerListener().ForDataLayer();
+            Assert.Equal("Success", home.ReservationProcessing_LPO_OR_PrePaid());
+            Assert.Contains("FZ", Assert.Single(sql.Statements, s => s.Sql.Contains("INSERT INTO [BookMaster]")).Values);
 
             var seen = await calls;
             Assert.Contains(@"""flight_type"":""round"",""adults"":2,""children"":1,""infants"":1", seen[0].Body);
