@@ -59,7 +59,7 @@ namespace VALDEDOR.Air
                                 EquivPrice_ADT = priceInfo.EquivPrice;
                                 TotalPrice_ADT = priceInfo.TotalPrice;
                             }
-                            else if (priceInfo.PaxType == En_PaxType.CHD.ToString())
+                            else if (priceInfo.PaxType == En_PaxType.CNN.ToString())
                             {
                                 EquivPrice_CHD = priceInfo.EquivPrice;
                                 TotalPrice_CHD = priceInfo.TotalPrice;
@@ -223,7 +223,7 @@ namespace VALDEDOR.Air
                             {
                                 ReturnSF = countryServiceFeeAdult;
                             }
-                            else if (priceInfo.PaxType == En_PaxType.CHD.ToString())
+                            else if (priceInfo.PaxType == En_PaxType.CNN.ToString())
                             {
                                 ReturnSF = countryServiceFeeChild;
                             }

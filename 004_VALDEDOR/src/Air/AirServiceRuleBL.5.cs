@@ -183,7 +183,7 @@ namespace VALDEDOR.Air
                             //*********To check Service Fee Applied============
 
                             if (lstServiceRule != null && objPriceLoop.PaxType != En_PaxType.INS.ToString() && objPriceLoop.PaxType != En_PaxType.LBR.ToString()
-                                && objPriceLoop.PaxType != En_PaxType.YTH.ToString() && objPriceLoop.PaxType != En_PaxType.CNN.ToString()
+                                && objPriceLoop.PaxType != En_PaxType.YTH.ToString()
                                 && objPriceLoop.PaxType != En_PaxType.SRC.ToString() && objPriceLoop.PaxType != En_PaxType.STU.ToString())
                             {
                                 for (int j = 0; j < lstServiceRule.Count; j++)
@@ -1165,14 +1165,14 @@ namespace VALDEDOR.Air
                                                         }
                                                         price = price * Convert.ToDecimal(lstServiceRule[j].ADTPercentage) / 100;
 
-                                                        // Only the ADT and CHD percentage branches set this.
+                                                        // Only the ADT and CNN percentage branches set this.
                                                         // An infant row, or any row priced by amount, gives
                                                         // a PassengerType commission of 0.
                                                         percentage = Convert.ToDecimal(lstServiceRule[j].ADTPercentage);
                                                     }
 
                                                 }
-                                                else if (objPriceLoop.PaxType == En_PaxType.CHD.ToString())
+                                                else if (objPriceLoop.PaxType == En_PaxType.CNN.ToString())
                                                 {
                                                     if (lstServiceRule[j].CHDAmount != null)
                                                     {
@@ -2728,7 +2728,7 @@ namespace VALDEDOR.Air
                                                             }
 
                                                         }
-                                                        else if (objPriceLoop.PaxType == En_PaxType.CHD.ToString())
+                                                        else if (objPriceLoop.PaxType == En_PaxType.CNN.ToString())
                                                         {
                                                             if (lstServiceRule[jServiceCnt].CHDAmount != null)
                                                             {

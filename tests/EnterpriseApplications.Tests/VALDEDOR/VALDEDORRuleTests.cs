@@ -171,6 +171,24 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(50m, result.ServiceFee);
         }
 
+        [Fact]
+        public void A_passenger_type_service_rule_gives_the_searchs_child_its_child_fee()
+        {
+            StartRequest(("Sabre_IsAirAvailability", "0"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Air_Search.ToString(), new AirSearch { FareLocations = new List<FareLocation> { new FareLocation { DepartureOn = DateTime.Now.AddDays(10) } } });
+            // The active rule the rules' procedure returns: a gross service fee of 20 an adult and 10 a child.
+            using var sql = new SqlServerListener(new Usp_GetAppliedAirserviceRuleResult { ServiceRuleId = 1, IsActive = true, ApplicableType = En_ServiceFeeApplicable.PassengerType.ToString(),
+                SFType = En_ServiceFeeType.GrossServiceFee.ToString(), IsRetain = true, ADTAmount = 20m, CHDAmount = 10m }).ForDataLayer();
+            var adult = new PriceInfo { PaxType = "ADT", PaxQty = 2, EquivPrice = 300m };
+            var child = new PriceInfo { PaxType = En_PaxType.CNN.ToString(), PaxQty = 1, EquivPrice = 200m };
+
+            AirServiceRuleBL.ApplyServiceFee(new List<AirResult> { new AirResult { Supplier = "Kiwi", PriceInfo = new[] { adult, child }, AirResultFromTo = new List<AirResultFromTo>() } });
+
+            Assert.Equal((20m, 10m), (adult.GrossServiceFee, child.GrossServiceFee));
+            Assert.Equal(210m, child.TotalPrice);
+        }
+
         private const string KnetKey = "0123456789ABCDEF";
 
         // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
