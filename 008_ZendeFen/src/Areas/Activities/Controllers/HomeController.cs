@@ -1172,6 +1172,8 @@ namespace ZendeFen.Areas.Activities.Controllers
                     {
                         provider = provider.ToLower();
                     }
+                    SessionHelper.SetObjectAsJson(En_Session.ActivitySelectedResult.ToString(), objHotel);
+                    SessionHelper.SetObjectAsJson(En_Session.TravellerDetails.ToString(), objPassengerDetailsRequest);
                     SessionHelper.SetObjectAsJson("pg_parameters", PaymentParameters);
                     return Json(new { Message = "SuccessPaymentGateWayUrl", Url = "/PaymentGateway/Service" });
                 }
