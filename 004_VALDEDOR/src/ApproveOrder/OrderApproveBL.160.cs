@@ -11,12 +11,20 @@ namespace VALDEDOR.ApproveOrder
     public static partial class OrderApproveBL
     {
         /// <summary>
-        /// One page of the approval list for the search criteria, in the grid's JSON shape.
+        /// One page of the approval list for the search criteria and the grid's search rules, in the grid's JSON shape.
         /// </summary>
         public static JsonResult FetchGridData(GridSettings grid, OrderApprovePageViewModel model)
         {
             int totalRecords;
-            var rows = OrderApproveSearchRequestBL.FetchOrderApproveDetailsNew(model).GridCommonSettings(grid, out totalRecords);
+            var custs = OrderApproveSearchRequestBL.FetchOrderApproveDetailsNew(model).AsQueryable();
+            if (grid.IsSearch && grid.Where.groupOp == "AND")
+            {
+                foreach (var rule in grid.Where.rules)
+                {
+                    custs = custs.Where(rule.field, rule.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), rule.op));
+                }
+            }
+            var rows = custs.GridCommonSettings(grid, out totalRecords);
             var pageCount = (int)Math.Ceiling((double)totalRecords / (double)grid.PageSize);
             return new JsonResult(new
             {

@@ -25,7 +25,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 {
     public partial class OrderApproveController : BaseController
     {
-        public string SaveOrderApprove(FormCollection fc)
+        public string SaveOrderApprove(IFormCollection fc)
         {
             try
             {
@@ -171,10 +171,10 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                     objOrderApproveDetailViewModel.OrderApproveDetail = objOrderApprove;
                     UserGroup objUserGroup = null;
 
-                    if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroups.ToString()) != null)
+                    if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null)
                     {
 
-                        objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroups.ToString());
+                        objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
 
                         if (objUserGroup != null)
                         {
@@ -240,7 +240,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                 return ex.Message;
             }
         }
-        public string SaveOrderReject(FormCollection fc)
+        public string SaveOrderReject(IFormCollection fc)
         {
             try
             {
@@ -274,9 +274,9 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
                 foreach (var item in lstbookingdetail)
                 {
-                    if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroups.ToString()) != null)
+                    if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null)
                     {
-                        UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroups.ToString());
+                        UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                         if (objUserGroup != null)
                         {
                             if (item.CorporateId > 0)

@@ -34,7 +34,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                 if (loggedInUser.GroupType == "CRT")
                 {
                     #region FIll Session values
-                    var corporateId = HttpContext.Session.GetString(En_Session.CoroprateID.ToString()) == null ? 0 : Convert.ToInt32(HttpContext.Session.GetString(En_Session.CoroprateID.ToString()));
+                    var corporateId = HttpContext.Session.GetString(En_Session.UserCorporateIdSession.ToString()) == null ? 0 : Convert.ToInt32(HttpContext.Session.GetString(En_Session.UserCorporateIdSession.ToString()));
                     if (corporateId != 0)
                     {
                         Corporate = CorporateBL.GetCorporateName(corporateId);
@@ -156,7 +156,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
             var result = GetTripPlanner(TRId, true, true);
 
             // Check if Trip Planner policy version is active
-            var corporateIdStr = HttpContext.Session.GetString(En_Session.CoroprateID.ToString());
+            var corporateIdStr = HttpContext.Session.GetString(En_Session.UserCorporateIdSession.ToString());
             if (!string.IsNullOrEmpty(corporateIdStr) && int.TryParse(corporateIdStr, out int corporateId))
             {
                 using (var db = new STPEntities())

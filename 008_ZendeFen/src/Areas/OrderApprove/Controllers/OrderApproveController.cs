@@ -78,7 +78,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
         public ActionResult ReloadGrid()
         {
-            return PartialView("~/OrderApprove/Views/OrderApprove/_OrderApproveGrid.cshtml");
+            return PartialView("~/Areas/OrderApprove/Views/OrderApprove/_OrderApproveGrid.cshtml");
         }
 
 
