@@ -721,6 +721,7 @@ namespace ZendeFen.Controllers
                 catch (Exception)
                 {
                 }
+                VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
                 HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
                 this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -872,6 +873,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
 
               this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -1004,6 +1006,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
@@ -1143,6 +1146,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
@@ -1289,6 +1293,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               VALDEDOR.CommonBL.UpdateSessionCRTIsApprovalProcess();
 
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
@@ -1397,6 +1402,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -1514,6 +1520,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -1623,6 +1630,7 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
