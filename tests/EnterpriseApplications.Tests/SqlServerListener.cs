@@ -1,4 +1,5 @@
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
@@ -13,7 +14,7 @@ namespace EnterpriseApplications.Tests
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
     /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column), a
-    /// stored procedure with its result type's columns and no row, an OUTPUT clause with one row, anything
+    /// stored procedure with its result type's columns and the rows of that type given, an OUTPUT clause with one row, anything
     /// else with one row affected.
     /// </summary>
     internal sealed class SqlServerListener : IDisposable
@@ -105,30 +106,74 @@ namespace EnterpriseApplications.Tests
             return Done(w, 0, 0, 0);
         }
 
-        // sp_executesql's statement: the first parameter of the call (NVARCHAR, NVARCHAR(MAX) or NTEXT).
-        private static string RpcStatement(byte[] body, int at)
+        /// <summary>Each sp_executesql call the program made: its statement and its parameters' values by name (without the @).</summary>
+        public ConcurrentQueue<(string Sql, Dictionary<string, object> Values)> Calls { get; } = new ConcurrentQueue<(string, Dictionary<string, object>)>();
+
+        // sp_executesql's parameters: the statement first, then the declarations and the values. Values are read for
+        // integers, bit, decimal, float, GUID and text (dates and money as their bytes); any other type ends the reading.
+        private string RpcStatement(byte[] body, int at)
         {
             int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
             at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
-            at += 1 + body[at] * 2 + 1;
-            byte type = body[at++];
-            var text = new MemoryStream();
-            if (type == 0x63)
+            var values = new List<(string Name, object Value)>();
+            while (at < body.Length)
             {
-                at += 4 + 5;
-                text.Write(body, at + 4, BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)));
+                string parameter = Encoding.Unicode.GetString(body, at + 1, body[at] * 2).TrimStart('@');
+                at += 1 + body[at] * 2 + 1;
+                byte type = body[at++];
+                object value;
+                if (type is 0xE7 or 0xA7 or 0xA5 or 0xEF or 0xAF or 0xAD)
+                {
+                    bool max = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF;
+                    at += 2 + (type is 0xA5 or 0xAD ? 0 : 5);
+                    var data = new MemoryStream();
+                    bool isNull;
+                    if (max)
+                    {
+                        isNull = BinaryPrimitives.ReadUInt64LittleEndian(body.AsSpan(at)) == ulong.MaxValue;
+                        for (at += 8; !isNull && BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
+                            data.Write(body, at + 4, chunk);
+                        at += isNull ? 0 : 4;
+                    }
+                    else
+                    {
+                        int length = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
+                        isNull = length == 0xFFFF;
+                        if (!isNull) data.Write(body, at + 2, length);
+                        at += 2 + (isNull ? 0 : length);
+                    }
+                    value = isNull ? null : type is 0xE7 or 0xEF ? Encoding.Unicode.GetString(data.ToArray()) : type is 0xA7 or 0xAF ? Encoding.Latin1.GetString(data.ToArray()) : data.ToArray();
+                }
+                else if (type is 0x63 or 0x23)
+                {
+                    at += 4 + 5;
+                    int length = BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at));
+                    value = length < 0 ? null : type == 0x63 ? Encoding.Unicode.GetString(body, at + 4, length) : Encoding.Latin1.GetString(body, at + 4, length);
+                    at += 4 + Math.Max(length, 0);
+                }
+                else if (type is 0x26 or 0x68 or 0x6A or 0x6C or 0x6D or 0x24 or 0x6E or 0x6F or 0x28 or 0x29 or 0x2A or 0x2B)
+                {
+                    byte scale = type is 0x6A or 0x6C ? body[at + 2] : (byte)0;
+                    at += type is 0x6A or 0x6C ? 3 : type == 0x28 ? 0 : 1;
+                    int length = body[at++];
+                    byte[] data = body.AsSpan(at, length).ToArray();
+                    at += length;
+                    value = length == 0 ? null : type switch
+                    {
+                        0x68 => data[0] != 0,
+                        0x24 => new Guid(data),
+                        0x6D => length == 8 ? BitConverter.ToDouble(data) : BitConverter.ToSingle(data),
+                        0x26 => length == 1 ? data[0] : length == 2 ? BitConverter.ToInt16(data) : length == 4 ? (object)BitConverter.ToInt32(data) : BitConverter.ToInt64(data),
+                        0x6A or 0x6C => (data[0] == 0 ? -1 : 1) * (decimal)new BigInteger(data.AsSpan(1), isUnsigned: true) / (decimal)Math.Pow(10, scale),
+                        _ => data, // dates and money: their bytes
+                    };
+                }
+                else break;
+                values.Add((parameter, value));
             }
-            else if (BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
-            {
-                for (at += 2 + 5 + 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
-                    text.Write(body, at + 4, chunk);
-            }
-            else
-            {
-                at += 2 + 5;
-                text.Write(body, at + 2, BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)));
-            }
-            return Encoding.Unicode.GetString(text.ToArray());
+            string sql = (string)values[0].Value;
+            Calls.Enqueue((sql, values.Skip(2).ToDictionary(v => v.Name, v => v.Value)));
+            return sql;
         }
 
         private byte[] Answer(string sql)
@@ -152,7 +197,8 @@ namespace EnterpriseApplications.Tests
             else if (exec.Success)
             {
                 IEntityType result = Models.SelectMany(m => m.GetEntityTypes()).First(e => e.ClrType.Name == exec.Groups[1].Value + "Result");
-                columns.AddRange(result.GetProperties().Select(p => (p.GetColumnName() ?? p.Name, p.ClrType, (Func<object, object>)(row => null))));
+                columns.AddRange(result.GetProperties().Select(p => (p.GetColumnName() ?? p.Name, p.ClrType, (Func<object, object>)(row => p.PropertyInfo?.GetValue(row)))));
+                answer = rows.Where(r => r.GetType() == result.ClrType);
             }
             else if (select.Success)
             {

@@ -1,5 +1,6 @@
 using System.Net.WebSockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using MELTAFEN;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
@@ -126,23 +127,74 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task AGridListBindsJqGridsPageRowsAndSort()
+        public async Task ACorporateTravellersApprovalGridAsksForItsCorporateAndPagesTheSearchedRows()
         {
-            var client = Site("SA", Enumerable.Range(1, 12).Select(i => new vw_Cms_Pages { PageId = i, PageName = "Page " + i }).ToArray());
+            var client = Site("CRT", new object[] { new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" } }.Concat(
+                Enumerable.Range(1, 12).Select(i => new Usp_ApprovedOrderList_NewResult { OrderNo = i, BookingType = i % 3 == 0 ? "HotelBooking" : "FlightBooking" })).ToArray());
+            user.CorporateId = 5;
+            user.GroupType = "CRT";
+            Settings(("Currency_Default", "AED"), ("TC_IsActive", "1"));
             await SignIn(client);
+            string filters = Uri.EscapeDataString("{\"groupOp\":\"AND\",\"rules\":[{\"field\":\"BookingType\",\"op\":\"eq\",\"data\":\"HotelBooking\"}]}");
 
-            var grid = JObject.Parse(await (await client.GetAsync("/Admin/Pages/GetPagesData?_search=false&page=1&rows=10&sidx=PageId&sord=asc")).Content.ReadAsStringAsync());
+            var grid = JObject.Parse(await (await client.GetAsync("/OrderApprove/OrderApprove/OrderApprovalDetail?filterOption=0&_search=true&page=1&rows=3&sidx=OrderNo&sord=desc&filters=" + filters)).Content.ReadAsStringAsync());
 
-            Assert.Equal(1, (int)grid["page"]);
-            Assert.Equal(2, (int)grid["total"]);
-            Assert.Equal(12, (int)grid["records"]);
+            Assert.Equal(new long[] { 12, 9, 6 }, grid["Rows"].Select(r => (long)r["OrderNo"]));
+            Assert.Equal(2, (int)grid["Total"]);
+            Assert.Equal(4, (int)grid["Records"]);
+            Assert.Equal("Acme", sql.Calls.Single(c => c.Sql.Contains("[Usp_ApprovedOrderList_New]")).Values["Corporate"]);
         }
 
         [Fact]
-        public async Task AMessengerNoticeReachesAUserAfterANormalSignIn()
+        public async Task AnApproverOpensTheOrderAndApprovesAndRejectsItThroughSpApproveTR()
+        {
+            var client = Site("SA", new BookMaster { BookingId = 41, BookingType = "HotelBooking", Hotel_DestinationCode = "DXB", CorporateId = 5, NextApprovalId = "#7#", TripType = 2, BookDate = DateTime.Today, CreatedOn = DateTime.Today },
+                new BookPaxDetails { PaxId = 1, BookingId = 41, FirstName = "Bea" }, new TripType_ServiceRule { TripType = "Business" }, new Corporate { CorporateId = 5, IsApprovalProcess = true });
+            await SignIn(client);
+
+            string order = await (await client.GetAsync("/OrderApprove/OrderApprove/GetOrderApproveById?bookingId=41")).Content.ReadAsStringAsync();
+            var form = new Dictionary<string, string> { ["BookingId"] = "41", ["IsApproved"] = "1", ["OrderApproveDetail.Remarks"] = "ok" };
+            var approve = await client.PostAsync("/OrderApprove/OrderApprove/SaveOrderApprove", new FormUrlEncodedContent(form));
+            var reject = await client.PostAsync("/OrderApprove/OrderApprove/SaveOrderReject", new FormUrlEncodedContent(form));
+
+            Assert.Contains("41 HotelBooking Business DXB", order);
+            Assert.Contains("<form method=\"post\" action=\"/OrderApprove/OrderApprove/SaveOrderApprove\">", order);
+            Assert.Contains("formaction=\"/OrderApprove/OrderApprove/SaveOrderReject\"", order);
+            Assert.Equal("Success", await approve.Content.ReadAsStringAsync());
+            Assert.Equal("Success", await reject.Content.ReadAsStringAsync());
+            var steps = sql.Calls.Where(c => c.Sql.Contains("[sp_ApproveTR]")).Select(c => c.Values).ToList();
+            Assert.Equal(new object[] { 41L, 1, 7, "ok" }, new[] { steps[0]["Bookingid"], steps[0]["isApprove"], steps[0]["UserId"], steps[0]["Remark"] });
+            Assert.Equal(new object[] { 41L, 0, 7 }, new[] { steps[1]["Bookingid"], steps[1]["isApprove"], steps[1]["UserId"] });
+        }
+
+        [Fact]
+        public async Task TheAirTabsFormSavesItsTypedValuesThroughItsOwnAction()
+        {
+            var client = Site("SA", new vw_PortalSettings { CompanyId = 1, LanguageId = 1, PortalSettingsLangId = 1 }, new global::MELTAFEN.Models.PortalSettings { CompanyId = 1 },
+                new PortalSettings_Lang { PortalSettingsLangId = 1, LanguageId = 1 });
+            await SignIn(client);
+            string page = await (await client.GetAsync("/Admin/Settings/PortalSettingAirDetails?LanguageId=1")).Content.ReadAsStringAsync();
+
+            Assert.Contains("<form method=\"post\" action=\"/Admin/Settings/SavePortalSettingsAir\">", page);
+            var fields = Regex.Matches(page, "<input (?![^>]*checkbox)[^>]*name=\"(\\w+)\"[^>]*value=\"([^\"]*)\"").Select(m => KeyValuePair.Create(m.Groups[1].Value, m.Groups[2].Value)).ToList();
+            fields.RemoveAll(f => f.Key is "Air_PNR_QueueNo" or "Air_MaxServiceFee");
+            fields.AddRange(new[] { KeyValuePair.Create("Air_PNR_QueueNo", "Q55"), KeyValuePair.Create("Air_MaxServiceFee", "12.5") });
+            var save = await client.PostAsync("/Admin/Settings/SavePortalSettingsAir", new FormUrlEncodedContent(fields));
+
+            Assert.Equal("/Admin/Settings/PortalSettingsDetails?CompanyId=1&tabid=2", save.Headers.Location.OriginalString);
+            var update = sql.Calls.Single(c => c.Sql.Contains("UPDATE [PortalSettings] SET")).Values;
+            Assert.Contains("Q55", update.Values);
+            Assert.Contains(12.5m, update.Values);
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task AMessengerNoticeReachesAUserAfterASignInWithOrWithoutOpeningTheHomePageFirst(bool homeFirst)
         {
             var client = Site("SA");
             OBVATOStaticData.ST_ActiveSessions = new List<ActiveSession>();
+            if (homeFirst) await client.GetAsync("/");
             await SignIn(client);
             await client.GetAsync("/Admin/Home/Index");
             string request = Guid.NewGuid().ToString();
@@ -162,7 +214,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task WithoutMultiLoginASignInKeepsItsSessionAndSendsTheUsersOtherSessionToLogin()
+        public async Task WithoutMultiLoginEachSignInKeepsItsSessionAndSendsTheUsersOtherSessionToLogin()
         {
             var first = Site("DA");
             Settings(("Currency_Default", "AED"), ("MISC_DonotAllowUsersMultilogin", "1"));
@@ -176,12 +228,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(200, (int)(await second.GetAsync("/Admin/Home/Index")).StatusCode);
 
             Assert.Equal("/Login", (await first.GetAsync("/Admin/Home/Index")).Headers.Location.OriginalString);
+            // signing in again there keeps that session and sends the other one to Login
+            await SignIn(first);
+            Assert.Equal(200, (int)(await first.GetAsync("/Admin/Home/Index")).StatusCode);
+            Assert.Equal("/Login", (await second.GetAsync("/Admin/Home/Index")).Headers.Location.OriginalString);
         }
 
         private SqlServerListener sql;
         private WebApplicationFactory<Program> site;
+        private vw_Users user;
 
-        /// <summary>The site on a SQL Server listener that holds the user "ann" (password Pass-1234) of the group stored as group, and the rows more; its client keeps the cookies.</summary>
+        /// <summary>The site on a SQL Server listener that holds the user "ann" (password Pass-1234, the view row in user) of the group stored as group, and the rows more; its client keeps the cookies.</summary>
         private HttpClient Site(string group, params object[] more)
         {
             Settings(("Currency_Default", "AED"));
@@ -189,8 +246,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings() };
             var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
             identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
-            sql = new SqlServerListener(new object[] { identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = group },
-                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 0, FirstName = "Ann", DOB = new DateTime(1990, 5, 17) } }.Concat(more).ToArray());
+            sql = new SqlServerListener(new object[] { identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = group },
+                user = new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 0, FirstName = "Ann", DOB = new DateTime(1990, 5, 17) } }.Concat(more).ToArray());
             site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
             var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
             using var scope = site.Services.CreateScope();
