@@ -1,4 +1,5 @@
 using System.Buffers.Binary;
+using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
@@ -19,7 +20,7 @@ namespace EnterpriseApplications.Tests
     /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column;
     /// a FROM of a SELECT reads the inner table), a stored procedure with its result type's columns and the rows
     /// of that type, an OUTPUT clause with one row (a MERGE's with one for each of its rows, a batch's with one for
-    /// each statement), anything else with one row affected. It keeps each statement it was sent (Statements).
+    /// each statement), anything else with one row affected. It keeps each call with its parameters' values (Calls).
     /// </summary>
     internal sealed class SqlServerListener : IDisposable
     {
@@ -76,8 +77,8 @@ namespace EnterpriseApplications.Tests
                         {
                             0x12 => new byte[] { 0, 0, 21, 0, 6, 1, 0, 27, 0, 1, 2, 0, 28, 0, 1, 4, 0, 29, 0, 1, 0xFF, 16, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 },
                             0x10 => LoginAck(),
-                            0x01 => Answer(Record(new List<string> { Encoding.Unicode.GetString(body, headers, body.Length - headers) })),
-                            0x03 => Answer(Record(RpcValues(body, headers))),
+                            0x01 => Answer(Encoding.Unicode.GetString(body, headers, body.Length - headers)),
+                            0x03 => Answer(RpcStatement(body, headers)),
                             _ => Done(new BinaryWriter(new MemoryStream()), 0, 0, 0),
                         };
                         for (int at = 0; at < answer.Length || at == 0; at += 4088)
@@ -93,16 +94,6 @@ namespace EnterpriseApplications.Tests
                     // the client closed the connection
                 }
             }
-        }
-
-        /// <summary>The statements received, in order, each with the values of its parameters (see RpcValues).</summary>
-        public List<(string Sql, List<string> Values)> Statements { get; } = new List<(string, List<string>)>();
-
-        // A call's statement and, after sp_executesql's declaration of them, its parameters.
-        private string Record(List<string> call)
-        {
-            lock (Statements) Statements.Add((call[0], call.Skip(2).ToList()));
-            return call[0];
         }
 
         private static (byte, byte[]) Read(Stream stream)
@@ -131,58 +122,74 @@ namespace EnterpriseApplications.Tests
             return Done(w, 0, 0, 0);
         }
 
-        // The values of the call's parameters, sp_executesql's statement first: the text of a string
-        // ((N)(VAR)CHAR, (N)(VAR)CHAR(MAX), (N)TEXT), null for a value of another type or a null.
-        private static List<string> RpcValues(byte[] body, int at)
+        /// <summary>Each sp_executesql call the program made: its statement and its parameters' values by name (without the @).</summary>
+        public ConcurrentQueue<(string Sql, Dictionary<string, object> Values)> Calls { get; } = new ConcurrentQueue<(string, Dictionary<string, object>)>();
+
+        // sp_executesql's parameters: the statement first, then the declarations and the values. Values are read for
+        // integers, bit, decimal, float, GUID and text (dates and money as their bytes); any other type ends the reading.
+        private string RpcStatement(byte[] body, int at)
         {
-            var values = new List<string>();
             int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
-            for (at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2; at < body.Length && body[at] < 0x80; )
+            at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
+            var values = new List<(string Name, object Value)>();
+            while (at < body.Length)
             {
+                string parameter = Encoding.Unicode.GetString(body, at + 1, body[at] * 2).TrimStart('@');
                 at += 1 + body[at] * 2 + 1;
                 byte type = body[at++];
-                bool unicode = type is 0xE7 or 0xEF or 0x63, text = unicode || type is 0xA7 or 0xAF or 0x23;
-                var data = new MemoryStream();
-                int length = -1;
-                if (type is 0x63 or 0x23 or 0x22)
+                object value;
+                if (type is 0xE7 or 0xA7 or 0xA5 or 0xEF or 0xAF or 0xAD)
                 {
-                    at += 4 + (text ? 5 : 0);
-                    length = BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at));
-                    at += 4;
-                }
-                else if (type is 0xE7 or 0xEF or 0xA7 or 0xAF or 0xA5 or 0xAD && BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF)
-                {
-                    at += 2 + (text ? 5 : 0);
-                    if (BinaryPrimitives.ReadInt64LittleEndian(body.AsSpan(at)) != -1)
+                    bool max = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) == 0xFFFF;
+                    at += 2 + (type is 0xA5 or 0xAD ? 0 : 5);
+                    var data = new MemoryStream();
+                    bool isNull;
+                    if (max)
                     {
-                        for (at += 8; BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
+                        isNull = BinaryPrimitives.ReadUInt64LittleEndian(body.AsSpan(at)) == ulong.MaxValue;
+                        for (at += 8; !isNull && BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at)) is int chunk && chunk > 0; at += 4 + chunk)
                             data.Write(body, at + 4, chunk);
-                        length = (int)data.Length;
-                        at += 4;
+                        at += isNull ? 0 : 4;
                     }
-                    else at += 8;
+                    else
+                    {
+                        int length = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
+                        isNull = length == 0xFFFF;
+                        if (!isNull) data.Write(body, at + 2, length);
+                        at += 2 + (isNull ? 0 : length);
+                    }
+                    value = isNull ? null : type is 0xE7 or 0xEF ? Encoding.Unicode.GetString(data.ToArray()) : type is 0xA7 or 0xAF ? Encoding.Latin1.GetString(data.ToArray()) : data.ToArray();
                 }
-                else if (type is 0xE7 or 0xEF or 0xA7 or 0xAF or 0xA5 or 0xAD)
+                else if (type is 0x63 or 0x23)
                 {
-                    at += 2 + (text ? 5 : 0);
-                    length = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at)) is ushort n && n != 0xFFFF ? n : -1;
-                    at += 2;
+                    at += 4 + 5;
+                    int length = BinaryPrimitives.ReadInt32LittleEndian(body.AsSpan(at));
+                    value = length < 0 ? null : type == 0x63 ? Encoding.Unicode.GetString(body, at + 4, length) : Encoding.Latin1.GetString(body, at + 4, length);
+                    at += 4 + Math.Max(length, 0);
                 }
-                else
+                else if (type is 0x26 or 0x68 or 0x6A or 0x6C or 0x6D or 0x24 or 0x6E or 0x6F or 0x28 or 0x29 or 0x2A or 0x2B)
                 {
-                    // a fixed-size value: its type's length (precision and scale for a decimal, a scale
-                    // for a time; none for a date), then its own length and bytes
-                    at += type is 0x6A or 0x6C ? 3 : type is 0x28 ? 0 : 1;
-                    at += 1 + body[at];
-                }
-                if (length >= 0 && data.Length == 0) // a value not sent in chunks
-                {
-                    data.Write(body, at, length);
+                    byte scale = type is 0x6A or 0x6C ? body[at + 2] : (byte)0;
+                    at += type is 0x6A or 0x6C ? 3 : type == 0x28 ? 0 : 1;
+                    int length = body[at++];
+                    byte[] data = body.AsSpan(at, length).ToArray();
                     at += length;
+                    value = length == 0 ? null : type switch
+                    {
+                        0x68 => data[0] != 0,
+                        0x24 => new Guid(data),
+                        0x6D => length == 8 ? BitConverter.ToDouble(data) : BitConverter.ToSingle(data),
+                        0x26 => length == 1 ? data[0] : length == 2 ? BitConverter.ToInt16(data) : length == 4 ? (object)BitConverter.ToInt32(data) : BitConverter.ToInt64(data),
+                        0x6A or 0x6C => (data[0] == 0 ? -1 : 1) * (decimal)new BigInteger(data.AsSpan(1), isUnsigned: true) / (decimal)Math.Pow(10, scale),
+                        _ => data, // dates and money: their bytes
+                    };
                 }
-                values.Add(!text || length < 0 ? null : unicode ? Encoding.Unicode.GetString(data.ToArray()) : Encoding.Latin1.GetString(data.ToArray()));
+                else break;
+                values.Add((parameter, value));
             }
-            return values;
+            string sql = (string)values[0].Value;
+            Calls.Enqueue((sql, values.Skip(2).ToDictionary(v => v.Name, v => v.Value)));
+            return sql;
         }
 
         private byte[] Answer(string sql)

@@ -73,10 +73,10 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal("/BookTicket", (await served).Path);
             // The reservation page's next step, after a ticketing there.
             Assert.True(global::VALDEDOR.Air.AirBookingsBL.UpdateAirBooking(true));
-            var saved = Assert.Single(sql.Statements, s => s.Sql.Contains("UPDATE [BookPaxDetails]"));
+            var saved = Assert.Single(sql.Calls, s => s.Sql.Contains("UPDATE [BookPaxDetails]"));
             Assert.Contains("UPDATE [BookMaster]", saved.Sql);
             // each traveller's row with its number (FirstName comes before TicketNo)
-            Assert.Equal(new[] { "ANN", "1761234567", "BOB", "1761234568" }, saved.Values.Where(v => v is "ANN" or "BOB" or "1761234567" or "1761234568"));
+            Assert.Equal(new[] { "ANN", "1761234567", "BOB", "1761234568" }, saved.Values.Values.Where(v => v is "ANN" or "BOB" or "1761234567" or "1761234568"));
         }
 
         [Fact]

@@ -101,7 +101,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // The booking's save (InsertAirBooking), at the listener.
             using var sql = new SqlServerListener().ForDataLayer();
             Assert.Equal("Success", home.ReservationProcessing_LPO_OR_PrePaid());
-            Assert.Contains("FZ", Assert.Single(sql.Statements, s => s.Sql.Contains("INSERT INTO [BookMaster]")).Values);
+            Assert.Contains("FZ", Assert.Single(sql.Calls, s => s.Sql.Contains("INSERT INTO [BookMaster]")).Values.Values);
 
             var seen = await calls;
             Assert.Contains(@"""flight_type"":""round"",""adults"":2,""children"":1,""infants"":1", seen[0].Body);
