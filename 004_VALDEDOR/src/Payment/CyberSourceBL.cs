@@ -68,6 +68,24 @@ namespace VALDEDOR.Payment
             }
         }
 
+        /// <summary>
+        /// CyberSource's answer posted to CyberSource/Receipt: paid when its decision is ACCEPT and
+        /// its signature is that of the fields it names in signed_field_names, signed as the
+        /// request is (Sign); else, or when it can't be read, not paid.
+        /// </summary>
+        public static bool Payment_Response(IDictionary<string, string> fields)
+        {
+            try
+            {
+                return fields.TryGetValue("decision", out string decision) && decision == "ACCEPT" && fields.TryGetValue("signature", out string signature) && signature == Sign(fields);
+            }
+            catch (Exception ex)
+            {
+                ErrorLogBL.MyLog("CyberSource_Payment_Response", "Exception:" + ex.Message, "CyberSource", "Log", ex);
+                return false;
+            }
+        }
+
         private static string Sign(IDictionary<string, string> fields)
         {
             string data = string.Join(",", fields["signed_field_names"].Split(',').Select(name => name + "=" + fields[name]));

@@ -72,7 +72,15 @@ namespace ZendeFen.Controllers
                 values.Add(key, Request.Form[key]);
                 sbstring.AppendFormat("{0,-30}: {1}", key, Request.Form[key]).AppendLine();
             }
-            TempData.Add("CyberSourceRec", values);
+            TempData["CyberSourceRec"] = values;
+            // Paid only on CyberSource's signed ACCEPT; else the gateway's fee comes back off the booking.
+            bool paid = CyberSourceBL.Payment_Response(values);
+            TempData["PaymentSuccess"] = paid;
+            Dictionary<string, dynamic> pg_parameters = SessionHelper.GetObjectFromJson<Dictionary<string, dynamic>>("pg_parameters");
+            if (!paid && pg_parameters != null)
+            {
+                PGPaymentCalculation.RemovePGServiceFee((En_STP_Module)pg_parameters["en_stp_module"]);
+            }
             var URL = TempData["CyberSourceRedirect"] == null ? string.Empty : (string)TempData["CyberSourceRedirect"];
             sbstring.AppendFormat("Redirection:{0}", URL).AppendLine();
             ErrorLogBL.MyLog("Receipt", sbstring.ToString(), "CyberSource", "Log", null);
@@ -105,6 +113,7 @@ namespace ZendeFen.Controllers
             }
 
             TempData.Remove("CyberSourceRec");
+            TempData.Remove("PaymentSuccess");
             return View();
         }
     }
