@@ -8,7 +8,8 @@ using TalviNex.MeetGreet;
 namespace ObbeMex.MeetGreet
 {
     /// <summary>
-    /// Meet and greet bookings (setting MeetGreet_URL): the confirmation writes the supplier's
+    /// Meet and greet bookings (setting MeetGreet_URL): the confirmation sends the search with the
+    /// travellers the travellers step kept (MeetGreet_PassengerDetailsRequest) and writes the supplier's
     /// BookingReferenceId and ConfirmStatus onto the request in session (a reply member "Error"
     /// is raised); the cancellation hands back the supplier's status text; the booking details
     /// are written onto the stored booking.
@@ -17,7 +18,8 @@ namespace ObbeMex.MeetGreet
     {
         public static void ConfirmBooking(MeetGreet_Search_RQ objMeetGreet_Search_RQ)
         {
-            string reply = SupplierJson.Post("MeetGreet", "ConfirmBooking", objMeetGreet_Search_RQ);
+            var request = new { Search = objMeetGreet_Search_RQ, Travellers = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.MeetGreet_PassengerDetailsRequest.ToString()) };
+            string reply = SupplierJson.Post("MeetGreet", "ConfirmBooking", request);
             if (string.IsNullOrWhiteSpace(reply))
             {
                 throw new System.Exception("MeetGreet ConfirmBooking: empty reply");

@@ -32,13 +32,15 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
         }
 
         /// <summary>
-        /// The search page's request asked at the meet-and-greet supplier; MeetGreetSearchBL keeps
-        /// the request and the priced offers in session. "Success", or the reason it failed.
+        /// The search page's request, stored (it gets its SearchId) and asked at the meet-and-greet
+        /// supplier; MeetGreetSearchBL keeps the request and the priced offers in session.
+        /// "Success", or the reason it failed.
         /// </summary>
         public string Search(MeetGreet_Search_RQ objMeetGreet_Search_RQ)
         {
             try
             {
+                VALDEDOR.CommonSearchDetailsBL.InsertMeetGreetSearchDetails(objMeetGreet_Search_RQ);
                 MeetGreetSearchBL.Search_MeetGreet(objMeetGreet_Search_RQ);
                 return "Success";
             }
