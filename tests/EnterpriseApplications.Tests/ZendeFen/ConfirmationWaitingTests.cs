@@ -1,11 +1,13 @@
 using System.Globalization;
 using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using System.Text.Json;
@@ -118,6 +120,42 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("window.location = \"/Visa/Home/Confirmation\"", html);
             // The page's post books the visa (VisaServiceBL.InsertBooking) up to SQL Server, which is not here.
             Assert.StartsWith("A network-related", home.ConfirmationProcessing("True", "CreditCard"));
+        }
+
+        [Theory]
+        [InlineData(8 * 366, "SuccessPaymentGateWayUrl")]
+        [InlineData(30, "Ins.Error.MinYoungerAge")]
+        public async Task WithAIGActiveAChildOfEightIsInsuredAndOneBornThirtyDaysAgoIsRefused(int daysOld, string answer)
+        {
+            Settings(("AIG_IsActive", "1"), ("PaymentGateway_Provider", "telr"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
+            // The refusal's text is read from the database: a listener that holds none, so the text is its name.
+            using var sql = new SqlServerListener();
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString));
+            var home = Controller<InsuranceHome>("Insurance", out _, SessionContext.Start(site.Services.CreateScope().ServiceProvider), "Travellers");
+            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new Ins_Search_RQ { NumberOfAdult = 1, NumberOfChildren = 1, SelectedProduct = new() { NetPrice = 60m } });
+            var (travellers, form) = await TravellersForm<PassengerDetailsRequest>(home, true, "Ann", "Tim");
+            travellers.PassengerDetails[1].DateOfBirth = DateTime.Today.AddDays(-daysOld);
+
+            var result = Assert.IsType<JsonResult>(home.Travellers(travellers, form));
+            // the site's start pointed the data layer at the listener
+            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
+            Assert.Contains($"\"{answer}\"", JsonSerializer.Serialize(result.Value));
+        }
+
+        [Fact]
+        public void AFlightsCyberSourceReturnGoesToItsWaitingPageWithThePaidAnswer()
+        {
+            Settings(("CyberSource_SecretKey", "k1"));
+            var cyberSource = Controller<CyberSourceController>("", out var action, actionName: "Receipt");
+            // Where the hand-off sends a flight's return, and CyberSource's signed ACCEPT posted there.
+            cyberSource.TempData["CyberSourceRedirect"] = "/Flight/Home/ReservationWaiting";
+            action.HttpContext.Request.Form = new FormCollection(HotelAndVisaPagesTests.CyberSourceAnswer("ACCEPT", "k1").ToDictionary(f => f.Key, f => new StringValues(f.Value)));
+
+            var waiting = Assert.IsType<RedirectToActionResult>(cyberSource.Receipt());
+            Assert.Equal(("ReservationWaiting", "Flight"), (waiting.ActionName, (string)waiting.RouteValues["area"]));
+            // What the waiting page posts to ReservationProcessing (@TempData["PaymentSuccess"]).
+            Assert.Equal("True", Convert.ToString(cyberSource.TempData["PaymentSuccess"]));
         }
 
         [Fact]

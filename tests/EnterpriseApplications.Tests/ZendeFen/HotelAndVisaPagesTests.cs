@@ -7,6 +7,9 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using TalviNex;
 using TalviNex.Classes;
 using Xunit;
@@ -15,7 +18,7 @@ using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The hotel and visa booking pages driven over HTTP as a visitor goes through them, with the suppliers and Telr at a listener and the portal database at a SQL Server listener.</summary>
+    /// <summary>The hotel, visa, insurance and meet-and-greet booking pages driven over HTTP as a visitor goes through them, with the suppliers and Telr at a listener and the portal database at a SQL Server listener.</summary>
     [Collection("ZentaVik static state")]
     public class HotelAndVisaPagesTests : HostedSiteTests, IDisposable
     {
@@ -31,35 +34,11 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
             using var listener = new TestListener();
             string url = listener.Url;
-            var calls = listener.Answer(6, (call, body) => call.Request.Url.AbsolutePath switch
-            {
-                "/Search" => @"[{""HotelCode"":""H1"",""HotelName"":""Palm"",""PriceFrom"":90.0}]",
-                "/GetRooms" => @"{""HotelDetail"":{""HotelCode"":""H1"",""HotelName"":""Palm""},""RoomList"":[{""RoomTypeList"":[
-                    {""RoomTypeCode"":""SGL"",""RoomTypeName"":""Single"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":90.0,""NetPrice"":90.0}]},
-                    {""RoomTypeCode"":""DBL"",""RoomTypeName"":""Double"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":160.0,""NetPrice"":160.0}]}]}]}",
-                "/GetCancellationPolicy" => @"{""RateBasisList"":[{""CancellationRule_List"":[{""Charge"":50.0}]}]}",
-                "/ConfirmBooking" => @"{""RoomDetail"":[{""Room_BookingDetail"":{""Confirm_BookingReferenceNo"":""VC-881"",""Confirm_Status"":true}}]}",
-                _ => Telr(url, body, "3")
-            }, "application/json");
+            var calls = listener.Answer(6, (call, body) => Hotel(url, call.Request.Url.AbsolutePath, body), "application/json");
             var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", url), ("Telr_URL", url + "order.json"));
 
-            // The search page's fields, then the hotel's rooms at its supplier.
-            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"),
-                ("RoomDetail[0].NumberOfAdult", "2"), ("RoomDetail[0].NumberOfChild", "1"), ("RoomDetail[0].ChildList[0].Age", "7")))));
-            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/GetHotelDetails", Form(("HotelCode", "H1"), ("ServiceType", "ViaCom"), ("GiataHotelId", "")))));
-            string details = await Text(client.GetAsync("/Hotel/Home/Details"));
-            Assert.Contains("<form method=\"get\" action=\"/Hotel/Home/GetCancellationCharge_ViaCom\"", details);
-            // The Choose button of the double room (Room 0, RoomTypeList 1).
-            Assert.Equal(200, (int)(await client.GetAsync("/Hotel/Home/GetCancellationCharge_ViaCom?Room=0&RoomTypeList=1")).StatusCode);
-            string guests = await Text(client.GetAsync("/Hotel/Home/Guests"));
-            Assert.Contains("name=\"PassengerDetails[2].TitleName\"", guests);
-            Assert.DoesNotContain("PassengerDetails[3]", guests);
-            var booking = await Text(client.PostAsync("/Hotel/Home/GuestBooking", Form(
-                ("PassengerDetails[0].PassengerRoomId", "0"), ("PassengerDetails[0].TitleName", "Mr."), ("PassengerDetails[0].FirstName", "Omar"), ("PassengerDetails[0].SurName", "Haddad"),
-                ("PassengerDetails[1].PassengerRoomId", "0"), ("PassengerDetails[1].TitleName", "Mrs."), ("PassengerDetails[1].FirstName", "Sara"), ("PassengerDetails[1].SurName", "Haddad"),
-                ("PassengerDetails[2].PassengerRoomId", "0"), ("PassengerDetails[2].TitleName", "Miss"), ("PassengerDetails[2].FirstName", "Lina"), ("PassengerDetails[2].SurName", "Haddad"),
-                ("Email", "omar@example.com"), ("CountyISd_Code", "971"), ("Phone_PhoneNumber", "5550"), ("PaymentType", "CreditCard"))));
-            Assert.Equal("{\"SuccessPaymentGateWayUrl\":\"/PaymentGateway/Service\"}", booking);
+            await HotelChosen(client);
+            Assert.Equal("{\"SuccessPaymentGateWayUrl\":\"/PaymentGateway/Service\"}", await Guests(client));
             Assert.Equal(url + "pay?o=R1", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
             Assert.Equal("/Hotel/Home/ConfirmationWaiting", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
             Assert.Equal(200, (int)(await client.GetAsync("/Hotel/Home/ConfirmationWaiting")).StatusCode);
@@ -73,6 +52,92 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("\"FirstName\":\"Omar\",\"SurName\":\"Haddad\",\"Title\":\"MR\"", seen[5].Body);
             Assert.Contains("\"FirstName\":\"Sara\",\"SurName\":\"Haddad\",\"Title\":\"MRS\"", seen[5].Body);
             Assert.Contains("\"FirstName\":\"Lina\",\"SurName\":\"Haddad\",\"Title\":\"MISS\"", seen[5].Body);
+        }
+
+        [Fact]
+        public async Task ACyberSourcePaymentBooksTheHotelOnlyOnItsSignedAcceptAndEachOtherReturnGoesBackToTheGuestsWithTheFeeOff()
+        {
+            using var listener = new TestListener();
+            var calls = listener.Answer(4, (call, body) => Hotel(listener.Url, call.Request.Url.AbsolutePath, body), "application/json");
+            var client = Site(("PaymentGateway_Provider", "cybersource:2"), ("CyberSource_SecretKey", "k1"), ("CyberSource_AccessKey", "a1"), ("CyberSource_ProfileId", "p1"), ("CyberSource_Currency", "AED"), ("CyberSource_API", listener.Url + "pay"), ("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_Is_PaymentFee_Apply = true;
+            await HotelChosen(client);
+
+            // CyberSource's answers, posted back in turn: declined, accepted under another key, accepted; each paid from the guests page again.
+            foreach (var (decision, key, back) in new[] { ("DECLINE", "k1", "/Hotel/Home/Guests"), ("ACCEPT", "k2", "/Hotel/Home/Guests"), ("ACCEPT", "k1", null) })
+            {
+                await Guests(client);
+                Assert.Equal("/CyberSource/Payment", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
+                // The double room's 160 with CyberSource's 2%, once.
+                Assert.Contains("name=\"amount\" value=\"163.20\"", await Text(client.GetAsync("/CyberSource/Payment")));
+                Assert.Equal("/Hotel/Home/ConfirmationWaiting", (await client.PostAsync("/CyberSource/Receipt", new FormUrlEncodedContent(CyberSourceAnswer(decision, key)))).Headers.Location.OriginalString);
+                Assert.Equal(back, (await client.GetAsync("/Hotel/Home/ConfirmationWaiting")).Headers.Location?.OriginalString);
+            }
+
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Equal("/ConfirmBooking", seen[3].Path);
+            Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
+        }
+
+        [Fact]
+        public async Task TheSearchPagesAddedRoomIsSearchedWithTheFirstAtTheSupplier()
+        {
+            using var listener = new TestListener();
+            var call = listener.Answer((c, body) => Hotel(listener.Url, "/Search", body), "application/json");
+            var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url), ("Default_ResidanceCountry", ""), ("Default_NationalityCountry", ""));
+
+            Assert.Contains("fetch('/Hotel/Home/AddRooms?RunNo=' + (rooms.children.length + 1))", await Text(client.GetAsync("/Hotel/Home/Index")));
+            string room = await Text(client.GetAsync("/Hotel/Home/AddRooms?RunNo=1"));
+            Assert.Contains("<select name=\"RoomDetail[1].NumberOfAdult\"> <option>1</option>", room);
+            Assert.Contains("<input type=\"text\" name=\"RoomDetail[1].ChildList[3].Age\" />", room);
+            // Room 1 as its fields post it: one adult, no child, the age boxes empty.
+            var fields = new[] { ("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"), ("RoomDetail[0].NumberOfAdult", "1"), ("RoomDetail[0].NumberOfChild", "1"),
+                ("RoomDetail[0].ChildList[0].Age", "5"), ("RoomDetail[1].NumberOfAdult", "1"), ("RoomDetail[1].NumberOfChild", "0") }.Concat(Enumerable.Range(0, 4).Select(i => ($"RoomDetail[1].ChildList[{i}].Age", "")));
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(fields.ToArray()))));
+
+            var rooms = JObject.Parse((await call.WaitAsync(TimeSpan.FromSeconds(10))).Body)["RoomDetail"];
+            Assert.Equal(new[] { (1, 1), (1, 0) }, rooms.Select(r => ((int)r["NumberOfAdult"], (int)r["NumberOfChild"])));
+            Assert.Equal(5, (int)rooms[0]["ChildList"][0]["Age"]);
+        }
+
+        [Fact]
+        public async Task TheInsuranceSearchPageShowsItsForm()
+        {
+            var page = await Site().GetAsync("/Insurance/Search/Index?ResidenceCountry=AE&DestinationCountry=GB&ADT=1&CHD=1&SEN=0");
+
+            Assert.Equal(200, (int)page.StatusCode);
+            Assert.Contains("name=\"NumberOfChildren\"", await page.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
+        public async Task AMeetGreetSearchIsSavedAsThePaymentsCartAndItsTravellersAreBookedAtTheSupplier()
+        {
+            using var listener = new TestListener();
+            string url = listener.Url;
+            var calls = listener.Answer(4, (call, body) => call.Request.Url.AbsolutePath switch
+            {
+                "/Search" => @"[{""ProductCode"":""A1"",""ProductName"":""Arrival VIP"",""TotalBasePrice"":40.0}]",
+                "/ConfirmBooking" => @"{""BookingReferenceId"":""MG7"",""ConfirmStatus"":true}",
+                _ => Telr(url, body, "3")
+            }, "application/json");
+            var client = Site(("MeetGreet_IsActive", "1"), ("MeetGreet_URL", url), ("Telr_URL", url + "order.json"));
+
+            Assert.Equal("Success", await Text(client.PostAsync("/MeetGreet/Home/Search", Form(("Airport", "DXB"), ("Service", "IN"), ("Origin", "London, LHR"), ("FlightNumber", "EK2"),
+                ("TravelDate", "2027-01-10"), ("NumberOfAdult", "2"), ("NumberOfChildren", "0"), ("NumberOfInfant", "0")))));
+            Assert.Equal("/MeetGreet/Home/Travellers", (await client.PostAsync("/MeetGreet/Home/SelectProduct", Form(("ProductCode", "A1")))).Headers.Location.OriginalString);
+            Assert.Contains("/PaymentGateway/Service", await Text(client.PostAsync("/MeetGreet/Home/Travellers", Form(("PassengerDetails[0].Title", "Mr"), ("PassengerDetails[0].FirstName", "Omar"),
+                ("PassengerDetails[0].SurName", "Ali"), ("PassengerDetails[1].Title", "Mrs"), ("PassengerDetails[1].FirstName", "Sara"), ("PassengerDetails[1].SurName", "Ali"),
+                ("Email", "omar@example.com"), ("Phone_PhoneNumber", "5550"), ("PaymentType", "CreditCard")))));
+            await client.GetAsync("/PaymentGateway/Service");
+            Assert.Equal("/MeetGreet/Home/ConfirmationWaiting", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
+            Assert.Equal(200, (int)(await client.GetAsync("/MeetGreet/Home/ConfirmationWaiting")).StatusCode);
+
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            // The saved search (SearchId 1 from the database) is Telr's cart.
+            Assert.Contains("\"cartid\":\"1\"", seen[1].Body);
+            Assert.Equal("/ConfirmBooking", seen[3].Path);
+            Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
+            Assert.Contains("\"FirstName\":\"Sara\"", seen[3].Body);
         }
 
         [Fact]
@@ -143,18 +208,66 @@ namespace EnterpriseApplications.Tests.ZendeFen
             return body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{url}pay?o=R1\"}}}}" : $"{{\"method\":\"check\",\"order\":{{\"ref\":\"R1\",\"status\":{{\"code\":\"{status}\"}}}}}}";
         }
 
+        /// <summary>CyberSource's answer as it posts it back to Receipt: the decision and amount, signed (HMAC-SHA256 of its signed_field_names) under the key given.</summary>
+        internal static Dictionary<string, string> CyberSourceAnswer(string decision, string key)
+        {
+            var answer = new Dictionary<string, string> { ["decision"] = decision, ["req_amount"] = "163.20", ["signed_field_names"] = "decision,req_amount,signed_field_names" };
+            answer["signature"] = Convert.ToBase64String(HMACSHA256.HashData(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(string.Join(",", answer.Select(f => f.Key + "=" + f.Value)))));
+            return answer;
+        }
+
+        /// <summary>The hotel supplier (ViaCom): one hotel, its single and double rooms, the double's cancellation charge and its booking; Telr for any other call.</summary>
+        private static string Hotel(string url, string path, string body)
+        {
+            return path switch
+            {
+                "/Search" => @"[{""HotelCode"":""H1"",""HotelName"":""Palm"",""PriceFrom"":90.0}]",
+                "/GetRooms" => @"{""HotelDetail"":{""HotelCode"":""H1"",""HotelName"":""Palm""},""RoomList"":[{""RoomTypeList"":[
+                    {""RoomTypeCode"":""SGL"",""RoomTypeName"":""Single"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":90.0,""NetPrice"":90.0}]},
+                    {""RoomTypeCode"":""DBL"",""RoomTypeName"":""Double"",""RateBasisList"":[{""RateBasisName"":""BB"",""Price"":160.0,""NetPrice"":160.0}]}]}]}",
+                "/GetCancellationPolicy" => @"{""RateBasisList"":[{""CancellationRule_List"":[{""Charge"":50.0}]}]}",
+                "/ConfirmBooking" => @"{""RoomDetail"":[{""Room_BookingDetail"":{""Confirm_BookingReferenceNo"":""VC-881"",""Confirm_Status"":true}}]}",
+                _ => Telr(url, body, "3")
+            };
+        }
+
+        /// <summary>The search page's fields (two adults and a child of 7), then the hotel's rooms at its supplier and the double room chosen; the guests page has a row per guest.</summary>
+        private static async Task HotelChosen(HttpClient client)
+        {
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"),
+                ("RoomDetail[0].NumberOfAdult", "2"), ("RoomDetail[0].NumberOfChild", "1"), ("RoomDetail[0].ChildList[0].Age", "7")))));
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/GetHotelDetails", Form(("HotelCode", "H1"), ("ServiceType", "ViaCom"), ("GiataHotelId", "")))));
+            string details = await Text(client.GetAsync("/Hotel/Home/Details"));
+            Assert.Contains("<form method=\"get\" action=\"/Hotel/Home/GetCancellationCharge_ViaCom\"", details);
+            // The Choose button of the double room (Room 0, RoomTypeList 1).
+            Assert.Equal(200, (int)(await client.GetAsync("/Hotel/Home/GetCancellationCharge_ViaCom?Room=0&RoomTypeList=1")).StatusCode);
+            string guests = await Text(client.GetAsync("/Hotel/Home/Guests"));
+            Assert.Contains("name=\"PassengerDetails[2].TitleName\"", guests);
+            Assert.DoesNotContain("PassengerDetails[3]", guests);
+        }
+
+        /// <summary>The guests page's post of its three guests, paid by card; its answer.</summary>
+        private static async Task<string> Guests(HttpClient client)
+        {
+            return await Text(client.PostAsync("/Hotel/Home/GuestBooking", Form(
+                ("PassengerDetails[0].PassengerRoomId", "0"), ("PassengerDetails[0].TitleName", "Mr."), ("PassengerDetails[0].FirstName", "Omar"), ("PassengerDetails[0].SurName", "Haddad"),
+                ("PassengerDetails[1].PassengerRoomId", "0"), ("PassengerDetails[1].TitleName", "Mrs."), ("PassengerDetails[1].FirstName", "Sara"), ("PassengerDetails[1].SurName", "Haddad"),
+                ("PassengerDetails[2].PassengerRoomId", "0"), ("PassengerDetails[2].TitleName", "Miss"), ("PassengerDetails[2].FirstName", "Lina"), ("PassengerDetails[2].SurName", "Haddad"),
+                ("Email", "omar@example.com"), ("CountyISd_Code", "971"), ("Phone_PhoneNumber", "5550"), ("PaymentType", "CreditCard"))));
+        }
+
         private static async Task<string> Text(Task<HttpResponseMessage> call)
         {
             return await (await call).Content.ReadAsStringAsync();
         }
 
-        /// <summary>The site on a SQL Server listener holding rows, with the static data marked loaded, the settings given and Telr as the portal's gateway; its client keeps the session cookie.</summary>
-        private HttpClient Site(params (string, string)[] settings)
+        /// <summary>The site on a SQL Server listener holding rows, with the static data marked loaded, the settings given and the portal's gateway (PaymentGateway_Provider, Telr unless given); its client keeps the session cookie.</summary>
+        private HttpClient Site(params (string Key, string)[] settings)
         {
-            Settings(settings.Concat(new[] { ("B2C_IsActive", "1"), ("PaymentGateway_Provider", "telr"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00") }).ToArray());
+            Settings(settings.Concat(new[] { ("B2C_IsActive", "1"), ("PaymentGateway_Provider", "telr"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00") }.Where(d => settings.All(s => s.Key != d.Item1))).ToArray());
             OBVATOStaticData.IsInitialized = true;
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Agency", PG_Provider = "telr" } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Agency", PG_Provider = global::ObbeMex.Shared.Value("PaymentGateway_Provider").Split(':')[0] } };
             var day = new DateTime(2027, 1, 10);
             sql = new SqlServerListener(new IdentityRole { Id = "r1", Name = "WLK", NormalizedName = "WLK" }, new UserTypes { UserTypeId = 5, UserTypeName = "WLK" }, new VisaTypeMaster { VisaTypeId = 3, Visa_Child_Upper_Age = 12, Active = true, IsAutoassignVisRate = false, Supplier = "", AdultCost = 100m },
                 new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day });
