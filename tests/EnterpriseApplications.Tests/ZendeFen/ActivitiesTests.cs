@@ -9,6 +9,7 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
+using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.Activities;
 using Xunit;
@@ -96,10 +97,18 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
 
-            // The search page's fields, two adults; the results page's Select of the Ralvivio activity.
-            Assert.Equal("Success", await Post("ManageActivities", ("ActivitiesLocations[0].DestinationCity", "Dubai"), ("ActivitiesLocations[0].DestinationCityId", "3"), ("ActivitiesLocations[0].DepartureOn", "2027-01-10"),
-                ("PaxType[0].Type", "ADT"), ("PaxType[0].Qty", "2"), ("PaxType[1].Type", "CNN"), ("PaxType[1].Qty", "0"), ("PaxType[2].Type", "INF"), ("PaxType[2].Qty", "0")));
-            string results = await Text(client.GetAsync("/Activities/Home/Result"));
+            // The search page's fields as rendered, two adults typed in; on Success the page goes to the results, and there the Select of the Ralvivio activity.
+            string search = await Text(client.GetAsync("/Activities/Home/Index"));
+            Assert.Contains("<form id=\"SearchForm\" method=\"post\" action=\"/Activities/Home/ManageActivities\">", search);
+            Assert.Contains("if (answer == 'Success') { location = '/Activities/Home/Result'; }", search);
+            var typed = new Dictionary<string, string> { ["ActivitiesLocations[0].DestinationCity"] = "Dubai", ["ActivitiesLocations[0].DestinationCityId"] = "3", ["ActivitiesLocations[0].DepartureOn"] = "2027-01-10", ["PaxType[0].Qty"] = "2" };
+            string form = search.Substring(search.IndexOf("<form id=\"SearchForm\""));
+            var fields = Regex.Matches(form.Substring(0, form.IndexOf("</form>")), "<input [^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => typed.GetValueOrDefault(m.Groups[1].Value, m.Groups[2].Value));
+            Assert.All(typed.Keys, name => Assert.Contains(name, fields.Keys));
+            Assert.Equal("Success", await Post("ManageActivities", fields.Select(f => (f.Key, f.Value)).ToArray()));
+            var result = await client.GetAsync("/Activities/Home/Result");
+            Assert.Equal(200, (int)result.StatusCode);
+            string results = await result.Content.ReadAsStringAsync();
             Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"9\" />", results);
             Assert.Contains("<input type=\"hidden\" name=\"Id\" value=\"5\" />", results);
             Assert.Equal("Success", await Post("ReReview", ("Id", "5")));

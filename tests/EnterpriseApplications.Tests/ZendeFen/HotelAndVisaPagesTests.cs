@@ -8,8 +8,10 @@ using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
+using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.Classes;
 using Xunit;
@@ -101,12 +103,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task TheInsuranceSearchPageShowsItsForm()
+        public async Task TheInsuranceSearchPageGoesOnToItsSearchsQuotes()
         {
-            var page = await Site().GetAsync("/Insurance/Search/Index?ResidenceCountry=AE&DestinationCountry=GB&ADT=1&CHD=1&SEN=0");
+            using var listener = new TestListener();
+            var call = listener.Answer(@"[{""ProductName"":""TravelSmart"",""BasePrice"":50.0}]", "application/json");
+            var client = Site(("AXA_IsActive", "1"), ("AXA_URL", listener.Url + "axa"));
 
+            var page = await client.GetAsync("/Insurance/Search/Index?ResidenceCountry=AE&DestinationCountry=GB&ADT=1&CHD=1&SEN=0");
             Assert.Equal(200, (int)page.StatusCode);
-            Assert.Contains("name=\"NumberOfChildren\"", await page.Content.ReadAsStringAsync());
+            string search = await page.Content.ReadAsStringAsync();
+            Assert.Contains("<form id=\"SearchForm\" method=\"post\" action=\"/Insurance/Home/Search\">", search);
+            Assert.Contains("if (answer == 'Success') { location = '/Insurance/Home/Quotation'; }", search);
+
+            Assert.Equal("Success", await Text(client.PostAsync("/Insurance/Home/Search", Typed(search, ("DepartureDate", "2027-01-10"), ("ReturnDate", "2027-01-20")))));
+            Assert.Equal("/axa/GetQuotation", (await call.WaitAsync(TimeSpan.FromSeconds(10))).Path);
+            var quotes = await client.GetAsync("/Insurance/Home/Quotation");
+            Assert.Equal(200, (int)quotes.StatusCode);
+            Assert.Contains("<input type=\"hidden\" name=\"selectedProduct\" value=\"TravelSmart\" />", await quotes.Content.ReadAsStringAsync());
         }
 
         [Fact]
@@ -122,8 +135,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
             }, "application/json");
             var client = Site(("MeetGreet_IsActive", "1"), ("MeetGreet_URL", url), ("Telr_URL", url + "order.json"));
 
-            Assert.Equal("Success", await Text(client.PostAsync("/MeetGreet/Home/Search", Form(("Airport", "DXB"), ("Service", "IN"), ("Origin", "London, LHR"), ("FlightNumber", "EK2"),
+            string search = await Text(client.GetAsync("/MeetGreet/Home/Index"));
+            Assert.Contains("<form id=\"SearchForm\" method=\"post\" action=\"/MeetGreet/Home/Search\">", search);
+            Assert.Contains("if (answer == 'Success') { location = '/MeetGreet/Home/Result'; }", search);
+            Assert.Equal("Success", await Text(client.PostAsync("/MeetGreet/Home/Search", Typed(search, ("Origin", "London, LHR"), ("FlightNumber", "EK2"),
                 ("TravelDate", "2027-01-10"), ("NumberOfAdult", "2"), ("NumberOfChildren", "0"), ("NumberOfInfant", "0")))));
+            var result = await client.GetAsync("/MeetGreet/Home/Result");
+            Assert.Equal(200, (int)result.StatusCode);
+            Assert.Contains("<input type=\"hidden\" name=\"ProductCode\" value=\"A1\" />", await result.Content.ReadAsStringAsync());
             Assert.Equal("/MeetGreet/Home/Travellers", (await client.PostAsync("/MeetGreet/Home/SelectProduct", Form(("ProductCode", "A1")))).Headers.Location.OriginalString);
             Assert.Contains("/PaymentGateway/Service", await Text(client.PostAsync("/MeetGreet/Home/Travellers", Form(("PassengerDetails[0].Title", "Mr"), ("PassengerDetails[0].FirstName", "Omar"),
                 ("PassengerDetails[0].SurName", "Ali"), ("PassengerDetails[1].Title", "Mrs"), ("PassengerDetails[1].FirstName", "Sara"), ("PassengerDetails[1].SurName", "Ali"),
@@ -282,6 +301,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
         private static FormUrlEncodedContent Form(params (string Key, string Value)[] fields)
         {
             return new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)));
+        }
+
+        /// <summary>What the page's search form posts (its text and hidden inputs as rendered, no box ticked) with the values typed into the fields given, each of which the form has.</summary>
+        private static FormUrlEncodedContent Typed(string page, params (string Key, string Value)[] typed)
+        {
+            string form = page.Substring(page.IndexOf("<form id=\"SearchForm\""));
+            var fields = Regex.Matches(form.Substring(0, form.IndexOf("</form>")), "<input (?![^>]*checkbox)[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            foreach (var (key, value) in typed)
+            {
+                Assert.True(fields.ContainsKey(key), key);
+                fields[key] = value;
+            }
+            return Form(fields.Select(f => (f.Key, f.Value)).ToArray());
         }
 
         public void Dispose()
