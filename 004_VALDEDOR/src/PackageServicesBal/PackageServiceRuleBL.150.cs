@@ -56,7 +56,7 @@ namespace VALDEDOR.PackageServicesBal
                         }
                         option.ServiceFee = option.PriceInfo.Sum(p => p.ServiceFee);
                         option.NetDiscount = option.PriceInfo.Sum(p => p.AutoDiscount);
-                        option.TotalPrice = option.PriceInfo.Sum(p => p.TotalPrice);
+                        option.TotalPrice = option.PriceInfo.Sum(p => p.TotalPrice + p.ServiceFee);
                         option.NetPrice = option.PriceInfo.Sum(p => p.NetPrice);
                     }
                 }

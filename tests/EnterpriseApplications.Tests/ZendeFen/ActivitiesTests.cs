@@ -130,5 +130,63 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(("OMAR", "HADDAD", "Hotel pick-up"), ((string)book["Passenger"]["FirstName"], (string)book["Passenger"]["LastName"], (string)book["Passenger"]["Remark"]));
             Assert.Equal("t2", (string)book.SelectToken("Activity.TourOptionServices[0].TourOptionTransferServices[?(@.IsSelected == true)].TransferId"));
         }
+
+        [Fact]
+        public async Task WithAServiceRuleOfFivePerAdultTwoAdultsAtSixtyArePaidAndBookedAtOneHundredThirtyAndARepriceWithoutADateIsRuledOnTheSearchedDate()
+        {
+            using var listener = new TestListener();
+            string url = listener.Url;
+            var calls = listener.Answer(6, (call, body) => call.Request.Url.AbsolutePath switch
+            {
+                "/Ralvivio/Search" => "[{\"ServiceId\":5,\"Name\":\"Desert safari\",\"NetPrice\":60.0}]",
+                // the supplier's reprice carries no TravelDate
+                "/Ralvivio/RePricing" => "{\"ServiceId\":5,\"Name\":\"Desert safari\",\"TourOptionServices\":[{\"TourOptionId\":\"A\",\"OptionName\":\"Evening\",\"TourOptionTransferServices\":[{\"TransferId\":\"t1\",\"TransferName\":\"Sharing\",\"AdultPrice\":60.0}]}]}",
+                "/Ralvivio/Availability" => JObject.Parse(body)["Activity"].ToString(),
+                "/Ralvivio/Book" => "{\"Confirm_BookingCode\":\"RV-78\"}",
+                _ => body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{url}pay?o=R1\"}}}}" : "{\"method\":\"check\",\"order\":{\"ref\":\"R1\",\"status\":{\"code\":\"3\"}}}"
+            }, "application/json");
+            Settings(("Ralvivio_IsActive", "1"), ("Ralvivio_URL", url + "Ralvivio"), ("Telr_URL", url + "order.json"), ("PaymentGateway_Provider", "telr"), ("Currency_Default", "AED"), ("Currency_DecimalDigit_Format", "0.00"));
+            OBVATOStaticData.IsInitialized = true;
+            SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { PG_Provider = "telr" } };
+            var day = new DateTime(2027, 1, 10);
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            using var sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = "SA" }, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann" },
+                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day },
+                new Usp_GetAppliedPackageserviceRuleResult { ApplicableType = En_ServiceFeeType_ApplicableType.PassengerType.ToString(), ADTAmount = 5m, ServiceFeeType = "ServiceFee", ExecutionSequence = 1 });
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
+            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            var services = site.Services.CreateScope().ServiceProvider;
+            sql.Models.Add(services.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
+            sql.Models.Add(services.GetRequiredService<RENLERIXContext>().GetService<IDesignTimeModel>().Model);
+            async Task<string> Text(Task<HttpResponseMessage> call) => await (await call).Content.ReadAsStringAsync();
+            Task<string> Post(string action, params (string Key, string Value)[] fields) => Text(client.PostAsync("/Activities/Home/" + action, new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))));
+            Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
+
+            Assert.Equal("Success", await Post("ManageActivities", ("ActivitiesLocations[0].DestinationCity", "Dubai"), ("ActivitiesLocations[0].DestinationCityId", "3"), ("ActivitiesLocations[0].DepartureOn", "2027-01-10"),
+                ("PaxType[0].Type", "ADT"), ("PaxType[0].Qty", "2"), ("PaxType[1].Type", "CNN"), ("PaxType[1].Qty", "0"), ("PaxType[2].Type", "INF"), ("PaxType[2].Qty", "0")));
+            Assert.Equal("Success", await Post("ReReview", ("Id", "5")));
+            Assert.Equal(System.Net.HttpStatusCode.OK, (await client.GetAsync("/Activities/Home/Details")).StatusCode);
+            // the details page's rule look-up took the searched date (SQL Server's datetime: days since 1900)
+            var ruled = sql.Calls.First(c => c.Sql.Contains("[Usp_GetAppliedPackageserviceRule]")).Values["Traveldate"];
+            Assert.Equal(day, new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32((byte[])ruled)));
+            var option = new[] { ("_Index", "0"), ("TourOptionId", "A"), ("OptionName", "Evening"), ("TourOptionTransferServicesID", "t1"), ("TourDate", "2027-01-10"), ("ADTCount", "2"), ("CNNCount", "0"), ("INFCount", "0") };
+            Assert.StartsWith("Success_130.0", await Post("AddTourOption", option));
+            await Post("IsSelectTour", option.Append(("IsSelect", "true")).ToArray());
+            Assert.Equal("Success", await Post("BookTour"));
+            Assert.Equal("{\"Message\":\"SuccessPaymentGateWayUrl\",\"Url\":\"/PaymentGateway/Service\"}", await Post("TravellersBooking", ("Title", "MR"), ("FirstName", "Omar"), ("LastName", "Haddad"), ("Gender", "Male"),
+                ("Email", "omar@example.com"), ("Phone_PhoneNumber", "5550"), ("Remark", "Hotel pick-up"), ("PaymentType", "CreditCard")));
+            await client.GetAsync("/PaymentGateway/Service");
+            Assert.Equal("/Activities/Home/Confirmation", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
+            Assert.Equal("Success", await Post("ConfirmationProcessing", ("PaymentSuccess", "True"), ("paymentType", "CreditCard")));
+            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
+
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Contains("\"amount\":130.00", seen.Single(c => c.Body.Contains("\"create\"")).Body);
+            var saved = sql.Calls.Single(c => c.Sql.Contains("INSERT INTO [BookMaster]"));
+            var columns = System.Text.RegularExpressions.Regex.Match(saved.Sql, @"\[BookMaster\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
+            Assert.Equal((130m, 130m), ((decimal)saved.Values["p" + columns.IndexOf("[NetAmount]")], (decimal)saved.Values["p" + columns.IndexOf("[Paid]")]));
+        }
     }
 }

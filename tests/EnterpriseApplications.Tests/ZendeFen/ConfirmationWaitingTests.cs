@@ -123,11 +123,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Theory]
-        [InlineData(8 * 366, "SuccessPaymentGateWayUrl")]
-        [InlineData(30, "Ins.Error.MinYoungerAge")]
-        public async Task WithAIGActiveAChildOfEightIsInsuredAndOneBornThirtyDaysAgoIsRefused(int daysOld, string answer)
+        [InlineData("AIG", 8 * 366, "SuccessPaymentGateWayUrl")]
+        [InlineData("AIG", 30, "Ins.Error.MinYoungerAge")]
+        // GIG's minimum (3) is in years.
+        [InlineData("GIG", 8 * 366, "SuccessPaymentGateWayUrl")]
+        [InlineData("GIG", 366, "Ins.Error.GIGChildAge")]
+        public async Task AChildIsHeldToTheActiveInsurersMinimumAIGsInDaysAndGIGsInYears(string insurer, int daysOld, string answer)
         {
-            Settings(("AIG_IsActive", "1"), ("PaymentGateway_Provider", "telr"));
+            Settings((insurer + "_IsActive", "1"), ("PaymentGateway_Provider", "telr"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
             // The refusal's text is read from the database: a listener that holds none, so the text is its name.
             using var sql = new SqlServerListener();

@@ -576,6 +576,10 @@ namespace ZendeFen.Areas.Activities.Controllers
                 }
                 List<TalviNex.Activities.ActivityServiceResult> asr = new List<TalviNex.Activities.ActivityServiceResult>();
                 asr.Add(activityServiceResult);
+                if (activityServiceResult.TravelDate == DateTime.MinValue)
+                {
+                    activityServiceResult.TravelDate = SessionHelper.GetObjectFromJson<TalviNex.Activities.ActivitiesSearch>(En_Session.ActivitiesSearch.ToString()).ActivitiesLocations[0].DepartureOn;
+                }
                 asr = VALDEDOR.PackageServicesBal.PackageServiceRuleBL.ApplyServiceFee(asr);
             }
             SessionHelper.SetObjectAsJson(En_Session.ActivitySelectedResult.ToString(), activityServiceResult);
