@@ -573,7 +573,7 @@ namespace ZendeFen.Classes
                 { return View(folderName + "/" + viewName, model); }
                 if (is_B2C_Active == 1)
                 { return View(folderName + "/" + viewName, model); }
-                return RedirectToAction("LogOff", "Home", new { fromWhere = "" });
+                return RedirectToAction("LogOff", "Home", new { area = "", fromWhere = "" });
             }
             else
             {

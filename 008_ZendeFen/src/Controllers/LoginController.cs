@@ -721,7 +721,6 @@ namespace ZendeFen.Controllers
                 catch (Exception)
                 {
                 }
-                VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
                 HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
                 this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -775,6 +774,7 @@ namespace ZendeFen.Controllers
 
                   return Redirect("http://www.google.co.in/");
                 }
+                VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
 
                 int ireset = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("PADSS_EnforcePwdChangeonfirstlogin")) ? "0" : Shared.Value("PADSS_EnforcePwdChangeonfirstlogin"));
@@ -873,7 +873,6 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
-              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
 
               this.HttpContext.Session.Remove("IsLoginSuccess");
@@ -921,6 +920,7 @@ namespace ZendeFen.Controllers
 
                 return Redirect("http://www.google.co.in/");
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               int ireset = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("PADSS_EnforcePwdChangeonfirstlogin")) ? "0" : Shared.Value("PADSS_EnforcePwdChangeonfirstlogin"));
 
@@ -1006,7 +1006,6 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
-              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
@@ -1061,6 +1060,7 @@ namespace ZendeFen.Controllers
 
                 return Redirect("http://www.google.co.in/");
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true || isB2BRequestedUser)
               {
@@ -1146,7 +1146,6 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
-              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
@@ -1202,6 +1201,7 @@ namespace ZendeFen.Controllers
 
                 return Redirect("http://www.google.co.in/");
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true || isB2BRequestedUser)
               {
@@ -1293,7 +1293,6 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
-              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               VALDEDOR.CommonBL.UpdateSessionCRTIsApprovalProcess();
 
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
@@ -1343,6 +1342,7 @@ namespace ZendeFen.Controllers
 
                 return Redirect("http://www.google.co.in/");
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               int ireset = Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("PADSS_EnforcePwdChangeonfirstlogin")) ? "0" : Shared.Value("PADSS_EnforcePwdChangeonfirstlogin"));
 
@@ -1630,7 +1630,6 @@ namespace ZendeFen.Controllers
               catch (Exception)
               {
               }
-              VALDEDOR.CommonBL.UpdateActiveSession("", true);
               HttpContextHelper.Current.Session.SetString(En_Session.RemoveSignalr.ToString(), VALDEDOR.CommonBL.ErrorLogIconHide().ToString());
               this.HttpContext.Session.Remove("IsLoginSuccess");
 
@@ -1691,6 +1690,7 @@ namespace ZendeFen.Controllers
 
                 return Redirect("http://www.google.co.in/");
               }
+              VALDEDOR.CommonBL.UpdateActiveSession("", true);
 
               if ((userResult.IsImport == true && ireset == 1) || ibfupdatedpwd == true || isB2BRequestedUser)
               {

@@ -168,9 +168,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task TheAirTabsFormSavesItsTypedValuesThroughItsOwnAction()
+        public async Task TheAirTabsFormSavesItsTypedValuesThroughItsOwnActionAndKeepsTheStoredBankDetails()
         {
-            var client = Site("SA", new vw_PortalSettings { CompanyId = 1, LanguageId = 1, PortalSettingsLangId = 1 }, new global::MELTAFEN.Models.PortalSettings { CompanyId = 1 },
+            var client = Site("SA", new vw_PortalSettings { CompanyId = 1, LanguageId = 1, PortalSettingsLangId = 1, BankDetails = "IBAN AE07 0331" }, new global::MELTAFEN.Models.PortalSettings { CompanyId = 1 },
                 new PortalSettings_Lang { PortalSettingsLangId = 1, LanguageId = 1 });
             await SignIn(client);
             string page = await (await client.GetAsync("/Admin/Settings/PortalSettingAirDetails?LanguageId=1")).Content.ReadAsStringAsync();
@@ -185,6 +185,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var update = sql.Calls.Single(c => c.Sql.Contains("UPDATE [PortalSettings] SET")).Values;
             Assert.Contains("Q55", update.Values);
             Assert.Contains(12.5m, update.Values);
+            Assert.Contains("IBAN AE07 0331", sql.Calls.Single(c => c.Sql.Contains("UPDATE [PortalSettings_Lang] SET")).Values.Values);
         }
 
         [Theory]
@@ -214,13 +215,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task WithoutMultiLoginEachSignInKeepsItsSessionAndSendsTheUsersOtherSessionToLogin()
+        public async Task WithoutMultiLoginEachSignInKeepsItsSessionAndSendsTheUsersOtherSessionToLoginButARefusedOneLeavesItAlone()
         {
-            var first = Site("DA");
+            var first = Site("DA", new Usp_IsIpAddress_Blocked_ByUserResult { Result = true });
             Settings(("Currency_Default", "AED"), ("MISC_DonotAllowUsersMultilogin", "1"));
             OBVATOStaticData.ST_ActiveSessions = new List<ActiveSession>();
             await first.GetAsync("/Home/Index");
             await SignIn(first);
+            Assert.Equal(200, (int)(await first.GetAsync("/Admin/Home/Index")).StatusCode);
+
+            // the right password from an address the rules block is refused, and the signed-in browser stays signed in
+            var blocked = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            blocked.DefaultRequestHeaders.Add("X-Forwarded-For", "10.1.2.3");
+            Assert.Equal("http://www.google.co.in/", (await SignIn(blocked)).Headers.Location.OriginalString);
             Assert.Equal(200, (int)(await first.GetAsync("/Admin/Home/Index")).StatusCode);
 
             var second = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
@@ -232,6 +239,20 @@ namespace EnterpriseApplications.Tests.ZendeFen
             await SignIn(first);
             Assert.Equal(200, (int)(await first.GetAsync("/Admin/Home/Index")).StatusCode);
             Assert.Equal("/Login", (await second.GetAsync("/Admin/Home/Index")).Headers.Location.OriginalString);
+        }
+
+        [Fact]
+        public async Task ACorporateConsultantOnAPageNotServedWithB2COffReachesTheSitesLogOff()
+        {
+            var client = Site("CRC", new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5 }, new UserTypes { UserTypeId = 1, UserTypeName = "Admin" });
+            Settings(("Currency_Default", "AED"), ("Corporate_IsActive", "1"));
+            user.Department = 1;
+            await SignIn(client);
+
+            var page = await client.GetAsync("/Flight/Home/Index");
+
+            Assert.Equal("/Home/LogOff", page.Headers.Location.OriginalString);
+            Assert.Equal("/Login", (await client.GetAsync(page.Headers.Location)).Headers.Location.OriginalString);
         }
 
         private SqlServerListener sql;

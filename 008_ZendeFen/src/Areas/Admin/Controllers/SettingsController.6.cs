@@ -193,6 +193,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 Obj.Terms = PortalSetting.Terms;
                 Obj.AATerms = PortalSetting.AATerms;
                 Obj.PobedaTerms = PortalSetting.PobedaTerms;
+                Obj.BankDetails = PortalSetting.BankDetails;
                 return PartialView("PortalSettings/_PortalSettings_Air", Obj);
             }
             else
