@@ -14,6 +14,7 @@ using TalviNex;
 using TalviNex.Classes;
 using Xunit;
 using ZendeFen.Data;
+using ZendeFen.Models;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
 namespace EnterpriseApplications.Tests.ZendeFen
@@ -79,25 +80,50 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
         }
 
-        [Fact]
-        public async Task TheSearchPagesAddedRoomIsSearchedWithTheFirstAtTheSupplier()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public async Task TheSearchPagesTwoRoomsGoThroughTheResultsToTheChosenHotelsRoomsWithTheChildrenChosenAtTheSupplier(bool agent)
         {
             using var listener = new TestListener();
-            var call = listener.Answer((c, body) => Hotel(listener.Url, "/Search", body), "application/json");
-            var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url), ("Default_ResidanceCountry", ""), ("Default_NationalityCountry", ""));
+            var calls = listener.Answer(2, (call, body) => Hotel(listener.Url, call.Request.Url.AbsolutePath, body), "application/json");
+            // The agent: a travel consultant (TAC) signed in, on a site not open to visitors (B2C off).
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            var client = Site(agent ? new object[] { identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = "TAC", HotelBook = true },
+                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" }, new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" } } : new object[0],
+                ("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url), ("Default_ResidanceCountry", ""), ("Default_NationalityCountry", ""), ("TC_IsActive", "1"), ("Currency_Default", "AED"), ("B2C_IsActive", agent ? "0" : "1"));
+            if (agent)
+            {
+                Assert.Equal("/", (await client.PostAsync("/Login", Form(("UserName", "ann"), ("Password", "Pass-1234")))).Headers.Location.OriginalString);
+            }
 
-            Assert.Contains("fetch('/Hotel/Home/AddRooms?RunNo=' + (rooms.children.length + 1))", await Text(client.GetAsync("/Hotel/Home/Index")));
+            string search = await Text(client.GetAsync("/Hotel/Home/Index"));
+            Assert.Contains("if (answer == 'Success') { location = '/Hotel/Home/Result'; }", search);
+            Assert.Contains("fetch('/Hotel/Home/AddRooms?RunNo=' + (rooms.children.length + 1))", search);
             string room = await Text(client.GetAsync("/Hotel/Home/AddRooms?RunNo=1"));
             Assert.Contains("<select name=\"RoomDetail[1].NumberOfAdult\"> <option>1</option>", room);
-            Assert.Contains("<input type=\"text\" name=\"RoomDetail[1].ChildList[3].Age\" />", room);
-            // Room 1 as its fields post it: one adult, no child, the age boxes empty.
-            var fields = new[] { ("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"), ("RoomDetail[0].NumberOfAdult", "1"), ("RoomDetail[0].NumberOfChild", "1"),
-                ("RoomDetail[0].ChildList[0].Age", "5"), ("RoomDetail[1].NumberOfAdult", "1"), ("RoomDetail[1].NumberOfChild", "0") }.Concat(Enumerable.Range(0, 4).Select(i => ($"RoomDetail[1].ChildList[{i}].Age", "")));
-            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(fields.ToArray()))));
+            // Each room's four age boxes start disabled; its child count enables as many of them.
+            Assert.Contains("<input type=\"text\" name=\"RoomDetail[0].ChildList[3].Age\" disabled />", search);
+            Assert.Contains("<input type=\"text\" name=\"RoomDetail[1].ChildList[3].Age\" disabled />", room);
+            Assert.Contains("this.querySelectorAll('[name^=\"' + room + 'ChildList[\"]').forEach(function (age, i) { age.disabled = i >= Number(e.target.value); });", search);
+            // The fields as the page posts them: room 1 of an adult and a child of 5, the added room of two adults and children of 3 and 11.
+            var fields = new[] { ("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"), ("Nationality_DOTWCode", ""), ("CountryOfResidence_DOTWCode", ""),
+                ("RoomDetail[0].NumberOfAdult", "1"), ("RoomDetail[0].NumberOfChild", "1"), ("RoomDetail[0].ChildList[0].Age", "5"),
+                ("RoomDetail[1].NumberOfAdult", "2"), ("RoomDetail[1].NumberOfChild", "2"), ("RoomDetail[1].ChildList[0].Age", "3"), ("RoomDetail[1].ChildList[1].Age", "11") };
+            Assert.All(fields, f => Assert.Contains($"name=\"{f.Item1}\"", search + room));
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(fields))));
 
-            var rooms = JObject.Parse((await call.WaitAsync(TimeSpan.FromSeconds(10))).Body)["RoomDetail"];
-            Assert.Equal(new[] { (1, 1), (1, 0) }, rooms.Select(r => ((int)r["NumberOfAdult"], (int)r["NumberOfChild"])));
-            Assert.Equal(5, (int)rooms[0]["ChildList"][0]["Age"]);
+            string results = await Text(client.GetAsync("/Hotel/Home/Result"));
+            Assert.Contains("<input type=\"hidden\" name=\"HotelCode\" value=\"H1\" /><input type=\"hidden\" name=\"ServiceType\" value=\"ViaCom\" /><input type=\"hidden\" name=\"GiataHotelId\" />", results);
+            Assert.Contains("if (answer == 'Success') { location = '/Hotel/Home/Details'; }", results);
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/GetHotelDetails", Form(("HotelCode", "H1"), ("ServiceType", "ViaCom"), ("GiataHotelId", "")))));
+            Assert.Contains("Double BB 160", await Text(client.GetAsync("/Hotel/Home/Details")));
+
+            var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
+            Assert.Equal(new[] { "/Search", "/GetRooms" }, seen.Select(c => c.Path));
+            Assert.All(seen, c => Assert.Equal(new[] { "1 adults, 1 children: 5", "2 adults, 2 children: 3 11" },
+                JObject.Parse(c.Body)["RoomDetail"].Select(r => $"{r["NumberOfAdult"]} adults, {r["NumberOfChild"]} children: {string.Join(" ", r["ChildList"].Select(a => a["Age"]))}")));
         }
 
         [Fact]
@@ -264,13 +290,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
         /// <summary>The site on a SQL Server listener holding rows, with the static data marked loaded, the settings given and the portal's gateway (PaymentGateway_Provider, Telr unless given); its client keeps the session cookie.</summary>
         private HttpClient Site(params (string Key, string)[] settings)
         {
+            return Site(new object[0], settings);
+        }
+
+        /// <summary>The site as above, its SQL Server listener holding the rows given too.</summary>
+        private HttpClient Site(object[] rows, params (string Key, string)[] settings)
+        {
             Settings(settings.Concat(new[] { ("B2C_IsActive", "1"), ("PaymentGateway_Provider", "telr"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00") }.Where(d => settings.All(s => s.Key != d.Item1))).ToArray());
             OBVATOStaticData.IsInitialized = true;
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Agency", PG_Provider = global::ObbeMex.Shared.Value("PaymentGateway_Provider").Split(':')[0] } };
             var day = new DateTime(2027, 1, 10);
-            sql = new SqlServerListener(new IdentityRole { Id = "r1", Name = "WLK", NormalizedName = "WLK" }, new UserTypes { UserTypeId = 5, UserTypeName = "WLK" }, new VisaTypeMaster { VisaTypeId = 3, Visa_Child_Upper_Age = 12, Active = true, IsAutoassignVisRate = false, Supplier = "", AdultCost = 100m },
-                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day });
+            sql = new SqlServerListener(new object[] { new IdentityRole { Id = "r1", Name = "WLK", NormalizedName = "WLK" }, new UserTypes { UserTypeId = 5, UserTypeName = "WLK" }, new VisaTypeMaster { VisaTypeId = 3, Visa_Child_Upper_Age = 12, Active = true, IsAutoassignVisRate = false, Supplier = "", AdultCost = 100m },
+                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day } }.Concat(rows).ToArray());
             site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
             var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
             using var scope = site.Services.CreateScope();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Microsoft.AspNetCore.Mvc;
 using STPSessionHelper;
 using TalviNex;
@@ -8,11 +9,18 @@ using PassengerDetailsRequest = TalviNex.Hotel.PassengerDetailsRequest;
 namespace ZendeFen.Areas.Hotel.Controllers
 {
     /// <summary>
-    /// The pages of a hotel booking that the other steps redirect to: the chosen hotel's rooms
-    /// (Details), the guests form (Guests) and the step after payment (ConfirmationWaiting).
+    /// The pages of a hotel booking that the other steps redirect to: the hotels found (Result),
+    /// the chosen hotel's rooms (Details), the guests form (Guests) and the step after payment
+    /// (ConfirmationWaiting).
     /// </summary>
     public partial class HomeController
     {
+        /// <summary>The hotels SearchHotels kept in session, each asking GetHotelDetails for its rooms.</summary>
+        public ActionResult Result()
+        {
+            return RenderView("Result", "Result", SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.Session_Hotel_Search_Result.ToString()));
+        }
+
         /// <summary>The rooms of the chosen hotel that GetHotelDetails kept in session.</summary>
         public ActionResult Details()
         {
