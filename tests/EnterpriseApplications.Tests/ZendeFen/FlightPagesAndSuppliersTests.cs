@@ -22,7 +22,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page and its way on through the results, the review and the travellers page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -52,6 +52,48 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var result = (RedirectToActionResult)home.Result();
             var travellers = (RedirectToActionResult)home.Travellers();
             Assert.Equal(("Index", "Index"), (result.ActionName, travellers.ActionName));
+        }
+
+        [Fact]
+        public async Task TheSearchPageGoesOnToItsResultsWhoseRowIsPickedReviewedAndOpensItsTravellersAndARefusedSearchShowsItsMessage()
+        {
+            using var listener = new TestListener();
+            _ = Task.Run(async () =>
+            {
+                while (true) await listener.Answer((c, body) => c.Request.Url.AbsolutePath != "/DealsSearch" ? "{}" : @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
+                    {""airline"":""FZ"",""flight_no"":331,""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}");
+            });
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("B2C_IsActive", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            (OBVATOStaticData.IsInitialized, SabreStaticData.SABRE_LOGINDETAILS) = (true, SabreStaticData.SABRE_LOGINDETAILS ?? new WS_Details());
+            using var sql = new SqlServerListener().ForDataLayer();
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString));
+            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            string search = await client.GetStringAsync("/Flight/Home/Index");
+            Assert.Contains("if (answer == 'Success') { location = '/Flight/Home/Result'; }", search);
+            Assert.Contains("else { document.getElementById('dvError').textContent = answer; }", search);
+            string action = Regex.Match(search, "<form id=\"SearchForm\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value;
+            var fields = Regex.Matches(search, "<input[^>]* name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            fields["FlightType"] = "OneWay";
+            // A search with no legs is refused: its answer is what the page shows.
+            var noLegs = fields.Where(f => !f.Key.StartsWith("FareLocations"));
+            Assert.Equal("Error_RedirectToSearch", await (await client.PostAsync(action, new FormUrlEncodedContent(noLegs))).Content.ReadAsStringAsync());
+
+            (fields["FareLocations[0].DepartureLocation"], fields["FareLocations[0].ArrivalLocation"], fields["FareLocations[0].DepartureOn"], fields["PaxType[0].Qty"])
+                = ("Dubai (DXB)", "Karachi (KHI)", "2030-05-01", "1");
+            Assert.Equal("Success", await (await client.PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
+
+            string results = await client.GetStringAsync("/Flight/Home/Result");
+            var row = Regex.Match(results, "<form class=\"result-row\" method=\"post\" action=\"([^\"]+)\">Kiwi [^<]*300[^<]*<input type=\"hidden\" name=\"Id\" value=\"(\\d+)\"");
+            Assert.Equal("/Flight/Home/ReReview", row.Groups[1].Value);
+            Assert.Contains("if (answer == 'success') { location = '/Flight/Home/Review?Id=' + row.elements['Id'].value; }", results);
+            Assert.Equal("success", await (await client.PostAsync(row.Groups[1].Value, new FormUrlEncodedContent(new Dictionary<string, string> { ["Id"] = row.Groups[2].Value }))).Content.ReadAsStringAsync());
+
+            string review = await client.GetStringAsync("/Flight/Home/Review?Id=" + row.Groups[2].Value);
+            string travellers = Regex.Match(review, "<a href=\"([^\"]+)\">Travellers</a>").Groups[1].Value;
+            var page = await client.GetAsync(travellers);
+            Assert.Equal(200, (int)page.StatusCode);
+            Assert.Contains("name=\"PassengerDetails[0].FirstName\"", await page.Content.ReadAsStringAsync());
         }
 
         [Fact]
