@@ -75,12 +75,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
             string action = Regex.Match(search, "<form id=\"SearchForm\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value;
             var fields = Regex.Matches(search, "<input[^>]* name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
             fields["FlightType"] = "OneWay";
-            // A search with no legs is refused: its answer is what the page shows.
-            var noLegs = fields.Where(f => !f.Key.StartsWith("FareLocations"));
-            Assert.Equal("Error_RedirectToSearch", await (await client.PostAsync(action, new FormUrlEncodedContent(noLegs))).Content.ReadAsStringAsync());
-
             (fields["FareLocations[0].DepartureLocation"], fields["FareLocations[0].ArrivalLocation"], fields["FareLocations[0].DepartureOn"], fields["PaxType[0].Qty"])
                 = ("Dubai (DXB)", "Karachi (KHI)", "2030-05-01", "1");
+            // A search the route rules refuse answers the rule's message, which the page shows.
+            using (var rules = new SqlServerListener(new Usp_Air_CheckSearchRulesResult { Result = "No flights to KHI" }).ForDataLayer())
+                Assert.Equal("No flights to KHI", await (await factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", rules.ConnectionString)).CreateClient()
+                    .PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
             Assert.Equal("Success", await (await client.PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
 
             string results = await client.GetStringAsync("/Flight/Home/Result");
