@@ -75,17 +75,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
             OBVATOStaticData.IsInitialized = true;
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { PG_Provider = "telr" } };
-            // A signed-in administrator (SA): the area is not open to visitors.
-            var day = new DateTime(2027, 1, 10);
-            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
-            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
-            using var sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = "SA" }, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann" },
-                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day });
+            using var sql = AdministratorsDatabase();
             using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
-            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
-            var services = site.Services.CreateScope().ServiceProvider;
-            sql.Models.Add(services.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
-            sql.Models.Add(services.GetRequiredService<RENLERIXContext>().GetService<IDesignTimeModel>().Model);
+            var client = await SignedIn(site, sql);
             async Task<string> Text(Task<HttpResponseMessage> call) => await (await call).Content.ReadAsStringAsync();
             Task<string> Post(string action, params (string Key, string Value)[] fields) => Text(client.PostAsync("/Activities/Home/" + action, new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))));
             // The card payment at Telr's page, and where its return goes.
@@ -94,8 +86,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.Equal(url + "pay?o=R1", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
                 return (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString;
             }
-
-            Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
 
             // The search page's fields as rendered, two adults typed in; on Success the page goes to the results, and there the Select of the Ralvivio activity.
             string search = await Text(client.GetAsync("/Activities/Home/Index"));
@@ -159,19 +149,11 @@ namespace EnterpriseApplications.Tests.ZendeFen
             SabreStaticData.SABRE_LOGINDETAILS ??= new WS_Details();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { PG_Provider = "telr" } };
             var day = new DateTime(2027, 1, 10);
-            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
-            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
-            using var sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = "SA" }, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann" },
-                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day },
-                new Usp_GetAppliedPackageserviceRuleResult { ApplicableType = En_ServiceFeeType_ApplicableType.PassengerType.ToString(), ADTAmount = 5m, ServiceFeeType = "ServiceFee", ExecutionSequence = 1 });
+            using var sql = AdministratorsDatabase(new Usp_GetAppliedPackageserviceRuleResult { ApplicableType = En_ServiceFeeType_ApplicableType.PassengerType.ToString(), ADTAmount = 5m, ServiceFeeType = "ServiceFee", ExecutionSequence = 1 });
             using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
-            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
-            var services = site.Services.CreateScope().ServiceProvider;
-            sql.Models.Add(services.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
-            sql.Models.Add(services.GetRequiredService<RENLERIXContext>().GetService<IDesignTimeModel>().Model);
+            var client = await SignedIn(site, sql);
             async Task<string> Text(Task<HttpResponseMessage> call) => await (await call).Content.ReadAsStringAsync();
             Task<string> Post(string action, params (string Key, string Value)[] fields) => Text(client.PostAsync("/Activities/Home/" + action, new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Key, f.Value)))));
-            Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
 
             Assert.Equal("Success", await Post("ManageActivities", ("ActivitiesLocations[0].DestinationCity", "Dubai"), ("ActivitiesLocations[0].DestinationCityId", "3"), ("ActivitiesLocations[0].DepartureOn", "2027-01-10"),
                 ("PaxType[0].Type", "ADT"), ("PaxType[0].Qty", "2"), ("PaxType[1].Type", "CNN"), ("PaxType[1].Qty", "0"), ("PaxType[2].Type", "INF"), ("PaxType[2].Qty", "0")));
@@ -196,6 +178,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var saved = sql.Calls.Single(c => c.Sql.Contains("INSERT INTO [BookMaster]"));
             var columns = System.Text.RegularExpressions.Regex.Match(saved.Sql, @"\[BookMaster\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
             Assert.Equal((130m, 130m), ((decimal)saved.Values["p" + columns.IndexOf("[NetAmount]")], (decimal)saved.Values["p" + columns.IndexOf("[Paid]")]));
+        }
+
+        /// <summary>The portal database at a listener with an administrator (SA, "ann") and the saved search, and the rows given.</summary>
+        private static SqlServerListener AdministratorsDatabase(params object[] rows)
+        {
+            var day = new DateTime(2027, 1, 10);
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            return new SqlServerListener(new object[] { identity, new User { UserId = 7, UserGroupid = 3 }, new UserGroup { Usergroupid = 3, GroupType = "SA" }, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann" },
+                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day } }.Concat(rows).ToArray());
+        }
+
+        /// <summary>A client of the site signed in as that administrator: the area is not open to visitors.</summary>
+        private static async Task<HttpClient> SignedIn(WebApplicationFactory<Program> site, SqlServerListener sql)
+        {
+            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            var services = site.Services.CreateScope().ServiceProvider;
+            sql.Models.Add(services.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
+            sql.Models.Add(services.GetRequiredService<RENLERIXContext>().GetService<IDesignTimeModel>().Model);
+            Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
+            return client;
         }
     }
 }
