@@ -82,7 +82,7 @@ namespace VALDEDOR
             if (Module == En_STP_Module.Flight.ToString() || Module == En_STP_Module.Flights.ToString())
                 searchId = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString())?.SearchId ?? 0;
             else if (Module == En_STP_Module.Hotel.ToString() || Module == En_STP_Module.Hotels.ToString())
-                searchId = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.Hotel_Search_RQ.ToString())?.SearchId ?? 0;
+                searchId = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.hotelSearch.ToString())?.SearchId ?? 0;
             if (searchId <= 0)
                 return true;
             using (STPEntities db = new STPEntities())

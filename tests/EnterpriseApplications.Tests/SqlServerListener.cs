@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Numerics;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using MELTAFEN;
@@ -18,14 +19,18 @@ namespace EnterpriseApplications.Tests
     /// SQL Server's protocol (TDS 7.4, unencrypted) on a free port of 127.0.0.1, for the connection strings
     /// the program reads. It answers EF Core's statements from the rows the test gives, by the tables and
     /// columns of the models given: a SELECT with the rows of its FROM table (its WHERE is not read; a COALESCE of a column reads the column;
-    /// a FROM of a SELECT reads the inner table), a stored procedure with its result type's columns and the rows
+    /// a FROM of a SELECT reads the inner table), a CASE WHEN EXISTS with whether a row of its table, given or inserted, has the values of
+    /// its WHERE's column = @parameter terms, a stored procedure with its result type's columns and the rows
     /// of that type, an OUTPUT clause with one row (a MERGE's with one for each of its rows, a batch's with one for
-    /// each statement), anything else with one row affected. It keeps each call with its parameters' values (Calls).
+    /// each statement; generated keys count up from 1 in each table; an INSERT's row is kept with the values read of its parameters),
+    /// anything else with one row affected. It keeps each call with its parameters' values (Calls).
     /// </summary>
     internal sealed class SqlServerListener : IDisposable
     {
         private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
         private readonly object[] rows;
+        private readonly ConcurrentQueue<object> inserted = new ConcurrentQueue<object>();
+        private readonly ConcurrentDictionary<string, int> keys = new ConcurrentDictionary<string, int>();
         private Action restore;
 
         public SqlServerListener(params object[] rows)
@@ -78,7 +83,7 @@ namespace EnterpriseApplications.Tests
                             0x12 => new byte[] { 0, 0, 21, 0, 6, 1, 0, 27, 0, 1, 2, 0, 28, 0, 1, 4, 0, 29, 0, 1, 0xFF, 16, 0, 0x07, 0xD0, 0, 0, 2, 0, 0 },
                             0x10 => LoginAck(),
                             0x01 => Answer(Encoding.Unicode.GetString(body, headers, body.Length - headers)),
-                            0x03 => Answer(RpcStatement(body, headers)),
+                            0x03 => Answer(RpcStatement(body, headers, out var values), values),
                             _ => Done(new BinaryWriter(new MemoryStream()), 0, 0, 0),
                         };
                         for (int at = 0; at < answer.Length || at == 0; at += 4088)
@@ -127,7 +132,7 @@ namespace EnterpriseApplications.Tests
 
         // sp_executesql's parameters: the statement first, then the declarations and the values. Values are read for
         // integers, bit, decimal, float, GUID and text (dates and money as their bytes); any other type ends the reading.
-        private string RpcStatement(byte[] body, int at)
+        private string RpcStatement(byte[] body, int at, out Dictionary<string, object> parameters)
         {
             int name = BinaryPrimitives.ReadUInt16LittleEndian(body.AsSpan(at));
             at += 2 + (name == 0xFFFF ? 2 : name * 2) + 2;
@@ -188,11 +193,12 @@ namespace EnterpriseApplications.Tests
                 values.Add((parameter, value));
             }
             string sql = (string)values[0].Value;
-            Calls.Enqueue((sql, values.Skip(2).ToDictionary(v => v.Name, v => v.Value)));
+            parameters = values.Skip(2).ToDictionary(v => v.Name, v => v.Value);
+            Calls.Enqueue((sql, parameters));
             return sql;
         }
 
-        private byte[] Answer(string sql)
+        private byte[] Answer(string sql, Dictionary<string, object> values = null)
         {
             // A batch of statements with OUTPUT clauses (as SaveChanges sends): the answer of each, all but
             // the last marked as followed by more.
@@ -202,7 +208,7 @@ namespace EnterpriseApplications.Tests
                 var batch = new List<byte>();
                 for (int i = 0; i < outputs.Length; i++)
                 {
-                    byte[] one = Answer(outputs[i] + ";");
+                    byte[] one = Answer(outputs[i] + ";", values);
                     if (i < outputs.Length - 1) one[^12] |= 1; // the DONE token's status: more follows
                     batch.AddRange(one);
                 }
@@ -221,9 +227,22 @@ namespace EnterpriseApplications.Tests
                 foreach (Match column in Regex.Matches(output.Groups[1].Value, @"INSERTED\.\[(\w+)\]"))
                 {
                     Type type = table.GetProperties().First(p => p.GetColumnName() == column.Groups[1].Value).ClrType;
-                    columns.Add((column.Groups[1].Value, type, row => One(Plain(type), row as int? ?? 0)));
+                    string key = table.Name + "." + column.Groups[1].Value;
+                    columns.Add((column.Groups[1].Value, type, row => One(Plain(type), keys.AddOrUpdate(key, 0, (_, n) => n + 1))));
                 }
                 if (columns.Count == 0) columns.Add(("", typeof(int), row => 1));
+                Match insert = Regex.Match(sql, @"^INSERT INTO \[\w+\] \(([^)]*)\)\s+OUTPUT .*?\s+VALUES \(([^)]*)\);", RegexOptions.Singleline | RegexOptions.Multiline);
+                if (insert.Success)
+                {
+                    object row = Activator.CreateInstance(table.ClrType);
+                    foreach (var (name, parameter) in insert.Groups[1].Value.Split(", ").Zip(insert.Groups[2].Value.Split(", ")))
+                    {
+                        PropertyInfo property = table.GetProperties().FirstOrDefault(p => $"[{p.GetColumnName()}]" == name)?.PropertyInfo;
+                        object value = values?.GetValueOrDefault(parameter.TrimStart('@'));
+                        if (property != null && Plain(property.PropertyType).IsInstanceOfType(value)) property.SetValue(row, value);
+                    }
+                    inserted.Enqueue(row);
+                }
                 answer = new object[] { null };
                 if (output.Groups[1].Value.EndsWith("i._Position"))
                 {
@@ -256,6 +275,12 @@ namespace EnterpriseApplications.Tests
                 {
                     int n = answer.Count();
                     columns[0] = ("", typeof(int), row => n); // COUNT(*): one row, the number of rows
+                    answer = new object[] { null };
+                }
+                else if (select.Groups[1].Value.StartsWith("CASE"))
+                {
+                    bool any = answer.Concat(inserted.Where(r => r.GetType() == from.ClrType)).Any(r => Regex.Matches(sql, @"\[\w+\]\.\[(\w+)\] = @(\w+)").All(m => Equals(from.GetProperties().FirstOrDefault(p => p.GetColumnName() == m.Groups[1].Value)?.PropertyInfo?.GetValue(r), values?.GetValueOrDefault(m.Groups[2].Value))));
+                    columns[0] = ("", typeof(bool), row => any); // CASE WHEN EXISTS: one row, whether a row matches
                     answer = new object[] { null };
                 }
             }

@@ -33,21 +33,29 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task TheRoomsChooseButtonsAskTheirSupplierAndTheGuestsPagePostsEachGuestWithTitleToTheSavedSearchsPayment()
+        public async Task TheRoomsChooseButtonsAskTheirSupplierAndTheGuestsPagePostsEachGuestWithTitleToTheSavedSearchsPaymentOncePerSearch()
         {
             using var listener = new TestListener();
             string url = listener.Url;
-            var calls = listener.Answer(6, (call, body) => Hotel(url, call.Request.Url.AbsolutePath, body), "application/json");
-            var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", url), ("Telr_URL", url + "order.json"));
+            var calls = listener.Answer(12, (call, body) => Hotel(url, call.Request.Url.AbsolutePath, body), "application/json");
+            var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", url), ("Telr_URL", url + "order.json"), ("Error_SupplierErrorMessage", "1"));
 
-            await HotelChosen(client);
-            Assert.Equal("{\"SuccessPaymentGateWayUrl\":\"/PaymentGateway/Service\"}", await Guests(client));
-            Assert.Equal(url + "pay?o=R1", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
-            Assert.Equal("/Hotel/Home/ConfirmationWaiting", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
-            Assert.Equal(200, (int)(await client.GetAsync("/Hotel/Home/ConfirmationWaiting")).StatusCode);
+            // Two searches in one session, each booked; the booked search's guests posted again are refused (the refusal's text shown).
+            foreach (var again in new[] { true, false })
+            {
+                await HotelChosen(client);
+                Assert.Equal("{\"SuccessPaymentGateWayUrl\":\"/PaymentGateway/Service\"}", await Guests(client));
+                Assert.Equal(url + "pay?o=R1", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
+                Assert.Equal("/Hotel/Home/ConfirmationWaiting", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
+                Assert.Equal(200, (int)(await client.GetAsync("/Hotel/Home/ConfirmationWaiting")).StatusCode);
+                if (again) Assert.Contains("You alerady book hotel.", await Guests(client));
+            }
 
             var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Equal(new[] { "/Search", "/GetRooms", "/GetCancellationPolicy", "/order.json", "/order.json", "/ConfirmBooking" }, seen.Select(c => c.Path));
+            Assert.Equal(new[] { "/Search", "/GetRooms", "/GetCancellationPolicy", "/order.json", "/order.json", "/ConfirmBooking" }, seen.Take(6).Select(c => c.Path));
+            Assert.Equal(seen.Take(6).Select(c => c.Path), seen.Skip(6).Select(c => c.Path));
+            // the second search saved under its own SearchId
+            Assert.Contains("\"cartid\":\"2\"", seen[9].Body);
             Assert.Contains("\"Age\":7", seen[0].Body);
             // Telr is asked the double room's price, with the saved search (SearchId 1 from the database) as the cart.
             Assert.Contains("\"cartid\":\"1\",\"test\":0,\"amount\":160.00", seen[3].Body);
@@ -276,10 +284,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             };
         }
 
-        /// <summary>The search page's fields (two adults and a child of 7), then the hotel's rooms at its supplier and the double room chosen; the guests page has a row per guest.</summary>
+        /// <summary>The search page's fields (a destination of city and country, as the booking's save reads it; two adults and a child of 7), then the hotel's rooms at its supplier and the double room chosen; the guests page has a row per guest.</summary>
         private static async Task HotelChosen(HttpClient client)
         {
-            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"),
+            Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/SearchHotels", Form(("Destination", "Dubai, United Arab Emirates"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"),
                 ("RoomDetail[0].NumberOfAdult", "2"), ("RoomDetail[0].NumberOfChild", "1"), ("RoomDetail[0].ChildList[0].Age", "7")))));
             Assert.Equal("Success", await Text(client.PostAsync("/Hotel/Home/GetHotelDetails", Form(("HotelCode", "H1"), ("ServiceType", "ViaCom"), ("GiataHotelId", "")))));
             string details = await Text(client.GetAsync("/Hotel/Home/Details"));
