@@ -128,9 +128,13 @@ namespace EnterpriseApplications.Tests.ZendeFen
         // GIG's minimum (3) is in years.
         [InlineData("GIG", 8 * 366, "SuccessPaymentGateWayUrl")]
         [InlineData("GIG", 366, "Ins.Error.GIGChildAge")]
-        public async Task AChildIsHeldToTheActiveInsurersMinimumAIGsInDaysAndGIGsInYears(string insurer, int daysOld, string answer)
+        // With both active, GIG's minimum is the one in force.
+        [InlineData("AIG,GIG", 8 * 366, "SuccessPaymentGateWayUrl")]
+        [InlineData("AIG,GIG", 30, "Ins.Error.GIGChildAge")]
+        [InlineData("AIG,GIG", 366, "Ins.Error.GIGChildAge")]
+        public async Task AChildIsHeldToTheActiveInsurersMinimumAIGsInDaysAndGIGsInYears(string insurers, int daysOld, string answer)
         {
-            Settings((insurer + "_IsActive", "1"), ("PaymentGateway_Provider", "telr"));
+            Settings(insurers.Split(',').Select(i => (i + "_IsActive", "1")).Append(("PaymentGateway_Provider", "telr")).ToArray());
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
             // The refusal's text is read from the database: a listener that holds none, so the text is its name.
             using var sql = new SqlServerListener();

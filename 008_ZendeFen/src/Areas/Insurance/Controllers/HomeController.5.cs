@@ -338,7 +338,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                             strErrorMessage = Resources.GetResourceString("Ins.Error.TuneProtectChildAge", true, UIType.B2C.ToString());
                         }
                     }
-                    else if (age > maxChildAge || (isAig ? month : age) < minChildAge)
+                    else if (age > maxChildAge || (isAig && !isGIG ? month : age) < minChildAge)
                     {
                         blnValidate = false;
                         if (isIsa)
