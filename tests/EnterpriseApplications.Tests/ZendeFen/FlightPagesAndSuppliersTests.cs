@@ -22,7 +22,7 @@ using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page and its way on through the results, the review and the travellers page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page and its way on through the results, the review and the travellers page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page and the scripts both load; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -155,7 +155,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task TheUccfCardPageShowsTheChosenFaresAmountAndThePaidReturnsPageRenders()
+        public async Task TheUccfCardPageShowsTheChosenFaresAmountAndThePaidReturnsPageRendersAndTheScriptsBothLoadAreServed()
         {
             Settings(("Currency_DecimalDigit_Format", "0.00"));
             // The pages' texts are read from the database: a listener that holds none, so each text is its name.
@@ -184,6 +184,16 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("onclick=\"Process()\"", card);
             Assert.Contains("$.post(\"/Flight/Home/ReservationProcessing\"", waiting);
             Assert.Contains("class=\"steps\"", waiting);
+            // The libraries the layout loads for the pages' scripts (jQuery, BlockUI, ...) and the card page's own (CryptoJS, unobtrusive
+            // validation) are served; not its keypad plug-in, which no registry serves and without which the page works.
+            var sources = Regex.Matches(waiting + card, "<script src=\"([^\"]+)\"").Select(m => m.Groups[1].Value).Distinct().Where(s => !s.EndsWith("/jquery.keypad.min.js")).ToList();
+            Assert.Contains("/Scripts/Site/jquery.min.js", sources);
+            Assert.Contains("/Scripts/aes.js", sources);
+            var client = site.CreateClient();
+            foreach (string source in sources)
+            {
+                Assert.Equal((source, System.Net.HttpStatusCode.OK), (source, (await client.GetAsync(source)).StatusCode));
+            }
         }
 
         [Fact]
