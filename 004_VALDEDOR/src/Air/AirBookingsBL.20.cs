@@ -86,7 +86,7 @@ namespace VALDEDOR.Air
                 }
                 AirSearch aSearch = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
                 PassengerDetailsRequest request = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
-                vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserInformation.ToString());
+                vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 List<PassengerDetails> paxs = Passengers == null || Passengers.Count == 0 ? request.PassengerDetails : Passengers;
                 using (STPEntities db = new STPEntities())
                 using (var transaction = db.Database.BeginTransaction())

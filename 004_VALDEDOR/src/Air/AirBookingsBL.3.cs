@@ -98,7 +98,7 @@ namespace VALDEDOR.Air
                             book.IPAddress = Utility.GetClientIPAddress();
                         }
 
-                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserInformation.ToString());
+                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                         if (user != null)
                         {
@@ -309,7 +309,7 @@ namespace VALDEDOR.Air
                         }
 
                         vw_Users user;
-                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserInformation.ToString());
+                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         if (user != null)
                         {
                             book.Issueuserid = user.UserId;
@@ -553,9 +553,9 @@ namespace VALDEDOR.Air
 
                     int VoidedByUserId = 0;
                     vw_Users user = null;
-                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserInformation.ToString()) != null)
+                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
                     {
-                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserInformation.ToString());
+                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     }
                     // This throws when no user is in the session, even after the supplier has
                     // cancelled; the catch then returns an error message.

@@ -162,7 +162,7 @@ namespace VALDEDOR.DynamicPackage
                         }
                         #endregion
                         //get travelers and company information from session //start
-                        var objesponsebook = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.UserInformation.ToString());
+                        var objesponsebook = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.UserSession.ToString());
                         // Users who are logged in take their user, corporate and sub agency links
                         // from session; the else branch handles guest customers.
                         if (objesponsebook != null)

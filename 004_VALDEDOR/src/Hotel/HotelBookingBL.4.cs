@@ -347,7 +347,7 @@ namespace VALDEDOR.Hotel
                         objBookMaster.InternalRemarks = objHSrh.IntRmrks;
 
                         // corporate details
-                        var user_detail = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUser.ToString());
+                        var user_detail = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         // The logged-in branch sets the user, corporate, sub-agency, order number
                         // and master PNR. The else branch covers anonymous B2C bookings.
                         if (user_detail != null)
@@ -1292,7 +1292,7 @@ namespace VALDEDOR.Hotel
                                     // name is used first, then the display name from the session.
                                     if (objHSrh.IsOffline && (objHSrh.CurrentServiceCode == En_Provider.B2B_Offline.ToString()) && (objHSrh.OfflineTransactionType == "Refund"))
                                     {
-                                        vw_Users objrefundby = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUser.ToString());
+                                        vw_Users objrefundby = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                                         if (HttpContextHelper.Current.User.Identity.Name != null)
                                         {

@@ -504,9 +504,9 @@ namespace VALDEDOR.Hotel
                     int UserId = 0;
                     decimal svfee = 0.0M;
                     vw_Users userinfo = null;
-                    if (HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.UserInformation.ToString()) != null)
+                    if (HttpContextHelper.Current.Session.GetString(TalviNex.En_Session.UserSession.ToString()) != null)
                     {
-                        userinfo = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserInformation.ToString());
+                        userinfo = SessionHelper.GetObjectFromJson<vw_Users>(TalviNex.En_Session.UserSession.ToString());
                     }
                     // Assumes the user information is in session. Without it this dereference
                     // throws, and the outer catch returns the exception message.

@@ -503,7 +503,7 @@ namespace VALDEDOR.Visa
             {
                 BookMaster bookMaster = BookingBL.BookMastersByID(Bookingid);
                 List<BookPaxDetails> paxDetails = BookingBL.Fetch_By_BookingID(Bookingid);
-                vw_Users _user = HttpContextHelper.Current.Session.GetObjectFromJson<vw_Users>(En_Session.LoginUser.ToString());
+                vw_Users _user = HttpContextHelper.Current.Session.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                 using (STPEntities entities = new STPEntities())
                 {
 
