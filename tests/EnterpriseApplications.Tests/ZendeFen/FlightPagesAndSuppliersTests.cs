@@ -5,24 +5,29 @@ using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.TestHost;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json.Linq;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using VALDEDOR.WebService;
 using Xunit;
+using ZendeFen.Data;
+using ZendeFen.Models;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 using FlightHome = ZendeFen.Areas.Flight.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The flight search page and its way on through the results, the review and the travellers page; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
+    /// <summary>The flight search page and its way on through the results, the review and the travellers page to the reservation for a signed-in agent, a second pick booked as itself; a Kiwi round trip for four through the search, its fee step and the results page to the travellers page, the booking and its save; the UCCF card page and its post, the paid-return page; a Fly Baghdad void at its OTA endpoint; a Cockpit booking at Cockpit_URL.</summary>
     [Collection("ZentaVik static state")]
     public class FlightPagesAndSuppliersTests : HostedSiteTests
     {
@@ -55,20 +60,42 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task TheSearchPageGoesOnToItsResultsWhoseRowIsPickedReviewedAndOpensItsTravellersAndARefusedSearchShowsItsMessage()
+        public async Task TheSearchPageGoesOnToItsResultsWhoseRowsArePickedReviewedAndBookedFromTheTravellersPageEachAsItselfAndARefusedSearchShowsItsMessage()
         {
             using var listener = new TestListener();
+            var calls = new System.Collections.Concurrent.ConcurrentQueue<(string Path, string Body)>();
+            const string gtr = @"""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" }, ""marketing"": { ""carrier"": ""BG"" }, ""origin"": ""DXB"", ""destination"": ""KHI"",
+                ""departure_time"": ""2030-05-01T08:00:00"", ""arrival_time"": ""2030-05-01T12:00:00"", ""booking_class"": { ""cabin_class"": ""Economy"" } } ] } ], ""price"": { ""total"": 250, ""price_breakdown"": [ { ""primary_ptc"": ""ADT"",
+                ""passenger_total"": 1, ""currency"": ""USD"", ""gross"": { ""base_fare"": 200, ""tax"": 50, ""discount"": 0, ""ait"": 0, ""service_charge"": 0 } } ] }";
             _ = Task.Run(async () =>
             {
-                while (true) await listener.Answer((c, body) => c.Request.Url.AbsolutePath != "/DealsSearch" ? "{}" : @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
-                    {""airline"":""FZ"",""flight_no"":331,""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}");
+                while (true) await listener.Answer((c, body) =>
+                {
+                    calls.Enqueue((c.Request.Url.AbsolutePath, body));
+                    return c.Request.Url.AbsolutePath switch
+                    {
+                        "/DealsSearch" => @"{""currency"":""USD"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
+                            {""airline"":""FZ"",""flight_no"":331,""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
+                        "/gtr/search" => @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"", " + gtr + " } ] }",
+                        "/gtr/validate" => @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K2"", ""tracking_id"": ""T2"", " + gtr + " } }",
+                        "/BookPNR" => @"{""AirResult"":{""PNRNo"":""KW1""}}",
+                        "/BookTicket" => @"{""PassengerDetails"":[{""eTicketNumber"":""176-1""}]}",
+                        _ => "{}",
+                    };
+                });
             });
-            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("B2C_IsActive", "1"));
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("GTRSystem_IsActive", "1"), ("GTRSystem_URL", listener.Url + "gtr"), ("B2C_IsActive", "1"), ("TC_IsActive", "1"), ("Currency_Default", "USD"));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             (OBVATOStaticData.IsInitialized, SabreStaticData.SABRE_LOGINDETAILS) = (true, SabreStaticData.SABRE_LOGINDETAILS ?? new WS_Details());
-            using var sql = new SqlServerListener().ForDataLayer();
-            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString));
+            // A travel consultant (TAC) who signs in.
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            using var sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = "TAC" },
+                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" }, new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" }).ForDataLayer();
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
             var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            sql.Models.Insert(0, site.Services.CreateScope().ServiceProvider.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
+            Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
             string search = await client.GetStringAsync("/Flight/Home/Index");
             Assert.Contains("if (answer == 'Success') { location = '/Flight/Home/Result'; }", search);
             Assert.Contains("else { document.getElementById('dvError').textContent = answer; }", search);
@@ -83,17 +110,46 @@ namespace EnterpriseApplications.Tests.ZendeFen
                     .PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
             Assert.Equal("Success", await (await client.PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
 
-            string results = await client.GetStringAsync("/Flight/Home/Result");
-            var row = Regex.Match(results, "<form class=\"result-row\" method=\"post\" action=\"([^\"]+)\">Kiwi [^<]*300[^<]*<input type=\"hidden\" name=\"Id\" value=\"(\\d+)\"");
-            Assert.Equal("/Flight/Home/ReReview", row.Groups[1].Value);
-            Assert.Contains("if (answer == 'success') { location = '/Flight/Home/Review?Id=' + row.elements['Id'].value; }", results);
-            Assert.Equal("success", await (await client.PostAsync(row.Groups[1].Value, new FormUrlEncodedContent(new Dictionary<string, string> { ["Id"] = row.Groups[2].Value }))).Content.ReadAsStringAsync());
+            // A row of the results picked, reviewed and booked from its travellers page, as its script follows the answers.
+            async Task Book(string supplier, string paymentType, bool issue)
+            {
+                string results = await client.GetStringAsync("/Flight/Home/Result");
+                var row = Regex.Match(results, "<form class=\"result-row\" method=\"post\" action=\"([^\"]+)\">" + supplier + " [^<]*<input type=\"hidden\" name=\"Id\" value=\"(\\d+)\"");
+                Assert.Equal("/Flight/Home/ReReview", row.Groups[1].Value);
+                Assert.Contains("if (answer == 'success') { location = '/Flight/Home/Review?Id=' + row.elements['Id'].value; }", results);
+                Assert.Equal("success", await (await client.PostAsync(row.Groups[1].Value, new FormUrlEncodedContent(new Dictionary<string, string> { ["Id"] = row.Groups[2].Value }))).Content.ReadAsStringAsync());
+                string review = await client.GetStringAsync("/Flight/Home/Review?Id=" + row.Groups[2].Value);
+                string page = await client.GetStringAsync(Regex.Match(review, "<a href=\"([^\"]+)\">Travellers</a>").Groups[1].Value);
+                Assert.Matches("Supplier</div>\\s*<div class=\"display-field\">" + supplier + "</div>", page);
+                var form = Regex.Matches(page, "<input (?![^>]*(?:radio|checkbox))[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+                (form["PassengerDetails[0].FirstName"], form["PassengerDetails[0].SurName"], form["PassengerDetails[0].Title"], form["PassengerDetails[0].DateOfBirth"], form["Email"]) = ("ANN", "LEE", "Mr", "1990-01-31", "ann@example.com");
+                Assert.Contains($"<input type=\"radio\" name=\"PaymentType\" value=\"{paymentType}\"", page);
+                form["PaymentType"] = paymentType;
+                Assert.Contains("<input type=\"checkbox\" name=\"Issue\" value=\"Issue\" />", page);
+                if (issue) form["Issue"] = "Issue";
+                string answer = await (await client.PostAsync(Regex.Match(page, "<form id=\"TravellersForm\" method=\"post\" action=\"([^\"]+)\"").Groups[1].Value, new FormUrlEncodedContent(form))).Content.ReadAsStringAsync();
+                Assert.Contains("if (answer == 'Success_RedirectToLPO' || answer == 'Success_RedirectToPrePaid') {\n                fetch('/Flight/Home/ReservationProcessing_LPO_OR_PrePaid', { method: 'POST' })", page);
+                Assert.Contains("if (answer == 'Success') { location = '/Flight/Home/Reservation'; }", page);
+                Assert.Contains("else if (answer == 'Success_RedirectToReview') { location = '/PaymentGateway/Service'; }\n            else { show(answer); }", page);
+                Assert.Equal("Success_RedirectToPrePaid", answer);
+                Assert.Equal("Success", await (await client.PostAsync("/Flight/Home/ReservationProcessing_LPO_OR_PrePaid", null)).Content.ReadAsStringAsync());
+            }
+            await Book("Kiwi", "PrePaid", true);
+            // The reservation page of the booking just saved tickets it and saves the ticket number on its traveller.
+            using (var booked = new SqlServerListener(new BookMaster { BookingId = 1, PNRNo = "KW1" }, new BookPaxDetails { PaxId = 1, BookingId = 1, FirstName = "ANN" }).ForDataLayer())
+            {
+                Assert.Equal(200, (int)(await client.GetAsync("/Flight/Home/Reservation")).StatusCode);
+                Assert.Contains("176-1", Assert.Single(booked.Calls, c => c.Sql.Contains("UPDATE [BookPaxDetails]")).Values.Values);
+            }
+            await Book("GTRSystem", "PrePaid", false);
 
-            string review = await client.GetStringAsync("/Flight/Home/Review?Id=" + row.Groups[2].Value);
-            string travellers = Regex.Match(review, "<a href=\"([^\"]+)\">Travellers</a>").Groups[1].Value;
-            var page = await client.GetAsync(travellers);
-            Assert.Equal(200, (int)page.StatusCode);
-            Assert.Contains("name=\"PassengerDetails[0].FirstName\"", await page.Content.ReadAsStringAsync());
+            // Both bookings saved for the signed-in agent (UserId 7), each with its own supplier and fare.
+            var saved = sql.Calls.Where(c => c.Sql.Contains("INSERT INTO [BookMaster]")).Select(c => c.Values.Values).ToList();
+            Assert.Equal(2, saved.Count);
+            Assert.True(saved[0].Contains("Kiwi") && saved[0].Contains(300m), "Kiwi at 300");
+            Assert.True(saved[1].Contains("GTRSystem") && saved[1].Contains(250m), "GTRSystem at 250");
+            Assert.All(saved, b => Assert.Contains(7, b));
+            Assert.Equal(new[] { "/DealsSearch", "/gtr/search", "/FareQuote", "/IsBookable", "/BookPNR", "/BookTicket", "/gtr/validate", "/gtr/IsBookable", "/gtr/BookPNR" }, calls.Select(c => c.Path));
         }
 
         [Fact]
@@ -130,7 +186,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             await ((ViewResult)home.Travellers()).ExecuteResultAsync(home.ControllerContext);
             string page = Encoding.UTF8.GetString(((MemoryStream)http.Response.Body).ToArray());
             // The page's fields, filled in as a traveller would, bound as MVC binds the post.
-            var form = Regex.Matches(page, "<input[^>]* name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => new StringValues(m.Groups[2].Value));
+            var form = Regex.Matches(page, "<input (?![^>]*(?:radio|checkbox))[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => new StringValues(m.Groups[2].Value));
             Assert.Equal(4, form.Keys.Count(k => k.EndsWith(".FirstName")));
             foreach (string row in form.Keys.Where(k => k.EndsWith(".FirstName")).Select(k => k[..^"FirstName".Length]).ToList())
             {

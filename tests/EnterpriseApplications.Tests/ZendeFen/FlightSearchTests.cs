@@ -55,11 +55,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public void SearchAsksEachActiveSupplierAndTheChosenResultGoesOnToReviewAndTravellers()
+        public void SearchAsksEachActiveSupplierAndTheChosenResultGoesOnToReviewAndTravellersAndItsCardPaymentAsksTheFare()
         {
             using var listener = new TestListener();
             var calls = new List<(string Path, string Body)>();
-            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("Flybaghdad_IsActive", "1"), ("Flybaghdad_URL", listener.Url + "fb"), ("B2C_IsActive", "1"));
+            Settings(("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("Flybaghdad_IsActive", "1"), ("Flybaghdad_URL", listener.Url + "fb"), ("B2C_IsActive", "1"),
+                ("PaymentGateway_Provider", "telr"), ("Telr_URL", listener.Url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
 
             var home = Search(listener, (c, body) =>
             {
@@ -72,6 +73,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
                         + "<OperatingAirline Code=\"IF\"/><Equipment AirEquipType=\"737\"/><MarketingAirline Code=\"IF\"/></FlightSegment></OriginDestinationOption></OriginDestinationOptions></AirItinerary>"
                         + "<AirItineraryPricingInfo><ItinTotalFare><TotalFare Amount=\"500\" CurrencyCode=\"USD\"/></ItinTotalFare><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=\"ADT\" Quantity=\"2\"/>"
                         + "<PassengerFare><BaseFare CurrencyCode=\"USD\" Amount=\"200\"/><TotalFare CurrencyCode=\"USD\" Amount=\"250\"/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></AirItineraryPricingInfo></PricedItinerary></PricedItineraries></OTA_AirLowFareSearchRS>",
+                    "/order.json" => $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{listener.Url}pay?o=R1\"}}}}",
                     _ => "{}",
                 };
             }, "Dubai (DXB)", "Karachi (KHI)", new PaxType { Type = En_PaxType.ADT, Qty = 2 }, new PaxType { Type = En_PaxType.CNN, Qty = 1 });
@@ -86,9 +88,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains(calls, c => c.Path == "/fb/FareQuote");
             var review = (AirResult)((ViewResult)home.Review(2)).Model;
             Assert.Equal(("Flybaghdad", "301"), (review.Supplier, review.AirResultFromTo[0].FlightDetails[0].FlightNo));
-            var travellers = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann", SurName = "Lee" } } };
-            Assert.Equal("Success_RedirectToReview", ((ContentResult)home.TravellersBooking(travellers, null)).Content);
+            var travellers = new PassengerDetailsRequest { Email = "ann@example.com", PaymentType = En_PaymentType.CreditCard, PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann", SurName = "Lee" } } };
+            // A card payment at the portal's gateway: the travellers page names none.
+            (OBVATOStaticData.ST_PORTAL_SETTINGS[0].PG_Provider, SabreStaticData.SABRE_LOGINDETAILS) = ("telr", SabreStaticData.SABRE_LOGINDETAILS ?? new WS_Details());
+            Assert.Equal("Success_RedirectToReview", ((ContentResult)home.TravellersBooking(travellers, new FormCollection(null))).Content);
             Assert.Equal("Ann", STPSessionHelper.SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()).PassengerDetails[0].FirstName);
+            (home.Request.Scheme, home.Request.Host, home.Request.Path) = ("http", new HostString("localhost"), "/PaymentGateway/Service");
+            Assert.Equal(listener.Url + "pay?o=R1", Assert.IsType<RedirectResult>(SessionContext.Controller<global::ZendeFen.Controllers.PaymentGatewayController>(home.HttpContext, null).Service()).Url);
+            Assert.Contains(calls, c => c.Path == "/order.json" && c.Body.Contains("\"amount\":500.00"));
         }
 
         [Fact]

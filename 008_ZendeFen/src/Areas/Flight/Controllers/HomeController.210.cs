@@ -58,8 +58,9 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// Takes the travellers of the chosen result (session completeDetails, else AirResult),
         /// re-prices it (Book_Itineraries) and keeps both in session for the reservation step.
         /// Replies (as content) where the payment type goes next: Success_RedirectToLPO,
-        /// Success_RedirectToPrePaid or Success_RedirectToReview. Issue "Issue" asks the
-        /// reservation step to issue the tickets.
+        /// Success_RedirectToPrePaid or Success_RedirectToReview; a card payment of the re-priced
+        /// fare's NetPrice is started for /PaymentGateway/Service (StartCardPayment). Issue "Issue"
+        /// asks the reservation step to issue the tickets.
         /// </summary>
         public ActionResult TravellersBooking(PassengerDetailsRequest objPassengerDetailsRequest, IFormCollection fc, string Issue = null, IFormFile LPOAttachement = null)
         {
@@ -97,6 +98,10 @@ namespace ZendeFen.Areas.Flight.Controllers
                 if (objPassengerDetailsRequest.PaymentType == En_PaymentType.PrePaid)
                 {
                     return Content("Success_RedirectToPrePaid");
+                }
+                if (objPassengerDetailsRequest.PaymentType == En_PaymentType.CreditCard)
+                {
+                    StartCardPayment(fc, objAirResult.NetPrice, En_STP_Module.Flight, objPassengerDetailsRequest.Email, SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString()).SearchId.ToString());
                 }
                 return Content("Success_RedirectToReview");
             }

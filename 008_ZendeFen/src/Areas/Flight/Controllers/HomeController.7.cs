@@ -34,7 +34,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// <summary>
         /// Re-checks the fare with result Id (and fare family, if one is given) and refreshes its
         /// extra services, currency, fees and markup. The updated fare is written to the session
-        /// under SelectedFlightResult. The return value is "success", or an error message built
+        /// under SelectedFlightResult and completeDetails. The return value is "success", or an error message built
         /// from the exception; callers can only tell the two apart by the text. A supplier not
         /// listed below is stored as fetched.
         /// </summary>
@@ -550,8 +550,9 @@ namespace ZendeFen.Areas.Flight.Controllers
                 }
                 // The final fare is stored here: converted, with fees applied, and with markup
                 // added if there is any; for a supplier not listed above, as fetched. Review and
-                // the booking steps that read SelectedFlightResult see this copy.
+                // the booking steps that read SelectedFlightResult or completeDetails see this copy.
                 SessionHelper.SetObjectAsJson(En_Session.SelectedFlightResult.ToString(), airResult);
+                SessionHelper.SetObjectAsJson(En_Session.completeDetails.ToString(), airResult);
             }
             catch (Exception ex)
             {
