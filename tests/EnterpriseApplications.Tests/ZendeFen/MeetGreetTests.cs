@@ -55,10 +55,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             using var scope = factory.Services.CreateScope();
             var home = SessionContext.Controller<MeetGreetHome>(SessionContext.Start(scope.ServiceProvider), null);
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), new MeetGreet_Search_RQ { SearchId = 7, Selected_NetTotal = 42m });
-            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann" } } };
+            var travellers = new PassengerDetailsRequest { PaymentType = En_PaymentType.CreditCard, Email = "a@example.com", PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "Ann", SurName = "Lee" } } };
 
             // The travellers page's fields for them (_TravellersPaxDetails): no gateway field, so the portal's PG_Provider takes the payment.
-            var answer = (JsonResult)home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["PassengerDetails[0].FirstName"] = "Ann", ["Email"] = "a@example.com", ["PaymentType"] = "CreditCard" }));
+            var answer = (JsonResult)home.Travellers(travellers, new FormCollection(new Dictionary<string, StringValues> { ["PassengerDetails[0].FirstName"] = "Ann", ["PassengerDetails[0].SurName"] = "Lee", ["Email"] = "a@example.com", ["PaymentType"] = "CreditCard" }));
 
             Assert.Equal("/PaymentGateway/Service", JObject.FromObject(answer.Value)["UrlRedirect"]?.ToString());
             var pg = STPSessionHelper.SessionHelper.GetObjectFromJson<Dictionary<string, object>>("pg_parameters");
