@@ -100,8 +100,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // The agent: a travel consultant (TAC) signed in, on a site not open to visitors (B2C off).
             var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
             identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
-            var client = Site(agent ? new object[] { identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = "TAC", HotelBook = true },
-                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" }, new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" } } : new object[0],
+            var location = new Usp_Hotel_SearchLocation_ListResult { Location = "Dubai, United Arab Emirates" };
+            var client = Site(agent ? new object[] { location, identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = "TAC", HotelBook = true },
+                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" }, new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" } } : new object[] { location },
                 ("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url), ("Default_ResidanceCountry", ""), ("Default_NationalityCountry", ""), ("TC_IsActive", "1"), ("Currency_Default", "AED"), ("B2C_IsActive", agent ? "0" : "1"));
             if (agent)
             {
@@ -111,6 +112,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             string search = await Text(client.GetAsync("/Hotel/Home/Index"));
             Assert.Contains("if (answer == 'Success') { location = '/Hotel/Home/Result'; }", search);
             Assert.Contains("fetch('/Hotel/Home/AddRooms?RunNo=' + (rooms.children.length + 1))", search);
+            // The Destination box offers the location list (city, country, as the booking's save reads it), from Usp_Hotel_SearchLocation_List.
+            Assert.Contains("$(\"#Destination\").autocomplete({", search);
+            Assert.Contains("url: '/Home/GetLocationList',", search);
+            Assert.Equal("[\"Dubai, United Arab Emirates\"]", await Text(client.PostAsync("/Home/GetLocationList", Form(("term", "Dub")))));
             string room = await Text(client.GetAsync("/Hotel/Home/AddRooms?RunNo=1"));
             Assert.Contains("<select name=\"RoomDetail[1].NumberOfAdult\"> <option>1</option>", room);
             // Each room's four age boxes start disabled; its child count enables as many of them.
@@ -118,7 +123,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("<input type=\"text\" name=\"RoomDetail[1].ChildList[3].Age\" disabled />", room);
             Assert.Contains("this.querySelectorAll('[name^=\"' + room + 'ChildList[\"]').forEach(function (age, i) { age.disabled = i >= Number(e.target.value); });", search);
             // The fields as the page posts them: room 1 of an adult and a child of 5, the added room of two adults and children of 3 and 11.
-            var fields = new[] { ("Destination", "Dubai"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"), ("Nationality_DOTWCode", ""), ("CountryOfResidence_DOTWCode", ""),
+            var fields = new[] { ("Destination", "Dubai, United Arab Emirates"), ("CheckInDate", "2027-01-10"), ("CheckOutDate", "2027-01-12"), ("Night", "2"), ("Nationality_DOTWCode", ""), ("CountryOfResidence_DOTWCode", ""),
                 ("RoomDetail[0].NumberOfAdult", "1"), ("RoomDetail[0].NumberOfChild", "1"), ("RoomDetail[0].ChildList[0].Age", "5"),
                 ("RoomDetail[1].NumberOfAdult", "2"), ("RoomDetail[1].NumberOfChild", "2"), ("RoomDetail[1].ChildList[0].Age", "3"), ("RoomDetail[1].ChildList[1].Age", "11") };
             Assert.All(fields, f => Assert.Contains($"name=\"{f.Item1}\"", search + room));
