@@ -262,7 +262,7 @@ namespace VALDEDOR.Insurance
                             // The booking is looked up by the NewBookingId on this method's copy
                             // of the search request.
                             var obj_BookMaster = BookingBL.Fetch_By_BookingId(objIns_Search_RQ.NewBookingId);
-                            vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUserCookie.ToString());
+                            vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                             if (objUserGroup != null && objUser != null && obj_BookMaster != null)
                             {
@@ -385,7 +385,7 @@ namespace VALDEDOR.Insurance
         {
             #region MyRegion
             Ins_Search_RQ objIns_Search_RQ = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
-            Ins_Product_Quotation objIns_Product_Quotation = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Product_Quotation>(En_Session.SelectedInsurance.ToString());
+            Ins_Product_Quotation objIns_Product_Quotation = STPSessionHelper.SessionHelper.GetObjectFromJson<Ins_Product_Quotation>(En_Session.InsProduct.ToString());
             List<Ins_Product_Quotation> objInsurance = STPSessionHelper.SessionHelper.GetObjectFromJson<List<Ins_Product_Quotation>>(En_Session.Ins_Product_Quotations.ToString());
             // Only these four suppliers are distinguished here. They matter for the product name,
             // the area of cover and the expiry-date parsing below.
@@ -737,7 +737,7 @@ namespace VALDEDOR.Insurance
                             }
                         }
 
-                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUserCookie.ToString());
+                        vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         if (objUser != null)
                         {
                             objBookMaster.UserId = objUser.UserId;
@@ -1743,7 +1743,7 @@ namespace VALDEDOR.Insurance
                             objBookMaster.Ins_PolicyId = objIns_Search_RQ.SelectedProduct.PolicyId;
                             objBookMaster.Is_Booking_Success = !string.IsNullOrEmpty(objBookMaster.Ins_PolicyNumber) ? true : false;
 
-                            vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.LoginUserCookie.ToString());
+                            vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                             if (objUser != null)
                             {

@@ -48,7 +48,8 @@ namespace VALDEDOR.Insurance
         /// <summary>
         /// The search goes to the chosen insurer's GetQuotation operation; its products come back.
         /// With no insurer named, the first active one is asked, in the order InsBookingBL.IssuePolicy
-        /// chooses the insurer that issues the policy (none active: no products).
+        /// chooses the insurer that issues the policy (none active: no products). Each product carries
+        /// the insurer asked (Service_Provider), which the booking saves as its supplier.
         /// </summary>
         public static List<Ins_Product_Quotation> GetQuotation(Ins_Search_RQ objIns_Search_RQ)
         {
@@ -62,7 +63,9 @@ namespace VALDEDOR.Insurance
                     return new List<Ins_Product_Quotation>();
                 }
             }
-            return SupplierJson.Post<List<Ins_Product_Quotation>>(supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
+            var quotations = SupplierJson.Post<List<Ins_Product_Quotation>>(supplier, "GetQuotation", new { SearchRQ = objIns_Search_RQ }) ?? new List<Ins_Product_Quotation>();
+            quotations.ForEach(c => c.Service_Provider = supplier);
+            return quotations;
         }
 
         /// <summary>The quotations that are not outside the travel policy, cheapest first.</summary>

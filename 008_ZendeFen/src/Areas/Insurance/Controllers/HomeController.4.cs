@@ -213,6 +213,11 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 travelInconvenience = "true";
 
             }
+            if (isAXA)
+            {
+                selectedQuote = InsProducts.Where(p => p.ProductName == selectedProduct).FirstOrDefault();
+                SessionHelper.SetObjectAsJson(En_Session.InsProduct.ToString(), selectedQuote);
+            }
 
             if (isAXA || isAIG)
             {
@@ -604,6 +609,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             if (Provider.ToUpper() == "GIG")
             {
                 selectedQuote = InsProducts.Where(p => p.ProductName == selectedProduct).FirstOrDefault();
+                SessionHelper.SetObjectAsJson(En_Session.InsProduct.ToString(), selectedQuote);
                 SelectedProduct.GIG_Covers = selectedQuote.GIG_Covers;
                 SelectedProduct.ProductCode = selectedQuote.ProductCode;
                 SelectedProduct.DurationId = Int32.Parse(selectedQuote.Duration);
