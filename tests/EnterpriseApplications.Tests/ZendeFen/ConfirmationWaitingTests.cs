@@ -1,27 +1,35 @@
 using System.Globalization;
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN;
+using MELTAFEN.Data;
+using MELTAFEN.Models;
 using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Identity;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.ModelBinding;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.AspNetCore.Routing;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Primitives;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using TalviNex;
 using TalviNex.Insurance;
 using Xunit;
 using ZendeFen.Controllers;
+using ZendeFen.Data;
+using ZendeFen.Models;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 using InsuranceHome = ZendeFen.Areas.Insurance.Controllers.HomeController;
 using SessionHelper = STPSessionHelper.SessionHelper;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The insurance booking from its quotes, and the insurance, visa and meet-and-greet bookings from the payment return (ConfirmationWaiting) on a request of the started site (a session, no database).</summary>
+    /// <summary>The insurance booking from its search page through its quotes, payment and save (over HTTP, the portal database at a SQL Server listener), and the insurance, visa and meet-and-greet bookings from the payment return (ConfirmationWaiting) on a request of the started site (a session, no database).</summary>
     [Collection("ZentaVik static state")]
     public class ConfirmationWaitingTests : HostedSiteTests
     {
@@ -59,48 +67,83 @@ namespace EnterpriseApplications.Tests.ZendeFen
             return (model, form);
         }
 
-        [Fact]
-        public async Task AQuoteChosenOnTheQuotationPageIsPaidAtTelrAndItsPolicyIssuedAtTheQuotingInsurerForBothTravellers()
+        [Theory]
+        // AXA, the first active insurer, quotes and issues.
+        [InlineData("AXA,AIG", false)]
+        // GIG's own branch chooses its quote, and its policy is issued in steps.
+        [InlineData("GIG", false)]
+        // A travel consultant (TAC) signed in: the booking is saved with the agent's UserId.
+        [InlineData("AIG", true)]
+        public async Task AQuoteChosenOnTheQuotationPageIsPaidAtTelrAndItsPolicyIssuedAtTheQuotingInsurerAndBookedForBothTravellers(string insurers, bool agent)
         {
             using var listener = new TestListener();
-            string url = listener.Url;
-            var calls = listener.Answer(3, (call, body) => call.Request.Url.AbsolutePath == "/axa/IssuePolicy" ? "{}"
+            string url = listener.Url, insurer = insurers.Split(',')[0];
+            var calls = listener.Answer(insurer == "GIG" ? 7 : 4, (call, body) => call.Request.Url.AbsolutePath.EndsWith("/GetQuotation")
+                    ? @"[{""ProductName"":""TravelSmart"",""BasePrice"":50,""OriginalBasePrice"":50,""Duration"":""10""},{""ProductName"":""Schengen"",""BasePrice"":30,""OriginalBasePrice"":30,""Duration"":""10""}]"
+                : call.Request.Url.AbsolutePath.EndsWith("/GetQuotes") ? @"{""Quote_Id"":""Q1""}"
+                : call.Request.Url.AbsolutePath != "/order.json" ? "{}"
                 : body.Contains("\"create\"") ? $"{{\"method\":\"create\",\"order\":{{\"ref\":\"R1\",\"url\":\"{url}pay?o=R1\"}}}}"
                 : @"{""method"":""check"",""order"":{""ref"":""R1"",""status"":{""code"":""3""}}}", "application/json");
-            Settings(("AXA_IsActive", "1"), ("AIG_IsActive", "1"), ("AXA_URL", url + "axa"), ("AIG_URL", url + "aig"), ("PaymentGateway_Provider", "telr"),
-                ("Telr_URL", url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00"));
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
-            SabreStaticData.SABRE_LOGINDETAILS ??= new global::MELTAFEN.Models.WS_Details();
-            var home = Controller<InsuranceHome>("Insurance", out var action, actionName: "Travellers");
-            // What Search keeps: the request and the first active insurer's quotes.
-            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), new Ins_Search_RQ { NumberOfAdult = 2 });
-            SessionHelper.SetObjectAsJson(En_Session.SearchResult.ToString(), new List<Ins_Product_Quotation> { new() { ProductName = "TravelSmart", BasePrice = 50m }, new() { ProductName = "Schengen", BasePrice = 30m } });
+            Settings(insurers.Split(',').SelectMany(i => new[] { (i + "_IsActive", "1"), (i + "_URL", url + i) }).Concat(new[] { ("B2C_IsActive", "1"), ("TC_IsActive", "1"), ("Currency_Default", "USD"), ("PaymentGateway_Provider", "telr"),
+                ("Telr_URL", url + "order.json"), ("Telr_StoreId", "1"), ("Currency_DecimalDigit_Format", "0.00") }).ToArray());
+            (OBVATOStaticData.IsInitialized, SabreStaticData.SABRE_LOGINDETAILS) = (true, SabreStaticData.SABRE_LOGINDETAILS ?? new WS_Details());
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1, PG_Provider = "telr" } };
+            // The portal database: a travel consultant who may book insurance (the listener answers the walk-in group's rights with it too) and the saved search.
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            var day = new DateTime(2027, 1, 10);
+            using var sql = new SqlServerListener(identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today },
+                new UserGroup { Usergroupid = 3, GroupType = "TAC", InsuranceBook = true }, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" },
+                new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" },
+                new IdentityRole { Id = "r1", Name = "WLK", NormalizedName = "WLK" }, new UserTypes { UserTypeId = 5, UserTypeName = "WLK" },
+                new SearchDetails { SearchId = 1, DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day, DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day });
+            using var site = factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", sql.ConnectionString).UseSetting("ConnectionStrings:ApplicationServices", sql.ConnectionString));
+            var client = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            using (var scope = site.Services.CreateScope())
+            {
+                sql.Models.Add(scope.ServiceProvider.GetRequiredService<ApplicationDbContext>().GetService<IDesignTimeModel>().Model);
+                sql.Models.Add(scope.ServiceProvider.GetRequiredService<RENLERIXContext>().GetService<IDesignTimeModel>().Model);
+            }
+            async Task<string> Post(string action, IEnumerable<KeyValuePair<string, string>> fields) => await (await client.PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync();
+            if (agent)
+            {
+                Assert.Equal("/", (await client.PostAsync("/Login", new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = "ann", ["Password"] = "Pass-1234" }))).Headers.Location.OriginalString);
+            }
 
-            Assert.Equal(2, Assert.IsType<List<Ins_Product_Quotation>>(Assert.IsType<ViewResult>(home.Quotation()).Model).Count);
-            // The Quotation page's choice (product and base price): GetPrice keeps the product on the search, then reads its price rules from the database.
-            Assert.ThrowsAny<System.Data.Common.DbException>(() => home.GetPrice("TravelSmart", null, null, null, null, null, null, 0, null, null, "50", null, null, null, null, null, null, null, null, null, null, null, null));
-            var search = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
-            Assert.Equal(En_Ins_Product.TravelSmart, search.SelectedProduct.Product);
-            search.SelectedProduct.NetPrice = 60m;
-            SessionHelper.SetObjectAsJson(En_Session.InsSearchRQ.ToString(), search);
-            await home.Travellers().ExecuteResultAsync(action);
-            action.HttpContext.Response.Body.Position = 0;
-            string page = new StreamReader(action.HttpContext.Response.Body).ReadToEnd();
-            // The page's own fields, which name no gateway: the portal's PG_Provider takes the payment.
-            var (travellers, form) = await TravellersForm<PassengerDetailsRequest>(home, true, "Ann", "Bob");
-            Assert.All(form.Keys, name => Assert.Contains($"name=\"{name}\"", page));
-
-            Assert.Contains("/PaymentGateway/Service", JsonSerializer.Serialize(Assert.IsType<JsonResult>(home.Travellers(travellers, form)).Value));
-            Assert.Equal(url + "pay?o=R1", Assert.IsType<RedirectResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).Service()).Url);
-            var back = Assert.IsType<RedirectToActionResult>(SessionContext.Controller<PaymentGatewayController>(action.HttpContext, null).ConfirmationWaiting());
-            Assert.Equal(("ConfirmationWaiting", "Insurance"), (back.ActionName, (string)back.RouteValues["area"]));
-            Assert.Equal("Confirmation/LORRADEX/Confirmation", Assert.IsType<ViewResult>(home.ConfirmationWaiting()).ViewName);
+            // The search page's fields with the dates typed in, then the first quote's Select (its product and base price).
+            string search = await client.GetStringAsync("/Insurance/Search/Index?ResidenceCountry=AE&DestinationCountry=GB&ADT=2&CHD=0&SEN=0");
+            var fields = Regex.Matches(search, "<input (?![^>]*checkbox)[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            (fields["DepartureDate"], fields["ReturnDate"]) = ("2027-01-10", "2027-01-20");
+            Assert.Equal("Success", await Post("/Insurance/Home/Search", fields));
+            string quotes = await client.GetStringAsync("/Insurance/Home/Quotation");
+            var select = Regex.Matches(quotes.Substring(0, quotes.IndexOf("</form>")), "name=\"(\\w+)\" value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+            Assert.Equal("TravelSmart", select["selectedProduct"]);
+            Assert.Equal("50.00", await Post("/Insurance/Home/GetPrice", select));
+            // The travellers page's own fields, which name no gateway: the portal's PG_Provider takes the payment.
+            string page = await client.GetStringAsync("/Insurance/Home/Travellers");
+            var travellers = new Dictionary<string, string> { ["Email"] = "a@example.com", ["Phone_PhoneNumber"] = "5550100", ["PaymentType"] = "CreditCard" };
+            foreach (var (name, i) in new[] { ("Ann", 0), ("Bob", 1) })
+            {
+                (travellers[$"PassengerDetails[{i}].Title"], travellers[$"PassengerDetails[{i}].FirstName"], travellers[$"PassengerDetails[{i}].SurName"], travellers[$"PassengerDetails[{i}].DateOfBirth"]) = ("Mr", name, "Lee", "1990-01-01");
+            }
+            Assert.All(travellers.Keys, name => Assert.Contains($"name=\"{name}\"", page));
+            Assert.Contains("/PaymentGateway/Service", await Post("/Insurance/Home/Travellers", travellers));
+            Assert.Equal(url + "pay?o=R1", (await client.GetAsync("/PaymentGateway/Service")).Headers.Location.OriginalString);
+            Assert.Equal("/Insurance/Home/ConfirmationWaiting", (await client.GetAsync("/PaymentGateway/ConfirmationWaiting")).Headers.Location.OriginalString);
+            Assert.Equal(200, (int)(await client.GetAsync("/Insurance/Home/ConfirmationWaiting")).StatusCode);
+            STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
 
             var seen = await calls.WaitAsync(TimeSpan.FromSeconds(10));
-            Assert.Contains("\"amount\":60.00", seen[0].Body);
-            Assert.Equal("/axa/IssuePolicy", seen[2].Path);
-            Assert.Contains("\"FirstName\":\"ANN\"", seen[2].Body);
-            Assert.Contains("\"FirstName\":\"BOB\"", seen[2].Body);
+            Assert.Contains("\"amount\":50.00", seen[1].Body);
+            var issued = seen.Single(c => c.Path == (insurer == "GIG" ? "/GIG/Policy" : $"/{insurer}/IssuePolicy"));
+            Assert.Contains("\"FirstName\":\"ANN\"", issued.Body);
+            Assert.Contains("\"FirstName\":\"BOB\"", issued.Body);
+            // The booking saved with its insurer, the signed-in agent (if any) and both travellers.
+            var saved = sql.Calls.Single(c => c.Sql.Contains("INSERT INTO [BookMaster]"));
+            var columns = Regex.Match(saved.Sql, @"\[BookMaster\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
+            Assert.Equal((insurer, agent ? 7 : null), (saved.Values["p" + columns.IndexOf("[Supplier]")], saved.Values["p" + columns.IndexOf("[UserId]")] as int?));
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookPaxDetails]") && c.Values.Values.Contains("ANN"));
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookTROtherPaxDetails]") && c.Values.Values.Contains("BOB"));
         }
 
         [Fact]
