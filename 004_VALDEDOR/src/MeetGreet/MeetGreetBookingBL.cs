@@ -78,7 +78,7 @@ namespace VALDEDOR.MeetGreet
                             // session. InsertMeetGreetBooking sets it on its own session copy, so
                             // this value is not the id just saved.
                             BookMaster obj = BookingBL.Fetch_By_BookingId(objMeetGreet_Search_RQ.NewBookingId);
-                            vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString());
+                            vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                             if (objUserGroup != null)
                             {
                                 if (objUsers != null)
@@ -231,13 +231,13 @@ namespace VALDEDOR.MeetGreet
 
                         // Origin is treated as comma-separated parts. City is part 0, cut to 30
                         // characters. Country is part 2 when there are three or more parts,
-                        // otherwise part 1, cut to 35 characters. An Origin with no comma throws
-                        // on index 1.
+                        // otherwise part 1, cut to 35 characters. An Origin with no comma (such as
+                        // "London (LHR)") leaves both empty.
                         if (objMeetGreet_Search_RQ.Origin.Split(',').Length > 1)
                             objBookMaster.HotelCity = objMeetGreet_Search_RQ.Origin.Split(',')[0].Length > 30 ? objMeetGreet_Search_RQ.Origin.Split(',')[0].Substring(0, 30) : objMeetGreet_Search_RQ.Origin.Split(',')[0];
                         if (objMeetGreet_Search_RQ.Origin.Split(',').Length > 2)
                             objBookMaster.HotelCountry = objMeetGreet_Search_RQ.Origin.Split(',')[2].Length > 35 ? objMeetGreet_Search_RQ.Origin.Split(',')[2].Substring(0, 35) : objMeetGreet_Search_RQ.Origin.Split(',')[2];
-                        else
+                        else if (objMeetGreet_Search_RQ.Origin.Split(',').Length > 1)
                             objBookMaster.HotelCountry = objMeetGreet_Search_RQ.Origin.Split(',')[1].Length > 35 ? objMeetGreet_Search_RQ.Origin.Split(',')[1].Substring(0, 35) : objMeetGreet_Search_RQ.Origin.Split(',')[1];
 
                         objBookMaster.AdultCount = objMeetGreet_Search_RQ.NumberOfAdult;
@@ -357,7 +357,7 @@ namespace VALDEDOR.MeetGreet
                             }
                         }
                         //Check Session Null
-                        vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString());
+                        vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                         if (objUsers != null)
                         {
                             //Booking By
@@ -1057,9 +1057,9 @@ namespace VALDEDOR.MeetGreet
                 {
                     int userId = 0;
                     vw_Users user = null;
-                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserData.ToString()) != null)
+                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
                     {
-                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString());
+                        user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     }
 
                     // A missing user session leaves user null, and this line throws into the

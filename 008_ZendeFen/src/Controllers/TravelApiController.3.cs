@@ -93,13 +93,13 @@ namespace ZendeFen.Controllers
                         objData.Stage = En_UserLoginStage.Step1;
                         LoginController loginController = new LoginController(userManager, httpContextAccessor, signInManager);
                         loginController.InitializeController(_httpContext);
-                        // The outcome of the login is read from the UserData session entry below,
+                        // The outcome of the login is read from the UserSession session entry below,
                         // not from the string returned here.
                         var UserAuthenticationString = loginController.AuthenticateApiUser(objData);
 
-                        if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString()) != null)
+                        if (SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()) != null)
                         {
-                            vw_Users dt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserData.ToString());
+                            vw_Users dt = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                             if (!string.IsNullOrEmpty(dt.AuthenticationKey))
                             {
                                 // The key is compared exactly and with case taken into account.

@@ -156,8 +156,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("<input type=\"hidden\" name=\"selectedProduct\" value=\"TravelSmart\" />", await quotes.Content.ReadAsStringAsync());
         }
 
-        [Fact]
-        public async Task AMeetGreetSearchIsSavedAsThePaymentsCartAndItsTravellersAreBookedAtTheSupplier()
+        [Theory]
+        [InlineData(false, "London, LHR")]
+        [InlineData(true, "London (LHR)")]
+        public async Task AMeetGreetSearchIsSavedAsThePaymentsCartAndItsTravellersAreBookedAtTheSupplierAndSavedWithTheSignedInAgent(bool agent, string origin)
         {
             using var listener = new TestListener();
             string url = listener.Url;
@@ -167,12 +169,21 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 "/ConfirmBooking" => @"{""BookingReferenceId"":""MG7"",""ConfirmStatus"":true}",
                 _ => Telr(url, body, "3")
             }, "application/json");
-            var client = Site(("MeetGreet_IsActive", "1"), ("MeetGreet_URL", url), ("Telr_URL", url + "order.json"));
+            // The agent: a travel consultant (TAC) signed in.
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
+            var client = Site(agent ? new object[] { identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = "TAC" },
+                new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 5, GroupType = "TAC" }, new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5, CompanyName = "Acme" } } : new object[0],
+                ("MeetGreet_IsActive", "1"), ("MeetGreet_URL", url), ("Telr_URL", url + "order.json"), ("TC_IsActive", "1"), ("Currency_Default", "AED"));
+            if (agent)
+            {
+                Assert.Equal("/", (await client.PostAsync("/Login", Form(("UserName", "ann"), ("Password", "Pass-1234")))).Headers.Location.OriginalString);
+            }
 
             string search = await Text(client.GetAsync("/MeetGreet/Home/Index"));
             Assert.Contains("<form id=\"SearchForm\" method=\"post\" action=\"/MeetGreet/Home/Search\">", search);
             Assert.Contains("if (answer == 'Success') { location = '/MeetGreet/Home/Result'; }", search);
-            Assert.Equal("Success", await Text(client.PostAsync("/MeetGreet/Home/Search", Typed(search, ("Origin", "London, LHR"), ("FlightNumber", "EK2"),
+            Assert.Equal("Success", await Text(client.PostAsync("/MeetGreet/Home/Search", Typed(search, ("Origin", origin), ("FlightNumber", "EK2"),
                 ("TravelDate", "2027-01-10"), ("NumberOfAdult", "2"), ("NumberOfChildren", "0"), ("NumberOfInfant", "0")))));
             var result = await client.GetAsync("/MeetGreet/Home/Result");
             Assert.Equal(200, (int)result.StatusCode);
@@ -191,6 +202,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("/ConfirmBooking", seen[3].Path);
             Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
             Assert.Contains("\"FirstName\":\"Sara\"", seen[3].Body);
+            // The booking saved, by the signed-in agent (UserId 7); a visitor's by no user.
+            var saved = Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookMaster]"));
+            var columns = Regex.Match(saved.Sql, @"\[BookMaster\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
+            Assert.Equal(((object)"MG7", agent ? 7 : (int?)null), (saved.Values["p" + columns.IndexOf("[MeetGreet_BookingRefrenceNo]")], saved.Values["p" + columns.IndexOf("[UserId]")] as int?));
         }
 
         [Fact]

@@ -255,6 +255,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("/Login", (await client.GetAsync(page.Headers.Location)).Headers.Location.OriginalString);
         }
 
+        [Fact]
+        public async Task APartnersBookFlightWithItsAuthenticationKeyPassesTheKeyCheckAndAWrongKeyIsRefused()
+        {
+            var client = Site("TAD");
+            (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"));
+            async Task<(int, string)> BookFlight(string key)
+            {
+                var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/BookFlight") { Content = new StringContent("{}", Encoding.UTF8, "application/json") };
+                request.Headers.Add("UserName", "ann");
+                request.Headers.Add("Password", "Pass-1234");
+                request.Headers.Add("AuthenticationKey", key);
+                var answer = JObject.Parse(await (await client.SendAsync(request)).Content.ReadAsStringAsync());
+                return ((int)answer["StatusCode"], (string)answer["Errors"][0]["ErrorMessage"]);
+            }
+
+            // The partner's key passes on to the check of the caller's address, which is not the partner's (113); another key is refused (111).
+            Assert.Equal((113, "You are restricted."), await BookFlight("key-1"));
+            Assert.Equal((111, "Unauthorized user."), await BookFlight("key-2"));
+        }
+
         private SqlServerListener sql;
         private WebApplicationFactory<Program> site;
         private vw_Users user;
