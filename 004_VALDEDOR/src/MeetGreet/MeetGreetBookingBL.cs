@@ -46,12 +46,12 @@ namespace VALDEDOR.MeetGreet
                 {
                     #region Handle Offfline
                     // Handle Offline Payment Types and Its Errors 
-                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()) != null)
+                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                     {
                         // Only the "WLK" group type carries on to save the booking after a
                         // supplier failure; for any other group the error is rethrown with the
                         // message only. With no group type in session the error is ignored too.
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()).ToString() != "WLK")
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
                         {
                             throw new Exception(ex.Message);
                         }
@@ -70,14 +70,13 @@ namespace VALDEDOR.MeetGreet
                     #region Update OBVATO_Quote_Itinerary_Header Status For TripPlanner E-Mail Check
                     try
                     {
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()) != null)
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
                             Int64 OrderNo = 0;
-                            UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGrpType.ToString());
-                            // NewBookingId is read from the local request object, not from
-                            // session. InsertMeetGreetBooking sets it on its own session copy, so
-                            // this value is not the id just saved.
-                            BookMaster obj = BookingBL.Fetch_By_BookingId(objMeetGreet_Search_RQ.NewBookingId);
+                            UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
+                            // InsertMeetGreetBooking sets NewBookingId on its session copy of the
+                            // request, so the id just saved is read from there.
+                            BookMaster obj = BookingBL.Fetch_By_BookingId(SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.ObjectMeetGreet_Search_RQ.ToString()).NewBookingId);
                             vw_Users objUsers = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                             if (objUserGroup != null)
                             {
@@ -311,9 +310,9 @@ namespace VALDEDOR.MeetGreet
                         MELTAFEN.Models.UserGroup objUserGroup = null;
 
                         //if session null then default 0
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()) != null)
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            objUserGroup = SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGrpType.ToString());
+                            objUserGroup = SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString());
 
                             // The branch currency overrides the booking currency for every group
                             // type except SAC, CRT, SAA and CRC. Those keep the currency chosen at
@@ -569,11 +568,11 @@ namespace VALDEDOR.MeetGreet
                         objBookMaster.ContactNo = objPassengerDetailsRequest.Phone_CountryCode + " - " + objPassengerDetailsRequest.Phone_AreaCode + " - " + objPassengerDetailsRequest.Phone_PhoneNumber;
                         objBookMaster.Cash = objPassengerDetailsRequest.Cash;
                         //Resolve Error For Offline Invoice
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()) != null)
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
                             // Offline card and invoice amounts are stored for every group type
                             // except "WLK".
-                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()).ToString() != "WLK")
+                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
                             {
                                 objBookMaster.OfflineCC = objPassengerDetailsRequest.OfflineCC;
                             }
@@ -609,9 +608,9 @@ namespace VALDEDOR.MeetGreet
 
                         objBookMaster.CRVoucherNo = objPassengerDetailsRequest.CRVoucherNo;
                         objBookMaster.CRVoucherAmount = objPassengerDetailsRequest.CRVoucherAmount;
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()) != null)
+                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGrpType.ToString()).ToString() != "WLK")
+                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
                             {
                                 objBookMaster.InvoiceAmount = objPassengerDetailsRequest.InvoiceAmount;
                             }
@@ -701,6 +700,9 @@ namespace VALDEDOR.MeetGreet
                         #endregion
 
                         context.BookMaster.Add(objBookMaster);
+                        // The master is saved first, inside the transaction, so every traveller
+                        // and BookPaxQC row below takes its BookingId.
+                        context.SaveChanges();
 
                         //Passenger
 
@@ -785,6 +787,7 @@ namespace VALDEDOR.MeetGreet
                                 paxDetails.VatCode = objMeetGreet_Search_RQ.SelectedProduct.FirstOrDefault().VATCode;
                                 #endregion
 
+                                paxDetails.BookingId = objBookMaster.BookingId;
                                 context.BookPaxDetails.Add(paxDetails);
                             }
                             else
@@ -814,9 +817,6 @@ namespace VALDEDOR.MeetGreet
                                 paxOtherDetails.Phone = objPassengerInfo.Phone_PhoneNumber;
                                 paxOtherDetails.Gender = objPassengerInfo.Gender;
                                 paxOtherDetails.CostCentreName = objPassengerInfo.CostCenterName;
-                                // BookingId is read before SaveChanges, so it holds the value of
-                                // the unsaved entity at this point. The same holds for the
-                                // BookPaxQC rows below.
                                 paxOtherDetails.BookingId = objBookMaster.BookingId;
                                 context.BookTROtherPaxDetails.Add(paxOtherDetails);
                             }
@@ -857,9 +857,9 @@ namespace VALDEDOR.MeetGreet
 
 
                         objBookMaster.BookingDetail = BookingDetail;
-                        // One SaveChanges writes the master, pax and QC rows together, and the
-                        // commit that follows makes them a single unit. A failure before this
-                        // point leaves no booking rows.
+                        // This SaveChanges writes the pax and QC rows, and the commit that
+                        // follows makes them a single unit with the master saved above. A failure
+                        // before this point leaves no booking rows.
                         context.SaveChanges();
 
                         transaction.Commit();
@@ -909,7 +909,7 @@ namespace VALDEDOR.MeetGreet
 
                         // For an invoice booking by a non-admin, the LPO allowance is computed;
                         // for any other payment type only the null check on the booking id runs.
-                        if (SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGrpType.ToString()) != null && objUsers != null)
+                        if (SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString()) != null && objUsers != null)
                         {
                             if (objPassengerDetailsRequest.PaymentType == En_PaymentType.Invoice && !CommonBL.Is_CorporateAdmin())
                             {

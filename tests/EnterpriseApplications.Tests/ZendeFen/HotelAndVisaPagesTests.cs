@@ -207,10 +207,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("/ConfirmBooking", seen[3].Path);
             Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
             Assert.Contains("\"FirstName\":\"Sara\"", seen[3].Body);
-            // The booking saved, by the signed-in agent (UserId 7); a visitor's by no user.
-            var saved = Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookMaster]"));
-            var columns = Regex.Match(saved.Sql, @"\[BookMaster\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
-            Assert.Equal(((object)"MG7", agent ? 7 : (int?)null), (saved.Values["p" + columns.IndexOf("[MeetGreet_BookingRefrenceNo]")], saved.Values["p" + columns.IndexOf("[UserId]")] as int?));
+            object Inserted(string table, string column)
+            {
+                var call = Assert.Single(sql.Calls, c => c.Sql.Contains($"INSERT INTO [{table}]"));
+                var insert = Regex.Match(call.Sql, $@"\[{table}\] \(([^)]*)\).*?VALUES \(([^)]*)\)", RegexOptions.Singleline);
+                return call.Values[insert.Groups[2].Value.Split(", ")[insert.Groups[1].Value.Split(", ").ToList().IndexOf($"[{column}]")].TrimStart('@')];
+            }
+            // The booking saved, by the signed-in agent (UserId 7); a visitor's by no user. Both travellers saved with its id (1).
+            Assert.Equal(((object)"MG7", agent ? 7 : (int?)null), (Inserted("BookMaster", "MeetGreet_BookingRefrenceNo"), Inserted("BookMaster", "UserId") as int?));
+            Assert.Equal(new object[] { 1, 1 }, new[] { Inserted("BookPaxDetails", "BookingId"), Inserted("BookTROtherPaxDetails", "BookingId") });
+            // The agent's group (UserGroup) takes the trip-planner branch, which looks the new booking up by its id.
+            Assert.Equal(agent, sql.Calls.Any(c => c.Sql.Contains("FROM [BookMaster]") && c.Sql.Contains("[BookingId] = @") && c.Values.Values.Contains(1)));
         }
 
         [Fact]
