@@ -236,9 +236,9 @@ namespace VALDEDOR.Insurance
                     // Only a non-WLK session rethrows, and only the message is carried. WLK
                     // sessions, and sessions with no user group, continue as if the insurer
                     // returned nothing.
-                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                     {
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                         {
                             throw new Exception(ex.Message);
                         }
@@ -255,13 +255,13 @@ namespace VALDEDOR.Insurance
                         WhatsappBL.WhatsappNotify(En_STP_Module.Ins.ToString());
 
                         //This changes for push order to tripplanner ,when online booking is happened.
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
                             long orderNo = 0;
-                            UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoginSubUserGroup.ToString());
-                            // The booking is looked up by the NewBookingId on this method's copy
-                            // of the search request.
-                            var obj_BookMaster = BookingBL.Fetch_By_BookingId(objIns_Search_RQ.NewBookingId);
+                            UserGroup objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
+                            // The booking is looked up by the NewBookingId the save wrote back to
+                            // the session search request.
+                            var obj_BookMaster = BookingBL.Fetch_By_BookingId(SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString()).NewBookingId);
                             vw_Users objUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
 
                             if (objUserGroup != null && objUser != null && obj_BookMaster != null)
@@ -312,9 +312,9 @@ namespace VALDEDOR.Insurance
                     // A non-empty result is an insurer error. Non-WLK sessions get it as an
                     // exception, while WLK sessions and sessions without a user group still store
                     // the booking.
-                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                     {
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                         {
                             throw new Exception(strResult);
                         }
@@ -686,9 +686,9 @@ namespace VALDEDOR.Insurance
                         objBookMaster.Rate = objPassengerDetailsRequest.BookCurrencyRate;
 
                         UserGroup objUserGroup = null;
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoginSubUserGroup.ToString());
+                            objUserGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
 
                             if (objUserGroup != null && objUserGroup.GroupType != En_PortalAccess_UserGroupType.SAC.ToString()
                                 && objUserGroup.GroupType != En_PortalAccess_UserGroupType.CRT.ToString()
@@ -1023,7 +1023,7 @@ namespace VALDEDOR.Insurance
                         }
 
                         AirResult obj_AirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.Air_Results.ToString());
-                        UserGroup objGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoginSubUserGroup.ToString());
+                        UserGroup objGroup = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
                         if (objGroup != null && objGroup.ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                         {
                             // When insurance was added to an air booking, the add-on payment
@@ -1041,9 +1041,9 @@ namespace VALDEDOR.Insurance
 
                         objBookMaster.Cash = objPassengerDetailsRequest.Cash;
 
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                             {
                                 // OfflineCC is recorded only for non-WLK sessions.
                                 objBookMaster.OfflineCC = objPassengerDetailsRequest.OfflineCC;
@@ -1089,9 +1089,9 @@ namespace VALDEDOR.Insurance
                         objBookMaster.CRVoucherNo = objPassengerDetailsRequest.CRVoucherNo;
                         objBookMaster.CRVoucherAmount = objPassengerDetailsRequest.CRVoucherAmount;
 
-                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                        if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
+                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                             {
                                 if (objPassengerDetailsRequest.PaymentType.ToString() != En_PaymentType.CreditCard.ToString())
                                 {
@@ -1452,9 +1452,9 @@ namespace VALDEDOR.Insurance
                             // which matches where InvoiceAmount was first set.
                             if (Math.Round(dclInvoiceAmount, 2) != Math.Round(Convert.ToDecimal(objBookMaster.InvoiceAmount), 2))
                             {
-                                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()) != null)
+                                if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                                 {
-                                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.LoginSubUserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
+                                    if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != En_PortalAccess_UserGroupType.WLK.ToString())
                                     {
                                         if (objPassengerDetailsRequest.PaymentType.ToString() != En_PaymentType.CreditCard.ToString())
                                         {
@@ -1599,7 +1599,7 @@ namespace VALDEDOR.Insurance
                         {
                             if (Convert.ToInt32(string.IsNullOrEmpty(Shared.Value("LORRADEX_MasterPNR")) ? "0" : Shared.Value("LORRADEX_MasterPNR")) == 1)
                             {
-                                if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.LoginSubUserGroup.ToString()) != null || (objtripbasket != null && objtripbasket.IsTripBasket))
+                                if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null || (objtripbasket != null && objtripbasket.IsTripBasket))
                                 {
                                     ItineraryCart objItineraryCart = SessionHelper.GetObjectFromJson<ItineraryCart>(En_Session.ItineraryCart.ToString());
                                     if (objIns_Search_RQ.SendMailForItinerary)

@@ -72,7 +72,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         [InlineData("AXA,AIG", false)]
         // GIG's own branch chooses its quote, and its policy is issued in steps.
         [InlineData("GIG", false)]
-        // A travel consultant (TAC) signed in: the booking is saved with the agent's UserId.
+        // A travel consultant (TAC) signed in: the booking is saved with the agent's UserId and takes the group's branch.
         [InlineData("AIG", true)]
         public async Task AQuoteChosenOnTheQuotationPageIsPaidAtTelrAndItsPolicyIssuedAtTheQuotingInsurerAndBookedForBothTravellers(string insurers, bool agent)
         {
@@ -144,6 +144,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal((insurer, agent ? 7 : null), (saved.Values["p" + columns.IndexOf("[Supplier]")], saved.Values["p" + columns.IndexOf("[UserId]")] as int?));
             Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookPaxDetails]") && c.Values.Values.Contains("ANN"));
             Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookTROtherPaxDetails]") && c.Values.Values.Contains("BOB"));
+            // The agent's group (UserGroup) takes the trip-planner push, which looks the new booking (the listener's first, 1) up by its id.
+            if (agent) Assert.Equal(1, sql.Calls.Single(c => c.Sql.Contains("FROM [BookMaster]")).Values["bookingId"]);
         }
 
         [Fact]
