@@ -15,8 +15,9 @@ namespace ObbeMex.Air.Kiwi
     /// one) from the search's departure city over the coming days. The search goes as JSON to
     /// Kiwi_Url + "/DealsSearch" with Kiwi_APIkey as the apikey header; the reply lists the offers
     /// under "data" (flyFrom, flyTo, price, local_departure, local_arrival, route: its flights with
-    /// their airline and flight_no) in the reply's "currency". It counts the adults, children and
-    /// infants searched, and a round trip sends the return leg's date (return_from/return_to).
+    /// their airline, flight_no, cabin (fare_category) and fare_family) in the reply's "currency". It
+    /// counts the adults, children and infants searched (ADULT/CNN/INF or Adult/Child/Infant), and a
+    /// round trip sends the return leg's date (return_from/return_to).
     /// </summary>
     public class AirSearchWS
     {
@@ -39,9 +40,9 @@ namespace ObbeMex.Air.Kiwi
                 return_from = returnOn,
                 return_to = returnOn,
                 flight_type = round ? "round" : "oneway",
-                adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT).Sum(p => p.Qty),
-                children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN).Sum(p => p.Qty),
-                infants = objSearch.PaxType.Where(p => p.Type == En_PaxType.INF).Sum(p => p.Qty),
+                adults = objSearch.PaxType.Where(p => p.Type == En_PaxType.ADULT || p.Type == En_PaxType.Adult).Sum(p => p.Qty),
+                children = objSearch.PaxType.Where(p => p.Type == En_PaxType.CNN || p.Type == En_PaxType.Child).Sum(p => p.Qty),
+                infants = objSearch.PaxType.Where(p => p.Type == En_PaxType.INF || p.Type == En_PaxType.Infant).Sum(p => p.Qty),
                 curr = Shared.Value(Const_Kiwi.Kiwi_Currency),
                 one_for_city = 1
             };
@@ -54,8 +55,8 @@ namespace ObbeMex.Air.Kiwi
             List<AirResult> results = new List<AirResult>();
             JObject reply = JObject.Parse(Response);
             string currency = (string)reply["currency"];
-            var paxQty = new[] { ("ADT", En_PaxType.ADULT), ("CNN", En_PaxType.CNN), ("INF", En_PaxType.INF) }
-                .Select(t => (Type: t.Item1, Qty: objSearch.PaxType.Where(p => p.Type == t.Item2).Sum(p => p.Qty))).ToList();
+            var paxQty = new[] { ("ADT", En_PaxType.ADULT, En_PaxType.Adult), ("CNN", En_PaxType.CNN, En_PaxType.Child), ("INF", En_PaxType.INF, En_PaxType.Infant) }
+                .Select(t => (Type: t.Item1, Qty: objSearch.PaxType.Where(p => p.Type == t.Item2 || p.Type == t.Item3).Sum(p => p.Qty))).ToList();
             int passengers = paxQty.Sum(t => t.Qty);
             foreach (JObject offer in (reply["data"] as JArray ?? new JArray()).OfType<JObject>())
             {
@@ -75,6 +76,7 @@ namespace ObbeMex.Air.Kiwi
                     AirResultId = results.Count + 1,
                     Supplier = En_Provider.Kiwi.ToString(),
                     NetPrice = price,
+                    Currency = currency,
                     AirResultFromTo = legs,
                     PriceInfo = paxQty.Where(t => t.Type == "ADT" || t.Qty > 0).Select(t => Fare(currency, t.Type, t.Qty, price, passengers)).ToArray()
                 });
@@ -93,7 +95,7 @@ namespace ObbeMex.Air.Kiwi
             return new PriceInfo { Currency = currency, PaxType = paxType, PaxQty = paxQty, EquivPrice = perPassenger, TotalPrice = perPassenger, NetPrice = perPassenger * paxQty };
         }
 
-        /// <summary>One direction of the route: from its first flight to its last, with a flight row for each (airline, flight_no).</summary>
+        /// <summary>One direction of the route: from its first flight to its last, with a flight row for each (airline, flight_no, cabin, fare family).</summary>
         private static AirResultFromTo Leg(List<JObject> flights)
         {
             return new AirResultFromTo
@@ -106,6 +108,8 @@ namespace ObbeMex.Air.Kiwi
                 {
                     AirlineCode = (string)f["airline"],
                     FlightNo = (string)f["flight_no"],
+                    FlightClass = (string)f["fare_category"],
+                    SupplierFareName = (string)f["fare_family"],
                     DepartureLocation = (string)f["flyFrom"],
                     ArrivalLocation = (string)f["flyTo"],
                     DepartureDateTime = (DateTime?)f["local_departure"] ?? DateTime.MinValue,
