@@ -298,15 +298,15 @@ namespace ZendeFen.Controllers
                                                                 FlightResultId = resultAData[0].AirResultId;
 
                                                                 // ReReview has to run first because it fills
-                                                                // SelectedAirResult, which is read next and is
-                                                                // required before BookTrip. If SelectedAirResult
+                                                                // completeDetails, which is read next and is
+                                                                // required before BookTrip. If completeDetails
                                                                 // stays empty, the method ends without setting an
                                                                 // error, and the final status then depends on
                                                                 // whether dr2 holds anything.
                                                                 string strErrMsgRevew = homeController.ReReview(FlightResultId, "");
-                                                                if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString()) != null)
+                                                                if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString()) != null)
                                                                 {
-                                                                    AirResult objairResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString());
+                                                                    AirResult objairResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString());
                                                                     string strbooktrip = homeController.BookTrip();
                                                                     #region passanger details object 
                                                                     PassengerDetailsRequest objpasData = new PassengerDetailsRequest();
@@ -583,10 +583,10 @@ namespace ZendeFen.Controllers
                                                                             var contentResult = (ContentResult)actionResult;
                                                                             string resultmsg = contentResult.Content;
 
-                                                                            // Only these two content strings mean the booking
+                                                                            // Only these three content strings mean the booking
                                                                             // went ahead. Any other content is passed back to
                                                                             // the caller as the error message.
-                                                                            if (resultmsg == "Success_RedirectToLPO" || resultmsg == "Success_RedirectToPrePaid")
+                                                                            if (resultmsg == "Success_RedirectToLPO" || resultmsg == "Success_RedirectToPrePaid" || resultmsg == "Success_RedirectToReview")
                                                                             {
                                                                                 // These two steps run in this order, after a
                                                                                 // successful issue, to finish the reservation.
@@ -597,11 +597,11 @@ namespace ZendeFen.Controllers
                                                                             {
                                                                                 throw new Exception(resultmsg);
                                                                             }
-                                                                            // SelectedAirResult and PassengerDetailsRequest are
+                                                                            // completeDetails and PassengerDetailsRequest are
                                                                             // read again from the session because the booking
                                                                             // steps above update them, including NewBookingId
                                                                             // and IsInsertedInDB.
-                                                                            objairResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString());
+                                                                            objairResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString());
                                                                             objpasData = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString());
 
                                                                             // Itinerary and passenger details are returned only
@@ -632,7 +632,7 @@ namespace ZendeFen.Controllers
                                                                                 if (objairResult != null)
                                                                                 {
                                                                                     resultAData = new List<AirResult>();
-                                                                                    airResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString());
+                                                                                    airResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString());
                                                                                     resultAData.Add(airResult);
                                                                                 }
                                                                                 foreach (AirResult l1 in resultAData)
@@ -836,11 +836,11 @@ namespace ZendeFen.Controllers
                                                                         // On a price mismatch, the itinerary is still built
                                                                         // from the current supplier data so the caller sees
                                                                         // the new price, and no booking is made.
-                                                                        if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString()) != null)
+                                                                        if (SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString()) != null)
                                                                         {
                                                                             AirResult airResult = new AirResult();
                                                                             resultAData = new List<AirResult>();
-                                                                            airResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString());
+                                                                            airResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.completeDetails.ToString());
                                                                             resultAData.Add(airResult);
                                                                         }
                                                                         string tems = VALDEDOR.PortalSettingsBL.PobedaTermCondition();

@@ -256,17 +256,32 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
-        public async Task APartnersBookFlightWithItsAuthenticationKeyPassesTheKeyCheckAndAWrongKeyIsRefused()
+        public async Task APartnersBookFlightWithItsKeyFromAnAllowedAddressBooksTheKiwiFlightOfItsSavedSearchAndAWrongKeyOrAddressIsRefused()
         {
-            var client = Site("TAD");
+            using var listener = new TestListener();
+            // Kiwi offers one flight; its PNR is KW1.
+            var kiwi = listener.Answer(4, (c, body) => c.Request.Url.AbsolutePath == "/BookPNR" ? @"{""AirResult"":{""PNRNo"":""KW1""}}" : c.Request.Url.AbsolutePath != "/DealsSearch" ? "{}"
+                : @"{""currency"":""AED"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":1100,""route"":[{""airline"":""FZ"",""flight_no"":331,""fare_category"":""M"",""fare_family"":""Lite"",
+                    ""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}");
+            var day = new DateTime(2030, 5, 1);
+            // The one-way search of one adult the flight search page saved.
+            var client = Site("TAD", new SearchDetails { SearchId = 1, OneWay = true, AirFromCity1 = "Dubai (DXB)", AirToCity1 = "Karachi (KHI)", DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day,
+                DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day, Adult = 1, Child = 0, Infant = 0 });
             (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
-            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"));
-            async Task<(int, string)> BookFlight(string key)
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("B2C_IsActive", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            string flight = @"{""FlightItineraries"":{""SearchId"":""1"",""SuppCode"":""Kiwi"",""FlightType"":""OneWay"",""Price"":[{""CurrencyCode"":""AED"",""PaxType"":""ADT"",""PaxQty"":1,""TotalPrice"":1100}],
+                ""Result"":[{""Segments"":[{""AirlineCode"":""FZ"",""FlightNumber"":""331"",""Cabin"":""M"",""FareName"":""Lite""}]}]},
+                ""Passengers"":[{""Type"":""ADT"",""Title"":""Mrs"",""FirstName"":""Ann"",""SurName"":""Lee"",""Email"":""ann@example.com"",""PhoneCountryCode"":""971"",""PhoneNumber"":""501234567"",
+                ""DateOfBirth"":""1990-05-17"",""Gender"":""Female"",""DocumentType"":""Passport"",""DocumentNumber"":""P1234567"",""DocumentIssueCountry"":""AE"",""DocumentNationalityCountry"":""AE"",
+                ""DocumentIssueDate"":""2025-01-01"",""DocumentExpireDate"":""2035-01-01""}]}";
+            async Task<(int, string)> BookFlight(string key, string address = null)
             {
-                var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/BookFlight") { Content = new StringContent("{}", Encoding.UTF8, "application/json") };
+                var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/BookFlight") { Content = new StringContent(flight, Encoding.UTF8, "application/json") };
                 request.Headers.Add("UserName", "ann");
                 request.Headers.Add("Password", "Pass-1234");
                 request.Headers.Add("AuthenticationKey", key);
+                if (address != null) request.Headers.Add("X-Forwarded-For", address);
                 var answer = JObject.Parse(await (await client.SendAsync(request)).Content.ReadAsStringAsync());
                 return ((int)answer["StatusCode"], (string)answer["Errors"][0]["ErrorMessage"]);
             }
@@ -274,6 +289,14 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // The partner's key passes on to the check of the caller's address, which is not the partner's (113); another key is refused (111).
             Assert.Equal((113, "You are restricted."), await BookFlight("key-1"));
             Assert.Equal((111, "Unauthorized user."), await BookFlight("key-2"));
+            // From the partner's address the flight Kiwi offers for the saved search is booked and saved for the partner (UserId 7).
+            Assert.Equal((101, ""), await BookFlight("key-1", "10.0.0.9"));
+            var seen = await kiwi;
+            Assert.Equal(new[] { "/DealsSearch", "/FareQuote", "/IsBookable", "/BookPNR" }, seen.Select(c => c.Path));
+            Assert.Contains(@"""adults"":1,""children"":0,""infants"":0", seen[0].Body);
+            Assert.Contains(7, Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookMaster]")).Values.Values);
+            Assert.Contains("P1234567", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookPaxDetails]")).Values.Values);
+            Assert.Contains("331", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookingSegment]")).Values.Values);
         }
 
         private SqlServerListener sql;
