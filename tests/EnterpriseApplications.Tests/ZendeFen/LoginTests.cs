@@ -316,5 +316,42 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // the program's start pointed the data layer at the listener
             STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
         }
+
+        [Fact]
+        public async Task APartnersHoldBookingFlightOfTheSegmentKiwiOffersBooksItAtKiwiAndSavesItWithTheTravellersDocumentForThePartner()
+        {
+            using var kiwi = new TestListener();
+            var calls = kiwi.Answer(4, (c, body) => c.Request.Url.AbsolutePath switch
+            {
+                "/DealsSearch" => @"{""currency"":""AED"",""data"":[{""flyFrom"":""DXB"",""flyTo"":""KHI"",""price"":300,""route"":[
+                    {""airline"":""FZ"",""flight_no"":331,""fare_category"":""M"",""flyFrom"":""DXB"",""flyTo"":""KHI"",""local_departure"":""2030-05-01T08:00:00"",""local_arrival"":""2030-05-01T11:00:00"",""return"":0}]}]}",
+                "/BookPNR" => @"{""AirResult"":{""PNRNo"":""KW1""}}",
+                _ => "{}",
+            });
+            // A saved one-way search of one adult, its places as the flight search page saves them.
+            var client = Site("TAD", new SearchDetails { SearchId = 4, AirFromCity1 = "Dubai (DXB)", AirToCity1 = "Karachi (KHI)", DepartureDate1 = new DateTime(2030, 5, 1), OneWay = true, Adult = 1, Child = 0, Infant = 0 });
+            (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", kiwi.Url), ("B2C_IsActive", "1"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/HoldBookingFlight") { Content = new StringContent(@"{""FlightItineraries"":{""SearchId"":""4"",""SuppCode"":""Kiwi"",""FlightType"":""OneWay"",
+                ""Price"":[{""CurrencyCode"":""AED"",""PaxType"":""ADT"",""PaxQty"":1,""TotalPrice"":300}],""Result"":[{""Segments"":[{""AirlineCode"":""FZ"",""FlightNumber"":""331"",""Cabin"":""M""}]}]},
+                ""Passengers"":[{""Type"":""ADT"",""Title"":""Mr"",""FirstName"":""Ann"",""SurName"":""Lee"",""Email"":""ann@example.com"",""DateOfBirth"":""1990-05-17"",""Gender"":""Female"",""PhoneCountryCode"":""971"",""PhoneNumber"":""501234567"",
+                ""DocumentType"":""P"",""DocumentNumber"":""P1234567"",""DocumentIssueCountry"":""AE"",""DocumentNationalityCountry"":""AE"",""DocumentIssueDate"":""2020-01-01"",""DocumentExpireDate"":""2032-01-01""}]}", Encoding.UTF8, "application/json") };
+            request.Headers.Add("UserName", "ann");
+            request.Headers.Add("Password", "Pass-1234");
+            request.Headers.Add("AuthenticationKey", "key-1");
+            request.Headers.Add("X-Forwarded-For", "10.0.0.9");
+
+            var answer = JObject.Parse(await (await client.SendAsync(request)).Content.ReadAsStringAsync());
+
+            Assert.Equal((true, 101), ((bool)answer["IsSuccess"], (int)answer["StatusCode"]));
+            var seen = await calls;
+            Assert.Contains(@"""adults"":1", seen[0].Body);
+            Assert.Equal(new[] { "/DealsSearch", "/FareQuote", "/IsBookable", "/BookPNR" }, seen.Select(c => c.Path));
+            // The booking saved for the partner (UserId 7), with the traveller's document and Kiwi's flight.
+            Assert.Contains(7, Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookMaster]")).Values.Values);
+            Assert.Contains("P1234567", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookPaxDetails]")).Values.Values);
+            Assert.Contains("331", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookingSegment]")).Values.Values);
+        }
     }
 }
