@@ -213,18 +213,18 @@ namespace VALDEDOR
                             // the last entry of that type wins.
                             foreach (var pax in objAirSearch.PaxType)
                             {
-                                if (pax.Type == En_PaxType.Adult)
+                                if (pax.Type == En_PaxType.Adult || pax.Type == En_PaxType.ADT)
                                 {
                                     searchdetails.Adult = pax.Qty;
                                     searchdetails.AirAdultPaxType = pax.ADTPaxType.ToString();
                                 }
-                                if (pax.Type == En_PaxType.Child)
+                                if (pax.Type == En_PaxType.Child || pax.Type == En_PaxType.CNN)
                                 {
                                     searchdetails.Child = pax.Qty;
                                     searchdetails.AirChildPaxType = pax.ChildPaxType.ToString();
                                 }
 
-                                if (pax.Type == En_PaxType.Infant)
+                                if (pax.Type == En_PaxType.Infant || pax.Type == En_PaxType.INF)
                                 {
                                     searchdetails.Infant = pax.Qty;
                                 }

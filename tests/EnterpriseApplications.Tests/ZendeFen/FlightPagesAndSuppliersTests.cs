@@ -109,6 +109,10 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.Equal("No flights to KHI", await (await factory.WithWebHostBuilder(b => b.UseSetting("ConnectionStrings:OBVATOEntities", rules.ConnectionString)).CreateClient()
                     .PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
             Assert.Equal("Success", await (await client.PostAsync(action, new FormUrlEncodedContent(fields))).Content.ReadAsStringAsync());
+            // The search is saved with the page's passengers (PaxType ADT): one adult, as a rerun of it (the Travel API's BookFlight) reads it.
+            var searchRow = Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [SearchDetails]"));
+            var insert = Regex.Match(searchRow.Sql, @"\[SearchDetails\] \(([^)]*)\).*?VALUES \(([^)]*)\)", RegexOptions.Singleline);
+            Assert.Equal(1, searchRow.Values[insert.Groups[2].Value.Split(", ")[insert.Groups[1].Value.Split(", ").ToList().IndexOf("[Adult]")].TrimStart('@')]);
 
             // A row of the results picked, reviewed and booked from its travellers page, as its script follows the answers.
             async Task Book(string supplier, string paymentType, bool issue)
