@@ -126,7 +126,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 string page = await client.GetStringAsync(Regex.Match(review, "<a href=\"([^\"]+)\">Travellers</a>").Groups[1].Value);
                 Assert.Matches("Supplier</div>\\s*<div class=\"display-field\">" + supplier + "</div>", page);
                 var form = Regex.Matches(page, "<input (?![^>]*(?:radio|checkbox))[^>]*name=\"([^\"]+)\"[^>]*value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
-                (form["PassengerDetails[0].FirstName"], form["PassengerDetails[0].SurName"], form["PassengerDetails[0].Title"], form["PassengerDetails[0].DateOfBirth"], form["Email"]) = ("ANN", "LEE", "Mr", "1990-01-31", "ann@example.com");
+                Assert.Contains("PassengerDetails[0].DocumentType", form.Keys);
+                (form["PassengerDetails[0].FirstName"], form["PassengerDetails[0].SurName"], form["PassengerDetails[0].Title"], form["PassengerDetails[0].DateOfBirth"], form["PassengerDetails[0].DocumentType"], form["Email"])
+                    = ("ANN", "LEE", "Mr", "1990-01-31", "Passport", "ann@example.com");
                 Assert.Contains($"<input type=\"radio\" name=\"PaymentType\" value=\"{paymentType}\"", page);
                 form["PaymentType"] = paymentType;
                 Assert.Contains("<input type=\"checkbox\" name=\"Issue\" value=\"Issue\" />", page);
@@ -153,6 +155,8 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.True(saved[0].Contains("Kiwi") && saved[0].Contains(300m), "Kiwi at 300");
             Assert.True(saved[1].Contains("GTRSystem") && saved[1].Contains(250m), "GTRSystem at 250");
             Assert.All(saved, b => Assert.Contains(7, b));
+            // Each traveller is saved with the document type typed into the page's box.
+            Assert.Equal(2, sql.Calls.Count(c => c.Sql.Contains("INSERT INTO [BookPaxDetails]") && c.Values.Values.Contains("Passport")));
             Assert.Equal(new[] { "/DealsSearch", "/gtr/search", "/FareQuote", "/IsBookable", "/BookPNR", "/BookTicket", "/gtr/validate", "/gtr/IsBookable", "/gtr/BookPNR" }, calls.Select(c => c.Path));
         }
 

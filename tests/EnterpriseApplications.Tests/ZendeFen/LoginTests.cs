@@ -268,7 +268,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var client = Site("TAD", new SearchDetails { SearchId = 1, OneWay = true, AirFromCity1 = "Dubai (DXB)", AirToCity1 = "Karachi (KHI)", DepartureDate1 = day, DepartureDate2 = day, DepartureDate3 = day,
                 DepartureDate4 = day, DepartureDate5 = day, DepartureDate6 = day, Adult = 1, Child = 0, Infant = 0 });
             (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
-            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url), ("B2C_IsActive", "1"));
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", listener.Url));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             string flight = @"{""FlightItineraries"":{""SearchId"":""1"",""SuppCode"":""Kiwi"",""FlightType"":""OneWay"",""Price"":[{""CurrencyCode"":""AED"",""PaxType"":""ADT"",""PaxQty"":1,""TotalPrice"":1100}],
                 ""Result"":[{""Segments"":[{""AirlineCode"":""FZ"",""FlightNumber"":""331"",""Cabin"":""M"",""FareName"":""Lite""}]}]},
@@ -354,7 +354,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // A saved one-way search of one adult, its places as the flight search page saves them.
             var client = Site("TAD", new SearchDetails { SearchId = 4, AirFromCity1 = "Dubai (DXB)", AirToCity1 = "Karachi (KHI)", DepartureDate1 = new DateTime(2030, 5, 1), OneWay = true, Adult = 1, Child = 0, Infant = 0 });
             (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
-            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", kiwi.Url), ("B2C_IsActive", "1"));
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"), ("Kiwi_IsActive", "1"), ("Kiwi_Url", kiwi.Url));
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/HoldBookingFlight") { Content = new StringContent(@"{""FlightItineraries"":{""SearchId"":""4"",""SuppCode"":""Kiwi"",""FlightType"":""OneWay"",
                 ""Price"":[{""CurrencyCode"":""AED"",""PaxType"":""ADT"",""PaxQty"":1,""TotalPrice"":300}],""Result"":[{""Segments"":[{""AirlineCode"":""FZ"",""FlightNumber"":""331"",""Cabin"":""M""}]}]},

@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Routing;
 using ZendeFen.Classes;
 
 namespace ZendeFen.Areas.Flight.Controllers
@@ -13,6 +14,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         public void InitializeController(HttpContext context)
         {
             ControllerContext.HttpContext = context;
+            ControllerContext.RouteData = context.GetRouteData();
         }
     }
 }
