@@ -47,11 +47,11 @@ namespace com.pribevio.plugin
       byte[] temp = null;
       try
       {
-        DesImpl.des = Cipher.getInstance("DES/ECB/NONE", "Cryptix");
-        DesImpl.desKey = new RawSecretKey("DES", Hex.fromString(key));
-        DesImpl.des.initDecrypt(DesImpl.desKey);
+        Cipher cipher = Cipher.getInstance("DES/ECB/NONE", "Cryptix");
+        RawSecretKey secretKey = new RawSecretKey("DES", Hex.fromString(key));
+        cipher.initDecrypt(secretKey);
         byte[] bytes = Hex.fromString(pin);
-        temp = DesImpl.des.crypt(bytes);
+        temp = cipher.crypt(bytes);
       }
       catch (System.Exception ex)
       {
@@ -102,11 +102,11 @@ namespace com.pribevio.plugin
       byte[] numArray = null;
       try
       {
-        DesImpl.des = Cipher.getInstance("DES/ECB/NONE", "Cryptix");
-        DesImpl.desKey = new RawSecretKey("DES", Hex.fromString(key));
-        DesImpl.des.initEncrypt(DesImpl.desKey);
+        Cipher cipher = Cipher.getInstance("DES/ECB/NONE", "Cryptix");
+        RawSecretKey secretKey = new RawSecretKey("DES", Hex.fromString(key));
+        cipher.initEncrypt(secretKey);
         byte[] bytes = Hex.fromString(pin);
-        numArray = DesImpl.des.crypt(bytes);
+        numArray = cipher.crypt(bytes);
       }
       catch (System.Exception ex)
       {
