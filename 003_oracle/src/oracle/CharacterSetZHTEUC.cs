@@ -32,9 +32,8 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
   /// </summary>
   internal override int decode(CharacterWalker walker) {
     if (walker.next + 1 < walker.bytes.Length) {
-      // Bytes are sign-extended through sbyte, so a byte with the high bit set fills the upper
-      // bits of num with ones before the OR.
-      int num = ((sbyte)walker.bytes[walker.next] << 8) | (sbyte)walker.bytes[walker.next + 1];
+      // Bytes are taken as unsigned values, so num holds exactly the two lead bytes.
+      int num = ((walker.bytes[walker.next] & 0xFF) << 8) | (walker.bytes[walker.next + 1] & 0xFF);
       for (int i = 0; i < m_leadingCodes.Length; i++) {
         if (num == m_leadingCodes[i]) {
           // A matching lead needs four bytes available from next; fewer raises an SQLException
@@ -45,7 +44,7 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
           int j = 0;
           for (int k = 0; k < 4; k++) {
             j <<= 8;
-            j |= (sbyte)walker.bytes[walker.next++];
+            j |= walker.bytes[walker.next++] & 0xFF;
           }
           return j;
         }
@@ -56,7 +55,7 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
     // A high-bit lead byte with no following byte cannot form a pair and raises an SQLException.
     if (num2 > 127) {
       if (walker.bytes.Length > walker.next) {
-        num2 = ((num2 << 8) | (sbyte)walker.bytes[walker.next]);
+        num2 = ((num2 << 8) | (walker.bytes[walker.next] & 0xFF));
         walker.next++;
       } else {
         throw new SQLException("destination too small");
@@ -70,15 +69,15 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
   /// SQLException.
   /// </summary>
   internal override void encode(CharacterBuffer buffer, int replacementChar) {
-    int num = replacementChar >> 16;
+    // The top 16 bits are taken unsigned, so a leading code with the high bit set can match.
+    int num = (replacementChar >> 16) & 0xFFFF;
     for (int i = 0; i < this.m_leadingCodes.Length; i++) {
       if (num == this.m_leadingCodes[i]) {
         CharacterSet.need(buffer, 4);
-        // Bytes are written lowest first, so the four bytes come out in reverse of the order
-        // decode reads them.
+        // Bytes are written highest first, in the same order decode reads them.
         for (int j = 0; j < 4; j++) {
-          buffer.bytes[buffer.next++] = (byte)replacementChar;
-          replacementChar >>= 8;
+          buffer.bytes[buffer.next++] = (byte)(replacementChar >> 24);
+          replacementChar <<= 8;
         }
         return;
       }
