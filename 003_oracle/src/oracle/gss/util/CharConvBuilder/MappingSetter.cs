@@ -228,8 +228,8 @@ namespace oracle.gss.util.CharConvBuilder
 			}
 			
 			
-			// Level 2 is written before level 1, and both go to m_charConv. SJISMapSetter
-			// overrides both writers to target its own converter.
+			// Level 2 is written before level 1, and all go to m_charConv. SJISMapSetter
+			// overrides the writers to target its own converter.
 			setArray2(interTable);
 			setArray(indexTable);
 			setDuplicateMapping(duplicateMap);
@@ -349,6 +349,20 @@ namespace oracle.gss.util.CharConvBuilder
 			for (int i = 0; i < size; i++)
 			{
 				m_charConv.m_ucsCharLevel2[i] = array[i];
+			}
+		}
+		internal override void  setDuplicateMapping(java.util.Hashtable duplicateMap)
+		{
+			java.util.Enumeration enumeration = duplicateMap.keys();
+			
+			m_charConv.extraUnicodeToOracleMapping = RectangularArrays.ReturnRectangularIntArray(duplicateMap.size(), 2);
+			
+			int i = 0;
+			while (enumeration.hasMoreElements())
+			{
+				System.Object key = enumeration.nextElement();
+				m_charConv.extraUnicodeToOracleMapping[i][0] = ((java.lang.Integer) key).intValue();
+				m_charConv.extraUnicodeToOracleMapping[i++][1] = ((java.lang.Integer) duplicateMap.get(key)).intValue();
 			}
 		}
 	}
