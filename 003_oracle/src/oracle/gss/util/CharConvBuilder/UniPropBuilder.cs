@@ -28,7 +28,7 @@ namespace oracle.gss.util.CharConvBuilder
 			// LOW_/HIGH-_SURROGATE that's not listed in UnicodeData.txt
 			// We map this three types to SURROGATE which is the Group
 			// property.
-			nameMapping.put("LOWERCASE_LETTER",new java.lang.Integer(19));
+			nameMapping.put("LOWERCASE_LETTER",new java.lang.Integer(1));
 			nameMapping.put("UPPERCASE_LETTER",new java.lang.Integer(2));
 			nameMapping.put("TITLECASE_LETTER",new java.lang.Integer(3));
 			nameMapping.put("NON_SPACING_MARK",new java.lang.Integer(4));
