@@ -182,6 +182,10 @@ namespace oracle.gss.util
 							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)high).toString();
 							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)low).toString();
 						}
+						else if (hexLength == 0)
+						{
+							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x_").toString();
+						}
 						else
 						{
 							int code;
@@ -209,6 +213,10 @@ namespace oracle.gss.util
 				{
 					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)ch).toString();
 				}
+			}
+			if (inEscape != 0)
+			{
+				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x").append(hex).toString();
 			}
 			return text;
 		}
