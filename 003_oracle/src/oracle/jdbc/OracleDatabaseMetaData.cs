@@ -1412,7 +1412,7 @@ namespace oracle.jdbc
         {
             connection.trace("getSearchStringEscape");
             // The queries here use ESCAPE '/' in their LIKE filters.
-            return "//";
+            return "/";
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
