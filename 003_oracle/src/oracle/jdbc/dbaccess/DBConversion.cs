@@ -143,6 +143,7 @@ namespace oracle.jdbc.dbaccess
 			{
 				
 				case UCS2_CHARSET: 
+				case AL16UTF16_CHARSET:
 					new_len = ucs2BytesToJavaChars(barr, iarr[0], charr);
 					// A UCS-2 char needs two bytes, so an odd count leaves exactly one byte
 					// unread. The caller must carry it into the next chunk. For example, 7 input
