@@ -733,11 +733,10 @@ namespace oracle.jdbc.driver
 		[IKVM.Attributes.LineNumberTableAttribute(new byte[] { 162, 93, 136, 114, 140 })]
 		public override short getShort(int i)
 		{
-			// Goes through getLong, so a null element reads as 0. The range test uses the shown
-			// limits rather than the range of short, so values between those limits and outside 16
-			// bits pass the test and wrap in the cast. Example: 40000 becomes -25536.
+			// Goes through getLong, so a null element reads as 0. The range test uses the range of
+			// short, so values outside 16 bits raise the range error instead of wrapping in the cast.
 			long value = getLong(i);
-			if (value > 65537L || value < -65538L)
+			if (value > 32767L || value < -32768L)
 			{
 				oracle.jdbc.dbaccess.DBError.check_error(26, (object) "getShort");
 			}
