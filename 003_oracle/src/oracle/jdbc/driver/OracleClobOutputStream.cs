@@ -57,9 +57,9 @@ namespace oracle.jdbc.driver
 					char[] array = new char[this.@m_count];
 					for (int i = 0; i < this.@m_count; i++)
 					{
-						// Each byte is sign-extended through sbyte, so bytes 0x80 to 0xFF become
-						// chars U+FF80 to U+FFFF rather than U+0080 to U+00FF.
-						array[i] = (char)(sbyte)this.@m_buf[i];
+						// Each byte is widened without sign extension, so bytes 0x80 to 0xFF become
+						// chars U+0080 to U+00FF.
+						array[i] = (char)this.@m_buf[i];
 					}
 					// The offset advances by the count putChars returns, so the next flush
 					// continues where the database says this one ended.
