@@ -247,7 +247,7 @@ namespace oracle.jdbc.driver
 					{
 						// Reading after the carried-over bytes keeps them in order before the new
 						// data.
-						bytesRead = istream.read(convbuf, numUnconvertedBytes, bytesToRead - numUnconvertedBytes);
+						bytesRead = istream.read(convbuf, numUnconvertedBytes, java.lang.Math.min(bytesToRead, convbuf.Length - numUnconvertedBytes));
 					}
 					if (bytesRead == - 1)
 					{
@@ -260,10 +260,10 @@ namespace oracle.jdbc.driver
 					}
 					else
 					{
-						// The carried bytes are counted again in total_size, so with a limit the
-						// stream can stop early once bytes have been carried over.
-						bytesRead += numUnconvertedBytes;
+						// Only newly read bytes count towards total_size; the carried bytes were
+						// already counted when they were first read.
 						total_size += bytesRead;
+						bytesRead += numUnconvertedBytes;
 					}
 					if (bytesRead <= 0)
 					{
