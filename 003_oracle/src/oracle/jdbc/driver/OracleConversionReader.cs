@@ -156,13 +156,14 @@ namespace oracle.jdbc.driver
 								DBError.throwSqlException(23);
 							    break;
 							}
-							// If nothing was decoded, the method returns false without trying
-							// another read, so the caller sees end of data.
+							// If nothing was decoded, the method reads again so that carried-over
+							// bytes can be completed.
 							if (count > 0)
 							{
 								pos = 0;
 								return true;
 							}
+							return needChars();
 						}
 					}
 					catch (java.sql.SQLException e)
