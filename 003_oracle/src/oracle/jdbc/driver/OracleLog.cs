@@ -275,8 +275,8 @@ namespace oracle.jdbc.driver
                 if (value != null)
                 {
                     // Masks are parsed as hexadecimal; a value that is not valid hex throws
-                    // NumberFormatException, which the SecurityException handler below does not
-                    // catch.
+                    // NumberFormatException, which is caught below, and the properties after it
+                    // are not read.
                     global::oracle.jdbc.driver.OracleLog.m_printMask = global::java.lang.Integer.parseInt(value, 16);
                     enableLogging = true;
                 }
@@ -337,6 +337,9 @@ namespace oracle.jdbc.driver
             catch (global::java.lang.SecurityException)
             {
                 global::oracle.jdbc.driver.OracleLog.m_security_exception_getting_system_properties = true;
+            }
+            catch (global::java.lang.NumberFormatException)
+            {
             }
             // Logging starts only when at least one property was given; a failed file open falls
             // back to standard output.
