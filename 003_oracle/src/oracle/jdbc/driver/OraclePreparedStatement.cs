@@ -1529,10 +1529,9 @@ namespace oracle.jdbc.driver
                 {
                     try
                     {
-                        // Reads at most i2 bytes in one call. A short read leaves the rest of the
-                        // buffer zeroed, and the buffer is still bound at full length.
-                        byte[] barr = new byte[i2];
-                        @is.read(barr, 0, i2);
+                        // Reads up to i2 bytes, stopping early only at the end of the stream. Only
+                        // the bytes actually read are bound.
+                        byte[] barr = readStreamBytes(@is, i2);
                         byte[] charBytes = this.connection.conversion.asciiBytesToCHARBytes(barr);
                         this.setItem(paramIndex, 1, charBytes);
                     }
@@ -1559,6 +1558,20 @@ namespace oracle.jdbc.driver
             this.setBFILE(i, bfile);
         }
 
+        private static byte[] readStreamBytes(global::java.io.InputStream @is, int length)
+        {
+            byte[] barr = new byte[length];
+            int total = 0;
+            int count;
+            while (total < length && (count = @is.read(barr, total, length - total)) != -1)
+                total += count;
+            if (total == length)
+                return barr;
+            byte[] part = new byte[total];
+            global::System.Array.Copy((global::System.Array)barr, 0, (global::System.Array)part, 0, total);
+            return part;
+        }
+
         /// <summary>throws java.sql.SQLException</summary>
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
@@ -1572,8 +1585,7 @@ namespace oracle.jdbc.driver
                 {
                     try
                     {
-                        byte[] barr = new byte[i2];
-                        @is.read(barr, 0, i2);
+                        byte[] barr = readStreamBytes(@is, i2);
                         this.setItem(paramIndex, 23, barr);
                     }
                     catch (global::java.io.IOException ex)
