@@ -699,7 +699,7 @@ namespace oracle.jdbc.driver
 		[LineNumberTable(1577)]
 		public virtual global::java.math.BigDecimal getBigDecimal(string str, int i)
 		{
-			return getBigDecimal(findColumn(str));
+			return getBigDecimal(findColumn(str), i);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
