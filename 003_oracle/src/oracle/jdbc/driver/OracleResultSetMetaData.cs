@@ -119,7 +119,7 @@ namespace oracle.jdbc.driver
             int columnIndex = column + this.m_beginColumnIndex - 1;
             // Zero, negative or past-the-end columns are rejected here, so callers can index the
             // description array directly.
-            if (columnIndex < 0 || columnIndex >= this.statement.getDBDescription().Length)
+            if (columnIndex < this.m_beginColumnIndex || columnIndex >= this.statement.getDBDescription().Length)
             {
                 oracle.jdbc.dbaccess.DBError.check_error(3, "getValidColumnIndex");
             }
@@ -253,6 +253,8 @@ namespace oracle.jdbc.driver
                     return "oracle.sql.TIMESTAMPTZ";
                 case 182:
                     return "oracle.sql.INTERVALYM";
+                case 183:
+                    return "oracle.sql.INTERVALDS";
                 case 231:
                     return "oracle.sql.TIMESTAMPLTZ";
                 default:
