@@ -77,7 +77,7 @@ namespace oracle.jdbc.driver
         // positions, or from the metadata when there are none.
         if (this.m_columnCount == 0)
         {
-          int numberOfDefinePositions = this.m_rset.statement.defines.getNoOfArgs();
+          int numberOfDefinePositions = this.m_rset.statement.defines != null ? this.m_rset.statement.defines.getNoOfArgs() : 0;
           if (this.m_rset.statement.defines != null && numberOfDefinePositions > 0)
             this.m_columnCount = numberOfDefinePositions;
           else
@@ -680,7 +680,9 @@ namespace oracle.jdbc.driver
           oracle.sql.ROWID rid = rs.getROWID(1);
           int fetched = 0;
           int rownum = startRow;
-          while (fetched == 0 && rownum < startRow + fetchSize * increment)
+          // The search runs over the refreshed rows in the fetch direction, so a reverse refresh
+          // from row 10 of 5 rows looks at rows 10 down to 6.
+          while (fetched == 0 && rownum != startRow + fetchSize * increment)
           {
             // A refetched row is matched back to its cache position by comparing the text of its
             // row identifier with the identifier cached in column 1.
@@ -1193,7 +1195,7 @@ namespace oracle.jdbc.driver
       public override short getShort(int columnIndex)
       {
         long val = this.getLong(columnIndex);
-        if (val > 65537L || val < -65538L)
+        if (val > 32767L || val < -32768L)
         {
           DBError.check_error(26, (object) "getShort");
         }
