@@ -254,8 +254,12 @@ namespace oracle.jdbc.driver
 			if (i_num_refetched_rows != 0)
 			{
 				m_beginLastFetchedIdx = m_currentRow;
-				// With current row 10 and 5 rows refetched, the block becomes 10..14.
-				m_endLastFetchedIdx = m_currentRow + i_num_refetched_rows - 1;
+				// With current row 10 and 5 rows refetched, the block becomes 10..14 forward, or
+				// 10..6 in reverse.
+				if (i_direction == ScrollableResultSet.FETCH_REVERSE)
+					m_endLastFetchedIdx = m_currentRow - i_num_refetched_rows + 1;
+				else
+					m_endLastFetchedIdx = m_currentRow + i_num_refetched_rows - 1;
 			}
 		}
 		
