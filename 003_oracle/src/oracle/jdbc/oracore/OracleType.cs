@@ -104,7 +104,7 @@ namespace oracle.jdbc.oracore
 					object[] ao = (object[]) obj;
 					// Takes at most the elements from l to the end; for 5 elements, l = 2 and i =
 					// 10 gives min(5 - 2 + 1, 10) = 4.
-					int j = (int) (i != - 1?Math.min((ao.Length - l) + 1, i):ao.Length);
+					int j = (int) (i != - 1?Math.min((ao.Length - l) + 1, i):(ao.Length - l) + 1);
 					aod = new Datum[j];
 					for (int k = 0; k < j; k++)
 					{
