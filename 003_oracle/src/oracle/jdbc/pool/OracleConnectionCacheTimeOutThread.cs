@@ -61,10 +61,11 @@ namespace oracle.jdbc.pool
 				{
 					PooledConnection pooledConnection = (PooledConnection)keys.nextElement();
 					Connection connection = ((OraclePooledConnection)pooledConnection).getLogicalHandle();
-					if (connection != null)
+					if (connection == null)
 					{
-						startTime = ((oracle.jdbc.driver.OracleConnection)connection).getStartTime();
+						continue;
 					}
+					startTime = ((oracle.jdbc.driver.OracleConnection)connection).getStartTime();
 					long now = java.lang.System.currentTimeMillis();
 					if (now - startTime > l * 1000L)
 					{
