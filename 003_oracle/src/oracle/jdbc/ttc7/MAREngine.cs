@@ -169,7 +169,8 @@ namespace oracle.jdbc.ttc7 {
             }
 
             if (escapeSequenceNull(j)) {
-                iarr[0] = 0;
+                if (iarr != null)
+                    iarr[0] = 0;
                 return;
             }
 
@@ -394,7 +395,7 @@ namespace oracle.jdbc.ttc7 {
                 else
                     j = barr[i];
 
-                l |= j << 8 * ((barr.Length - 1) - i);
+                l |= (long)j << 8 * ((barr.Length - 1) - i);
             }
 
             if (negative != 0)
@@ -726,7 +727,8 @@ namespace oracle.jdbc.ttc7 {
             byte[] barr;
 
             if (k == 0) {
-                iarr[0] = 0;
+                if (iarr != null)
+                    iarr[0] = 0;
                 return new byte[0];
             }
             else {
@@ -741,7 +743,8 @@ namespace oracle.jdbc.ttc7 {
             }
 
             if (escapeSequenceNull(k)) {
-                iarr[0] = 0;
+                if (iarr != null)
+                    iarr[0] = 0;
             }
             else {
                 if (k != TTCC_LNG) {
