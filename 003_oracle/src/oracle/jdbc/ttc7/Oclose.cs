@@ -41,13 +41,13 @@ namespace oracle.jdbc.ttc7 {
             while (!flag) {
                 int num = (int)((sbyte)this.meg.unmarshalSB1());
                 switch (num) {
-                    // Only code 9 ends the loop. Every other code, including an error record that
-                    // processError does not throw for, reaches check_error 401.
+                    // Codes 4 and 9 end the loop. Every other code reaches check_error 401.
                     case 4:
                         this.oer.init();
                         this.oer.unmarshal();
                         this.oer.processError();
-                        break;
+                        flag = true;
+                        continue;
                     case 9:
                         flag = true;
                         continue;
