@@ -59,6 +59,7 @@ namespace oracle.jdbc.ttc7
 					
 					case 4:  oer.init();
 						oer.unmarshal();
+						oer.processError();
 						return;
 				}
 				
