@@ -311,10 +311,11 @@ namespace oracle.jdbc.xa
 				throw new XAException(-5);
 			}
 			Xid[] xids;
+			Statement statement = null;
 			try
 			{
 				saveTxnMode();
-				Statement statement = m_conn.createStatement();
+				statement = m_conn.createStatement();
 				ResultSet resultSet = statement.executeQuery(m_rcvr_sql_cnt);
 				// A count query always returns a single row, so this next() is not checked.
 				resultSet.next();
@@ -337,6 +338,7 @@ namespace oracle.jdbc.xa
 					xids[index] = new OracleXid(formatId, resultSet.getBytes(2), resultSet.getBytes(3));
 					index++;
 				}
+				resultSet.close();
 				restoreTxnMode();
 			}
 			catch (SQLException)
@@ -344,6 +346,19 @@ namespace oracle.jdbc.xa
 				// Any SQL failure becomes XAException -3, and the transaction mode is not
 				// restored.
 				throw new XAException(-3);
+			}
+			finally
+			{
+				if (statement != null)
+				{
+					try
+					{
+						statement.close();
+					}
+					catch (SQLException)
+					{
+					}
+				}
 			}
 			return xids;
 		}
