@@ -627,7 +627,7 @@ namespace oracle.jpub.runtime{
             // datums are therefore loaded first so that resetOracleElement clears this slot now.
             // Otherwise a later unpickle would keep the old datum at this index, because it clears
             // only slots whose element is non-null, and the old value would come back.
-            if ((obj == null)) {
+            if (((obj == null) || (this.datums == null))) {
                 this.getLazyOracleArray();
             }
             // The datum is cleared before the object is stored, so getDatumElement converts the
