@@ -209,16 +209,21 @@ namespace oracle.jpub.runtime
 					num = num2;
 				}
 				int num3 = num;
-				if (num3 != lastCsId)
+				oracle.sql.CharacterSet characterSet;
+				lock (typeof(Util))
 				{
-					lastCsId = (short)num3;
-					// The cached character set is rebuilt only when the connection's database
-					// character set differs from the last one used, so consecutive strings for the
-					// same database reuse one instance; the cache is static and shared across all
-					// connections.
-					lastCS = oracle.sql.CharacterSet.make((int)lastCsId);
+					if (num3 != lastCsId)
+					{
+						lastCsId = (short)num3;
+						// The cached character set is rebuilt only when the connection's database
+						// character set differs from the last one used, so consecutive strings for the
+						// same database reuse one instance; the cache is static and shared across all
+						// connections.
+						lastCS = oracle.sql.CharacterSet.make((int)lastCsId);
+					}
+					characterSet = lastCS;
 				}
-				return new CHAR((string)value, lastCS);
+				return new CHAR((string)value, characterSet);
 			}
 			if (value is java.math.BigDecimal)
 			{
