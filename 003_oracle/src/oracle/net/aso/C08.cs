@@ -152,7 +152,7 @@ public class C08 : global::java.lang.Object
             digitCount = modulusBits / 16 + 1;
             publicKey = new byte[publicKeyLength];
             fillRandom(privateBytes, privateLength);
-            privateBytes[0] = (byte)((sbyte)privateBytes[0] & 255 >> privateLength - 8 * privateValueBits);
+            privateBytes[0] = (byte)((sbyte)privateBytes[0] & 255 >> 8 * privateLength - privateValueBits);
             C03.d(baseDigits, digitCount, baseValue, modulusLength);
             C03.d(privateValueDigits, digitCount, privateBytes, privateLength);
             C03.d(modulusDigits, digitCount, modulus, modulusLength);
