@@ -534,8 +534,8 @@ namespace oracle.net.aso
 		protected internal virtual void o(byte[] key, byte direction)
 		{
 			java.lang.System.arraycopy(key, 0, W, 0, 8);
-			encryptKeys = v(W, direction);
-			decryptKeys = v(W, direction);
+			encryptKeys = v(W, H);
+			decryptKeys = v(W, I);
 			if (z)
 			{
 				l(chainBlock, defaultIv, null, 3);
