@@ -71,6 +71,10 @@ namespace oracle.net.ns
 					{
 						result = 3;
 					}
+					else if (java.lang.String.instancehelper_equalsIgnoreCase(s, "REJECTED"))
+					{
+						result = 1;
+					}
 				}
 			}
 			return result;
@@ -105,15 +109,15 @@ namespace oracle.net.ns
 			{
 				this.put("oracle.net.profile", p.getProperty("oracle.net.profile"));
 			}
-			// Without a provider URL, the LDAP context factory class name is stored in the URL
-			// key, not in the factory key.
+			// Without a provider URL, the LDAP context factory class name is stored in the factory
+			// key as a default.
 			if (((java.util.Hashtable)p).containsKey("java.naming.provider.url"))
 			{
 				this.put("java.naming.provider.url", p.getProperty("java.naming.provider.url"));
 			}
 			else
 			{
-				this.put("java.naming.provider.url", "com.sun.jndi.ldap.LdapCtxFactory");
+				this.put("java.naming.factory.initial", "com.sun.jndi.ldap.LdapCtxFactory");
 			}
 			if (((java.util.Hashtable)p).containsKey("java.naming.factory.initial"))
 			{
