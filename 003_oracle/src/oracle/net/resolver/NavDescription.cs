@@ -115,6 +115,7 @@ namespace oracle.net.resolver
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void navigate(ConnStrategy cs, StringBuffer sb)
         {
+            int len = sb.length();
             sb.append("(DESCRIPTION=");
             if (sourceRoute)
             {
@@ -146,6 +147,7 @@ namespace oracle.net.resolver
                 }
             }
 
+            sb.setLength(len);
             done = true;
         }
     }
