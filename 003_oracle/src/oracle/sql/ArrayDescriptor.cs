@@ -765,6 +765,9 @@ namespace oracle.sql
                 case 7:
                     objs = new java.math.BigDecimal[i1];
                     break;
+                case 8:
+                    objs = new java.math.BigDecimal[i1];
+                    break;
                 case 12:
                     {
                         objs = new string[i1];
@@ -1045,9 +1048,10 @@ namespace oracle.sql
         {
             object x = null;
 
-            // Here the array is sized to the whole collection and not to the slice, so when a
-            // slice is asked for, the slots past the rows read stay 0.
+            // The array is sized to the requested slice, using the same one-based count as
+            // elsewhere; a start past the end gives an empty array.
             int length = toLengthFromLocator(barr);
+            length = (int)java.lang.Math.max(0L, (i != -1) ? java.lang.Math.min(length - l + 1L, i) : (length - l + 1L));
             ResultSet resultSet = toResultSetFromLocator(barr, l, i, null);
             int index = 0;
 
