@@ -465,7 +465,7 @@ namespace oracle.sql
                 barr[k + 1] = (byte)(charr[j] & (0xFF));
             }
 
-            return k + 1;
+            return k;
         }
         //
         // This function converts java characters to AL16UTF16LE encoded bytes.
@@ -484,7 +484,7 @@ namespace oracle.sql
                 barr[i1 + 1] = (byte)(charr[k] >> 8);
             }
 
-            return i1 + 1;
+            return i1;
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static int javaCharsToAL32UTF8(char[] charr, int i1, int i2, byte[] barr, int i3)
@@ -566,7 +566,7 @@ namespace oracle.sql
 						    // A surrogate pair becomes one 4-byte sequence. For U+1F600 (D83D
 						    // DE00), plane is ((0xD83D >> 6) & 0x0F) + 1 = 1, and the four bytes
 						    // come out as F0 9F 98 80.
-						    barr[j++] = (byte)(((0x02 & (plane>>2)) |  0xF0));
+						    barr[j++] = (byte)(((0x07 & (plane>>2)) |  0xF0));
 						    barr[j++] = (byte)(((0x30 & (plane<<4)) | 
 										    (0x0F & ((byte)l>>2) |
 										     0x80)));
@@ -1116,7 +1116,8 @@ namespace oracle.sql
             int len = str.Length;
 
             // The buffer is sized with string32UTF8Length, which counts bytes the same way
-            // javaCharsToAL32UTF8 does, so the 17038 size check passes for this buffer.
+            // javaCharsToAL32UTF8 does except for a trailing high surrogate (3 bytes against 4);
+            // the encoder's 17038 error for it goes to the caller.
             h = new byte[ string32UTF8Length( str )];
             char[]i = new char[len];
 
@@ -1127,6 +1128,7 @@ namespace oracle.sql
             }
             catch (SQLException e)
             {
+                throw;
             }
 	
             return h;
