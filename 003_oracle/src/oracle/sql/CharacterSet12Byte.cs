@@ -79,7 +79,7 @@ namespace oracle.sql
 			int num2 = 1;
 			// num ends at the shift of the highest nonzero byte group, and num2 counts bytes to
 			// reserve. For 0 the loop never runs and one byte is written.
-			while (uChar >> num != 0)
+			while (uChar >> (num + 8) != 0)
 			{
 				num = (int)((short)(num + 8));
 				num2 = (int)((short)(num2 + 1));
