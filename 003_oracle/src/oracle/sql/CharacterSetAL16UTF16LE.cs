@@ -100,9 +100,9 @@ namespace oracle.sql
 			byte[] array2 = bytes;
 			int num4 = num++;
 			int num5 = (int)array2[num4];
-			// Combines the first byte as high and the second as low, masked to 0..65535. E.g. 0x41
-			// then 0x00 gives 0x4100.
-			int num6 = num3 << 8 & 65280 | num5;
+			// Combines the first byte as low and the second as high, masked to 0..65535. E.g. 0x41
+			// then 0x00 gives 0x0041.
+			int num6 = num5 << 8 & 65280 | num3;
 			cw.next = num;
 			return num6;
 		}
@@ -132,10 +132,10 @@ namespace oracle.sql
 			else
 			{
 				CharacterSet.need(dst, 2);
-				// Writes two bytes with the higher-order byte first, after reserving room for
+				// Writes two bytes with the lower-order byte first, after reserving room for
 				// both.
-				dst.bytes[dst.next++] = (byte)(uChar >> 8 & 255);
 				dst.bytes[dst.next++] = (byte)(uChar & 255);
+				dst.bytes[dst.next++] = (byte)(uChar >> 8 & 255);
 			}
 		}
 
