@@ -103,6 +103,10 @@ namespace oracle.sql
 					throw new SQLException(text2);
 				}
 			}
+			else
+			{
+				walker.next++;
+			}
 			return i;
 		}
 
@@ -119,7 +123,7 @@ namespace oracle.sql
 		{
 			int i = 0;
 			int num = 0;
-			while (ch >> i != 0)
+			while (i < 32 && ch >> i != 0)
 			{
 				i = (short)(i + 8);
 				num = (short)(num + 1);
