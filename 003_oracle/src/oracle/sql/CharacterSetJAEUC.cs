@@ -67,7 +67,7 @@ namespace oracle.sql
 					// exception is raised.
 					if (walker.bytes.Length > walker.next)
 					{
-						i = (i << 8 | (sbyte)walker.bytes[walker.next]);
+						i = (i << 8 | walker.bytes[walker.next]);
 						walker.next++;
 					}
 				}
@@ -79,7 +79,7 @@ namespace oracle.sql
 					{
 						if (walker.bytes.Length > walker.next)
 						{
-							i = (i << 8 | (sbyte)walker.bytes[walker.next]);
+							i = (i << 8 | walker.bytes[walker.next]);
 							walker.next++;
 						}
 					}
@@ -101,7 +101,7 @@ namespace oracle.sql
 			int num = 1;
 			// Counts the significant bytes of ch in steps of 8 bits. The shift i ends at the
 			// position of the highest byte to be written.
-			while (ch >> i != 0)
+			while ((ch >> i) > 255)
 			{
 				i = (short)(i + 8);
 				num = (short)(num + 1);
