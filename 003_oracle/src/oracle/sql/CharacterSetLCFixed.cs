@@ -63,7 +63,7 @@ namespace oracle.sql
 			}
 			// The first two bytes form the leading code that is checked against the list. The
 			// walker is not advanced until a match is found.
-			int num = (sbyte)walker.bytes[walker.next] << 8 | (sbyte)walker.bytes[walker.next + 1];
+			int num = walker.bytes[walker.next] << 8 | walker.bytes[walker.next + 1];
 			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
 			{
 				if (num == (int)this.m_leadingCodes[num2])
@@ -80,7 +80,7 @@ namespace oracle.sql
 						CharacterWalker current = characterWalker;
 						int num7 = num6;
 						current.next = num6 + 1;
-						num3 = (int)((uint)num5 | (uint)(sbyte)array[num7]);
+						num3 = (int)((uint)num5 | (uint)array[num7]);
 					}
 					return num3;
 				}
@@ -101,8 +101,9 @@ namespace oracle.sql
 		internal override void encode(CharacterBuffer buffer, int ch)
 		{
 			// The upper 16 bits of ch must be a known leading code. For example, a code L with low
-			// half 0x1234 is written as L's two bytes, then 0x12, 0x34.
-			int num = ch >> 16;
+			// half 0x1234 is written as L's two bytes, then 0x12, 0x34. The upper 16 bits are taken
+			// unsigned, so a leading code with the high bit set can match.
+			int num = ch >> 16 & 0xFFFF;
 			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
 			{
 				if (num == (int)this.m_leadingCodes[num2])
