@@ -62,7 +62,7 @@ namespace oracle.sql
 				// being returned alone. For example, 0x81 0x40 combines into 0x8140.
 				if (walker.bytes.Length > walker.next)
 				{
-					i = (i << 8 | (sbyte)walker.bytes[walker.next]);
+					i = (i << 8 | (walker.bytes[walker.next] & 0xFF));
 					walker.next++;
 				}
 				else
@@ -87,7 +87,7 @@ namespace oracle.sql
 			// what gets reserved in the buffer.
 			int i = 0;
 			int num = 1;
-			while (ch >> i != 0)
+			while (i < 24 && (uint)ch >> (i + 8) != 0)
 			{
 				i = (short)(i + 8);
 				num = (short)(num + 1);
