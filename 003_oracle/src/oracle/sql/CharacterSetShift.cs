@@ -61,7 +61,7 @@ namespace oracle.sql
 				// A lead byte with no following byte is reported as too small.
 				if (walker.bytes.Length > walker.next)
 				{
-					i = (i << 8 | (sbyte)walker.bytes[walker.next]);
+					i = (i << 8 | (walker.bytes[walker.next] & 255));
 					walker.next++;
 				}
 				else
@@ -107,7 +107,7 @@ namespace oracle.sql
 			}
 			int i = 0;
 			int num2 = 1;
-			while (ch >> i != 0)
+			while (ch >> (i + 8) != 0)
 			{
 				i = (short)(i + 8);
 				num2 = (short)(num2 + 1);
