@@ -164,7 +164,7 @@ namespace oracle.sql
 						int num4;
 						// Every continuation byte must map back to 0xA0-0xBF (bits 7-5 equal 101).
 						// Its low 5 bits are the payload.
-						if (((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -176,12 +176,12 @@ namespace oracle.sql
 					{
 						num3 = (int)((sbyte)(num3 & 15));
 						int num4;
-						if (((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int num5;
-						if (((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -194,17 +194,17 @@ namespace oracle.sql
 						// result still fits in one char.
 						num3 = (int)((sbyte)(num3 & 1));
 						int num4;
-						if (((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int num5;
-						if (((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int num6;
-						if (((num6 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])] >> 5) & 7) != 5)
+						if ((((num6 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -667,10 +667,10 @@ namespace oracle.sql
 				new byte[] { 188, 189, 190, 191, 192, 193, 194, 195, 196, 96, 58, 35, 64, 39, 61, 34 },
 				new byte[] { 197, 97, 98, 99, 100, 101, 102, 103, 104, 105, 198, 199, 200, 201, 202, 203 },
 				new byte[] { 204, 106, 107, 108, 109, 110, 111, 112, 113, 114, 205, 206, 207, 208, 209, 210 },
-				new byte[] { 211, 126, 115, 116, 117, 118, 119, 120, 121, 122, 212, 213, 214, 88, 215, 216 },
+				new byte[] { 211, 126, 115, 116, 117, 118, 119, 120, 121, 122, 212, 213, 214, 91, 215, 216 },
 				new byte[] { 217, 218, 219, 220, 221, 222, 223, 224, 225, 226, 227, 228, 229, 93, 230, 231 },
 				new byte[] { 123, 65, 66, 67, 68, 69, 70, 71, 72, 73, 232, 233, 234, 235, 236, 237 },
-				new byte[] { 13, 74, 75, 76, 77, 78, 79, 80, 81, 82, 238, 239, 240, 241, 242, 243 },
+				new byte[] { 125, 74, 75, 76, 77, 78, 79, 80, 81, 82, 238, 239, 240, 241, 242, 243 },
 				new byte[] { 92, 244, 83, 84, 85, 86, 87, 88, 89, 90, 245, 246, 247, 248, 249, 250 },
 				new byte[] { 48, 49, 50, 51, 52, 53, 54, 55, 56, 57, 251, 252, 253, 254, 255, 159 }
 			};
@@ -783,7 +783,7 @@ namespace oracle.sql
 			{
 				num2 = (int)((sbyte)(num2 & 31));
 				int num3;
-				if (((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -794,12 +794,12 @@ namespace oracle.sql
 			{
 				num2 = (int)((sbyte)(num2 & 15));
 				int num3;
-				if (((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int num4;
-				if (((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -810,17 +810,17 @@ namespace oracle.sql
 			{
 				num2 = (int)((sbyte)(num2 & 1));
 				int num3;
-				if (((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int num4;
-				if (((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int num5;
-				if (((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])] >> 5) & 7) != 5)
+				if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
