@@ -111,7 +111,7 @@ namespace oracle.sql
 		public virtual void insertObj(object obj, string str)
 		{
 			// Must be called between openArchiveforInsert and closeArchiveforInsert; write
-			// failures are silently dropped, leaving a possibly partial entry.
+			// failures are raised as unchecked exceptions.
 			java.util.zip.ZipEntry e = new java.util.zip.ZipEntry(str);
 			try
 			{
@@ -123,8 +123,9 @@ namespace oracle.sql
 				objectOutputStream.flush();
 				this.m_izStream.closeEntry();
 			}
-			catch (java.io.IOException)
+			catch (java.io.IOException ex)
 			{
+				throw new java.lang.RuntimeException(ex);
 			}
 		}
 
