@@ -31,6 +31,7 @@ namespace oracle.sql
 		private const byte LDXTMI = 5;
 		private const byte LDXTSE = 6;
 		private static oracle.sql.LdxLib _sldxlib;
+		private static readonly object _zoneLock = new object();
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 
@@ -349,21 +350,25 @@ namespace oracle.sql
 			// The process-wide default time zone is replaced by the calendar's zone while the
 			// value is built, and restored before returning. Other threads see the replaced zone
 			// during this window.
-			java.util.TimeZone.setDefault(c.getTimeZone());
-			c.clear();
-			c.@set(1, year);
-			c.@set(2, iarr[2] - 1);
-			c.@set(5, iarr[3]);
-			c.@set(11, 0);
-			c.@set(12, 0);
-			c.@set(13, 0);
-			c.@set(14, 0);
-			// The calendar is cleared and every field down to milliseconds is set, so the result
-			// is midnight of the stored day in the calendar's zone.
-			java.sql.Date date = new java.sql.Date(c.getTime().getTime());
-			
-			java.util.TimeZone.setDefault(info);
-			return date;
+			lock (_zoneLock)
+			{
+				info = global::java.util.TimeZone.getDefault();
+				java.util.TimeZone.setDefault(c.getTimeZone());
+				c.clear();
+				c.@set(1, year);
+				c.@set(2, iarr[2] - 1);
+				c.@set(5, iarr[3]);
+				c.@set(11, 0);
+				c.@set(12, 0);
+				c.@set(13, 0);
+				c.@set(14, 0);
+				// The calendar is cleared and every field down to milliseconds is set, so the result
+				// is midnight of the stored day in the calendar's zone.
+				java.sql.Date date = new java.sql.Date(c.getTime().getTime());
+				
+				java.util.TimeZone.setDefault(info);
+				return date;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -448,21 +453,25 @@ namespace oracle.sql
 			{
 				c = global::java.util.Calendar.getInstance();
 			}
-			java.util.TimeZone.setDefault(c.getTimeZone());
-			c.clear();
-			// The date part is anchored at 1970-01-01 in the calendar's zone, so only the time of
-			// day carries meaning.
-			c.@set(1, 1970);
-			c.@set(2, 0);
-			c.@set(5, 1);
-			c.@set(11, iarr[4] - 1);
-			c.@set(12, iarr[5] - 1);
-			c.@set(13, iarr[6] - 1);
-			c.@set(14, 0);
-			java.sql.Time time = new java.sql.Time(c.getTime().getTime());
-			
-			java.util.TimeZone.setDefault(info);
-			return time;
+			lock (_zoneLock)
+			{
+				info = global::java.util.TimeZone.getDefault();
+				java.util.TimeZone.setDefault(c.getTimeZone());
+				c.clear();
+				// The date part is anchored at 1970-01-01 in the calendar's zone, so only the time of
+				// day carries meaning.
+				c.@set(1, 1970);
+				c.@set(2, 0);
+				c.@set(5, 1);
+				c.@set(11, iarr[4] - 1);
+				c.@set(12, iarr[5] - 1);
+				c.@set(13, iarr[6] - 1);
+				c.@set(14, 0);
+				java.sql.Time time = new java.sql.Time(c.getTime().getTime());
+				
+				java.util.TimeZone.setDefault(info);
+				return time;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -504,19 +513,23 @@ namespace oracle.sql
 			{
 				c = global::java.util.Calendar.getInstance();
 			}
-			java.util.TimeZone.setDefault(c.getTimeZone());
-			c.clear();
-			c.@set(1, year);
-			c.@set(2, iarr[2] - 1);
-			c.@set(5, iarr[3]);
-			c.@set(11, iarr[4] - 1);
-			c.@set(12, iarr[5] - 1);
-			c.@set(13, iarr[6] - 1);
-			c.@set(14, 0);
-			java.sql.Timestamp timestamp = new java.sql.Timestamp(c.getTime().getTime());
-			
-			java.util.TimeZone.setDefault(info);
-			return timestamp;
+			lock (_zoneLock)
+			{
+				info = global::java.util.TimeZone.getDefault();
+				java.util.TimeZone.setDefault(c.getTimeZone());
+				c.clear();
+				c.@set(1, year);
+				c.@set(2, iarr[2] - 1);
+				c.@set(5, iarr[3]);
+				c.@set(11, iarr[4] - 1);
+				c.@set(12, iarr[5] - 1);
+				c.@set(13, iarr[6] - 1);
+				c.@set(14, 0);
+				java.sql.Timestamp timestamp = new java.sql.Timestamp(c.getTime().getTime());
+				
+				java.util.TimeZone.setDefault(info);
+				return timestamp;
+			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
