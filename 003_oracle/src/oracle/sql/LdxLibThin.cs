@@ -541,7 +541,6 @@ namespace oracle.sql
 							{
 								continue;
 							}
-							position += whitespaceCount + 1;
 							literalIndex = skipIndex;
 						}
 						else
@@ -554,7 +553,7 @@ namespace oracle.sql
 						}
 						output[outLength++] = (byte)(45 + literalLength);
 						output[outLength++] = (byte)literalKind;
-						byte[] text = Encoding.Default.GetBytes(new string(literal, 0, literalLength));
+						byte[] text = Encoding.Default.GetBytes(new string(literal, literalIndex, literalLength));
 						Array.Copy(text, 0, output, outLength, text.Length);
 						outLength += text.Length;
 					}
@@ -654,7 +653,7 @@ namespace oracle.sql
 					// FM switches the justification flag for the tokens that follow it.
 					if (code == 39)
 					{
-						flags = ((flags & 16) != 1) ? 16 : 0;
+						flags = ((flags & 16) == 0) ? 16 : 0;
 					}
 				}
 				while (code == 39);
