@@ -296,10 +296,14 @@ namespace oracle.sql
 
 				// When every kept digit was a 9, the value becomes a single 1 at the next
 				// exponent. "99.9" rounded to 2 digits becomes "100". The text is rewritten as
-				// "?10" so that digitStart = 1 reads a '1' and the pair code can use the '0'. This
-				// assumes the text has at least three characters.
+				// "?10" so that digitStart = 1 reads a '1' and the pair code can use the '0'. A
+				// shorter array is replaced with one of three characters first.
 				if (pos < digitStart)
 				{
+					if (chars.Length < 3)
+					{
+						chars = new char[3];
+					}
 					chars[1] = '1';
 					chars[2] = '0';
 					digitStart = 1;
