@@ -122,7 +122,7 @@ namespace oracle.sql {
 			global::System.Array.Copy(a, 0, c, 0, b);
 			if (NUMBER._isPositive(c)) {
 				// d is the count of base-100 integer digits minus one. Only positive values with
-				// at most 19 such digits are processed; everything else returns zero.
+				// at most 19 such digits are processed here; everything else uses general subtraction.
 				int d = (sbyte) (((sbyte) c[0] & 127) - 65);
 				if (d >= 0 && d <= 18) {
 					int e = d + 1;
@@ -170,7 +170,7 @@ namespace oracle.sql {
 					return j;
 				}
 			}
-			return NUMBER._makeZero();
+			return this.lnxsub(a, lnxqone);
 		}
 	}
 }
