@@ -915,7 +915,7 @@ namespace oracle.sql
 				// depending on the mask flag.
 				return lnxqh2n(digits);
 			}
-			return lnxcpn(new string(digits), false, 0, false, 0, language);
+			return lnxcpn(new string(digits, 0, length), false, 0, false, 0, language);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
