@@ -179,7 +179,7 @@ namespace oracle.sql
 				positive = ((((sbyte)scaled[0] & LNXSGNBT) == 0)?0:1);
 				if (positive == 0)
 				{
-					mant = new byte[mantLen];
+					mant = new byte[((scaled[mantLen] == 102)?mantLen:mantLen + 1)];
 					if (scaled[mantLen] == 102)
 					{
 						mantLen--;
@@ -280,7 +280,7 @@ namespace oracle.sql
 								digitPos--;
 								mant = lnxrou(mant, fracDigits - 1);
 								mantLen = mant.Length - 1;
-								oddTail = ((mant[digitPos] % 10 == 1)?1:0);
+								oddTail = ((mant[mantLen] % 10 == 1)?1:0);
 								exponent = ((2 * (mant[digitPos] - 192)));
 								digitPos++;
 								loDigit = (((mant[digitPos] < 11)?1:0));
