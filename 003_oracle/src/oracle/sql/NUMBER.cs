@@ -733,11 +733,10 @@ namespace oracle.sql {
 				text = _slnxlib.lnxnuc(barr, INT_MAX, LANGID);
 			}
 			double value = java.lang.Double.parseDouble(text);
-			// The float casts reject values far outside int. Near the limits, (float) rounds
-			// 2147483648.5 down to 2^31, so the double bands below reject the values between 2^31
-			// - 1 and 2^31 + 1 (and the mirror range for negatives) that the float test lets
-			// through.
-			if ((float)value > FLOAT_MAX_INT || (float)value < FLOAT_MIN_INT) {
+			// The first test rejects values above 2^31 + 1 or below -2^31 - 1. The double bands
+			// below reject the values between 2^31 - 1 and 2^31 + 1 (and the mirror range for
+			// negatives) that the first test lets through.
+			if (value > DOUBLE_MAX_INT_2 || value < DOUBLE_MIN_INT_2) {
 				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
 			}
 			if (value > DOUBLE_MAX_INT && value <= DOUBLE_MAX_INT_2) {
