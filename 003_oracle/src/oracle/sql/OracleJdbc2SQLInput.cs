@@ -98,8 +98,8 @@ namespace oracle.sql
         {
             long value = this.readLong();
             // The value is read as a long first, and the bounds test runs before the narrowing
-            // cast. Values inside the tested range are then truncated to 16 bits.
-            if (value > 65537L || value < -65538L)
+            // cast. Values inside the tested range then fit in 16 bits.
+            if (value > 32767L || value < -32768L)
             {
                 DBError.check_error(26, "readShort");
             }
