@@ -993,14 +993,14 @@ namespace oracle.sql
         }
 
         /// <summary>
-        /// The c2 argument is ignored. The session calendar is used in its place.
+        /// The text is parsed in c2's zone and stored in the database zone.
         /// </summary>
         [LineNumberTable(new byte[]
             {
                 160, 158, 245, 61
             }), Throws(new string[] { "java.sql.SQLException" }), MethodImpl(MethodImplOptions.NoInlining), Obsolete]
         public TIMESTAMPLTZ(Connection c1, Calendar c2, string str)
-            : base(toBytes(c1, getSessCalendar(c1), str))
+            : base(toBytes(c1, c2, str))
         {
         }
 
