@@ -553,9 +553,8 @@ namespace oracle.sql
 					TIMEZONETAB.updateTable(c1, zoneId);
 				}
 				OffsetDST offsetDST = new OffsetDST();
-				// This lookup is done on c2, not on the default-zone calendar that holds the
-				// value.
-				sbyte status = (sbyte)TIMEZONETAB.getLocalOffset(c2, zoneId, offsetDST);
+				// This lookup is done on the default-zone calendar that holds the value.
+				sbyte status = (sbyte)TIMEZONETAB.getLocalOffset(calendar, zoneId, offsetDST);
 				offset = offsetDST.getOFFSET();
 				if (firer != 0 && status == 1)
 				{
