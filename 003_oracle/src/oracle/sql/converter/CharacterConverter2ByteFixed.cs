@@ -47,7 +47,7 @@ namespace oracle.sql.converter
 				{
 					if (i + 1 < length && chars[i + 1] >= '\udc00' && chars[i + 1] <= '\udfff')
 					{
-						code = this.toOracleCharacterWithReplacement(chars[i], chars[i + 1]);
+						code = this.toOracleCharacter(chars[i], chars[i + 1]);
 						i++;
 					}
 					else
