@@ -370,7 +370,7 @@ namespace oracle.sql.converter {
                 int tempokint;
                 if (chArray1[i] >= 55296 && chArray1[i] < 56320) {
                     if (i + 1 < num1 && chArray1[i + 1] >= 56320 && chArray1[i + 1] <= 57343) {
-                        tempokint = this.toOracleCharacterWithReplacement(chArray1[i], chArray1[i + 1]);
+                        tempokint = this.toOracleCharacter(chArray1[i], chArray1[i + 1]);
                         i = i + 1;
                     } else {
                         throw new SQLException(EX_MAP_UCS_TO_ORACLE);
