@@ -88,7 +88,7 @@ namespace oracle.sql.converter
                 {
                     if (index + 1 < length && (int)chars[index + 1] >= 56320 && (int)chars[index + 1] <= 57343)
                     {
-                        oraChar = this.toOracleCharacterWithReplacement(chars[index], chars[index + 1]);
+                        oraChar = this.toOracleCharacter(chars[index], chars[index + 1]);
                         ++index;
                     }
                     else
@@ -160,8 +160,7 @@ namespace oracle.sql.converter
                     }
                     else
                     {
-                        dest[count++] = (byte)((int)this.m_2ByteOraCharReplacement >> 8);
-                        dest[count++] = (byte)this.m_2ByteOraCharReplacement;
+                        oraChar = (int)this.m_2ByteOraCharReplacement;
                     }
                 }
                 else
