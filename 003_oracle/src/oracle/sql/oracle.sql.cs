@@ -364,18 +364,25 @@ namespace oracle.sql
 			// The process-wide default zone is switched to tz1 while the adjustment runs and
 			// restored after the result time has been read. These steps must stay in this order.
 			java.util.TimeZone.setDefault(instance.getTimeZone());
-			instance.set(1, num2);
-			instance.set(2, array[2] - 1);
-			instance.set(5, array[3]);
-			instance.set(11, array[4] - 1);
-			instance.set(12, array[5] - 1);
-			instance.set(13, array[6] - 1);
-			instance.set(14, 0);
-			// The fields above are read as a wall-clock time in tz1. The adjustment carries that
-			// moment into the tz2 calendar, whose time is taken as the result.
-			TIMESTAMPLTZ.TimeZoneAdjust(c, instance, instance2);
-			long time = instance2.getTime().getTime();
-			java.util.TimeZone.setDefault(@default);
+			long time;
+			try
+			{
+				instance.set(1, num2);
+				instance.set(2, array[2] - 1);
+				instance.set(5, array[3]);
+				instance.set(11, array[4] - 1);
+				instance.set(12, array[5] - 1);
+				instance.set(13, array[6] - 1);
+				instance.set(14, 0);
+				// The fields above are read as a wall-clock time in tz1. The adjustment carries that
+				// moment into the tz2 calendar, whose time is taken as the result.
+				TIMESTAMPLTZ.TimeZoneAdjust(c, instance, instance2);
+				time = instance2.getTime().getTime();
+			}
+			finally
+			{
+				java.util.TimeZone.setDefault(@default);
+			}
 			Timestamp timestamp2 = new Timestamp(time);
 			// The fraction is applied after the zone shift and is not changed by it, because zone
 			// offsets only move whole seconds and larger units.
