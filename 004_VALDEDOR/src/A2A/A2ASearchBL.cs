@@ -123,9 +123,9 @@ namespace VALDEDOR.A2A
             sp_CheckA2AFlightAvailabilityAndLockResult objresult = new sp_CheckA2AFlightAvailabilityAndLockResult();
             try
             {
-                // Only adult and senior passengers count towards the seats to lock. Children and
-                // infants are left out, so 2 ADT + 1 SRC + 1 CHD locks 3 seats.
-                int Pax = ObjAirSearch.PaxType.Where(c => c.Type == En_PaxType.ADT || c.Type == En_PaxType.SRC).Sum(s => s.Qty);
+                // Adult, senior and child passengers count towards the seats to lock. Infants
+                // are left out, so 2 ADT + 1 SRC + 1 CHD locks 4 seats.
+                int Pax = ObjAirSearch.PaxType.Where(c => c.Type == En_PaxType.ADT || c.Type == En_PaxType.SRC || c.Type == En_PaxType.CHD).Sum(s => s.Qty);
 
                 using (MELTAFEN.Data.STPEntities entities = new MELTAFEN.Data.STPEntities())
                 {
