@@ -245,6 +245,7 @@ namespace VALDEDOR.Admin
         public static void SaveRule(FlightFieldValidationMasterModel model)
         {
             using (var db = new MELTAFEN.Data.STPEntities())
+            using (var transaction = db.Database.BeginTransaction())
             {
                 MELTAFEN.Models.FlightFieldValidationRule rule;
 
@@ -286,7 +287,8 @@ namespace VALDEDOR.Admin
 
                 // Saving the master first lets EF assign the new RuleId in add mode. The child
                 // rows below copy rule.RuleId, which would still be zero without this save. In
-                // edit mode, this same save also commits the removal of the old child rows.
+                // edit mode, this same save also removes the old child rows; all of it is
+                // committed together at the end.
                 db.SaveChanges(); // save master first
 
                 // Save Airlines
@@ -321,6 +323,8 @@ namespace VALDEDOR.Admin
                 }
 
                 db.SaveChanges(); // save all child records
+
+                transaction.Commit();
             }
         }
 
