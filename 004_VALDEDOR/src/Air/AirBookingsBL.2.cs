@@ -90,14 +90,13 @@ namespace VALDEDOR.Air
 				while (Found)
 				{
 					Random ran = new();
-					BID = ran.Next(9999999).ToString();
+					BID = ran.Next(9999999).ToString("0000000");
 					Found = obvatoDB.BookMaster.Where(w => w.STP_BID == "BID" + BID).Count() > 0;
 				}
 			}
 
 			// Values are drawn from 0 to 9999998, so padding to seven digits gives a fixed-length
-			// reference, e.g. 4521 becomes "BID0004521", while the loop checks only the unpadded
-			// form.
+			// reference, e.g. 4521 becomes "BID0004521", the same padded form the loop checks.
 			return "BID" + Convert.ToInt32(BID).ToString("0000000");
 		}
 	}
