@@ -341,10 +341,10 @@ namespace VALDEDOR.Air
 
                     if (HttpContextHelper.Current.Session.GetString(En_Session.User.ToString()) != null)
                         user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.User.ToString());
-                    // user stays null when the session has no User entry. Reading UserId then
-                    // throws and the outer catch returns an error message, but the supplier void
-                    // and any cover cancellation have already gone through.
-                    _newaluethod = user.UserId;
+                    // user stays null when the session has no User entry. The user id then stays
+                    // 0 so the void is still recorded locally.
+                    if (user != null)
+                        _newaluethod = user.UserId;
 
                     using (STPEntities _STPContext = new STPEntities())
                     {
