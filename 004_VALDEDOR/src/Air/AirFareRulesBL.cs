@@ -88,16 +88,15 @@ namespace VALDEDOR.Air
 
 				string providerName = objAirResult.Supplier;
 				// FetchActive FareRules
-				if (CacheManager.CacheFactory.Instance.StaticCache.Get(En_CacheKEY.FareRules.ToString()) == null)
+				if (CacheManager.CacheFactory.Instance.StaticCache.Get(En_CacheKEY.FareRules.ToString() + "_" + providerName) == null)
 				{
 					// Only active rows for the current supplier are read, and only when the cache
 					// entry is empty.
-					CacheManager.CacheFactory.Instance.StaticCache.Add(En_CacheKEY.FareRules.ToString(), objSTPEntities.Air_FareRules.Where(c => c.IsActive == true && c.Service_Provider == providerName).Select(s => s.RuleTitle).ToList());
+					CacheManager.CacheFactory.Instance.StaticCache.Add(En_CacheKEY.FareRules.ToString() + "_" + providerName, objSTPEntities.Air_FareRules.Where(c => c.IsActive == true && c.Service_Provider == providerName).Select(s => s.RuleTitle).ToList());
 				}
-				// The titles are stored under one cache key that does not include the supplier, so
-				// the first list loaded is returned for every later supplier until that cache
-				// entry is removed.
-				return (List<string>)CacheManager.CacheFactory.Instance.StaticCache.Get(En_CacheKEY.FareRules.ToString());
+				// The titles are stored under a cache key that includes the supplier, so each
+				// supplier gets its own list until that cache entry is removed.
+				return (List<string>)CacheManager.CacheFactory.Instance.StaticCache.Get(En_CacheKEY.FareRules.ToString() + "_" + providerName);
 			}
 		}
 
@@ -600,14 +599,17 @@ namespace VALDEDOR.Air
                                         // The Any check above guarantees that a selected bundle
                                         // exists for this segment. The fare family is then picked
                                         // by the flight's TP_SegmentKey, so each flight of the leg
-                                        // takes its own rule keys from the bundle.
+                                        // takes its own rule keys from the bundle when a family matches.
                                         var fareFamilyData = objAirResult.BundleFareDetailsList.FirstOrDefault(x => x.SegmentKey == segmentkey
                                                   && x.IsSelectedfare == true).fareFamilyServiceList.FirstOrDefault(f => f.TP_SegmentKey == objAirResult.AirResultFromTo[AirResultFromToIndex].FlightDetails[System.Convert.ToInt32(FlightIndex)].TP_SegmentKey);
 
-                                        objAirFareRulesRequest.TP_FareInfoRef = fareFamilyData.Rule_TP_FareInfoRef;
-                                        objAirFareRulesRequest.TP_FareRuleKey = fareFamilyData.Rule_TP_FareRuleKey;
-                                        objAirFareRulesRequest.TP_ProviderCode = fareFamilyData.Rule_TP_ProviderCode;
-                                        objAirFareRulesRequest.FareBasisCode = fareFamilyData.FareBasisCode;
+                                        if (fareFamilyData != null)
+                                        {
+                                            objAirFareRulesRequest.TP_FareInfoRef = fareFamilyData.Rule_TP_FareInfoRef;
+                                            objAirFareRulesRequest.TP_FareRuleKey = fareFamilyData.Rule_TP_FareRuleKey;
+                                            objAirFareRulesRequest.TP_ProviderCode = fareFamilyData.Rule_TP_ProviderCode;
+                                            objAirFareRulesRequest.FareBasisCode = fareFamilyData.FareBasisCode;
+                                        }
                                     }
                                 }
                             }
