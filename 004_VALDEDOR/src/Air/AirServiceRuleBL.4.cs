@@ -142,10 +142,10 @@ namespace VALDEDOR.Air
 
                                 //FareClass Validation
                                 strClass = lstAirResult[n].AirResultFromTo[v].FlightDetails[b].FlightClass.ToString();
-                                // Any FareClassRule with a non-null list other than "Any" is
-                                // rejected here, before the cabin checks below get to look at its
-                                // list.
-                                if (lstSBRuleExt[i].ServiceRuleType.ServiceRuleName == En_Air_ServiceRuleTypes.FareClassRule.ToString() && lstSBRuleExt[i].FareClassList != null && lstSBRuleExt[i].FareClassList != "Any".ToString() && lstSBRuleExt[i].FareClassList != null)
+                                // A FareClassRule with a non-null list other than "Any" that does
+                                // not list this flight's class is rejected here, before the cabin
+                                // checks below.
+                                if (lstSBRuleExt[i].ServiceRuleType.ServiceRuleName == En_Air_ServiceRuleTypes.FareClassRule.ToString() && lstSBRuleExt[i].FareClassList != null && lstSBRuleExt[i].FareClassList != "Any".ToString() && !lstSBRuleExt[i].FareClassList.Contains(strClass))
                                 {
                                     Testvalue = false;
                                     goto nextfunction;
@@ -212,6 +212,7 @@ namespace VALDEDOR.Air
                                 foreach (PriceInfo item in lstAirResult[n].PriceInfo)
                                 {
 
+                                    decimal discountBefore = autoDiscount;
                                     // A rule with Amount set contributes only that fixed amount,
                                     // even if Percentage is also set. Percentage is used only when
                                     // Amount is null.
@@ -264,11 +265,9 @@ namespace VALDEDOR.Air
                                     }
 
 
-                                    // Each pass subtracts twice the discount accumulated so far,
-                                    // and that discount is never reset between price items. With
-                                    // two PriceInfo rows and a 10 AutoDiscount rule, total drops
-                                    // by 20 on the first row and by 40 more on the second.
-                                    total = total - 2 * autoDiscount;
+                                    // Each pass subtracts twice the discount added in this pass,
+                                    // since that discount was also added to total above.
+                                    total = total - 2 * (autoDiscount - discountBefore);
 
                                     //For to check the minimum service fee.
                                     if (ObjPortalSettings.Air_MinServiceFee != null && ObjPortalSettings.Air_MinServiceFee > total)
