@@ -101,6 +101,7 @@ namespace VALDEDOR.Air
                 decimal TotalServiceFee = 0, TotalParentSubagencyServicefee = 0, TotalNetPrice = 0, TotalNetDiscount = 0, TotalNetCouponAmount = 0, PaxQty = 0;
                 decimal parentsubagencyservicefee = 0;
                 bool isCommissionApplied = false;
+                TourCode = string.Empty;
 
                 string fareBaseCitycodeLoop = "";
                 string flightclass = "";
@@ -119,6 +120,7 @@ namespace VALDEDOR.Air
                     foreach (var objPriceLoop in lstAirResult[k].PriceInfo)
                     {
                         bool chkCommTPCheckBL = false;
+                        OutputVATLoop = 0;
                         // A price row is priced only when its key does not start with AE or PQR.
                         // For Travelport results the test is on TP_FFkey, for others on
                         // TP_PriceInfoKEY. A skipped row gets no fees and is left out of every
@@ -290,10 +292,9 @@ namespace VALDEDOR.Air
                                         }
                                         // flightclass is declared per result, not per rule or
                                         // price row, so it keeps growing over rules and rows;
-                                        // duplicates do not change the match. At least one segment
-                                        // must have a class, since Remove(-1) on an empty string
-                                        // throws.
-                                        string[] aftrsplitresbookdesigcode = flightclass.Remove(flightclass.Length - 1).Split(',');
+                                        // duplicates do not change the match. With no segment
+                                        // class the list holds no class and the rule is skipped.
+                                        string[] aftrsplitresbookdesigcode = flightclass.TrimEnd(',').Split(',');
                                         // The rule's class list is lower-cased to match the
                                         // lower-cased segment classes.
                                         string[] fclassrule = lstServiceRule[j].FareClassList.ToLower().Split(',');
@@ -683,10 +684,9 @@ namespace VALDEDOR.Air
                                                     }
 
                                                 }
-                                                // deltype builds up for the whole result and needs
-                                                // at least one direction with a DealCodeType, or
-                                                // Remove(-1) throws.
-                                                string[] DeType = deltype.Remove(deltype.Length - 1).Split(',');
+                                                // deltype builds up for the whole result; with no
+                                                // direction carrying a DealCodeType the rule is skipped.
+                                                string[] DeType = deltype.TrimEnd(',').Split(',');
                                                 string[] PricingTypesrule = lstServiceRule[j].PricingType.Split(',');
                                                 if (DeType.ToArray().Where(x => PricingTypesrule.Contains(x)).ToArray().Count() == 0)
                                                 {
@@ -1501,9 +1501,8 @@ namespace VALDEDOR.Air
 
                                         if (!string.IsNullOrEmpty(lstServiceRule[j].TourCode))
                                         {
-                                            // TourCode is declared outside the result loop, so the
-                                            // last matching rule with a tour code wins and carries
-                                            // over to later results that match none.
+                                            // TourCode is reset for each result, so the last
+                                            // matching rule with a tour code wins for this result.
                                             TourCode = lstServiceRule[j].TourCode;
                                         }
 
@@ -1656,11 +1655,10 @@ namespace VALDEDOR.Air
 
                                 try
                                 {
-                                    // The adjustment is taken as an absolute value, so rounding
-                                    // always adds to MarkupFee, even when rounding went down.
-                                    // Example: NetPrice 101.30 rounded to 101 gives +0.30 markup.
+                                    // The adjustment keeps its sign, so rounding down lowers
+                                    // MarkupFee. Example: NetPrice 101.30 rounded to 101 gives
+                                    // -0.30 markup.
                                     decimal roundOffTotal = CommonBL.RoundOffTotalByDecimalPlace(objPriceLoop.NetPrice) - objPriceLoop.NetPrice;
-                                    roundOffTotal = Math.Abs(roundOffTotal);
                                     objPriceLoop.OrginalGrossServiceFee = objPriceLoop.GrossServiceFee;
                                     // This starts from the local MarkupFee, not
                                     // objPriceLoop.MarkupFee, so the round-off is added once even
@@ -1686,9 +1684,8 @@ namespace VALDEDOR.Air
                             {
                                 objPriceLoop.VATRate = vatdetail.VatRate;
                                 objPriceLoop.VATCode = vatdetail.VatCode;
-                                // OutputVATLoop is declared outside every loop and changes only
-                                // for rows with a non-zero K7, so a row without K7 reports the
-                                // last K7 seen on an earlier row or result.
+                                // OutputVATLoop is reset for each row and changes only for rows
+                                // with a non-zero K7, so a row without K7 reports 0.
                                 objPriceLoop.InputVAT = OutputVATLoop;
                                 // VAT is charged only on the part above VATNotApplicable. Example:
                                 // TotalPrice 150, not applicable 70, rate 20 gives VATAmount
@@ -1747,6 +1744,7 @@ namespace VALDEDOR.Air
                             foreach (var objPriceLoop in lstAirResult[k].BundleFareDetailsList[j].PriceInfo)
                             {
                                 bool IsAllowComm = false;
+                                OutputVATLoop = 0;
                                 // Bundle rows are skipped when AE or PQR appears anywhere in
                                 // TP_PriceInfoKEY, not only at the start, and TP_FFkey is not
                                 // checked for any supplier.
@@ -1883,7 +1881,7 @@ namespace VALDEDOR.Air
 
                                                     }
                                                 }
-                                                string[] aftrsplitresbookdesigcode = flightclass.Remove(flightclass.Length - 1).Split(',');
+                                                string[] aftrsplitresbookdesigcode = flightclass.TrimEnd(',').Split(',');
                                                 string[] fclassrule = lstServiceRule[jServiceCnt].FareClassList.ToLower().Split(',');
                                                 if (aftrsplitresbookdesigcode.ToArray().Where(x => fclassrule.Contains(x)).ToArray().Count() == 0)
                                                 {
@@ -2238,7 +2236,7 @@ namespace VALDEDOR.Air
                                                             }
 
                                                         }
-                                                        string[] DeType = deltype.Remove(deltype.Length - 1).Split(',');
+                                                        string[] DeType = deltype.TrimEnd(',').Split(',');
                                                         string[] PricingTypesrule = lstServiceRule[jServiceCnt].PricingType.Split(',');
                                                         if (DeType.ToArray().Where(x => PricingTypesrule.Contains(x)).ToArray().Count() == 0)
                                                         {
@@ -3280,10 +3278,9 @@ namespace VALDEDOR.Air
                                             //*********This is optional if RuleFeature require it
 
                                             decimal roundOffTotal = CommonBL.RoundOffTotalByDecimalPlace(objPriceLoop.NetPrice) - objPriceLoop.NetPrice;
-                                            roundOffTotal = Math.Abs(roundOffTotal);
 
                                             objPriceLoop.OrginalGrossServiceFee = objPriceLoop.GrossServiceFee;
-                                            // The absolute round-off is added to the local
+                                            // The signed round-off is added to the local
                                             // MarkupFee once, then the fee and prices are rebuilt.
                                             objPriceLoop.MarkupFee = MarkupFee + roundOffTotal;
                                             objPriceLoop.AutoDiscount = AutoDiscount;
@@ -3302,9 +3299,8 @@ namespace VALDEDOR.Air
                                     {
                                         objPriceLoop.VATRate = vatdetail.VatRate;
                                         objPriceLoop.VATCode = vatdetail.VatCode;
-                                        // OutputVATLoop keeps the last non-zero K7 seen anywhere
-                                        // in this call, including the main fares and earlier
-                                        // results.
+                                        // OutputVATLoop is reset for each row, so a row without K7
+                                        // reports 0.
                                         objPriceLoop.InputVAT = OutputVATLoop;
                                         // Example: (150 - 70) * 20 / 100 = 16.00 VAT, added to
                                         // TotalPrice below.
