@@ -421,11 +421,11 @@ namespace VALDEDOR.Air
                     {
                         // Rows are matched by "#id#" so that an id such as 12 does not match 112.
                         // Rules with an empty list, and General rules, are also shown.
-                        data = data.Where(d => (d.AppliedTo_Type.ToLower() == AppliedTo.ToLower() || d.AppliedTo_Type == "General") && (d.AppliedTo_List.Contains("#" + CustomerId + "#") || string.IsNullOrEmpty(d.AppliedTo_List)));
+                        data = data.Where(d => (d.AppliedTo_Type.ToLower() == AppliedTo.ToLower() || d.AppliedTo_Type == "General") && (string.IsNullOrEmpty(d.AppliedTo_List) || d.AppliedTo_List.Contains("#" + CustomerId + "#")));
                     }
                     else if (!string.IsNullOrEmpty(CustomerId) && AppliedTo == "SubAgency")
                     {
-                        data = data.Where(d => (d.AppliedTo_Type.ToLower() == AppliedTo.ToLower() || d.AppliedTo_Type == "General") && (d.AppliedTo_List.Contains("#" + CustomerId + "#") || string.IsNullOrEmpty(d.AppliedTo_List)));
+                        data = data.Where(d => (d.AppliedTo_Type.ToLower() == AppliedTo.ToLower() || d.AppliedTo_Type == "General") && (string.IsNullOrEmpty(d.AppliedTo_List) || d.AppliedTo_List.Contains("#" + CustomerId + "#")));
                     }
                     else if (!string.IsNullOrEmpty(CustomerId) && AppliedTo == "Customer Group")
                     {
@@ -457,7 +457,7 @@ namespace VALDEDOR.Air
                     if (Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.LoginCurrentUserType.ToString())) == "SAA")
                     {
                         var subId = Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyID.ToString()));
-                        data = data.Where(d => d.AppliedTo_List.Contains("#" + subId + "#"));
+                        data = data.Where(d => d.AppliedTo_List != null && d.AppliedTo_List.Contains("#" + subId + "#"));
                     }
                 }
 
