@@ -87,7 +87,7 @@ namespace VALDEDOR.Air
                         {
                             if (item.PaxType == En_PaxType.INF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFee = 0;
+                                Serv = 0;
                                 Assign_SubAgency_ManualDiscount(item, Serv, Opration);
                                 item.GrossServiceFee = item.OrginalGrossServiceFee + item.OfflinePaxBankCharge;
                                 item.OrginalServiceFee = item.OrginalGrossServiceFee + item.MarkupFee + item.OfflinePaxBankCharge + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
@@ -148,7 +148,7 @@ namespace VALDEDOR.Air
                         {
                             if (item.PaxType == En_PaxType.INF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFee = 0;
+                                Serv = 0;
                                 Assign_SubAgency_ManualDiscount(item, Serv, Opration);
                                 item.GrossServiceFee = item.OrginalGrossServiceFee + item.OfflinePaxBankCharge;
                                 item.OrginalServiceFee = item.OrginalGrossServiceFee + item.MarkupFee + item.OfflinePaxBankCharge + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
@@ -330,7 +330,7 @@ namespace VALDEDOR.Air
                         {
                             if (item.PaxType == En_PaxType.INF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFee = 0;
+                                Serv = 0;
                                 Assign_SubAgency_ManualDiscount(item, Serv, Opration);
                                 item.GrossServiceFee = item.OrginalGrossServiceFee + item.OfflinePaxBankCharge;
                                 item.OrginalServiceFee = item.OrginalGrossServiceFee + item.MarkupFee + item.OfflinePaxBankCharge + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
@@ -345,7 +345,7 @@ namespace VALDEDOR.Air
                             }
                         }
                     }
-                    result.NetPrice = toppay;
+                    result.NetPrice = toppay + totalBaggage + totalBaggageCabin + ANVCPrice;
 
                 }
                 else if (Opration.ToUpper() == "F")
@@ -371,10 +371,12 @@ namespace VALDEDOR.Air
                         }
 
                         PerPaxamt = (AgentFee - toppay) / Count;
+                        decimal PaxShare = PerPaxamt;
                         toppay = 0;
 
                         foreach (var item in result.PriceInfo)
                         {
+                            PerPaxamt = PaxShare;
                             if (item.PaxType == En_PaxType.INF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
                                 PerPaxamt = 0;
