@@ -73,8 +73,8 @@ namespace VALDEDOR.Air
                     foreach (var item in objAirResult.PriceInfo.Where(c => c.PaxType != En_PaxType.ADT.ToString()
                        && c.PaxType != En_PaxType.CHD.ToString() && c.PaxType != En_PaxType.INF.ToString() && c.PaxType != En_PaxType.INS.ToString() && c.PaxType != En_PaxType.CNN.ToString()))
                     {
-                        totalPaxCount = item.PaxQty;
-                        orgNetPrice = item.TotalPrice * item.PaxQty;
+                        totalPaxCount += item.PaxQty;
+                        orgNetPrice += item.TotalPrice * item.PaxQty;
 
                         item.NetPrice = (item.TotalPrice - AgentFee) * item.PaxQty;
 
@@ -98,13 +98,13 @@ namespace VALDEDOR.Air
                     foreach (var item in objAirResult.PriceInfo.Where(c => c.PaxType != En_PaxType.ADT.ToString()
                        && c.PaxType != En_PaxType.CHD.ToString() && c.PaxType != En_PaxType.INF.ToString() && c.PaxType != En_PaxType.INS.ToString() && c.PaxType != En_PaxType.CNN.ToString()))
                     {
-                        totalPaxCount = item.PaxQty;
-                        orgNetPrice = (item.TotalPrice * item.PaxQty);
+                        totalPaxCount += item.PaxQty;
 
                         // The percentage is taken of the line total across all its passengers. For
                         // example, TotalPrice 100, PaxQty 2 and 10% give 200 x 10 / 100 = 20, and
                         // the line net becomes (100 + 20) x 2 = 240.
-                        SubAgentFeePerAdult = (orgNetPrice * AgentFee) / 100;
+                        SubAgentFeePerAdult = (item.TotalPrice * item.PaxQty * AgentFee) / 100;
+                        orgNetPrice += (item.TotalPrice + SubAgentFeePerAdult) * item.PaxQty;
                         item.NetPrice = (item.TotalPrice + SubAgentFeePerAdult) * item.PaxQty;
 
                         if (CommonBL.Is_Subagenct() || CommonBL.Is_SubagencyAdmin())
@@ -122,7 +122,7 @@ namespace VALDEDOR.Air
 
 
                     }
-                    objAirResult.NetPrice = orgNetPrice + SubAgentFeePerAdult * totalPaxCount;
+                    objAirResult.NetPrice = orgNetPrice;
 
                 }  // plus%
                 else if (Opration == "-%")
@@ -130,9 +130,9 @@ namespace VALDEDOR.Air
                     foreach (var item in objAirResult.PriceInfo.Where(c => c.PaxType != En_PaxType.ADT.ToString()
                         && c.PaxType != En_PaxType.CHD.ToString() && c.PaxType != En_PaxType.INF.ToString() && c.PaxType != En_PaxType.INS.ToString() && c.PaxType != En_PaxType.CNN.ToString()))
                     {
-                        totalPaxCount = item.PaxQty;
-                        orgNetPrice += item.TotalPrice * item.PaxQty;
-                        SubAgentFeePerAdult += (orgNetPrice * AgentFee) / 100;
+                        totalPaxCount += item.PaxQty;
+                        SubAgentFeePerAdult = (item.TotalPrice * item.PaxQty * AgentFee) / 100;
+                        orgNetPrice += (item.TotalPrice - SubAgentFeePerAdult) * item.PaxQty;
                         item.NetPrice = (item.TotalPrice - SubAgentFeePerAdult) * item.PaxQty;
 
                         if (CommonBL.Is_Subagenct() || CommonBL.Is_SubagencyAdmin())
@@ -147,7 +147,7 @@ namespace VALDEDOR.Air
                         }
                     }
                    
-                    objAirResult.NetPrice = orgNetPrice - (SubAgentFeePerAdult * totalPaxCount);
+                    objAirResult.NetPrice = orgNetPrice;
 
                 } // subtract%
 
