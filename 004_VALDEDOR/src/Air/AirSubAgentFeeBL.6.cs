@@ -187,9 +187,9 @@ namespace VALDEDOR.Air
                         }
                     }
 
-                    if (_fareList.BagAmount1 != null)
+                    if (_fareList.CabinBagAmount1 != null)
                     {
-                        foreach (var sum in _fareList.BagAmount1)
+                        foreach (var sum in _fareList.CabinBagAmount1)
                         {
                             server += sum;
                         }
@@ -228,6 +228,7 @@ namespace VALDEDOR.Air
 
                 _fareList.NetPrice = NetSubtotalPrice + server;
                 _fareList.TotalCabinBaggageAmt = server;
+                STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FareRules_AvailRequest.ToString(), _fareList);
                 return _fareList;
             }
             catch (Exception excp)
