@@ -29,18 +29,21 @@ namespace VALDEDOR.Air
             {
                 using (STPEntities ctx = new STPEntities())
                 {
-                    // ToDictionary throws on a repeated AirlineCode, so any code stored in more
-                    // than one language row makes the whole load fail. The cached map holds every
-                    // row regardless of LanguageId.
+                    // Rows are grouped by AirlineCode, so a code stored in more than one language
+                    // row gives one entry, with the English name when present. The cached map holds
+                    // every code regardless of LanguageId.
                     CacheManager.CacheFactory.Instance.StaticCache.Add(En_CacheKEY.Air_Airline_Code.ToString(),
                                                                        ctx.Air_Airlines
                                                                           .Select(s => new
                                                                           {
                                                                               s.AirlineCode,
-                                                                              s.AirlineName
+                                                                              s.AirlineName,
+                                                                              s.LanguageId
                                                                           }
                                                                                  )
-                                                                          .ToDictionary(s => s.AirlineCode, s => s.AirlineName)
+                                                                          .AsEnumerable()
+                                                                          .GroupBy(s => s.AirlineCode)
+                                                                          .ToDictionary(g => g.Key, g => g.OrderByDescending(s => s.LanguageId == OBVATOStaticData.ST_Language_English_Id).First().AirlineName)
                                                                           );
                 }
             }
@@ -256,11 +259,10 @@ namespace VALDEDOR.Air
             return Airlines;
         }
         /// <summary>
-        /// Evaluated once, when the class is first used, from the session of the request active at
-        /// that moment; later requests in other languages keep this value. A missing or empty
-        /// session value converts to 0, which the readers below treat as "use English".
+        /// Read from the session of the current request on each use. A missing or empty session
+        /// value, or no current request, converts to 0, which the readers below treat as "use English".
         /// </summary>
-        public static int languageId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.GlobalLanguageId.ToString()));
+        public static int languageId => Convert.ToInt32(HttpContextHelper.Current?.Session?.GetString(En_Session.GlobalLanguageId.ToString()));
         public static List<Air_Airlines> FetchAirlinesList()
         {
             List<Air_Airlines> Airlines = new List<Air_Airlines>();
@@ -391,8 +393,8 @@ namespace VALDEDOR.Air
             }
         }
         /// <summary>
-        /// Matches across all languages; SingleOrDefault throws when the code exists in more than
-        /// one language row.
+        /// Matches across all languages; when the code exists in more than one language row, the
+        /// English row is preferred.
         /// </summary>
         public static string FetchbyCode(string AirLinesCode)
         {
@@ -400,8 +402,9 @@ namespace VALDEDOR.Air
             {
                 return ctx.Air_Airlines
                           .Where(c => c.AirlineCode == AirLinesCode)
+                          .OrderByDescending(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id)
                           .Select(c => c.AirlineName + "(" + c.AirlineCode + ")")
-                          .SingleOrDefault();
+                          .FirstOrDefault();
             }
         }
         public static Air_Airlines FetchAir_AirlinesbyCode(string AirLinesCode)
@@ -591,9 +594,8 @@ namespace VALDEDOR.Air
 
         # region UCCF Support
         /// <summary>
-        /// Updates the UCCF flag on the single row with this code; SingleOrDefault throws if the
-        /// code exists in more than one language row, and that error is logged and rethrown. The
-        /// airline cache is cleared even when no row matched.
+        /// Updates the UCCF flag on every language row with this code; any error is logged and
+        /// rethrown. The airline cache is cleared even when no row matched.
         /// </summary>
         public static void ChangeUCCFSupport(string AirlinesCode, bool Status)
         {
@@ -601,7 +603,7 @@ namespace VALDEDOR.Air
             {
                 using (STPEntities ctx = new STPEntities())
                 {
-                    Air_Airlines Data = ctx.Air_Airlines.SingleOrDefault(a => a.AirlineCode == AirlinesCode);
+                    foreach (Air_Airlines Data in ctx.Air_Airlines.Where(a => a.AirlineCode == AirlinesCode).ToList())
 
                     if (Data != null)
                     {
@@ -638,7 +640,7 @@ namespace VALDEDOR.Air
             {
                 using (STPEntities ctx = new STPEntities())
                 {
-                    Air_Airlines Data = ctx.Air_Airlines.SingleOrDefault(a => a.AirlineCode == AirlinesCode);
+                    foreach (Air_Airlines Data in ctx.Air_Airlines.Where(a => a.AirlineCode == AirlinesCode).ToList())
 
                     if (Data != null)
                     {
@@ -681,15 +683,16 @@ namespace VALDEDOR.Air
             }
         }
         /// <summary>
-        /// Throws NullReferenceException when no row has the code, and InvalidOperationException
-        /// when several do.
+        /// Returns null when no row has the code; the English row is preferred when several do.
         /// </summary>
         public static string FetchAirlineName(string AirlineCode)
         {
             using (STPEntities ctx = new STPEntities())
             {
 
-                return ctx.Air_Airlines.Where(c => c.AirlineCode == AirlineCode).SingleOrDefault().AirlineName;
+                return ctx.Air_Airlines.Where(c => c.AirlineCode == AirlineCode)
+                                       .OrderByDescending(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id)
+                                       .Select(c => c.AirlineName).FirstOrDefault();
             }
         }
         #region EditAirlines
@@ -851,14 +854,16 @@ namespace VALDEDOR.Air
         }
         #endregion
         /// <summary>
-        /// Throws when the code is not found, as the result of SingleOrDefault is used directly.
+        /// Returns null when the code is not found; the English row is preferred when several have it.
         /// </summary>
         public static string FetchCheckInURLByAirlineCode(string AirlineCode)
         {
             string CheckinUrl = "";
             using (STPEntities ctx = new STPEntities())
             {
-                CheckinUrl = ctx.Air_Airlines.Where(c => c.AirlineCode == AirlineCode).SingleOrDefault().Check_in_URL;
+                CheckinUrl = ctx.Air_Airlines.Where(c => c.AirlineCode == AirlineCode)
+                                             .OrderByDescending(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id)
+                                             .Select(c => c.Check_in_URL).FirstOrDefault();
             }
             return CheckinUrl;
         }
