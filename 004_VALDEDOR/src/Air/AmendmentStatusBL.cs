@@ -68,7 +68,7 @@ namespace VALDEDOR.Air
 
             string corporateType = string.Empty;
             string Applyid = string.Empty;
-            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.USER_OBJECT.ToString());
+            vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
             int CSId = 0;
             string CSType = string.Empty;
             if (HttpContextHelper.Current.Session.GetString(En_Session.B2B_Corporate_CustomerID.ToString()) != null)
@@ -93,15 +93,15 @@ namespace VALDEDOR.Air
                 var result = _db.AmendmentStatusMaster.ToList().Where(x => x.IsActive == true);
                 if (corporateType == "Corporate")
                 {
-                    _lstAmendments = result.Where(x => x.Corporateids == null || x.Corporateids.Contains(Applyid)).Select(x => new SelectListItem() { Value = x.AmendmentID.ToString(), Text = x.AmendmentType }).ToList();
+                    _lstAmendments = result.Where(x => x.Corporateids == null || x.Corporateids.Contains("#" + Applyid + "#")).Select(x => new SelectListItem() { Value = x.AmendmentID.ToString(), Text = x.AmendmentType }).ToList();
                 }
                 else if (corporateType == "SubAgency")
                 {
-                    _lstAmendments = result.Where(x => x.Subagencyids == null || x.Subagencyids.Contains(Applyid)).Select(x => new SelectListItem() { Value = x.AmendmentID.ToString(), Text = x.AmendmentType }).ToList();
+                    _lstAmendments = result.Where(x => x.Subagencyids == null || x.Subagencyids.Contains("#" + Applyid + "#")).Select(x => new SelectListItem() { Value = x.AmendmentID.ToString(), Text = x.AmendmentType }).ToList();
                 }
                 else
                 {
-                    if (CSId == 0)
+                    if (user == null)
                     {
                         _lstAmendments = result.Where(x => x.IsB2CAllowWithoutLogin).Select(x => new SelectListItem() { Value = x.AmendmentID.ToString(), Text = x.AmendmentType }).ToList();
                     }
@@ -179,7 +179,7 @@ namespace VALDEDOR.Air
                     _db.SaveChanges();
                 }
             }
-            catch { }
+            catch { throw; }
         }
 
         public static List<MELTAFEN.Models.BookingModificationRequest> BookingModificationBySuperPNR(string Superpnrno)
