@@ -80,13 +80,13 @@ namespace VALDEDOR.Air
             {
                 if (SessionState == true)
                 {
-                    // The date is passed as text from DateTime.Now.ToString(), so the stored value
-                    // follows the server's local time zone and culture format.
-                    LorradexDbContext.Database.ExecuteSqlRaw("update SessionPool set Allocate=1,UpdatedDate={0} where SessionId={1}", DateTime.Now.ToString(), SessionId);
+                    // The date is passed as a DateTime parameter from DateTime.Now, so the stored value
+                    // follows the server's local time zone.
+                    LorradexDbContext.Database.ExecuteSqlRaw("update SessionPool set Allocate=1,UpdatedDate={0} where SessionId={1}", DateTime.Now, SessionId);
                 }
                 else
                 {
-                    LorradexDbContext.Database.ExecuteSqlRaw("update SessionPool set Allocate=0,UpdatedDate={0} where SessionId={1}", DateTime.Now.ToString(), SessionId);
+                    LorradexDbContext.Database.ExecuteSqlRaw("update SessionPool set Allocate=0,UpdatedDate={0} where SessionId={1}", DateTime.Now, SessionId);
                 }
                 // ExecuteSqlRaw has already run the update, and this context tracks no changes for
                 // SaveChanges to write.
