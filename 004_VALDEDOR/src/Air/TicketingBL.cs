@@ -736,10 +736,11 @@ namespace VALDEDOR.Air
                     bool blnOrderOnly = false;
                     using (MELTAFEN.Data.STPEntities db = new MELTAFEN.Data.STPEntities())
                     {
-                        // The SalamAir PNR and payment type come from the BookMaster row with the
-                        // highest BookingId. OrderOnly decides how the itinerary is refreshed
+                        // The SalamAir PNR and payment type come from the newest BookMaster row
+                        // with this ticketing PNR. OrderOnly decides how the itinerary is refreshed
                         // below.
-                        objBookMaster = db.BookMaster.OrderByDescending(c => c.BookingId).FirstOrDefault();
+                        string strTicketingPNR = ticketing_info.PNRNo;
+                        objBookMaster = db.BookMaster.Where(c => c.PNRNo == strTicketingPNR).OrderByDescending(c => c.BookingId).FirstOrDefault();
                         if (objBookMaster != null)
                         {
                             strPNRNo = objBookMaster.PNRNo;
