@@ -110,7 +110,7 @@ namespace VALDEDOR.BackOffice
                 }
 
             }
-            else
+            else if (ObjbookMaster.SubAgencyId != null && ObjbookMaster.SubAgencyId != 0)
             {
                 objSubAgency = SubAgencyBL.FetchById(ObjbookMaster.SubAgencyId.Value);
 
@@ -131,7 +131,7 @@ namespace VALDEDOR.BackOffice
             Threedm.TransactionStatus = transactiontype;
             Threedm.LeadPaxName = ObjbookMaster.MainPersonName;
 
-            if (ObjbookMaster.CorporateId == null && ObjbookMaster.SubAgencyId == null && ObjbookMaster.CorporateId == 0 && ObjbookMaster.SubAgencyId == 0)
+            if ((ObjbookMaster.CorporateId == null || ObjbookMaster.CorporateId == 0) && (ObjbookMaster.SubAgencyId == null || ObjbookMaster.SubAgencyId == 0))
             {
                 
 
@@ -155,7 +155,7 @@ namespace VALDEDOR.BackOffice
                     : ObjCorporate.GLAccountNo);
 
             }
-            else if (ObjbookMaster.SubAgencyId != null && ObjbookMaster.CorporateId != 0)
+            else if (ObjbookMaster.SubAgencyId != null && ObjbookMaster.SubAgencyId != 0)
             {
 
                 Threedm.CorporateCode = (String.IsNullOrEmpty(objSubAgency.GLAccountNo)
@@ -1170,7 +1170,7 @@ namespace VALDEDOR.BackOffice
                     }
                     else
                     {
-                        _TicketNumber = ObjbookMaster.Ins_PolicyNumber;
+                        _TicketNumber = ObjbookMaster.Ins_PolicyNumber ?? "";
                     }
 
                     Obj.Airline = "MIS";
@@ -1193,7 +1193,7 @@ namespace VALDEDOR.BackOffice
                     Obj.IssueMode = "NORMAL";
                     // The PNR and confirmation number come from the first passenger's ticket, so
                     // every passenger entry repeats them.
-                    Obj.PNRNo = ObjbookPax.FirstOrDefault().TicketNo.Replace("/", "");
+                    Obj.PNRNo = (ObjbookPax.FirstOrDefault().TicketNo ?? "").Replace("/", "");
                     Obj.AgentCode = objsup != null ? (objsup.BackOfficeId ?? "") : "";
                     Obj.SourceAgent = objsup != null ? (objsup.BackOfficeId ?? "") : "";
                     Obj.IataCode = "";
@@ -1250,9 +1250,9 @@ namespace VALDEDOR.BackOffice
 
                     Obj.Remarks = "";
                     Obj.CurrencyCode = ObjbookMaster.Currency;
-                    // This rounds to a whole number, unlike the hotel and flight rates, which keep
-                    // two decimals. A rate of 3.67 is sent as 4.
-                    Obj.ExchangeRate = ObjbookMaster.Rate == null ? 1 : Math.Round(Convert.ToDecimal(ObjbookMaster.Rate));
+                    // As with the hotel and flight rates, this keeps two decimals. A rate of 3.67
+                    // is sent as 3.67.
+                    Obj.ExchangeRate = ObjbookMaster.Rate == null ? 1 : Math.Round(Convert.ToDecimal(ObjbookMaster.Rate), 2);
                     Obj.MarketFare = objbookpax.BaseFare != null ? Math.Round(Convert.ToDecimal(objbookpax.BaseFare), 2) : 0;
                     Obj.DealFare = Obj.MarketFare;
                     Obj.ORCReceivedAmount = Math.Round(Obj.MarketFare - Obj.DealFare, 2);
@@ -1647,8 +1647,8 @@ namespace VALDEDOR.BackOffice
 
                     Obj.Remarks = "";
                     Obj.CurrencyCode = ObjbookMaster.Currency;
-                    // As with insurance, the visa exchange rate is rounded to a whole number.
-                    Obj.ExchangeRate = ObjbookMaster.Rate == null ? 1 : Math.Round(Convert.ToDecimal(ObjbookMaster.Rate));
+                    // As with insurance, the visa exchange rate is rounded to two decimals.
+                    Obj.ExchangeRate = ObjbookMaster.Rate == null ? 1 : Math.Round(Convert.ToDecimal(ObjbookMaster.Rate), 2);
                     Obj.MarketFare = objbookpax.BaseFare != null ? Math.Round(Convert.ToDecimal(objbookpax.BaseFare), 2) : 0;
                     Obj.DealFare = Obj.MarketFare;
                     Obj.ORCReceivedAmount = Obj.MarketFare - Obj.DealFare;
