@@ -75,13 +75,13 @@ namespace VALDEDOR.BackOffice
                 user = UsersBL.FetchUserById((int)sItem.UserId);
             }
 
-            // Corporate bookings bill the corporate account. All others load the sub-agency, and
-            // that cast throws when SubAgencyId is null.
+            // Corporate bookings bill the corporate account. All others load the sub-agency when
+            // SubAgencyId is set.
             if (sItem.CorporateId != null && sItem.CorporateId != 0)
             {
                 corporate = CorporateBL.FetchById((int)sItem.CorporateId);
             }
-            else
+            else if (sItem.SubAgencyId != null)
             {
                 subagency = SubAgencyBL.FetchById((int)sItem.SubAgencyId);
             }
@@ -212,7 +212,7 @@ namespace VALDEDOR.BackOffice
                     // Throws when the airline code has no Air_Airlines row.
                     json_ticket.STR_AIRLINE_NAME = air.AirlineName;
                     // The null-conditional keeps a missing supplier from throwing here. The hotel
-                    // branch reads BackOfficeId directly.
+                    // branch does the same.
                     if (!String.IsNullOrEmpty(suppliermdata?.BackOfficeId))
                     {
                         json_ticket.STR_SUPPLIER_CODE = suppliermdata.BackOfficeId;
@@ -397,8 +397,8 @@ namespace VALDEDOR.BackOffice
                     }
                     json_ticket.STR_ISSUE_DATE = (sItem.BookDate.ToString("dd/MM/yyyy"));
                     json_ticket.STR_MODE_OF_PAYMENT = "";
-                    // Throws when no supplier with a back-office id matched this booking.
-                    if (!String.IsNullOrEmpty(suppliermdata.BackOfficeId))
+                    // Sent empty when no supplier with a back-office id matched this booking.
+                    if (!String.IsNullOrEmpty(suppliermdata?.BackOfficeId))
                     {
                         json_ticket.STR_SUPPLIER_CODE = suppliermdata.BackOfficeId;
                     }
@@ -621,7 +621,7 @@ namespace VALDEDOR.BackOffice
             {
                 corporate = CorporateBL.FetchById((int)sItem.CorporateId);
             }
-            else
+            else if (sItem.SubAgencyId != null)
             {
                 subagency = SubAgencyBL.FetchById((int)sItem.SubAgencyId);
             }
@@ -676,9 +676,9 @@ namespace VALDEDOR.BackOffice
             }
             json_master.STR_ACTION = "NEW";
             json_master.STR_STATUS = "ISSUE";
-            // When a cost master row exists but has an empty CostCentre, STR_COST_CENTRE_CODE is
-            // left unset rather than taking the configured default.
-            if (costMsater != null)
+            // When no cost master row with a CostCentre exists, STR_COST_CENTRE_CODE takes the
+            // configured default.
+            if (costMsater != null && !String.IsNullOrEmpty(costMsater.CostCentre))
             {
                 if (!String.IsNullOrEmpty(costMsater.CostCentre))
                 {
@@ -724,7 +724,7 @@ namespace VALDEDOR.BackOffice
                 }
             }
             json_master.STR_AIRLINE_CHARACTER_CODE = sItem.Airline;
-            if (!String.IsNullOrEmpty(suppliermdata.BackOfficeId))
+            if (!String.IsNullOrEmpty(suppliermdata?.BackOfficeId))
             {
                 json_master.STR_SUPPLIER_CODE = suppliermdata.BackOfficeId;
             }
@@ -872,7 +872,7 @@ namespace VALDEDOR.BackOffice
             {
                 corporate = CorporateBL.FetchById((int)sItem.CorporateId);
             }
-            else
+            else if (sItem.SubAgencyId != null)
             {
                 subagency = SubAgencyBL.FetchById((int)sItem.SubAgencyId);
             }
@@ -911,7 +911,7 @@ namespace VALDEDOR.BackOffice
                 json_master.STR_COST_CENTRE_CODE = costcentre_Code;
             }
             json_master.STR_DEPARTMENT_CODE = department_Code;
-            if (!String.IsNullOrEmpty(suppliermdata.BackOfficeId))
+            if (!String.IsNullOrEmpty(suppliermdata?.BackOfficeId))
             {
                 json_master.STR_SUPPLIER_CODE = suppliermdata.BackOfficeId;
             }
@@ -1121,7 +1121,7 @@ namespace VALDEDOR.BackOffice
             {
                 corporate = CorporateBL.FetchById((int)sItem.CorporateId);
             }
-            else
+            else if (sItem.SubAgencyId != null)
             {
                 subagency = SubAgencyBL.FetchById((int)sItem.SubAgencyId);
             }
@@ -1245,7 +1245,7 @@ namespace VALDEDOR.BackOffice
             {
                 corporate = CorporateBL.FetchById((int)sItem.CorporateId);
             }
-            else
+            else if (sItem.SubAgencyId != null)
             {
                 subagency = SubAgencyBL.FetchById((int)sItem.SubAgencyId);
             }
@@ -1289,7 +1289,7 @@ namespace VALDEDOR.BackOffice
                 json_master.STR_COST_CENTRE_CODE = costcentre_Code;
             }
             json_master.STR_DEPARTMENT_CODE = department_Code;
-            if (!String.IsNullOrEmpty(suppliermdata.BackOfficeId))
+            if (!String.IsNullOrEmpty(suppliermdata?.BackOfficeId))
             {
                 json_master.STR_SUPPLIER_CODE = suppliermdata.BackOfficeId;
             }
