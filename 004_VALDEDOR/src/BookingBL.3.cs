@@ -212,6 +212,10 @@ namespace VALDEDOR
                 {
                     int SubAgencyId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyId.ToString()));
                     BookMaster objBookingMaster = FetchBookingByOrderNo(OrderNo, SubAgencyId, 0);
+                    if (objBookingMaster == null)
+                    {
+                        return "Such PNR doesn't exists or Not accessible for logged in user";
+                    }
                     // Change Domain SubAgency
                     if (Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LoginSubAgencyId.ToString())) != objBookingMaster.SubAgencyId)
                     {
@@ -228,6 +232,10 @@ namespace VALDEDOR
                 {
                     int CorporateId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LoginCorporateId.ToString()));
                     BookMaster objBookingMaster = FetchBookingByOrderNo(OrderNo, 0, CorporateId);
+                    if (objBookingMaster == null)
+                    {
+                        return "Such PNR doesn't exists or Not accessible for logged in user";
+                    }
                     if (objBookingMaster != null)
                     {
                         if (Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LoginCorporateId.ToString())) != objBookingMaster.CorporateId)
