@@ -124,7 +124,8 @@ namespace VALDEDOR
                     // found by group number or by this booking id, belongs to one single user and
                     // to no corporate or sub agency. For example, two bookings both under user 7
                     // give a distinct count of 1 and pass.
-                    if (db.BookMaster.Where(c => (c.MasterPNRNo == SuperPNR || c.BookingId == BookingId) && c.UserId > 0 && ((c.CorporateId ?? 0) == 0) && ((c.SubAgencyId ?? 0) == 0)).Select(s => s.UserId ?? 0).Distinct().ToList().Count() == 1)
+                    if (db.BookMaster.Where(c => (c.MasterPNRNo == SuperPNR || c.BookingId == BookingId) && c.UserId > 0 && ((c.CorporateId ?? 0) == 0) && ((c.SubAgencyId ?? 0) == 0)).Select(s => s.UserId ?? 0).Distinct().ToList().Count() == 1
+                        && !db.BookMaster.Any(c => (c.MasterPNRNo == SuperPNR || c.BookingId == BookingId) && (((c.CorporateId ?? 0) != 0) || ((c.SubAgencyId ?? 0) != 0))))
                         return db.BookMaster.Where(c => (c.MasterPNRNo == SuperPNR || c.BookingId == BookingId && c.UserId > 0)).OrderBy(c => c.BookingId).ToList();
                 }
 
