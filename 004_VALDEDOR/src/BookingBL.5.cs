@@ -292,7 +292,7 @@ namespace VALDEDOR
                         IsOutBoundCall = grid.IsOutBoundCalls,
                         IsHotelBooking = false,
                         TotalBookings = total,
-                        CurrencyWithAmount = hkv.Currencysymbol + "" + string.Format(decimalFormat, hkv.AmountinINR),
+                        CurrencyWithAmount = hkv.Currencysymbol + "" + string.Format("{0:" + decimalFormat + "}", hkv.AmountinINR),
                         VoucherFromList = "",
                         VoucherToList = "",
                         CancellationRemarksList = hkv.CancellationRemarksList,
