@@ -100,7 +100,6 @@ namespace VALDEDOR
                                 SmtpClient smtp = new SmtpClient();
                                 string mailsubject = objEmailTemplates.Subject;
                                 Utility.SendMail(mailbody, mailadress, mailsubject, attachments, "", null);
-                                return "Success";
                             }
                             catch(Exception ex)
                             {
@@ -108,7 +107,7 @@ namespace VALDEDOR
                             }
 
                         }
-                        return "ServiceVroucher not found.";
+                        return "Success";
                     }
 
                 }
@@ -515,7 +514,10 @@ namespace VALDEDOR
                             decimal serviceFee = _ServiceFee / _PaxCount;
                             foreach (BookPaxDetails item in ObjBookPax)
                             {
-                                item.RefundById = objUser.UserId;
+                                if (objUser != null)
+                                {
+                                    item.RefundById = objUser.UserId;
+                                }
                                 item.PaxId = 0;
                                 item.BookingId = objBookMaster.BookingId;
                                 item.BaseFare = fare;
@@ -564,7 +566,7 @@ namespace VALDEDOR
                     {
                         List<BookPaxDetails> lstBookings = new List<BookPaxDetails>();
                         List<BookPaxDetails> lstBookPaxDetails = FetchBooking_PaxDetails(Bookingid);
-                        foreach (BookPaxDetails item in lstBookPaxDetails)
+                        foreach (BookPaxDetails item in lstBookPaxDetails.Where(x => PaxId <= 0 || x.PaxId == PaxId))
                         {
                             string xmlsend = string.Empty;
                             try
