@@ -44,7 +44,7 @@ namespace VALDEDOR
                         int _userid = 0; vw_Users LoggedUser = null;
                         if (HttpContextHelper.Current.Session.GetString(En_Session.UserSession.ToString()) != null)
                         { LoggedUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString()); }
-                        _userid = LoggedUser.UserId;
+                        if (LoggedUser != null) { _userid = LoggedUser.UserId; }
                         if (_userid > 0)
                         {
                             bkMaster.CancelBy = _userid; bkMaster.CancelOn = DateTime.Now;
@@ -176,7 +176,7 @@ namespace VALDEDOR
                         if (HttpContextHelper.Current.User.Identity.Name != null)
                         {
                             bkMaster.VoidedBy = HttpContextHelper.Current.User.Identity.Name.ToString();
-                            bkMaster.VoidedByUserId = _SessionUser.UserId;
+                            if (_SessionUser != null) bkMaster.VoidedByUserId = _SessionUser.UserId;
                             bkMaster.VoidedOn = DateTime.Now;
                         }
                         else if (_SessionUser != null)
@@ -199,7 +199,7 @@ namespace VALDEDOR
                                 item.Tax = 0;
                                 item.Total = _RefundAmount;
                                 item.Booking = bkMaster;
-                                item.VoidedBy = _SessionUser.UserId;
+                                if (_SessionUser != null) item.VoidedBy = _SessionUser.UserId;
                                 item.VoidDate = DateTime.Now;
                                 myEntities.BookPaxDetails.Add(item);
                             }
@@ -221,7 +221,7 @@ namespace VALDEDOR
                         if (HttpContextHelper.Current.User.Identity.Name != null)
                         {
                             bkMaster1.VoidedBy = HttpContextHelper.Current.User.Identity.Name;
-                            bkMaster1.VoidedByUserId = _SessionUser.UserId;
+                            if (_SessionUser != null) bkMaster1.VoidedByUserId = _SessionUser.UserId;
                             bkMaster1.VoidedOn = DateTime.Now;
                         }
                         else if (_SessionUser != null)
