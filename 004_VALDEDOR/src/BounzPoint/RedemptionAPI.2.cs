@@ -39,7 +39,7 @@ namespace VALDEDOR.BounzPoint
                     // falls through to the throw below.
                     if (bookingResponse["status"] != null && Convert.ToBoolean(bookingResponse["status"]))
                     {
-                        if (!string.IsNullOrEmpty(bookingResponse["message"]))
+                        if (!string.IsNullOrEmpty((string)bookingResponse["message"]))
                             return bookingResponse["message"].ToString();
                     }
                 }
