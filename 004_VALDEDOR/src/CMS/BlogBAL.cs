@@ -367,8 +367,8 @@ namespace VALDEDOR.CMS
             IsKeyNameExists(CategoryKeyName, ref count);
             try
             {
-                objblog = staff.Vw_Blog.Where(c => (c.CategoryKeyName) == (CategoryKeyName)).SingleOrDefault();
-                if (objblog != null)
+                objblog = staff.Vw_Blog.Where(c => (c.CategoryKeyName) == (CategoryKeyName)).FirstOrDefault();
+                if (objblog == null)
                 {
                     objblog = staff.Vw_Blog.Where(c => (c.CategoryKeyName).ToLower() == CategoryKeyName.ToLower()).FirstOrDefault();
                 }
