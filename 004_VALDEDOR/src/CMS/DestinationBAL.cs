@@ -164,9 +164,8 @@ namespace VALDEDOR.CMS
                 List<Cms_Gallery> destinationgallery = appEntities.Cms_Gallery.Where(m => m.ImageType == ImageType && imgids.Contains(m.ImageTypeId)).ToList();
 
                 // Each visible destination takes its first gallery row in unspecified order, with
-                // no DisplayOrder applied. First throws InvalidOperationException when a visible
-                // destination has no visible gallery image, so every visible destination must have
-                // one.
+                // no DisplayOrder applied. A visible destination that has no visible gallery image
+                // is left out of the list.
                 foreach (Cms_Destination destination in appEntities.Cms_Destination.Where(m => m.Visible == true).OrderByDescending(m => m.DestinationId).ToList())
                 {
                     TalviNex.Model.Topdestination topdest = new TalviNex.Model.Topdestination();
@@ -176,6 +175,7 @@ namespace VALDEDOR.CMS
                     topdest.Description = destination.ShortDescription;
                     // The same filtered First is evaluated for each field, so all five values come
                     // from the same first match.
+                    if (!destinationgallery.Any(m => m.ImageTypeId == destination.DestinationId)) continue;
                     topdest.Imageid = destinationgallery.Where(m => m.ImageTypeId == destination.DestinationId).First().ImageId;
                     topdest.ImageIsVisible = destinationgallery.Where(m => m.ImageTypeId == destination.DestinationId).First().Visible;
                     topdest.Image = destinationgallery.Where(m => m.ImageTypeId == destination.DestinationId).First().Image;
