@@ -111,11 +111,11 @@ namespace VALDEDOR.CMS
                     db.Cms_Package_Amenities_Master.Attach(result);
                     result.Title = objCms_Package_Amenities_Master.Title;
                     result.LanguageId = objCms_Package_Amenities_Master.LanguageId;
-                    if (result.SmallIcon == null)
+                    if (objCms_Package_Amenities_Master.SmallIcon != null)
                     {
                         result.SmallIcon = objCms_Package_Amenities_Master.SmallIcon;
                     }
-                    if (result.LargeIcon == null)
+                    if (objCms_Package_Amenities_Master.LargeIcon != null)
                     {
                         result.LargeIcon = objCms_Package_Amenities_Master.LargeIcon;
                     }
