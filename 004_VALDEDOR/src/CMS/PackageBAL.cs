@@ -174,7 +174,7 @@ namespace VALDEDOR.CMS
                             ExchangeRate = exchangeRates.Rate;
                             // The decimal format from the rate record replaces the config value
                             // only when it is non-empty.
-                            if (!string.IsNullOrEmpty(exchangeRates.DecimalDigit.ToString()))
+                            if (!string.IsNullOrEmpty(exchangeRates.DecimalDigit))
                             {
                                 DDFormat = exchangeRates.DecimalDigit;
                             }
@@ -688,7 +688,7 @@ namespace VALDEDOR.CMS
                         if (exchangeRates != null)
                         {
                             ExchangeRate = exchangeRates.Rate;
-                            if (!string.IsNullOrEmpty(exchangeRates.DecimalDigit.ToString()))
+                            if (!string.IsNullOrEmpty(exchangeRates.DecimalDigit))
                             {
                                 DDFormat = exchangeRates.DecimalDigit;
                             }
@@ -773,7 +773,7 @@ namespace VALDEDOR.CMS
                 using (var ctx = new STPEntities())
                 {
                     // Existing links are removed first, so the incoming list replaces them
-                    // completely. When the list is null or empty, SaveChanges is never called, so
+                    // completely. When the list is null, SaveChanges is never called, so
                     // the removals are discarded and the old links stay.
                     ctx.Cms_PackageCategory.Where(m => m.PackageId == objpackage.PackageId).ToList().ForEach(m => ctx.Remove(m));
                     if (objpackage.lstCategoryid != null)
@@ -787,9 +787,9 @@ namespace VALDEDOR.CMS
                                 cat.PackageId = objpackage.PackageId;
                                 ctx.Cms_PackageCategory.Add(cat);
                             }
-
-                            ctx.SaveChanges();
                         }
+
+                        ctx.SaveChanges();
                     }
                 }
             }
@@ -806,7 +806,7 @@ namespace VALDEDOR.CMS
             {
                 using (var ctx = new STPEntities())
                 {
-                    // Amenities use the same replace-all rule as categories: a null or empty list
+                    // Amenities use the same replace-all rule as categories: a null list
                     // leaves the existing links unchanged because nothing is saved.
                     ctx.Cms_PackageAmenities.Where(m => m.PackageId == objpackage.PackageId).ToList().ForEach(m => ctx.Remove(m));
                     if (objpackage.lstPackageAmenitiesid != null)
@@ -820,9 +820,9 @@ namespace VALDEDOR.CMS
                                 PackageAmenities.PackageId = objpackage.PackageId;
                                 ctx.Cms_PackageAmenities.Add(PackageAmenities);
                             }
-
-                            ctx.SaveChanges();
                         }
+
+                        ctx.SaveChanges();
                     }
                 }
             }
