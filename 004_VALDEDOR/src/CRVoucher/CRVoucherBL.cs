@@ -294,12 +294,12 @@ namespace VALDEDOR.CRVoucher
                 Body = Body.Replace("#RequestedAmount#", Credit_Request.Requested_Amount.ToString())
                            .Replace("#RequestId#", Credit_Request.RequestId.ToString())
                            .Replace("#CompanyName#", (!string.IsNullOrEmpty(Credit_Request.CompanyName) ? Credit_Request.CompanyName.ToString() : ""))
-                           .Replace("#RequestRemarks#", (!string.IsNullOrEmpty(Credit_Request.Request_Remarks) ? Credit_Request.Request_Remarks.ToString() : ""))
+                           .Replace("#RequestRemarks#", (!string.IsNullOrEmpty(Credit_Request.Request_Remarks) ? HttpUtility.HtmlEncode(Credit_Request.Request_Remarks.ToString()) : ""))
                            .Replace("#RequestedByEmail#", (!string.IsNullOrEmpty(Credit_Request.Request_By_Email) ? Credit_Request.Request_By_Email.ToString() : ""))
                            .Replace("#RequestedToEmail#", (!string.IsNullOrEmpty(Credit_Request.Request_To_Email) ? Credit_Request.Request_To_Email.ToString() : ""))
                            .Replace("#RequestTime#", Credit_Request.Request_On.ToString())
                            .Replace("#RequestDeadline#", Credit_Request.Approval_Required_Before.ToString())
-                           .Replace("#ApprovalRemarks#", (!string.IsNullOrEmpty(Credit_Request.Approval_Remarks) ? Credit_Request.Approval_Remarks.ToString() : ""))
+                           .Replace("#ApprovalRemarks#", (!string.IsNullOrEmpty(Credit_Request.Approval_Remarks) ? HttpUtility.HtmlEncode(Credit_Request.Approval_Remarks.ToString()) : ""))
                             .Replace("#StatusHTML#", statusHTML);
 
                 List<string> emailAddress = new List<string> { Credit_Request.Request_By_Email, Credit_Request.Request_To_Email };
@@ -371,12 +371,12 @@ namespace VALDEDOR.CRVoucher
                 Body = Body.Replace("#RequestedAmount#", Credit_Request.Requested_Amount.ToString())
                            .Replace("#RequestId#", Credit_Request.RequestId.ToString())
                            .Replace("#CompanyName#", (!string.IsNullOrEmpty(Credit_Request.CompanyName) ? Credit_Request.CompanyName.ToString() : ""))
-                           .Replace("#RequestRemarks#", (!string.IsNullOrEmpty(Credit_Request.Request_Remarks) ? Credit_Request.Request_Remarks.ToString() : ""))
+                           .Replace("#RequestRemarks#", (!string.IsNullOrEmpty(Credit_Request.Request_Remarks) ? HttpUtility.HtmlEncode(Credit_Request.Request_Remarks.ToString()) : ""))
                            .Replace("#RequestedByEmail#", (!string.IsNullOrEmpty(Credit_Request.Request_By_Email) ? Credit_Request.Request_By_Email.ToString() : ""))
                            .Replace("#RequestedToEmail#", (!string.IsNullOrEmpty(Credit_Request.Request_To_Email) ? Credit_Request.Request_To_Email.ToString() : ""))
                            .Replace("#RequestTime#", Credit_Request.Request_On.ToString())
                            .Replace("#RequestDeadline#", Credit_Request.Approval_Required_Before.ToString())
-                            .Replace("#ApprovalRemarks#", (!string.IsNullOrEmpty(Credit_Request.Approval_Remarks) ? Credit_Request.Approval_Remarks.ToString() : ""))
+                            .Replace("#ApprovalRemarks#", (!string.IsNullOrEmpty(Credit_Request.Approval_Remarks) ? HttpUtility.HtmlEncode(Credit_Request.Approval_Remarks.ToString()) : ""))
                             .Replace("#StatusHTML#", statusHTML);
 
 
