@@ -244,10 +244,10 @@ namespace VALDEDOR
                 tw.WriteStartElement("BookingMasters");
 
                 // Many values are declared outside this loop and are never reset per row:
-                // totalAmount, costCentreName, customer, customerLastName, glaccountno,
+                // costCentreName, customer, customerLastName, glaccountno,
                 // subAgencyData and the three approval amounts. Later rows therefore see what
-                // earlier rows left. For example, with two rows whose pax totals are 100 and 50,
-                // the second row's TotalAmount uses 150.
+                // earlier rows left. For example, once one row sets costCentreName, the
+                // following rows keep that value.
                 foreach (Vw_BookMasterAllDetails items in dt)
                 {
                     #region Fetch Single Or Package Bookingid Details If -Bookingid is not equal to 0
@@ -364,6 +364,7 @@ namespace VALDEDOR
 
                     // Adds each pax Total to totalAmount. It also keeps the first non-null cost
                     // centre and the first non-empty first name, and later pax never replace them.
+                    totalAmount = 0;
                     foreach (var item in paxDetails.Where(c => c.BookingId == items.BookingId))
                     {
                         if (item.Total != null)
@@ -1147,7 +1148,7 @@ namespace VALDEDOR
                                             if (flightSummary != null)
                                             {
                                                 var deserializedProduct = flightSummary.lstHotelComparisonDetails;
-                                                if (deserializedProduct.Count > 0)
+                                                if (deserializedProduct.Count > 2)
                                                 {
                                                     // Hotel summaries are read in the same order as
                                                     // flight summaries, index 0 to 2, so three entries
@@ -1437,8 +1438,8 @@ namespace VALDEDOR
                         #region Fetch Supplier From Backoffice List for user profiles
 
                         // Manual and settlement bookings resolve the supplier again from
-                        // ManualSupplier, replacing any PCC-specific id. The value must contain an
-                        // underscore, because index 1 is read.
+                        // ManualSupplier, replacing any PCC-specific id. The supplier type is taken
+                        // only when the value has an underscore.
                         if ((objbookmasterdata.Supplier == TalviNex.En_Provider.Manual.ToString()) || (objbookmasterdata.Supplier == TalviNex.En_Provider.SettlementChequeCashRefund.ToString()))
                         {
 
@@ -1450,7 +1451,7 @@ namespace VALDEDOR
                                 {
                                     pccsupplierID = str1[0];
                                 }
-                                if (str1[1] != null)
+                                if (str1.Length > 1 && str1[1] != null)
                                 {
                                     pccsupplierType = str1[1];
                                 }
@@ -2445,9 +2446,9 @@ namespace VALDEDOR
                         {
                             if (isInhouse)
                             {
-                                if (items.OfflineCC != null && subAgencyData.MachineID != null)
+                                if (items.OfflineCC != null && subAgencyData != null && subAgencyData.MachineID != null)
                                 {
-                                    tw.WriteString(objSubAgency.MachineID.ToString());
+                                    tw.WriteString(subAgencyData.MachineID.ToString());
                                 }
                             }
                         }
@@ -2721,7 +2722,7 @@ namespace VALDEDOR
                             tw.WriteStartElement("Hotel_BookingRefNo");
                             if (pax.Hotel_BookingRefNo != null)
                             {
-                                tw.WriteString(pax.Hotel_BookingCode.ToString());
+                                tw.WriteString(pax.Hotel_BookingRefNo.ToString());
                             }
                             tw.WriteEndElement();
 
@@ -2790,7 +2791,7 @@ namespace VALDEDOR
                             }
                             else if (Type == TalviNex.En_BackOfficeType.Standard.ToString())
                             {
-                                tw.WriteString(Math.Round((pax.Tax + pax.ServiceFee).Value, 2).ToString());
+                                tw.WriteString(Math.Round((pax.Tax ?? 0) + (pax.ServiceFee ?? 0), 2).ToString());
                             }
                             tw.WriteEndElement();
 
@@ -3508,6 +3509,7 @@ namespace VALDEDOR
                         tw.WriteEndElement();
                     }
                     tw.WriteEndElement();
+                    tw.WriteEndElement();
                     #endregion
 
                     #endregion
@@ -3543,7 +3545,7 @@ namespace VALDEDOR
 
                 // The error output is appended to whatever XML was already written, then the
                 // document is ended and returned.
-                if (dt != null)
+                if (dt != null && dt.Count > 0)
                 {
                     tw.WriteStartElement("BookingMaster");
 
