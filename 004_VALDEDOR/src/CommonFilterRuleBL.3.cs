@@ -260,8 +260,7 @@ namespace VALDEDOR
                                 objHotelSearch.minprice = x.PriceFrom;
                                 objHotelSearch.minpricedescription = x.HotelName;
                                 // This pass builds comparison rows from unmarked results; the
-                                // second pass after marking overwrites them when a cheaper or
-                                // dearer hotel than the first one exists.
+                                // second pass after marking overwrites them.
                                 objMinimum = new TalviNex.TripPlanner.HotelComparisonDetails
                                 {
                                     Type = TalviNex.TripPlanner.ComparisonType.Min,
@@ -340,8 +339,8 @@ namespace VALDEDOR
                     }
 
                     // Recomputes min and max after policy marking so the comparison rows carry
-                    // final flags. When the first result is itself the cheapest or dearest, no
-                    // replacement happens and the earlier row built before marking is kept.
+                    // final flags. The first result's rows are always rebuilt, so they carry
+                    // final flags when it is itself the cheapest or dearest.
                     try
                     {
                         if (lstAirResult.Count > 0)
@@ -351,7 +350,7 @@ namespace VALDEDOR
                             lstAirResult.ForEach(delegate (TalviNex.Hotel.Hotel_Search_Result x)
                             {
                             // minPrice
-                            if (minPrice > x.PriceFrom)
+                            if (minPrice > x.PriceFrom || object.ReferenceEquals(x, lstAirResult[0]))
                                 {
                                     minPrice = x.PriceFrom;
                                     objMinimum = new TalviNex.TripPlanner.HotelComparisonDetails
@@ -367,7 +366,7 @@ namespace VALDEDOR
                                     };
                                 }
                                 // maxPrice
-                                if (maxPrice < x.PriceFrom)
+                                if (maxPrice < x.PriceFrom || object.ReferenceEquals(x, lstAirResult[0]))
                                 {
                                     maxPrice = x.PriceFrom;
                                     objMaximum = new TalviNex.TripPlanner.HotelComparisonDetails
@@ -540,7 +539,7 @@ namespace VALDEDOR
                         lstAirResult.ForEach(delegate (TalviNex.Insurance.Ins_Product_Quotation x)
                         {
                         // minPrice
-                        if (minPrice > x.Price)
+                        if (minPrice > x.Price || object.ReferenceEquals(x, lstAirResult[0]))
                             {
                                 minPrice = x.Price;
                                 objMinimum = new TalviNex.TripPlanner.InsuranceComparisonDetails
@@ -555,7 +554,7 @@ namespace VALDEDOR
                                 };
                             }
                             // maxPrice
-                            if (maxPrice < x.Price)
+                            if (maxPrice < x.Price || object.ReferenceEquals(x, lstAirResult[0]))
                             {
                                 maxPrice = x.Price;
                                 objMaximum = new TalviNex.TripPlanner.InsuranceComparisonDetails
@@ -593,12 +592,11 @@ namespace VALDEDOR
                     List<TalviNex.TripPlanner.MeetGreetComparisonDetails> lstHotel = new List<TalviNex.TripPlanner.MeetGreetComparisonDetails>();
                     TalviNex.TripPlanner.MeetGreetComparisonDetails objMinimum = new TalviNex.TripPlanner.MeetGreetComparisonDetails();
                     TalviNex.TripPlanner.MeetGreetComparisonDetails objMaximum = new TalviNex.TripPlanner.MeetGreetComparisonDetails();
-                    if (lstAirResult.Count > 0)
+                    // The seed is the first result in that set; when no result is in the set,
+                    // objmr is null and the seed is skipped.
+                    var objmr = lstAirResult.Where(x => x.Remark == "DXB_GMG" || x.Remark == "DXB_SMG" || x.Remark == "DXB_BMG" || x.Remark == "DXB_PAX_TRNS" || x.Remark == "DXB_FTRNS" || x.Remark == "DXB_MG_VISA_CAN").ToList().FirstOrDefault();
+                    if (objmr != null)
                     {
-                        // The seed is the first result in that set; if the list has results but
-                        // none in the set, objmr is null and the outer catch returns the list
-                        // without any session updates.
-                        var objmr = lstAirResult.Where(x => x.Remark == "DXB_GMG" || x.Remark == "DXB_SMG" || x.Remark == "DXB_BMG" || x.Remark == "DXB_PAX_TRNS" || x.Remark == "DXB_FTRNS" || x.Remark == "DXB_MG_VISA_CAN").ToList().FirstOrDefault();
                         objMeetGreetSearch.minprice = objmr.TotalBasePrice;
                         objMeetGreetSearch.minpricedescription = objmr.ProductName + " : " + objmr.ProductCategory;
                         objMinimum = new TalviNex.TripPlanner.MeetGreetComparisonDetails
@@ -719,17 +717,16 @@ namespace VALDEDOR
                         }
                     }
 
-                    if (lstAirResult.Count > 0)
+                    if (objmr != null)
                     {
-                        // Unlike the earlier seed, this one takes the first result of the whole
-                        // list, which may lie outside the Remark set; its price then bounds the
-                        // range without its row being built.
-                        decimal minPrice = lstAirResult[0].TotalBasePrice;
-                        decimal maxPrice = lstAirResult[0].TotalBasePrice;
+                        // Like the earlier seed, this one takes the first result in the Remark
+                        // set; its rows are always rebuilt with the final flags.
+                        decimal minPrice = objmr.TotalBasePrice;
+                        decimal maxPrice = objmr.TotalBasePrice;
                         lstAirResult.Where(x => x.Remark == "DXB_GMG" || x.Remark == "DXB_SMG" || x.Remark == "DXB_BMG" || x.Remark == "DXB_PAX_TRNS" || x.Remark == "DXB_FTRNS" || x.Remark == "DXB_MG_VISA_CAN").ToList().ForEach(delegate (TalviNex.MeetGreet.MeetGreet_Search_Result x)
                         {
                         // minPrice
-                        if (minPrice > x.TotalBasePrice)
+                        if (minPrice > x.TotalBasePrice || object.ReferenceEquals(x, objmr))
                             {
                                 minPrice = x.TotalBasePrice;
                                 objMinimum = new TalviNex.TripPlanner.MeetGreetComparisonDetails
@@ -744,7 +741,7 @@ namespace VALDEDOR
                                 };
                             }
                             // maxPrice
-                            if (maxPrice < x.TotalBasePrice)
+                            if (maxPrice < x.TotalBasePrice || object.ReferenceEquals(x, objmr))
                             {
                                 maxPrice = x.TotalBasePrice;
                                 objMaximum = new TalviNex.TripPlanner.MeetGreetComparisonDetails
@@ -759,8 +756,7 @@ namespace VALDEDOR
                                 };
                             }
                         });
-                        // When no filtered result beats the unfiltered first price, the rows from
-                        // before policy marking are kept.
+                        // Both rows are built after policy marking from filtered results.
                         lstHotel.Add(objMinimum);
                         lstHotel.Add(objMaximum);
                         TalviNex.TripPlanner.TripPlanner_MeetGreetSummary objTLHotelSummary = new TalviNex.TripPlanner.TripPlanner_MeetGreetSummary
