@@ -194,9 +194,9 @@ namespace VALDEDOR
             }
             catch (Exception)
             {
-                // On any failure the partial list gathered so far is returned, and the session is
+                // On any failure the exception is passed on to the caller, and the session is
                 // left untouched.
-                return results;
+                throw;
             }
         }
 
