@@ -44,7 +44,7 @@ namespace VALDEDOR
                                 {
                                     for (int index1 = 0; index1 < Airresult.AirResultFromTo.Count; ++index1)
                                     {
-                                        for (int index2 = 0; index2 < Airresult.AirResultFromTo.Count; ++index2)
+                                        for (int index2 = 0; index2 < Airresult.AirResultFromTo[index1].FlightDetails.Count(); ++index2)
                                         {
                                             // A rule matches only when every criterion holds. A
                                             // criterion left at 0, empty or "Any" is skipped.
@@ -61,7 +61,7 @@ namespace VALDEDOR
                                                 && (approvalRule.Air_Adult > 0 && objAirSearch.PaxType[0].Qty <= approvalRule.Air_Adult || approvalRule.Air_Adult == 0)
                                                 && (approvalRule.Air_Child > 0 && objAirSearch.PaxType[1].Qty <= approvalRule.Air_Child || approvalRule.Air_Child == 0))
                                             {
-                                                // A matching segment clears the flag, so the result
+                                                // A matching segment clears the flag, so a rule
                                                 // reports a strict-filter violation only when the
                                                 // last combination checked did not match. The
                                                 // matched flag stops the outer loop after the
@@ -79,6 +79,8 @@ namespace VALDEDOR
                                         if (matched)
                                             break;
                                     }
+                                    if (flag)
+                                        break;
                                 }
                             }
                         }
@@ -157,7 +159,7 @@ namespace VALDEDOR
 								{
 									for (int index1 = 0; index1 < Airresult.AirResultFromTo.Count; ++index1)
 									{
-										for (int index2 = 0; index2 < Airresult.AirResultFromTo.Count; ++index2)
+										for (int index2 = 0; index2 < Airresult.AirResultFromTo[index1].FlightDetails.Count(); ++index2)
 										{
 											if ((approvalRule.Air_Amount > 0 && Airresult.NetPrice <= approvalRule.Air_Amount || approvalRule.Air_Amount == 0)
 												&& (!string.IsNullOrEmpty(approvalRule.Air_AirlineCode) && Airresult.AirResultFromTo[0].AirlineCode == approvalRule.Air_AirlineCode || string.IsNullOrEmpty(approvalRule.Air_AirlineCode))
@@ -178,10 +180,12 @@ namespace VALDEDOR
 										}
 										// Leaving once the flag is set keeps an earlier leg's
 										// match from being overwritten by later legs. Later rules
-										// can still change the flag.
+										// are then skipped.
 										if (flag)
 											break;
 									}
+									if (flag)
+										break;
 								}
 							}
 						}
@@ -357,12 +361,13 @@ namespace VALDEDOR
 					List<TalviNex.Hotel.Hotel_Search_Result> segmentLst = new List<TalviNex.Hotel.Hotel_Search_Result>();
 					if (attribute == TalviNex.En_CommonAttributes.HotelStarRating.ToString())
 					{
-						int star = (int)attrvalue;
+						int star = Convert.ToInt16(attributeValue.Replace("#", ""));
 						// For the "less" variant the minimum is replaced by the cheapest starting
 						// price among cached results with that star category. If no result has
 						// that category, Min throws and the method returns false. The margin below
-						// is still the value computed from the request minimum.
+						// is recomputed from that per-category minimum.
 						MinValue = hotellistresult.Where(x => x.HotelCategory == star).ToList().Min(x => x.PriceFrom);
+						recvvalue = (hotelResult.PriceFrom - MinValue);
 					}
 					else
 						return false;
@@ -479,7 +484,7 @@ namespace VALDEDOR
 					}
 					else if (Operation == "!=")
 					{
-						result = AttributeValue != AttributeValueData ? true : false;
+						result = AttributeValue.Replace("#", "") != AttributeValueData ? true : false;
 					}
 					else if (Operation == "NotIn")
 					{
