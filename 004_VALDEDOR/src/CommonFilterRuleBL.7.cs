@@ -113,9 +113,9 @@ namespace VALDEDOR
                 }
                 else if (attribute == "MaxAmount")
                 {
-                    // Prices are parsed as Int16, so a rule amount above 32767 throws and the rule
+                    // Prices are parsed as Int32; a non-numeric rule amount throws and the rule
                     // evaluates to false through the catch.
-                    int price = Convert.ToInt16(attributeValue.Replace("#", ""));
+                    int price = Convert.ToInt32(attributeValue.Replace("#", ""));
 
 
                     if (operation == "=" || operation == "EqualTo" || operation == "In")
@@ -167,7 +167,7 @@ namespace VALDEDOR
                        if (attribute==En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) == attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue)  == attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) == attVal);
 
                     }
                     else if (operation == "!=" || operation == "NotEqualTo" || operation == "NotIn")
@@ -175,35 +175,35 @@ namespace VALDEDOR
                        if (attribute == En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) != attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue) != attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) != attVal);
                     }
                     else if (operation == "GreaterThan")
                     {
                         if (attribute == En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) > attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue) > attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) > attVal);
                     }
                     else if (operation == "GreaterOrEqualTo")
                     {
                         if (attribute == En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) >= attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue) >= attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) >= attVal);
                     }
                     else if (operation == "LessThan")
                     {
                         if (attribute == En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) < attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue) < attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) < attVal);
                     }
                     else if (operation == "LessThanOrEqualTo")
                     {
                         if (attribute == En_CommonAttributes.PricePercentCompare.ToString())
                             return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) <= attVal);
                         else
-                            return _roomType.RateBasisList.All(x => (x.NetPrice - minValue) <= attVal);
+                            return _roomType.RateBasisList.All(x => ((x.NetPrice - minValue) / minValue * 100) <= attVal);
                     }
                 }
                 // Attributes with no branch or an unmatched operation fall through to false.
@@ -493,12 +493,13 @@ namespace VALDEDOR
                                 {
                                     if (ObjApprovalRule.StrictFilter ?? false)
                                     {
-
+                                        objCountry = new Country();
+                                        objCity = new City();
                                         if (!string.IsNullOrEmpty(ObjApprovalRule.Hotel_Country))
                                         {
-                                            // objCountry and objCity keep values from earlier
-                                            // rules when a later rule leaves the field empty, so a
-                                            // rule can be judged against another rule's location.
+                                            // objCountry and objCity start empty for each rule, so
+                                            // a rule that leaves the field empty does not take an
+                                            // earlier rule's location.
                                             objCountry = HotelCommonBL.FetchHotelCountryById(ObjApprovalRule.Hotel_Country);
                                         }
 
