@@ -62,11 +62,12 @@ namespace VALDEDOR
                                     if (objApprovalRule.StrictFilter == true)
                                     {
                                         // Check country and city
+                                        country = new Country();
+                                        city = new City();
                                         if (!string.IsNullOrEmpty(objApprovalRule.Hotel_Country))
                                         {
-                                            // country and city are created once, before the loop.
-                                            // A rule that names no country keeps whatever an
-                                            // earlier rule fetched. An empty name on both means
+                                            // country and city start empty for each rule.
+                                            // An empty name on both means
                                             // the location checks pass.
                                             country = HotelCommonBL.FetchHotelCountryById(objApprovalRule.Hotel_Country);
                                         }
@@ -166,6 +167,8 @@ namespace VALDEDOR
                                     if (objApprovalRule.DirectBooking == true)
                                     {
                                         // Check country and city
+                                        country = new Country();
+                                        city = new City();
                                         if (!string.IsNullOrEmpty(objApprovalRule.Hotel_Country))
                                         {
                                             country = HotelCommonBL.FetchHotelCountryById(objApprovalRule.Hotel_Country);
@@ -262,10 +265,8 @@ namespace VALDEDOR
                 string pattern = "";
                 if (attribute == "MaxAmount")
                 {
-                    // The '#' is stripped, and Convert.ToInt16 accepts only whole numbers in the
-                    // Int16 range. A value such as "#150.50" or "#40000" throws, and the result is
-                    // false.
-                    decimal _price = Convert.ToInt16(attributeValue.Replace("#", ""));
+                    // The '#' is stripped and the rest is read as a decimal amount.
+                    decimal _price = Convert.ToDecimal(attributeValue.Replace("#", ""));
                     decimal Price = InsuranceResult.Price;
                     // "In" is treated as equality and "NotIn" as inequality, because a single
                     // amount is being compared.
@@ -548,9 +549,8 @@ namespace VALDEDOR
                 string pattern = "";
                 if (attribute == "MaxAmount")
                 {
-                    // Whole Int16 values only. A decimal or a larger amount throws, and the check
-                    // returns false.
-                    decimal _price = Convert.ToInt16(attributeValue.Replace("#", ""));
+                    // The '#' is stripped and the rest is read as a decimal amount.
+                    decimal _price = Convert.ToDecimal(attributeValue.Replace("#", ""));
                     decimal Price = meetGreetResult.TotalBasePrice;
                     if (operation == "=" || operation == "EqualTo" || operation == "In")
                         CheckStatus = (Price == _price);
