@@ -267,8 +267,8 @@ namespace VALDEDOR
 			bool isLPOAllow = false;
 			if (IsStrictFilter == false && IsDirectBooking == false)
 			{
-				// Declared outside the rule loop, so a country or city fetched for one rule stays
-				// in place for later rules that leave those fields empty.
+				// Reset for each rule, so a country or city fetched for one rule does not carry
+				// into later rules that leave those fields empty.
 				MELTAFEN.Models.Country objCoutry = new MELTAFEN.Models.Country();
 				MELTAFEN.Models.City objCity = new MELTAFEN.Models.City();
 				// Destination is split as "City, Country". Index 0 is compared to the city name
@@ -290,6 +290,8 @@ namespace VALDEDOR
 							var objApprolRule = VALDEDOR.ApprovalDetails.ApprovalRuleBL.FetchById(Convert.ToInt32(item));
 							if (objApprolRule != null)
 							{
+								objCoutry = new MELTAFEN.Models.Country();
+								objCity = new MELTAFEN.Models.City();
 								if (!string.IsNullOrEmpty(objApprolRule.Hotel_Country))
 								{
 									objCoutry = VALDEDOR.Hotel.HotelCommonBL.FetchHotelCountryById(objApprolRule.Hotel_Country);
