@@ -59,7 +59,7 @@ namespace VALDEDOR
                                 manobjAirSearch.ReturnDate = item.ArrivalOn;
                                 manobjAirSearch.ReturnTime = item.ArrivalTime;
                                 manobjAirSearch.AirSegment2Class = item.ReturnSegment;
-                                manobjAirSearch.AirSegment2AirLine = item.ReturnAirLine.Split('(', ')')[1];
+                                manobjAirSearch.AirSegment2AirLine = item.ReturnAirLine.Length > 2 ? item.ReturnAirLine.Split('(', ')')[1] : item.ReturnAirLine;
                             }
                         }
                         else if (FCountersearch == 2)
@@ -242,6 +242,7 @@ namespace VALDEDOR
                     int pcount = 0;
                     foreach (var PaxList in objAirSearch.PaxType)
                     {
+                        bool paxMatched = lsttemplatepax.Any(p => p.Type == (pcount == 0 ? En_PaxType.Adult : pcount == 1 ? En_PaxType.Child : En_PaxType.Infant).ToString());
                         foreach (var tempPax in lsttemplatepax)
                         {
                             if (PaxList.BaseFare != 0 && pcount == 0)
@@ -260,7 +261,7 @@ namespace VALDEDOR
                                     tempPax.Penalty = PaxList.Penalty;
                                     dataContext.TemplatePaxDetails.Update(tempPax);
                                 }
-                                else
+                                else if (!paxMatched && tempPax == lsttemplatepax.Last())
                                 {
                                     TemplatePaxDetails temppax = new TemplatePaxDetails();
                                     temppax.Type = PaxList.ADTPaxType.ToString();
@@ -292,7 +293,7 @@ namespace VALDEDOR
                                     tempPax.Penalty = PaxList.Penalty;
                                     dataContext.TemplatePaxDetails.Update(tempPax);
                                 }
-                                else
+                                else if (!paxMatched && tempPax == lsttemplatepax.Last())
                                 {
                                     TemplatePaxDetails temppax = new TemplatePaxDetails();
                                     temppax.Type = PaxList.ChildPaxType.ToString();
@@ -324,7 +325,7 @@ namespace VALDEDOR
                                     tempPax.Penalty = PaxList.Penalty;
                                     dataContext.TemplatePaxDetails.Update(tempPax);
                                 }
-                                else
+                                else if (!paxMatched && tempPax == lsttemplatepax.Last())
                                 {
                                     TemplatePaxDetails temppax = new TemplatePaxDetails();
                                     temppax.Type = En_PaxType.Infant.ToString();
@@ -402,7 +403,7 @@ namespace VALDEDOR
                                             manobjAirSearch.ReturnDate = item.ArrivalOn;
                                             manobjAirSearch.ReturnTime = item.ArrivalTime;
                                             manobjAirSearch.AirSegment2Class = item.ReturnSegment;
-                                            manobjAirSearch.AirSegment2AirLine = item.ReturnAirLine.Split('(', ')')[1];
+                                            manobjAirSearch.AirSegment2AirLine = item.ReturnAirLine.Length > 2 ? item.ReturnAirLine.Split('(', ')')[1] : item.ReturnAirLine;
                                         }
                                     }
                                     else if (FCountersearch == 2)
