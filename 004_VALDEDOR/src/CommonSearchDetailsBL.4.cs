@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Http;
+using Microsoft.EntityFrameworkCore;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using TalviNex;
@@ -497,8 +498,8 @@ namespace VALDEDOR
                         // The source row is reloaded in a fresh context for every date. Each copy
                         // therefore starts from the stored values rather than from the changes
                         // made in the previous iteration.
-                        objManualSearch = objEntity.ManualSearchDetails.Where(c => c.ManualSearchId == SearchId).FirstOrDefault();
-                        lstTemplatePaxDetails = objEntity.TemplatePaxDetails.Where(c => c.SearchId == SearchId).ToList();
+                        objManualSearch = objEntity.ManualSearchDetails.AsNoTracking().Where(c => c.ManualSearchId == SearchId).FirstOrDefault();
+                        lstTemplatePaxDetails = objEntity.TemplatePaxDetails.AsNoTracking().Where(c => c.SearchId == SearchId).ToList();
 
                         // Diff is the first leg's travel time in days, fractions included.
                         // Departure at 10:00 on day 1 and arrival at 06:00 on day 2 gives 0.833,
