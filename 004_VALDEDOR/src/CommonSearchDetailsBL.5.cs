@@ -68,13 +68,12 @@ namespace VALDEDOR
                                 objSearchDetails.AirToCity2 = objFare.ArrivalLocation;
                                 objSearchDetails.DepartureDate2 = objFare.DepartureOn;
                                 objSearchDetails.DepartureTime2 = objFare.DepartureTime;
-                                // The second sector takes its class and airline from the return
-                                // fields of its FareLocation, not from Segment and AirLine as
-                                // sectors 3 to 6 do. Both slots share the AirSegment2 columns, so
+                                // The second sector takes its class and airline from Segment and
+                                // AirLine, as sectors 3 to 6 do. Both slots share the AirSegment2 columns, so
                                 // a round trip and a second multi-city leg fill the same two
                                 // columns.
-                                objSearchDetails.AirSegment2Class = objFare.ReturnSegment;
-                                objSearchDetails.AirSegment2AirLine = objFare.ReturnAirLine;
+                                objSearchDetails.AirSegment2Class = objFare.Segment;
+                                objSearchDetails.AirSegment2AirLine = objFare.AirLine;
                             }
                             else if (sectorCount == 3)
                             {
