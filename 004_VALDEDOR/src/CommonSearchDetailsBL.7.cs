@@ -197,10 +197,9 @@ namespace VALDEDOR
                         // check.
                         if (!string.IsNullOrEmpty(objVisaSearch.VisaDepartureDate.ToString()))
                         {
-                            // This skips the default DateTime by comparing its text. That text
-                            // follows the current culture's date format, so the match depends on
-                            // that format.
-                            if (objVisaSearch.VisaDepartureDate.ToString() != "01/01/0001 00:00:00")
+                            // This skips the default DateTime by comparing it with
+                            // DateTime.MinValue, so the match does not depend on the culture.
+                            if (objVisaSearch.VisaDepartureDate != DateTime.MinValue)
                             {
                                 searchdetail.Visa_DepartureDate = objVisaSearch.VisaDepartureDate;
                             }
