@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Http;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
@@ -190,9 +191,9 @@ namespace VALDEDOR
                         List<TemplatePaxDetails> templatePaxDetails = new List<TemplatePaxDetails>();
                         // Returns null when there is no template with this id. The name built on
                         // the next line then throws.
-                        template = dbcontext.ManualSearchDetails.Where(a => a.ManualSearchId == manualCopyDetail.TemplateId).FirstOrDefault();
+                        template = dbcontext.ManualSearchDetails.AsNoTracking().Where(a => a.ManualSearchId == manualCopyDetail.TemplateId).FirstOrDefault();
 
-                        templatePaxDetails = dbcontext.TemplatePaxDetails.Where(a => a.SearchId == manualCopyDetail.TemplateId).ToList();
+                        templatePaxDetails = dbcontext.TemplatePaxDetails.AsNoTracking().Where(a => a.SearchId == manualCopyDetail.TemplateId).ToList();
 
                         // For example, a template named "Fare" with PNR "ABC123" gives
                         // "Fare-ABC123".
