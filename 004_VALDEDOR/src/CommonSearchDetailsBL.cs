@@ -78,7 +78,7 @@ namespace VALDEDOR
                                     searchdetails.DepartureDate2 = item.DepartureOn;
                                     searchdetails.DepartureTime2 = item.DepartureTime;
                                     searchdetails.AirSegment2Class = item.Segment;
-                                    searchdetails.AirSegment2AirLine = item.ReturnAirLine;
+                                    searchdetails.AirSegment2AirLine = item.AirLine;
                                     if (objAirSearch.IsManualBooking_Flight)
                                     {
                                         searchdetails.ArrivalDate2 = item.ArrivalDate;
@@ -627,13 +627,14 @@ namespace VALDEDOR
                         searchdetails.SubAgencyId = HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()) != null ? Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString())) : 0;
                         searchdetails.UserId = HttpContextHelper.Current.Session.GetString(En_Session.UserId.ToString()) != null ? Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.UserId.ToString())) : 0;
                         searchdetails.BookingType = En_BookingType.paynow.ToString(); //if Direct Booking paynow
-                        // The search row and its passenger rows are added together and saved in
-                        // one SaveChanges inside the transaction.
+                        // The search row is saved first so its SearchId is filled, then its
+                        // passenger rows are saved, all inside the transaction.
                         entities.SearchDetails.Add(searchdetails);
+                        entities.SaveChanges();
 
                         foreach (var lst in paxlist)
                         {
-                            // SearchId is read here before SaveChanges has run on this row.
+                            // SearchId is read here after SaveChanges has run on this row.
                             lst.SearchId = searchdetails.SearchId;
                             entities.TemplatePaxDetails.Add(lst);
                         }
