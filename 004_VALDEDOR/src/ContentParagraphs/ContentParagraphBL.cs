@@ -13,10 +13,9 @@ namespace VALDEDOR.ContentParagraphs
   public static  class ContentParagraphBL
     {
         /// <summary>
-        /// Read once when the class is first used, so this reflects the session of the first
-        /// request only, not of later requests.
+        /// Read from the current request's session on each access.
         /// </summary>
-        public static int languageId = Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LanguageId.ToString()));
+        public static int languageId => Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LanguageId.ToString()));
 
     
         public static List<ContentParagraph> FetchGrpContentList(string GroupName, int LanguageId)
