@@ -70,7 +70,7 @@ namespace VALDEDOR
             {
                 using (STPEntities dbContext = new STPEntities())
                 {
-                    return dbContext.Country.Where(c => c.CountryCode == CountryCode).FirstOrDefault().CountryCode_UN;
+                    return dbContext.Country.Where(c => c.CountryCode == CountryCode).FirstOrDefault()?.CountryCode_UN;
                 }
             }
             return null;
@@ -82,7 +82,7 @@ namespace VALDEDOR
             {
                 using (STPEntities dbContext = new STPEntities())
                 {
-                    if (dbContext.Country.Where(c => c.CountryName.Contains(CountryName)) != null)
+                    if (dbContext.Country.Where(c => c.CountryName.Contains(CountryName)).Any())
                         return dbContext.Country.Where(c => c.CountryName.Contains(CountryName)).FirstOrDefault().CountryCode_UN;
                 }
             }
@@ -95,7 +95,7 @@ namespace VALDEDOR
             {
                 using (STPEntities dbContext = new STPEntities())
                 {
-                    if (dbContext.Country.Where(c => c.CountryName.Contains(CountryName)) != null)
+                    if (dbContext.Country.Where(c => c.CountryName.Contains(CountryName)).Any())
                         return dbContext.Country.Where(c => c.CountryName.Contains(CountryName)).FirstOrDefault().CountryCode;
                 }
             }
@@ -110,7 +110,7 @@ namespace VALDEDOR
                 using (STPEntities dbContext = new STPEntities())
                 {
                     {
-                        return dbContext.Country.Where(c => c.CountryCode == CountryCode && c.LanguageId == 1).FirstOrDefault().CountryName;
+                        return dbContext.Country.Where(c => c.CountryCode == CountryCode && c.LanguageId == 1).FirstOrDefault()?.CountryName;
                     }
                 }
             }
