@@ -375,6 +375,7 @@ namespace VALDEDOR
     // Returns the name of the best eligible A2A coupon code, or empty string if none qualify.
     public static string GetEligibleA2aVisaCouponCodeNameOnSearchEvent(TalviNex.Visa.Visa_Search_RQ objVisa_Search_RQ)
     {
+        if (objVisa_Search_RQ == null || string.IsNullOrEmpty(objVisa_Search_RQ.A2ASuperPNR)) return "";
         // Look up the flight booking to calculate how many days since the flight was booked.
         var flightBooking = BookingBL.FetchByMasterPNRAndBookingtype(long.Parse(objVisa_Search_RQ.A2ASuperPNR), En_BookingType.Flight.ToString(), En_Provider.Air.ToString());
         // Only flight bookings from the Air provider under this PNR count. Without one there is no
@@ -493,12 +494,12 @@ namespace VALDEDOR
             decimal amount = 0;
 
             // The discount amount comes from the first AutoDiscount rule whose CouponCode text
-            // contains "#" followed by the chosen coupon's ID.
+            // contains the chosen coupon's ID wrapped as "#id#".
             VisaServicefee? discountRule = _lstVisaServicefee
 
         .Where(x => x.SFtype == "AutoDiscount"
                  && !string.IsNullOrEmpty(x.CouponCode)
-                 && x.CouponCode.Contains("#" + coupon.CouponCodeId.ToString()))
+                 && x.CouponCode.Contains("#" + coupon.CouponCodeId.ToString() + "#"))
         .FirstOrDefault();
             if (discountRule != null)
             {
