@@ -42,9 +42,9 @@ namespace VALDEDOR
                         if (count > 0 && count < 2)
                         {
 
-                            // The sync date is sent as a two-digit-year MM/dd/yy string, so the
-                            // database must parse it in that form, e.g. 03/07/24.
-                            db.Database.ExecuteSqlRaw("Update SubAgency set BOCreditLimit={0},syncdate={1}  where GLAccountNo={2} ", BOCreditLimit, SyncDate.ToString("MM/dd/yy"), CustomerId);
+                            // The sync date is sent as a date-only parameter, so the database
+                            // receives it without any text parsing.
+                            db.Database.ExecuteSqlRaw("Update SubAgency set BOCreditLimit={0},syncdate={1}  where GLAccountNo={2} ", BOCreditLimit, SyncDate.Date, CustomerId);
 
                         }
                         else if (count > 1)
@@ -64,7 +64,7 @@ namespace VALDEDOR
                                      }).Count();
                             if (count > 0 && count < 2)
                             {
-                                db.Database.ExecuteSqlRaw("Update Corporate set BOCreditLimit={0},syncdate={1}  where GLAccountNo={2} ", BOCreditLimit, SyncDate.ToString("MM/dd/yy"), CustomerId);
+                                db.Database.ExecuteSqlRaw("Update Corporate set BOCreditLimit={0},syncdate={1}  where GLAccountNo={2} ", BOCreditLimit, SyncDate.Date, CustomerId);
                             }
                             else if (count > 1)
                             {
