@@ -522,6 +522,10 @@ namespace VALDEDOR.DynamicPackage
                         }
                         catch
                         {
+                            foreach (var qcEntry in talviNex.ChangeTracker.Entries<BookPaxQC>().Where(e => e.State == Microsoft.EntityFrameworkCore.EntityState.Added).ToList())
+                            {
+                                qcEntry.State = Microsoft.EntityFrameworkCore.EntityState.Detached;
+                            }
                         }
                         // This final save writes any pending changes before the commit.
                         talviNex.SaveChanges();
@@ -544,9 +548,9 @@ namespace VALDEDOR.DynamicPackage
                 errorMessage += " [" + string.Format(Resources.GetResourceString("Error.TicketIssueMessage"), "", "") + "]";
                 ErrorLogBL.LogError(En_STP_Module.Flight, En_ErrorType.Error, errorMessage, true, ex);
 
-                // Both paths return true, so a failure shows only in the error log, which records
-                // it under the Flight module.
-                return true;
+                // A failure is recorded in the error log under the Flight module and reported to
+                // the caller as false.
+                return false;
             }
         }
 
