@@ -49,8 +49,9 @@ namespace VALDEDOR.DynamicPackage
                     {
                         Decimal AmountTobePaid = 0;
 
-                        // TotalAmount starts at zero and is not changed anywhere before the Paid
-                        // amount is taken from it. AdditionalFee is the per-person profit times
+                        // TotalAmount stays zero, as each service booking of the package carries
+                        // its own; the package price is held in ServiceFee and NetAmount, and the
+                        // Paid amount is taken from NetAmount. AdditionalFee is the per-person profit times
                         // the traveller count (profit 50 with 3 travellers gives 150), and it
                         // stays null when no profit is set. TravelDate and Hotel_Checkout come
                         // from the first date flagged as selected; if no date is flagged,
@@ -80,11 +81,11 @@ namespace VALDEDOR.DynamicPackage
                             Is_Booking_Success = PaymentSuccess,
                         };
 
-                        // Only online payments copy TotalAmount into Paid; every other payment
+                        // Only online payments copy NetAmount into Paid; every other payment
                         // type records zero as paid.
                         if (Passenger.PaymentType == En_PaymentType.Online)
                         {
-                            AmountTobePaid = objBookMaster.TotalAmount;
+                            AmountTobePaid = objBookMaster.NetAmount;
                         }
                         objBookMaster.Paid = AmountTobePaid;
 
