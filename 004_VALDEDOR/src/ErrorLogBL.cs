@@ -97,9 +97,12 @@ namespace VALDEDOR
                             // the check above tests SessionPaxDetails.
                             TalviNex.Insurance.PassengerDetailsRequest _PaxDetailsSessionRQ = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.INS_SessionPaxDetails.ToString());
 
-                            PaxName = _PaxDetailsSessionRQ.PassengerDetails[0].FirstName + " " + _PaxDetailsSessionRQ.PassengerDetails[0].SurName;
-                            PaxEmail = _PaxDetailsSessionRQ.Email;
-                            PaxContactNo = _PaxDetailsSessionRQ.Phone_CountryCode + " " + _PaxDetailsSessionRQ.Phone_AreaCode + _PaxDetailsSessionRQ.Phone_PhoneNumber;
+                            if (_PaxDetailsSessionRQ != null)
+                            {
+                                PaxName = _PaxDetailsSessionRQ.PassengerDetails[0].FirstName + " " + _PaxDetailsSessionRQ.PassengerDetails[0].SurName;
+                                PaxEmail = _PaxDetailsSessionRQ.Email;
+                                PaxContactNo = _PaxDetailsSessionRQ.Phone_CountryCode + " " + _PaxDetailsSessionRQ.Phone_AreaCode + _PaxDetailsSessionRQ.Phone_PhoneNumber;
+                            }
                         }
 
                         error.PaxEmail = PaxEmail;
