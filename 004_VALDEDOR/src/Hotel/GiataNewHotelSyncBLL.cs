@@ -99,8 +99,7 @@ namespace VALDEDOR.Hotel
 
         private void ExecuteUpdate(SqlConnection conn, GiataHotelPropertyDto h, DateTime now)
         {
-            // Rezlive is not in this SET list, so an existing row keeps its stored Rezlive value.
-            // The @Rezlive parameter is still added and is simply unused.
+            // Rezlive is in this SET list, so an existing row takes the provider's current Rezlive value.
             using var cmd = new SqlCommand(@"
                 UPDATE [dbo].[GiataHotel] SET
                     [HotelName]        = @HotelName,
@@ -124,6 +123,7 @@ namespace VALDEDOR.Hotel
                     [TBO]              = @TBO,
                     [HotelRack]        = @HotelRack,
                     [Ibyta]            = @Ibyta,
+                    [Rezlive]          = @Rezlive,
                     [TravelPortHotel]  = @TravelPortHotel,
                     [StarRating]       = @StarRating,
                     [CountryCode]      = @CountryCode,
