@@ -777,7 +777,7 @@ namespace VALDEDOR.Hotel
                         {
                             // For sub-agents, only the booking-level fee is set, and the room
                             // prices stay as they are.
-                            Hotel_Search_RQ.Selected_SubAgentFee = Priceup;
+                            Hotel_Search_RQ.Selected_SubAgentFee = AgentFee - Hotel_Search_RQ.Selected_NetTotal;
                         }
                     }
                     // The net total is forced to the requested amount, whatever rounding or user
