@@ -46,9 +46,10 @@ namespace VALDEDOR.Hotel
             using (var OBVATOModel = new MELTAFEN.Data.STPEntities())
             {
                 // The whole table is loaded and filtered in memory. The name test is a substring
-                // match, so more than one active hit makes SingleOrDefault throw. No hit returns
-                // null.
-                Hotel_Amenities Model = OBVATOModel.Hotel_Amenities.ToList().Where(c => (c.AmenitiesName.Contains(AmenityName) && c.IsActive == true)).SingleOrDefault();
+                // match; an exact name match is preferred, otherwise more than one active hit makes
+                // SingleOrDefault throw. No hit returns null.
+                List<Hotel_Amenities> Matches = OBVATOModel.Hotel_Amenities.ToList().Where(c => (c.AmenitiesName.Contains(AmenityName) && c.IsActive == true)).ToList();
+                Hotel_Amenities Model = Matches.FirstOrDefault(c => c.AmenitiesName == AmenityName) ?? Matches.SingleOrDefault();
                 return Model;
             }
         }
