@@ -1162,14 +1162,14 @@ namespace VALDEDOR.Hotel
                                                 string SetCode = string.Empty;
                                                 if (getBkCode.Contains('|'))
                                                 {
-                                                    // Split segments are chosen with the 1-based room
-                                                    // counter as a 0-based index. With "A|B|C", room 1
-                                                    // gets "B", room 2 gets "C", and room 3 falls back
-                                                    // to segment 0, "A". A value without '|' is used for
-                                                    // every room.
-                                                    if (getBkCode.Split("|").Count() > roomNmberCount)
+                                                    // Split segments are chosen by room number. With
+                                                    // "A|B|C", room 1 gets "A", room 2 gets "B", and
+                                                    // room 3 gets "C". Rooms beyond the segment count
+                                                    // fall back to segment 0. A value without '|' is
+                                                    // used for every room.
+                                                    if (getBkCode.Split("|").Count() > roomNmberCount - 1)
                                                     {
-                                                        SetCode = getBkCode.Split("|")[roomNmberCount];
+                                                        SetCode = getBkCode.Split("|")[roomNmberCount - 1];
                                                     }
                                                     else
                                                     {
