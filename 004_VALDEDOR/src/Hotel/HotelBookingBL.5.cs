@@ -90,10 +90,10 @@ namespace VALDEDOR.Hotel
                         }
                         bookMaster.QuotationDetailId = roomDetail_Result.HotelDetail.QuotationDetailId;
                         bookMaster.BookingDetail = bookingCode;
-                        // The stub with only the key is attached first so Update can take over the
-                        // detached session copy; the remaining writes on this context all belong
+                        // The detached session copy is attached first and then marked modified by
+                        // Update; the remaining writes on this context all belong
                         // to this one instance.
-                        dbAhbContext.BookMaster.Attach(new BookMaster() { BookingId = bookMaster.BookingId });
+                        dbAhbContext.BookMaster.Attach(bookMaster);
                         dbAhbContext.BookMaster.Update(bookMaster);
                         dbAhbContext.SaveChanges();
 
