@@ -692,9 +692,8 @@ namespace VALDEDOR.Hotel
                                     // Running base total across passengers. It feeds the header
                                     // TotalAmount and is never added as a row itself.
                                     bookingPaxDetail.BaseFare = (bookingPaxDetail.BaseFare == null ? 0.00M : bookingPaxDetail.BaseFare) + (bookingPaxDetail1.BaseFare);
-                                    // VAT is computed on the running base total, not on this
-                                    // passenger's own base.
-                                    vatAmountt = Convert.ToDecimal(((bookingPaxDetail.BaseFare) * (bookingPaxDetail1.VATRate == null ? 0.00M : bookingPaxDetail1.VATRate)) / VAT);
+                                    // VAT is computed on this passenger's own base.
+                                    vatAmountt = Convert.ToDecimal(((bookingPaxDetail1.BaseFare) * (bookingPaxDetail1.VATRate == null ? 0.00M : bookingPaxDetail1.VATRate)) / VAT);
                                     bookingPaxDetail1.VATAmount = vatAmountt;
                                     bookingPaxDetail.inputVAT = vatAmountt;
                                     bookingPaxDetail1.Total = (Refundtotalamount / totalPaxCount) - bookingPaxDetail1.Total + (bookingOld.UCCF_Payment) + (isInsBookingRefunded ? -bookingPaxDetail1.RefundInsurancePrice : 0) + svfee;
@@ -751,8 +750,8 @@ namespace VALDEDOR.Hotel
                             bookingOld.UserId = UserId;
                             bookingOld.BookDate = DateTime.Now;
                             bookingOld.TotalAmount = Convert.ToDecimal(bookingPaxDetail.BaseFare);
-                            // NetAmount adds the last computed VAT on top of the aggregate Total.
-                            bookingOld.NetAmount = Convert.ToDecimal(bookingPaxDetail.Total) + vatAmountt;
+                            // NetAmount is the aggregate Total, which already includes VAT.
+                            bookingOld.NetAmount = Convert.ToDecimal(bookingPaxDetail.Total);
                             // Only the exact code gets a zero invoice. Bookings routed by the
                             // "Sabre" name match take the computed invoice instead.
                             if (supplier == TalviNex.OBVATOStaticData.SABRECode)
@@ -761,7 +760,7 @@ namespace VALDEDOR.Hotel
                             }
                             else
                             {
-                                bookingOld.InvoiceAmount = Convert.ToDecimal(bookingPaxDetail.Total) + vatAmountt;
+                                bookingOld.InvoiceAmount = Convert.ToDecimal(bookingPaxDetail.Total);
                             }
                             bookingOld.IssueDate = DateTime.Today.Date;
                             // The external cancel is sent only when a token is stored. It uses the
@@ -785,10 +784,10 @@ namespace VALDEDOR.Hotel
 
                             // This reads back the rows of the reversing booking, which was
                             // committed above.
-                            List<BookPaxDetails> bookPaxDetailslist = BookingBL.Fetch_By_BookingID(bookingid);
+                            List<BookPaxDetails> bookPaxDetailslist = BookingBL.Fetch_By_BookingID(bookingOld.BookingId);
                             decimal totalrefund = 0.00M;
                             string refundreqno = "";
-                            foreach (BookPaxDetails refundPaxDetail in bookPaxDetailslist.Where(c => c.BookingId == bookingid))
+                            foreach (BookPaxDetails refundPaxDetail in bookPaxDetailslist.Where(c => c.BookingId == bookingOld.BookingId))
                             {
                                 Hotel_Search_RQ criteria = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(TalviNex.En_Session.CurSearchCriteria.ToString());
                                 if (refundPaxDetail.Total != null)
