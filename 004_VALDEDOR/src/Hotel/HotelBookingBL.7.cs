@@ -84,11 +84,14 @@ namespace VALDEDOR.Hotel
                         else
                         {
                             HttpContextHelper.Current.Session.SetString(TalviNex.En_Session.CustomErrorMessage.ToString(), ErrorHandling.CustomErrorMessage(En_ExceptionType.Error, MethodBase.GetCurrentMethod(), new Exception(_cancelChargeResponse[1].ToString()), En_Provider.STFS.ToString()));
-                            // When DOTW fails to return charges, -1 is used as the charge, and the
-                            // cancellation is still sent below.
+                            // When DOTW fails to return charges, -1 marks the charge, and no
+                            // cancellation is sent below.
                             _cancelBookingCharges = -1;
                         }
-                        _voidResult = ObbeMex.Hotel.Hotel_ConfirmBookingWS.CancelBookingDOTW(bookingCode, deadLineAmount, (int)currentRecord.SearchId);
+                        if (_cancelBookingCharges >= 0)
+                        {
+                            _voidResult = ObbeMex.Hotel.Hotel_ConfirmBookingWS.CancelBookingDOTW(bookingCode, _cancelBookingCharges, (int)currentRecord.SearchId);
+                        }
                     }
                     // All records are written only when the supplier reply contains "success" in
                     // any case. An empty reply, or a supplier with no branch above, returns the
@@ -142,10 +145,9 @@ namespace VALDEDOR.Hotel
                                 // becomes -170.
                                 bookingPax.BaseFare = (((_cancelBookingCharges / countPassenger) - (bookingPax.BaseFare)) + (currentRecord.UCCF_Payment) + (refundedInsuranceAmmount)) + (heApplyInsuranceRefundOnDeleteBookPax ? -bookingPax.RefundInsurancePrice : 0);
                                 currentBookingPax.BaseFare = (currentBookingPax.BaseFare ?? 0) + bookingPax.BaseFare;
-                                // VAT is taken on the running sum of refund fares, not on this
-                                // guest's fare alone. With 2 guests at -170 and VATRate 15, the
-                                // second guest gets (-340 * 15) / 100 = -51.
-                                inputVAT = Convert.ToDecimal((currentBookingPax.BaseFare * (bookingPax.VATRate ?? 0)) / (_vat));
+                                // VAT is taken on this guest's refund fare alone. With a fare of
+                                // -170 and VATRate 15, the guest gets (-170 * 15) / 100 = -25.5.
+                                inputVAT = Convert.ToDecimal((bookingPax.BaseFare * (bookingPax.VATRate ?? 0)) / (_vat));
                                 bookingPax.VATAmount = inputVAT;
                                 currentBookingPax.inputVAT = inputVAT;
 
@@ -204,10 +206,9 @@ namespace VALDEDOR.Hotel
                             currentRecord.UserId = UserId;
                             currentRecord.BookDate = DateTime.Now;
                             currentRecord.TotalAmount = Convert.ToDecimal(currentBookingPax.BaseFare);
-                            // NetAmount and InvoiceAmount add inputVAT on top of a sum whose
-                            // per-guest totals already include VAT. inputVAT is the last guest's
-                            // value, computed on the running fare sum.
-                            currentRecord.NetAmount = Convert.ToDecimal(currentBookingPax.Total) + inputVAT;
+                            // NetAmount and InvoiceAmount take the sum of per-guest totals, which
+                            // already include VAT.
+                            currentRecord.NetAmount = Convert.ToDecimal(currentBookingPax.Total);
 
                             // Sabre bookings get a zero invoice amount on the refund record.
                             if (Supplier == OBVATOStaticData.SABRECode)
@@ -216,7 +217,7 @@ namespace VALDEDOR.Hotel
                             }
                             else
                             {
-                                currentRecord.InvoiceAmount = Convert.ToDecimal(currentBookingPax.Total) + inputVAT;
+                                currentRecord.InvoiceAmount = Convert.ToDecimal(currentBookingPax.Total);
                             }
                             currentRecord.IssueDate = DateTime.Today.Date;
 
