@@ -232,7 +232,7 @@ namespace VALDEDOR.Hotel
             {
                 string[] MailId= new string[0]; ;
                 string CompanyName = string.Empty;
-                MELTAFEN.Models.SubAgency ObjSubagency = new MELTAFEN.Models.SubAgency();
+                MELTAFEN.Models.SubAgency ObjSubagency = null;
                 MELTAFEN.Models.User ObjUser = new MELTAFEN.Models.User();
                 MELTAFEN.Models.Corporate ObjCorporate = new MELTAFEN.Models.Corporate();
                 string EmailTemplate;
@@ -266,10 +266,9 @@ namespace VALDEDOR.Hotel
                 EmailTemplate = EmailTemplate.Replace("#HotelName#", ObjBM.HotelName);
                 EmailTemplate = EmailTemplate.Replace("#Cancel_Before#", Convert.ToDateTime(ObjBM.Cancel_Before).ToString("dd/MM/yyyy"));
                 EmailTemplate = EmailTemplate.Replace("#Amount#", Convert.ToDecimal(ObjBM.TotalAmount).ToString());
-                // The Subagency, User and Corporate objects are created up front and only replaced
-                // by fetch results. The sub-agency branch is therefore taken whenever the fetches
-                // return non-null, including for corporate bookings. In that case the sub-agency's
-                // email, if any, is used instead of the corporate's.
+                // The User and Corporate objects are created up front and only replaced by fetch
+                // results. The sub-agency is set only for sub-agency bookings, so other bookings
+                // take the corporate branch and use the corporate's email, if any.
                 if (ObjSubagency !=null && ObjUser != null)
                 {
                     List<string> lstMailId = new List<string>();
