@@ -141,12 +141,12 @@ namespace VALDEDOR.Hotel
 
 
                 // Paging is done here with a fixed page of 50, so PagedList below gets only the
-                // page's rows. It is told the page size is 5000 and the total is the request's
+                // page's rows. It is told the page size is 50 and the total is the request's
                 // TotalHotels, so the pager's page count comes from that total, not from this
                 // list. A null PageId means page 1.
                 lstHotel = GetRecordsForPage(objHotel_Search_RQ.PageId == null ? 1 : (int)objHotel_Search_RQ.PageId, lstHotel);
 
-                return new PagedList<Hotel_Search_Result>(lstHotel, (objHotel_Search_RQ.PageId == null ? 1 : (int)objHotel_Search_RQ.PageId), 5000, (int)objHotel_Search_RQ.TotalHotels);
+                return new PagedList<Hotel_Search_Result>(lstHotel, (objHotel_Search_RQ.PageId == null ? 1 : (int)objHotel_Search_RQ.PageId), Convert.ToInt32(En_PageSize.Fifty), (int)objHotel_Search_RQ.TotalHotels);
 
             }
         }
@@ -342,8 +342,8 @@ namespace VALDEDOR.Hotel
                                     // The matched room is added, and its room type list is then
                                     // cut down to the single matching type.
                                     objSessionHotelRoomDetailsFiltered.RoomList.Add(item);
-                                    objSessionHotelRoomDetailsFiltered.RoomList[i].RoomTypeList = new List<RoomType>();
-                                    objSessionHotelRoomDetailsFiltered.RoomList[i].RoomTypeList.Add(item2);
+                                    objSessionHotelRoomDetailsFiltered.RoomList[objSessionHotelRoomDetailsFiltered.RoomList.Count - 1].RoomTypeList = new List<RoomType>();
+                                    objSessionHotelRoomDetailsFiltered.RoomList[objSessionHotelRoomDetailsFiltered.RoomList.Count - 1].RoomTypeList.Add(item2);
                                     _isflag = true;
                                 }
                                 // After the first match the search stops, so a room is added at
