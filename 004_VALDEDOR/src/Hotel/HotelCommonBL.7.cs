@@ -253,10 +253,9 @@ namespace VALDEDOR.Hotel
                             messageBody = messageBody.Replace("#HotelName#", item.HotelName);
                             messageBody = messageBody.Replace("#Cancel_Before#", item.Cancel_Before.ToString());
                             messageBody = messageBody.Replace("#Amount#", Convert.ToDecimal(item.TotalAmount).ToString());
-                            // A fetched sub-agency takes priority. The corporate branch runs only
-                            // when objSubAgency or objUser is null, and the initial empty
-                            // instances are not null.
-                            if (objSubAgency != null && objUser != null)
+                            // A fetched sub-agency takes priority. The corporate branch runs for
+                            // bookings without a sub-agency.
+                            if (item.SubAgencyId > 0 && objSubAgency != null && objUser != null)
                             {
                                 if (!string.IsNullOrEmpty(objSubAgency.Email)) { mailingList = new string[] { objSubAgency.Email }; }
                                 // Each assignment replaces the array, so only one address is ever
@@ -362,7 +361,7 @@ namespace VALDEDOR.Hotel
                                         messageBody = messageBody.Replace("#Amount#", Convert.ToDecimal(item.TotalAmount).ToString());
                                         // Unlike the free-cancellation mail, this one goes to both
                                         // the agency or corporate email and the user email.
-                                        if (objSubAgency != null && objUser != null)
+                                        if (item.SubAgencyId > 0 && objSubAgency != null && objUser != null)
                                         {
                                             List<string> EmailAddress = new List<string>();
                                             if (!string.IsNullOrEmpty(objSubAgency.Email)) { EmailAddress.Add(objSubAgency.Email); }
