@@ -30,6 +30,7 @@ namespace VALDEDOR.Hotel
                 if (alphabet.ToLower() == "other")
                 {
                     string AlphabetList = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
+                    List<string> Letters = AlphabetList.Select(a => a.ToString()).ToList();
                     string WhereClause = string.Empty;
 
                     foreach (var alpha in AlphabetList)
@@ -45,15 +46,15 @@ namespace VALDEDOR.Hotel
                     // ToDictionary throw.
                     if (Dotw_Hotel_Active == 1 && Sabre_Hotel_Active == 0)
                     {
-                        return entity.HotelChain.Where(r => r.ChainName.StartsWith(alphabet) && (r.DotwChainCode != null && r.DotwChainCode != "")).OrderBy(r => r.ChainName).ToDictionary(r => r.DotwChainCode, r => r.ChainName);
+                        return entity.HotelChain.Where(r => !Letters.Contains(r.ChainName.Substring(0, 1).ToUpper()) && (r.DotwChainCode != null && r.DotwChainCode != "")).OrderBy(r => r.ChainName).ToDictionary(r => r.DotwChainCode, r => r.ChainName);
                     }
                     else if (Sabre_Hotel_Active == 1 && Dotw_Hotel_Active == 0)
                     {
-                        return entity.HotelChain.Where(r => r.ChainName.StartsWith(alphabet) && (r.SabreChainCode != null && r.SabreChainCode != "")).OrderBy(r => r.ChainName).ToDictionary(r => r.SabreChainCode, r => r.ChainName);
+                        return entity.HotelChain.Where(r => !Letters.Contains(r.ChainName.Substring(0, 1).ToUpper()) && (r.SabreChainCode != null && r.SabreChainCode != "")).OrderBy(r => r.ChainName).ToDictionary(r => r.SabreChainCode, r => r.ChainName);
                     }
                     else
                     {
-                        return entity.HotelChain.Where(r => r.ChainName.StartsWith(alphabet)).OrderBy(r => r.ChainName).ToDictionary(r => r.DotwChainCode, r => r.ChainName);
+                        return entity.HotelChain.Where(r => !Letters.Contains(r.ChainName.Substring(0, 1).ToUpper()) && ((r.DotwChainCode != null && r.DotwChainCode != "") || r.SabreChainCode != null)).OrderBy(r => r.ChainName).ToDictionary(r => (r.DotwChainCode != null && r.DotwChainCode != "") ? (r.DotwChainCode) : r.SabreChainCode, r => r.ChainName);
                     }
 
                 }
@@ -75,7 +76,7 @@ namespace VALDEDOR.Hotel
                 {
                     // Both suppliers are active, or neither is. Each chain is keyed by its DOTW
                     // code when that code is non-empty, otherwise by its Sabre code.
-                    return entity.HotelChain.Where(r => r.ChainName.StartsWith(alphabet)).OrderBy(r => r.ChainName).ToLookup(r => (r.DotwChainCode != null && r.DotwChainCode != "") ? (r.DotwChainCode) : r.SabreChainCode, r => r.ChainName).ToDictionary(kl => kl.Key, kl => kl.First());
+                    return entity.HotelChain.Where(r => r.ChainName.StartsWith(alphabet) && ((r.DotwChainCode != null && r.DotwChainCode != "") || r.SabreChainCode != null)).OrderBy(r => r.ChainName).ToLookup(r => (r.DotwChainCode != null && r.DotwChainCode != "") ? (r.DotwChainCode) : r.SabreChainCode, r => r.ChainName).ToDictionary(kl => kl.Key, kl => kl.First());
                 }
             }
         }
