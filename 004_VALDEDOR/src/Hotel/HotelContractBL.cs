@@ -118,6 +118,7 @@ namespace VALDEDOR.Hotel
             }
             catch
             {
+                throw;
             }
         }
 
