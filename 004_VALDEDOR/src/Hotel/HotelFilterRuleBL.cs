@@ -135,8 +135,7 @@ namespace VALDEDOR.Hotel
             }
         }
         /// <summary>
-        /// Copies the editable fields onto the stored row and saves them. HotelChainList is not
-        /// copied, so it keeps its stored value.
+        /// Copies the editable fields onto the stored row and saves them.
         /// </summary>
         public static void Update(Hotel_FilterRule objFilterRule)
         {
@@ -154,6 +153,7 @@ namespace VALDEDOR.Hotel
                 objupdatefilter.MandatoryCityList = objFilterRule.MandatoryCityList;
                 objupdatefilter.AirportList = objFilterRule.AirportList;
                 objupdatefilter.MandatoryAirportList = objFilterRule.MandatoryAirportList;
+                objupdatefilter.HotelChainList = objFilterRule.HotelChainList;
                 obj_context.Hotel_FilterRule.Update(objupdatefilter);
                 obj_context.SaveChanges();
             }
