@@ -223,6 +223,7 @@ namespace VALDEDOR.Hotel
                     odesti.ImagePath = ohotel.ImagePath;
                     odesti.Description = ohotel.Description;
                     odesti.HotelId = ohotel.HotelId;
+                    odesti.IsDisplayTopImage = ohotel.IsDisplayTopImage;
                     odesti.ModifiedBy = (STPSessionHelper.HttpContextHelper.Current.User.Identity.Name);
                     odesti.ModifiedOn = DateTime.Now;
                     entity.Hotel_Image_Master.Update(odesti);
@@ -239,7 +240,7 @@ namespace VALDEDOR.Hotel
 
 
         /// <summary>
-        /// The id is an Int16, so callers converting larger ids, as at line 263, get an
+        /// The id is an Int16, so callers converting larger ids get an
         /// OverflowException for values above 32767.
         /// </summary>
         public static void DeleteHotelImage(Int16 HotelImageId)
@@ -290,7 +291,7 @@ namespace VALDEDOR.Hotel
             {
                 // The record is removed first. item still holds ImagePath from the earlier fetch,
                 // so the file names below stay available.
-                DeleteHotelImage(Convert.ToInt16(item.HotelImageId));
+                new HotelImageMasterBL().Delete(item.HotelImageId);
                 try
                 {
                     if (item.HotelImageId != 0)
