@@ -87,7 +87,7 @@ namespace VALDEDOR.Hotel
             }
             catch
             {
-
+                throw;
             }
         }
 
