@@ -98,8 +98,7 @@ namespace VALDEDOR.Hotel
         }
         public static void AddHotel_RoomPricing(Hotel_RoomPricing ObjHotel_RoomPricing)
         {
-            // Any failure, including the save, is swallowed, so the caller gets no signal that the
-            // row was not added.
+            // Any failure, including the save, is rethrown to the caller.
             try
             {
                 // A creator name supplied by the caller is kept. The signed-in user's name is used
@@ -118,6 +117,7 @@ namespace VALDEDOR.Hotel
             }
             catch
             {
+                throw;
  
             }
         }
@@ -301,7 +301,7 @@ namespace VALDEDOR.Hotel
         }
         /// <summary>
         /// Unlike AddHotel_RoomPricing, this always overwrites CreatedBy with the current user. It
-        /// sets no IP stamp, and errors are swallowed.
+        /// sets no IP stamp, and errors are rethrown.
         /// </summary>
         public static void AddHotel_RoomDayWisePrice(Hotel_RoomDayWisePrice ObjHotel_RoomDayWisePrice)
         {
@@ -317,6 +317,7 @@ namespace VALDEDOR.Hotel
             }
             catch
             {
+                throw;
 
             }
         }
@@ -446,7 +447,7 @@ namespace VALDEDOR.Hotel
             }
             catch (Exception ex)
             {
-                // Unlike the Add methods, the error is logged with the incoming dates and then
+                // Unlike the Add methods, the error is logged with the incoming dates before it is
                 // rethrown.
                 Log.Error("Error in UpdateHotel_RoomDayWisePricing() FromDate " + FromDate + " ToDate " + ToDate, ex);
                 throw;
