@@ -236,7 +236,7 @@ namespace VALDEDOR.Hotel
                     {
                         // Namespaces are removed and double-escaped ampersands are collapsed
                         // before parsing, so element lookups can use plain names.
-                        staticExpObj = XDocument.Parse(HotelWs.SbravetecRemoveNamespace(File.ReadAllText(path)).Replace("&amp;amp;", "&"));
+                        staticExpObj = XDocument.Parse(HotelWs.SbravetecRemoveNamespace(File.ReadAllText(path)).Replace("&amp;amp;", "&amp;"));
                     }
                 }
 
@@ -580,9 +580,9 @@ namespace VALDEDOR.Hotel
                         if (!string.IsNullOrEmpty(item.HotelCode))
                         {
                             // The code list is rebuilt on every pass as all distinct non-empty
-                            // codes. The current code is then appended to it.
+                            // codes. The current code is then appended to it if it is missing.
                             preferdhotel = PreferredHotelCodeList.Where(item => !string.IsNullOrEmpty(item.HotelCode)).Select(item => item.HotelCode).Distinct().ToList();
-                            preferdhotel.Add(item.HotelCode);
+                            if (!preferdhotel.Contains(item.HotelCode)) preferdhotel.Add(item.HotelCode);
                             TravelPort_Hotel hotel = new TalviNex.Hotel.TravelPort_Hotel
                             {
                                 HotelCode = item.HotelCode,
