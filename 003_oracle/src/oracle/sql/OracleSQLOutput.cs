@@ -76,10 +76,10 @@ namespace oracle.sql
                 {
                     for (int i = 0; i < count; i++)
                     {
-                        // Each byte is narrowed through sbyte to a char, so it is sign-extended.
-                        // For example, 0x41 becomes 'A', and 0xE9 becomes U+FFE9. Only the first
-                        // count entries of the buffer are appended.
-                        array2[i] = (char)(sbyte)array[i];
+                        // Each byte is widened without sign extension. For example, 0x41 becomes
+                        // 'A', and 0xE9 becomes U+00E9. Only the first count entries of the buffer
+                        // are appended.
+                        array2[i] = (char)array[i];
                     }
                     stringBuffer.append(array2, 0, count);
                 }
