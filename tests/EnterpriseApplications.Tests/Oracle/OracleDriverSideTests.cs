@@ -1,3 +1,5 @@
+using oracle.jdbc.dbaccess;
+using oracle.jdbc.driver;
 using oracle.jdbc.pool;
 using oracle.jdbc.xa;
 using Xunit;
@@ -43,6 +45,48 @@ namespace EnterpriseApplications.Tests.Oracle
             Assert.Equal(2, back.getnsite());
             Assert.Equal("LINK2", (string) back.getdbLinks().elementAt(1));
             Assert.Equal(new byte[] { 6 }, (byte[]) back.getXids().elementAt(5));
+        }
+
+        // A stream that hands over one byte per read call, as a slow connection can.
+        private sealed class ByteByByte : java.io.ByteArrayInputStream
+        {
+            public ByteByByte(byte[] b) : base(b) { }
+            public override int read(byte[] b, int off, int len) => base.read(b, off, System.Math.Min(len, 1));
+        }
+
+        [Theory]
+        [InlineData(true, 1, new byte[] { 0x48, 0xc3, 0xa9 })]            // UTF8 CHAR text arriving byte by byte
+        [InlineData(false, 2, new byte[] { 0x00, 0x48, 0x00, 0xe9 })]     // AL16UTF16 NCHAR text
+        public void ConversionReaderDecodesTheWholeText(bool byteByByte, int formOfUse, byte[] bytes)
+        {
+            var conversion = new DBConversion(DBConversion.UTF8_CHARSET, DBConversion.UTF8_CHARSET, DBConversion.AL16UTF16_CHARSET);
+            var reader = conversion.ConvertCharacterStream(byteByByte ? new ByteByByte(bytes) : new java.io.ByteArrayInputStream(bytes), 9, (short) formOfUse);
+            var text = new System.Text.StringBuilder();
+            for (int c; (c = reader.read()) != -1;)
+                text.Append((char) c);
+            Assert.Equal("H\u00e9", text.ToString());
+        }
+
+        [Fact]
+        public void ConversionStreamWithALimitKeepsTheBytesAfterASplitCharacter()
+        {
+            // 2047 'a', then 'é' split across the first 2048-byte chunk, then 'A': 2050 bytes in all.
+            byte[] utf8 = System.Text.Encoding.UTF8.GetBytes(new string('a', 2047) + "\u00e9A");
+            var conversion = new DBConversion(DBConversion.UTF8_CHARSET, DBConversion.UTF8_CHARSET, DBConversion.AL16UTF16_CHARSET);
+            var stream = conversion.ConvertStream(new java.io.ByteArrayInputStream(utf8), 1, utf8.Length);
+            var ucs2 = new System.IO.MemoryStream();
+            byte[] chunk = new byte[4096];
+            for (int n; (n = stream.read(chunk)) != -1;)
+                ucs2.Write(chunk, 0, n);
+            Assert.Equal(System.Text.Encoding.BigEndianUnicode.GetBytes(new string('a', 2047) + "\u00e9A"), ucs2.ToArray());
+        }
+
+        [Fact]
+        public void ArrayElementOutsideShortRangeRaisesTheRangeError()
+        {
+            var rows = new ArrayDataResultSet(null, new oracle.sql.Datum[] { new oracle.sql.NUMBER(40000) }, null);
+            Assert.True(rows.next());
+            Assert.Throws<java.sql.SQLException>(() => rows.getShort(2));
         }
     }
 }
