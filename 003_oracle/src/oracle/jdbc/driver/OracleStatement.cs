@@ -295,7 +295,13 @@ namespace oracle.jdbc.driver
         internal virtual string getStringValue(bool b, int i) => getOracleObjectValue(b, i)?.stringValue();
         internal virtual bool getBooleanValue(bool b, int i) => getOracleObjectValue(b, i)?.booleanValue() ?? false;
         internal virtual int getByteValue(bool b, int i) => getOracleObjectValue(b, i)?.byteValue() ?? 0;
-        internal virtual short getShortValue(bool b, int i) => (short)(getOracleObjectValue(b, i)?.intValue() ?? 0);
+        internal virtual short getShortValue(bool b, int i)
+        {
+            long value = getLongValue(b, i);
+            if (value > 32767L || value < -32768L)
+                DBError.check_error(26, "getShort");
+            return (short)value;
+        }
         internal virtual int getIntValue(bool b, int i) => getOracleObjectValue(b, i)?.intValue() ?? 0;
         internal virtual long getLongValue(bool b, int i) => getOracleObjectValue(b, i)?.longValue() ?? 0L;
         internal virtual float getFloatValue(bool b, int i) => getOracleObjectValue(b, i)?.floatValue() ?? 0f;
