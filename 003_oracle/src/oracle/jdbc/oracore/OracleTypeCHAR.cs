@@ -171,9 +171,9 @@ namespace oracle.jdbc.oracore
 					char[][] array = (char[][])obj;
 					// l is a 1-based start index into the array and i a count, with -1 meaning the
 					// whole array. For example, a length of 10, l = 3 and i = 5 gives min(10 - 3 +
-					// 1, 5) = 5 elements, read from indexes 2 to 6. When i is -1, the whole length
-					// is used whatever l is, so any l other than 1 reads past the end.
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array.Length - l + 1L, (long)i)) : array.Length;
+					// 1, 5) = 5 elements, read from indexes 2 to 6. When i is -1, every element from
+					// l to the end is used.
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array.Length - l + 1L, (long)i)) : (int)((long)array.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -188,7 +188,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is bool[])
 				{
 					bool[] array3 = (bool[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array3.Length - l + 1L, (long)i)) : array3.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array3.Length - l + 1L, (long)i)) : (int)((long)array3.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -204,7 +204,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is short[])
 				{
 					short[] array5 = (short[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array5.Length - l + 1L, (long)i)) : array5.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array5.Length - l + 1L, (long)i)) : (int)((long)array5.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -220,7 +220,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is int[])
 				{
 					int[] array7 = (int[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array7.Length - l + 1L, (long)i)) : array7.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array7.Length - l + 1L, (long)i)) : (int)((long)array7.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -236,7 +236,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is long[])
 				{
 					long[] array9 = (long[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array9.Length - l + 1L, (long)i)) : array9.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array9.Length - l + 1L, (long)i)) : (int)((long)array9.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -252,7 +252,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is float[])
 				{
 					float[] array11 = (float[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array11.Length - l + 1L, (long)i)) : array11.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array11.Length - l + 1L, (long)i)) : (int)((long)array11.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
@@ -268,7 +268,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is double[])
 				{
 					double[] array13 = (double[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array13.Length - l + 1L, (long)i)) : array13.Length;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)array13.Length - l + 1L, (long)i)) : (int)((long)array13.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
