@@ -55,9 +55,8 @@ namespace oracle.jdbc.oracore
 					object[] array2 = (object[])obj;
 					// The start index l is 1-based, and i = -1 means "to the end". For example,
 					// with 10 elements, l = 3 and i = 5, count = min(10 - 3 + 1, 5) = 5, which
-					// covers source indexes 2 to 6. With i = -1 the count is the full length,
-					// whatever l is.
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length));
+					// covers source indexes 2 to 6. With i = -1 the count runs from l to the end.
+					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
@@ -587,7 +586,7 @@ namespace oracle.jdbc.oracore
 				if (obj is short[])
 				{
 					short[] array2 = (short[])obj;
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length));
+					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
@@ -597,7 +596,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is int[])
 				{
 					int[] array3 = (int[])obj;
-					int num2 = (int)((i != -1) ? global::java.lang.Math.min((long)array3.Length - l + 1L, (long)i) : ((long)array3.Length));
+					int num2 = (int)((i != -1) ? global::java.lang.Math.min((long)array3.Length - l + 1L, (long)i) : ((long)array3.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num2];
 					for (int k = 0; k < num2; k++)
 					{
@@ -607,7 +606,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is long[])
 				{
 					long[] array4 = (long[])obj;
-					int num3 = (int)((i != -1) ? global::java.lang.Math.min((long)array4.Length - l + 1L, (long)i) : ((long)array4.Length));
+					int num3 = (int)((i != -1) ? global::java.lang.Math.min((long)array4.Length - l + 1L, (long)i) : ((long)array4.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num3];
 					for (int m = 0; m < num3; m++)
 					{
@@ -617,7 +616,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is float[])
 				{
 					float[] array5 = (float[])obj;
-					int num4 = (int)((i != -1) ? global::java.lang.Math.min((long)array5.Length - l + 1L, (long)i) : ((long)array5.Length));
+					int num4 = (int)((i != -1) ? global::java.lang.Math.min((long)array5.Length - l + 1L, (long)i) : ((long)array5.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num4];
 					for (int n = 0; n < num4; n++)
 					{
@@ -627,7 +626,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is double[])
 				{
 					double[] array6 = (double[])obj;
-					int num5 = (int)((i != -1) ? global::java.lang.Math.min((long)array6.Length - l + 1L, (long)i) : ((long)array6.Length));
+					int num5 = (int)((i != -1) ? global::java.lang.Math.min((long)array6.Length - l + 1L, (long)i) : ((long)array6.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num5];
 					for (int num6 = 0; num6 < num5; num6++)
 					{
@@ -637,7 +636,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is bool[])
 				{
 					bool[] array7 = (bool[])obj;
-					int num7 = (int)((i != -1) ? global::java.lang.Math.min((long)array7.Length - l + 1L, (long)i) : ((long)array7.Length));
+					int num7 = (int)((i != -1) ? global::java.lang.Math.min((long)array7.Length - l + 1L, (long)i) : ((long)array7.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num7];
 					for (int num8 = 0; num8 < num7; num8++)
 					{
@@ -647,7 +646,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is char[][])
 				{
 					char[][] array8 = (char[][])obj;
-					int num9 = (int)((i != -1) ? global::java.lang.Math.min((long)array8.Length - l + 1L, (long)i) : ((long)array8.Length));
+					int num9 = (int)((i != -1) ? global::java.lang.Math.min((long)array8.Length - l + 1L, (long)i) : ((long)array8.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num9];
 					for (int num10 = 0; num10 < num9; num10++)
 					{
