@@ -134,9 +134,9 @@ namespace oracle.jdbc.oracore
                     if (obj is char[][])
                     {
                         char[][] array2 = (char[][])obj;
-                        // l is a 1-based start index; i of -1 takes the whole array, otherwise at
-                        // most i items, e.g. 10 items, l=3, i=5 gives 5.
-                        int num = (int)((i != -1) ? global::System.Math.Min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length));
+                        // l is a 1-based start index; i of -1 takes the rest of the array from l,
+                        // otherwise at most i items, e.g. 10 items, l=3, i=5 gives 5.
+                        int num = (int)((i != -1) ? global::System.Math.Min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
                         array = new oracle.sql.Datum[num];
                         for (int j = 0; j < num; j++)
                         {
