@@ -1881,8 +1881,8 @@ namespace oracle.jdbc.oracore
 				{
 					object[] array2 = (object[])obj;
 					// l is a 1-based start. For 10 elements, l = 3 and i = 20 give min(10 - 3 + 1,
-					// 20) = 8 values; i = -1 takes the whole array length.
-					int num = (int)((i == -1) ? array2.Length : java.lang.Math.min(array2.Length - l + 1, (long)i));
+					// 20) = 8 values; i = -1 takes the rest of the array from l.
+					int num = (int)((i == -1) ? array2.Length - l + 1 : java.lang.Math.min(array2.Length - l + 1, (long)i));
 					array = new oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
