@@ -88,5 +88,15 @@ namespace EnterpriseApplications.Tests.Oracle
             Assert.True(rows.next());
             Assert.Throws<java.sql.SQLException>(() => rows.getShort(2));
         }
+
+        [Fact]
+        public void ArrayFromAStartToItsEndBecomesDatums()
+        {
+            var dates = new object[] { new oracle.sql.DATE(java.sql.Date.valueOf("1999-12-30")), new oracle.sql.DATE(java.sql.Date.valueOf("1999-12-31")) };
+            var numbers = new object[] { new oracle.sql.NUMBER(1), new oracle.sql.NUMBER(2) };
+
+            Assert.Equal(new[] { dates[1] }, (object[]) new oracle.jdbc.oracore.OracleTypeDATE().toDatumArray(dates, null, 2, -1));
+            Assert.Equal(new[] { numbers[1] }, (object[]) oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBERArray(numbers, null, 2, -1));
+        }
     }
 }

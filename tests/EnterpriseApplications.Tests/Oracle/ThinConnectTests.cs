@@ -62,8 +62,8 @@ namespace EnterpriseApplications.Tests.Oracle
         {
             // The listener's replies, in turn, to the calls after the accept: negotiation (protocol 6,
             // UTF8), session key, logon status, version 8.1.0, open cursor 1, parse status, describe
-            // (VARCHAR2(20) CITY), the execute's row header, two rows and ORA-1403 after 2, and the
-            // end of the close the last next() sends.
+            // (VARCHAR2(20) CITY), the execute's row header, two rows and ORA-1403 after 2, the end
+            // of the close the last next() sends, and a status that ends the statement's close.
             string status = "04" + new string('0', 94);
             string[] replies =
             {
@@ -76,6 +76,7 @@ namespace EnterpriseApplications.Tests.Oracle
                 "08 0100 01 00 00 00 00000014 00000000 00000000 00000000 0000 6703 01 01 04 00000004 04 43495459 00000000 00000000 09",
                 "06 00 0000 0000 0000 0000 07 05 5061726973 0000 07 04 526F6D65 0000 04 00000002 7B05" + new string('0', 82) + "01 2E",
                 "09",
+                status,
             };
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -102,13 +103,15 @@ namespace EnterpriseApplications.Tests.Oracle
 
             java.sql.DriverManager.registerDriver(new OracleDriver());
             var connection = java.sql.DriverManager.getConnection($"jdbc:oracle:thin:@127.0.0.1:{((IPEndPoint) listener.LocalEndpoint).Port}:ORCL", "scott", "tiger");
-            var rs = connection.createStatement().executeQuery("SELECT city FROM airports");
+            var statement = connection.createStatement();
+            var rs = statement.executeQuery("SELECT city FROM airports");
 
             Assert.True(rs.next());
             Assert.Equal("Paris", rs.getString(1));
             Assert.True(rs.next());
             Assert.Equal("Rome", rs.getString(1));
             Assert.False(rs.next());
+            statement.close();
             Assert.True(server.Wait(10000));
             listener.Stop();
             Assert.Contains("scott", server.Result[1]);
