@@ -457,7 +457,7 @@ namespace oracle.sql.converter
         }
 
         /// <summary>
-        /// Throws on an unpaired high surrogate and on an unmapped single unit. An empty string
+        /// Throws on an unpaired high surrogate and on an unmapped character. An empty string
         /// gives an empty array.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -485,7 +485,7 @@ namespace oracle.sql.converter
                     {
                         throw new SQLException(CharacterConverter12Byte.EX_MAP_UCS_TO_ORACLE);
                     }
-                    code = (int)this.toOracleCharacterWithReplacement(chars[i], chars[i + 1]);
+                    code = (int)this.toOracleCharacter(chars[i], chars[i + 1]);
                     i++;
                 }
                 else
