@@ -50,6 +50,31 @@ namespace EnterpriseApplications.Tests.Oracle
         }
 
         [Theory]
+        [InlineData(873, "x\U000E0100", "78F3A08480")]
+        [InlineData(872, "[é]{1}", "AD8B4ABDC0F1D0")]
+        public void CharacterSetsRoundTripBracketsAndHigherPlanes(int oracleId, string text, string hex)
+        {
+            CharacterSet set = CharacterSet.make(oracleId);
+            byte[] bytes = set.convert(text);
+            Assert.Equal(hex, Convert.ToHexString(bytes));
+            Assert.Equal(text, set.toString(bytes, 0, bytes.Length));
+        }
+
+        [Fact]
+        public void LittleEndianWalkerReadsLowByteFirst()
+        {
+            CharacterWalker walker = new CharacterWalker(CharacterSet.make(2002), new byte[] { 0x41, 0, 0x42, 0 }, 0, 4);
+            Assert.Equal(0x41, walker.nextCharacter());
+        }
+
+        [Fact]
+        public void DateFormatKeepsTokensAfterSpacedSeparator()
+        {
+            DATE date = new DATE(java.sql.Timestamp.valueOf("2024-02-29 13:45:07.0"));
+            Assert.Equal("29 - 02", date.toText("DD - MM", null));
+        }
+
+        [Theory]
         [InlineData(31, "Zürich café", "5AFC7269636820636166E9")]
         public void OneByteCharacterSetsRoundTripText(int oracleId, string text, string hex)
         {
