@@ -1016,14 +1016,11 @@ namespace oracle.sql
 			// the first mantissa byte. For example, byte 193 gives 193 & 127 = 65, and 65 - 65 =
 			// 0.
 			sbyte exponent = (sbyte)(((sbyte)work[0] & -129) - 65);
-			if (exponent < 0 || exponent > 18)
+			if (!NUMBER._isPositive(work) || exponent < 0 || exponent > 18)
 			{
-				// Exponents outside 0..18 are all replaced by the packed constant 1 (exponent byte
-				// 193, one digit byte 2), so fractions and very large values do not keep their own
-				// value here.
-				work[0] = 193;
-				work[1] = 2;
-				length = 2;
+				// Negative values, fractions below one and exponents above 18 use general
+				// addition.
+				return lnxadd(number, lnxqone);
 			}
 			else
 			{
