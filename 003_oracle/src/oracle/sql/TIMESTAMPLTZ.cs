@@ -827,11 +827,18 @@ namespace oracle.sql
             // The millisecond field is cleared so no leftover from getInstance leaks in. The
             // sub-second part comes only from the nanosecond bytes set below.
             dbTzCalendar.set(14, 0);
-            TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
-            // The instant is read from the session calendar after TimeZoneAdjust copied the
-            // shifted wall-clock fields into it.
-            long time = sessCalendar.getTime().getTime();
-            TimeZone.setDefault(defaultTZ);
+            long time;
+            try
+            {
+                TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
+                // The instant is read from the session calendar after TimeZoneAdjust copied the
+                // shifted wall-clock fields into it.
+                time = sessCalendar.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(defaultTZ);
+            }
             Timestamp timestamp = new Timestamp(time);
             int num3 = 0;
             if (barr.Length == SIZE_TIMESTAMPLTZ)
@@ -894,11 +901,18 @@ namespace oracle.sql
             c2.set(12, array[5] - 1);
             c2.set(13, array[6] - 1);
             c2.set(14, 0);
-            TimeZoneAdjust(c1, c2, instance);
-            long time = instance.getTime().getTime();
-            // The default is set to the zone of the Calendar.getInstance() taken before
-            // TimeZoneAdjust, which is the default as it stood before this call.
-            TimeZone.setDefault(instance.getTimeZone());
+            long time;
+            try
+            {
+                TimeZoneAdjust(c1, c2, instance);
+                time = instance.getTime().getTime();
+            }
+            finally
+            {
+                // The default is set to the zone of the Calendar.getInstance() taken before
+                // TimeZoneAdjust, which is the default as it stood before this call.
+                TimeZone.setDefault(instance.getTimeZone());
+            }
             Timestamp timestamp = new Timestamp(time);
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
@@ -1142,9 +1156,16 @@ namespace oracle.sql
             dbTzCalendar.set(13, array[6] - 1);
             // The millisecond field is not cleared here, unlike toTimestamp, so a leftover
             // millisecond value from getInstance stays in the resulting DATE.
-            TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
-            long time = sessCalendar.getTime().getTime();
-            TimeZone.setDefault(defaultTZ);
+            long time;
+            try
+            {
+                TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
+                time = sessCalendar.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(defaultTZ);
+            }
             return new DATE(new Date(time));
         }
 
@@ -1174,9 +1195,16 @@ namespace oracle.sql
             c2.set(11, array[4] - 1);
             c2.set(12, array[5] - 1);
             c2.set(13, array[6] - 1);
-            TimeZoneAdjust(c1, c2, instance);
-            long time = instance.getTime().getTime();
-            TimeZone.setDefault(instance.getTimeZone());
+            long time;
+            try
+            {
+                TimeZoneAdjust(c1, c2, instance);
+                time = instance.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(instance.getTimeZone());
+            }
             return new DATE(new Date(time));
         }
 
@@ -1225,15 +1253,22 @@ namespace oracle.sql
             dbTzCalendar.set(12, array[5] - 1);
             dbTzCalendar.set(13, array[6] - 1);
             dbTzCalendar.set(14, 0);
-            TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
-            long time = sessCalendar.getTime().getTime();
-            TimeZone.setDefault(defaultTZ);
+            long time;
+            try
+            {
+                TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
+                time = sessCalendar.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(defaultTZ);
+            }
             return new Date(time);
         }
 
         /// <summary>
-        /// Unlike the other overloads, this one does not restore the default zone after
-        /// TimeZoneAdjust. The JVM default stays set to the zone that instance was created with.
+        /// The JVM default zone is set back to the zone that instance was created with, as in the
+        /// other overloads.
         /// </summary>
         [LineNumberTable(new byte[]
             {
@@ -1271,8 +1306,16 @@ namespace oracle.sql
             c2.set(12, array[5] - 1);
             c2.set(13, array[6] - 1);
             c2.set(14, 0);
-            TimeZoneAdjust(c1, c2, instance);
-            long time = instance.getTime().getTime();
+            long time;
+            try
+            {
+                TimeZoneAdjust(c1, c2, instance);
+                time = instance.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(instance.getTimeZone());
+            }
             return new Date(time);
         }
 
@@ -1402,9 +1445,16 @@ namespace oracle.sql
             dbTzCalendar.set(11, array[4] - 1);
             dbTzCalendar.set(12, array[5] - 1);
             dbTzCalendar.set(13, array[6] - 1);
-            TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
-            long time = sessCalendar.getTime().getTime();
-            TimeZone.setDefault(defaultTZ);
+            long time;
+            try
+            {
+                TimeZoneAdjust(c, dbTzCalendar, sessCalendar);
+                time = sessCalendar.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(defaultTZ);
+            }
             return new Time(time);
         }
 
@@ -1443,9 +1493,16 @@ namespace oracle.sql
             c2.set(11, array[4] - 1);
             c2.set(12, array[5] - 1);
             c2.set(13, array[6] - 1);
-            TimeZoneAdjust(c1, c2, instance);
-            long time = instance.getTime().getTime();
-            TimeZone.setDefault(instance.getTimeZone());
+            long time;
+            try
+            {
+                TimeZoneAdjust(c1, c2, instance);
+                time = instance.getTime().getTime();
+            }
+            finally
+            {
+                TimeZone.setDefault(instance.getTimeZone());
+            }
             return new Time(time);
         }
 
