@@ -26,6 +26,17 @@ namespace EnterpriseApplications.Tests.Oracle
         }
 
         [Fact]
+        public void NumberEdgeValuesKeepTheirResult()
+        {
+            Assert.Equal("-6", new NUMBER(-5).decrement().stringValue());
+            Assert.Equal("-4", new NUMBER(-5).increment().stringValue());
+            Assert.Equal("100", NUMBER.textToPrecisionNumber("99", true, 2, true, -1, null).stringValue());
+            Assert.Throws<java.sql.SQLException>(() => new NUMBER(2147483650L).intValue());
+            string forty = "-1234567890123456789012345678901234567891";
+            Assert.Equal(forty, new NUMBER(new java.math.BigDecimal(forty)).toFormattedText("TM", null));
+        }
+
+        [Fact]
         public void DateAndTimestampRoundTripThroughJavaSql()
         {
             java.sql.Timestamp ts = java.sql.Timestamp.valueOf("2024-02-29 13:45:07.5");
