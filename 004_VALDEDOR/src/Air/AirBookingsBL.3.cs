@@ -557,15 +557,16 @@ namespace VALDEDOR.Air
                     {
                         user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
                     }
-                    // This throws when no user is in the session, even after the supplier has
-                    // cancelled; the catch then returns an error message.
-                    VoidedByUserId = user.UserId;
+                    // With no user in the session the user id stays 0 and the name null, so the
+                    // cancel the supplier made is still recorded locally.
+                    if (user != null)
+                        VoidedByUserId = user.UserId;
 
                     if (!IsBookingInitiated)
                     {
                         if (SearchID > 0)
                         {
-                            CommonSearchDetailsBL.UpdateSearchDetailOnPNRCancel(SearchID, VoidedByUserId, user.UserName, PNRNo);
+                            CommonSearchDetailsBL.UpdateSearchDetailOnPNRCancel(SearchID, VoidedByUserId, user?.UserName, PNRNo);
                         }
                     }
                     else if (objBookMaster != null)
@@ -599,7 +600,7 @@ namespace VALDEDOR.Air
                                 }
                             }
                         }
-                        UpdateAirBookingOnPNRCancel(objBookMaster.BookingId, objBookMaster, VoidedByUserId, user.UserName, PNRNo);
+                        UpdateAirBookingOnPNRCancel(objBookMaster.BookingId, objBookMaster, VoidedByUserId, user?.UserName, PNRNo);
                     }
 
                     #region SelvoroAPISO Remove from Total Merchant Fee
