@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -120,6 +121,65 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal("/SeatMap", (await served).Path);
             Assert.Equal("12A 12B", result.BaggageDetails);
+        }
+
+        /// <summary>A request of no user group, with CommonBL's content root (it prepares its upload folders once, when first used).</summary>
+        private static void NewPricingSession()
+        {
+            NewSession();
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "valdedor-air") + System.IO.Path.DirectorySeparatorChar });
+        }
+
+        [Theory]
+        [InlineData("-", 220)]
+        [InlineData("%", 295)]
+        [InlineData("-%", 205)]
+        public void A_sub_agent_fee_on_a_PNR_of_two_fare_lines_totals_both_lines(string operation, decimal total)
+        {
+            NewPricingSession();
+            SessionHelper.SetObjectAsJson(En_Session.ObjAirResult.ToString(), new AirResult
+            {
+                PriceInfo = new[] { new PriceInfo { PaxType = "SRC", TotalPrice = 100m, PaxQty = 2 }, new PriceInfo { PaxType = "YTH", TotalPrice = 50m, PaxQty = 1 } }
+            });
+
+            AirResult priced = global::VALDEDOR.Air.AirSubAgentFeeBL.CalculateAgentFeeLevelPNR(10m, operation);
+
+            Assert.Equal(total, priced.NetPrice);
+            Assert.Equal(total, priced.PriceInfo.Sum(p => p.NetPrice));
+        }
+
+        [Fact]
+        public void A_percentage_sub_agent_discount_keeps_the_baggage_in_the_total()
+        {
+            Settings(("MISC_AgentFeeOnBasefare", "0"));
+            NewPricingSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirSearchResult.ToString(), new AirResult
+            {
+                TotalBaggageAmt = 30m,
+                PriceInfo = new[] { new PriceInfo { PaxType = "ADT", EquivPrice = 100m, PaxQty = 1 } }
+            });
+
+            AirResult priced = global::VALDEDOR.Air.AirSubAgentFeeBL.CalculateAgentFeelevel2(10m, 0, "-%");
+
+            // 100 less 10% is 90, plus 30 of baggage
+            Assert.Equal(120m, priced.NetPrice);
+        }
+
+        [Fact]
+        public void A_modification_request_offers_only_the_amendments_meant_for_the_customer()
+        {
+            using var sql = new SqlServerListener(
+                new AmendmentStatusMaster { AmendmentID = 1, AmendmentType = "Refund", IsActive = true, Subagencyids = "#12#", IsB2CAllowWithoutLogin = true },
+                new AmendmentStatusMaster { AmendmentID = 2, AmendmentType = "Change", IsActive = true, IsB2CAllowWithLogin = true }).ForDataLayer();
+            NewSession().SetString(En_Session.B2B_SubAgency_CustomerId.ToString(), "2");
+
+            Assert.Equal(new[] { "Change" }, global::VALDEDOR.Air.AmendmentStatusBL.ModificationRequest().Statuslist.Select(s => s.Text));
+
+            // a signed-in retail customer
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), new vw_Users { UserId = 5 });
+
+            Assert.Equal(new[] { "Change" }, global::VALDEDOR.Air.AmendmentStatusBL.ModificationRequest().Statuslist.Select(s => s.Text));
         }
     }
 }
