@@ -497,16 +497,16 @@ namespace VALDEDOR
                         {
 
 
-                            ManualSearchDetails objManualSearchDetails_Old = context.ManualSearchDetails.Where(c => c.ManualSearchId == objAddPNR.TemplateId).SingleOrDefault();
+                            ManualSearchDetails objManualSearchDetails_Old = context.ManualSearchDetails.AsNoTracking().Where(c => c.ManualSearchId == objAddPNR.TemplateId).SingleOrDefault();
                             // If the source template id is not found, nothing is saved or
                             // committed. The transaction is discarded when disposed.
                             // ManualSearchId then stays 0, so the export below is skipped.
                             if (objManualSearchDetails_Old != null)
                             {
-                                // This is the same tracked instance as the source row. Setting
-                                // ManualSearchId to 0 and calling Add makes EF insert it as a new
-                                // row with a new identity, while the source row in the database
-                                // stays unchanged.
+                                // This is the same instance as the source row, read without
+                                // tracking. Setting ManualSearchId to 0 and calling Add makes EF
+                                // insert it as a new row with a new identity, while the source row
+                                // in the database stays unchanged.
                                 objManualSearchDetails = objManualSearchDetails_Old;
                                 // The new copy starts with no split PNR, no back office entry
                                 // numbers, no unsold tickets and no credit or penalty. This keeps
@@ -549,15 +549,17 @@ namespace VALDEDOR
 
                                 context.ManualSearchDetails.Add(objManualSearchDetails);
 
-                                // ToList materialises the passenger rows before they are modified.
-                                // Each tracked row gets TemplatePaxId 0 and is added, which
-                                // inserts a new row the same way as the template copy above.
-                                foreach (TemplatePaxDetails objTemplatePaxDetails in context.TemplatePaxDetails.Where(c => c.SearchId == objAddPNR.TemplateId).ToList())
+                                // ToList materialises the passenger rows, read without tracking,
+                                // before they are modified. Each row gets TemplatePaxId 0 and is
+                                // added with the new template, which inserts a new row the same way
+                                // as the template copy above.
+                                foreach (TemplatePaxDetails objTemplatePaxDetails in context.TemplatePaxDetails.AsNoTracking().Where(c => c.SearchId == objAddPNR.TemplateId).ToList())
                                 {
                                     TemplatePaxDetails objTemplatePax = new TemplatePaxDetails();
                                     objTemplatePax = objTemplatePaxDetails;
                                     objTemplatePax.TemplatePaxId = 0;
                                     objTemplatePax.SearchId = objManualSearchDetails_Old.ManualSearchId;
+                                    objTemplatePax.Search = objManualSearchDetails;
                                     context.TemplatePaxDetails.Add(objTemplatePax);
                                 }
                                 // SaveChanges fills in the new ManualSearchId, and the check after
