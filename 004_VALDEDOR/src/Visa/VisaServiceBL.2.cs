@@ -169,11 +169,11 @@ namespace VALDEDOR.Visa
                             }
                             objBookMaster.BookDate = System.DateTime.Now;
                             // DateTime.ToString never returns an empty string, so the inner check
-                            // decides. A travel date is stored only when its text differs from the
-                            // default-date text.
+                            // decides. A travel date is stored only when it differs from the
+                            // default date, whatever the culture.
                             if (!String.IsNullOrEmpty(objVisa_Search_RQ.VisaDepartureDate.ToString()))
                             {
-                                if (objVisa_Search_RQ.VisaDepartureDate.ToString() != "01/01/0001 00:00:00")
+                                if (objVisa_Search_RQ.VisaDepartureDate != DateTime.MinValue)
                                 {
                                     objBookMaster.TravelDate = objVisa_Search_RQ.VisaDepartureDate;
                                 }
