@@ -31,9 +31,7 @@ namespace VALDEDOR.DynamicPackage
         /// Saves one hotel booking (BookMaster plus one BookPaxDetails row per room and
         /// BookTROtherPaxDetails rows for the other guests) inside one transaction, then updates
         /// session state, quotation and search status, and optionally pushes the sale to the back
-        /// office. PaymentSuccess is not read here. Both the success path and the outer catch
-        /// return true, so the return value never tells the caller whether the insert happened;
-        /// failures show up only in the error log.
+        /// office. PaymentSuccess is not read here. A failure is logged and returns false.
         /// </summary>
         public static bool InsertHotelResult(ref ServiceResult ServiceResult, bool PaymentSuccess)
         {
@@ -1284,12 +1282,12 @@ namespace VALDEDOR.DynamicPackage
             catch (Exception ex)
             {
                 // Any failure, including after Commit, is logged together with the supplier and
-                // the first room's booking code, and the method still returns true.
+                // the first room's booking code, and the method returns false.
                 string Supplier = ex.InnerException == null ? objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.Message) : objHotel_Search.CurrentServiceCode + " : " + Convert.ToString(ex.InnerException.Message);
                 string strIssuedTicketNo = string.IsNullOrEmpty(objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode) ? "" : objHotel_Search.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode;
                 Supplier = Supplier + " [" + string.Format(Resources.GetResourceString("Error.TicketIssueMessage"), objHotel_Search.CurrentServiceCode, strIssuedTicketNo) + "]";
                 ErrorLogBL.LogError(En_STP_Module.Hotel, En_ErrorType.CatchBlock_Exception, Supplier, true, ex);
-                return true;
+                return false;
             }
         }
     }
