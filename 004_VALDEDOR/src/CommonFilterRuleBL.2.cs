@@ -485,13 +485,11 @@ namespace VALDEDOR
                     MeetGreetComparisonDetails objMinimum = new MeetGreetComparisonDetails();
                     MeetGreetComparisonDetails objMaximum = new MeetGreetComparisonDetails();
 
-                    if (lstMeetGreetResult.Count > 0)
+                    // Only results whose Remark is one of the listed codes are considered.
+                    // FirstOrDefault returns null when none match, and the seed is then skipped.
+                    MeetGreet_Search_Result objMeetGreet_Search_Result1 = lstMeetGreetResult.Where(x => x.Remark == "DXB_GMG" || x.Remark == "DXB_SMG" || x.Remark == "DXB_BMG" || x.Remark == "DXB_PAX_TRNS" || x.Remark == "DXB_FTRNS" || x.Remark == "DXB_MG_VISA_CAN").ToList().FirstOrDefault();
+                    if (objMeetGreet_Search_Result1 != null)
                     {
-                        // Only results whose Remark is one of the listed codes are considered.
-                        // FirstOrDefault returns null when none match, and reading its price then
-                        // throws into the outer catch.
-                        MeetGreet_Search_Result objMeetGreet_Search_Result1 = lstMeetGreetResult.Where(x => x.Remark == "DXB_GMG" || x.Remark == "DXB_SMG" || x.Remark == "DXB_BMG" || x.Remark == "DXB_PAX_TRNS" || x.Remark == "DXB_FTRNS" || x.Remark == "DXB_MG_VISA_CAN").ToList().FirstOrDefault();
-
                         // The comparison uses TotalBasePrice for both the search fields and the
                         // rows.
                         objMeetGreetSearch.minprice = objMeetGreet_Search_Result1.TotalBasePrice;
