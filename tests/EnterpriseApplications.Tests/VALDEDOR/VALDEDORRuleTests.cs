@@ -189,6 +189,55 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(210m, child.TotalPrice);
         }
 
+        [Theory]
+        [InlineData("MaxAmount", "LessThan", "#40000")]
+        [InlineData("PricePercentCompareinGroup", "LessThanOrEqualTo", "#15%")]
+        public void Hotel_room_rule_reads_an_amount_above_32767_and_an_in_group_rule_as_a_percentage(string attribute, string operation, string value)
+        {
+            StartRequest();
+            // The room's 220 is 10% (20 in money) above the hotel's cheapest rate of 200.
+            var room = new global::TalviNex.Hotel.RoomType { RateBasisList = new List<global::TalviNex.Hotel.RateBasis> { new global::TalviNex.Hotel.RateBasis { NetPrice = 220m } } };
+            var cheapest = new global::TalviNex.Hotel.RoomType { RateBasisList = new List<global::TalviNex.Hotel.RateBasis> { new global::TalviNex.Hotel.RateBasis { NetPrice = 200m } } };
+            var hotel = new global::TalviNex.Hotel.Hotel_RoomDetail_Result { RoomList = new List<global::TalviNex.Hotel.RoomDetail> { new global::TalviNex.Hotel.RoomDetail { RoomTypeList = new List<global::TalviNex.Hotel.RoomType> { room, cheapest } } } };
+
+            Assert.True(Rule(attribute, operation, value).CheckAttributeValueForHotelDetail(hotel, room));
+        }
+
+        [Fact]
+        public void Hotel_name_rule_not_equal_to_the_stored_name_fails_for_that_hotel()
+        {
+            StartRequest();
+            var rule = Rule(En_CommonAttributes.HotelName.ToString(), "!=", "#Hilton#");
+
+            Assert.False(rule.CheckAttributeValueForHotel(new global::TalviNex.Hotel.Hotel_Search_Result { HotelName = "Hilton" }));
+            Assert.True(rule.CheckAttributeValueForHotel(new global::TalviNex.Hotel.Hotel_Search_Result { HotelName = "Marriott" }));
+        }
+
+        [Fact]
+        public void Hotel_summary_shows_the_policy_flag_set_on_the_cheapest_hotel_when_it_comes_first()
+        {
+            StartRequest();
+            // One policy node: a 5-star hotel is in policy (action 1); any other gets no flag.
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Session_TravelPolicy.ToString(), new List<usp_GetTravelPolicyCheckList_ByCorporate_Result> { new usp_GetTravelPolicyCheckList_ByCorporate_Result { startstid = 1 } });
+            var node = Rule(En_CommonAttributes.HotelStarRating.ToString(), "=", "#5");
+            node.StId = 1;
+            node.IsChecked = false;
+            node.ActionId = 1;
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Session_TravelPolicyCheckList.ToString(), new List<usp_GetTravelPolicyCheckList_ByCorporate_Result> { node });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Session_HotelSearch.ToString(), new global::TalviNex.Hotel.Hotel_Search_RQ());
+            var hotels = new List<global::TalviNex.Hotel.Hotel_Search_Result>
+            {
+                new global::TalviNex.Hotel.Hotel_Search_Result { HotelName = "A", HotelCategory = 5, PriceFrom = 100m },
+                new global::TalviNex.Hotel.Hotel_Search_Result { HotelName = "B", HotelCategory = 3, PriceFrom = 300m },
+            };
+
+            hotels.SetPolicy("Hotel");
+
+            var summary = STPSessionHelper.SessionHelper.GetObjectFromJson<global::TalviNex.TripPlanner.TripPlanner_HotelSummary>(En_Session.Session_FlightSummary.ToString());
+            Assert.True(hotels[0].Is_InPolicy);
+            Assert.Equal(("A", true), (summary.lstHotelComparisonDetails[0].HotelName, summary.lstHotelComparisonDetails[0].InPolicy));
+        }
+
         private const string KnetKey = "0123456789ABCDEF";
 
         // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
