@@ -35,7 +35,7 @@ namespace VALDEDOR
             {
                 var transaction = ObjTransaction.Database.BeginTransaction(); //Step2
 
-                ObjTransaction.BookPaxDetails.Attach(new BookPaxDetails() { PaxId = ObjBookpax.PaxId });
+                ObjTransaction.BookPaxDetails.Attach(ObjBookpax);
                 ObjTransaction.BookPaxDetails.Update(ObjBookpax);
 
                 ObjTransaction.SaveChanges();  //Step3
