@@ -48,5 +48,18 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(10m, hotel.SubAgentFee);
             Assert.Equal(110m, hotel.PriceFrom);
         }
+
+        [Fact]
+        public void Sub_agent_fixed_total_over_two_rooms_records_the_whole_difference_as_the_fee()
+        {
+            StartRequest(En_UserGroupType.SAC.ToString());
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), new Hotel_RoomDetail_Result { RoomList = new List<RoomDetail> { new RoomDetail(), new RoomDetail() } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_RQ.ToString(), new Hotel_Search_RQ { Selected_NetTotal = 440m, RoomDetail = new List<Room> { new Room(), new Room() } });
+
+            Hotel_Search_RQ request = HotelAgentFeeBL.AddAgentfeeInGuestlist(500m, "F");
+
+            Assert.Equal(60m, request.Selected_SubAgentFee);
+            Assert.Equal(500m, request.Selected_NetTotal);
+        }
     }
 }
