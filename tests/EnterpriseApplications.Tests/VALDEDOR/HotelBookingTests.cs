@@ -1,4 +1,7 @@
 using System.Threading.Tasks;
+using MELTAFEN.Models;
+using STPSessionHelper;
+using TalviNex;
 using TalviNex.Hotel;
 using VALDEDOR.Hotel;
 using Xunit;
@@ -27,6 +30,23 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Room room = Assert.Single(request.RoomDetail);
             Assert.Equal(412.5m, room.Room_BookingDetail.Selected_RateBasis_Price);
             Assert.Equal("Blocked", room.Room_BookingDetail.CurrentStatus);
+        }
+
+        [Fact]
+        public void UpdateHotelBookingSavesTheBookingWithTheSupplierCodeOfEachRoom()
+        {
+            Settings(("BackOffice_Provider", ""));
+            using var sql = new SqlServerListener(new BookMaster { BookingId = 7, PaymentType = "PrePaid" }, new BookPaxDetails { PaxId = 1, BookingId = 7 }).ForDataLayer();
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.Search_RQ.ToString(), new Hotel_Search_RQ { RoomDetail = new() { new Room { Room_BookingDetail = new Room_BookingDetail { Confirm_Status = true, Confirm_BookingCode = "HB1" } } } });
+            SessionHelper.SetObjectAsJson(En_Session.PaxDetailRequest.ToString(), new PassengerDetailsRequest { PaymentType = En_PaymentType.PrePaid });
+            SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail_Result.ToString(), new Hotel_RoomDetail_Result { HotelDetail = new Hotel_Search_Result() });
+            SessionHelper.SetObjectAsJson(En_Session.BookId.ToString(), new BookMaster { BookingId = 7, PaymentType = "PrePaid" });
+
+            Assert.True(HotelBookingBL.UpdateHotelBooking());
+
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("UPDATE [BookPaxDetails]") && c.Values.ContainsValue("HB1"));
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("UPDATE [BookMaster]") && c.Values.ContainsValue(" Hotel (HB1)"));
         }
 
         [Fact]
