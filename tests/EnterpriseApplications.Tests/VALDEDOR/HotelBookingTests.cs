@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MELTAFEN.Models;
 using STPSessionHelper;
@@ -47,6 +48,28 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Contains(sql.Calls, c => c.Sql.Contains("UPDATE [BookPaxDetails]") && c.Values.ContainsValue("HB1"));
             Assert.Contains(sql.Calls, c => c.Sql.Contains("UPDATE [BookMaster]") && c.Values.ContainsValue(" Hotel (HB1)"));
+        }
+
+        [Fact]
+        public async Task VoidOfTwoGuestsTakesEachGuestsVatOnItsOwnFareAndCountsItOnce()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer("Success");
+            Settings(("HotelRack_URL", listener.Url));
+            // Two guests at 200 with VAT at 15%: each reversal is -200 and -30 VAT, -460 in all.
+            // Their ids stay clear of the keys the listener gives the refund's new rows (1 and 2).
+            using var sql = new SqlServerListener(new BookMaster { BookingId = 9, Supplier = "HotelRack", SearchId = 1, UCCF_Payment = 0m, UserId = 1 },
+                new BookPaxDetails { PaxId = 5, BookingId = 9, BaseFare = 200m, Total = 200m, VATRate = 15m, Hotel_BookingCode = "HR1" },
+                new BookPaxDetails { PaxId = 6, BookingId = 9, BaseFare = 200m, Total = 200m, VATRate = 15m, Hotel_BookingCode = "HR1" }).ForDataLayer();
+            NewSession();
+
+            Assert.Equal("Success", HotelBookingBL.VoidBookingJobs(9));
+
+            Assert.Equal("/CancelBooking", (await served).Path);
+            var insert = sql.Calls.Single(c => c.Sql.Contains("INSERT INTO [BookMaster]"));
+            Match row = Regex.Match(insert.Sql, @"INSERT INTO \[BookMaster\] \(([^)]*)\)[\s\S]*?VALUES \(([^)]*)\)");
+            string parameter = row.Groups[2].Value.Split(", ")[Array.IndexOf(row.Groups[1].Value.Split(", "), "[NetAmount]")];
+            Assert.Equal(-460m, Convert.ToDecimal(insert.Values[parameter.TrimStart('@')]));
         }
 
         [Fact]
