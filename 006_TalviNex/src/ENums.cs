@@ -402,7 +402,7 @@ namespace TalviNex
     {
         Hotel_Result = 5000,
         RecordsPerPage = 50,
-        Fifty
+        Fifty = 50
     }
 
     /// <summary>
