@@ -67,7 +67,7 @@ namespace VALDEDOR.Hotel
                 }
 
                 // Batch results are appended in batch order. A worker that threw or returned early
-                // leaves its listResult unset, and AddRange then throws here.
+                // leaves its listResult as the empty list it started with, so that batch adds nothing.
                 foreach (CompositeHotelClass CompositeHotel in listCompositeHotel)
                 {
                     obj.listResult.AddRange(CompositeHotel.listResult);
@@ -309,10 +309,10 @@ namespace VALDEDOR.Hotel
                     thGRN.Start(objCompositeHotel);
                     threads.Add(thGRN);
                     listCompositeHotel.Add(objCompositeHotel);
-                    // The counter advances by 100 while the slice start advances by 99. For
+                    // The counter and the slice start both advance by 99. For
                     // example, 250 codes give slices at 0, 99 and 198, and the loop stops once the
-                    // counter reaches 300.
-                    batchCounter += 100;
+                    // counter reaches 297.
+                    batchCounter += imagesPerBatch;
                     i += imagesPerBatch;
 
                     // Sleeping inside the loop also delays the last batch by 5 seconds before the
