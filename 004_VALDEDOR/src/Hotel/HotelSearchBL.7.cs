@@ -227,6 +227,7 @@ namespace VALDEDOR.Hotel
                             tempResultList.AddRange(lst24x7Hotel);
                         }
                     }
+                    lstHotel_Search_Result_With_IcePortal = new List<ImageData>();
                     if (IcePortal_IsActive == 1 && IcePortal_Array != null && IcePortal_Array.Length > 0)
                     {
                         // The image list is rebuilt for every registry hotel that has images, so
@@ -346,11 +347,10 @@ namespace VALDEDOR.Hotel
                 {
                     for (int k = 0; k < lstHotel_Search_Result_Hotel_list.Count; k++)
                     {
-                        // Offers in the input with the same PriceFrom as a matched offer are
-                        // removed, and the matched list is added back below. Matched offers are
-                        // the same objects as those in the input, so without this removal they
-                        // would appear twice.
-                        lstHotel_Search_Result_Final.RemoveAll(x => x.PriceFrom == lstHotel_Search_Result_Hotel_list[k].PriceFrom);
+                        // Matched offers are removed from the input, and the matched list is added
+                        // back below. Matched offers are the same objects as those in the input,
+                        // so without this removal they would appear twice.
+                        lstHotel_Search_Result_Final.RemoveAll(x => object.ReferenceEquals(x, lstHotel_Search_Result_Hotel_list[k]));
                     }
                     lstHotel_Search_Result_Final.AddRange(lstHotel_Search_Result_Hotel_list);
                 }
