@@ -49,7 +49,8 @@ namespace VALDEDOR.Hotel
 
             }
             // Sorting by FavouriteTripId descending puts favourites ahead of results left at 0.
-            SessionHelper.SetObjectAsJson(En_Session.HotelResult_Search.ToString(), lstRoom.ToList().OrderByDescending(o => o.FavouriteTripId).ToList());
+            if (lstRoom != null)
+                SessionHelper.SetObjectAsJson(En_Session.HotelResult_Search.ToString(), lstRoom.ToList().OrderByDescending(o => o.FavouriteTripId).ToList());
         }
 
         /// <summary>
@@ -59,11 +60,11 @@ namespace VALDEDOR.Hotel
         public static void FilterHotelResultUsingRuleApplyPolicy(HotelSearchPolicyFilter objHotelSearchFilter)
         {
             List<Hotel_Search_Result> listHotels = null;
-            listHotels = SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.HotelResult_Search.ToString());
             ApplyPolicyForPrice(objHotelSearchFilter);
+            listHotels = SessionHelper.GetObjectFromJson<List<Hotel_Search_Result>>(En_Session.HotelResult_Search.ToString());
             // Only hotels already carrying this filter's rule are checked against the margin.
             List<Hotel_Search_Result> listApprovedHotels = listHotels.Where(c => c.ApprovalRuleId == objHotelSearchFilter.ApprovalRuleId).ToList();
-            if (listApprovedHotels != null && objHotelSearchFilter.Hotel_PerMarginfromlowestfare > 0)
+            if (listApprovedHotels.Count > 0 && objHotelSearchFilter.Hotel_PerMarginfromlowestfare > 0)
             {
                 // The flag picks the base price. When set, it is the cheapest hotel within this
                 // rule; otherwise it is the cheapest hotel in the whole result.
@@ -79,6 +80,7 @@ namespace VALDEDOR.Hotel
                         hotel.PreferedNo = 0;
                     }
                 }
+                SessionHelper.SetObjectAsJson(En_Session.HotelResult_Search.ToString(), listHotels);
             }
         }
 
@@ -103,6 +105,7 @@ namespace VALDEDOR.Hotel
                         listHotels[i].PreferedNo = objHotelSearchFilter.Preference;
                     }
                 }
+                SessionHelper.SetObjectAsJson(En_Session.HotelResult_Search.ToString(), listHotels);
 
             }
         }
@@ -114,8 +117,8 @@ namespace VALDEDOR.Hotel
         public static void FilterHotelResultUsingRuleApplyPolicyDetails(HotelSearchPolicyFilter objHotelSearchFilter)
         {
             Hotel_RoomDetail_Result listHotelsDetails = null;
-            listHotelsDetails = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelResult_RoomDetail.ToString());
             ApplyPolicyForPriceDetails(objHotelSearchFilter);
+            listHotelsDetails = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelResult_RoomDetail.ToString());
             List<RateBasis> listApprovedHotelsDetails = new List<RateBasis>();
 
             for (int i = listHotelsDetails.RoomList.Count - 1; i >= 0; i--)
@@ -137,9 +140,9 @@ namespace VALDEDOR.Hotel
                 }
             }
 
-            if (listApprovedHotelsDetails != null && objHotelSearchFilter.Hotel_PerMarginforRoom > 0)
+            if (listApprovedHotelsDetails.Count > 0 && objHotelSearchFilter.Hotel_PerMarginforRoom > 0)
             {
-                decimal minAmount = objHotelSearchFilter.Hotel_Considerinpolicylowestfare ? listApprovedHotelsDetails.Min(c => c.NetPrice) : listApprovedHotelsDetails.Min(c => c.NetPrice);
+                decimal minAmount = objHotelSearchFilter.Hotel_Considerinpolicylowestfare ? listApprovedHotelsDetails.Min(c => c.NetPrice) : listHotelsDetails.RoomList.SelectMany(r => r.RoomTypeList).SelectMany(t => t.RateBasisList).Min(c => c.NetPrice);
                 // Same margin rule as for hotels, using NetPrice and Hotel_PerMarginforRoom. For
                 // example, 150 with 20 percent gives 180.
                 decimal schedulePrice = minAmount + ((objHotelSearchFilter.Hotel_PerMarginforRoom * minAmount) / 100);
@@ -152,6 +155,7 @@ namespace VALDEDOR.Hotel
                         FilterHotel.PreferedNo = 0;
                     }
                 }
+                SessionHelper.SetObjectAsJson(En_Session.HotelResult_RoomDetail.ToString(), listHotelsDetails);
             }
         }
 
@@ -184,6 +188,7 @@ namespace VALDEDOR.Hotel
                         }
                     }
                 }
+                SessionHelper.SetObjectAsJson(En_Session.HotelResult_RoomDetail.ToString(), listHotelsDetails);
             }
         }
 
