@@ -722,7 +722,7 @@ namespace VALDEDOR.Hotel
                                             // TBO rates keep the AgencyFee and ManualDiscount they
                                             // already carry. Every other supplier takes the
                                             // hotel-level values from its own HotelDetail.
-                                            if ((strTBOHotel_IsActive == 1 && objHotel_Search_RQ.CurrentServiceCode == strTBOCode))
+                                            if ((strTBOHotel_IsActive == 1 && objgiataHotel_RoomDetail_Result.HotelDetail.ServiceType.Contains(En_HotelSupplier.TBO.ToString())))
                                             {
                                                 rb.AgencyFee = rb.AgencyFee;
                                                 rb.ManualDiscount = rb.ManualDiscount;
