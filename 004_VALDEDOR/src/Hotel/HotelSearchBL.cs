@@ -159,9 +159,9 @@ namespace VALDEDOR.Hotel
                 decimal LohExcRate = 1;
                 if ((LOHDisableDefaultCurrency) == 1)
                 {
-                    // The currency is taken from the first result, so an empty result list throws
-                    // here and no signal is sent.
-                    LohExcRate = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString());
+                    // The currency is taken from the first result. An empty result list keeps the
+                    // rate at 1.
+                    LohExcRate = listResult.Count > 0 ? CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString()) : LohExcRate;
 
                 }
 
@@ -200,7 +200,7 @@ namespace VALDEDOR.Hotel
                 decimal GTEExcRate = 1;
                 if ((LOHDisableDefaultCurrency) == 1)
                 {
-                    GTEExcRate = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString());
+                    GTEExcRate = listResult.Count > 0 ? CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString()) : GTEExcRate;
 
                 }
 
@@ -482,9 +482,8 @@ namespace VALDEDOR.Hotel
                 List<Hotel_Search_Result> listResult = Hotel_Search_WS.SearchHotelBeds(CompositeObj.objSearch);
                 //curreny conversion
                 decimal HBExcRate = 1;
-                // As with LOH, an empty HotelBeds result throws on listResult[0] before the name
-                // filter runs.
-                HBExcRate = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString());
+                // As with LOH, an empty HotelBeds result keeps the rate at 1.
+                HBExcRate = listResult.Count > 0 ? CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString()) : HBExcRate;
                 HttpContextHelper.Current.Session.SetString(En_Session.HotelBedsExchangeRate.ToString(), HBExcRate.ToString());
                 // The rate is fetched before the name filter, so it comes from the first
                 // unfiltered result.
@@ -526,8 +525,8 @@ namespace VALDEDOR.Hotel
 
                 //curreny conversion
                 decimal HooExcRate = 1;
-                // An empty HooJooZat result throws here, and the catch below only logs it.
-                HooExcRate = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString());
+                // An empty HooJooZat result keeps the rate at 1.
+                HooExcRate = listResult.Count > 0 ? CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString()) : HooExcRate;
                 HttpContextHelper.Current.Session.SetString(En_Session.HooJooZatExchangeRate.ToString(), HooExcRate.ToString());
 
                 listResult.ForEach(cc => cc.ServiceType = HooJooZat);
@@ -581,8 +580,8 @@ namespace VALDEDOR.Hotel
                 string Restel = TalviNex.OBVATOStaticData.Restel;
                 decimal RestelExcRate = 1;
                 List<Hotel_Search_Result> listResult = Hotel_Search_WS.SearchRestel(CompositeObj.objSearch);
-                // Restel skips conversion on an empty result, so it avoids the index error that
-                // HotelBeds and HooJooZat hit.
+                // Restel skips conversion on an empty result, so it avoids an index error on
+                // listResult[0].
                 if (listResult.Count > 0)
                 {
                     RestelExcRate = CurrencyMasterBL.FetchConversionRateFromBaseCurrency(listResult[0].CurrencyCode.ToString());
