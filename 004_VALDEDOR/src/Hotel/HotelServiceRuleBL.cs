@@ -322,7 +322,7 @@ namespace VALDEDOR.Hotel
                 {
                     foreach (var item in lstHotel_ServiceRule)
                     {
-                        if (item.SFType == "VoidServiceFee")
+                        if (item.SFType == "VoidServiceFee" && item.Amount != null)
                         {
                             if (item.AppliedTo_Type == En_ServiceFeeType_Applied_Type.General.ToString())
                             {
@@ -332,7 +332,7 @@ namespace VALDEDOR.Hotel
                             {
                                 // Here the id is matched as a plain substring of AppliedTo_List,
                                 // without "#" markers.
-                                if (item.AppliedTo_List.Contains(HotelPriceForId.ToString()))
+                                if (item.AppliedTo_List == null || item.AppliedTo_List.Contains(HotelPriceForId.ToString()))
                                 {
                                     Hotel_ServiceFee = Hotel_ServiceFee + item.Amount.Value;
                                 }
@@ -340,6 +340,10 @@ namespace VALDEDOR.Hotel
                             else if (item.AppliedTo_Type == "Customer Group")
                             {
                                 var res = CorporateAgencyGroupBL.FetchById(Convert.ToInt32(item.CustomerGroupID));
+                                if (res == null)
+                                {
+                                    continue;
+                                }
                                 if (HotelPriceFor == En_ServiceFeeType_Applied_Type.Customer.ToString())
                                 {
                                     // For void fees, a customer group with an empty Corporate or
@@ -600,7 +604,7 @@ namespace VALDEDOR.Hotel
                                                 {
                                                     continue;
                                                 }
-                                                if (!Convert.ToString(corgroup.Corporate).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                                if (!Convert.ToString(corgroup.Corporate).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                                 {
                                                     continue;
                                                 }
@@ -945,10 +949,9 @@ namespace VALDEDOR.Hotel
                                 {
                                     if (lstHotel_ServiceRule[i].AppliedTo_List != null)
                                     {
-                                        // Here the agency id is matched as a plain substring of
-                                        // AppliedTo_List, without the "#" markers used in the
-                                        // search-result overload.
-                                        if (!Convert.ToString(lstHotel_ServiceRule[i].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                        // Here the agency id is matched with the same "#"
+                                        // markers used in the search-result overload.
+                                        if (!Convert.ToString(lstHotel_ServiceRule[i].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                         {
                                             continue;
                                         }
@@ -1253,7 +1256,7 @@ namespace VALDEDOR.Hotel
                             // VAT is removed from the supplier price only when the VAT supplier
                             // setting names this provider and the user's selected suppliers
                             // include the whole setting string.
-                            if (!string.IsNullOrEmpty(VATApplicableProviders) && VATApplicableProviders.Contains(objHotel_RoomDetail_Result.HotelDetail.ServiceType) && objHotel_Search_RQ.SelectedSupplier.Contains(portal.VAT_Supplier))
+                            if (!string.IsNullOrEmpty(VATApplicableProviders) && VATApplicableProviders.Contains(objHotel_RoomDetail_Result.HotelDetail.ServiceType) && objHotel_Search_RQ.SelectedSupplier != null && objHotel_Search_RQ.SelectedSupplier.Contains(portal.VAT_Supplier))
                             {
                                 //Based on exclusive of Vat- As Per Sabre Team suggestion
                                 Price_ExcludingVAT = Rate.PriceOrigin / (1 + (VATDetail.VatRate/100));
@@ -1287,7 +1290,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 if (lstHotel_ServiceRule[j].AppliedTo_List != null)
                                                 {
-                                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                                     {
                                                         continue;
                                                     }
@@ -1552,7 +1555,7 @@ namespace VALDEDOR.Hotel
                         // Output VAT is charged on the net price, which includes the fee. Example:
                         // net 120 at 15 gives VATAmount 18 and NetPrice 138. Input VAT keeps the
                         // value from the last room where VAT was backed out.
-                        if (VATDetail.IsVatActive && objHotel_Search_RQ.SelectedSupplier.Contains(portal.VAT_Supplier))
+                        if (VATDetail.IsVatActive && !string.IsNullOrEmpty(portal.VAT_Supplier) && objHotel_Search_RQ.SelectedSupplier != null && portal.VAT_Supplier.Contains(objHotel_RoomDetail_Result.HotelDetail.ServiceType) && objHotel_Search_RQ.SelectedSupplier.Contains(portal.VAT_Supplier))
                         {
                             Rate.InputVAT = Rate_InputVAT_Amount;
                             Rate.VATCode = VATDetail.VatCode;
@@ -1576,7 +1579,7 @@ namespace VALDEDOR.Hotel
             Hotel_Search_RQ objHotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.SearchParams.ToString());
             // The room detail is read from session twice, giving two separate objects. Rates are
             // written on the first object, and only that object is saved back. Coupon fields are
-            // set on the second one.
+            // set on the first one as well.
             Hotel_RoomDetail_Result objHotel_RoomDetail_Result = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelRoomDetail.ToString());
             List<Hotel_ServiceRule> lstHotel_ServiceRule = HotelServiceRuleBL.FetchAllActive();
             int round = ObbeMex.Shared.Value<int>("Currency_RoundOffDecimalDigit_IsActive", "0");
@@ -1892,7 +1895,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 USD_AutoDiscount = USD_AutoDiscount + Amount;
                                             }
-                                            objSession_RoomDetail_Result.HotelDetail.CouponAmount = Ser_AutoDiscount;
+                                            objHotel_RoomDetail_Result.HotelDetail.CouponAmount = Ser_AutoDiscount;
                                         }
                                     }
                                     else if (!string.IsNullOrEmpty(lstHotel_ServiceRule[j].CouponCode) && !string.IsNullOrEmpty(objHotel_Search_RQ.Hotel_CouponCode) && IsValidCouponCode(objHotel_Search_RQ.Hotel_CouponCode, lstHotel_ServiceRule[j].CouponCode))
@@ -1902,9 +1905,9 @@ namespace VALDEDOR.Hotel
                                         {
                                             USD_AutoDiscount = USD_AutoDiscount + Amount;
                                         }
-                                        objSession_RoomDetail_Result.HotelDetail.CouponAmount = Ser_AutoDiscount;
-                                        objSession_RoomDetail_Result.HotelDetail.isCouponCodeapplied = true;
-                                        objSession_RoomDetail_Result.HotelDetail.CouponCode = objHotel_Search_RQ.Hotel_CouponCode;
+                                        objHotel_RoomDetail_Result.HotelDetail.CouponAmount = Ser_AutoDiscount;
+                                        objHotel_RoomDetail_Result.HotelDetail.isCouponCodeapplied = true;
+                                        objHotel_RoomDetail_Result.HotelDetail.CouponCode = objHotel_Search_RQ.Hotel_CouponCode;
                                     }
                                 }
                                 Total_USD_ServiceFee = Ser_Markup + Ser_GrossServiceFee - Ser_AutoDiscount;
@@ -1916,11 +1919,10 @@ namespace VALDEDOR.Hotel
                         Rate.ServiceFee = Total_USD_ServiceFee;
                         Rate.NetPrice = Rate.Price + Rate.ServiceFee;
                         var BookingDetail = objHotel_Search_RQ.RoomDetail[x].Room_BookingDetail;
-                        // Only rates of the room type the user selected update the booking detail.
-                        // Its saved net price is taken before rounding, the minimum price and VAT.
-                        // Every rate of that room type writes here, so the last rate in the list
-                        // wins. RoomDetail must have an entry for each room index x.
-                        if (BookingDetail != null && BookingDetail.Selected_RoomTypeCode == RoomType.RoomTypeCode)
+                        // Only the selected rate of the room type the user selected updates the
+                        // booking detail. Its saved net price is taken before rounding, the
+                        // minimum price and VAT. RoomDetail must have an entry for each room index x.
+                        if (BookingDetail != null && BookingDetail.Selected_RoomTypeCode == RoomType.RoomTypeCode && BookingDetail.Selected_RateBasisId == Rate.RateBasisId)
                         {
                             BookingDetail.Selected_RateBasis_OrginalPrice = Rate.Price;
                             BookingDetail.Selected_RateBasis_ServiceFee = Rate.ServiceFee;
@@ -1973,7 +1975,7 @@ namespace VALDEDOR.Hotel
                         // supplier setting. It is computed on the price after rounding and the
                         // floor.
                         string VATApplicableSupplier = portal.VAT_Supplier;
-                        if (VATDetail.IsVatActive)
+                        if (VATDetail.IsVatActive && !string.IsNullOrEmpty(VATApplicableSupplier))
                         {
                             // Each value in the setting is compared exactly with the comma-split
                             // ServiceType.
@@ -2237,8 +2239,8 @@ namespace VALDEDOR.Hotel
 
         /// <summary>
         /// Checks that a coupon exists and is active, and that an active service rule lists it.
-        /// Rule coupon lists hold "#id#" entries. Only the first active rule whose list contains
-        /// the coupon's id is looked at. Afterwards that rule's list must also contain
+        /// Rule coupon lists hold "#id#" entries. Every active rule whose list contains the
+        /// coupon's id is looked at, and at least one of those lists must also contain
         /// hotelservice_couponcode as a substring. An empty or null coupon returns false without
         /// touching the database.
         /// </summary>
@@ -2257,10 +2259,10 @@ namespace VALDEDOR.Hotel
                     // still false, because CouponCodeMaster is null.
                     string CouponId = "#" + CouponCodeId + "#";
 
-                    var serviceRuleCouponCode = db.Hotel_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
-                    if (!string.IsNullOrEmpty(serviceRuleCouponCode) && CouponCodeMaster != null)
+                    var serviceRuleCouponCodes = db.Hotel_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).ToList();
+                    if (serviceRuleCouponCodes.Count > 0 && CouponCodeMaster != null)
                     {
-                        if (serviceRuleCouponCode.Contains(CouponId) && serviceRuleCouponCode.Contains(hotelservice_couponcode))
+                        if (serviceRuleCouponCodes.Any(serviceRuleCouponCode => !string.IsNullOrEmpty(serviceRuleCouponCode) && serviceRuleCouponCode.Contains(CouponId) && serviceRuleCouponCode.Contains(hotelservice_couponcode)))
                         {
                             result = true;
                         }
