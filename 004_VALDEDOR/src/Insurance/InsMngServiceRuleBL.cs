@@ -160,9 +160,9 @@ namespace VALDEDOR.Insurance
                         // NULL.
                         _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedIPAddress={0} where FilterRuleId={1}", 
                             ModifiedIPAddredd ?? string.Empty, FilterRuleId);
-                        // The timestamp is embedded as text, so the server must parse the local
-                        // DateTime format it produces.
-                        _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set ModifiedOn='" + CurrentDate + "' where FilterRuleId='" + FilterRuleId + "'");
+                        // The timestamp is passed as a typed parameter, so no text date format is
+                        // involved.
+                        _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedOn={0} where FilterRuleId={1}", CurrentDate, FilterRuleId);
                         _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedBy={0} where FilterRuleId={1}", UserName ?? string.Empty, FilterRuleId);
                     }
                 }
@@ -173,7 +173,7 @@ namespace VALDEDOR.Insurance
                         _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set IsActive=0 where FilterRuleId='" + FilterRuleId + "'");
                         _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedIPAddress={0} where FilterRuleId={1}", 
                             ModifiedIPAddredd ?? string.Empty, FilterRuleId);
-                        _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set ModifiedOn='" + CurrentDate + "' where FilterRuleId='" + FilterRuleId + "'");
+                        _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedOn={0} where FilterRuleId={1}", CurrentDate, FilterRuleId);
                         _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedBy={0} where FilterRuleId={1}", UserName ?? string.Empty, FilterRuleId);
                     }
                 }
@@ -198,7 +198,7 @@ namespace VALDEDOR.Insurance
                     _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set IsRetain=1 where FilterRuleId='" + FilterRuleId + "'");
                     _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedIPAddress={0} where FilterRuleId={1}", 
                         ModifiedIPAddredd ?? string.Empty, FilterRuleId);
-                    _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set ModifiedOn='" + CurrentDate + "' where FilterRuleId='" + FilterRuleId + "'");
+                    _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedOn={0} where FilterRuleId={1}", CurrentDate, FilterRuleId);
                     _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedBy={0} where FilterRuleId={1}", UserName ?? string.Empty, FilterRuleId);
                 }
                 else
@@ -206,7 +206,7 @@ namespace VALDEDOR.Insurance
                     _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set IsRetain=0 where FilterRuleId='" + FilterRuleId + "'");
                     _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedIPAddress={0} where FilterRuleId={1}", 
                         ModifiedIPAddredd ?? string.Empty, FilterRuleId);
-                    _db.ExecuteStoreCommand("update INS_MNG_ServiceRule set ModifiedOn='" + CurrentDate + "' where FilterRuleId='" + FilterRuleId + "'");
+                    _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedOn={0} where FilterRuleId={1}", CurrentDate, FilterRuleId);
                     _db.Database.ExecuteSqlRaw("update INS_MNG_ServiceRule set ModifiedBy={0} where FilterRuleId={1}", UserName ?? string.Empty, FilterRuleId);
                 }
 
