@@ -50,6 +50,7 @@ namespace VALDEDOR.Insurance
                             // catch below logs it and rethrows.
                             FromDays = Convert.ToInt16(lstInsProductDetails[i - 1].ToDays) + 1;
                         }
+                        insPrice = new Ins_Product_PriceDetails();
                         insPrice.Area = lstInsProductDetails[i].Area;
                         insPrice.Amount = lstInsProductDetails[i].Amount;
                         insPrice.FromDays = Convert.ToInt16(FromDays);
@@ -69,7 +70,7 @@ namespace VALDEDOR.Insurance
                         }
                         Ins_Product_PriceDetails ProdDetails = new Ins_Product_PriceDetails { ProductPriceId = insPrice.ProductPriceId, IsAnnual = !insPrice.IsAnnual };
                         db.Ins_Product_PriceDetails.Attach(ProdDetails);
-                        db.Ins_Product_PriceDetails.Update(insPrice);
+                        db.Entry(ProdDetails).CurrentValues.SetValues(insPrice);
                     }
                     db.SaveChanges();
                 }
