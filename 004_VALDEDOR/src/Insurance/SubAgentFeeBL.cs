@@ -168,7 +168,7 @@ namespace VALDEDOR.Insurance
                         }
                         else if (CommonBL.Is_TCUser())
                         {
-                            SubAgentFeeBL.Assign_SubAgency_ManualDiscount_SearchRQ(v_SearchRQ.SelectedProduct, Amount, Opration);
+                            SubAgentFeeBL.Assign_SubAgency_ManualDiscount_SearchRQ(v_SearchRQ.SelectedProduct, Amount, Opration.ToUpper());
 
                             // Service Fee calculation
                             v_SearchRQ.SelectedProduct.ServiceFee = v_SearchRQ.SelectedProduct.GrossServiceFee + v_SearchRQ.SelectedProduct.MarkupFee + v_SearchRQ.SelectedProduct.AgencyFee - v_SearchRQ.SelectedProduct.AutoDiscount - v_SearchRQ.SelectedProduct.ManualDiscount;
