@@ -145,11 +145,14 @@ namespace VALDEDOR.ItineraryBal
             }
             using (RENLERIXContext context = new RENLERIXContext())
             {
-                // "Select" in either status filter means no filter, so both are cleared together
+                // "Select" in a status filter means no filter, so that filter alone is cleared
                 // before the procedure call.
-                if (StatusMode == "Select" || DynamicStatusMode == "Select")
+                if (StatusMode == "Select")
                 {
                     StatusMode = "";
+                }
+                if (DynamicStatusMode == "Select")
+                {
                     DynamicStatusMode = "";
                 }
                 var Records = context.Procedures.spGetSuperPNRAllBookingAsync(Userid, TravellerId, FromDate, ToDate, StatusMode, DynamicStatusMode, MasterPNRNo);
