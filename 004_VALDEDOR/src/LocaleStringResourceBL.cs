@@ -38,13 +38,13 @@ namespace VALDEDOR
 
                 // A DateTime left at its default (year 1) means no lower bound was chosen; only a
                 // real date narrows the range.
-                if (Convert.ToDateTime(ModifyFromDate).ToString("dd/MM/yyyy") != "01/01/0001")
+                if (Convert.ToDateTime(ModifyFromDate).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) != "01/01/0001")
                     query = query.Where(c => c.ModifyDate >= ModifyFromDate);
 
                 // Same default-date check as the lower bound; ModifyToDate is compared as given,
                 // including its time part, so a date at midnight excludes later changes on that
                 // day.
-                if (Convert.ToDateTime(ModifyToDate).ToString("dd/MM/yyyy") != "01/01/0001")
+                if (Convert.ToDateTime(ModifyToDate).ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture) != "01/01/0001")
                     query = query.Where(c => c.ModifyDate <= ModifyToDate);
 
                 // The comparison is case-insensitive, so any casing of the dropdown placeholder
@@ -399,6 +399,7 @@ namespace VALDEDOR
                     uploadResult.Add(error);
                 }
                 StreamWriter writer = new StreamWriter(FilePath);
+                writer.Dispose();
                 // Returns "Success" whenever a table was given, whatever the per-row results; only
                 // a null table yields "Failed".
                 return "Success";
