@@ -196,7 +196,7 @@ namespace VALDEDOR.MeetGreet
                             item.SubAgentFee = SubAgentPercentage_Amount;
                         else if (CommonBL.Is_TCUser())
                         {
-                            Assign_SubAgency_ManualDiscount(item, SubAgentPercentage_Amount, Opration);
+                            Assign_SubAgency_ManualDiscount(item, SubAgentPercentage_Amount, Opration.ToUpper());
                             item.ServiceFee = item.GrossServiceFee + item.MarkupFee + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
                             item.TotalBasePrice = item.OriginalTotalBasePrise + item.ServiceFee;
                             VAT_Amount = (item.TotalBasePrice * VATDetail.VatRate) / 100;
