@@ -10,6 +10,7 @@ using MELTAFEN.Data;
 using VALDEDOR.MultiWallet;
 using VALDEDOR.Users;
 using Microsoft.EntityFrameworkCore;
+using System.Globalization;
 
 namespace VALDEDOR.Payment
 {
@@ -263,11 +264,10 @@ namespace VALDEDOR.Payment
                 }
                     
 
-                // Attaching a stub with the same key before Update means the context already
-                // tracks a TransId when Update is called; the stub's -1 ids are overwritten by the
-                // Update of oJournal only if the stub is not the tracked instance, so changing
-                // this pair alters which values reach the database.
-                db.Journal.Attach(new Journal { TransId = Journal.TransId, CorporateId = -1, SubAgencyId = -1 });
+                // oJournal is attached to this context before Update, so the tracked instance is
+                // oJournal itself and its values reach the database; changing this pair alters
+                // which values are written.
+                db.Journal.Attach(oJournal);
                 db.Journal.Update(oJournal);
                 db.SaveChanges();
                 trandection.Commit();
@@ -337,17 +337,16 @@ namespace VALDEDOR.Payment
                 {
                     db.ExecuteStoreCommand("update Journal set IsApprove=1 where TransId='" + TransId.ToString() + "'");
                     db.Database.ExecuteSqlRaw("update Journal set ModifiedIPAddress={0} where TransId={1}", ModifieIP, TransId.ToString());
-                    // ModifiedOn is turned into text with the server's culture and read back by
-                    // SQL Server as style 103 (dd/mm/yyyy), so the stored date is right only when
-                    // that culture writes day before month.
-                    db.ExecuteStoreCommand("update Journal set ModifiedOn=CAST(CONVERT(datetime,'" + ModifiedOn.ToString() + "', 103) AS DATETIME2) where TransId='" + TransId.ToString() + "'");
+                    // ModifiedOn is turned into text as dd/MM/yyyy HH:mm:ss and read back by
+                    // SQL Server as style 103 (dd/mm/yyyy), whatever the server's culture.
+                    db.ExecuteStoreCommand("update Journal set ModifiedOn=CAST(CONVERT(datetime,'" + ModifiedOn.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "', 103) AS DATETIME2) where TransId='" + TransId.ToString() + "'");
                     db.Database.ExecuteSqlRaw("update Journal set ModifiedBy={0} where TransId={1}", ModifiedBy, TransId.ToString());
                 }
                 else
                 {
                     db.ExecuteStoreCommand("update Journal set IsApprove=0 where TransId='" + TransId.ToString() + "'");
                     db.Database.ExecuteSqlRaw("update Journal set ModifiedIPAddress={0} where TransId={1}", ModifieIP, TransId.ToString());
-                    db.ExecuteStoreCommand("update Journal set ModifiedOn=CAST(CONVERT(datetime,'" + ModifiedOn.ToString() + "', 103) AS DATETIME2) where TransId='" + TransId.ToString() + "'");
+                    db.ExecuteStoreCommand("update Journal set ModifiedOn=CAST(CONVERT(datetime,'" + ModifiedOn.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture) + "', 103) AS DATETIME2) where TransId='" + TransId.ToString() + "'");
                     db.Database.ExecuteSqlRaw("update Journal set ModifiedBy={0} where TransId={1}", ModifiedBy, TransId.ToString());
                 }
             }
