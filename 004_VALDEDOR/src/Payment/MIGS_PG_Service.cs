@@ -228,7 +228,7 @@ namespace VALDEDOR.Payment
                     string normalSortMd5 = "";
                     if (secureSecret.Length > 0)
                     {
-                        normalSortMd5 = PaymentGatway_Response["vpc_SecureHash"];
+                        normalSortMd5 = CreateMD5Signature(rawHashData);
                         if(!string.IsNullOrEmpty(normalSortMd5) && !string.IsNullOrEmpty(sess_MerchantRef))
                         {
                             normalSortMd5 = CreateMD5Signature(rawHashData);
