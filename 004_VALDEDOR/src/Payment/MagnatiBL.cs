@@ -16,7 +16,7 @@ namespace VALDEDOR.Payment
             var amoudecimal = Convert.ToDecimal(pgparameter["pg_paidAmount"]);
             var val = new KeyValuePair<string, string>[]
             {
-                new KeyValuePair<string, string>("Amount", Convert.ToString(amoudecimal *100)),
+                new KeyValuePair<string, string>("Amount", Convert.ToString((long)Math.Round(amoudecimal * 100), System.Globalization.CultureInfo.InvariantCulture)),
                 new KeyValuePair<string, string>("TerminalId", "<TERMINAL_ID>"),
                 new KeyValuePair<string, string>("TransType", "1"),
                 new KeyValuePair<string, string>("TxnComplitionAmount", "1"),
@@ -75,11 +75,13 @@ namespace VALDEDOR.Payment
                     }
                     return;
                 }
+                response.EnsureSuccessStatusCode();
             }
             catch (Exception ex)
             {
 
                 Console.WriteLine(ex.Message);
+                throw;
             }
         }
     }
