@@ -135,23 +135,23 @@ namespace VALDEDOR.Payment
                     string OmniReceiptNo = jsonVal["order_no"] != null ? (string)jsonVal["order_no"] : "";
                     objPGReceipt.PG_ReceiptNo = OmniReceiptNo;
                     objPGReceipt.PG_Amount = jsonVal["amount"] != null ? Convert.ToDecimal(jsonVal["amount"]) : 0;
-                    objPGReceipt.PG_TrackID = jsonVal["pg_params"]["payment_id"]["value"] != null ? jsonVal["pg_params"]["payment_id"]["value"].ToString() : "";
+                    objPGReceipt.PG_TrackID = jsonVal["pg_params"]?["payment_id"]?["value"] != null ? jsonVal["pg_params"]["payment_id"]["value"].ToString() : "";
                     objPGReceipt.PG_Status = jsonVal["result"] != null ? jsonVal["result"].ToString() : "";
                     objPGReceipt.PG_ReferenceID = jsonVal["reference_number"] != null ? jsonVal["reference_number"].ToString() : "";
                     objPGReceipt.SearchId = Convert.ToInt32(OmniReceiptNo.Split('_').FirstOrDefault());
                     objPGReceipt.Provider = "ottu";
-                    objPGReceipt.PG_TransactionNo = jsonVal["pg_params"]["transaction_id"]["value"] != null ? jsonVal["pg_params"]["transaction_id"]["value"].ToString() : "";
-                    if (jsonVal["gateway_response"]["authentication"]["3ds"]["authenticationToken"] != null)
+                    objPGReceipt.PG_TransactionNo = jsonVal["pg_params"]?["transaction_id"]?["value"] != null ? jsonVal["pg_params"]["transaction_id"]["value"].ToString() : "";
+                    if (jsonVal["gateway_response"]?["authentication"]?["3ds"]?["authenticationToken"] != null)
                     {
                         objPGReceipt.PG_AuthCode = jsonVal["gateway_response"]["authentication"]["3ds"]["authenticationToken"].ToString();
                     }
-                    objPGReceipt.CurrencyCode = jsonVal["amount_details"]["currency_code"] != null ? jsonVal["amount_details"]["currency_code"].ToString() : "";
+                    objPGReceipt.CurrencyCode = jsonVal["amount_details"]?["currency_code"] != null ? jsonVal["amount_details"]["currency_code"].ToString() : "";
                     objPGReceipt.EmailAddress = jsonVal["customer_email"] != null ? (string)jsonVal["customer_email"] : "";
-                    objPGReceipt.MainPersonName = jsonVal["pg_params"]["card_holder"]["value"] != null ? jsonVal["pg_params"]["card_holder"]["value"].ToString() : "";
+                    objPGReceipt.MainPersonName = jsonVal["pg_params"]?["card_holder"]?["value"] != null ? jsonVal["pg_params"]["card_holder"]["value"].ToString() : "";
                 }
                 else
                 {
-                    objPGReceipt.PG_ReceiptNo = jsonVal["gateway_response"]["paymentid"] != null ? jsonVal["gateway_response"]["paymentid"].ToString() : "";
+                    objPGReceipt.PG_ReceiptNo = jsonVal["gateway_response"]?["paymentid"] != null ? jsonVal["gateway_response"]["paymentid"].ToString() : "";
                     objPGReceipt.PG_Amount = jsonVal["amount"] != null ? Convert.ToDecimal(jsonVal["amount"]) : 0;
                     string OmniReceiptNo = jsonVal["order_no"] != null ? (string)jsonVal["order_no"] : "";
                     objPGReceipt.PG_TrackID = OmniReceiptNo;
