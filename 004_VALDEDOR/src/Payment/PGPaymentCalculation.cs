@@ -115,6 +115,7 @@ namespace VALDEDOR.Payment
 					{
 						totalAmt = 1;
 					}
+					amount = totalAmt;
 				}
 				else
 				{
@@ -303,12 +304,6 @@ namespace VALDEDOR.Payment
 								amount = amount + pgAmount;
 							}
 
-							// Here the Migs multiplier is applied inside the fee block, after the
-							// fee has been added.
-							if (TalviNex.En_PaymentGateWay.Migs.ToString() == PG)
-							{
-								amount = amount * multiplyBy;
-							}
 							// Only the session object of the current module is updated with the
 							// fee and the gateway amount.
 							if (VALDEDOR.CommonBL.GetCurrentModule(stp_module) == TalviNex.En_STP_Module.Flight)
@@ -347,6 +342,12 @@ namespace VALDEDOR.Payment
 								STPSessionHelper.SessionHelper.SetObjectAsJson(TalviNex.En_Session.ObjectMeetGreet_Search_RQ.ToString(), _searchRQ);
 							}
 
+						}
+
+						// The Migs multiplier is applied after the fee block, so any fee is scaled too.
+						if (TalviNex.En_PaymentGateWay.Migs.ToString() == PG)
+						{
+							amount = amount * multiplyBy;
 						}
 
 						#endregion
