@@ -89,7 +89,7 @@ namespace VALDEDOR.Payment
                 paymentRequest = new Dictionary<string, string>
                 {
                     { "ACCEPTURL", returnURl },
-                    { "AMOUNT", SabreStaticData.SABRE_LOGINDETAILS.Migs_IsTest == false ? (_amount*100).ToString() : "100" },
+                    { "AMOUNT", SabreStaticData.SABRE_LOGINDETAILS.Migs_IsTest == false ? (_amount*100).ToString("0") : "100" },
                     { "CANCELURL", returnURl },
                     { "CURRENCY","AED" },
                     { "DECLINEURL", returnURl },
@@ -784,7 +784,7 @@ namespace VALDEDOR.Payment
             #region REQUEST
             #region NEW_REQUEST
 
-            string urlNew = "https://sbpaymentservices.payfort.com/FortAPI/paymentApi";
+            string urlNew = Shared.Value("Payfort_Merchant_Payment_Url");
 
             var addRequest1 = (HttpWebRequest)WebRequest.Create(urlNew);
             addRequest1.ContentType = "application/json";
