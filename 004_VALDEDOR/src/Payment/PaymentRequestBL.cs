@@ -39,8 +39,9 @@ namespace VALDEDOR.Payment
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed, so callers get no sign that the insert failed.
+                // Errors are logged and rethrown, so callers learn that the insert failed.
                 Log.Error("Error in AddPaymentRequestEntity", ex);
+                throw;
             }
         }
 
