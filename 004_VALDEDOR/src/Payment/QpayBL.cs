@@ -122,7 +122,7 @@ namespace VALDEDOR.Payment
                         sortedResponse.Add(En_Payment_RS.Is_Success.ToString(), PaymentGatway_Response["Status"].ToString());
                         sortedResponse.Add(En_Payment_RS.Result.ToString(), PaymentGatway_Response["Status"].ToString());
                     }
-                    var UnSuccessMessage = ("Unsuccessful Transaction : " + PaymentGatway_Response["StatusMessage"].ToString() + ", Reference ID : " + PaymentGatway_Response["ConfirmationID"].ToString() + ", Payment ID :" + PaymentGatway_Response["PUN"].ToString() + ", Track ID : " + PaymentGatway_Response["MerchantModuleSessionID"].ToString() + " , " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
+                    var UnSuccessMessage = ("Unsuccessful Transaction : " + PaymentGatway_Response.GetValueOrDefault("StatusMessage") + ", Reference ID : " + PaymentGatway_Response.GetValueOrDefault("ConfirmationID") + ", Payment ID :" + PaymentGatway_Response["PUN"].ToString() + ", Track ID : " + PaymentGatway_Response["MerchantModuleSessionID"].ToString() + " , " + DateTime.Now.ToShortDateString() + " " + DateTime.Now.ToShortTimeString());
                     sortedResponse.Add("ResponseMessage", UnSuccessMessage);
                 }
             }
