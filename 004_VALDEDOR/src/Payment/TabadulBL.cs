@@ -162,7 +162,7 @@ namespace VALDEDOR.Payment
                         if (gatewayresult["OrderStatus"] == 2 && gatewayresult["ErrorCode"] == "0")
                         {
                             paymentResponse.Add(En_Payment_RS.ResponseType.ToString(), En_Payment_ResponseType.P.ToString());
-                            if (gatewayresult["ErrorMessage"] != null)
+                            if (gatewayresult.ContainsKey("ErrorMessage") && gatewayresult["ErrorMessage"] != null)
                             {
                                 paymentResponse.Add(En_Payment_RS.Message.ToString(), gatewayresult["ErrorMessage"].ToString());
                                 paymentResponse.Add(En_Payment_RS.Response.ToString(), gatewayresult["ErrorMessage"].ToString());
@@ -175,15 +175,15 @@ namespace VALDEDOR.Payment
 
                             // Absent fields are stored as empty strings so callers can read these
                             // keys without a null check.
-                            paymentResponse.Add("PaymentId", gatewayresult["authorizationResponseId"] != null ? gatewayresult["authorizationResponseId"].ToString() : "");
-                            paymentResponse.Add("Expiration", gatewayresult["expiration"] != null ? gatewayresult["expiration"].ToString() : "");
-                            paymentResponse.Add("OrderNumber", gatewayresult["OrderNumber"] != null ? gatewayresult["OrderNumber"].ToString() : "");
+                            paymentResponse.Add("PaymentId", gatewayresult.ContainsKey("authorizationResponseId") && gatewayresult["authorizationResponseId"] != null ? gatewayresult["authorizationResponseId"].ToString() : "");
+                            paymentResponse.Add("Expiration", gatewayresult.ContainsKey("expiration") && gatewayresult["expiration"] != null ? gatewayresult["expiration"].ToString() : "");
+                            paymentResponse.Add("OrderNumber", gatewayresult.ContainsKey("OrderNumber") && gatewayresult["OrderNumber"] != null ? gatewayresult["OrderNumber"].ToString() : "");
 
                         }
                         else
                         {
                             paymentResponse.Add(En_Payment_RS.ResponseType.ToString(), En_Payment_ResponseType.F.ToString());
-                            if (gatewayresult["ErrorMessage"] != null)
+                            if (gatewayresult.ContainsKey("ErrorMessage") && gatewayresult["ErrorMessage"] != null)
                             {
                                 paymentResponse.Add(En_Payment_RS.Message.ToString(), gatewayresult["ErrorMessage"].ToString());
                                 paymentResponse.Add(En_Payment_RS.Response.ToString(), gatewayresult["ErrorMessage"].ToString());
@@ -196,8 +196,8 @@ namespace VALDEDOR.Payment
 
                             // No PaymentId is added on failure, so callers must not expect that
                             // key unless the response type is P.
-                            paymentResponse.Add("Expiration", gatewayresult["expiration"] != null ? gatewayresult["expiration"].ToString() : "");
-                            paymentResponse.Add("OrderNumber", gatewayresult["OrderNumber"] != null ? gatewayresult["OrderNumber"].ToString() : "");
+                            paymentResponse.Add("Expiration", gatewayresult.ContainsKey("expiration") && gatewayresult["expiration"] != null ? gatewayresult["expiration"].ToString() : "");
+                            paymentResponse.Add("OrderNumber", gatewayresult.ContainsKey("OrderNumber") && gatewayresult["OrderNumber"] != null ? gatewayresult["OrderNumber"].ToString() : "");
 
                         }
                     }
