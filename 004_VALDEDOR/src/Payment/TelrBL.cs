@@ -263,7 +263,7 @@ namespace VALDEDOR.Payment
                 catch (Exception ex)
                 {
                     ZentaVik.Log.Error("Error in GetRespon request " + logRequestData + " URL " + url, ex);
-                    return ex.Message.ToString();
+                    throw;
                 }
                 var dataStream = httpWebResponse.GetResponseStream();
 
