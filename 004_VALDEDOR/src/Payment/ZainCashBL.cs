@@ -153,7 +153,7 @@ namespace VALDEDOR.Payment
                         // redirect token. This means only the gateway's current record decides
                         // success.
                         dynamic data = GetTransaction(response["id"].ToString());
-                        if (data != null)
+                        if (data != null && data.Count > 0)
                         {
                             // Only "completed" counts as success. Any other status is reported as
                             // Failed, with the raw status as the message.
