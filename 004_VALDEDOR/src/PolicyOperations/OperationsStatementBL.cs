@@ -92,7 +92,7 @@ namespace VALDEDOR.PolicyOperations
             }
         }
         /// <summary>
-        /// Copies the incoming fields onto the record returned by FetchById and then adds that
+        /// Copies the incoming fields onto a new record and then adds that
         /// object to the context. Any exception is logged and rethrown.
         /// </summary>
         public static void Add(OperationsStatement objOperations)
@@ -101,7 +101,7 @@ namespace VALDEDOR.PolicyOperations
             {
                 using (STPEntities context = new STPEntities())
                 {
-                    OperationsStatement objOW = FetchById(objOperations.StatementId);
+                    OperationsStatement objOW = new OperationsStatement();
                     objOW.OperationId = objOperations.OperationId;
                     objOW.Attribute = objOperations.Attribute;
                     objOW.Operation = objOperations.Operation;
@@ -130,7 +130,7 @@ namespace VALDEDOR.PolicyOperations
             {
                 using (STPEntities context = new STPEntities())
                 {
-                    OperationsStatement objOW = FetchById(objOperations.StatementId);
+                    OperationsStatement objOW = context.OperationsStatement.Where(l => l.StatementId == objOperations.StatementId).SingleOrDefault();
                     objOW.OperationId = objOperations.OperationId;
                     objOW.Attribute = objOperations.Attribute;
                     objOW.Operation = objOperations.Operation;
