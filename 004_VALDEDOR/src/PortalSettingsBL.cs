@@ -490,7 +490,7 @@ namespace VALDEDOR
             }
             int _heightSmall = System.Convert.ToInt16((_widthSmall * height) / width);
 
-            string pathSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + fileNameSmall;
+            string pathSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + "\\" + fileNameSmall;
             using (FileStream fs = System.IO.File.Create(pathSmall))
             {
 
@@ -505,7 +505,7 @@ namespace VALDEDOR
                 _widthMedium = width;
             }
             _heightSmall = System.Convert.ToInt16((_widthMedium * height) / width);
-            string _pathMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + fileNameMedium;
+            string _pathMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + "\\" + fileNameMedium;
 
             using (FileStream fs = System.IO.File.Create(_pathMedium))
             {
@@ -522,7 +522,7 @@ namespace VALDEDOR
                 _widthLarge = width;
             }
             _heightSmall = System.Convert.ToInt16((_widthLarge * height) / width);
-            string _pathLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + fileNameLarge;
+            string _pathLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Uploads/B2CCompLogo".Replace("~", "").Replace("/", "\\") + "\\" + fileNameLarge;
 
             using (FileStream fs = System.IO.File.Create(_pathLarge))
             {
