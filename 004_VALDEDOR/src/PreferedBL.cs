@@ -160,7 +160,7 @@ namespace VALDEDOR
                 // row count before paging. accounts is an indexable copy of the rows, and its
                 // entries are replaced in place by position.
                 var account = LinqExtensions.GridCommonSettings(LstData, grid, out var hostscnt);
-                var accounts = LinqExtensions.Casting(LstData);
+                var accounts = LinqExtensions.Casting(account.AsQueryable());
 
                 // i1 walks the page in step with account, so accounts[i1] must be the same row as
                 // obj. The two sequences have to line up position for position.
@@ -879,7 +879,7 @@ namespace VALDEDOR
                                 // Here the rule's chain string must contain the result's chain
                                 // code, the reverse of the direction used in
                                 // CheckHotelPreferenceNumber.
-                                if (!string.IsNullOrEmpty(res.HotelChain) && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
+                                if (!string.IsNullOrEmpty(res.HotelChain) && hotelsearchsession[i].HotelChainCode != null && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
                                 {
                                     // The rule's hotel name must contain the result's full name,
                                     // case-sensitively.
@@ -917,7 +917,7 @@ namespace VALDEDOR
                         }
                         else if (!string.IsNullOrEmpty(res.Country) && res.Country == hotelsearchsession[i].HotelCountryCode && !string.IsNullOrEmpty(res.City) && res.City.Split(',').Contains(hotelsearchsession[i].HotelCityCode))
                         {
-                            if (!string.IsNullOrEmpty(res.HotelChain) && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
+                            if (!string.IsNullOrEmpty(res.HotelChain) && hotelsearchsession[i].HotelChainCode != null && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
                             {
                                 if (!string.IsNullOrEmpty(res.HotelName) && res.HotelName.Contains(hotelsearchsession[i].HotelName))
                                 {
@@ -997,7 +997,7 @@ namespace VALDEDOR
                                 {
                                     if (!string.IsNullOrEmpty(res.Country) && res.Country == hotelsearchsession[i].HotelCountryCode && !string.IsNullOrEmpty(res.City) && res.City.Split(',').Contains(hotelsearchsession[i].HotelCityCode))
                                     {
-                                        if (!string.IsNullOrEmpty(res.HotelChain) && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
+                                        if (!string.IsNullOrEmpty(res.HotelChain) && hotelsearchsession[i].HotelChainCode != null && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
                                         {
                                             hotelsearchsession[i].PreferedNo = res.PreferenceNumber.Value;
                                             break;
@@ -1033,7 +1033,7 @@ namespace VALDEDOR
                             {
                                 if (!string.IsNullOrEmpty(res.Country) && res.Country == hotelsearchsession[i].HotelCountryCode && !string.IsNullOrEmpty(res.City) && res.City.Split(',').Contains(hotelsearchsession[i].HotelCityCode))
                                 {
-                                    if (!string.IsNullOrEmpty(res.HotelChain) && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
+                                    if (!string.IsNullOrEmpty(res.HotelChain) && hotelsearchsession[i].HotelChainCode != null && res.HotelChain.Contains(hotelsearchsession[i].HotelChainCode))
                                     {
                                         if (!string.IsNullOrEmpty(res.HotelName) && res.HotelName.Contains(hotelsearchsession[i].HotelName))
                                         {
@@ -1066,6 +1066,8 @@ namespace VALDEDOR
                         }
                     }
                 }
+
+                SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_Result_Session.ToString(), hotelsearchsession);
             }
             catch (Exception ex)
             {
