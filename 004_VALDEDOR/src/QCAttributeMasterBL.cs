@@ -227,8 +227,8 @@ namespace VALDEDOR
                             // This makes one lookup per group row. If FetchById returns null, the
                             // property access below throws.
                             CorporateAgencyGroup objCorporateAgencyGroup = CorporateAgencyGroupBL.FetchById(Convert.ToInt32(item.CustomerGroupID));
-                            // A sub-agency whose group has an empty SubAgency value falls through
-                            // to the Corporate check and can match there by the same "#Id#" token.
+                            // A sub-agency is matched only against the group's SubAgency value,
+                            // and a corporate only against its Corporate value.
                             if (IsSubagency && !string.IsNullOrEmpty(objCorporateAgencyGroup.SubAgency))
                             {
                                 if (objCorporateAgencyGroup.SubAgency.Contains("#" + Id + "#"))
@@ -236,7 +236,7 @@ namespace VALDEDOR
                                     _attributeList.Add(item);
                                 }
                             }
-                            else if (!string.IsNullOrEmpty(objCorporateAgencyGroup.Corporate))
+                            else if (!IsSubagency && !string.IsNullOrEmpty(objCorporateAgencyGroup.Corporate))
                             {
                                 if (objCorporateAgencyGroup.Corporate.Contains("#" + Id + "#"))
                                 {
@@ -335,7 +335,7 @@ namespace VALDEDOR
                     int records = results.records;
                     if (records != 0)
                     {
-                        for (int i = 0; i < records; i++)
+                        for (int i = 0; i < results.rows.Length; i++)
                         {
                             if (results.rows[i].AppliedTo_List == null)
                             {
