@@ -40,7 +40,7 @@ namespace VALDEDOR.Quotation
             string QuotationinCorporate = ObbeMex.Shared.Value("MISC_QuatationinCorporate");
             if (Department == 0)
             {
-                if (u1.GroupType == En_UserGroup.CRC.ToString() || u1.GroupType == En_UserGroup.CRT.ToString())
+                if (u1?.GroupType == En_UserGroup.CRC.ToString() || u1?.GroupType == En_UserGroup.CRT.ToString())
                 {
                     if (Flag == 1)
                     {
@@ -118,11 +118,11 @@ namespace VALDEDOR.Quotation
                 {
                     data = data.Where(c => c.UserId == UserId || (c.FollowupConsultantId == FollowupCorpUserId && c.Status != "Open"));
                 }
-            else if (UserId != 0 && u1.GroupType != En_UserGroup.CRT.ToString())
+            else if (UserId != 0 && u1?.GroupType != En_UserGroup.CRT.ToString())
                 {
                     data = data.Where(c => c.UserId == UserId);
                 }
-                else if (u1.GroupType == En_UserGroup.CRT.ToString() && UserId != 0)
+                else if (u1?.GroupType == En_UserGroup.CRT.ToString() && UserId != 0)
                 {
                     data = data.Where(c => c.LeadPaxUserId == UserId);
                 }
