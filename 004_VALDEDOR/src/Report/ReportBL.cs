@@ -67,12 +67,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // The totals are taken after the search rules are applied but before paging. They
@@ -162,7 +163,7 @@ namespace VALDEDOR.Report
                     result_list = result_list.Where(c => c.Type != "SubAgency").ToList();
                 }
                 // Gettinng list for GSAAdmin
-                else if (CommonBL.Is_GSAAdmin() && CurrentUser != null)
+                if (CommonBL.Is_GSAAdmin() && CurrentUser != null)
                 {
                     // Rows are kept only when they were created by the logged-in user, compared
                     // case-insensitively. Rows with a null or empty CreatedBy are dropped, and
@@ -185,12 +186,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -336,12 +338,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -436,12 +439,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -511,12 +515,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -563,12 +568,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -657,12 +663,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -744,12 +751,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -825,12 +833,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
@@ -890,12 +899,13 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        var queryor = query;
+                        var queryor = query.Take(0);
                         foreach (var item in grid.Where.rules)  // this acts as loop to check every search condition.   
                         {
                             var qr = query.Where(item.field, item.data, (WhereOperation)StringEnum.Parse(typeof(WhereOperation), item.op));
                             queryor = queryor.Concat(qr);
                         }
+                        query = queryor.Distinct();
                     }
                 }
                 // count
