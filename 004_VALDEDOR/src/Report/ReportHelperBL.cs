@@ -582,11 +582,11 @@ namespace VALDEDOR.Report
                     {
                         _name = OrderTable[i]["ColumnName"].ToString();
                         // FindIndex returns -1 when the layout names a column the report does not
-                        // return; Move then throws on list[-1].
+                        // return; such a column is not moved.
                         var findIndex = mdl.Columns.FindIndex(c => c.data == _name); // get index by string name
                         index = Convert.ToInt32(OrderTable[i]["ColumnOrder"].ToString());
                         // Order 0 or less means leave the column where it is.
-                        if (index > 0)
+                        if (index > 0 && findIndex >= 0)
                         {
                             ReportHelperBL.Move<ReportColumns_mdl>(mdl.Columns, findIndex, index);
                         }
@@ -752,9 +752,9 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        // The value is quoted straight into the filter expression, so a group
-                        // value that contains a single quote breaks the Select expression.
-                        drr = SourceTable.Select("[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'");
+                        // The value is quoted into the filter expression, with any single quote
+                        // doubled so the Select expression stays valid.
+                        drr = SourceTable.Select("[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'");
                     }
                     DataRow[] drrClone = (DataRow[])drr.Clone();
                     for (int iRowCount1 = 0; iRowCount1 <= drr.Length - 1; iRowCount1++)
@@ -783,7 +783,7 @@ namespace VALDEDOR.Report
                                 }
                                 else
                                 {
-                                    TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'");
+                                    TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'");
                                 }
                             }
                             catch (Exception ex)
@@ -977,7 +977,7 @@ namespace VALDEDOR.Report
                     }
                     else
                     {
-                        drr = SourceTable.Select("[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'");
+                        drr = SourceTable.Select("[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'");
                     }
                     DataRow[] drrClone = (DataRow[])drr.Clone();
                     for (int iRowCount1 = 0; iRowCount1 <= drr.Length - 1; iRowCount1++)
@@ -1001,7 +1001,7 @@ namespace VALDEDOR.Report
                                 }
                                 else
                                 {
-                                    TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'");
+                                    TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'");
                                 }
                             }
                             catch (Exception)
@@ -1175,15 +1175,13 @@ namespace VALDEDOR.Report
                         }
                         if (string.IsNullOrEmpty(Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2])))
                         {
-                            // When the inner value is empty, the filter also requires the outer
-                            // column to be null, whatever the current outer value is. So for a
-                            // non-null outer group, its rows with a null inner value are not
-                            // matched here.
-                            drr = SourceTable.Select("[" + FieldName2 + "] Is NULL AND [" + FieldName + "] Is NULL ");
+                            // When the inner value is empty, the filter takes the rows of the
+                            // current outer value whose inner column is null.
+                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And [" + FieldName2 + "] Is NULL");
                         }
                         else
                         {
-                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2] + "'"));
+                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2].ToString().Replace("'", "''") + "'"));
                         }
 
                         // Skips inner values that never occur with the current outer value, so no
@@ -1213,15 +1211,13 @@ namespace VALDEDOR.Report
 
                                         if (string.IsNullOrEmpty(Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2])))
                                         {
-                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName2 + "] Is NULL AND [" + FieldName + "] Is NULL");
+                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", (Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And [" + FieldName2 + "] Is NULL");
                                         }
                                         else
                                         {
-                                            // Unlike the Select above, this filter does not switch
-                                            // to IS NULL for an empty outer value; with a null
-                                            // outer group the comparison matches no rows and the
-                                            // sum is taken as zero.
-                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "' AND [" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2] + "'");
+                                            // Uses the same filter as the Select above, switching
+                                            // to IS NULL for an empty outer value.
+                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", (Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2].ToString().Replace("'", "''") + "'"));
                                         }
                                     }
                                     catch (Exception)
@@ -1426,11 +1422,11 @@ namespace VALDEDOR.Report
                         }
                         if (string.IsNullOrEmpty(Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2])))
                         {
-                            drr = SourceTable.Select("[" + FieldName2 + "] Is NULL AND [" + FieldName + "] Is NULL ");
+                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And [" + FieldName2 + "] Is NULL");
                         }
                         else
                         {
-                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2] + "'"));
+                            drr = SourceTable.Select((Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2].ToString().Replace("'", "''") + "'"));
                         }
 
                         if (drr.Length != 0)
@@ -1460,11 +1456,11 @@ namespace VALDEDOR.Report
 
                                         if (string.IsNullOrEmpty(Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2])))
                                         {
-                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName2 + "] Is NULL AND [" + FieldName + "] Is NULL");
+                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", (Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And [" + FieldName2 + "] Is NULL");
                                         }
                                         else
                                         {
-                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName] + "' AND [" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2] + "'");
+                                            TempObject = SourceTable.Compute("Sum([" + FindColumnName + "])", (Convert.ToString(dtUnique.Rows[iRowCount][FieldName]) == "" ? "[" + FieldName + "] Is NULL" : "[" + FieldName + "] = '" + dtUnique.Rows[iRowCount][FieldName].ToString().Replace("'", "''") + "'") + " And " + (Convert.ToString(dtUnique2.Rows[jjRowCount][FieldName2]) == "" ? "[" + FieldName2 + "] Is NULL" : "[" + FieldName2 + "] = '" + dtUnique2.Rows[jjRowCount][FieldName2].ToString().Replace("'", "''") + "'"));
                                         }
                                     }
                                     catch (Exception)
@@ -1616,10 +1612,9 @@ namespace VALDEDOR.Report
         /// <returns>Result Datatable</returns>
         private static bool ColumnStartsWith(string ColumnName)
         {
-            // FindColumnName is a shared static field set just before each Array.Exists call, so
+            // FindColumnName is a per-thread static field set just before each Array.Exists call, so
             // this predicate answers "is the current column one of the total columns", compared
-            // without regard to case. Concurrent requests share this field, so the value read here
-            // is whatever the last caller wrote.
+            // without regard to case.
             if (FindColumnName.ToUpper() == ColumnName.ToUpper())
                 return true;
             else
@@ -1658,10 +1653,8 @@ namespace VALDEDOR.Report
                     dataType = column.DataType.Name;
                     if (dataType.ToLower().Contains("decimal") || dataType.ToLower().Contains("double") || dataType.ToLower().Contains("float"))
                     {
-                        // The column name is not bracketed, so names with spaces or symbols make
-                        // Compute throw. The error is logged and the table comes back with the
-                        // blank row already added.
-                        object sum = dataTable.Compute("Sum(" + column.ColumnName + ")", string.Empty);
+                        // The column name is bracketed, so names with spaces can be summed.
+                        object sum = dataTable.Compute("Sum([" + column.ColumnName + "])", string.Empty);
                         dataTable.Rows[total][column.ColumnName] = sum;
                     }
                 }
@@ -1708,7 +1701,7 @@ namespace VALDEDOR.Report
             return dt.AsEnumerable().Select(
           row => dt.Columns.Cast<DataColumn>().ToDictionary(
                      column => column.ColumnName,
-                     column => column.DataType.Name.ToLower().Contains("decimal") || column.DataType.Name.ToLower().Contains("double") ? ReportHelperBL.setFormatCurrencyReport(Convert.ToDecimal(row[column].ToString())) : row[column].ToString())).ToList();
+                     column => (column.DataType.Name.ToLower().Contains("decimal") || column.DataType.Name.ToLower().Contains("double")) && !row.IsNull(column) ? ReportHelperBL.setFormatCurrencyReport(Convert.ToDecimal(row[column].ToString())) : row[column].ToString())).ToList();
         }
         /// <summary>
         /// Execute Report.
@@ -1746,7 +1739,7 @@ namespace VALDEDOR.Report
                                     // Int and BigInt values are parsed here, and a non-numeric
                                     // string throws. Other types are passed as their string text,
                                     // and the provider converts them.
-                                    command.Parameters.Add(param_mdl.Name, param_mdl.SQLPerameterType).Value = Convert.ToInt32(dto.Perameters[param_mdl.Name]);
+                                    command.Parameters.Add(param_mdl.Name, param_mdl.DataType == "numeric" ? SqlDbType.Decimal : param_mdl.SQLPerameterType).Value = param_mdl.DataType == "numeric" ? (object)Convert.ToDecimal(dto.Perameters[param_mdl.Name]) : Convert.ToInt32(dto.Perameters[param_mdl.Name]);
                                     param = param + "," + dto.Perameters[param_mdl.Name];
                                 }
                                 else
@@ -2101,7 +2094,7 @@ namespace VALDEDOR.Report
                 rows = hosts.Select(host => new
                 {
                     SrNo = getIndex(_index),
-                    ColumnName = host.title,
+                    ColumnName = host.data,
                     Show = IsVisible(host.visible),
                     Total = IsTotal(host.className),
                     SortOrder = "-1",
@@ -2158,9 +2151,10 @@ namespace VALDEDOR.Report
         /// </summary>
         private static int _index = 0;
         /// <summary>
-        /// Written by the grouping methods before each call to ColumnStartsWith; it is static, so
-        /// every request in the process reads and writes the same value.
+        /// Written by the grouping methods before each call to ColumnStartsWith; each thread
+        /// keeps its own value, so concurrent requests do not overwrite each other.
         /// </summary>
+        [ThreadStatic]
         public static string FindColumnName = "";
 
         private static int getIndex(int index)
