@@ -36,7 +36,7 @@ namespace VALDEDOR.ServiceItemBal
             {
                 int Total;
                 var data = context.ServiceItem.AsQueryable().GridCommonSettings(grid, out Total);
-                return data.AsQueryable();
+                return data.ToList().AsQueryable();
             }
         }
         public static JsonResult FetchGridData_ServiceItems(GridSettings grid)
