@@ -596,9 +596,10 @@ namespace VALDEDOR
         {
             using (STPEntities entity = new STPEntities())
             {
-                // Has no route or supplier filter, so it returns every other date rule with the
-                // same IsActive and a different IsAllow, across all suppliers.
-                var list = (entity.SupplierWiseLocationDate.Where(c => c.SupplierDateId != SupplierDateId && c.IsActive == IsActive && c.IsAllow != ISAllow)).ToList();
+                // Returns every other date rule of the same location rule and date with the
+                // same IsActive and a different IsAllow.
+                var list = (entity.SupplierWiseLocationDate.Where(c => c.SupplierDateId != SupplierDateId && c.IsActive == IsActive && c.IsAllow != ISAllow
+                            && entity.SupplierWiseLocationDate.Any(d => d.SupplierDateId == SupplierDateId && d.SupplierLocationId == c.SupplierLocationId && d.Date == c.Date))).ToList();
 
                 return list;
             }
