@@ -65,12 +65,11 @@ namespace VALDEDOR
                         // Header-level values come from the first leg only. An empty leg list
                         // throws here and lands in the catch block.
                         objTourDetails.PaxCount = Convert.ToInt16(objPackageBooking.PackageBookingFromTo[0].PaxQty);
-                        // Adds NetTotal once per leg, so TotalAmount is NetTotal times the leg
-                        // count. For example, 2 legs with NetTotal 150 give 300, while NetAmount
-                        // stays 150.
+                        // TotalAmount is NetTotal whatever the leg count. For example, 2 legs with
+                        // NetTotal 150 give 150, the same as NetAmount.
                         for (int i = 0; i < objPackageBooking.PackageBookingFromTo.Count; i++)
                         {
-                            totalAmount += objPackageBooking.NetTotal;
+                            totalAmount = objPackageBooking.NetTotal;
                         }
                         objTourDetails.TotalAmount = totalAmount;
                         objTourDetails.PG_ServiceFee = objPackageBooking.Selected_PG_ServiceFee;
