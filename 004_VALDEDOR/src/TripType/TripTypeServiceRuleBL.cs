@@ -60,7 +60,7 @@ namespace VALDEDOR.TripType
                 }
                 else
                 {
-                    return db.TripType_ServiceRule.Where(c => TagIds.Contains(c.TripTypeRuleId) && c.AppliedTo_Type == "General").ToList();
+                    return db.TripType_ServiceRule.Where(c => c.AppliedTo_Type == "General").ToList();
                 }
             }
         }
@@ -152,7 +152,7 @@ namespace VALDEDOR.TripType
                 });
                 int totalRecords;
                 var applicationEntryGrid = data.GridCommonSettings(grid, out totalRecords);
-                var dataQuery = data.Casting();
+                var dataQuery = applicationEntryGrid.ToList();
                 int cntr = 0;
                 // Each row on the current page gets its id list swapped for display names, for
                 // example ids "3,7" become "Acme,Globex". The row index cntr has to move in step
