@@ -122,14 +122,14 @@ namespace VALDEDOR.Users
                 var host= entity.ApprovalProcess.ToList();
 
                 // Corporate names are looked up with one query per process. A missing corporate
-                // throws NullReferenceException on Name, and a null Type throws on Value.
+                // throws NullReferenceException on Name, and a null Type gives an empty string.
                 return host.Select(data => new mr<int, string, string, int?>
                 {
                     ApprovalProcessId = data.ApprovalProcessId,
                     ApprovalProcessName = data.ApprovalProcessName,
                     Corporate = entity.Corporate.Where(x => x.CorporateId == data.CorporateId).FirstOrDefault().Name,
                     Type = data.Type
-                }).Select(data => new mr<int, string, string, string>(data.ApprovalProcessId, data.ApprovalProcessName, data.Corporate, ((ApprovalProcessType)data.Type.Value).ToString())).ToList();
+                }).Select(data => new mr<int, string, string, string>(data.ApprovalProcessId, data.ApprovalProcessName, data.Corporate, data.Type.HasValue ? ((ApprovalProcessType)data.Type.Value).ToString() : string.Empty)).ToList();
             }
         }
     }
