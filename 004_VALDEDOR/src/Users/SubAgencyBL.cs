@@ -156,10 +156,8 @@ namespace VALDEDOR.Users
                     // throws here.
                     var userResponse = obvatoEntities.User.Where(x => x.UserId == CurrentUser.UserId).FirstOrDefault().BranchIds;
                     var vw_SubAgencyRespons = obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).ToList();
-                    // Split always returns at least one element, so Count() > 0 is true whenever
-                    // BranchIds is not null. An empty string therefore adds nothing and returns an
-                    // empty list rather than falling through to all agencies.
-                    if (userResponse != null && userResponse.Split(",").Count() > 0)
+                    // A null or empty BranchIds falls through to all agencies.
+                    if (!string.IsNullOrEmpty(userResponse) && userResponse.Split(",").Count() > 0)
                     {
                         // Each non-empty entry in the comma list must parse as an int, or
                         // Convert.ToInt32 throws. Duplicate branch ids add the same agencies
@@ -251,8 +249,7 @@ namespace VALDEDOR.Users
                         return new JsonResult(GetCompanyName(term));
                     }
 
-                    // BranchIds is matched against BranchName here, whereas FetchSubAgencyList
-                    // matches it against the numeric BranchId.
+                    // BranchIds is matched against the numeric BranchId, as in FetchSubAgencyList.
                     if (!string.IsNullOrEmpty(userResponse))
                     {
                         var MyCorporateResult = new List<vw_SubAgency>();
@@ -260,7 +257,7 @@ namespace VALDEDOR.Users
                         {
                             if (!string.IsNullOrEmpty(item))
                                 MyCorporateResult.AddRange(obvatoEntities.vw_SubAgency.Where(c => c.AgencyName.ToLower().Contains(term.ToLower())
-                                && c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.BranchName == item).OrderBy(c => c.AgencyName).ToList());
+                                && c.LanguageId == OBVATOStaticData.ST_Language_English_Id && c.BranchId == Convert.ToInt32(item)).OrderBy(c => c.AgencyName).ToList());
                         }
                         // When none of the user's branches match, the search falls through to
                         // every agency whose name matches.
@@ -533,9 +530,9 @@ namespace VALDEDOR.Users
                     obvatoEntities.SaveChanges();
                     if (objSubAgencyModel.SubAgency.EnableEmail2FA)
                     {
-                        // This runs inside the transaction, before Commit. Its returned task is
-                        // not awaited, so Commit can run before the procedure finishes.
-                        obvatoEntities.Procedures.Sp_TwoFactorDisableBySubAgencyIdAsync(objSubAgencyModel.SubAgency.CorporateId);
+                        // This runs inside the transaction, before Commit, and is waited on so it
+                        // finishes before Commit runs.
+                        obvatoEntities.Procedures.Sp_TwoFactorDisableBySubAgencyIdAsync(objNewSubAgency.SubAgencyId).GetAwaiter().GetResult();
                     }
                     dbContextTransaction.Commit();
                     return true;
@@ -576,7 +573,7 @@ namespace VALDEDOR.Users
                         // posted in CompanyLogoEng instead.
                         Utility.FileUtil.DeleteFile(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/SubAgencyLogo/Small".Replace("~", "").Replace("/", @"\") + @"\" + objSubAgency.Logo);
                         Utility.FileUtil.DeleteFile(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/SubAgencyLogo/Large".Replace("~", "").Replace("/", @"\") + @"\" + objSubAgency.Logo);
-                        Utility.FileUtil.DeleteFile(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/SubAgencyLogo/Medium".Replace("~", "").Replace("/", @"\") + @"\" + objSubAgencyModel.SubAgency.CompanyLogoEng);
+                        Utility.FileUtil.DeleteFile(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/SubAgencyLogo/Medium".Replace("~", "").Replace("/", @"\") + @"\" + Path.GetFileName(objSubAgencyModel.SubAgency.CompanyLogoEng));
                         objSubAgency.Logo = ResizeImage(Englogo, "Eng-" + Utility.FileUtil.GetUniqueFileName(Englogo.FileName));
                     }
 
@@ -683,11 +680,11 @@ namespace VALDEDOR.Users
                     obvatoEntities.SaveChanges();
 
                     // The commit happens before the two-factor procedure call, so that call runs
-                    // outside the transaction. Its task is not awaited.
+                    // outside the transaction. Its task is waited on before returning.
                     dbContextTransaction.Commit();
                     if (objSubAgencyModel.SubAgency.EnableEmail2FA)
                     {
-                        obvatoEntities.Procedures.Sp_TwoFactorDisableBySubAgencyIdAsync(objSubAgencyModel.SubAgency.CorporateId);
+                        obvatoEntities.Procedures.Sp_TwoFactorDisableBySubAgencyIdAsync(objSubAgency.SubAgencyId).GetAwaiter().GetResult();
                     }
                     return true;
                 }
