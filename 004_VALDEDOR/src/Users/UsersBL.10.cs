@@ -44,6 +44,7 @@ namespace VALDEDOR.Users
                     usr.Security2FACode = Security2FACode;
                     ctx.User.Update(usr);
                     ctx.SaveChanges();
+                    IsSucces = true;
                 }
             }
             catch (Exception ex)
@@ -51,7 +52,7 @@ namespace VALDEDOR.Users
                 Log.Error("Error in UpdateUser_Security2FACode ID " + Id, ex);
                 throw;
             }
-            // IsSucces is never set, so the method returns false even after a successful save;
+            // IsSucces is set only after a successful save;
             // callers learn of failure only through the rethrown exception.
             return IsSucces;
         }
