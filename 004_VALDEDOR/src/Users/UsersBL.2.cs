@@ -252,8 +252,8 @@ namespace VALDEDOR.Users
             using (var dbContext = new STPEntities())
             {
                 // The match is limited to the current language from CommonBL.GetLanguageId. An
-                // unknown code throws when CityName is read from a null result.
-                return (dbContext.City.Where(c => c.CityCode == CityCode && c.LanguageId == languageid).SingleOrDefault()).CityName;
+                // unknown code returns null.
+                return (dbContext.City.Where(c => c.CityCode == CityCode && c.LanguageId == languageid).SingleOrDefault())?.CityName;
             }
         }
 
@@ -302,9 +302,8 @@ namespace VALDEDOR.Users
             int languageid = CommonBL.GetLanguageId();
             using (var dbContext = new STPEntities())
             {
-                // The match is limited to the current language. An unknown code throws when
-                // CountryName is read from a null result.
-                return (dbContext.Country.Where(c => c.CountryCode == CountryCode && c.LanguageId == languageid).SingleOrDefault()).CountryName;
+                // The match is limited to the current language. An unknown code returns null.
+                return (dbContext.Country.Where(c => c.CountryCode == CountryCode && c.LanguageId == languageid).SingleOrDefault())?.CountryName;
             }
 
         }
