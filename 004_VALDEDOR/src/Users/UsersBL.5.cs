@@ -19,9 +19,12 @@ namespace VALDEDOR.Users
         {
             using (var db = new STPEntities())
             {
-                // An unknown userId gives null here, and the filter below then throws a
-                // NullReferenceException.
+                // An unknown userId gives null here, and then an empty list is returned.
                 var uList = db.User.Join(db.ApprovalLevel, r => r.LevelId, q => q.LevelId, (r, q) => new { r, q.LevelNo, q.AllowLPO, q.AllowHigherApproval, q.AllowSamelevelApproval }).Where(c => c.r.UserId == userId).FirstOrDefault();
+                if (uList == null)
+                {
+                    return new JsonResult(new List<string>());
+                }
 
                 // The approver set depends on the caller's level flags: higher-only gives levels
                 // above the caller, same-and-higher gives levels at or above, same-only gives the
