@@ -209,6 +209,8 @@ namespace VALDEDOR.Users
 
                         if (lstCorporateUser_Link != null)
                         {
+                            CorporateOldUser = "";
+                            CorporateNewUser = "";
                             foreach (Corporate_User_Link objval in lstCorporateUser_Link)
                             {
                                 if (string.IsNullOrEmpty(CorporateOldUser))
@@ -236,12 +238,12 @@ namespace VALDEDOR.Users
                                 CorporateNewUser = CorporateOldUser + "," + CorporateNewUser;
                             }
 
-                            // The link uses the UserId already on the model. At this point
-                            // SaveChanges has not run, so the new entity's generated id is not yet
-                            // known.
+                            // The user is saved inside the transaction first, so the link uses the
+                            // new entity's generated id.
+                            context.SaveChanges();
                             Corporate_User_Link c_u = new Corporate_User_Link();
                             c_u.CorporateId = objUsersModel.CorporateId;
-                            c_u.UserId = objUsersModel.UserId;
+                            c_u.UserId = objUser.UserId;
                             context.Corporate_User_Link.Add(c_u);
                             if (!string.IsNullOrEmpty(CorporateNewUser))
                             {
@@ -304,7 +306,7 @@ namespace VALDEDOR.Users
                                         sqlCmd.Parameters.AddWithValue("@MainRecord", (object)StrCorName ?? "");
                                         sqlCmd.Parameters.AddWithValue("@NewValue", (object)NewUsersValue ?? "");
                                         sqlCmd.Parameters.AddWithValue("@OldValue", (object)OldUsersValue ?? "");
-                                        sqlCmd.Parameters.AddWithValue("@UserName", (object)objUser.ModifiedBy ?? "");
+                                        sqlCmd.Parameters.AddWithValue("@UserName", (object)objUser.CreatedBy ?? "");
                                         sqlCmd.Parameters.AddWithValue("@ReferenceID", (object)objUser.CorporateId ?? DBNull.Value);
                                         sqlCmd.Parameters.AddWithValue("@IPAddress", (object)objUser.IPAddress ?? "");
 
@@ -469,7 +471,7 @@ namespace VALDEDOR.Users
                 objUser.ModifiedBy = HttpContextHelper.Current.User.Identity.Name;
                 objUser.ModifiedOn = DateTime.Now;
 
-                context.User.Attach(new User { UserId = objUsersModel.UserId });
+                context.User.Attach(objUser);
                 context.User.Update(objUser);
 
                 if (CustomerType == En_CustomerTypes.Customer_Corporate)
@@ -486,9 +488,9 @@ namespace VALDEDOR.Users
                                 // A matched entry is removed from the caller's list, so after the
                                 // loop the list holds only entries with no existing link. The
                                 // caller sees its list changed.
-                                if (lstCorporate.Contains(i_corporateUser.UserId.ToString()))
+                                if (lstCorporate.Contains(i_corporateUser.CorporateId.ToString()))
                                 {
-                                    lstCorporate.Remove(i_corporateUser.UserId.ToString());
+                                    lstCorporate.Remove(i_corporateUser.CorporateId.ToString());
                                 }
                                 else
                                 {
