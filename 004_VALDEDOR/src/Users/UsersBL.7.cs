@@ -135,7 +135,7 @@ namespace VALDEDOR.Users
             {
                 items = row.ItemArray.Select(o => QuoteValue(o.ToString())).ToArray();
                 Array.Resize<string>(ref items, row.ItemArray.Select(o => QuoteValue(o.ToString())).ToArray().Length + 1);
-                items[24] = lstStatus[i];
+                items[items.Length - 1] = lstStatus[i];
                 writer.WriteLine(String.Join(",", items));
                 i++;
             }
@@ -294,7 +294,7 @@ namespace VALDEDOR.Users
         {
             using (STPEntities db = new STPEntities())
             {
-                var data = db.User.Where(x => x.FirstName.ToLower().Contains(term.ToLower()) || x.LastName.ToLower().Contains(term.ToLower()) ||x.CorporateId == CorporateId && x.FamilyMemberid == null&& x.UserTypeId== (int)En_CustomerTypes.TAC && x.UserTypeId == (int)En_CustomerTypes.PAX).ToList();
+                var data = db.User.Where(x => (x.FirstName.ToLower().Contains(term.ToLower()) || x.LastName.ToLower().Contains(term.ToLower())) && x.CorporateId == CorporateId && x.FamilyMemberid == null && (x.UserTypeId== (int)En_CustomerTypes.TAC || x.UserTypeId == (int)En_CustomerTypes.PAX)).ToList();
                 return new JsonResult(data);
             }
         }
