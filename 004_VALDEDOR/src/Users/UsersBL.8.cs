@@ -103,7 +103,7 @@ namespace VALDEDOR.Users
             {
                 if (ClientType == "Corporate")
                 {
-                    foreach (vw_Corporate obj in dbContext.vw_Corporate.Where(c => ClientId.Contains(SqlFunctions.StringConvert((double)c.CorporateId).TrimStart() + ",") && c.LanguageId == languageid))
+                    foreach (vw_Corporate obj in dbContext.vw_Corporate.Where(c => ("," + ClientId).Contains("," + SqlFunctions.StringConvert((double)c.CorporateId).TrimStart() + ",") && c.LanguageId == languageid))
                     {
                         lst.Add(obj.CompanyName);
                     }
@@ -111,7 +111,7 @@ namespace VALDEDOR.Users
                 }
                 else if (ClientType == "SubAgency")
                 {
-                    foreach (vw_SubAgency obj in dbContext.vw_SubAgency.Where(c => ClientId.Contains(SqlFunctions.StringConvert((double)c.SubAgencyId).TrimStart() + ",") && c.LanguageId == languageid))
+                    foreach (vw_SubAgency obj in dbContext.vw_SubAgency.Where(c => ("," + ClientId).Contains("," + SqlFunctions.StringConvert((double)c.SubAgencyId).TrimStart() + ",") && c.LanguageId == languageid))
                     {
                         lst.Add(obj.AgencyName);
                     }
