@@ -166,10 +166,9 @@ namespace VALDEDOR.VCC
                     //Save VCC Card in Session
 
                     CreditCard objCreditCard = new CreditCard();
-                    // Read from the newly built master, which has Amount set only when this method
-                    // inserted it. For Air_CreditCard that object is empty, so the session amount
-                    // is its default.
-                    objCreditCard.Amount = Convert.ToDecimal(vccRequestmaster.Amount);
+                    // Read from the request fetched by id, which holds the stored amount for both
+                    // inserted and existing requests.
+                    objCreditCard.Amount = Convert.ToDecimal(VCCRequestMasterDetailes1.Amount);
                     objCreditCard.VccRequestId = VCCRequestID;
                     if (!string.IsNullOrEmpty(response?.data?.cardSecurityKey))
                     {
@@ -343,9 +342,9 @@ namespace VALDEDOR.VCC
                     if (BookingType == TalviNex.En_BookingType.Air.ToString())
                     {
                         AirResult objAirResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.Air_Result.ToString());
-                        // Unlike CreateVCCRequestPost, this sum is not multiplied by PaxQty, so a
-                        // 100 + 20 fare for two passengers gives 120, not 240.
-                        maxPriceAmt = objAirResult.PriceInfo.Sum(x => x.EquivPrice + x.TaxFee);
+                        // As in CreateVCCRequestPost, each price line is multiplied by PaxQty, so a
+                        // 100 + 20 fare for two passengers gives 240.
+                        maxPriceAmt = objAirResult.PriceInfo.Sum(x => (x.EquivPrice + x.TaxFee) * x.PaxQty);
                         objCreditCard.Amount = Convert.ToDecimal(Math.Ceiling(maxPriceAmt).ToString("F2"));
                     }
                     if (BookingType == TalviNex.En_BookingType.Hotel.ToString())
