@@ -267,15 +267,15 @@ namespace VALDEDOR.Visa
             {
                 using (var stpUow = new STPEntities())
                 {
-                    // Any failure, including a connection or procedure error, is swallowed and
-                    // returned as an empty list, so callers cannot tell an error apart from no
-                    // documents.
+                    // Any failure, including a connection or procedure error, is logged and
+                    // rethrown, so callers can tell an error apart from no documents.
                     return stpUow.Procedures.sp_GetVisaDocumentListAsync(Type, DestinationCountry, ResidenceCountry, VisaGroupType, IsAllDocuments).Result.ToList();
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                return new List<sp_GetVisaDocumentListResult>();
+                Log.Error($"Error in FetchVisaDocumentListBySP: {DestinationCountry} VisaDocumentTypeBL", ex);
+                throw;
             }
         }
         public static void ExecuteGenerateDocumentTypeMappingResult(Guid guid,string createdBy)
