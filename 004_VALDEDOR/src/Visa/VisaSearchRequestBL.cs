@@ -90,13 +90,14 @@ namespace VALDEDOR.Visa
                 }
                 else
                 {
-                    var resultCustomers = custs;
+                    var resultCustomers = Enumerable.Empty<Usp_GetVisaDetails_Result>().AsQueryable();
                     foreach (var rule in grid.Where.rules)
                     //translate each rule into a boolean expression for the lambda
                     {
                         var intermediateResult = custs.Where(rule.field, rule.data, ((WhereOperation)StringEnum.Parse(typeof(WhereOperation), rule.op)));
                         resultCustomers = resultCustomers.Concat<Usp_GetVisaDetails_Result>(intermediateResult);
                     }
+                    custs = resultCustomers.Distinct();
                 }
             }
 
