@@ -110,6 +110,7 @@ namespace VALDEDOR.Visa
             }
 
             //------------------------Calculation of Coupon Amount-----------------------
+            var originalPrices = visa_Search_RQ.VisaPriceInfos.Select(p => new { Info = p, p.Pax_ManualDiscount, p.Pax_ServiceFee, p.Pax_TotalAmount }).ToList();
             foreach (VisaPriceInfo visaPriceInfo in visa_Search_RQ.VisaPriceInfos)
             {
                 // This coupon-based discount is overwritten whenever ManualDiscount is above zero,
@@ -216,11 +217,17 @@ namespace VALDEDOR.Visa
                         + visaPriceInfo.AgencyFee
                         - visaPriceInfo.Pax_AutoDiscount;
 
-                        // Returning here leaves every traveller already processed in this loop
-                        // with the new discount and prices applied, while the request as a whole
+                        // Returning here restores every traveller already processed in this loop
+                        // to the discount and prices it had before, and the request as a whole
                         // is flagged as rejected.
                         if (localDiscount > remainingServiceFee)
                         {
+                            foreach (var original in originalPrices)
+                            {
+                                original.Info.Pax_ManualDiscount = original.Pax_ManualDiscount;
+                                original.Info.Pax_ServiceFee = original.Pax_ServiceFee;
+                                original.Info.Pax_TotalAmount = original.Pax_TotalAmount;
+                            }
                             visa_Search_RQ.IsManualDiscountExceedingCouponLimit = true;
                             visa_Search_RQ.CouponAmount = 0;
                             visa_Search_RQ.IsCouponApplied = false;
@@ -318,15 +325,15 @@ namespace VALDEDOR.Visa
                             // Cost 80 against a fare of 100 adds 20 to MarkupFee. Either way, the
                             // traveller's total stays the same.
                             bookPaxDetail.AutoDiscount = bookPaxDetail.AutoDiscount + diff;
-                            // These totals add each traveller's full updated field, not only the
-                            // change just made.
-                            AutoDsicountAmount += bookPaxDetail.AutoDiscount.GetValueOrDefault();
                         }
                         else
                         {
                             bookPaxDetail.MarkupFee = bookPaxDetail.MarkupFee + Math.Abs(diff.GetValueOrDefault());
-                            MarkupAmount += bookPaxDetail.MarkupFee.GetValueOrDefault();
                         }
+                        // These totals add each traveller's full updated field, not only the
+                        // change just made.
+                        AutoDsicountAmount += bookPaxDetail.AutoDiscount.GetValueOrDefault();
+                        MarkupAmount += bookPaxDetail.MarkupFee.GetValueOrDefault();
                         bookPaxDetail.BaseFare = cost;
                         bookPaxDetail.Supplier_Deposit = visaRateMaster.DepositAmt;
                         if (bookPaxDetail.Supplier_Deposit > 0)
@@ -337,16 +344,10 @@ namespace VALDEDOR.Visa
                         ServiceFeeAmount += bookPaxDetail.ServiceFee.GetValueOrDefault();
                     }
                     bookMaster.Supplier_Deposit = DepositAmount;
-                    // Booking totals are written only when they are positive, so a zero sum leaves
-                    // the old booking value in place.
-                    if (AutoDsicountAmount > 0)
-                    {
-                        bookMaster.AutoDiscount = AutoDsicountAmount;
-                    }
-                    if (MarkupAmount > 0)
-                    {
-                        bookMaster.MarkupFee = MarkupAmount;
-                    }
+                    // The booking service fee is written only when it is positive, so a zero sum
+                    // leaves the old booking value in place.
+                    bookMaster.AutoDiscount = AutoDsicountAmount;
+                    bookMaster.MarkupFee = MarkupAmount;
                     if (ServiceFeeAmount > 0)
                     {
                         bookMaster.ServiceFee = ServiceFeeAmount;
@@ -461,11 +462,14 @@ namespace VALDEDOR.Visa
             }
             if (!bookVisaResponse.IsSuccess)
             {
-                // The joined error text is not returned. A failed response falls through and still
-                // updates the booking with an empty file number, with IsVMSPost false.
+                // A failed response still updates the booking with an empty file number, with
+                // IsVMSPost false. When it carries errors, their joined text is returned instead
+                // of the update's result.
                 if (bookVisaResponse.Errors != null && bookVisaResponse.Errors.Count > 0)
                 {
                     string errorMessage = string.Join(",", bookVisaResponse.Errors);
+                    UpdateVMSInfo(_strVMSFileNo, _vMSpaxInfo, bookingid, UpdateBookingRefNo);
+                    return errorMessage;
                 }
             }
             else
@@ -557,10 +561,9 @@ namespace VALDEDOR.Visa
                     entities.SaveChanges();
                     foreach (BookPaxDetails pax in paxDetails)
                     {
-                        // A traveller whose passport is not in the response gets a null status. A
-                        // null passport or document number throws, after the save has already
-                        // happened.
-                        string visa_Status = vMSpaxInfos.Where(x => x.PassportNo.ToLower() == pax.DocumentNumber.ToLower()).Select(x => x.Status).FirstOrDefault();
+                        // A traveller whose passport is not in the response, or that has no
+                        // document number, gets a null status.
+                        string visa_Status = vMSpaxInfos.Where(x => x.PassportNo != null && pax.DocumentNumber != null && x.PassportNo.ToLower() == pax.DocumentNumber.ToLower()).Select(x => x.Status).FirstOrDefault();
                         VALDEDOR.Visa.VisaServiceBL.InsertVisaHistoryEntry(pax.PaxId, visa_Status, "", "", "UAE API", "", "", pax.gdrfad_status);
                     }
                 }
