@@ -43,7 +43,7 @@ namespace VALDEDOR.Visa
         /// commit it updates session state, writes visa status history and sends the booking to the
         /// visa-processing and back-office systems. It needs the Visa_Search_RQ and
         /// PassengerDetailsRequest session entries and at least one passenger. It returns true
-        /// whether or not an exception was caught.
+        /// when no exception was caught and false otherwise.
         /// </summary>
         public static Boolean InsertBooking()
         {
@@ -1469,7 +1469,7 @@ namespace VALDEDOR.Visa
                     // identified.
                     message = message + " [" + String.Format(Resources.GetResourceString("Error.TicketIssueMessage"), "", Details) + "]";
                     ErrorLogBL.LogError(En_STP_Module.Visa, En_ErrorType.DatabaseError, message, true, ex);
-                    return true;
+                    return false;
                 }
             }
         }
