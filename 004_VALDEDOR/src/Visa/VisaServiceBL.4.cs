@@ -210,8 +210,8 @@ namespace VALDEDOR.Visa
                                 // SuppDeposit here is a scratch value: the amount this rule yields
                                 // for this traveller. Amount wins over Percentage, and a
                                 // percentage is taken of the base fare. For example, 10 on a base
-                                // of 420 gives 42. If both are zero or null, the value from the
-                                // previous rule is left in place.
+                                // of 420 gives 42. If both are zero or null, the value is zero.
+                                SuppDeposit = 0;
                                 if (lstServicefee[i].ServiceApplicableType == null || lstServicefee[i].ServiceApplicableType == "PerPassenger")
                                 {
                                     if (lstServicefee[i].SFtype == "SupplierDeposit" )
@@ -461,8 +461,8 @@ namespace VALDEDOR.Visa
                 // When rounding is on, the gap between the base fare and its rounded value is
                 // added to the markup, so the fare stays as it is while the fee absorbs the
                 // difference. The whole field set is then written again from the adjusted markup.
-                // This recompute sets Pax_TotalAmount back to base + fee + deposit, so VAT added
-                // above is no longer part of it. Errors inside are swallowed, and the values from
+                // This recompute sets Pax_TotalAmount back to base + fee + deposit, and VAT is
+                // added again when it is active. Errors inside are swallowed, and the values from
                 // before remain.
                 if (ObbeMex.Shared.Value<int>("Currency_RoundOffDecimalDigit_IsActive", "0") == 1)
                     {
@@ -489,6 +489,11 @@ namespace VALDEDOR.Visa
                                 visaPriceInfo.Supplier_Deposit = SupplierDeposit;
                             }
                             visaPriceInfo.Pax_TotalAmount = visaPriceInfo.Pax_BaseFare + visaPriceInfo.Pax_ServiceFee + visaPriceInfo.Deposit;
+                            if (vatDetail != null && vatDetail.IsVatActive)
+                            {
+                                visaPriceInfo.VatAmount = visaPriceInfo.Pax_ServiceFee * visaPriceInfo.VatRate / 100;
+                                visaPriceInfo.Pax_TotalAmount += visaPriceInfo.VatAmount;
+                            }
                         }
                         catch
                         {
