@@ -97,7 +97,7 @@ namespace VALDEDOR.Visa
                         {
                             if (bFareInfo.Type == En_PaxType.INF && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFee = 0;
+                                Fee = 0;
                                 // This must run before the service fee is rebuilt below, because
                                 // that formula reads AgencyFee and Pax_ManualDiscount as set here.
                                 Assign_SubAgency_ManualDiscount(bFareInfo, Fee, Opration);
@@ -171,7 +171,7 @@ namespace VALDEDOR.Visa
                         {
                             if (bFareInfo.Type == En_PaxType.INF && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFee = 0;
+                                Fee = 0;
                                 Assign_SubAgency_ManualDiscount(bFareInfo, Fee, Opration);
                                 bFareInfo.Pax_GrossServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.OfflinePaxBankCharge;
                                 bFareInfo.Pax_OrginalServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.Pax_MarkupFee + bFareInfo.OfflinePaxBankCharge + bFareInfo.AgencyFee - bFareInfo.Pax_AutoDiscount - bFareInfo.Pax_ManualDiscount;
@@ -373,7 +373,7 @@ namespace VALDEDOR.Visa
                         {
                             if (bFareInfo.Type == En_PaxType.INF && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                               AgentFee = 0;
+                               Fee = 0;
                                 Assign_SubAgency_ManualDiscount(bFareInfo, Fee, Opration);
                                 bFareInfo.Pax_GrossServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.OfflinePaxBankCharge;
                                 bFareInfo.Pax_OrginalServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.Pax_MarkupFee + bFareInfo.OfflinePaxBankCharge + bFareInfo.AgencyFee - bFareInfo.Pax_AutoDiscount - bFareInfo.Pax_ManualDiscount;
