@@ -678,10 +678,10 @@ namespace VALDEDOR.Visa
             decimal PriceToVisaType = 0;
             using (var context = new STPEntities())
             {
-                // The price is taken from the text after the last '-', up to its first space.
-                // Descriptions that contain a '-' of their own must still end with the price
+                // The price is taken from the text after the last '-', as its last space-separated
+                // token. Descriptions that contain a '-' of their own must still end with the price
                 // segment.
-                PriceToVisaType = Convert.ToDecimal(VisaType.Split('-').LastOrDefault().Split(' ')[0]);
+                PriceToVisaType = Convert.ToDecimal(VisaType.Split('-').LastOrDefault().Trim().Split(' ').LastOrDefault());
             }
             return PriceToVisaType;
         }
