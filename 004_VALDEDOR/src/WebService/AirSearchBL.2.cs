@@ -440,6 +440,7 @@ namespace VALDEDOR.WebService
                         // BaggageDetails, so the last leg with a service wins.
                         objAirResult.Class = "Economy";
                         objAirResult.BaggageDetails = string.Empty;
+                        objAirResult.FN_Price = 0;
                         List<PriceInfo> priceinfoList = new List<PriceInfo>();
                         foreach (var itemm in objAirResult.AirResultFromTo)
                         {
@@ -1377,6 +1378,7 @@ namespace VALDEDOR.WebService
                     }
                     else if (objAirResult.Supplier == En_Provider.GoAir.ToString())
                     {
+                        objAirResult.FN_Price = 0;
                         foreach (var itemm in objAirResult.AirResultFromTo)
                         {
                             string SegmentKey = $"{itemm.DepartureLocation}-{itemm.ArrivalLocation}{itemm.AirFromToCount}";
@@ -1913,7 +1915,7 @@ namespace VALDEDOR.WebService
                         {
                             List<AirResult> lstReturnAirResult = new List<AirResult>();
                             lstReturnAirResult.Add(lstAirResults[0].TBO_ReturnAirResult);
-                            SetCurrencyConvertToAirResult(lstAirResults);
+                            SetCurrencyConvertToAirResult(lstReturnAirResult);
                             VALDEDOR.Air.AirServiceRuleBL.ApplyServiceFee(lstReturnAirResult);
                             ObbeMex.Air.TBO.AirGetFareQuoteWS.FareAddition(objAirResult);
                         }
