@@ -832,29 +832,25 @@ namespace VALDEDOR.WebService
 
                                         decimal totalPenality = 0;
                                         short totalPaxQty = 0;
-                                        // For the ADT entry the total is set to the adult penalty,
-                                        // while the CNN and INF entries add their own penalty. The
-                                        // sum is then multiplied by the total quantity of all
-                                        // types, infants included. For example, ADT (penalty 50,
-                                        // qty 2) followed by CNN (penalty 30, qty 1) gives (50 +
-                                        // 30) × 3 = 240.
+                                        // Each ADT, CNN and INF entry adds its own penalty times
+                                        // its own quantity. For example, ADT (penalty 50, qty 2)
+                                        // and CNN (penalty 30, qty 1) give 50 × 2 + 30 × 1 = 130.
                                         foreach (PaxType data in objAirSearch.PaxType)
                                         {
                                             if (data.Type.ToString() == En_PaxType.ADT.ToString())
                                             {
-                                                totalPenality = AdultPenalty;
+                                                totalPenality += AdultPenalty * Convert.ToDecimal(data.Qty);
                                             }
                                             else if (data.Type.ToString() == En_PaxType.CNN.ToString())
                                             {
-                                                totalPenality += ChildPenalty;
+                                                totalPenality += ChildPenalty * Convert.ToDecimal(data.Qty);
                                             }
                                             else if (data.Type.ToString() == En_PaxType.INF.ToString())
                                             {
-                                                totalPenality += InfantPenalty;
+                                                totalPenality += InfantPenalty * Convert.ToDecimal(data.Qty);
                                             }
                                             totalPaxQty += Convert.ToInt16(data.Qty);
                                         }
-                                        totalPenality = (totalPenality * totalPaxQty);
 
 
                                         if (totalPenality > 0)
@@ -1529,27 +1525,26 @@ namespace VALDEDOR.WebService
                                                 }
 
                                                 // The return penalty follows the same pattern as the
-                                                // outbound one: ADT sets the total, other types add,
-                                                // and the sum is multiplied by all passengers.
+                                                // outbound one: each type adds its own penalty times
+                                                // its own quantity.
                                                 decimal totalPenalityRT = 0;
                                                 short totalPaxQtyRT = 0;
                                                 foreach (PaxType data in objAirSearch.PaxType)
                                                 {
                                                     if (data.Type.ToString() == En_PaxType.ADT.ToString())
                                                     {
-                                                        totalPenalityRT = AdultPenaltyRT;
+                                                        totalPenalityRT += AdultPenaltyRT * Convert.ToDecimal(data.Qty);
                                                     }
                                                     else if (data.Type.ToString() == En_PaxType.CNN.ToString())
                                                     {
-                                                        totalPenalityRT += ChildPenaltyRT;
+                                                        totalPenalityRT += ChildPenaltyRT * Convert.ToDecimal(data.Qty);
                                                     }
                                                     else if (data.Type.ToString() == En_PaxType.INF.ToString())
                                                     {
-                                                        totalPenalityRT += InfantPenaltyRT;
+                                                        totalPenalityRT += InfantPenaltyRT * Convert.ToDecimal(data.Qty);
                                                     }
                                                     totalPaxQtyRT += Convert.ToInt16(data.Qty);
                                                 }
-                                                totalPenalityRT = (totalPenalityRT * totalPaxQtyRT);
 
 
                                                 // The combined text shows outbound plus return
