@@ -42,6 +42,10 @@ namespace VALDEDOR.WebService
                     lstAirResult_Temp = SessionHelper
                     .GetObjectFromJson<List<AirResult>>(En_Session.AirFare.ToString());
                 }
+                if (lstAirResult_Temp == null)
+                {
+                    return lstAirResult_Filtered;
+                }
                 // This loop expects a non-null source. That holds only when _airResults is
                 // non-empty or the session holds a value that deserialises to a list.
                 foreach (AirResult objAirResult in lstAirResult_Temp)
@@ -647,18 +651,17 @@ namespace VALDEDOR.WebService
                                     string[] timeArr = OneWayDepartureTimes[i].Split('-');
                                     string[] firstPart = timeArr[0].Trim(' ').Split(':');
                                     string[] secondPart = timeArr[1].Trim(' ').Split(':');
-                                    // Hours and minutes are checked separately against each bound.
-                                    // Both the hour and the minute must be at least the start
-                                    // values and at most the end values. For "06:30-12:15", a
-                                    // 09:45 departure passes the hour tests, and its minute 45 is
-                                    // then tested against both 30 and 15.
+                                    // The hour and minute together must fall within the bounds.
+                                    // The minute is tested only when the hour equals a bound.
+                                    // For "06:30-12:15", a 09:45 departure passes, while 06:15
+                                    // and 12:30 do not.
                                     if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Hour >= Int32.Parse(firstPart[0]))
                                     {
-                                        if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Minute >= Int32.Parse(firstPart[1]))
+                                        if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Hour > Int32.Parse(firstPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Minute >= Int32.Parse(firstPart[1]))
                                         {
                                             if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Hour <= Int32.Parse(secondPart[0]))
                                             {
-                                                if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Minute <= Int32.Parse(secondPart[1]))
+                                                if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Hour < Int32.Parse(secondPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().DepartureDateTime.Minute <= Int32.Parse(secondPart[1]))
                                                 {
                                                     isairfound = true;
                                                     break;
@@ -699,11 +702,11 @@ namespace VALDEDOR.WebService
                                     // The outbound arrival is taken from the first leg.
                                     if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Hour >= Int32.Parse(firstPart[0]))
                                     {
-                                        if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Minute >= Int32.Parse(firstPart[1]))
+                                        if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Hour > Int32.Parse(firstPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Minute >= Int32.Parse(firstPart[1]))
                                         {
                                             if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Hour <= Int32.Parse(secondPart[0]))
                                             {
-                                                if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Minute <= Int32.Parse(secondPart[1]))
+                                                if (lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Hour < Int32.Parse(secondPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.FirstOrDefault().ArrivalDateTime.Minute <= Int32.Parse(secondPart[1]))
                                                 {
                                                     isairfound = true;
                                                     break;
@@ -745,11 +748,11 @@ namespace VALDEDOR.WebService
                                     // search, that is the same leg as the outbound.
                                     if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Hour >= Int32.Parse(firstPart[0]))
                                     {
-                                        if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Minute >= Int32.Parse(firstPart[1]))
+                                        if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Hour > Int32.Parse(firstPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Minute >= Int32.Parse(firstPart[1]))
                                         {
                                             if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Hour <= Int32.Parse(secondPart[0]))
                                             {
-                                                if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Minute <= Int32.Parse(secondPart[1]))
+                                                if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Hour < Int32.Parse(secondPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().DepartureDateTime.Minute <= Int32.Parse(secondPart[1]))
                                                 {
                                                     isairfound = true;
                                                     break;
@@ -791,11 +794,11 @@ namespace VALDEDOR.WebService
                                     // and minute are checked in the same way as above.
                                     if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Hour >= Int32.Parse(firstPart[0]))
                                     {
-                                        if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Minute >= Int32.Parse(firstPart[1]))
+                                        if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Hour > Int32.Parse(firstPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Minute >= Int32.Parse(firstPart[1]))
                                         {
                                             if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Hour <= Int32.Parse(secondPart[0]))
                                             {
-                                                if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Minute <= Int32.Parse(secondPart[1]))
+                                                if (lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Hour < Int32.Parse(secondPart[0]) || lstAirResult_Filtered[j].AirResultFromTo.LastOrDefault().ArrivalDateTime.Minute <= Int32.Parse(secondPart[1]))
                                                 {
                                                     isairfound = true;
                                                     break;
