@@ -1378,7 +1378,7 @@ namespace VALDEDOR
                                         {
                                             body = body.Replace("#Remark#", " ");
                                         }
-                                        if (RSPParameters.ContainsKey("PaymentId"))
+                                        if (RSPParameters.ContainsKey("payment_id"))
                                         {
                                             body = body.Replace("#ReferenceNo#", RSPParameters["payment_id"].ToString());
                                         }
@@ -1416,7 +1416,7 @@ namespace VALDEDOR
                                         }
                                         if (RSPParameters.ContainsKey("PaymentId"))
                                         {
-                                            body = body.Replace("#ReferenceNo#", RSPParameters["id"].ToString());
+                                            body = body.Replace("#ReferenceNo#", RSPParameters["PaymentId"].ToString());
                                         }
                                         else
                                         {
