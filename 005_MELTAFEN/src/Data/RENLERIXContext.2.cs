@@ -131,7 +131,7 @@ namespace MELTAFEN.Data
                     if (audit.ActionPerformed == "Add")
                     {
                         audit.MainRecord = GetPrimaryKeyString(entry);
-                        if (auditEntry != null)
+                        if (auditEntry != null && auditEntry.AuditLogs != null && auditEntry.AuditLogs.Contains(audit))
                         {
                             auditEntry.KeyValues = GetPrimaryKey(entry);
                         }
