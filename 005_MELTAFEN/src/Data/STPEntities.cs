@@ -51,7 +51,7 @@ namespace MELTAFEN.Data
             }
         }
 
-        public async void ExecuteStoreCommandAsync(string sqlQuery)
+        public async Task ExecuteStoreCommandAsync(string sqlQuery)
         {
             try
             {
