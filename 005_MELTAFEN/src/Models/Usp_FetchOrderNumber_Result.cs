@@ -22,6 +22,7 @@ public class Usp_FetchOrderNumber_Result : Usp_FetchOrderNumberResult
             if (_orderDetails != value)
             {
                 _orderDetails = value;
+                base.OrderDetails = value;
             }
         }
     }
