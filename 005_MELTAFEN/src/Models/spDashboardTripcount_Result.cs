@@ -30,13 +30,14 @@ namespace MELTAFEN.Models
 		{
 			get
 			{
-				return this._withhotelcount;
+				return base.withhotelcount;
 			}
 			set
 			{
 				if ((this._withhotelcount != value))
 				{
 					this._withhotelcount = value;
+					base.withhotelcount = value;
 				}
 			}
 		}
@@ -46,13 +47,14 @@ namespace MELTAFEN.Models
 		{
 			get
 			{
-				return this._withouthotelcount;
+				return base.withouthotelcount;
 			}
 			set
 			{
 				if ((this._withouthotelcount != value))
 				{
 					this._withouthotelcount = value;
+					base.withouthotelcount = value;
 				}
 			}
 		}
