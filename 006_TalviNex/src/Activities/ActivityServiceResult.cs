@@ -838,6 +838,8 @@ namespace TalviNex.Activities
 
             MinimumPax = tourOptionService.MinimumPax;
 
+            ExecutionSequence = tourOptionService.ExecutionSequence;
+
             DisableServiceFee = tourOptionService.DisableServiceFee;
 
             // Each PriceInfo row is cloned, so changing fees on the copy leaves the source
@@ -975,6 +977,8 @@ namespace TalviNex.Activities
             GrossServiceFee = priceInfo.GrossServiceFee;
 
             AdditionalFee = priceInfo.AdditionalFee;
+
+            OrginalGrossServiceFee = priceInfo.OrginalGrossServiceFee;
 
             MarkupFee = priceInfo.MarkupFee;
 
