@@ -299,6 +299,9 @@ namespace TalviNex.Hotel
             GrossTaxFee = ObjRateBasis.GrossTaxFee;
             Tripathon_SectionUniqueId = ObjRateBasis.Tripathon_SectionUniqueId;
             DeadLineDate = ObjRateBasis.DeadLineDate;
+            SupplierResponsePrice = ObjRateBasis.SupplierResponsePrice;
+            CancellationChargeDescription = ObjRateBasis.CancellationChargeDescription;
+            PerNightPriceElement = ObjRateBasis.PerNightPriceElement;
         }
         #endregion
     }
