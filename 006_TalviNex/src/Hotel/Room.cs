@@ -77,6 +77,8 @@ public class Room
         GTA_NoOfExtraBeds = ObjRoom.GTA_NoOfExtraBeds;
         irixroomcode = ObjRoom.irixroomcode;
         irixpakageroomcode = ObjRoom.irixpakageroomcode;
+        Selected_SupplierTotalAmount = ObjRoom.Selected_SupplierTotalAmount;
+        PerRoomEmission = ObjRoom.PerRoomEmission;
     }
 
 
