@@ -142,9 +142,8 @@ namespace TalviNex
                 if (Convert.ToInt32(HttpContextHelper.Current.Session.GetString(En_Session.LanguageId.ToString())) == 1)
                 {
                     // For languages 1, 2, 3 and 6 the codes are handled in input order. An unknown
-                    // code replaces everything built so far with "(" + the whole input + ")".
-                    // Codes that match after it are then appended to that text. Example:
-                    // "AA,ZZ,BB" with ZZ unknown gives "(AA,ZZ,BB), NameB (BB)".
+                    // code is kept in its place as "(" + code + ")". Example:
+                    // "AA,ZZ,BB" with ZZ unknown gives "NameA (AA), (ZZ), NameB (BB)".
                     if (AirLinesCodeList)
                     {
                         foreach (var item in AirLinesCode)
@@ -162,7 +161,7 @@ namespace TalviNex
                             }
                             else
                             {
-                                str = "(" + airLineCode + ")";
+                                str = (str == "") ? "(" + _AirLineCode + ")" : str + ", (" + _AirLineCode + ")";
                             }
                         }
                     }
@@ -198,7 +197,7 @@ namespace TalviNex
                             }
                             else
                             {
-                                str = "(" + airLineCode + ")";
+                                str = (str == "") ? "(" + _AirLineCode + ")" : str + ", (" + _AirLineCode + ")";
                             }
                         }
                     }
@@ -234,7 +233,7 @@ namespace TalviNex
                             }
                             else
                             {
-                                str = "(" + airLineCode + ")";
+                                str = (str == "") ? "(" + _AirLineCode + ")" : str + ", (" + _AirLineCode + ")";
                             }
                         }
                     }
@@ -270,7 +269,7 @@ namespace TalviNex
                             }
                             else
                             {
-                                str = "(" + airLineCode + ")";
+                                str = (str == "") ? "(" + _AirLineCode + ")" : str + ", (" + _AirLineCode + ")";
                             }
                         }
                     }
