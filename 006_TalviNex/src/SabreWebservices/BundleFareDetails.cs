@@ -265,6 +265,7 @@ namespace TalviNex.SabreWebservices
             this.FareFamilyAirline = objfareFamilyService.FareFamilyAirline;
             this.BaggageText = objfareFamilyService.BaggageText;
             this.RefundText = objfareFamilyService.RefundText;
+            this.DESCid = objfareFamilyService.DESCid;
             this.AmadeusNDC_FareFamilyname = objfareFamilyService.AmadeusNDC_FareFamilyname;
             this.SQNDC_FareFamilyname= objfareFamilyService.SQNDC_FareFamilyname;
             this.Emirates_RBD = objfareFamilyService.Emirates_RBD;
