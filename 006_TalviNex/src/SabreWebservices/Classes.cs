@@ -426,6 +426,8 @@ namespace TalviNex.SabreWebservices
 
             AkasaAir_JourneyKey = objAirResultFromTo.AkasaAir_JourneyKey;
             AkasaAir_FareAvailabilityKey = objAirResultFromTo.AkasaAir_FareAvailabilityKey;
+            AkasaAir_journeyKey = objAirResultFromTo.AkasaAir_journeyKey;
+            AkasaAir_fareAvailabilityKey = objAirResultFromTo.AkasaAir_fareAvailabilityKey;
             AkasaAir_serviceBundleCodes = objAirResultFromTo.AkasaAir_serviceBundleCodes;
             Flyadeal_serviceBundleCodes = objAirResultFromTo.Flyadeal_serviceBundleCodes;
 
@@ -595,12 +597,13 @@ namespace TalviNex.SabreWebservices
         public SereneAirQuickPaxRefID() { }
 
         /// <summary>
-        /// Only PaxRefID is assigned here, so PaxType on the copy keeps its default value.
+        /// Both PaxRefID and PaxType are assigned here.
         /// </summary>
         public SereneAirQuickPaxRefID(SereneAirQuickPaxRefID objSereneAirQuickPaxRefID)
         {
             
             PaxRefID = objSereneAirQuickPaxRefID.PaxRefID;
+            PaxType = objSereneAirQuickPaxRefID.PaxType;
         }
     }
 
