@@ -83,10 +83,8 @@ namespace TalviNex.SabreWebservices
         }
 
         /// <summary>
-        /// Not every property is carried over. Standard, Regular, Covid19Cash,
-        /// Covid19Cashconsecutivestay, covid19extension and winterSportsExtension are left null on
-        /// the copy. Add any new property here, or its value will be lost when the object is
-        /// copied.
+        /// Every property is carried over to the copy. Add any new property here, or its value
+        /// will be lost when the object is copied.
         /// </summary>
         public GetPriceParameter(GetPriceParameter objGetPriceParameter)
         {
@@ -114,6 +112,12 @@ namespace TalviNex.SabreWebservices
             this.PersonalAccidentCover = objGetPriceParameter.PersonalAccidentCover;
             this.LiabilityTypeCover = objGetPriceParameter.LiabilityTypeCover;
             this.RentalCarExcess = objGetPriceParameter.RentalCarExcess;
+            this.Standard = objGetPriceParameter.Standard;
+            this.Regular = objGetPriceParameter.Regular;
+            this.Covid19Cash = objGetPriceParameter.Covid19Cash;
+            this.Covid19Cashconsecutivestay = objGetPriceParameter.Covid19Cashconsecutivestay;
+            this.covid19extension = objGetPriceParameter.covid19extension;
+            this.winterSportsExtension = objGetPriceParameter.winterSportsExtension;
         }
     }
     [Serializable]
