@@ -473,6 +473,9 @@ namespace TalviNex.SabreWebservices
             Ariana_ItinTotalFare = objPriceInfo.Ariana_ItinTotalFare;
             Ariana_RefundRules = objPriceInfo.Ariana_RefundRules;
 
+            //MystiFly
+            MystiFly_Price = objPriceInfo.MystiFly_Price;
+
 
             //BraveVo
             BraveVo_ItinTotalFare = objPriceInfo.BraveVo_ItinTotalFare;
@@ -488,6 +491,7 @@ namespace TalviNex.SabreWebservices
             //BilletBank
             BilletBank_LastSellerCommission = objPriceInfo.BilletBank_LastSellerCommission;
             BilletBank_ServiceFee = objPriceInfo.BilletBank_ServiceFee;
+            BilletBank_ServiceCommision = objPriceInfo.BilletBank_ServiceCommision;
 
             Supplier_EquivPrice = objPriceInfo.Supplier_EquivPrice;
             Supplier_TaxFee = objPriceInfo.Supplier_TaxFee;
@@ -532,11 +536,14 @@ namespace TalviNex.SabreWebservices
 
             SQNDC_PriceClassRefID = objPriceInfo.SQNDC_PriceClassRefID;
             SQNDC_OfferID = objPriceInfo.SQNDC_OfferID;
+            SQNDC_OfferItemID = objPriceInfo.SQNDC_OfferItemID;
 
 
             Reprice_OfferID = objPriceInfo.Reprice_OfferID;
 
             TranType = objPriceInfo.TranType;
+            SupplierCost = objPriceInfo.SupplierCost;
+            RefundToCustomer = objPriceInfo.RefundToCustomer;
 
 
             RBD_Code = objPriceInfo.RBD_Code;
