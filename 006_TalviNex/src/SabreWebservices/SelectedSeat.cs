@@ -69,6 +69,8 @@ namespace TalviNex.SabreWebservices
             this.Seat_Amount = objSelectedSeat.Seat_Amount;
             this.SupplierCode = objSelectedSeat.SupplierCode;
             this.IssuanceReason = objSelectedSeat.IssuanceReason;
+            this.Seat_OfferIteamMap = objSelectedSeat.Seat_OfferIteamMap == null ? null : new Dictionary<string, string[]>(objSelectedSeat.Seat_OfferIteamMap);
+            this.PaxRefID = (string[])objSelectedSeat.PaxRefID?.Clone();
             // Shared reference, not a new dictionary.
             this.BookingTravelerRef = objSelectedSeat.BookingTravelerRef;
             this.TotalAmount = objSelectedSeat.TotalAmount;
