@@ -117,7 +117,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                 MELTAFEN.Models.EmailTemplates objTemplate = new MELTAFEN.Models.EmailTemplates();
                 if (SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString()) != null)
                 {
-                    if (SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                    if (SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                     {
                         objTemplate = VALDEDOR.EmailTemplatesBL.FetchByEmailType("Activities_Booking");
                     }
@@ -267,7 +267,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                             int approvalBy = VALDEDOR.CRVoucher.CRVoucherBL.FetchDetailById(Convert.ToInt32(objPassengerDetails.CRVoucherNo)).Approval_By ?? 0;
                             ApprovalEmail = VALDEDOR.Users.UsersBL.FetchUserByUserId(approvalBy).Email ?? "";
                         }
-                        Attachment[] attachmentsvoucher = { attachments[0] };
+                        Attachment[] attachmentsvoucher = { attachments[1] };
 
                         if (!Convert.ToBoolean(objAS.IsEmailSend))
                         {
@@ -761,7 +761,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                     {
                         foreach (var tos in activityServiceResult.TourOptionServices.Where(C => C.IsSelect).ToList())
                         {
-                            if (tos.MinimumPax >= tos.PriceInfo.Where(s => s.PaxType != En_PaxType.INF.ToString()).Sum(p => p.PaxQty))
+                            if (tos.MinimumPax <= tos.PriceInfo.Where(s => s.PaxType != En_PaxType.INF.ToString()).Sum(p => p.PaxQty))
                             {
                                 tos.IsAvailability = true;
                             }
@@ -903,7 +903,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                 }
                 if (RemoveCorrectionInvoiceAmount == 0)
                 {
-                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null && HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                    if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null && SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                     {
                         if (objPassengerDetailsRequest.PaymentType.ToString() != En_PaymentType.CreditCard.ToString())
                         {
@@ -1070,7 +1070,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                         UserGroup objUserGroup = SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString());
                         bool NoCreditLimitCheck = fc["NoCreditLimitCheck"].Count <= 0 ? false : Boolean.Parse(fc["NoCreditLimitCheck"][0].ToString());
                         objHotel.IsNoCreditLimitCheck = NoCreditLimitCheck;
-                        if ((objUserGroup.GroupType == "TAM" || objUserGroup.GroupType == "TAC") && NoCreditLimitCheck)
+                        if (objUserGroup != null && (objUserGroup.GroupType == "TAM" || objUserGroup.GroupType == "TAC") && NoCreditLimitCheck)
                         {
                         }
                         else
@@ -1223,7 +1223,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                         UserGroup objUserGroup = SessionHelper.GetObjectFromJson<MELTAFEN.Models.UserGroup>(En_Session.UserGroup.ToString());
                         bool NoCreditLimitCheck = fc["NoCreditLimitCheck"].Count <= 0 ? false : Boolean.Parse(fc["NoCreditLimitCheck"][0].ToString());
                         objHotel.IsNoCreditLimitCheck = NoCreditLimitCheck;
-                        if ((objUserGroup.GroupType == "TAM" || objUserGroup.GroupType == "TAC") && NoCreditLimitCheck)
+                        if (objUserGroup != null && (objUserGroup.GroupType == "TAM" || objUserGroup.GroupType == "TAC") && NoCreditLimitCheck)
                         {
                             return Json("SuccessReturnToConfirmationWaiting");
                         }
@@ -1312,7 +1312,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                     return "Fail";
                 }
                 #endregion BookActivities
-                if (PaymentSuccess == "False")
+                if (string.Equals(PaymentSuccess, "False", StringComparison.OrdinalIgnoreCase) || paymentType == En_PaymentType.CreditCard.ToString())
                 {
                     TempData.Keep("errormsg");
                     return "Fail";
