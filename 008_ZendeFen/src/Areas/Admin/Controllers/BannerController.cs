@@ -170,20 +170,15 @@ namespace ZendeFen.Areas.Admin.Controllers
                     IsResize = true;
                 }
                 Cms_Banner objbanner1 = new Cms_Banner();
+                string oldImageName = null;
 
                 if (bannerimg != null)
                 {
-                    // When an existing banner gets a new upload, both old files are deleted first,
-                    // using only the file-name part of the stored path.
+                    // When an existing banner gets a new upload, both old files are deleted after
+                    // the update, using only the file-name part of the stored path.
                     if (objbanner.BannerId != 0)
                     {
-                        string oldImageName = GetImageFileName(objbanner.Image);
-
-                        string outputFilePathDel = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Banner/".Replace("~", "").Replace("/", "\\") + "Origin_" + oldImageName;
-                        System.IO.File.Delete(outputFilePathDel);
-
-                        string outputFilePathDel1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Banner/".Replace("~", "").Replace("/", "\\") + "Small_" + oldImageName;
-                        System.IO.File.Delete(outputFilePathDel1);
+                        oldImageName = GetImageFileName(objbanner.Image);
                     }
 
                     string outputFolderPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Banner/".Replace("~", "").Replace("/", "\\");
@@ -201,6 +196,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     var imageBytes = target.GetBuffer();
 
                     var filename = new FileInfo(bannerimg.FileName);
+                    if (!IsImageExtension(filename.Extension))
+                    {
+                        throw new InvalidOperationException("Unsupported image file type.");
+                    }
+                    using (System.Drawing.Image.FromStream(new System.IO.MemoryStream(imageBytes))) { }
                     // The new name is the current tick count plus the original extension, e.g.
                     // "638000000000000000.png". Two uploads within the same tick would get the
                     // same name.
@@ -295,6 +295,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                         objbanner2.Visible = objbanner.Visible;
                     }
                     new BannerBAL().Edit(objbanner1);
+                    if (oldImageName != null)
+                    {
+                        string outputFilePathDel = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Banner/".Replace("~", "").Replace("/", "\\") + "Origin_" + oldImageName;
+                        System.IO.File.Delete(outputFilePathDel);
+
+                        string outputFilePathDel1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Banner/".Replace("~", "").Replace("/", "\\") + "Small_" + oldImageName;
+                        System.IO.File.Delete(outputFilePathDel1);
+                    }
                     TempData["successmsg"] = "Banner is updated successfully.";
                 }
 
@@ -356,6 +364,16 @@ namespace ZendeFen.Areas.Admin.Controllers
                 return "false";
             }
 
+        }
+
+        private static bool IsImageExtension(string extension)
+        {
+            if (string.IsNullOrEmpty(extension))
+            {
+                return false;
+            }
+            string pattern = "*" + extension.ToUpperInvariant();
+            return ImageCodecInfo.GetImageDecoders().Any(c => (c.FilenameExtension ?? "").ToUpperInvariant().Split(';').Contains(pattern));
         }
 
         /// <summary>
