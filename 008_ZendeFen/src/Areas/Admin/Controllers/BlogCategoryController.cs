@@ -106,17 +106,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (check_KeyName != 0)
                         {
-                            // The suffix is the match count, plus one when more than one match
-                            // exists. For example, one match gives "news-1" and two matches give
-                            // "news-3".
-                            if (check_KeyName == 1)
-                            {
-                                objblogcategory.KeyName = objblogcategory.KeyName + "-" + (check_KeyName).ToString();
-                            }
-                            else
-                            {
-                                objblogcategory.KeyName = objblogcategory.KeyName + "-" + (check_KeyName + 1).ToString();
-                            }
+                            // When the key is already taken, the lowest numeric suffix that gives
+                            // an unused key is added. For example, "news" becomes "news-1".
+                            objblogcategory.KeyName = UniqueKeyName(objblogcategory.KeyName, objblogcategory.BlogCategoryId);
                         }
                         BlogCategoryBAL.Add(objblogcategory);
                         TempData["successmsg"] = "BlogCategory is added successfully.";
@@ -134,14 +126,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     if (check_KeyName != 0)
                     {
-                        if (check_KeyName == 1)
-                        {
-                            objblogcategory.KeyName = objblogcategory.KeyName + "-" + (check_KeyName).ToString();
-                        }
-                        else
-                        {
-                            objblogcategory.KeyName = objblogcategory.KeyName + "-" + (check_KeyName + 1).ToString();
-                        }
+                        objblogcategory.KeyName = UniqueKeyName(objblogcategory.KeyName, objblogcategory.BlogCategoryId);
                     }
                     BlogCategoryBAL.Edit(objblogcategory);
                     TempData["successmsg"] = "Category is updated successfully.";
@@ -199,6 +184,21 @@ namespace ZendeFen.Areas.Admin.Controllers
         public JsonResult Is_Key_Available(string keyname, int blogCategoryid)
         {
             return BlogCategoryBAL.Is_Key_Available(keyname, blogCategoryid);
+        }
+
+        private static string UniqueKeyName(string keyName, int blogCategoryId)
+        {
+            var keys = BlogCategoryBAL.SelectAll().Where(c => !string.IsNullOrEmpty(c.KeyName) && c.BlogCategoryId != blogCategoryId).Select(c => c.KeyName).ToList();
+            if (!keys.Contains(keyName))
+            {
+                return keyName;
+            }
+            int n = 1;
+            while (keys.Contains(keyName + "-" + n.ToString()))
+            {
+                n++;
+            }
+            return keyName + "-" + n.ToString();
         }
 
     }
