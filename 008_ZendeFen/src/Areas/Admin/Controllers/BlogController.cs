@@ -86,9 +86,17 @@ namespace ZendeFen.Areas.Admin.Controllers
                     IsImage = true;
                 }
 
+                if (coverimg != null && !new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(coverimg.FileName).ToLowerInvariant()))
+                {
+                    throw new InvalidOperationException("Invalid image file type.");
+                }
                 //Edit_Delete_Old_Img
                 if (blogimg != null)
                 {
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(blogimg.FileName).ToLowerInvariant()))
+                    {
+                        throw new InvalidOperationException("Invalid image file type.");
+                    }
                     string Org_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
                     var orginoldpath = Org_OldPath + "Origin_" + Path.GetFileName(objblog.BlogImage);
                     System.IO.File.Delete(orginoldpath);
@@ -323,7 +331,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
                 else
                 {
-                    if (dupCountAll != 0)
+                    if (dupCount != 0)
                     {
                         if (dupCountAll == 1)
                         {
@@ -333,6 +341,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                         {
                             objblog.KeyName = objblog.KeyName + "-" + (dupCountAll + 1);
                         }
+                    }
+                    if (BlogBAL.SelectAll().Any(c => c.KeyName == objblog.KeyName && c.BlogId != objblog.BlogId && c.LanguageId == objblog.LanguageId))
+                    {
+                        TempData["errormsg"] = "Blog is already exists.";
+                        _ = ViewBag.CategoryNameList = DynamicDropdownBL.FetChDropdownValue(objblog.LanguageId ?? 1);
+                        _ = ViewBag.Language = BlogBAL.FetchLanguage();
+
+                        return View(objblog);
                     }
                     BlogBAL.Edit(objblog);
                     TempData["successmsg"] = "Blog is updated successfully.";
