@@ -202,8 +202,8 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 using (var _ctx = new STPEntities())
                 {
-                    MELTAFEN.Models.BookMaster result = _ctx.BookMaster.Where(c => c.BrandId.Contains(_Brand)).FirstOrDefault();
-                    MELTAFEN.Models.CouponCodeMaster result1 = _ctx.CouponCodeMaster.Where(c => c.BrandId.Contains(_Brand)).FirstOrDefault();
+                    MELTAFEN.Models.BookMaster result = _ctx.BookMaster.Where(c => ("," + c.BrandId.Replace(" ", "") + ",").Contains("," + _Brand + ",")).FirstOrDefault();
+                    MELTAFEN.Models.CouponCodeMaster result1 = _ctx.CouponCodeMaster.Where(c => ("," + c.BrandId.Replace(" ", "") + ",").Contains("," + _Brand + ",")).FirstOrDefault();
                     if (result == null && result1 == null)
                     {
                         status = true;
