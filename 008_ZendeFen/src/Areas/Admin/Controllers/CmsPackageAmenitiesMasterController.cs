@@ -57,7 +57,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         if (objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.SmallIcon != null)
                         {
                             string deleteimgfilepack = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Small/").Replace("~", "").Replace("/", @"\");
-                            string delimgfilepack = deleteimgfilepack + cms_Package_Amenities_Master.SmallIcon;
+                            string delimgfilepack = deleteimgfilepack + System.IO.Path.GetFileName(cms_Package_Amenities_Master.SmallIcon);
                             if (System.IO.File.Exists(delimgfilepack))
                             {
                                 System.IO.File.Delete(delimgfilepack);
@@ -78,7 +78,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         if (objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.LargeIcon != null)
                         {
                             string deleteimgfileheader = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Large/").Replace("~", "").Replace("/", @"\");
-                            string delimgfileheader = deleteimgfileheader + cms_Package_Amenities_Master.LargeIcon;
+                            string delimgfileheader = deleteimgfileheader + System.IO.Path.GetFileName(cms_Package_Amenities_Master.LargeIcon);
                             if (System.IO.File.Exists(delimgfileheader))
                             {
                                 System.IO.File.Delete(delimgfileheader);
