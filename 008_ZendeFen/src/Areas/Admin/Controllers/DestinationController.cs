@@ -145,7 +145,8 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
 
 
-                var destinationcount = new DestinationBAL().FetchAll().Where(d => d.KeyName.Contains(objdestination.KeyName) && d.DestinationId != objdestination.DestinationId).Count();
+                var existingkeys = new DestinationBAL().FetchAll().Where(d => d.DestinationId != objdestination.DestinationId).Select(d => d.KeyName).ToList();
+                var destinationcount = existingkeys.Count(k => k == objdestination.KeyName);
 
                 if (objdestination.DestinationId == 0)
                 {
@@ -153,11 +154,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (destinationcount == 1)
                         {
-                            objdestination.KeyName = objdestination.KeyName + "-" + destinationcount;
+                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
                         }
                         else
                         {
-                            objdestination.KeyName = objdestination.KeyName + "-" + (destinationcount + 1);
+                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
                         }
 
                     }
@@ -170,9 +171,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                     if (destinationcount != 0)
                     {
                         if (destinationcount == 1)
-                            objdestination.KeyName = objdestination.KeyName + "-" + destinationcount;
+                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
                         else
-                            objdestination.KeyName = objdestination.KeyName + "-" + (destinationcount + 1);
+                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
 
                     }
                     tblDestination = objdestination.Adapt<Cms_Destination>();
@@ -457,6 +458,16 @@ namespace ZendeFen.Areas.Admin.Controllers
                 TempData["errormsg"] = ex.Message;
                 return "false";
             }
+        }
+
+        private static string NextFreeKey(string key, List<string> existingkeys)
+        {
+            int suffix = 1;
+            while (existingkeys.Contains(key + "-" + suffix))
+            {
+                suffix++;
+            }
+            return key + "-" + suffix;
         }
 
         private static bool IsInsideFolder(string folder, string path)
