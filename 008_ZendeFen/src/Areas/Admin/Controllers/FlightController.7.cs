@@ -201,7 +201,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         // credit + penalty = 240.
                         if (objAirSearch.SplitPNR && objAirSearch.UnsoldTickets > 0)
                         {
-                            decimal SplitPNR = objAirSearch.PaxType.FirstOrDefault().BaseFare.Value + objAirSearch.PaxType.FirstOrDefault().Tax.Value;
+                            decimal SplitPNR = objAirSearch.PaxType.FirstOrDefault().BaseFare.GetValueOrDefault() + objAirSearch.PaxType.FirstOrDefault().Tax.GetValueOrDefault();
                             Decimal? PenaltyChargeAndCreditAmount = SplitPNR * objAirSearch.UnsoldTickets;
                             Decimal? PenaltyChargeandCreditamount = objAirSearch.CreditAmount + objAirSearch.PenaltyCharges;
                             if (!(PenaltyChargeandCreditamount == PenaltyChargeAndCreditAmount))
