@@ -75,6 +75,9 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             try
             {
+                vw_Users objLoggedMarketUser = STPSessionHelper.SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+                if (objLoggedMarketUser == null || !string.Equals(objLoggedMarketUser.UserName, UserName, StringComparison.OrdinalIgnoreCase))
+                    return RedirectToAction("Index", "Login");
                 HelpDeskDetail details = new HelpDeskDetail();
                 string str1 = userManager.FindByNameAsync(UserName).Result.Id.ToString();
                 Guid guid1 = Guid.Parse(str1);
