@@ -258,9 +258,8 @@ namespace ZendeFen.Areas.Admin.Controllers
                 objServiceRule.ApplyTo = obj.ApplyTo;
                 objServiceRule.CustomerGroupID = obj.CustomerGroupID;
 
-                // ApplyToId was set to a non-null string just above, so this branch always wins
-                // and the subagency checkbox join below is never reached from here.
-                if (objServiceRule.ApplyToId != null)
+                // A posted ApplyToId wins; otherwise the checked subagency ids are joined below.
+                if (!String.IsNullOrEmpty(obj.ApplyToId))
                 {
                     objServiceRule.ApplyToId = obj.ApplyToId;
                 }
