@@ -81,7 +81,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 TempData["errormsg"] = CommonFunctions.GetDefaultErrorMessage();
             }
-            return RedirectToAction("");
+            return RedirectToAction("Index");
         }
 
         //for deleting subscriber
