@@ -126,10 +126,13 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
 
             }
+            else
+            {
+                return "Invalid data";
+            }
 
 
-            // "Success" is also returned when the model is invalid or null, since nothing is saved
-            // on that path and no other message is sent.
+            // "Success" is returned only after the record has been saved.
             return "Success";
         }
 
