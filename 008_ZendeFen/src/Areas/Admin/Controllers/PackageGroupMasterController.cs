@@ -69,9 +69,10 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                         PackageGroupBL.Edit(objPackageGroup);
                         TempData["successmsg"] = "PackageGroup Deatils Successfully Updated";
+                        return "true";
                     }
                 }
-                return "true";
+                return "";
             }
             catch (Exception ex)
             {
