@@ -39,9 +39,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     PackageInOut packageInOut = new PackageInOut();
-                    // Convert.ToInt16 throws OverflowException for ids above 32767, which the
-                    // catch below turns into a redirect with the error message.
-                    MELTAFEN.Models.Cms_Package_InOutMaster objPackageStock = PackageStockBL.FetchById(Convert.ToInt16(StockId));
+                    // Convert.ToInt32 maps a null id to 0; any failure is turned by the
+                    // catch below into a redirect with the error message.
+                    MELTAFEN.Models.Cms_Package_InOutMaster objPackageStock = PackageStockBL.FetchById(Convert.ToInt32(StockId));
                     packageInOut.Id = objPackageStock.Id;
                     packageInOut.ApplyOn = objPackageStock.ApplyOn;
                     packageInOut.Type = objPackageStock.Type;
