@@ -83,11 +83,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                             // "tour" next to an existing "tour" becomes "tour-1".
                             if (_keyname == 1)
                             {
-                                objpage.KeyName = objpage.KeyName + "-" + _keyname.ToString();
+                                objpage.KeyName = NextFreeKey(objpage.KeyName, _keyname, objpage.PageId);
                             }
                             else
                             {
-                                objpage.KeyName = objpage.KeyName + "-" + (_keyname + 1);
+                                objpage.KeyName = NextFreeKey(objpage.KeyName, _keyname + 1, objpage.PageId);
                             }
                         }
 
@@ -115,11 +115,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (_keyname == 1)
                         {
-                            objpage.KeyName = objpage.KeyName + "-" + _keyname.ToString();
+                            objpage.KeyName = NextFreeKey(objpage.KeyName, _keyname, objpage.PageId);
                         }
                         else
                         {
-                            objpage.KeyName = objpage.KeyName + "-" + (_keyname + 1);
+                            objpage.KeyName = NextFreeKey(objpage.KeyName, _keyname + 1, objpage.PageId);
                         }
                     }
                     new PagesBAL().Edit(objpage);
@@ -172,6 +172,17 @@ namespace ZendeFen.Areas.Admin.Controllers
         public JsonResult Is_Key_Available(string keyname, int pageid)
         {
             return new PagesBAL().Is_Key_Available(keyname, pageid);
+        }
+
+        private string NextFreeKey(string keyName, int start, int pageId)
+        {
+            var keys = new PagesBAL().SelectAll().Where(c => c.PageId != pageId).Select(c => c.KeyName).ToList();
+            int n = start;
+            while (keys.Contains(keyName + "-" + n))
+            {
+                n++;
+            }
+            return keyName + "-" + n;
         }
 
 
