@@ -82,7 +82,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 if (!string.IsNullOrEmpty(model.UserId))
                 {
                     string[] userParts = model.UserId.Split('-');
-                    if (userParts.Length > 1 && int.TryParse(userParts[1], out UserId))
+                    if (userParts.Length > 1 && int.TryParse(userParts[userParts.Length - 1], out UserId))
                     {
                         model.UserId = UserId.ToString();
                     }
@@ -91,7 +91,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 if (!string.IsNullOrEmpty(model.ProxyUserId))
                 {
                     string[] proxyParts = model.ProxyUserId.Split('-');
-                    if (proxyParts.Length > 1 && int.TryParse(proxyParts[1], out ProxyUserId))
+                    if (proxyParts.Length > 1 && int.TryParse(proxyParts[proxyParts.Length - 1], out ProxyUserId))
                     {
                         model.ProxyUserId = ProxyUserId.ToString();
                     }
