@@ -482,6 +482,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                             objQCAttribute.IsMandatory = isMandatory;
                         }
 
+                        if (row.ContainsKey("Values for Dropdown"))
+                            objQCAttribute.CaptionValue = row["Values for Dropdown"];
+
                         if (row.ContainsKey("GDS MIR Remark"))
                             objQCAttribute.GDSUdid = row["GDS MIR Remark"];
 
