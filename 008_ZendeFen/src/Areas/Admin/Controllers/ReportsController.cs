@@ -72,15 +72,21 @@ namespace ZendeFen.Areas.Admin.Controllers
         #region Export To CSV
         public FileResult Bookings_Export(GridSettings grid, RPT_BookingDetail objRPT_BookingDetail)
         {
-            objRPT_BookingDetail.BookFromDate = Convert.ToDateTime(Convert.ToString(Request.Query["BookFromDate"]));
-            objRPT_BookingDetail.BookToDate = Convert.ToDateTime(Convert.ToString(Request.Query["BookToDate"]));
+            if (!string.IsNullOrEmpty(Convert.ToString(Request.Query["BookFromDate"])))
+            {
+                objRPT_BookingDetail.BookFromDate = Convert.ToDateTime(Convert.ToString(Request.Query["BookFromDate"]));
+            }
+            if (!string.IsNullOrEmpty(Convert.ToString(Request.Query["BookToDate"])))
+            {
+                objRPT_BookingDetail.BookToDate = Convert.ToDateTime(Convert.ToString(Request.Query["BookToDate"]));
+            }
 
             using (var stream = new MemoryStream())
             using (var fileWriter = new StreamWriter(stream))
             using (var csv = new CsvWriter(fileWriter))
             {
                 csv.Configuration.ClassMapping<CSV_BookingDetail, Usp_GetBookingDetails_Result>();
-                var list = ReportBL.FetchBookingDetails(new RPT_BookingDetail());
+                var list = ReportBL.FetchBookingDetails(objRPT_BookingDetail);
 
                 csv.WriteRecords(list);
                 fileWriter.Flush();
