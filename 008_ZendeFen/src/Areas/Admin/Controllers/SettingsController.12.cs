@@ -340,6 +340,8 @@ string LanguageType = null, string ResourceFor = null)
                             TempData["successmsg"] = "LocalResource have been successfully saved.";
                             return "Success";
                         }
+                        TempData["errormsg"] = "Problem occurred while change LocalResource ,Try again.";
+                        return "Failed";
                     }
                     else
                     {
