@@ -83,11 +83,10 @@ namespace oracle.net.resolver
         public virtual void navigate(ConnStrategy cs, StringBuffer sb)
         {
             sb.append("(DESCRIPTION_LIST=");
+            // The children are ordered once, so descProcessed walks each description once.
+            activeChildren = setActiveChildren(children, failover, loadBalance);
             do
             {
-                // The children are reshuffled on each pass, so with load balance the index
-                // descProcessed may point at a description already tried.
-                activeChildren = setActiveChildren(children, failover, loadBalance);
                 ((NavSchemaObject) activeChildren.elementAt(descProcessed)).navigate(cs, sb);
                 try
                 {
