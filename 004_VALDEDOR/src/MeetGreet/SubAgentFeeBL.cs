@@ -419,7 +419,7 @@ namespace VALDEDOR.MeetGreet
                         }
                         else if (CommonBL.Is_TCUser())
                         {
-                            Assign_SubAgency_ManualDiscount_SelectedProduct(item, SubAgentPercentage_Amount, Opration);
+                            Assign_SubAgency_ManualDiscount_SelectedProduct(item, SubAgentPercentage_Amount, Opration.ToUpper());
                             item.ServiceFee = item.GrossServiceFee + item.MarkupFee + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
                             Selected_ServiceFee += item.ServiceFee;
                             // OriginalPrice plus the difference equals AgentFee, so in the
