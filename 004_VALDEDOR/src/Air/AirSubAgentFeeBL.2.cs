@@ -405,13 +405,13 @@ namespace VALDEDOR.Air
                                 if (item.PaxType == En_PaxType.INF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                                 {
                                     PerPaxamt = 0;
-                                    Assign_SubAgency_ManualDiscount(item, PerPaxamt, Opration);
+                                    Assign_SubAgency_ManualDiscount(item, PerPaxamt, Opration.ToUpper());
                                     item.ServiceFee = item.GrossServiceFee + item.MarkupFee + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
                                     item.NetPrice = (item.EquivPrice + item.ServiceFee + item.TaxFee) * (decimal)item.PaxQty;
                                 }
                                 else
                                 {
-                                    Assign_SubAgency_ManualDiscount(item, PerPaxamt, Opration);
+                                    Assign_SubAgency_ManualDiscount(item, PerPaxamt, Opration.ToUpper());
                                     item.ServiceFee = item.GrossServiceFee + item.MarkupFee + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
                                     item.NetPrice = (item.EquivPrice + item.ServiceFee + item.TaxFee) * (decimal)item.PaxQty;
                                 }
