@@ -189,7 +189,7 @@ namespace VALDEDOR.Air
                         }
                         else if (CommonBL.Is_TCUser())
                         {
-                            Assign_SubAgency_ManualDiscount(item, SubAgentFeePerAdult, Opration);
+                            Assign_SubAgency_ManualDiscount(item, SubAgentFeePerAdult, Opration.ToUpper());
 
                             item.ServiceFee = item.GrossServiceFee + item.MarkupFee + item.AgencyFee - item.AutoDiscount - item.ManualDiscount;
                             item.NetPrice = item.EquivPrice + item.ServiceFee * item.PaxQty + item.TaxFee;
