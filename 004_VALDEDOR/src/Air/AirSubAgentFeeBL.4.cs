@@ -454,7 +454,7 @@ namespace VALDEDOR.Air
                                 // Setting AgentFeeperhead to zero for an exempt row changes the
                                 // value that every later row in this loop reads.
                                 AgentFeeperhead = 0;
-                                Assign_SubAgency_ManualDiscount_PQ(PQ, AgentFeeperhead, Opration);
+                                Assign_SubAgency_ManualDiscount_PQ(PQ, AgentFeeperhead, Opration.ToUpper());
                                 // In the "F" mode the service fee is built from the stored
                                 // GrossServiceFee, not recomputed from OrginalGrossServiceFee as
                                 // in the other modes.
@@ -462,7 +462,7 @@ namespace VALDEDOR.Air
                             }
                             else
                             {
-                                Assign_SubAgency_ManualDiscount_PQ(PQ, AgentFeeperhead, Opration);
+                                Assign_SubAgency_ManualDiscount_PQ(PQ, AgentFeeperhead, Opration.ToUpper());
                                 PQ.ServiceFee = PQ.GrossServiceFee + PQ.MarkupFee + PQ.AgencyFee - PQ.AutoDiscount - PQ.ManualDiscount;
                             }
                         }
