@@ -762,7 +762,7 @@ namespace VALDEDOR.Hotel
                         {
                             // Because the operator is "F", the booking-level AgencyFee is set to
                             // the per-room amount on every pass.
-                            Assign_SubAgency_ManualDiscount_Hotel_Search_RQ(Hotel_Search_RQ, Priceup, Opration);
+                            Assign_SubAgency_ManualDiscount_Hotel_Search_RQ(Hotel_Search_RQ, Priceup, Opration.ToUpper());
                             // Prices are rebuilt from the Orginal fields, so VAT is not
                             // recalculated for this mode.
                             objRoom.Room_BookingDetail.Selected_RateBasis_NetPrice = objRoom.Room_BookingDetail.Selected_RateBasis_OrginalNetPrice + Priceup;
