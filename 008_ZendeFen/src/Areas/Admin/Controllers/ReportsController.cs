@@ -390,14 +390,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         context.ExecuteStoreCommand("update CustomerLimitExceeded set IsActive=1 where CustomerLimitExceededId='" + CustomerLimitExceededId.ToString() + "'");
                         context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedIPAddress={0} where CustomerLimitExceededId={1}", IpAddress ?? "", CustomerLimitExceededId.ToString());
-                        context.ExecuteStoreCommand("update CustomerLimitExceeded set ModifiedOn='" + dt.ToString() + "' where CustomerLimitExceededId='" + CustomerLimitExceededId.ToString() + "'");
+                        context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedOn={0} where CustomerLimitExceededId={1}", dt, CustomerLimitExceededId.ToString());
                         context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedBy={0} where CustomerLimitExceededId={1}", UserName ?? "", CustomerLimitExceededId.ToString());
                     }
                     else
                     {
                         context.ExecuteStoreCommand("update CustomerLimitExceeded set IsActive=0 where CustomerLimitExceededId='" + CustomerLimitExceededId.ToString() + "'");
                         context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedIPAddress={0} where CustomerLimitExceededId={1}", IpAddress ?? "", CustomerLimitExceededId.ToString());
-                        context.ExecuteStoreCommand("update CustomerLimitExceeded set ModifiedOn='" + dt.ToString() + "' where CustomerLimitExceededId='" + CustomerLimitExceededId.ToString() + "'");
+                        context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedOn={0} where CustomerLimitExceededId={1}", dt, CustomerLimitExceededId.ToString());
                         context.Database.ExecuteSqlRaw("update CustomerLimitExceeded set ModifiedBy={0} where CustomerLimitExceededId={1}", UserName ?? "", CustomerLimitExceededId.ToString());
                     }
                     context.SaveChanges();
