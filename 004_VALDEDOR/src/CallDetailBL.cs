@@ -173,9 +173,6 @@ namespace VALDEDOR
             {
                 using (var db = new STPEntities())
                 {
-                    // A stub carrying only the key is attached before Update, so the context is
-                    // already tracking CallId when the full entity arrives.
-                    db.CallDetail.Attach(new CallDetail() { CallId = CallDetail.CallId });
                     db.CallDetail.Update(CallDetail);
                     db.SaveChanges();
                 }
