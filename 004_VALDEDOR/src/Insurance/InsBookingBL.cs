@@ -1769,7 +1769,6 @@ namespace VALDEDOR.Insurance
                                 }
                             }
 
-                            ctx.BookMaster.Attach(new BookMaster { BookingId = objBookMaster.BookingId });
                             // The whole row is written from the session copy, so every column
                             // takes the value held in session.
                             ctx.BookMaster.Update(objBookMaster);
