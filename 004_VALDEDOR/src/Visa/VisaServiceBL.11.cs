@@ -48,7 +48,7 @@ namespace VALDEDOR.Visa
                     BookingBL.BookMastersByID(pushStatusDetailsOutStation.Bookingid);
                     // The passenger is matched by passport number, ignoring case; no match leaves
                     // paxDetail null, and the next line then throws into the outer catch.
-                    BookPaxDetails paxDetail = BookingBL.Fetch_By_BookingID(pushStatusDetailsOutStation.Bookingid)?.Where(x => x.DocumentNumber.ToLower() == visaModel.PassportNo.ToLower()).FirstOrDefault();
+                    BookPaxDetails paxDetail = BookingBL.Fetch_By_BookingID(pushStatusDetailsOutStation.Bookingid)?.Where(x => x.DocumentNumber != null && x.DocumentNumber.ToLower() == visaModel.PassportNo.ToLower()).FirstOrDefault();
                     // The status is captured before the history entry and the update, so it can
                     // later be compared with the refreshed status.
                     var oldStatus = paxDetail.gdrfad_status;
