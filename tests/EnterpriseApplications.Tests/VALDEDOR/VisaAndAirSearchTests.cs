@@ -1,0 +1,67 @@
+using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN.Models;
+using Microsoft.Extensions.Hosting.Internal;
+using TalviNex;
+using TalviNex.SabreWebservices;
+using TalviNex.Visa;
+using VALDEDOR.Visa;
+using VALDEDOR.WebService;
+using Xunit;
+
+namespace EnterpriseApplications.Tests.VALDEDOR
+{
+    /// <summary>The visa agent fee and price text, and the departure-time filter of the flight results.</summary>
+    [Collection("ZentaVik static state")]
+    public class VisaAndAirSearchTests
+    {
+        [Theory]
+        [InlineData("+", 10, 0)]
+        [InlineData("-", 0, 10)]
+        [InlineData("-%", 0, 10)]
+        public void Consultant_fee_still_reaches_the_adult_after_a_fee_free_infant(string operation, decimal agencyFee, decimal manualDiscount)
+        {
+            SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "MISC_DisableSFforInfant", Val = "1" } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), new UserGroup { GroupType = En_UserGroupType.TAC.ToString() });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Visa_Search_RQ.ToString(), new Visa_Search_RQ
+            {
+                VisaPriceInfos = new List<VisaPriceInfo>
+                {
+                    new VisaPriceInfo { Type = En_PaxType.INF, PaxQty = 1, Pax_BaseFare = 50m },
+                    new VisaPriceInfo { Type = En_PaxType.ADT, PaxQty = 1, Pax_BaseFare = 100m },
+                }
+            });
+
+            // 10 flat, or 10% of the adult's base fare of 100.
+            VisaPriceInfo adult = VisaSubAgentFeeBL.CalculateAgentFeelevel1(10m, operation).VisaPriceInfos[1];
+
+            Assert.Equal((agencyFee, manualDiscount), (adult.AgencyFee, adult.Pax_ManualDiscount));
+        }
+
+        [Fact]
+        public void The_price_is_read_from_the_end_of_the_visa_type_text()
+        {
+            // The text the visa type list shows: "description - currency amount".
+            Assert.Equal(350.50m, VisaTypeMasterBL.FetchPriceToVisaType("Tourist 30 Days - AED 350.50"));
+        }
+
+        [Fact]
+        public void A_departure_window_keeps_the_flights_inside_it_whatever_their_minutes()
+        {
+            SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            var results = new[] { "09:45", "06:15", "12:30", "12:05" }.Select((time, i) => new AirResult
+            {
+                AirResultId = i + 1,
+                AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { DepartureDateTime = DateTime.Parse("2027-01-10T" + time) } },
+            }).ToList();
+
+            List<AirResult> kept = AirSearchBL.FilterAirFare(new AirSearchFilter { OneWayDepartureTime = "06:30-12:15" }, results);
+
+            Assert.Equal(new[] { 1, 4 }, kept.Select(r => r.AirResultId).OrderBy(id => id));
+        }
+    }
+}
