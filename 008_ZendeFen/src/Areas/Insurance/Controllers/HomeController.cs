@@ -202,7 +202,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 MELTAFEN.Models.EmailTemplates objemail = new MELTAFEN.Models.EmailTemplates();
 
                 if (HttpContext.Session.GetString(TalviNex.En_Session.UserGroup.ToString()) != null
-                    && HttpContext.Session.GetString(TalviNex.En_Session.UserGroup.ToString()).ToString() != "WLK")
+                    && userGroup.GroupType != "WLK")
                 {
                     objemail = VALDEDOR.EmailTemplatesBL.FetchByEmailType("Insurance_Booking");
                 }
