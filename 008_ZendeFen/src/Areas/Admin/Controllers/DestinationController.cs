@@ -78,6 +78,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
                 if (destimg != null)
                 {
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(destimg.FileName).ToLowerInvariant()))
+                    {
+                        throw new System.InvalidOperationException("Invalid image file type.");
+                    }
 
                     if (objdestination.DestinationId != 0)
                     {
@@ -308,6 +312,10 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 if (destinationimg != null)
                 {
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(destinationimg.FileName).ToLowerInvariant()))
+                    {
+                        throw new System.InvalidOperationException("Invalid image file type.");
+                    }
                     if (objgallery.ImageId != 0)
                     {
                         //To DELETE the Origin Image from here
