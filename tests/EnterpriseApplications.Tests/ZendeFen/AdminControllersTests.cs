@@ -1,0 +1,68 @@
+using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using TalviNex;
+using Xunit;
+using ZendeFen.Areas.Admin.Controllers;
+using ZendeFen.Data;
+using ZendeFen.Models;
+using ActivitiesHome = ZendeFen.Areas.Activities.Controllers.HomeController;
+
+namespace EnterpriseApplications.Tests.ZendeFen
+{
+    /// <summary>Back-office and booking actions on a request of the started site (a session; the portal database, where needed, at a SQL Server listener).</summary>
+    [Collection("ZentaVik static state")]
+    public class AdminControllersTests : HostedSiteTests
+    {
+        public AdminControllersTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
+        {
+        }
+
+        [Theory]
+        [InlineData("ann", true)]
+        [InlineData("bob", false)]
+        [InlineData(null, false)]
+        public void HelpDeskAccessMakesATemporaryPasswordOnlyForTheSignedInUsersOwnAccount(string signedIn, bool made)
+        {
+            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            using var sql = new SqlServerListener(identity, new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann" });
+            using var scope = factory.Services.CreateScope();
+            var identityStore = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            identityStore.Database.SetConnectionString(sql.ConnectionString);
+            sql.Models.Add(identityStore.GetService<IDesignTimeModel>().Model);
+            sql.ForDataLayer();
+            var http = SessionContext.Start(scope.ServiceProvider);
+            if (signedIn != null)
+            {
+                http.Session.SetString(En_Session.UserSession.ToString(), JsonConvert.SerializeObject(new vw_Users { UserId = 7, UserName = signedIn }));
+            }
+            var helpDesk = ActivatorUtilities.CreateInstance<HelpDeskController>(scope.ServiceProvider);
+            helpDesk.ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "Admin" }), new ControllerActionDescriptor()));
+
+            helpDesk.MarketAdminAccess("MarketAdminUser", "ann");
+
+            // the account's name and new password, left for the login page to sign in with
+            Assert.Equal(made, helpDesk.TempData.ContainsKey("MarketAdminLoginDetail"));
+        }
+
+        [Fact]
+        public void ACardActivityConfirmedWithoutAPaymentAnswerFailsInsteadOfSucceedingUnbooked()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            using var scope = factory.Services.CreateScope();
+            var home = SessionContext.Controller<ActivitiesHome>(SessionContext.Start(scope.ServiceProvider), "Activities");
+
+            // the Confirmation page posts TempData's PaymentSuccess, empty when no gateway answer came back
+            Assert.Equal("Fail", home.ConfirmationProcessing("", En_PaymentType.CreditCard.ToString()));
+        }
+    }
+}
