@@ -285,11 +285,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                         {
                             if (counterresult == 1)
                             {
-                                objpackage.KeyName = objpackage.KeyName + "-" + counterresult;
+                                objpackage.KeyName = NextFreeKey(objpackage.KeyName, counterresult, objpackage.PackageId);
                             }
                             else
                             {
-                                objpackage.KeyName = objpackage.KeyName + "-" + (counterresult + 1);
+                                objpackage.KeyName = NextFreeKey(objpackage.KeyName, counterresult + 1, objpackage.PackageId);
                             }
                         }
                         if (objpackage.DestinationId == 0)
@@ -386,11 +386,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                         {
                             if (counterresult == 1)
                             {
-                                objpackage.KeyName = objpackage.KeyName + "-" + counterresult;
+                                objpackage.KeyName = NextFreeKey(objpackage.KeyName, counterresult, objpackage.PackageId);
                             }
                             else
                             {
-                                objpackage.KeyName = objpackage.KeyName + "-" + (counterresult + 1);
+                                objpackage.KeyName = NextFreeKey(objpackage.KeyName, counterresult + 1, objpackage.PackageId);
                             }
                         }
                         Cms_Package objFinalpackage = objpackage.Adapt<Cms_Package>();
@@ -458,6 +458,17 @@ namespace ZendeFen.Areas.Admin.Controllers
                 return View(objpackage);
             }
 
+        }
+
+        private string NextFreeKey(string keyName, int start, int packageId)
+        {
+            var keys = new PackageBAL().SelectAll().Where(c => c.PackageId != packageId).Select(c => c.KeyName).ToList();
+            int n = start;
+            while (keys.Contains(keyName + "-" + n))
+            {
+                n++;
+            }
+            return keyName + "-" + n;
         }
 
         private string PackageStructure(Cms_Package objpackage)
