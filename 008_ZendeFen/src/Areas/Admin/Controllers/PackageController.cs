@@ -1070,7 +1070,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             int IsCMSResizeImage = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("Cms_IsResizeImage_Enable")) ? "0" : ObbeMex.Shared.Value("Cms_IsResizeImage_Enable"));
             int IsCMSAutoWebpImage = Convert.ToInt32(string.IsNullOrEmpty(ObbeMex.Shared.Value("Cms_IsAutoWebp_Enable")) ? "0" : ObbeMex.Shared.Value("Cms_IsAutoWebp_Enable"));
 
-            int packageid = Convert.ToInt16(this.Request.Form["packageid"]);
+            int packageid = Convert.ToInt32(this.Request.Form["packageid"]);
 
             try
             {
