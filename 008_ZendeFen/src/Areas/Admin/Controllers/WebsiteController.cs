@@ -368,11 +368,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (status2 == 1)
                         {
-                            objcategory.KeyName = objcategory.KeyName + "-" + status2;
+                            objcategory.KeyName = NextFreeKey(objcategory.KeyName, status2, objcategory.CategoryId);
                         }
                         else
                         {
-                            objcategory.KeyName = objcategory.KeyName + "-" + (status2 + 1);
+                            objcategory.KeyName = NextFreeKey(objcategory.KeyName, status2 + 1, objcategory.CategoryId);
                         }
                     }
                     category = objcategory.Adapt<Cms_Category>();
@@ -387,11 +387,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (status2 == 1)
                         {
-                            objcategory.KeyName = objcategory.KeyName + "-" + status2;
+                            objcategory.KeyName = NextFreeKey(objcategory.KeyName, status2, objcategory.CategoryId);
                         }
                         else
                         {
-                            objcategory.KeyName = objcategory.KeyName + "-" + (status2 + 1);
+                            objcategory.KeyName = NextFreeKey(objcategory.KeyName, status2 + 1, objcategory.CategoryId);
                         }
                     }
                     category = objcategory.Adapt<Cms_Category>();
@@ -409,6 +409,17 @@ namespace ZendeFen.Areas.Admin.Controllers
                 return View(objcategory);
             }
             return RedirectToAction("Category");
+        }
+
+        private string NextFreeKey(string keyName, int start, int categoryId)
+        {
+            var keys = new CategoryBAL().FetchAll().Where(c => c.CategoryId != categoryId).Select(c => c.KeyName).ToList();
+            int n = start;
+            while (keys.Contains(keyName + "-" + n))
+            {
+                n++;
+            }
+            return keyName + "-" + n;
         }
 
         public string DeleteCategory(int categoryid)
