@@ -160,10 +160,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                         {
                             if (count == 1)
                             {
-                                objtemplate.KeyName = objtemplate.KeyName + "-" + count.ToString();
+                                objtemplate.KeyName = NextFreeKey(objtemplate.KeyName, count, objtemplate.TemplateId);
                             }
                             else
-                                objtemplate.KeyName = objtemplate.KeyName + "-" + (count + 1).ToString();
+                                objtemplate.KeyName = NextFreeKey(objtemplate.KeyName, count + 1, objtemplate.TemplateId);
                         }
                         new TemplateBAL().Add(objtemplate);
                         TempData["successmsg"] = "Template is added successfully.";
@@ -184,11 +184,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                             }
                             else
                             {
-                                objtemplate.KeyName = objtemplate.KeyName + "-" + count.ToString();
+                                objtemplate.KeyName = NextFreeKey(objtemplate.KeyName, count, objtemplate.TemplateId);
                             }
                         }
                         else
-                            objtemplate.KeyName = objtemplate.KeyName + "-" + (count + 1).ToString();
+                            objtemplate.KeyName = NextFreeKey(objtemplate.KeyName, count + 1, objtemplate.TemplateId);
                     }
                     new TemplateBAL().Edit(objtemplate);
                     TempData["successmsg"] = "Template is updated successfully.";
@@ -203,6 +203,17 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
             return RedirectToAction("Index");
 
+        }
+
+        private string NextFreeKey(string keyName, int start, int templateId)
+        {
+            var keys = new TemplateBAL().SelectAll().Where(c => c.TemplateId != templateId).Select(c => c.KeyName).ToList();
+            int n = start;
+            while (keys.Contains(keyName + "-" + n))
+            {
+                n++;
+            }
+            return keyName + "-" + n;
         }
 
         public static bool IsFileTypeValid(IFormFile httpPostedFile)
