@@ -1,0 +1,105 @@
+using System.Text.RegularExpressions;
+using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using TalviNex;
+using TalviNex.AdminModel;
+using TalviNex.AdminModel.Report;
+using TalviNex.PackageBooking;
+using Xunit;
+using ZendeFen.Areas.Admin.Controllers;
+
+namespace EnterpriseApplications.Tests.ZendeFen
+{
+    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, bookings report), the data layer at a listener.</summary>
+    [Collection("ZentaVik static state")]
+    public class AdminControllers2Tests : HostedSiteTests
+    {
+        public AdminControllers2Tests(WebApplicationFactory<Program> factory) : base(factory, start: true)
+        {
+        }
+
+        /// <summary>A controller of the back office on a request of the started site.</summary>
+        private T Admin<T>() where T : Controller, new()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            return SessionContext.Controller<T>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Admin");
+        }
+
+        /// <summary>The value saved in the column by the one INSERT into the table.</summary>
+        private static object Inserted(SqlServerListener sql, string table, string column)
+        {
+            var call = Assert.Single(sql.Calls, c => c.Sql.Contains($"INSERT INTO [{table}]"));
+            var columns = Regex.Match(call.Sql, $@"\[{table}\] \(([^)]*)\)").Groups[1].Value.Split(", ").ToList();
+            return call.Values["p" + columns.IndexOf($"[{column}]")];
+        }
+
+        [Fact]
+        public void AnInsuranceRuleKeepsTheTickedSubAgencies()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+
+            Assert.Equal("true", Admin<InsMngController>().SaveFilterRule(new InsMngFilterRule { ServiceType = "Insurance", ApplyType = "ServiceFee", ApplyTo = "SubAgent" }, null, new List<string> { "5", "12" }, null));
+
+            Assert.Equal("#5#,#12#", Inserted(sql, "INS_MNG_ServiceRule", "ApplyToId"));
+        }
+
+        [Fact]
+        public void ANewPageBesideTour1IsGivenAKeyNoOtherPageHas()
+        {
+            using var sql = new SqlServerListener(new Cms_Pages { PageId = 2, KeyName = "tour-1", PageName = "Tours", LanguageId = 1 }).ForDataLayer();
+
+            Admin<PagesController>().ManagePages(new Cms_Pages { KeyName = "tour", PageName = "About", LanguageId = 1 });
+
+            Assert.Equal("tour-2", Inserted(sql, "Cms_Pages", "KeyName"));
+        }
+
+        [Fact]
+        public void AProxyUserOfAHyphenatedNameIsSavedWithBothUsersIds()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            var model = new ProxyUserMasterModel { UserId = "Mary-Ann Lee-12", ProxyUserId = "John Smith-7", FromDate = new DateTime(2027, 1, 1), ToDate = new DateTime(2027, 1, 31), IsActive = true };
+
+            Assert.IsType<RedirectToActionResult>(Admin<ProxyUserController>().SaveProxyUser(model));
+
+            Assert.Equal((12, 7), ((int)Inserted(sql, "ProxyUserMaster", "UserId"), (int)Inserted(sql, "ProxyUserMaster", "ProxyUserId")));
+        }
+
+        [Fact]
+        public void AStockEntryOfAnIdAbove32767OpensForEditing()
+        {
+            using var sql = new SqlServerListener(new Cms_Package_InOutMaster { Id = 40000, ApplyOn = "Group", Type = "In", Quantity = 5, IsActive = true }).ForDataLayer();
+
+            var form = Assert.IsType<PartialViewResult>(Admin<PackageStockMasterController>().ManagePackageStock(40000));
+
+            Assert.Equal(40000, ((PackageInOut)form.Model).Id);
+        }
+
+        [Fact]
+        public void TheBookingsExportWithoutDatesRunsWithTheChosenBookingType()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+
+            var reports = Admin<ReportsController>();
+            // the report page's export link, its date fields left empty
+            reports.Request.QueryString = new QueryString("?BookingType=HOTEL&BookFromDate=&BookToDate=");
+
+            Assert.IsType<FileContentResult>(reports.Bookings_Export(null, new RPT_BookingDetail { BookingType = "HOTEL" }));
+
+            Assert.Equal("HOTEL", Assert.Single(sql.Calls, c => c.Sql.Contains("[Usp_GetBookingDetails]")).Values["BookingType"]);
+        }
+
+        [Fact]
+        public void APackageGroupWithoutANameAndAnInvalidBackOfficeFormAreNotReportedSaved()
+        {
+            Assert.Equal("", Admin<PackageGroupMasterController>().SavePackageGroup(new Cms_PackageGroup { PackageType = "1" }));
+
+            var backOffice = Admin<PackageBackOfficeController>();
+            backOffice.ModelState.AddModelError("Cost", "The value 'ten' is not valid for Cost.");
+            Assert.Equal("Invalid data", backOffice.SavePackageBackOfficeMaster(new PackageBackOfficeMaster()));
+        }
+    }
+}
