@@ -51,7 +51,7 @@ namespace VALDEDOR.MeetGreet
                         // Only the "WLK" group type carries on to save the booking after a
                         // supplier failure; for any other group the error is rethrown with the
                         // message only. With no group type in session the error is ignored too.
-                        if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                        if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                         {
                             throw new Exception(ex.Message);
                         }
@@ -572,7 +572,7 @@ namespace VALDEDOR.MeetGreet
                         {
                             // Offline card and invoice amounts are stored for every group type
                             // except "WLK".
-                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                            if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                             {
                                 objBookMaster.OfflineCC = objPassengerDetailsRequest.OfflineCC;
                             }
@@ -610,7 +610,7 @@ namespace VALDEDOR.MeetGreet
                         objBookMaster.CRVoucherAmount = objPassengerDetailsRequest.CRVoucherAmount;
                         if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                         {
-                            if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                            if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                             {
                                 objBookMaster.InvoiceAmount = objPassengerDetailsRequest.InvoiceAmount;
                             }
