@@ -334,7 +334,7 @@ namespace VALDEDOR.DynamicPackage
                         {
                             // The offline credit card amount is stored for every user group except
                             // WLK.
-                            if (STPSessionHelper.HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()).ToString() != "WLK")
+                            if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                             {
                                 objBookMaster.OfflineCC = Passenger.OfflineCC;
                             }
