@@ -650,7 +650,7 @@ namespace VALDEDOR.Hotel
                         ZentaVik.Log.Error("Error in ConfirmBooking", ex);
                         if (SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.UserGroup.ToString()) != null)
                         {
-                            if (SessionExtensions.GetString(HttpContextHelper.Current.Session, En_Session.UserGroup.ToString()).ToString() != "WLK")
+                            if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                             {
                                 throw;
                                 
