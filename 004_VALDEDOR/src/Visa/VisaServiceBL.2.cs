@@ -521,12 +521,9 @@ namespace VALDEDOR.Visa
 
                             }
                             objBookMaster.Cash = PassengerDetailsRequest.Cash;
-                            // This compares the raw UserGroup session string with "WLK". The
-                            // session holds the group as JSON, so this is not the same check as
-                            // GroupType == "WLK" above.
                             if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                             {
-                                if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != "WLK")
+                                if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                                 {
                                     objBookMaster.OfflineCC = PassengerDetailsRequest.OfflineCC;
                                 }
@@ -575,10 +572,10 @@ namespace VALDEDOR.Visa
                             objBookMaster.CRVoucherAmount = PassengerDetailsRequest.CRVoucherAmount;
                             if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != null)
                             {
-                                if (HttpContextHelper.Current.Session.GetString(En_Session.UserGroup.ToString()) != "WLK")
+                                if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()).GroupType != "WLK")
                                 {
                                     // The invoice amount is recorded only for non-cash payments
-                                    // outside the WLK group string check.
+                                    // of groups other than WLK.
                                     if (PassengerDetailsRequest.PaymentType.ToString() != En_PaymentType.Cash.ToString())
                                     {
                                         objBookMaster.InvoiceAmount = PassengerDetailsRequest.InvoiceAmount;
