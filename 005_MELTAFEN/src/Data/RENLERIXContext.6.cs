@@ -918,7 +918,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<HelpDeskDetail>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.HelpDeskId);
         });
 
         modelBuilder.Entity<Hotel>(entity =>
