@@ -330,9 +330,9 @@ namespace VALDEDOR.Hotel
                             }
                             else if (item.AppliedTo_Type == HotelPriceFor)
                             {
-                                // Here the id is matched as a plain substring of AppliedTo_List,
-                                // without "#" markers.
-                                if (item.AppliedTo_List == null || item.AppliedTo_List.Contains(HotelPriceForId.ToString()))
+                                // Here the id is matched in AppliedTo_List with "#" markers, and a null
+                                // list applies to every customer or sub-agency.
+                                if (item.AppliedTo_List == null || item.AppliedTo_List.Contains("#" + HotelPriceForId.ToString() + "#"))
                                 {
                                     Hotel_ServiceFee = Hotel_ServiceFee + item.Amount.Value;
                                 }
@@ -652,7 +652,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 continue;
                                             }
-                                            if (!Convert.ToString(corgroup.SubAgency).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                            if (!Convert.ToString(corgroup.SubAgency).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                             {
                                                 continue;
                                             }
@@ -968,7 +968,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 continue;
                                             }
-                                            if (!Convert.ToString(corgroup.Corporate).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                            if (!Convert.ToString(corgroup.Corporate).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                             {
                                                 continue;
                                             }
@@ -997,7 +997,7 @@ namespace VALDEDOR.Hotel
                                 {
                                     if (lstHotel_ServiceRule[i].AppliedTo_List != null)
                                     {
-                                        if (!Convert.ToString(lstHotel_ServiceRule[i].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                        if (!Convert.ToString(lstHotel_ServiceRule[i].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                         {
                                             continue;
                                         }
@@ -1014,7 +1014,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 continue;
                                             }
-                                            if (!Convert.ToString(corgroup.SubAgency).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                            if (!Convert.ToString(corgroup.SubAgency).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                             {
                                                 continue;
                                             }
@@ -1317,7 +1317,7 @@ namespace VALDEDOR.Hotel
                                             {
                                                 if (lstHotel_ServiceRule[j].AppliedTo_List != null)
                                                 {
-                                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                                     {
                                                         continue;
                                                     }
@@ -1680,7 +1680,7 @@ namespace VALDEDOR.Hotel
                                                     {
                                                         continue;
                                                     }
-                                                    if (!Convert.ToString(corgroup.Corporate).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                                    if (!Convert.ToString(corgroup.Corporate).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                                     {
                                                         continue;
                                                     }
@@ -1726,7 +1726,7 @@ namespace VALDEDOR.Hotel
                                                     {
                                                         continue;
                                                     }
-                                                    if (!Convert.ToString(corgroup.SubAgency).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                                    if (!Convert.ToString(corgroup.SubAgency).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                                     {
                                                         continue;
                                                     }
@@ -2034,7 +2034,7 @@ namespace VALDEDOR.Hotel
                             {
                                 if (lstHotel_ServiceRule[j].AppliedTo_List != null)
                                 {
-                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                     {
                                         continue;
                                     }
@@ -2051,7 +2051,7 @@ namespace VALDEDOR.Hotel
                                         {
                                             continue;
                                         }
-                                        if (!Convert.ToString(corgroup.Corporate).Contains(HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString()))
+                                        if (!Convert.ToString(corgroup.Corporate).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.AgencyId.ToString()).ToString() + "#"))
                                         {
                                             continue;
                                         }
@@ -2080,7 +2080,7 @@ namespace VALDEDOR.Hotel
                             {
                                 if (lstHotel_ServiceRule[j].AppliedTo_List != null)
                                 {
-                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                    if (!Convert.ToString(lstHotel_ServiceRule[j].AppliedTo_List).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                     {
                                         continue;
                                     }
@@ -2097,7 +2097,7 @@ namespace VALDEDOR.Hotel
                                         {
                                             continue;
                                         }
-                                        if (!Convert.ToString(corgroup.SubAgency).Contains(HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString()))
+                                        if (!Convert.ToString(corgroup.SubAgency).Contains("#" + HttpContextHelper.Current.Session.GetString(En_Session.SubAgencyId.ToString()).ToString() + "#"))
                                         {
                                             continue;
                                         }
