@@ -340,13 +340,10 @@ namespace VALDEDOR.MeetGreet
                     if (cpm == null)
                         return b;
                     string CouponId = "#" + cpm.CouponCodeId + "#";
-                    var iris_package_Available_CouponCode = STPEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).FirstOrDefault();
-                    if (!string.IsNullOrEmpty(iris_package_Available_CouponCode) && cpm != null && iris_package_Available_CouponCode.Contains(CouponId))
+                    var iris_package_Available_CouponCode = STPEntities.INS_MNG_ServiceRule.Where(x => x.CouponCode.Contains(CouponId) && x.IsActive == true).Select(x => x.CouponCode).ToList();
+                    if (iris_package_Available_CouponCode.Any(c => !string.IsNullOrEmpty(c) && c.Contains(CouponId) && c.Contains(ins_mng_couponcode)))
                     {
-                        if (iris_package_Available_CouponCode.Contains(ins_mng_couponcode))
-                        {
-                            b = true;
-                        }
+                        b = true;
                     }
                 }
             }
