@@ -97,6 +97,7 @@ namespace TalviNex.Hotel
             HotelDescription = obj.HotelDescription;
             HotelChainCode = obj.HotelChainCode;
             HotelChainName = obj.HotelChainName;
+            ManualSupplier = obj.ManualSupplier;
             Latitude = obj.Latitude;
             Longitude = obj.Longitude;
             Distance = obj.Distance;
