@@ -91,6 +91,10 @@ namespace TalviNex.Hotel
             Hotelaat_ServiceId = ObjRoomType.Hotelaat_ServiceId;
             PackageSelected = ObjRoomType.PackageSelected;
             HotelRack_TokenId = ObjRoomType.HotelRack_TokenId;
+            WithinEarth_Code = ObjRoomType.WithinEarth_Code;
+            GRN_GroupCode = ObjRoomType.GRN_GroupCode;
+            GRN_RateKey = ObjRoomType.GRN_RateKey;
+            Almosafer_SearchId = ObjRoomType.Almosafer_SearchId;
             Ibyta_TokenId = ObjRoomType.Ibyta_TokenId;
             Combineroom = ObjRoomType.Combineroom;
             MultiSupplier = ObjRoomType.MultiSupplier;
