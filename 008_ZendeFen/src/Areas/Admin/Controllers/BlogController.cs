@@ -90,20 +90,15 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     throw new InvalidOperationException("Invalid image file type.");
                 }
-                //Edit_Delete_Old_Img
+                string oldBlogImage = null;
+                //Edit_Delete_Old_Img_After_Update
                 if (blogimg != null)
                 {
                     if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(blogimg.FileName).ToLowerInvariant()))
                     {
                         throw new InvalidOperationException("Invalid image file type.");
                     }
-                    string Org_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
-                    var orginoldpath = Org_OldPath + "Origin_" + Path.GetFileName(objblog.BlogImage);
-                    System.IO.File.Delete(orginoldpath);
-
-                    string Small_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
-                    var smallpath = Small_OldPath + "Small_" + Path.GetFileName(objblog.BlogImage);
-                    System.IO.File.Delete(smallpath);
+                    oldBlogImage = Path.GetFileName(objblog.BlogImage);
 
                     ///Upload Img
                     string ServerPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
@@ -213,18 +208,13 @@ namespace ZendeFen.Areas.Admin.Controllers
                     IsCoverImage = true;
                 }
                 Cms_Blog cms_Blog = new Cms_Blog();
-                //Edit_Delete_Old_Img
+                string oldCoverImage = null;
+                //Edit_Delete_Old_Img_After_Update
                 if (coverimg != null)
                 {
                     if (objblog.BlogId != 0)
                     {
-                        string Org_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\");
-                        var orginoldpath = Org_OldPath + "Origin_" + Path.GetFileName(objblog.BlogCoverImage);
-                        System.IO.File.Delete(orginoldpath);
-
-                        string Small_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\");
-                        var smallpath = Org_OldPath + "Small_" + Path.GetFileName(objblog.BlogCoverImage);
-                        System.IO.File.Delete(smallpath);
+                        oldCoverImage = Path.GetFileName(objblog.BlogCoverImage);
                     }
                     ///Upload Img
                     string ServerPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\");
@@ -351,6 +341,26 @@ namespace ZendeFen.Areas.Admin.Controllers
                         return View(objblog);
                     }
                     BlogBAL.Edit(objblog);
+                    if (oldBlogImage != null)
+                    {
+                        string Org_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
+                        var orginoldpath = Org_OldPath + "Origin_" + oldBlogImage;
+                        System.IO.File.Delete(orginoldpath);
+
+                        string Small_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\");
+                        var smallpath = Small_OldPath + "Small_" + oldBlogImage;
+                        System.IO.File.Delete(smallpath);
+                    }
+                    if (oldCoverImage != null)
+                    {
+                        string Org_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\");
+                        var orginoldpath = Org_OldPath + "Origin_" + oldCoverImage;
+                        System.IO.File.Delete(orginoldpath);
+
+                        string Small_OldPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\");
+                        var smallpath = Org_OldPath + "Small_" + oldCoverImage;
+                        System.IO.File.Delete(smallpath);
+                    }
                     TempData["successmsg"] = "Blog is updated successfully.";
                 }
                 #endregion
