@@ -76,6 +76,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         showexactsizeimage = true;
                     }
                 }
+                string oldImage = null;
                 if (destimg != null)
                 {
                     if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(destimg.FileName).ToLowerInvariant()))
@@ -85,21 +86,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                     if (objdestination.DestinationId != 0)
                     {
-
-                        var origin_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
-                        var phyorigin_path = origin_path + "Origin_" + objdestination.Image;
-
-                        if (IsInsideFolder(origin_path, phyorigin_path) && System.IO.File.Exists(phyorigin_path))
-                        {
-                            System.IO.File.Delete(phyorigin_path);
-                        }
-
-                        var small_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
-                        var phy_small_path = small_path + "Small_" + objdestination.Image;
-                        if (IsInsideFolder(small_path, phy_small_path) && System.IO.File.Exists(phy_small_path))
-                        {
-                            System.IO.File.Delete(phy_small_path);
-                        }
+                        oldImage = objdestination.Image;
                     }
                     var physicalpath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
 
@@ -183,6 +170,23 @@ namespace ZendeFen.Areas.Admin.Controllers
                     tblDestination = objdestination.Adapt<Cms_Destination>();
                     
                     new DestinationBAL().Edit(tblDestination);
+                    if (oldImage != null)
+                    {
+                        var origin_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
+                        var phyorigin_path = origin_path + "Origin_" + oldImage;
+
+                        if (IsInsideFolder(origin_path, phyorigin_path) && System.IO.File.Exists(phyorigin_path))
+                        {
+                            System.IO.File.Delete(phyorigin_path);
+                        }
+
+                        var small_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
+                        var phy_small_path = small_path + "Small_" + oldImage;
+                        if (IsInsideFolder(small_path, phy_small_path) && System.IO.File.Exists(phy_small_path))
+                        {
+                            System.IO.File.Delete(phy_small_path);
+                        }
+                    }
                     TempData["successmsg"] = "Destination is updated successfully.";
                 }
             }
@@ -310,6 +314,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 int IsWebPFormatEnable = Convert.ToInt32((string.IsNullOrEmpty(Shared.Value("Cms_IsAutoWebp_Enable")) ? "0" : Shared.Value("Cms_IsAutoWebp_Enable")));
 
+                string oldImage = null;
                 if (destinationimg != null)
                 {
                     if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(Path.GetExtension(destinationimg.FileName).ToLowerInvariant()))
@@ -318,21 +323,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     }
                     if (objgallery.ImageId != 0)
                     {
-                        //To DELETE the Origin Image from here
-                        var origin_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
-                        var phyorigin_path = origin_path + "Origin_" + objgallery.Image;
-                        if (IsInsideFolder(origin_path, phyorigin_path))
-                        {
-                            System.IO.File.Delete(phyorigin_path);
-                        }
-
-                        //to DELETE the Small Image from here
-                        var small_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
-                        var phy_small_path = small_path + "Small_" + objgallery.Image;
-                        if (IsInsideFolder(small_path, phy_small_path))
-                        {
-                            System.IO.File.Delete(phy_small_path);
-                        }
+                        oldImage = objgallery.Image;
                     }
                     var physicalpath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
 
@@ -391,6 +382,24 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     new GalleryBAL().Edit(objgallery);
+                    if (oldImage != null)
+                    {
+                        //To DELETE the Origin Image from here
+                        var origin_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
+                        var phyorigin_path = origin_path + "Origin_" + oldImage;
+                        if (IsInsideFolder(origin_path, phyorigin_path))
+                        {
+                            System.IO.File.Delete(phyorigin_path);
+                        }
+
+                        //to DELETE the Small Image from here
+                        var small_path = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
+                        var phy_small_path = small_path + "Small_" + oldImage;
+                        if (IsInsideFolder(small_path, phy_small_path))
+                        {
+                            System.IO.File.Delete(phy_small_path);
+                        }
+                    }
                     TempData["successmsg"] = "Image is updated successfully.";
                 }
                 return RedirectToAction("DestinationGallery", new { destinationid = destinationid });
