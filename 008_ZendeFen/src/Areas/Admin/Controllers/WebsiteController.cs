@@ -65,25 +65,15 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     resizeimage = true;
                 }
+                string oldImageFile = null;
                 if (imgslider != null)
                 {
                     // When editing, the old files are named from the ImageFile posted with the
-                    // form. They are removed before the new upload gets a different, tick-based
-                    // name.
+                    // form. They are removed after the update, since the new upload gets a
+                    // different, tick-based name.
                     if (objslider.SliderId != 0)
                     {
-                        string FilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
-                        string strPathOld = FilePath + "Origin_" + objslider.ImageFile;
-                        if (IsInsideFolder(FilePath, strPathOld))
-                        {
-                            System.IO.File.Delete(strPathOld);
-                        }
-                        string FilePathOld1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
-                        string strPath1 = FilePathOld1 + "Big_" + objslider.ImageFile;
-                        if (IsInsideFolder(FilePathOld1, strPath1))
-                        {
-                            System.IO.File.Delete(strPath1);
-                        }
+                        oldImageFile = objslider.ImageFile;
                     }
                     // SAVE SLIDER IMAGE
                     string FilePath3 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
@@ -159,6 +149,21 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     new HomeSliderBAL().Edit(objslider);
+                    if (oldImageFile != null)
+                    {
+                        string FilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
+                        string strPathOld = FilePath + "Origin_" + oldImageFile;
+                        if (IsInsideFolder(FilePath, strPathOld))
+                        {
+                            System.IO.File.Delete(strPathOld);
+                        }
+                        string FilePathOld1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Slider/".Replace("~", "").Replace(@"/", @"\");
+                        string strPath1 = FilePathOld1 + "Big_" + oldImageFile;
+                        if (IsInsideFolder(FilePathOld1, strPath1))
+                        {
+                            System.IO.File.Delete(strPath1);
+                        }
+                    }
                     TempData["successmsg"] = "Slider is updated successfully.";
                 }
                 return RedirectToAction("HomeSlider");
@@ -288,25 +293,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                     resizeimage = true;
                 }
 
+                string oldImage = null;
                 if (categoryimage != null)
                 {
                     // When editing, the Origin_ and Small_ files of the previous image are
-                    // removed; the Exists checks make a missing file harmless.
+                    // removed after the update; the Exists checks make a missing file harmless.
                     if (objcategory.CategoryId != 0)
                     {
-                        //THEN DELETE IMAGE FROM FOLDER
-                        string FilePathoriginal = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
-                        string strPathorginal = FilePathoriginal + "Origin_" + objcategory.Image;
-                        if (IsInsideFolder(FilePathoriginal, strPathorginal) && System.IO.File.Exists(strPathorginal))
-                        {
-                            System.IO.File.Delete(strPathorginal);
-                        }
-                        string FilePathmedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
-                        string strPathMediumOld = FilePathmedium + "Small_" + objcategory.Image;
-                        if (IsInsideFolder(FilePathmedium, strPathMediumOld) && System.IO.File.Exists(strPathMediumOld))
-                        {
-                            System.IO.File.Delete(strPathMediumOld);
-                        }
+                        oldImage = objcategory.Image;
                     }
                     string FilePath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
                     if (!System.IO.Directory.Exists(FilePath))
@@ -396,6 +390,22 @@ namespace ZendeFen.Areas.Admin.Controllers
                     }
                     category = objcategory.Adapt<Cms_Category>();
                     new CategoryBAL().Edit(category);
+                    if (oldImage != null)
+                    {
+                        //THEN DELETE IMAGE FROM FOLDER
+                        string FilePathoriginal = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
+                        string strPathorginal = FilePathoriginal + "Origin_" + oldImage;
+                        if (IsInsideFolder(FilePathoriginal, strPathorginal) && System.IO.File.Exists(strPathorginal))
+                        {
+                            System.IO.File.Delete(strPathorginal);
+                        }
+                        string FilePathmedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
+                        string strPathMediumOld = FilePathmedium + "Small_" + oldImage;
+                        if (IsInsideFolder(FilePathmedium, strPathMediumOld) && System.IO.File.Exists(strPathMediumOld))
+                        {
+                            System.IO.File.Delete(strPathMediumOld);
+                        }
+                    }
                     TempData["successmsg"] = "Category is updated successfully.";
                     #endregion
                 }
