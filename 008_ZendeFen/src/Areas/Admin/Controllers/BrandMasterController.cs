@@ -75,37 +75,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                 objbrandinfo.DomainName = objbrand.DomainName;
                 objbrandinfo.BrandingType = objbrand.BrandingType;
 
+                string oldLogoName = null;
                 if (brandlogo != null)//If Image is Selected
                 {
                     if (IsFileTypeValid(brandlogo))
                     {
                         if (objbrand.BrandId != 0)
                         {
-
-                            if (brand.LogoName != null)
-                            {
-                                var logoPathLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Large").Replace("~", "").Replace("/", "\\");
-
-                                string finalPathLarge = logoPathLarge + brand.LogoName;
-                                if (System.IO.File.Exists(finalPathLarge))
-                                {
-                                    System.IO.File.Delete(finalPathLarge);
-                                }
-                                var logoPathMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Medium").Replace("~", "").Replace("/", "\\");
-
-                                string finalPathMedium = logoPathMedium + brand.LogoName;
-                                if (System.IO.File.Exists(finalPathMedium))
-                                {
-                                    System.IO.File.Delete(finalPathMedium);
-                                }
-                                var logoPathSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Small").Replace("~", "").Replace("/", "\\");
-
-                                string finalPathSamll = logoPathSmall + brand.LogoName;
-                                if (System.IO.File.Exists(finalPathSamll))
-                                {
-                                    System.IO.File.Delete(finalPathSamll);
-                                }
-                            }
+                            oldLogoName = brand.LogoName;
                         }
 
                         objbrandinfo.LogoName = BrandMasterBL.UploadImage(brandlogo);
@@ -149,6 +126,30 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     BrandMasterBL.Update(objbrandinfo);
+                    if (oldLogoName != null)
+                    {
+                        var logoPathLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Large").Replace("~", "").Replace("/", "\\");
+
+                        string finalPathLarge = logoPathLarge + oldLogoName;
+                        if (System.IO.File.Exists(finalPathLarge))
+                        {
+                            System.IO.File.Delete(finalPathLarge);
+                        }
+                        var logoPathMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Medium").Replace("~", "").Replace("/", "\\");
+
+                        string finalPathMedium = logoPathMedium + oldLogoName;
+                        if (System.IO.File.Exists(finalPathMedium))
+                        {
+                            System.IO.File.Delete(finalPathMedium);
+                        }
+                        var logoPathSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CompanyLogo/Small").Replace("~", "").Replace("/", "\\");
+
+                        string finalPathSamll = logoPathSmall + oldLogoName;
+                        if (System.IO.File.Exists(finalPathSamll))
+                        {
+                            System.IO.File.Delete(finalPathSamll);
+                        }
+                    }
                 }
                 return Json("success");
 
