@@ -50,19 +50,13 @@ namespace ZendeFen.Areas.Admin.Controllers
                 cms_Package_Amenities_Master.LanguageId = objPackageAmenitiesMaster.LanguageId;
                 cms_Package_Amenities_Master.SmallIcon = objPackageAmenitiesMaster.SmallIcon;
                 cms_Package_Amenities_Master.LargeIcon = objPackageAmenitiesMaster.LargeIcon;
+                bool deleteOldSmallIcon = false;
+                bool deleteOldLargeIcon = false;
                 if (SmallIcon != null)
                 {
                     if (IsFileTypeValid(SmallIcon))
                     {
-                        if (objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.SmallIcon != null)
-                        {
-                            string deleteimgfilepack = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Small/").Replace("~", "").Replace("/", @"\");
-                            string delimgfilepack = deleteimgfilepack + System.IO.Path.GetFileName(cms_Package_Amenities_Master.SmallIcon);
-                            if (System.IO.File.Exists(delimgfilepack))
-                            {
-                                System.IO.File.Delete(delimgfilepack);
-                            }
-                        }
+                        deleteOldSmallIcon = objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.SmallIcon != null;
                         objPackageAmenitiesMaster.SmallIcon = PackageAmenitiesMasterBAL.UploadImage(SmallIcon);
                     }
                     else
@@ -75,15 +69,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     if (IsFileTypeValid(LargeIcon))
                     {
-                        if (objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.LargeIcon != null)
-                        {
-                            string deleteimgfileheader = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Large/").Replace("~", "").Replace("/", @"\");
-                            string delimgfileheader = deleteimgfileheader + System.IO.Path.GetFileName(cms_Package_Amenities_Master.LargeIcon);
-                            if (System.IO.File.Exists(delimgfileheader))
-                            {
-                                System.IO.File.Delete(delimgfileheader);
-                            }
-                        }
+                        deleteOldLargeIcon = objPackageAmenitiesMaster.PAMId != 0 && cms_Package_Amenities_Master.LargeIcon != null;
                         objPackageAmenitiesMaster.LargeIcon = PackageAmenitiesMasterBAL.UploadHeaderImage(LargeIcon);
                     }
                     else
@@ -100,6 +86,24 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     new PackageAmenitiesMasterBAL().Edit(objPackageAmenitiesMaster);
+                    if (deleteOldSmallIcon)
+                    {
+                        string deleteimgfilepack = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Small/").Replace("~", "").Replace("/", @"\");
+                        string delimgfilepack = deleteimgfilepack + System.IO.Path.GetFileName(cms_Package_Amenities_Master.SmallIcon);
+                        if (System.IO.File.Exists(delimgfilepack))
+                        {
+                            System.IO.File.Delete(delimgfilepack);
+                        }
+                    }
+                    if (deleteOldLargeIcon)
+                    {
+                        string deleteimgfileheader = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/PackageAmenitiesMaster/Large/").Replace("~", "").Replace("/", @"\");
+                        string delimgfileheader = deleteimgfileheader + System.IO.Path.GetFileName(cms_Package_Amenities_Master.LargeIcon);
+                        if (System.IO.File.Exists(delimgfileheader))
+                        {
+                            System.IO.File.Delete(delimgfileheader);
+                        }
+                    }
                     TempData["successmsg"] = "Package Amenities Master is updated successfully.";
                 }
             }
