@@ -1080,17 +1080,12 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     isimageHeightWidth = true;
                 }
+                string oldImageName = null;
                 if (packageimg != null)
                 {
                     if (objgallery.ImageId != 0)
                     {
-                        string olddirectoryPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Package/".Replace("~", "").Replace("/", "\\");
-                        string oldImageName = Path.GetFileName(objgallery.Image);
-                        string oldthumbfileFullName = olddirectoryPath + "Origin_" + oldImageName;
-                        System.IO.File.Delete(oldthumbfileFullName);
-                        string oldpath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Package/".Replace("~", "").Replace("/", "\\");
-                        string oldFileFullName = oldpath + "Small_" + oldImageName;
-                        System.IO.File.Delete(oldFileFullName);
+                        oldImageName = Path.GetFileName(objgallery.Image);
                     }
 
 
@@ -1202,6 +1197,15 @@ namespace ZendeFen.Areas.Admin.Controllers
                 else
                 {
                     new GalleryBAL().Edit(objgallery);
+                    if (oldImageName != null)
+                    {
+                        string olddirectoryPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Package/".Replace("~", "").Replace("/", "\\");
+                        string oldthumbfileFullName = olddirectoryPath + "Origin_" + oldImageName;
+                        System.IO.File.Delete(oldthumbfileFullName);
+                        string oldpath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Package/".Replace("~", "").Replace("/", "\\");
+                        string oldFileFullName = oldpath + "Small_" + oldImageName;
+                        System.IO.File.Delete(oldFileFullName);
+                    }
                     TempData["successmsg"] = "Image is updated successfully.";
                 }
 
