@@ -38,6 +38,8 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 #region  image  
 
+                string oldImageFolder = null;
+                string oldImageName = null;
                 if (depimg != null)
                 {
                     #region  image for banner
@@ -60,15 +62,8 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                             if (objTopDestination.SrNo != 0)
                             {
-
-                                string rootPathOrigin = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Nomad" + "/").Replace("~", "").Replace(@"/", @"\");
-                                var OriginDeleteBlog = rootPathOrigin + "Origin_" + Path.GetFileName(objTopDestination.Image);
-                                System.IO.File.Delete(OriginDeleteBlog);
-
-                                string rootPathOrigin1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Nomad" + "/").Replace("~", "").Replace(@"/", @"\");
-                                var OriginDeleteBlog1 = rootPathOrigin1 + "Small_" + Path.GetFileName(objTopDestination.Image);
-                                System.IO.File.Delete(OriginDeleteBlog1);
-
+                                oldImageFolder = "Nomad";
+                                oldImageName = Path.GetFileName(objTopDestination.Image);
                             }
 
 
@@ -168,15 +163,8 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                             if (objTopDestination.SrNo != 0)
                             {
-
-                                string rootPathOrigin = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "DeepLink" + "/").Replace("~", "").Replace(@"/", @"\");
-                                var OriginDeleteBlog = rootPathOrigin + "Origin_" + Path.GetFileName(objTopDestination.Image);
-                                System.IO.File.Delete(OriginDeleteBlog);
-
-                                string rootPathOrigin1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "DeepLink" + "/").Replace("~", "").Replace(@"/", @"\");
-                                var OriginDeleteBlog1 = rootPathOrigin1 + "Small_" + Path.GetFileName(objTopDestination.Image);
-                                System.IO.File.Delete(OriginDeleteBlog1);
-
+                                oldImageFolder = "DeepLink";
+                                oldImageName = Path.GetFileName(objTopDestination.Image);
                             }
 
 
@@ -265,15 +253,8 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                         if (objTopDestination.SrNo != 0)
                         {
-
-                            string rootPathOrigin = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Deals" + "/").Replace("~", "").Replace(@"/", @"\");
-                            var OriginDeleteBlog = rootPathOrigin + "Origin_" + Path.GetFileName(objTopDestination.Image);
-                            System.IO.File.Delete(OriginDeleteBlog);
-
-                            string rootPathOrigin1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Deals" + "/").Replace("~", "").Replace(@"/", @"\");
-                            var OriginDeleteBlog1 = rootPathOrigin1 + "Small_" + Path.GetFileName(objTopDestination.Image);
-                            System.IO.File.Delete(OriginDeleteBlog1);
-
+                            oldImageFolder = "Deals";
+                            oldImageName = Path.GetFileName(objTopDestination.Image);
                         }
 
 
@@ -603,6 +584,16 @@ namespace ZendeFen.Areas.Admin.Controllers
                             }
                         }
                         TopDestinationBL.EditTopDestination(objTopDestination);
+                        if (oldImageFolder != null)
+                        {
+                            string rootPathOrigin = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + oldImageFolder + "/").Replace("~", "").Replace(@"/", @"\");
+                            var OriginDeleteBlog = rootPathOrigin + "Origin_" + oldImageName;
+                            System.IO.File.Delete(OriginDeleteBlog);
+
+                            string rootPathOrigin1 = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + oldImageFolder + "/").Replace("~", "").Replace(@"/", @"\");
+                            var OriginDeleteBlog1 = rootPathOrigin1 + "Small_" + oldImageName;
+                            System.IO.File.Delete(OriginDeleteBlog1);
+                        }
 
                         ReturnResult = Json("success");
                     }
