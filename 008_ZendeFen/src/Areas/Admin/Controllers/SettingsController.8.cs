@@ -144,33 +144,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                 existingDetails.B2CCustomer = Convert.ToInt32(objPortalSettings.B2CCustomer);
                 existingDetails.Air_FlightBookingsEmail = objPortalSettings.Air_FlightBookingsEmail;
                 // For each logo, the old image with the same name is deleted from the Large,
-                // Medium and Small folders before the new one is uploaded. If the upload throws,
-                // the old files are already gone and the stored path still names them.
+                // Medium and Small folders only after the row naming the new one is saved, so a
+                // failed upload or save leaves the stored path naming files that still exist.
+                string oldAdminLogo = null;
                 if (AdminLogo != null)
                 {
                     if (IsFileTypeValid(AdminLogo))
                     {
-                        if (existingDetails.AdminLogoPath != null)
-                        {
-                            var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
-                            var filePath = oldFilePath + "\\" + existingDetails.AdminLogoPath;
-                            if (System.IO.File.Exists(filePath))
-                            {
-                                System.IO.File.Delete(filePath);
-                            }
-                            var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
-                            var filePathMedium = oldFilePathMedium + "\\" + existingDetails.AdminLogoPath;
-                            if (System.IO.File.Exists(filePathMedium))
-                            {
-                                System.IO.File.Delete(filePathMedium);
-                            }
-                            var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
-                            var filePathSmall = oldFilePathSmall + "\\" + existingDetails.AdminLogoPath;
-                            if (System.IO.File.Exists(filePathSmall))
-                            {
-                                System.IO.File.Delete(filePathSmall);
-                            }
-                        }
+                        oldAdminLogo = existingDetails.AdminLogoPath;
                         existingDetails.AdminLogoPath = VALDEDOR.PortalSettingsBL.UploadImage(AdminLogo, objPortalSettings.LanguageId);
                     }
                     else
@@ -186,6 +167,27 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // later logo is rejected or an exception is thrown, these changes are kept while
                 // the language texts and logos below are not.
                 VALDEDOR.PortalSettingsBL.Edit(existingDetails);
+                if (oldAdminLogo != null)
+                {
+                    var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
+                    var filePath = oldFilePath + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePath))
+                    {
+                        System.IO.File.Delete(filePath);
+                    }
+                    var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
+                    var filePathMedium = oldFilePathMedium + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePathMedium))
+                    {
+                        System.IO.File.Delete(filePathMedium);
+                    }
+                    var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
+                    var filePathSmall = oldFilePathSmall + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePathSmall))
+                    {
+                        System.IO.File.Delete(filePathSmall);
+                    }
+                }
 
 
                 // A LanguageId of 0 falls back to the English row. Note that LanguageId is still
@@ -210,30 +212,14 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                 // All three language logos share the size folders with the admin logo, so file
                 // names must not clash across the logo types.
+                List<string> oldLogos = new List<string>();
                 if (companylogo != null)
                 {
                     if (IsFileTypeValid(companylogo))
                     {
                         if (responceResult.LogoPath != null)
                         {
-                            var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
-                            var filePath = oldFilePath + "\\" + responceResult.LogoPath;
-                            if (System.IO.File.Exists(filePath))
-                            {
-                                System.IO.File.Delete(filePath);
-                            }
-                            var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
-                            var filePathMedium = oldFilePathMedium + "\\" + responceResult.LogoPath;
-                            if (System.IO.File.Exists(filePathMedium))
-                            {
-                                System.IO.File.Delete(filePathMedium);
-                            }
-                            var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
-                            var filePathSmall = oldFilePathSmall + "\\" + responceResult.LogoPath;
-                            if (System.IO.File.Exists(filePathSmall))
-                            {
-                                System.IO.File.Delete(filePathSmall);
-                            }
+                            oldLogos.Add(responceResult.LogoPath);
                         }
                         responceResult.LogoPath = VALDEDOR.PortalSettingsBL.UploadImage(companylogo, objPortalSettings.LanguageId);
                     }
@@ -252,24 +238,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (responceResult.B2B_LogoPath != null)
                         {
-                            var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
-                            var filePath = oldFilePath + "\\" + responceResult.B2B_LogoPath;
-                            if (System.IO.File.Exists(filePath))
-                            {
-                                System.IO.File.Delete(filePath);
-                            }
-                            var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
-                            var filePathMedium = oldFilePathMedium + "\\" + responceResult.B2B_LogoPath;
-                            if (System.IO.File.Exists(filePathMedium))
-                            {
-                                System.IO.File.Delete(filePathMedium);
-                            }
-                            var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
-                            var filePathSmall = oldFilePathSmall + "\\" + responceResult.B2B_LogoPath;
-                            if (System.IO.File.Exists(filePathSmall))
-                            {
-                                System.IO.File.Delete(filePathSmall);
-                            }
+                            oldLogos.Add(responceResult.B2B_LogoPath);
                         }
                         responceResult.B2B_LogoPath = VALDEDOR.PortalSettingsBL.UploadImage(B2BLogo, objPortalSettings.LanguageId);
                     }
@@ -287,24 +256,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (responceResult.B2B_HeaderLogo != null)
                         {
-                            var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
-                            var filePath = oldFilePath + "\\" + responceResult.B2B_HeaderLogo;
-                            if (System.IO.File.Exists(filePath))
-                            {
-                                System.IO.File.Delete(filePath);
-                            }
-                            var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
-                            var filePathMedium = oldFilePathMedium + "\\" + responceResult.B2B_HeaderLogo;
-                            if (System.IO.File.Exists(filePathMedium))
-                            {
-                                System.IO.File.Delete(filePathMedium);
-                            }
-                            var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
-                            var filePathSmall = oldFilePathSmall + "\\" + responceResult.B2B_HeaderLogo;
-                            if (System.IO.File.Exists(filePathSmall))
-                            {
-                                System.IO.File.Delete(filePathSmall);
-                            }
+                            oldLogos.Add(responceResult.B2B_HeaderLogo);
                         }
                         responceResult.B2B_HeaderLogo = VALDEDOR.PortalSettingsBL.UploadImage(B2BHLogo, objPortalSettings.LanguageId);
                     }
@@ -319,6 +271,27 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // The language row is saved only after all three logos pass, so its new texts and
                 // logo paths are written together.
                 VALDEDOR.PortalSettingsBL.EditPortalSettings_Lang(responceResult);
+                foreach (string oldLogo in oldLogos)
+                {
+                    var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
+                    var filePath = oldFilePath + "\\" + oldLogo;
+                    if (System.IO.File.Exists(filePath))
+                    {
+                        System.IO.File.Delete(filePath);
+                    }
+                    var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
+                    var filePathMedium = oldFilePathMedium + "\\" + oldLogo;
+                    if (System.IO.File.Exists(filePathMedium))
+                    {
+                        System.IO.File.Delete(filePathMedium);
+                    }
+                    var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
+                    var filePathSmall = oldFilePathSmall + "\\" + oldLogo;
+                    if (System.IO.File.Exists(filePathSmall))
+                    {
+                        System.IO.File.Delete(filePathSmall);
+                    }
+                }
 
                 // The cached settings are refreshed only after both saves, so readers of the cache
                 // see either the old set or the complete new one.
