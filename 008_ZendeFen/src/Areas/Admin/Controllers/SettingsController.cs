@@ -203,6 +203,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             try
             {
+                string oldLogo = null;
                 if (BranchLogo != null)
                 {
 
@@ -210,24 +211,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (!string.IsNullOrEmpty(objbranchmaster.Logo))
                         {
-                            var ContentRootFolderLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Large").Replace("~", "").Replace("/", "\\");
-                            var path = System.IO.Path.Combine(ContentRootFolderLarge, objbranchmaster.Logo);
-                            if (System.IO.File.Exists(path))
-                            {
-                                System.IO.File.Delete(path);
-                            }
-                            var ContentRootFolderMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Medium").Replace("~", "").Replace("/", "\\");
-                            var pathMedium = System.IO.Path.Combine(ContentRootFolderMedium, objbranchmaster.Logo);
-                            if (System.IO.File.Exists(pathMedium))
-                            {
-                                System.IO.File.Delete(pathMedium);
-                            }
-                            var ContentRootFolderSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Small").Replace("~", "").Replace("/", "\\");
-                            var pathSmall = System.IO.Path.Combine(ContentRootFolderSmall, objbranchmaster.Logo);
-                            if (System.IO.File.Exists(pathSmall))
-                            {
-                                System.IO.File.Delete(pathSmall);
-                            }
+                            oldLogo = objbranchmaster.Logo;
                         }
                         objbranchmaster.Logo = BranchMasterBL.UploadImage(BranchLogo, BranchLogo);
                     }
@@ -286,6 +270,27 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     BranchMaster objbranch = BranchMasterBL.FetchById(objbranchmaster.BranchId);
                     BranchMasterBL.EditBranch(objbranchmaster);
+                    if (oldLogo != null)
+                    {
+                        var ContentRootFolderLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Large").Replace("~", "").Replace("/", "\\");
+                        var path = System.IO.Path.Combine(ContentRootFolderLarge, oldLogo);
+                        if (System.IO.File.Exists(path))
+                        {
+                            System.IO.File.Delete(path);
+                        }
+                        var ContentRootFolderMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Medium").Replace("~", "").Replace("/", "\\");
+                        var pathMedium = System.IO.Path.Combine(ContentRootFolderMedium, oldLogo);
+                        if (System.IO.File.Exists(pathMedium))
+                        {
+                            System.IO.File.Delete(pathMedium);
+                        }
+                        var ContentRootFolderSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Small").Replace("~", "").Replace("/", "\\");
+                        var pathSmall = System.IO.Path.Combine(ContentRootFolderSmall, oldLogo);
+                        if (System.IO.File.Exists(pathSmall))
+                        {
+                            System.IO.File.Delete(pathSmall);
+                        }
+                    }
                     return RedirectToAction("BranchMaster", "Settings");
                 }
                 else
