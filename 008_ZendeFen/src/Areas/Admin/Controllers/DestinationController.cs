@@ -145,11 +145,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (destinationcount == 1)
                         {
-                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
+                            objdestination.KeyName = ZendeFen.Classes.CommonHelper.NextFreeKey(objdestination.KeyName, existingkeys);
                         }
                         else
                         {
-                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
+                            objdestination.KeyName = ZendeFen.Classes.CommonHelper.NextFreeKey(objdestination.KeyName, existingkeys);
                         }
 
                     }
@@ -162,9 +162,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                     if (destinationcount != 0)
                     {
                         if (destinationcount == 1)
-                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
+                            objdestination.KeyName = ZendeFen.Classes.CommonHelper.NextFreeKey(objdestination.KeyName, existingkeys);
                         else
-                            objdestination.KeyName = NextFreeKey(objdestination.KeyName, existingkeys);
+                            objdestination.KeyName = ZendeFen.Classes.CommonHelper.NextFreeKey(objdestination.KeyName, existingkeys);
 
                     }
                     tblDestination = objdestination.Adapt<Cms_Destination>();
@@ -475,16 +475,6 @@ namespace ZendeFen.Areas.Admin.Controllers
                 TempData["errormsg"] = ex.Message;
                 return "false";
             }
-        }
-
-        private static string NextFreeKey(string key, List<string> existingkeys)
-        {
-            int suffix = 1;
-            while (existingkeys.Contains(key + "-" + suffix))
-            {
-                suffix++;
-            }
-            return key + "-" + suffix;
         }
 
         private static bool IsInsideFolder(string folder, string path)

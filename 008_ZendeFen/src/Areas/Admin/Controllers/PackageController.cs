@@ -462,13 +462,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         private string NextFreeKey(string keyName, int start, int packageId)
         {
-            var keys = new PackageBAL().SelectAll().Where(c => c.PackageId != packageId).Select(c => c.KeyName).ToList();
-            int n = start;
-            while (keys.Contains(keyName + "-" + n))
-            {
-                n++;
-            }
-            return keyName + "-" + n;
+            return ZendeFen.Classes.CommonHelper.NextFreeKey(keyName, new PackageBAL().SelectAll().Where(c => c.PackageId != packageId).Select(c => c.KeyName).ToList(), start);
         }
 
         private string PackageStructure(Cms_Package objpackage)

@@ -176,13 +176,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         private string NextFreeKey(string keyName, int start, int pageId)
         {
-            var keys = new PagesBAL().SelectAll().Where(c => c.PageId != pageId).Select(c => c.KeyName).ToList();
-            int n = start;
-            while (keys.Contains(keyName + "-" + n))
-            {
-                n++;
-            }
-            return keyName + "-" + n;
+            return ZendeFen.Classes.CommonHelper.NextFreeKey(keyName, new PagesBAL().SelectAll().Where(c => c.PageId != pageId).Select(c => c.KeyName).ToList(), start);
         }
 
 

@@ -207,13 +207,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         private string NextFreeKey(string keyName, int start, int templateId)
         {
-            var keys = new TemplateBAL().SelectAll().Where(c => c.TemplateId != templateId).Select(c => c.KeyName).ToList();
-            int n = start;
-            while (keys.Contains(keyName + "-" + n))
-            {
-                n++;
-            }
-            return keyName + "-" + n;
+            return ZendeFen.Classes.CommonHelper.NextFreeKey(keyName, new TemplateBAL().SelectAll().Where(c => c.TemplateId != templateId).Select(c => c.KeyName).ToList(), start);
         }
 
         public static bool IsFileTypeValid(IFormFile httpPostedFile)

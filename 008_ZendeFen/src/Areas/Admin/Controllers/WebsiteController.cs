@@ -423,13 +423,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         private string NextFreeKey(string keyName, int start, int categoryId)
         {
-            var keys = new CategoryBAL().FetchAll().Where(c => c.CategoryId != categoryId).Select(c => c.KeyName).ToList();
-            int n = start;
-            while (keys.Contains(keyName + "-" + n))
-            {
-                n++;
-            }
-            return keyName + "-" + n;
+            return ZendeFen.Classes.CommonHelper.NextFreeKey(keyName, new CategoryBAL().FetchAll().Where(c => c.CategoryId != categoryId).Select(c => c.KeyName).ToList(), start);
         }
 
         public string DeleteCategory(int categoryid)
