@@ -34,7 +34,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 string ImagesCustomizeZipPath = "~/Content/Site";
                 string allFolders = "imagescustomize";
 
-                string[] dirs = Directory.GetDirectories(ImagesCustomizeZipPath);
+                string[] dirs = Directory.GetDirectories(HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ImagesCustomizeZipPath.Replace("~", "").Replace("/", "\\"));
 
                 int lastDir = dirs.Count(folder => folder.Split('\\').Last() == allFolders);
                 string zipFileName = lastDir == 1 ? "imagescustomize.zip" : allFolders + " (" + (lastDir + 1) + ").zip";
@@ -224,6 +224,12 @@ namespace ZendeFen.Areas.Admin.Controllers
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 
+        private static bool IsAllowedImageExtension(string extension)
+        {
+            string[] allowed = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" };
+            return !string.IsNullOrEmpty(extension) && allowed.Contains(extension.ToLowerInvariant());
+        }
+
         #endregion
 
         public JsonResult CheckFile(string fileName)
@@ -308,6 +314,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                 {
                     var getImage = Themeimg;
                     string guid = "Theme_" + Guid.NewGuid().ToString();
+
+                    if (!IsAllowedImageExtension(Path.GetExtension(getImage.FileName)))
+                    {
+                        return Json("error" + " : " + "Invalid file type.");
+                    }
 
                     string path1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/Content/Site/Theme".Replace("~", "").Replace("/", "\\");
 
