@@ -604,10 +604,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 SupplierWiseLocationDetail supplierlocation = SupplierLocationBL.FetchById(SrNo);
                 if (supplierlocation.IsActive == true)
                 {
-                    // The check passes the stored IsAllow, not the requested Allow value. Here a
-                    // conflict is reported only when more than one matching row comes back.
-                    List<SupplierWiseLocationDetail> supplierlocationList = SupplierLocationBL.checkSupplier(supplierlocation.SrNo, supplierlocation.ServiceType, supplierlocation.Supplier, supplierlocation.AppliedTo_Type, supplierlocation.AppliedTo_List, supplierlocation.IsAllow, supplierlocation.IsActive);
-                    if (supplierlocationList.Count() > 1)
+                    // The check passes the requested Allow value, not the stored IsAllow. Here a
+                    // conflict is reported when any matching row comes back.
+                    List<SupplierWiseLocationDetail> supplierlocationList = SupplierLocationBL.checkSupplier(supplierlocation.SrNo, supplierlocation.ServiceType, supplierlocation.Supplier, supplierlocation.AppliedTo_Type, supplierlocation.AppliedTo_List, Allow, supplierlocation.IsActive);
+                    if (supplierlocationList.Count() > 0)
                     {
                         string WhatIsAllow;
                         if (supplierlocationList.First().IsAllow)
@@ -879,6 +879,13 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                                 dt.Rows.Add(dr);
                             }
+                        }
+                        // All dates are parsed first, so an unparsable date stops the import
+                        // before anything is deleted.
+                        foreach (DataRow drr in dt.Rows)
+                        {
+                            Convert.ToDateTime(drr["BeginDate"].ToString());
+                            Convert.ToDateTime(drr["EndDate"].ToString());
                         }
                         // Existing Pobeda data is deleted before any row is inserted. A failure
                         // partway through therefore leaves only the rows processed up to that
