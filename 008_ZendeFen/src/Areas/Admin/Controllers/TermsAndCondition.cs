@@ -75,6 +75,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 return RedirectToAction("Index");
             }
  
+            ViewBag.VisaTypelst = VisaTypeMasterBL.FetchActiveVisa().Select(v => new SelectListItem { Value = v.VisaTypeId.ToString(), Text = v.VisaType }).ToList();
             return View(model);
         }
 
