@@ -94,7 +94,8 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             if (!ModelState.IsValid)
             {
-                
+                var qcAttributesInvalid = QCAttributeMasterBL.FetchAll();
+                ViewBag.Corporate = CorporateBL.FetchCorporateList().Where(c => qcAttributesInvalid.Any(v => v.CorporateId == c.CorporateId)).Select(c => (dynamic)new { CorporateId = c.CorporateId, CompanyName = c.CompanyName }).ToList();
                 return View("ManageUDIDMaster", objUDIDMasterModel);
             }
 
@@ -167,7 +168,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             UDID.UDIDSetCaption = udidSetDetail?.CaptionName ?? string.Empty;
 
             UDID.ModifiedOn = DateTime.Now;
-            UDID.ModifiedBy = objUDIDMasterModel.ModifiedBy;
+            UDID.ModifiedBy = STPSessionHelper.HttpContextHelper.Current.User.Identity.Name;
             UDID.ModifiedIPAddress = Utility.GetClientIPAddress();
             UDID.Corporate = objUDIDMasterModel.Corporate;
 
