@@ -790,6 +790,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// </summary>
         /// <param name="id">User Id</param>
         /// <returns>true/false in String format</returns>
+        [HttpPost]
         public string DeleteUser(int UserId, bool Deleted = false)
         {
             string username = "";
@@ -819,7 +820,14 @@ namespace ZendeFen.Areas.Admin.Controllers
                     if (displayname == "true")
                     {
                         var APPUser = signInManager.UserManager.FindByNameAsync(username).Result;
-                        userManager.DeleteAsync(APPUser);
+                        if (APPUser != null)
+                        {
+                            var deleteResult = userManager.DeleteAsync(APPUser).Result;
+                            if (!deleteResult.Succeeded)
+                            {
+                                throw new Exception(string.Join(" ", deleteResult.Errors.Select(e => e.Description)));
+                            }
+                        }
                     }
                     return displayname;
                 }
@@ -906,7 +914,10 @@ namespace ZendeFen.Areas.Admin.Controllers
 
             if (result.Succeeded)
             {
-                userManager.AddToRoleAsync(user, ECT.ToString());
+                result = userManager.AddToRoleAsync(user, ECT.ToString()).Result;
+            }
+            if (result.Succeeded)
+            {
                 return user.Id;
             }
             else
