@@ -96,10 +96,15 @@ namespace ZendeFen.Areas.Admin.Controllers
         [HttpPost]
         public ActionResult SaveVisaAction(VisaActionModel objvisaAction)
         {
-            // An invalid post returns the form without refilling the ViewBag lists, unlike the
+            // An invalid post returns the form with the ViewBag lists refilled, like the
             // duplicate branch below.
             if (!ModelState.IsValid)
             {
+                ViewBag.VisaTypeList = VisaTypeMasterBL.FetchActiveVisa()
+            .Select(v => new { Id = v.VisaTypeId, Name = v.VisaType })
+            .ToList();
+
+                ViewBag.TargetVisaType = VisaTypeMasterBL.FetchActiveVisa();
                 return View("manageVisaAction", objvisaAction);
             }
 
