@@ -113,10 +113,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 // A file part with zero bytes is rejected rather than saved as an empty image.
                 if (SampleAttachmentFile.Length > 0)
                 {
-                    // The stored file name comes from the document name, not the upload: "Bank
-                    // Statement" with ".png" becomes "BankStatement.png", so an existing file of
-                    // that name is overwritten.
-                    string fileNameWithoutSpace = objvisaDocType.DocumentName.Replace(" ", "").Trim();
+                    // The stored file name comes from the document type and name, not the upload:
+                    // "Bank Statement" with ".png" becomes "<type>_BankStatement.png", so an
+                    // existing file of that name is overwritten.
+                    string fileNameWithoutSpace = (objvisaDocType.DocumentType + "_" + objvisaDocType.DocumentName).Replace(" ", "").Trim();
                     string fileName = fileNameWithoutSpace + fileExtension;
 
                     // Define the path to store the file
