@@ -172,6 +172,8 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 ViewBag.NationalityGroup = NationalityGroupBL.GetNationalitySelectList();
                 ViewBag.VisaGroupType = DynamicDropdownBL.FetchDropdownValueByNameForVisa(En_DropdownType.Visa.ToString());
+                ViewBag.VisaGroupList = VisaGroupTypeBL.FetchActiveVisaGroup().Select(v => new KeyValuePair<int, string>(v.Id, v.GroupName)).ToList();
+                ViewBag.GetCategoryList = VisaDocumentCategoryBL.GetCategoryList(null);
                 ViewBag.AvailableCountryList = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 ModelState.AddModelError("", "An error occurred while saving. Please try again.");
                 return View("manageVisaDocumentType", objvisaDocType);
