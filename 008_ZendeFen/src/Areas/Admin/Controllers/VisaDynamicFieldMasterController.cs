@@ -18,6 +18,14 @@ namespace ZendeFen.Areas.Admin.Controllers
     [Area("Admin")]
     public class VisaDynamicFieldMasterController : Controller
     {
+        private static readonly string[] BlockedSampleExtensions = { ".htm", ".html", ".xhtml", ".shtml", ".shtm", ".stm", ".svg", ".svgz", ".js", ".mjs", ".xml", ".xsl", ".xslt", ".swf", ".hta", ".mht", ".mhtml", ".asp", ".aspx", ".ashx", ".asmx", ".axd", ".cshtml", ".vbhtml", ".config", ".php", ".jsp", ".cer" };
+
+        internal static bool IsBlockedSampleFile(string fileName)
+        {
+            string sampleExt = Path.GetExtension(fileName.TrimEnd('.')).ToLowerInvariant();
+            return sampleExt.Contains(":") || Array.IndexOf(BlockedSampleExtensions, sampleExt) >= 0;
+        }
+
         public ActionResult Index()
         {
            return View();
@@ -83,6 +91,11 @@ namespace ZendeFen.Areas.Admin.Controllers
                 string smallimage = string.Empty;
                 smallimage = System.DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "");
                 smallimage = smallimage + "_" + Path.GetFileName(SampleAttachment.FileName).Replace(" ", "");
+                if (IsBlockedSampleFile(smallimage))
+                {
+                    TempData["errormsg"] = "Please Attach proper Sample Attachment.";
+                    return RedirectToAction("Index");
+                }
                 string FilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath +"wwwroot"+ ("~/SampleFile/VisaDocuments".Replace("~", "").Replace("/", ""+@"\"));
                 var smallimgname = FilePath + @"\" + smallimage;
 
