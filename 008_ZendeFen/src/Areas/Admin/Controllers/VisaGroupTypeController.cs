@@ -60,6 +60,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             if (!ModelState.IsValid)
             {
+                ViewBag.AvailableCountryList = CommonBL.Fetch_Country(OBVATOStaticData.ST_Language_English_Id);
                 return View("manageVisaGroupType", objVisaGroupType);
             }
 
