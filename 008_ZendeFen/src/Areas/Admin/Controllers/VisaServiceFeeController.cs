@@ -315,7 +315,7 @@ namespace ZendeFen.Areas.Admin.Controllers
               }
 
               excel.SaveAs(fs);
-              return this.File(fs.ToArray(), "application/csv", $"ServiceFeeReport_{countryCode}_{DateTime.Now:yyyyMMdd}.csv");
+              return this.File(fs.ToArray(), "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", $"ServiceFeeReport_{countryCode}_{DateTime.Now:yyyyMMdd}.xlsx");
 
 
           }
@@ -362,8 +362,7 @@ namespace ZendeFen.Areas.Admin.Controllers
               using (var sw = new StreamWriter(fullFilePath, false, Encoding.UTF8))
               using (var cs = new CsvWriter(sw))
               {
-                  foreach (var item in data)
-                      cs.WriteRecord(item);
+                  cs.WriteRecords(data);
               }
 
               // The log is marked "Completed" only after the CsvWriter and StreamWriter have been
