@@ -137,6 +137,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// Returns the plain text "true" on success, or the exception message on failure, so the
         /// caller must compare the body against "true".
         /// </summary>
+        [HttpPost]
         public string DeleteVisaStatus(int Id)
         {
             try
