@@ -96,7 +96,7 @@ namespace ZendeFen.Areas.Booking.Controllers
                 if (!string.IsNullOrEmpty(paxDetailsModel.Visa_remark))
                 {
                     paxDetailsModel.Visa_Status = lasthistoryobj?.Visa_Status;
-                    Userid = lasthistoryobj.Owner;
+                    Userid = lasthistoryobj?.Owner;
                     try
                     {
                         VALDEDOR.Visa.VisaServiceBL.InsertVisaNotesEntry(paxDetailsModel.PaxID, paxDetailsModel.Visa_Status, paxDetailsModel.Visa_remark, Userid, UserObj.GroupType, userType, visa_AttchmentFromAgency, "");
@@ -147,13 +147,14 @@ namespace ZendeFen.Areas.Booking.Controllers
                     if (lasthistoryobj != null)
                     {
                         if (paxDetailsModel.Visa_Status != null && lasthistoryobj.Visa_Status != null
-                            && lasthistoryobj.Visa_Status.ToLower().Trim() == paxDetailsModel.Visa_Status.ToLower().Trim())
+                            && lasthistoryobj.Visa_Status.ToLower().Trim() == paxDetailsModel.Visa_Status.ToLower().Trim()
+                            && (string.IsNullOrEmpty(paxDetailsModel.Visa_remark) || (lasthistoryobj.Remark != null && lasthistoryobj.Remark.ToLower().Trim() == paxDetailsModel.Visa_remark.ToLower().Trim())))
                         {
                             isEligible = false;
                             message = "Please chnage status or remark";
                             messageField = "status";
                         }
-                        else if (paxDetailsModel.Visa_remark != null && lasthistoryobj.Remark != null && lasthistoryobj.Remark.ToLower().Trim() == paxDetailsModel.Visa_remark.ToLower().Trim())
+                        else if (paxDetailsModel.Visa_remark != null && lasthistoryobj.Remark != null && lasthistoryobj.Remark.ToLower().Trim() == paxDetailsModel.Visa_remark.ToLower().Trim() && string.IsNullOrEmpty(paxDetailsModel.Visa_Status))
                         {
                             isEligible = false;
                             message = "Please chnage status or remark";
@@ -182,7 +183,7 @@ namespace ZendeFen.Areas.Booking.Controllers
 
                     if (string.IsNullOrEmpty(Userid))
                     {
-                        Userid = lasthistoryobj.Owner;
+                        Userid = lasthistoryobj?.Owner;
                     }
 
                     if (isEligible)
