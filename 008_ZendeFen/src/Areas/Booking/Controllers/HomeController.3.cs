@@ -273,10 +273,10 @@ namespace ZendeFen.Areas.Booking.Controllers
             {
                 var objPackageService = DynamicPackageCommonBL.FetchPackageServiceVourcherbyPackVoucherId(PackVoucherId);
                 var res = DynamicPackageCommonBL.DeletePackageServiceVourcher(objPackageService);
-                if (res == "Success")
+                if (res == "success")
                 {
                     var ServiceVourchersPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + @"wwwroot" + "~/ServiceVourchers".Replace("~", "").Replace("/", @"\");
-                    var physicalPath = ServiceVourchersPath + objPackageService.DocumentPath;
+                    var physicalPath = ServiceVourchersPath + @"\" + objPackageService.DocumentPath;
                     if (System.IO.File.Exists(physicalPath))
                     {
                         System.IO.File.Delete(physicalPath);
