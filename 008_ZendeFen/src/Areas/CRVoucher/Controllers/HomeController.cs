@@ -37,7 +37,7 @@ namespace ZendeFen.Areas.CRVoucher.Controllers
             return View();
         }
 
-        public ActionResult ManageCreditVoucher(Int16 Id, string Type)
+        public ActionResult ManageCreditVoucher(int Id, string Type)
         {
             List<string> StatusList = Enum.GetNames(typeof(En_CR_Request_Status)).ToList();
             StatusList.RemoveRange(3, 2);
@@ -422,7 +422,7 @@ namespace ZendeFen.Areas.CRVoucher.Controllers
             return Json(result);
         }
 
-        public ActionResult ManageCreditVoucher_Notification(Int16 Id, string Type)
+        public ActionResult ManageCreditVoucher_Notification(int Id, string Type)
         {
             ViewBag.Status = Enum.GetNames(typeof(En_CR_Request_Status));
 
