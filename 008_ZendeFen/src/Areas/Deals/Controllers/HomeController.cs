@@ -216,9 +216,8 @@ namespace ZendeFen.Areas.Deals.Controllers
                     {
                         // For each deal destination, picks the result whose first leg arrives
                         // there with the earliest arrival time, and breaks ties by the lowest
-                        // NetPrice. FirstOrDefault on the legs would throw on a result with no
-                        // legs, so every result is assumed to have at least one.
-                        AirResult _result = Result.Where(c => c.AirResultFromTo.FirstOrDefault().ArrivalLocation == Deals.Destination).OrderBy(c => c.AirResultFromTo.FirstOrDefault().ArrivalDateTime).ThenBy(c => c.NetPrice).FirstOrDefault();
+                        // NetPrice. Results with no legs are skipped.
+                        AirResult _result = Result.Where(c => c.AirResultFromTo.Count() > 0 && c.AirResultFromTo.FirstOrDefault().ArrivalLocation == Deals.Destination).OrderBy(c => c.AirResultFromTo.FirstOrDefault().ArrivalDateTime).ThenBy(c => c.NetPrice).FirstOrDefault();
 
                         if (_result != null)
                         {
