@@ -55,6 +55,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 pcontent1 = pcontent1.Replace("/Content", "../../Content");
                 pcontent1 = pcontent1.Replace("/Scripts", "../../Scripts");
                 pcontent1 = pcontent1.Replace("responsive.css", "responsiveNotUse.css");
+                pcontent1 = RemoveActiveContent(pcontent1);
                 string sRequestFile =ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath+ "wwwroot" + "~/PDF".Replace("~", "").Replace("/", @"\") + @"\" + air.SearchId.ToString()+"_"+ airresult.NewBookingId.ToString() + ".pdf";
                 if (!System.IO.File.Exists(sRequestFile))
                 {
@@ -93,6 +94,31 @@ namespace ZendeFen.Areas.Flight.Controllers
                 TempData["errormsg"] = ex.Message;
                 return Content(ex.Message);
             }
+        }
+        /// <summary>
+        /// Removes script elements, embedded frames/objects, event handler attributes and script urls from html.
+        /// </summary>
+        internal static string RemoveActiveContent(string html)
+        {
+            HtmlAgilityPack.HtmlDocument doc = new HtmlAgilityPack.HtmlDocument();
+            doc.LoadHtml(html ?? "");
+            string[] blocked = { "script", "iframe", "frame", "frameset", "object", "embed", "applet", "base" };
+            foreach (var node in doc.DocumentNode.Descendants().Where(n => blocked.Contains(n.Name.ToLowerInvariant())).ToList())
+            {
+                node.Remove();
+            }
+            foreach (var node in doc.DocumentNode.Descendants().ToList())
+            {
+                foreach (var attr in node.Attributes.ToList())
+                {
+                    string val = new string(HtmlEntity.DeEntitize(attr.Value ?? "").Where(c => c > ' ').ToArray()).ToLowerInvariant();
+                    if (attr.Name.StartsWith("on", StringComparison.OrdinalIgnoreCase) || val.StartsWith("javascript:") || val.StartsWith("vbscript:"))
+                    {
+                        attr.Remove();
+                    }
+                }
+            }
+            return doc.DocumentNode.OuterHtml;
         }
         #endregion
         /// <summary>
