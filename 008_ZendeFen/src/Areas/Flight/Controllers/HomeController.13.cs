@@ -1578,8 +1578,8 @@ namespace ZendeFen.Areas.Flight.Controllers
                         decimal price = 0;
                         decimal calcbagamt = 0;
                         decimal calcbagamt1 = 0;
-                        // Baggage arrays hold one slot per adult and child. Infants are skipped,
-                        // and w1 counts only non-infant passengers.
+                        // Baggage arrays hold one slot per adult and child. Other types are
+                        // skipped, and w1 counts only adults and children.
                         decimal[] fromBaggage = new decimal[Convert.ToInt16(adt) + Convert.ToInt16(cnn)];
                         string[] fromBaggageCode = new string[Convert.ToInt16(adt) + Convert.ToInt16(cnn)];
                         decimal[] toBaggage = new decimal[Convert.ToInt16(adt) + Convert.ToInt16(cnn)];
@@ -1588,7 +1588,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         int legToTest = 0;
                         foreach (var r in bookPax)
                         {
-                            if (r.Type != En_PaxType.INF.ToString())
+                            if (r.Type == En_PaxType.ADT.ToString() || r.Type == En_PaxType.CHD.ToString())
                             {
                                 if (r.FromBaggageAmount > 0)
                                 {
@@ -1887,7 +1887,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     }
                 }
 
-                var PNRRes = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.PNR_Info.ToString());
+                var PNRRes = pnr;
 
                 List<AirResult> airResult = null;
                 airResult = new List<TalviNex.SabreWebservices.AirResult>();
@@ -2106,9 +2106,9 @@ namespace ZendeFen.Areas.Flight.Controllers
                     if (HttpContextHelper.Current.Session.GetString(En_Session.WLQuatationId.ToString()) != null)
                     {
                         // WLQuatationId holds "<amount>-<mode>". For example, "50-%" gives fee "50
-                        // %". A value without a hyphen makes itemList[1] throw.
-                        List<string> itemList = Convert.ToString(HttpContext.Session.GetString(En_Session.WLQuatationId.ToString())).Split('-').ToList();
-                        if (itemList.Count > 0)
+                        // %". A value without a hyphen is skipped.
+                        List<string> itemList = Convert.ToString(HttpContext.Session.GetString(En_Session.WLQuatationId.ToString())).Split(new[] { '-' }, 2).ToList();
+                        if (itemList.Count > 1)
                         {
                             string mode = itemList[1];
                             string amnt = itemList[0];
