@@ -438,11 +438,28 @@ namespace ZendeFen.Areas.Flight.Controllers
                         objPassengerDetails.PassengerDetails[j].TravelingCarrierCode = Convert.ToString(fc["PassengerDetails[" + j + "].TravelingCarrierCode"].ToString());
                 }
 
+                MELTAFEN.Models.BookMaster objIssueBooking = AirBookingsBL.Fetch_Bookings_ByPNR(ticketing.PNRNo)?.FirstOrDefault();
+                if (objIssueBooking != null && objIssueBooking.Supplier == En_Provider.FlyDubai.ToString())
+                {
+                    if (objIssueBooking.PaymentType != En_PaymentType.NoPayment.ToString())
+                    {
+                        TempData["errormsg"] = "This pnr is already ticketed.";
+                        TempData["successmsg"] = null;
+                        return RedirectToAction("Index", "Home");
+                    }
+                    if ((Convert.ToDateTime(DateTime.Now) - Convert.ToDateTime(objIssueBooking.BookDate)).TotalHours > 24)
+                    {
+                        TempData["errormsg"] = "This pnr is not allowed to issue after 24 hrs of bookings.";
+                        TempData["successmsg"] = null;
+                        return RedirectToAction("Index", "Home");
+                    }
+                }
+
                 if (objAirResult.Supplier == En_Provider.FlyDubai.ToString() || objAirResult.Supplier == En_Provider.FlyDubai1.ToString())
                 {
                     MELTAFEN.Models.BookMaster objBookMaster = null;
                     List<MELTAFEN.Models.BookMaster> objBookMasterList = AirBookingsBL.Fetch_Bookings_ByPNR(objAirResult.PNRNo);
-                    objBookMaster = objBookMasterList.FirstOrDefault();
+                    objBookMaster = objBookMasterList?.FirstOrDefault();
                     List<MELTAFEN.Models.BookPaxDetails> objBookPaxList = null;
                     List<BookingSegment> objBookingSegment = null;
                     if (objBookMaster != null)
@@ -450,7 +467,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         objBookPaxList = BookingBL.Fetch_By_BookingID(objBookMaster.BookingId);
                         objBookingSegment = BookingBL.FetchSegment_By_BookingID(objBookMaster.BookingId);
                     }
-                    foreach (var pax in objBookPaxList)
+                    foreach (var pax in objBookPaxList ?? new List<MELTAFEN.Models.BookPaxDetails>())
                     {
                         for (int i = 0; i < objPassengerDetails.PassengerDetails.Count; i++)
                         {
@@ -547,7 +564,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                         fileName = "Agenda-";
                     }
                     fileName = fileName + objPassengerDetails.LPONumber + "-" + objPassengerDetails.LPODate.ToString().Replace("/", "").Replace(" ", "").Replace(":", "") + "-" + DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "") + "." + LPOAttachement.ContentType.Split('/')[1];
-                    fileName = fileName.Replace(" ", "");
+                    fileName = string.Concat(fileName.Replace(" ", "").Split(System.IO.Path.GetInvalidFileNameChars()));
                     objPassengerDetails.LPOFileName = fileName;
                     string relPath = "~/LPOAttachment/";
                     string strPath = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + relPath.Replace("~", "").Replace("/", "\\");
@@ -1041,24 +1058,6 @@ namespace ZendeFen.Areas.Flight.Controllers
                         {
                             if (objBookMasterList.FirstOrDefault().LPOAttachment != null && objPassengerDetails.LPOFileName == null)
                             { objPassengerDetails.LPOFileName = objBookMasterList.FirstOrDefault().LPOAttachment; }
-                            if (objBookMasterList.FirstOrDefault().Supplier == En_Provider.FlyDubai.ToString())
-                            {
-                                if (objBookMasterList.FirstOrDefault().PaymentType != En_PaymentType.NoPayment.ToString())
-                                {
-                                    TempData["errormsg"] = "This pnr is already ticketed.";
-                                    TempData["successmsg"] = null;
-                                    return RedirectToAction("Index", "Home");
-                                }
-                            }
-                            MELTAFEN.Models.BookMaster objBooking = objBookMasterList.FirstOrDefault();
-                            System.TimeSpan duration = Convert.ToDateTime(DateTime.Now) - Convert.ToDateTime(objBooking.BookDate);
-                            double ts = duration.TotalHours;
-                            if (objBooking.Supplier == En_Provider.FlyDubai.ToString() && ts > 24)
-                            {
-                                TempData["errormsg"] = "This pnr is not allowed to issue after 24 hrs of bookings.";
-                                TempData["successmsg"] = null;
-                                return RedirectToAction("Index", "Home");
-                            }
 
                             objBookMaster = objBookMasterList.FirstOrDefault();
                         }
