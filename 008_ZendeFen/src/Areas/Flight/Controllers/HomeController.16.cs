@@ -33,9 +33,9 @@ namespace ZendeFen.Areas.Flight.Controllers
             PassengerDetailsRequest pdr = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
             PNR_info PnrInfo = SessionHelper.GetObjectFromJson<PNR_info>(En_Session.WaitingProcessPnrInfo.ToString());
             AirResult aResult = SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectFlightDetails.ToString());
-            // aResult is dereferenced here before the null check below, so a missing
-            // SelectFlightDetails session entry throws at this line.
-            FillViewBag(aResult.PNRNo);
+            // aResult is null when the SelectFlightDetails session entry is missing, so its
+            // PNR number is read conditionally here.
+            FillViewBag(aResult?.PNRNo);
             if (aResult != null)
             {
                 // These suppliers use the En_AATitles names for passenger titles. Sabre and
