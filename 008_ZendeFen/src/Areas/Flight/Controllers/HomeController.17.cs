@@ -421,11 +421,12 @@ namespace ZendeFen.Areas.Flight.Controllers
                     else
                     {
                         // When there is no price-change result, offers come from the baggage sell
-                        // response. That response must then be present.
-                        var resBagsOfferItem = bookingBagRs.Air_SellBaggageResponse.AirSellBaggageProcessing[0].FlightOffers.OfferDetails;
+                        // response when one is present.
+                        var resBagsOfferItem = bookingBagRs?.Air_SellBaggageResponse.AirSellBaggageProcessing[0].FlightOffers.OfferDetails;
 
                         List<OfferDetail> offerDetails = new List<OfferDetail>();
 
+                        if (resBagsOfferItem != null)
                         foreach (var item in resBagsOfferItem)
                         {
                             int totalID = item.OfferGroups.Sum(x => x.OfferID);
@@ -1210,7 +1211,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             string message = string.Empty;
 
             // Declare a string variable for the SQL query
-            string sqlQuery = "SELECT COUNT(*) FROM vw_Credit_Request WHERE BookId = {0}";
+            string sqlQuery = "SELECT COUNT(*) AS Value FROM vw_Credit_Request WHERE BookId = {0}";
 
             // Use the _dbcontext instance to execute the SQL query 
             int count = this._dbcontext.Database.SqlQueryRaw<int>(sqlQuery, bookId).FirstOrDefault();
