@@ -139,15 +139,18 @@ namespace ZendeFen.Areas.Flight.Controllers
 
                                         // This finds the existing row for this corporate, parent
                                         // UDID, parent value and attribute whose stored value
-                                        // differs from the selection. If one exists, it is
-                                        // overwritten with the new selection rather than adding a
-                                        // second row.
+                                        // differs from the selection. If one exists and no row
+                                        // already holds the selection, it is overwritten with the
+                                        // new selection rather than adding a second row.
                                         var _objUDID = DynamicUDIDMasterList.Where(u =>
                                    u.Corporate == _objmainQCAttribute.CorporateId.ToString() &&
                                    u.UDID == _objmainQCAttribute.DependentUDID && u.UDIDSET == _objmainQCAttribute.AttributeId &&
                                    u.UDIDValue == selectedDependentUDIDValue && u.UDIDSETValue != selectedValue).FirstOrDefault();
 
-                                        if (_objUDID != null)
+                                        if (_objUDID != null && !DynamicUDIDMasterList.Any(u =>
+                                   u.Corporate == _objmainQCAttribute.CorporateId.ToString() &&
+                                   u.UDID == _objmainQCAttribute.DependentUDID && u.UDIDSET == _objmainQCAttribute.AttributeId &&
+                                   u.UDIDValue == selectedDependentUDIDValue && u.UDIDSETValue == selectedValue))
                                         {
                                             _objUDID.UDIDSETValue = selectedValue;
                                             BAL.UDIDMasterBL.Update(_objUDID);
