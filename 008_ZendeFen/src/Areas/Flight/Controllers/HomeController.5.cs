@@ -73,7 +73,7 @@ namespace ZendeFen.Areas.Flight.Controllers
 								item.OrginalServiceFee = item.OrginalGrossServiceFee + item.MarkupFee + item.OfflinePaxBankCharge - item.AutoDiscount;
 								item.ServiceFee = item.OrginalServiceFee;
 								item.TotalPrice = item.EquivPrice + item.TaxFee + item.ServiceFee;
-								item.NetPrice = (item.TotalPrice + tfee);
+								item.NetPrice = (item.TotalPrice + tfee) * item.PaxQty;
 								item.SubAgentFee = tfee;
 								NetPriceSum += item.NetPrice;
 							}
@@ -351,8 +351,11 @@ namespace ZendeFen.Areas.Flight.Controllers
 							item.SubAgentFee = tfee;
 							NetPriceSum += item.NetTotal;
 						}
-						ResultModel.NetPrice = NetPriceSum;
-						ResultModel.GrossTaxFee = 0;
+						if (ResultModel != null)
+						{
+							ResultModel.NetPrice = NetPriceSum;
+							ResultModel.GrossTaxFee = 0;
+						}
 					}
 					SessionHelper.SetObjectAsJson(En_Session.PNR_Info.ToString(), PnrModel);
 				}
