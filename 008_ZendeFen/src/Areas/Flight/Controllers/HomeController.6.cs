@@ -403,7 +403,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                             // id end up in one list under that key.
                             if (AirResult.ResultType == 2 || AirResult.ResultType == 3)
                             {
-                                if (AirResult.BundleFareDetailsList.Count > 0)
+                                if (AirResult.BundleFareDetailsList != null && AirResult.BundleFareDetailsList.Count > 0)
                                 {
                                     Dictionary<string, List<TalviNex.SabreWebservices.BundleFareDetails>>
                                         GroupedBundleFare = new Dictionary<string, List<TalviNex.SabreWebservices.BundleFareDetails>>();
