@@ -260,6 +260,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
                             else if (FD.AddDays.HasValue)
                             {
                                 TempDate = DateTime.Now.AddDays(Convert.ToInt32(FD.AddDays));
+                                TempFlightDealsResult.DepartureDate = TempDate.ToString("dd-MM-yy");
                             }
                             else
                             {
@@ -280,6 +281,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
                                 {
                                     ReturnMonth = TempDate.AddDays(Convert.ToInt32(FD.AddDaysDepa));
                                 }
+                                TempFlightDealsResult.ReturnDate = ReturnMonth.ToString("dd-MM-yy");
                             }
                             else
                             {
