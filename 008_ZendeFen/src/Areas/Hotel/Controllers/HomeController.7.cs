@@ -461,10 +461,10 @@ namespace ZendeFen.Areas.Hotel.Controllers
                     foreach (var items in Image)
                     {
                         Hotel_Image_Master obj = new Hotel_Image_Master();
-                        // The filename is built from the hotel name and the current time down to
-                        // the second. Two images saved in the same second get the same name, and
-                        // the second file overwrites the first.
-                        string filename = objHotelRoomDetails_Result.HotelDetail.HotelName.Replace(" ", "_") + "_" + DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "") + ".jpg";
+                        // The filename is built from the hotel name, the current time down to
+                        // the second and a unique suffix, so images saved in the same second
+                        // still get distinct names.
+                        string filename = objHotelRoomDetails_Result.HotelDetail.HotelName.Replace(" ", "_") + "_" + DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "") + "_" + Guid.NewGuid().ToString("N") + ".jpg";
                         //Large Image
                         byte[] imageData = new byte[0];
                         using (var client = new WebClient())
