@@ -521,7 +521,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                         var chkCreaditLimit = fc["NoCreditLimitCheck"].Count() > 0 ? bool.Parse(fc["NoCreditLimitCheck"][0].ToString()) : false;
                         FL_HotelSearch_RQ.IsNoCreditLimitCheck = chkCreaditLimit;
                         STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.hotelSearch.ToString(), FL_HotelSearch_RQ);
-                        if ((userMast.GroupType == "TAM" || userMast.GroupType == "TAC") & chkCreaditLimit)
+                        if (userMast != null && (userMast.GroupType == "TAM" || userMast.GroupType == "TAC") & chkCreaditLimit)
                         {
                             ReturnResult = "Success";
                         }
@@ -684,7 +684,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                         var chkCreaditLimit = fc["NoCreditLimitCheck"].Count() > 0 ? bool.Parse(fc["NoCreditLimitCheck"][0].ToString()) : false;
                         FL_HotelSearch_RQ.IsNoCreditLimitCheck = chkCreaditLimit;
                         STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.hotelSearch.ToString(), FL_HotelSearch_RQ);
-                        if ((userMast.GroupType == "TAM" || userMast.GroupType == "TAC") & chkCreaditLimit | IsPayLater)
+                        if ((userMast != null && (userMast.GroupType == "TAM" || userMast.GroupType == "TAC") & chkCreaditLimit) | IsPayLater)
                         {
                             ReturnResult = "Success";
                         }
