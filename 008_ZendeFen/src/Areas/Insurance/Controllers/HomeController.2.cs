@@ -153,7 +153,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     var engine = HttpContext.RequestServices.GetService(typeof(ICompositeViewEngine)) as ICompositeViewEngine;
                     ViewEngineResult findView = engine.FindView(ControllerContext, "Confirmation/_ConfirmationMailer", false);
                     ViewContext viewContext = new ViewContext(ControllerContext, findView.View, ViewData, TempData, writer, new Microsoft.AspNetCore.Mvc.ViewFeatures.HtmlHelperOptions());
-                    findView.View.RenderAsync(viewContext);
+                    findView.View.RenderAsync(viewContext).GetAwaiter().GetResult();
                     var sb = writer.GetStringBuilder();
                     sb.ToString();
                     return writer.ToString(); ;
@@ -178,7 +178,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
             bool flag = false;
             try
             {
-                int refid = int.Parse(bookingid);
+                int refid = int.Parse(bookingid.Substring(bookingid.LastIndexOf('_') + 1));
                 string pcontent = Helper.viewtostring(this, "~/Areas/Insurance/Views/Home/Confirmation/TakafulTemplate.cshtml", refid);
                 string Filepath = (HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/InsurancePDF".Replace("~", "").Replace("/", "\\") + "\\" + bookingid + ".pdf").Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 string domain = this.Request.Scheme + System.Uri.SchemeDelimiter + this.Request.Host.ToString();
