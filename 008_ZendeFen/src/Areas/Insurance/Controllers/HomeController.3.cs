@@ -183,12 +183,15 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 }
                 #endregion Insurance Enhancement for SearchId
 
-                // A new search is always inserted unless a back search is already done. Once it is
-                // inserted, the request counts as updated from the back end, and the validation
-                // block below is skipped.
+                // A new search is always inserted unless a back search is already done. When a
+                // back search is done, the request counts as updated from the back end, and the
+                // validation block below is skipped.
                 if (!IsBackSearchDone)
                 {
                     message = SearchDetailsInsert(objIns_Search_RQ);
+                }
+                else
+                {
                     IsQuoteUpdatedFromBackEnd = true;
                 }
 
@@ -196,7 +199,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 if (string.IsNullOrEmpty(message) || message == En_Status.Success.ToString())
                 {
                     // Traveller-mix rules, supplier code mapping and departure-date limits run
-                    // only on the back-search path, where no new insert took place.
+                    // for every search not already updated from the back end.
                     if (!IsQuoteUpdatedFromBackEnd)
                     {
                         if (Is_AXA)
