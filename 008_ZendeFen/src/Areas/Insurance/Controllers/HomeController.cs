@@ -220,7 +220,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     }
 
                 }
-                objemail = VALDEDOR.EmailTemplatesBL.FetchByEmailType("Insurance_Booking");
+                objemail = objemail ?? VALDEDOR.EmailTemplatesBL.FetchByEmailType("Insurance_Booking");
                 if (objemail == null)
                 {
                     objemail = new MELTAFEN.Models.EmailTemplates();
