@@ -77,12 +77,14 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                                 if (objAirResult.AirResultFromTo.FirstOrDefault().FlightDetails == null)
                                                 {
                                                     TempData["errormsg"] = Resources.GetResourceString("This PNR is Cancelled.");
+                                                    ObbeMex.Air.SessionAllocateWS.UpdateSessionState(objSession.SecurityToken, false, "");
                                                     return Resources.GetResourceString("This PNR is Cancelled.");
                                                 }
                                             }
                                             else
                                             {
                                                 TempData["errormsg"] = Resources.GetResourceString("This PNR is Cancelled.");
+                                                ObbeMex.Air.SessionAllocateWS.UpdateSessionState(objSession.SecurityToken, false, "");
                                                 return Resources.GetResourceString("This PNR is Cancelled.");
                                             }
                                         }
@@ -647,68 +649,69 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                             if (objBookMaster.Supplier == En_InsuranceSupplier.XMLWorld.ToString())
                             {
                                 // Spaces, hyphens and parentheses are removed before matching, so
-                                // "Premier Traveler" becomes "PremierTraveler". Each later test
-                                // checks product as earlier tests left it. After a name has been
-                                // replaced, following tests see only the replacement.
+                                // "Premier Traveler" becomes "PremierTraveler". Each test checks
+                                // the cleaned name, so a later, longer match overrides an earlier,
+                                // shorter one.
                                 string product = objBookMaster.Ins_Product.Replace(" ", "");
 
                                 product = product.Replace("-", "");
                                 product = product.Replace("(", "");
                                 product = product.Replace(")", "");
+                                string productName = product.ToLower();
 
-                                if (product.ToLower().Contains("elitetraveler"))
+                                if (productName.Contains("elitetraveler"))
                                 {
                                     product = "EliteTraveler";
                                 }
-                                if (product.ToLower().Contains("premiertraveler"))
+                                if (productName.Contains("premiertraveler"))
                                 {
                                     product = "PremierTraveler";
                                 }
-                                if (product.ToLower().Contains("standardtraveler"))
+                                if (productName.Contains("standardtraveler"))
                                 {
                                     product = "StandardTraveler";
                                 }
 
-                                if (product.ToLower().Contains("elitetravelerannual"))
+                                if (productName.Contains("elitetravelerannual"))
                                 {
                                     product = "EliteTravelerAnnual";
                                 }
-                                if (product.ToLower().Contains("premiertravelerannual"))
+                                if (productName.Contains("premiertravelerannual"))
                                 {
                                     product = "PremierTravelerAnnual";
                                 }
-                                if (product.ToLower().Contains("standardtravelerannual"))
+                                if (productName.Contains("standardtravelerannual"))
                                 {
                                     product = "StandardTravelerAnnual";
                                 }
 
-                                if (product.ToLower().Contains("singleentry"))
+                                if (productName.Contains("singleentry"))
                                 {
                                     product = "SingleEntry";
                                 }
-                                if (product.ToLower().Contains("multipleentry"))
+                                if (productName.Contains("multipleentry"))
                                 {
                                     product = "MultipleEntry";
                                 }
-                                if (product.ToLower().Contains("inbound200kmedexnoexcessmultipleentry"))
+                                if (productName.Contains("inbound200kmedexnoexcessmultipleentry"))
                                 {
                                     product = "Inbound200KMEDEXNOEXCESSMultipleEntry";
                                 }
-                                if (product.ToLower().Contains("inbound200kmedexnoexcesssingleentry"))
+                                if (productName.Contains("inbound200kmedexnoexcesssingleentry"))
                                 {
                                     product = "Inbound200KMEDEXNOEXCESSSingleEntry";
                                 }
 
-                                if (product.ToLower().Contains("inboundcovidonly150kwithexcess"))
+                                if (productName.Contains("inboundcovidonly150kwithexcess"))
                                 {
-                                    product = "InboundCOVIDONLY150KWITHEXCESS";
+                                    product = "InboundCOVIDONLY150KWITHEXCESSSingleEntry";
                                 }
 
-                                if (product.ToLower().Contains("inboundmapfresingleentry"))
+                                if (productName.Contains("inboundmapfresingleentry"))
                                 {
                                     product = "InboundMapfreSingleEntry";
                                 }
-                                if (product.ToLower().Contains("inboundmapfremultipleentry"))
+                                if (productName.Contains("inboundmapfremultipleentry"))
                                 {
                                     product = "InboundMapfreMultipleEntry";
                                 }
@@ -908,6 +911,8 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                             TalviNex.PackageBooking.PriceInfo[] PriceInfo = new TalviNex.PackageBooking.PriceInfo[1];
                             foreach (var book in BookingPaxList)
                             {
+                                BookingItems = new TalviNex.PackageBooking.PackageBookingFromTo();
+                                PriceInfo = new TalviNex.PackageBooking.PriceInfo[1];
                                 objPaxRequest.FirstName = book.FirstName;
                                 objPaxRequest.LastName = book.LastName;
                                 objPaxRequest.MiddelName = book.MiddleName;
