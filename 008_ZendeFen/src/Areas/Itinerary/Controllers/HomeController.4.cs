@@ -84,10 +84,11 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                 objIIL.TicketingDiv = "<div class=\"confirmation-title\"><h1><span><img src=\"/content/site/imagescustomize/confirmation-flight-icon2.png\" alt=\"\"> </span> Electronic Ticket </h1></div>";
                             }
                             // With insurance, only a logged-in group other than "WLK" gets the
-                            // shorter heading. Otherwise TicketingDiv keeps whatever it already
-                            // held before the append below.
+                            // shorter heading. Otherwise TicketingDiv starts empty before the
+                            // append below.
                             if (objTB.IsFlightWithIns)
                             {
+                                objIIL.TicketingDiv = "";
                                 if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.TripBasket_UserLoginType.ToString()) != null)
                                 {
                                     if (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.TripBasket_UserLoginType.ToString()).ToString() != "WLK")
