@@ -272,6 +272,7 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
             itinerary.TicketingHtml = TicketingDiv;
             itinerary.PassengerHtml = othersDiv;
             itinerary.RemarksHtml = insuranceContentList;
+            SessionHelper.SetObjectAsJson(En_Session.ItineraryCart.ToString(), itinerary);
             // The itinerary view is rendered after the cart fields are filled so it shows the
             // merged content; the rendered string is not returned or stored.
             var ItineraryHtml = Helper.viewtostring(this,
@@ -314,15 +315,15 @@ namespace ZendeFen.Areas.MeetGreet.Controllers
                 List<HtmlDivClass> allHtmlDivList = new List<HtmlDivClass>();
                 DateTime dttSegment = new DateTime();
 
-                HtmlAgilityPack.HtmlNodeCollection visasegmentdiv = abc.DocumentNode.SelectNodes("//div[starts-with(@id, 'segment_Visa_')]");
+                HtmlAgilityPack.HtmlNodeCollection visasegmentdiv = abc.DocumentNode.SelectNodes("//div[starts-with(@id, 'segment_MeetGreet_')]");
                 if (visasegmentdiv != null)
                 {
                     foreach (var divNode in visasegmentdiv)
                     {
                         Key = divNode.Id;
-                        // Visa segment ids carry their date after the "segment_Visa_" prefix; the
+                        // Meet-and-greet segment ids carry their date after the "segment_MeetGreet_" prefix; the
                         // time is forced to 23:00 as with the other non-flight blocks.
-                        dttSegment = Convert.ToDateTime(Key.Replace("segment_Visa_", ""));
+                        dttSegment = Convert.ToDateTime(Key.Replace("segment_MeetGreet_", ""));
                         dttSegment = new DateTime(dttSegment.Year, dttSegment.Month, dttSegment.Day, 23, 0, 0);
                         HtmlDivClass obj = new HtmlDivClass();
                         obj.keyDate = dttSegment;
