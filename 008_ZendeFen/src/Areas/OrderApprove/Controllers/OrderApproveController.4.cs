@@ -374,6 +374,8 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                                     catch (Exception ex)
                                     {
                                         ObbeMex.Air.SessionAllocateWS.UpdateSessionState(false);
+                                        ObbeMex.Air.SessionAllocateWS.UpdateSessionState(Session.SecurityToken, false);
+                                        continue;
                                     }
 
 
