@@ -41,7 +41,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
         #region CODE-BEHIND FUNCTION
 
-        public ActionResult TripPlannerEmailTemplate(long TRId = 943)
+        public ActionResult TripPlannerEmailTemplate(long TRId = 0)
         {
             #region
             TRRequestCart objTRRequestCart = SessionHelper.GetObjectFromJson<TRRequestCart>(En_Session.TRSUBMIT.ToString());
@@ -191,7 +191,6 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
             }
             #endregion
 
-            sendMail(objTripPlanner);
             return PartialView("Home/LORRADEX/TripPlannerEmailTemplate", objTripPlanner);
            
         }
