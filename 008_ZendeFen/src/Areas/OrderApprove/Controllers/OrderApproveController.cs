@@ -217,7 +217,12 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
 
         public ActionResult OrderApp(string url)
         {
-            return this.Redirect("~/" + url);
+            string target = "~/" + url;
+            if (!Url.IsLocalUrl(target))
+            {
+                return BadRequest();
+            }
+            return this.Redirect(target);
         }
 
     }
