@@ -122,7 +122,10 @@ namespace ZendeFen.Areas.Visa.Controllers
                                             // The second entry in mailTo is the portal support
                                             // address, added after the traveller's email, so
                                             // support is copied on every visa email.
-                                            mail.Cc.Add(new MailboxAddress(mailTo[1].Trim(' '), mailTo[1].Trim(' ')));
+                                            if (mailTo.Length > 1)
+                                            {
+                                                mail.Cc.Add(new MailboxAddress(mailTo[1].Trim(' '), mailTo[1].Trim(' ')));
+                                            }
                                             if (!string.IsNullOrEmpty(EmailCC))
                                             {
                                                 if (EmailCC.Contains(","))
@@ -291,7 +294,10 @@ namespace ZendeFen.Areas.Visa.Controllers
                                     mail.Subject = subject;
 
                                     mail.To.Add(new MailboxAddress(mailTo[0].Trim(' '), mailTo[0].Trim(' ')));
-                                    mail.Cc.Add(new MailboxAddress(mailTo[1].Trim(' '), mailTo[1].Trim(' ')));
+                                    if (mailTo.Length > 1)
+                                    {
+                                        mail.Cc.Add(new MailboxAddress(mailTo[1].Trim(' '), mailTo[1].Trim(' ')));
+                                    }
                                     if (!string.IsNullOrEmpty(EmailCC))
                                     {
                                         if (EmailCC.Contains(","))
@@ -430,7 +436,7 @@ namespace ZendeFen.Areas.Visa.Controllers
 
                             // The support address is copied only when it is non-empty. An empty
                             // Email_Support setting therefore yields mail to the traveller alone.
-                            if (!string.IsNullOrEmpty(mailTo[1]))
+                            if (mailTo.Length > 1 && !string.IsNullOrEmpty(mailTo[1]))
                             {
                                 mail.Cc.Add(new MailboxAddress(mailTo[1].Trim(' '), mailTo[1].Trim(' ')));
                             }
