@@ -50,10 +50,10 @@ namespace ZendeFen.Areas.Visa.Controllers
                         string uploadFolder = Path.Combine(Directory.GetCurrentDirectory(), "wwwroot", "VisaDocuments");
                         Directory.CreateDirectory(uploadFolder);
                         string fullUploadFolder = Path.GetFullPath(uploadFolder);
-                        // Path.GetFileName drops any directory part of the client-supplied name,
+                        // Each upload is stored under a new unique name with the same extension,
                         // and the full path is then resolved so the prefix check below compares
                         // absolute paths.
-                        string filePath = Path.GetFullPath(Path.Combine(fullUploadFolder, Path.GetFileName(file.FileName)));
+                        string filePath = Path.GetFullPath(Path.Combine(fullUploadFolder, Guid.NewGuid().ToString("N") + fileExtension));
                         // The trailing separator is added so a sibling folder such as
                         // "VisaDocuments2" does not pass the prefix test.
                         if (!filePath.StartsWith(fullUploadFolder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
