@@ -602,7 +602,7 @@ WriteAttributeValue("", 4170, Url.Content("~/Scripts/Site/Cms_Common.js"), 4170,
 		});
 		$('#Flight_CouponCode').change(function () {
 			debugger;
-			if (CouponCode != """") {
+			if ($(this).val() != """") {
 				ISCouponCodeValid();
 			}
 		});
