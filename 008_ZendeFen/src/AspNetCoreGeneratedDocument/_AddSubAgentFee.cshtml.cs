@@ -40,11 +40,11 @@ using TalviNex;
     TalviNex.Insurance.Ins_Product_Quotation ins_Product_Quotation = new TalviNex.Insurance.Ins_Product_Quotation();
     ins_Product_Quotation = SessionHelper.GetObjectFromJson<TalviNex.Insurance.Ins_Product_Quotation>(TalviNex.En_Session.Insurance_Products.ToString());
 
-    int adult = ins_Search_RQ.NumberOfAdult;
-    int children = ins_Search_RQ.NumberOfChildren;
-    int senior = ins_Search_RQ.NumberOfSenior;
+    int adult = ins_Search_RQ?.NumberOfAdult ?? 0;
+    int children = ins_Search_RQ?.NumberOfChildren ?? 0;
+    int senior = ins_Search_RQ?.NumberOfSenior ?? 0;
 
-    int infant = ins_Search_RQ.NumberOfInfants;
+    int infant = ins_Search_RQ?.NumberOfInfants ?? 0;
 
     string format = ObbeMex.Shared.Value("Currency_DecimalDigit_Format").ToString();
     if (string.IsNullOrEmpty(format))
