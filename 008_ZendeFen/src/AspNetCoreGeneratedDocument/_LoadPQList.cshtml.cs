@@ -153,16 +153,17 @@ namespace AspNetCoreGeneratedDocument
             // price, the header appears only if one of those prices has a positive commission. For
             // other suppliers, or Sabre with none added, it depends on Commission_Percentage being
             // above zero.
+            bool showCommissionHeader = false;
             if (showCommissionColumn && airResult.PriceInfo != null)
             {
-                // The row cells test each quote's own IsCommissionAdded and Commission, not this
-                // list. A Sabre row whose own values differ from the airResult prices can
-                // therefore emit a cell count that does not match the header.
+                // The row cells test each quote's own IsCommissionAdded and Commission for the
+                // value shown, but write a cell whenever this header is written.
                 List<PriceInfo> commissionPrices = airResult.PriceInfo.Where(p => p.IsCommissionAdded).ToList();
                 if (airResult.Supplier == En_Provider.Sabre.ToString() && commissionPrices.Count() > 0)
                 {
                     if (commissionPrices.Any(p => p.Commission > 0))
                     {
+                        showCommissionHeader = true;
                         WriteLiteral("                                <th style=\"text-align: right!important;\">\r\n                                    ");
                         Write(Resources.GetResourceString("Common.CommissionRate"));
                         WriteLiteral("\r\n                                </th>\r\n");
@@ -170,6 +171,7 @@ namespace AspNetCoreGeneratedDocument
                 }
                 else if (airResult.Commission_Percentage > 0)
                 {
+                    showCommissionHeader = true;
                     WriteLiteral("                                <th style=\"text-align: right!important;\">\r\n                                    ");
                     Write(Resources.GetResourceString("Common.CommissionRate"));
                     WriteLiteral("\r\n                                </th>\r\n");
@@ -357,11 +359,11 @@ namespace AspNetCoreGeneratedDocument
                     Write(Helper.setMyCurrency(objpriceinfo.GrossServiceFee, false));
                     WriteLiteral("\r\n                    </td>\r\n\r\n");
 
-                    if (showCommissionColumn)
+                    if (showCommissionHeader)
                     {
-                        // Mirrors the header rule per row. A Sabre quote with commission added
+                        // Written whenever the header is. A Sabre quote with commission added
                         // shows its own rate only when it is positive. Otherwise the cell shows
-                        // the overall percentage when that is positive.
+                        // the overall percentage when that is positive; else the cell is empty.
                         if (airResult.Supplier == En_Provider.Sabre.ToString() && objpriceinfo.IsCommissionAdded)
                         {
                             if (objpriceinfo.Commission > 0)
@@ -374,6 +376,12 @@ namespace AspNetCoreGeneratedDocument
                                 Write(Helper.DisplayVATPercentage(objpriceinfo.Commission));
                                 WriteLiteral("\r\n                                </td>\r\n");
                             }
+                            else
+                            {
+                                WriteLiteral("                                <td width=\"100\"");
+                                WriteStyle("text-align: right!important;", rowStyle);
+                                WriteLiteral("></td>\r\n");
+                            }
                         }
                         else if (airResult.Commission_Percentage > 0)
                         {
@@ -384,6 +392,12 @@ namespace AspNetCoreGeneratedDocument
                             WriteLiteral("</label></div>\r\n                                    ");
                             Write(Helper.DisplayVATPercentage(airResult.Commission_Percentage));
                             WriteLiteral("\r\n                                </td>\r\n");
+                        }
+                        else
+                        {
+                            WriteLiteral("                                <td width=\"100\"");
+                            WriteStyle("text-align: right!important;", rowStyle);
+                            WriteLiteral("></td>\r\n");
                         }
                     }
 
