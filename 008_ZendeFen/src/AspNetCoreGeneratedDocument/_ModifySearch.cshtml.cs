@@ -276,6 +276,10 @@ var translationList = ");
                     setTimeout(function () { $('#MsgDivOTP').hide(); }, 60000);
                 }
                 else if (response == 2) {
+                    clearInterval(interval);
+                    $('#btnGenerateOTP').val('Resend OTP');
+                    $('#btnGenerateOTP').show();
+                    $('#btnVerifyOTP').hide();
                     $('#MsgDivOTP').show();
                     $('#MsgDivOTP').addClass('alert-danger');
                     $('#MsgDivOTP').text('OTP could not send on your mobile no, Please try again?');
