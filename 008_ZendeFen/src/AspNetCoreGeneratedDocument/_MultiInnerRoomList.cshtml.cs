@@ -314,7 +314,7 @@ namespace AspNetCoreGeneratedDocument
             WriteLiteral(@"
     <ul>
 ");
-            for (int i = 0; i < Model.RoomList.Count; i++)
+            for (int i = 0; Model.RoomList != null && i < Model.RoomList.Count; i++)
             {
                 WriteLiteral("            <li");
                 BeginWriteAttribute("class", " class=\"", 11929, "\"", 11962, 3);
@@ -412,7 +412,7 @@ namespace AspNetCoreGeneratedDocument
                 WriteLiteral("            <li class=\"selectroomprice\">\r\n                <h4> ");
                 Write(TalviNex.Resources.GetResourceString("Hotel.TotalPrice", true, "B2C"));
                 WriteLiteral(" </h4>\r\n");
-                for (int i = 0; i < Model.RoomList.Count; i++)
+                for (int i = 0; Model.RoomList != null && i < Model.RoomList.Count; i++)
                 {
                     roompricecount += Model.RoomList[i].PreRoomprice;
                 }
@@ -627,7 +627,8 @@ namespace AspNetCoreGeneratedDocument
                     l++;
                     RoomCount = 0;
 
-                    foreach (var Roomtype in RoomList.RoomTypeList.OrderBy(c => c.RateBasisList.FirstOrDefault().NetPrice))
+                    if (RoomList.RoomTypeList != null)
+                    foreach (var Roomtype in RoomList.RoomTypeList.OrderBy(c => c.RateBasisList?.FirstOrDefault()?.NetPrice))
                     {
                         var Roomtype_RateBasisList = Roomtype.RateBasisList;
                         if (Roomtype_RateBasisList != null)
