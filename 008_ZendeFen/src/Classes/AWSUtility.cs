@@ -254,7 +254,7 @@ namespace ZendeFen.Classes
                             {
                                 // A local file matches a key only as "Parent/Folder/file.ext".
                                 // Only the last two directory levels take part in the comparison.
-                                if (item.Directory.Parent.Name + "/" + item.Directory.Name + "/" + item.Name == S3Content.Key)
+                                if (MainPath + "/" + item.Name == S3Content.Key)
                                 {
                                     if (item.Length == Convert.ToInt64(S3Content.Size))
                                     {
@@ -335,7 +335,7 @@ namespace ZendeFen.Classes
                                 // The download key is Folder/file.ext, built from the immediate
                                 // directory only. The bytes are written back into the same local
                                 // folder.
-                                FileByteArray = DownloadFromAWS(FileByteArray, ClientAsBucketName.ToLower(), item.Directory.Name + "/" + item.Name);
+                                FileByteArray = DownloadFromAWS(FileByteArray, ClientAsBucketName.ToLower(), MainPath + "/" + item.Name);
                                 ByteArrayToFile(SourcePath + item.Name, FileByteArray);
                             }
                             if (status)
@@ -443,7 +443,7 @@ namespace ZendeFen.Classes
                     Amazon.S3.Model.S3Object s3Obj = lstS3Content.Where(c => c.Key.Contains(DestinationPath)).FirstOrDefault();
                     if (s3Obj != null)
                     {
-                        if (FileInfo.Directory.Parent.Name + "/" + FileInfo.Directory.Name + "/" + FileInfo.Name == s3Obj.Key)
+                        if (DestinationPath == s3Obj.Key)
                         {
                             if (FileInfo.Length == Convert.ToInt64(s3Obj.Size))
                             {
@@ -475,7 +475,7 @@ namespace ZendeFen.Classes
                                 {
                                     status = true;
                                 }
-                                else if (FileInfo.Directory.Parent.Name + "/" + FileInfo.Directory.Name + "/" + FileInfo.Name == s3Obj.Key)
+                                else if (DestinationPath == s3Obj.Key)
                                 {
                                     if (totalMinutes1 > 2)
                                     {
@@ -495,7 +495,7 @@ namespace ZendeFen.Classes
                             {
                                 status = true;
                             }
-                            else if (FileInfo.Directory.Parent.Name + "/" + FileInfo.Directory.Name + "/" + FileInfo.Name == s3Obj.Key)
+                            else if (DestinationPath == s3Obj.Key)
                             {
                                 if (totalMinutes1 > 2)
                                 {
@@ -549,6 +549,10 @@ namespace ZendeFen.Classes
             {
                 // FileMode.Create truncates an existing file. A null array throws, which is logged
                 // and returns false.
+                if (byteArray == null)
+                {
+                    throw new ArgumentNullException(nameof(byteArray));
+                }
                 using (var fs = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.Write))
                 {
                     fs.Write(byteArray, 0, byteArray.Length);
