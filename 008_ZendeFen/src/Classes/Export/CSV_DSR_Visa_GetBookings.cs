@@ -37,7 +37,7 @@ namespace ZendeFen.Classes.Export
             Map(s => s.PreviousNationalityName).Name(Resources.GetResourceString("Visa.DSR.PreviousNationality", true, "B2B"));
             Map(s => s.VMS_FileNO).Name(Resources.GetResourceString("Visa.DSR.VMS_FileNO", true, "B2B"));
             Map(s => s.ParentVMSFileNO).Name(Resources.GetResourceString("Visa.DSR.ParentVMSFileNO", true, "B2B"));
-            Map(s => s.Visa_ApplicationNo).Name(Resources.GetResourceString("Visa.DSR.ParentVMSFileNO", true, "B2B"));
+            Map(s => s.Visa_ApplicationNo).Name(Resources.GetResourceString("Visa.DSR.Visa_ApplicationNo", true, "B2B"));
             Map(s => s.ImmigrationRVNo).Name(Resources.GetResourceString("Visa.DSR.ImmigrationRVNo", true, "B2B"));
             Map(s => s.DepositIIMID).Name(Resources.GetResourceString("Visa.DSR.LRDepositIIMID", true, "B2B"));
             Map(s => s.DepositTrackingNo).Name(Resources.GetResourceString("Visa.DSR.LRDepositTrackingNo", true, "B2B"));
