@@ -34,9 +34,9 @@ namespace ZendeFen.Classes
             {
                 JObject o = JObject.Parse(response);
                 string countryCode = "";
-                // The indexer gives null when country_code is absent, so ToString then throws, and
-                // this method has no catch.
-                countryCode = o["country_code"].ToString();
+                // The indexer gives null when country_code is absent, which is read as an empty
+                // code; this method has no catch.
+                countryCode = o["country_code"]?.ToString() ?? "";
 
                 if (countryCode.ToLower() == RedirectCountry.ToLower() && CurrentURL != ReirectURL)
                 {
@@ -176,6 +176,11 @@ namespace ZendeFen.Classes
             }
             catch (Exception ex)
             {
+            }
+            finally
+            {
+                reader?.Close();
+                webResp?.Close();
             }
             return res;
         }
