@@ -121,8 +121,8 @@ namespace ZendeFen.Classes
                     {
                         // The blocked-address lookup runs only while the TerrorCheck session value
                         // is empty. The value set inside is a different key, Site_Terror, and the
-                        // group-user branch checks that key. Response.Redirect does not stop the
-                        // filter, so the code below still runs and can set its own Result.
+                        // group-user branch checks that key. The redirect Result set there ends the
+                        // filter, so the code below does not run for a blocked address.
                         if (
                             string.IsNullOrEmpty(
                                 HttpContext.Session.GetString(En_Session.En_Session_Site_TerrorCheck.ToString())
@@ -132,7 +132,9 @@ namespace ZendeFen.Classes
                         )
                         {
                             HttpContext.Session.SetString(En_Session.En_Session_Site_Terror.ToString(), "1");
-                            Response.Redirect("http://www.google.co.in/");
+                            filterContext.Result = new RedirectResult("http://www.google.co.in/");
+                            base.OnActionExecuting(filterContext);
+                            return;
                         }
 
                         // The regional redirect skips localhost and Ajax requests. It runs only
@@ -514,7 +516,7 @@ namespace ZendeFen.Classes
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
 
                             }
-                            else if ((groupObj != null) && !groupObj.ItinearyReport && currentActionName.ToLower().Contains("templates/home"))
+                            else if ((groupObj != null) && !groupObj.ItinearyReport && CurrentPath.ToLower().Contains("templates/home"))
                             {
                                 filterContext.Result = new RedirectResult(ZentaVik.Utility.GetSiteRoot() + "ErrorPage404.cshtml".ToString());
                             }
