@@ -1252,7 +1252,7 @@ namespace ZendeFen.Controllers.Api
                         s.Published,
                         s.DisplayOrder
                     }).ToList();
-                    return data.ToString();
+                    return Newtonsoft.Json.JsonConvert.SerializeObject(data);
                 }
             }
             catch (Exception)
