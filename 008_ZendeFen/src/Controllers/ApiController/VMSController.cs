@@ -265,7 +265,7 @@ namespace ZendeFen.Controllers.ApiController
                 }
 
                 // Step 3: Construct File Name
-                string fileName = $"Visa_{bookPaxDetails.TicketNo}.pdf";
+                string fileName = $"Visa_{bookPaxDetails.TicketNo.Replace("/", "")}.pdf";
                 string filePath = GetFilePath("Visa", fileName);
 
                 // Step 4: Verify PDF Content
@@ -483,6 +483,17 @@ namespace ZendeFen.Controllers.ApiController
                                 }
                             }
                             catch { }
+
+                            if (!isValidFile)
+                            {
+                                return BadRequest(new
+                                {
+                                    VisaFileNo = VisaFileNo,
+                                    Message = "File verification failed",
+                                    Status = "Error",
+                                    StatusCode = 400
+                                });
+                            }
 
                             if (isValidFile)
                             {
