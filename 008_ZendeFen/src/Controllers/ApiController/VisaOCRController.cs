@@ -612,10 +612,17 @@ namespace ZendeFen.Controllers.ApiController
 
 
                     // Extract imageBase64 and mimeType from JSON
-                    var inlineData = root.GetProperty("candidates")[0]
+                    JsonElement inlineData = default;
+                    foreach (var part in root.GetProperty("candidates")[0]
                                           .GetProperty("content")
-                                          .GetProperty("parts")[0]
-                                          .GetProperty("inlineData");
+                                          .GetProperty("parts")
+                                          .EnumerateArray())
+                    {
+                        if (part.TryGetProperty("inlineData", out inlineData))
+                        {
+                            break;
+                        }
+                    }
                     // The image stays as Base64 text in the reply. It is decoded only to measure
                     // its size.
                     var imageBase64 = inlineData.GetProperty("data").GetString(); // base64 string
