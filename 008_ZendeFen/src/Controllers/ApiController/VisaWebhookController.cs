@@ -683,9 +683,8 @@ namespace ZendeFen.Controllers.ApiController
                     var isUpdated = UpdatePassengerDetails(passengerDetails, visaRecord, dbContext);
 
                     // A history entry is written for every matched record, changed or not. A null
-                    // status makes ToUpper throw, which ends in the 500 path after the passenger
-                    // has already been saved.
-                    VisaServiceBL.InsertVisaHistoryEntry(passengerDetails.PaxId, passengerDetails.gdrfad_status.ToUpper(), "", "Auto", "", "API", "", "");
+                    // status is recorded as an empty string.
+                    VisaServiceBL.InsertVisaHistoryEntry(passengerDetails.PaxId, (passengerDetails.gdrfad_status ?? "").ToUpper(), "", "Auto", "", "API", "", "");
 
                     if (isUpdated)
                     {
