@@ -83,9 +83,11 @@ namespace ZendeFen.Controllers
                 ViewBag.CallBackUrl = baseurl + "/Credimax/Receipt";
                 ViewBag.ErrorUrl = baseurl + "/Credimax/Error";
             }
-            catch (Exception)
+            catch (Exception Ex)
             {
-
+                ErrorLogBL.MyLog("HostedCheckout", Ex.Message, "Flight", "Log", Ex);
+                TempData["errormsg"] = Resources.GetResourceString("Common.Error.Payment");
+                return View("Error");
             }
 
             return View("HostedCheckout");
