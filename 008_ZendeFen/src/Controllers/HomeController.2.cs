@@ -48,7 +48,8 @@ namespace ZendeFen.Controllers
                     if (file != null && B2C_DisableProfilePicture == 0)
                     {
                         
-                        if (file.ContentType == "image/jpeg" | file.ContentType == "image/gif" | file.ContentType == "image/png" | file.ContentType == "image/jpg")
+                        string fileExt = Path.GetExtension(file.FileName).ToLowerInvariant();
+                        if ((file.ContentType == "image/jpeg" | file.ContentType == "image/gif" | file.ContentType == "image/png" | file.ContentType == "image/jpg") && (fileExt == ".jpeg" || fileExt == ".jpg" || fileExt == ".png" || fileExt == ".gif"))
                         {
                             ProfileImage = "ProfileImg_" + Guid.NewGuid().ToString() + DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "") + Path.GetExtension(file.FileName);
                             string storageRoot = "~/Profiles/";
@@ -253,6 +254,7 @@ namespace ZendeFen.Controllers
         }
 
 
+        [NonAction]
         public string RegisterUser(UsersModel objUsersModel)
         {
             try
@@ -477,6 +479,11 @@ namespace ZendeFen.Controllers
                             var NewPassword = model.NewPassword;                            
                         }
                     }
+                }
+
+                if (loggedUser == null)
+                {
+                    return RedirectToAction("LogOff");
                 }
 
                 var user1 = signInManager.UserManager.FindByNameAsync(loggedUser.UserName).Result;
