@@ -93,7 +93,7 @@ namespace ZendeFen.Controllers
                         CoreIdentityUser user = signInManager.UserManager.FindByNameAsync(u.UserName).Result;
 
                         string Roles = userManager.GetRolesAsync(user).Result.FirstOrDefault();
-                        signInManager.SignInAsync(user, false);
+                        signInManager.SignInAsync(user, false).GetAwaiter().GetResult();
 
                         VALDEDOR.Login_ActivityBL.Insert(user.Id);
 
@@ -128,7 +128,7 @@ namespace ZendeFen.Controllers
                 CoreIdentityUser user = signInManager.UserManager.FindByNameAsync(u.UserName).Result;
 
                 string Roles = userManager.GetRolesAsync(user).Result.FirstOrDefault();
-                signInManager.SignInAsync(user, false);
+                signInManager.SignInAsync(user, false).GetAwaiter().GetResult();
 
                 VALDEDOR.Login_ActivityBL.Insert(user.Id);
                 if (u.CorporateId > 0)
@@ -170,7 +170,7 @@ namespace ZendeFen.Controllers
 
         public ActionResult applogoff(string tid)
         {
-            signInManager.SignOutAsync();
+            signInManager.SignOutAsync().GetAwaiter().GetResult();
             string UserStatus = HttpContextHelper.Current.Session.GetString(En_Session.UserRoles.ToString());
 
             bool UserType = UserStatus == null ? false : true;
@@ -367,7 +367,7 @@ namespace ZendeFen.Controllers
             if (result.Succeeded)
             {
                 //Adding role to the user
-                userManager.AddToRoleAsync(user, ECT.ToString());
+                userManager.AddToRoleAsync(user, ECT.ToString()).GetAwaiter().GetResult();
                 return user.Id;
             }
 
@@ -385,6 +385,11 @@ namespace ZendeFen.Controllers
             string message = "";
             try
             {
+                CoreIdentityUser currentUser = User?.Identity?.IsAuthenticated == true ? userManager.GetUserAsync(User).Result : null;
+                if (currentUser == null || !string.Equals(userManager.GetEmailAsync(currentUser).Result, email, StringComparison.OrdinalIgnoreCase))
+                {
+                    return Json(new { Success = false, Message = "Unauthorized" });
+                }
                 using (MELTAFEN.Data.STPEntities ctx = new MELTAFEN.Data.STPEntities())
                 {
                     ctx.Database.ExecuteSqlRaw("update AspNetUsers set IsApproved=0 where Email={0}", email);
