@@ -32,7 +32,7 @@ namespace ZendeFen.Controllers
         /// </summary>
         public ActionResult Index(string ServiceId = "")
         {
-            return View(ServiceId);
+            return View((object)ServiceId);
         }
     }
     /// <summary>
