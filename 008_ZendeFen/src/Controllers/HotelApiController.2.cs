@@ -408,7 +408,7 @@ public partial class HotelApiController : ControllerBase
                                                                     for (int roomIndex = 0; roomIndex < model.Room.Count; roomIndex++)
                                                                     {
                                                                         Room rooms = model.Room[roomIndex];
-                                                                        List<short> ages = rooms.AgeOfChild;
+                                                                        List<short> ages = rooms.AgeOfChild ?? new List<short>();
 
                                                                         for (int j = 0; j < ages.Count; j++)
                                                                         {
