@@ -177,7 +177,7 @@ namespace ZendeFen.Controllers
 
                     if (b2BRegistration.RequestFor == En_B2BRegistrationRequest.ResellFlight.ToString())
                     {
-                        if (Resell_ServiceAttchment != null)
+                        if (Resell_ServiceAttchment != null && Resell_ServiceAttchment.ContentType == "application/pdf")
                         {
                             var ContentName1 = travelAgentRegistration.AgencyName.Trim() + "_" + travelAgentRegistration.ResellFlight_Airline.Trim().Replace(" ", "_") + Resell_ServiceAttchment.FileName.Trim().Replace(" ", "");
                             if (Resell_ServiceAttchment.Length > 0)
