@@ -33,6 +33,7 @@ namespace ZendeFen.Controllers
                 string otpActivationtimeout = "";
                 HttpContextHelper.Current.Session.Remove(En_Session.SessionOTP.ToString());
                 HttpContextHelper.Current.Session.Remove(En_Session.IsIssueTicketB2BOtpVarified.ToString());
+                HttpContextHelper.Current.Session.Remove("IssueTicketB2BOtpAttempts");
 
                 UserName = UserName.TrimStart(new Char[] { '0' });
                 CoreIdentityUser result = signInManager.UserManager.FindByNameAsync(UserName).Result;
@@ -225,7 +226,17 @@ namespace ZendeFen.Controllers
                 if (Convert.ToString(HttpContextHelper.Current.Session.GetString(En_Session.SessionOTP.ToString())) == OTP.ToString() && otpActivationtimeout >= Convert.ToInt32(totalSeconds))
                 {
                     varificationResult = "true";
+                    HttpContextHelper.Current.Session.Remove(En_Session.SessionOTP.ToString());
                     HttpContextHelper.Current.Session.SetString(En_Session.IsIssueTicketB2BOtpVarified.ToString(), "true");
+                }
+                else
+                {
+                    int otpAttempts = Convert.ToInt32(HttpContextHelper.Current.Session.GetString("IssueTicketB2BOtpAttempts") ?? "0") + 1;
+                    HttpContextHelper.Current.Session.SetString("IssueTicketB2BOtpAttempts", otpAttempts.ToString());
+                    if (otpAttempts >= 5)
+                    {
+                        HttpContextHelper.Current.Session.Remove(En_Session.SessionOTP.ToString());
+                    }
                 }
 
                 return varificationResult;
@@ -341,7 +352,7 @@ namespace ZendeFen.Controllers
                         var userData = userManager.AddLoginAsync(user, info).Result;
                         if (userData.Succeeded)
                         {
-                            signInManager.SignInAsync(user, false, info.LoginProvider);
+                            signInManager.SignInAsync(user, false, info.LoginProvider).GetAwaiter().GetResult();
 
                             isValid = true;
                         }
