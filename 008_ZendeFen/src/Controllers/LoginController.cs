@@ -111,7 +111,7 @@ namespace ZendeFen.Controllers
         }
       }
 
-      if (v3rL == 0 || Request.Host.ToString().ToLower().Trim(':') == "localhost" || TempData["MarketB2BLoginDetail"] != null)
+      if (v3rL == 0 || (Request.Host.ToString().ToLower().Trim(':') == "localhost" && HttpContext.Connection.RemoteIpAddress != null && System.Net.IPAddress.IsLoopback(HttpContext.Connection.RemoteIpAddress)) || TempData["MarketB2BLoginDetail"] != null)
       {
         validcaptcha = true;
       }
@@ -392,7 +392,7 @@ namespace ZendeFen.Controllers
               {
                 if (userResult.CorporateId != null)
                 {
-                  signInManager.SignInAsync(userLogged, isPersistent: false, null);
+                  signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
                   SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
                   HttpContextHelper.Current.Session.SetString(En_Session.UserIdSession.ToString(), userResult.UserId.ToString());
                   HttpContextHelper.Current.Session.SetString(En_Session.UserNameSession.ToString(), userResult.UserName.ToString());
@@ -517,7 +517,7 @@ namespace ZendeFen.Controllers
 
               else if (userResult.SubAgencyId != 0 && userGrp.LimitedRights == true)
               {
-                signInManager.SignInAsync(userLogged, isPersistent: false, null);
+                signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
                 SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
                 HttpContextHelper.Current.Session.SetString(En_Session.UserIdSession.ToString(), userResult.UserId.ToString());
                 HttpContextHelper.Current.Session.SetString(En_Session.UserNameSession.ToString(), userResult.UserName.ToString());
@@ -613,7 +613,7 @@ namespace ZendeFen.Controllers
                 }
                 else
                 {
-                  signInManager.SignInAsync(userLogged, isPersistent: false, null);
+                  signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
                   objUserLogin.Stage = En_UserLoginStage.TMCcomp;
 
                   ViewBag.Corporate = CorporateBL.FetchCorporateList().Where(c => c.IsDisable != true).ToList();
@@ -682,7 +682,7 @@ namespace ZendeFen.Controllers
                 HttpContextHelper.Current.Session.SetString(En_Session.Actoffcbkng.ToString(), Employeeid);
                 HttpContextHelper.Current.Session.SetString(En_Session.UserIdSession.ToString(), userResult.UserId.ToString());
 
-                signInManager.SignInAsync(userLogged, isPersistent: false, null);
+                signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
                 VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
                 HttpContextHelper.Current.Session.SetString(En_Session.UserCorporateIdSession.ToString(), corporate[0].CorporateId.ToString());
                 SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), userGrp);
@@ -805,7 +805,7 @@ namespace ZendeFen.Controllers
               userResult = UsersBL.FetchUserByGuid(userId);
               SessionHelper.SetObjectAsJson("CurrentUser", userResult);
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
 
               var logopath = UsersBL.FetchLogoPath(userResult.SubAgencyId);
@@ -948,7 +948,7 @@ namespace ZendeFen.Controllers
               userResult = UsersBL.FetchUserByGuid(userId);
               SessionHelper.SetObjectAsJson("CurrentUser", userResult);
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
 
               var logopath = UsersBL.FetchLogoPath(userResult.SubAgencyId);
@@ -1087,7 +1087,7 @@ namespace ZendeFen.Controllers
               userResult = UsersBL.FetchUserByGuid(userId);
               SessionHelper.SetObjectAsJson("CurrentUser", userResult);
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
 
               var logopath = UsersBL.FetchLogoPath(userResult.SubAgencyId);
@@ -1238,7 +1238,7 @@ namespace ZendeFen.Controllers
               userResult = UsersBL.FetchUserByGuid(userId);
               userLogged = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result;
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
               SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
               HttpContextHelper.Current.Session.SetString(En_Session.UserCorporateIdSession.ToString(), userResult.CorporateId.ToString());
@@ -1371,7 +1371,7 @@ namespace ZendeFen.Controllers
               userLogged = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result;
               var role = userManager.GetRolesAsync(userLogged)?.Result?.FirstOrDefault();
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
               SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
               HttpContextHelper.Current.Session.SetString(En_Session.UserCorporateIdSession.ToString(), userResult.CorporateId.ToString());
@@ -1498,7 +1498,7 @@ namespace ZendeFen.Controllers
               userLogged = signInManager.UserManager.FindByNameAsync(objUserLogin.UserName).Result;
               var role = userManager.GetRolesAsync(userLogged)?.Result?.FirstOrDefault();
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
               SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
               HttpContextHelper.Current.Session.SetString(En_Session.UserCorporateIdSession.ToString(), userResult.CorporateId.ToString());
@@ -1602,7 +1602,7 @@ namespace ZendeFen.Controllers
               userResult = UsersBL.FetchUserByGuid(userId);
               SessionHelper.SetObjectAsJson("CurrentUser", userResult);
               userGrp = UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
-              signInManager.SignInAsync(userLogged, isPersistent: false, null);
+              signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
               VALDEDOR.Login_ActivityBL.Insert(userLogged.Id);
               SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
               HttpContextHelper.Current.Session.SetString(En_Session.UserIdSession.ToString(), userResult.UserId.ToString());
@@ -1740,7 +1740,7 @@ namespace ZendeFen.Controllers
             {
               if (user.LockoutEnd.HasValue && user.LockoutEnd.GetValueOrDefault() > DateTimeOffset.UtcNow || !user.IsApproved)
               {
-                TimeSpan timeLeft = user.LockoutEnd.Value - DateTimeOffset.UtcNow;
+                TimeSpan timeLeft = user.LockoutEnd.GetValueOrDefault(DateTimeOffset.UtcNow) - DateTimeOffset.UtcNow;
                 int hours = timeLeft.Hours + (timeLeft.Days * 24);
                 int minutes = timeLeft.Minutes;
 
@@ -1806,6 +1806,22 @@ namespace ZendeFen.Controllers
           vw_Users userResult = UsersBL.FetchUserByGuid(userId);
           UserGroup userGrp = VALDEDOR.Users.UserGroupBL.FetchUserGroupByUserId(userResult.UserId);
 
+          if (objUserLogin.Stage == En_UserLoginStage.CRPcomp)
+          {
+            List<vw_Corporate> userCorporates = VALDEDOR.Users.CorporateBL.FetchCorporateListByUserId(userResult.UserId);
+            if (userCorporates != null && userCorporates.Count == 0)
+            {
+              userCorporates = VALDEDOR.Users.CorporateBL.FetchCorporateListByCorporateId(userResult.CorporateId);
+            }
+            if (userCorporates == null || !userCorporates.Any(c => c.CorporateId == objUserLogin.CorporateId))
+            {
+              ViewBag.errormsg = "The user name or password provided is incorrect.";
+              UserLogin corpLogin = new UserLogin();
+              corpLogin.Stage = En_UserLoginStage.Login;
+              return View(corpLogin);
+            }
+          }
+
           SessionHelper.SetObjectAsJson(En_Session.UserSession.ToString(), userResult);
 
           string Employeeid = "";
@@ -1819,7 +1835,7 @@ namespace ZendeFen.Controllers
           HttpContextHelper.Current.Session.SetString(En_Session.UserIdSession.ToString(), userResult.UserId.ToString());
 
           CoreIdentityUser userLogged = signInManager.UserManager.FindByNameAsync(userResult.UserName).Result;
-          signInManager.SignInAsync(userLogged, isPersistent: false, null);
+          signInManager.SignInAsync(userLogged, isPersistent: false, null).GetAwaiter().GetResult();
 
           if (objUserLogin.Stage == En_UserLoginStage.CRPcomp)
           {
