@@ -182,7 +182,7 @@ namespace ZendeFen.Controllers
                                 else
                                 {
                                     //authentication 3ds failed occur a system error.
-                                    TempData["errormsg"] = TalviNex.Resources.GetResourceString("Common.Error.Payment") + "(" + paymentresponse["response_message"] + ")";
+                                    TempData["errormsg"] = TalviNex.Resources.GetResourceString("Common.Error.Payment") + "(" + (objResponse.ContainsKey("response_message") ? objResponse["response_message"] : "") + ")";
                                     // Every other charge code records an ERROR receipt so the
                                     // failed attempt is kept, then falls through to the cancel
                                     // redirect.
