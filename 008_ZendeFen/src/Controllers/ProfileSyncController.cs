@@ -34,6 +34,8 @@ namespace ZendeFen.Controllers
             {
                 STPEntities ctx = new STPEntities();
                 ctx.ExecuteStoreCommand("ALTER TABLE [User] DISABLE TRIGGER [IsModifiedUpdateUser]");
+                try
+                {
                 List<MELTAFEN.Models.usp_GetProfileSyncUserDetail_Result> lstUsers = ctx.usp_GetProfileSyncUserDetail().ToList();
                 if (lstUsers != null)
                 {
@@ -58,7 +60,11 @@ namespace ZendeFen.Controllers
                 {
                     strResult = "No User Found.";
                 }
-                ctx.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                }
+                finally
+                {
+                    ctx.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                }
             }
             catch (Exception ex)
             {
@@ -79,6 +85,8 @@ namespace ZendeFen.Controllers
                 using (STPEntities db = new STPEntities())
                 {
                     db.ExecuteStoreCommand("ALTER TABLE [User] DISABLE TRIGGER [IsModifiedUpdateUser]");
+                    try
+                    {
                     User objUser = db.User.Where(c => c.UserId == userId).FirstOrDefault();
                     if (objUser != null)
                     {
@@ -139,7 +147,11 @@ namespace ZendeFen.Controllers
                     List<ProfileSyncDetail> lstUserDetail = new List<ProfileSyncDetail>();
                     lstUserDetail.Add(new ProfileSyncDetail { UserName = objUser != null ? objUser.DisplayName : "UserId-" + userId.ToString(), Message = strResult, IsSuccess = strResult.ToLower().Contains("success") });
                     CreateProfileSyncLogDetail(lstUserDetail);
-                    db.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                    }
+                    finally
+                    {
+                        db.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                    }
                 }
             }
             catch (Exception ex)
@@ -161,6 +173,8 @@ namespace ZendeFen.Controllers
             using (STPEntities db = new STPEntities())
             {
                 db.ExecuteStoreCommand("ALTER TABLE [User] DISABLE TRIGGER [IsModifiedUpdateUser]");
+                try
+                {
                 User objUser = db.User.Where(c => c.DisplayName == userName).FirstOrDefault();
 
                 vw_PortalSettings objSetting = PortalSettingsBL.FetchByLanguage(En_Language.English);
@@ -226,7 +240,15 @@ namespace ZendeFen.Controllers
                 List<ProfileSyncDetail> lstUserDetail = new List<ProfileSyncDetail>();
                 lstUserDetail.Add(new ProfileSyncDetail { UserName = objUser != null ? objUser.DisplayName : userName, Message = strResult, IsSuccess = strResult.ToLower().Contains("success") });
                 CreateProfileSyncLogDetail(lstUserDetail);
-                db.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                }
+                catch (Exception ex)
+                {
+                    strResult = ex.Message.ToString();
+                }
+                finally
+                {
+                    db.ExecuteStoreCommand("ALTER TABLE [User] ENABLE TRIGGER [IsModifiedUpdateUser]");
+                }
             }
             return strResult;
         }
