@@ -215,6 +215,7 @@ namespace ZendeFen.Controllers
                                     errModel.Errors.Add(errors);
                                 } else {
                                     bool isValidLocation = false;
+                                    bool hasUnmatchedLeg = false;
                                     string locationString = string.Empty;
                                     // Each location rule holds a supplier, an origin and a
                                     // destination. A rule with an empty Supplier allows every
@@ -257,6 +258,7 @@ namespace ZendeFen.Controllers
                                                     // only the last leg that reaches this branch decides
                                                     // SelectedSupplier further down.
                                                     suppliers = locations.Where(c => !string.IsNullOrEmpty(c.Supplier) && !string.IsNullOrEmpty(c.OriginAirport) && !string.IsNullOrEmpty(c.DestinationAirport) && (c.OriginAirport.ToUpper().Contains(leg.arrivalCode.ToUpper()) || c.OriginAirport.ToUpper().Contains(leg.departureCode.ToUpper())) && (c.DestinationAirport.ToUpper().Contains(leg.arrivalCode.ToUpper()) || c.DestinationAirport.ToUpper().Contains(leg.departureCode.ToUpper()))).Select(c => c.Supplier).Distinct().ToList();
+                                                    if (suppliers.Count() == 0) { hasUnmatchedLeg = true; }
                                                     List<string> AllSuppliers = ConfigSettingBL.GetActiveSupplier("Flight");
                                                     if (suppliers.Count() > 0)
                                                     {
@@ -299,10 +301,10 @@ namespace ZendeFen.Controllers
                                             }
                                         }
                                     }
-                                    // The route check runs before any search. A request with no
-                                    // matching rule throws here, and the outer catch reports it as
+                                    // The route check runs before any search. A request with any
+                                    // leg that matches no rule throws here, and the outer catch reports it as
                                     // 109 with the resource text for no results.
-                                    if (!isValidLocation)
+                                    if (!isValidLocation || hasUnmatchedLeg)
                                     {
                                         var log = string.IsNullOrEmpty(Shared.Value("Ralvanex_SupplierLocationErrorsLog")) ? "0" : Shared.Value("Ralvanex_SupplierLocationErrorsLog");
                                         if (log == "1")
