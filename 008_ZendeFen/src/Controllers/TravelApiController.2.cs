@@ -124,8 +124,8 @@ namespace ZendeFen.Controllers
                                         {
                                             // A missing SearchId becomes 0. A non-numeric value
                                             // throws FormatException here, which is outside the
-                                            // inner catch, so it falls to the outer empty catch
-                                            // and the response stays at its defaults.
+                                            // inner catch, so it falls to the outer catch, which
+                                            // reports it as 104 with its message.
                                             int searchid = string.IsNullOrEmpty(model.FlightItineraries.SearchId) ? 0 : Convert.ToInt32(model.FlightItineraries.SearchId);
                                             AirSearch search = new AirSearch();
                                             // The earlier search is reloaded by id, and the flight
@@ -379,7 +379,7 @@ namespace ZendeFen.Controllers
                                                                             // throw ArgumentNullException.
                                                                             if (emailcount == 1)
                                                                             {
-                                                                                Regex Match = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+                                                                                Regex Match = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.[\w\-]+)*\.(\w){2,})$");
                                                                                 Match bookingEmailMatch = Match.Match(item.Email);
                                                                                 if (bookingEmailMatch.Success)
                                                                                 {
@@ -1079,6 +1079,12 @@ namespace ZendeFen.Controllers
                     }
                     catch (Exception ex)
                     {
+                        Dictionary<string, object> ErrorMessage = new Dictionary<string, object>();
+                        response.IsSuccess = false;
+                        response.StatusCode = 104;
+                        response.Errors = new List<object>();
+                        ErrorMessage.Add("ErrorMessage", ex.Message);
+                        response.Errors.Add(ErrorMessage);
                     }
                     // The stopwatch is stopped here whatever the outcome, including after the
                     // outer catch.
