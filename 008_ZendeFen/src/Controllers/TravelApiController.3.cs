@@ -1010,6 +1010,15 @@ namespace ZendeFen.Controllers
                                                     response.Errors.Add(dr);
                                                 }
                                             }
+                                            else
+                                            {
+                                                Dictionary<string, object> dr = new Dictionary<string, object>();
+                                                response.IsSuccess = false;
+                                                response.StatusCode = 103;
+                                                response.Errors = new List<object>();
+                                                dr.Add("ErrorMessage", strErrMsgSerach);
+                                                response.Errors.Add(dr);
+                                            }
                                         }
                                     }
                                     else
@@ -1070,7 +1079,12 @@ namespace ZendeFen.Controllers
                 }
                 catch (Exception ex)
                 {
-
+                    Dictionary<string, object> dr = new Dictionary<string, object>();
+                    response.IsSuccess = false;
+                    response.StatusCode = 104;
+                    response.Errors = new List<object>();
+                    dr.Add("ErrorMessage", ex.Message);
+                    response.Errors.Add(dr);
                 }
                 sw.Stop();
                 // The time is rounded up to whole seconds, so 0.2 s is logged as 1.
