@@ -472,9 +472,17 @@ namespace ZendeFen.Controllers
                                     bookPaxDetails.Visa_PostedApplication = FileName;
                                 }
                             }
+                            else
+                            {
+                                return BadRequest("File content could not be validated");
+                            }
 
                             STPContext.SaveChanges();
 
+                        }
+                        else
+                        {
+                            return BadRequest("Pax or ticket number not found");
                         }
 
                     }
@@ -592,7 +600,7 @@ namespace ZendeFen.Controllers
                                 bookingPaxDetails.AgencyName = updateBookPaxDetailsRequest.AgencyName;
                             }
 
-                            if (bookingPaxDetails.gdrfad_status == "Not Found" && !string.IsNullOrEmpty(bookingPaxDetails.gdrfad_status))
+                            if (string.Equals(bookingPaxDetails.gdrfad_status, "Not Found", StringComparison.OrdinalIgnoreCase) && !string.IsNullOrEmpty(bookingPaxDetails.gdrfad_status))
                             {
                                 IsSaveToDB = false;
                             }
