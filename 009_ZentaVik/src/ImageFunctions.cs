@@ -82,9 +82,9 @@ namespace ZentaVik
 			if (img.Height < height)
 			{
 				Height = img.Height;
-				// A smaller image is offset by a quarter of the size difference, not half. A
-				// 100-pixel-tall image on a 300-pixel canvas starts at y=50.
-				posH = (halfposW - halfposIW) / 2;
+				// A smaller image is offset by half of the size difference. A
+				// 100-pixel-tall image on a 300-pixel canvas starts at y=100.
+				posH = halfposW - halfposIW;
 			}
 			else
 			{
@@ -94,7 +94,7 @@ namespace ZentaVik
 			if (img.Width < width)
 			{
 				Width = img.Width;
-				posW = (halfposH - halfposIH) / 2;
+				posW = halfposH - halfposIH;
 			}
 			else
 			{
