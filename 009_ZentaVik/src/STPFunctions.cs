@@ -1220,6 +1220,7 @@ namespace ZentaVik
             dictFlightTime.Add("00:45", "00:45");
             dictFlightTime.Add("00:50", "00:50");
             dictFlightTime.Add("00:55", "00:55");
+            dictFlightTime.Add("01:00", "01:00");
             dictFlightTime.Add("01:05", "01:05");
             dictFlightTime.Add("01:10", "01:10");
             dictFlightTime.Add("01:15", "01:15");
