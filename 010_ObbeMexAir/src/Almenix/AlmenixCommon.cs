@@ -205,10 +205,6 @@ namespace ObbeMex.Air.Almenix
                 _TimeTakenForEvents = (int)Math.Ceiling(_objEvntTmr.Elapsed.TotalSeconds);
 
                 res = PrepareBookFlightsResponse.SoapMessage;
-
-                // res is overwritten with the request object, so every later check reads the
-                // request's own ErrorCode and ErrorMessage rather than the consolidator's reply.
-                res = req;
             }
             catch (Exception ex)
             {
@@ -228,7 +224,7 @@ namespace ObbeMex.Air.Almenix
             {
                 // Codes 4000 and 7001 are not treated as failures here; 7001 goes on to the
                 // price-change handling below.
-                if (res.ErrorCode != 4000 && req.ErrorCode != 7001)
+                if (res.ErrorCode != 4000 && res.ErrorCode != 7001)
                 {
                     objAirResult.IsFailed = true;
                     _ExceptionMessage = string.Format("{0},{1}", res.ErrorCode, res.ErrorMessage);
@@ -244,13 +240,13 @@ namespace ObbeMex.Air.Almenix
 
             try
             {
-                if (req.ErrorCode == 7001)
+                if (res.ErrorCode == 7001)
                 {
                     // For 7001 the new price is taken from the next-to-last bracketed part of the
                     // message. Splitting "a [x] b [y]" on '[' gives "a ", "x] b ", "y]", so the
                     // element taken is "x] b ", and the trim leaves "x  b". A message with no '['
                     // leaves a single element, so the index becomes -1 and throws.
-                    var x = req.ErrorMessage.ToString().Split('[');
+                    var x = res.ErrorMessage.ToString().Split('[');
                     string str = x[x.Length - 2];
                     var concatStr = str.Replace(']', ' ').Replace('[', ' ').Trim();
                     // The parsed price is compared with the total computed at the start, which
@@ -267,11 +263,10 @@ namespace ObbeMex.Air.Almenix
                         {
                             difference = _totalPrice - PriceDevide(concatStr);
                         }
-                        // The difference is split by the number of passenger types that have a
-                        // non-zero quantity, not by the number of passengers. For example, a
-                        // difference of 30 with adults and children both booked gives 15 per type,
-                        // whatever the headcounts are.
-                        var _totqty = _AirSearch.PaxType.Where(x => x.Type != En_PaxType.INS && x.Qty > 0).ToList().Count;
+                        // The difference is split by the number of passengers of the types that
+                        // have a non-zero quantity. For example, a difference of 30 with two
+                        // adults and one child gives 10 per passenger.
+                        var _totqty = _AirSearch.PaxType.Where(x => x.Type != En_PaxType.INS && x.Qty > 0).Sum(x => x.Qty);
                         dividedprice = difference / _totqty;
                         // Price lines for INS and CHD_18_42 are not adjusted, yet they still count
                         // toward _totqty when they appear in the search with a quantity above
@@ -286,7 +281,7 @@ namespace ObbeMex.Air.Almenix
                                 objAirResult.TF_IsProcessTermsExecuted = true;
                                 item.EquivPrice = item.EquivPrice + dividedprice;
                                 item.OriginalEquivPrice = item.OriginalEquivPrice + dividedprice;
-                                item.NetPrice = item.NetPrice + dividedprice;
+                                item.NetPrice = item.NetPrice + dividedprice * item.PaxQty;
                                 item.TotalPrice = item.TotalPrice + dividedprice;
                                 item.OriginalBaseFare = item.OriginalBaseFare + dividedprice;
                             }
@@ -299,6 +294,7 @@ namespace ObbeMex.Air.Almenix
                         }
                         // The totals are rebuilt from the adjusted lines. Each line is added once
                         // per passenger in PaxQty, so a line with PaxQty 3 counts three times.
+                        // NetPrice already covers PaxQty, so it is added once per line.
                         objAirResult.TaxFee = decimal.Zero;
                         objAirResult.EquivPrice = decimal.Zero;
                         objAirResult.ServiceFee = decimal.Zero;
@@ -311,10 +307,10 @@ namespace ObbeMex.Air.Almenix
                                 objAirResult.TaxFee += x.TaxFee;
                                 objAirResult.EquivPrice += x.EquivPrice;
                                 objAirResult.ServiceFee += x.ServiceFee;
-                                objAirResult.NetPrice += x.NetPrice;
                                 objAirResult.TotalPrice += x.TotalPrice;
 
                             }
+                            objAirResult.NetPrice += x.NetPrice;
 
                         });
 
@@ -361,10 +357,9 @@ namespace ObbeMex.Air.Almenix
             }
             catch (Exception ex)
             {
-                // Every exception in this block is replaced by one that carries _ExceptionMessage,
-                // which is empty on this path. As a result, the price-rise message thrown above
-                // does not reach the caller in its own text.
-                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Deserialization, MethodBase.GetCurrentMethod(), new Exception(_ExceptionMessage), En_Provider.Almenix.ToString()));
+                // Every exception in this block is wrapped together with its original exception,
+                // so the price-rise message thrown above reaches the caller.
+                throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.Deserialization, MethodBase.GetCurrentMethod(), ex, En_Provider.Almenix.ToString()));
             }
         }
 
@@ -663,7 +658,7 @@ namespace ObbeMex.Air.Almenix
         /// <summary>
         /// Rebuilds the itinerary, the passengers and, unless IsOrderOnly is set, the tickets from
         /// the booking details, then stores both in the session. The passengers returned by the
-        /// consolidator are appended to any already in the session.
+        /// consolidator fill the entries already in the session, in order, and are added beyond them.
         /// </summary>
         public static void RefreshItinery(AlmenixWS.GetBookingDetails CommitResult, AirResult AirResult, bool IsOrderOnly)
         {
@@ -815,8 +810,10 @@ namespace ObbeMex.Air.Almenix
                     // thrown.
                     if (j <= totalPax - 1)
                     {
-                        objPax.PassengerDetails.Add(new PassengerDetails());
-                        objPax.PassengerDetails[j] = new PassengerDetails();
+                        if (j >= objPax.PassengerDetails.Count)
+                        {
+                            objPax.PassengerDetails.Add(new PassengerDetails());
+                        }
                         objPax.AirLines = "Almenix";
                     }
                     objPax.PassengerDetails[j].Type = GetPaxType(item.Type.ToString());
