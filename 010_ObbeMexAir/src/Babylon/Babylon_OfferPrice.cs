@@ -1,6 +1,7 @@
 #region NameSpaces
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
@@ -265,16 +266,16 @@ namespace ObbeMex.Air.Babylon
                                                     objPriceInfo.Currency = objPrice.Element("BaseAmount").Attribute("CurCode").Value.ToString();
                                                 }
                                                 // Zero amounts are skipped, leaving the PriceInfo
-                                                // default. Convert.ToDecimal uses the current
-                                                // culture, so decimal separators depend on server
-                                                // culture.
-                                                if (objPrice.Element("BaseAmount").Value != null && Convert.ToDecimal(objPrice.Element("BaseAmount").Value) != 0)
+                                                // default. Convert.ToDecimal uses the invariant
+                                                // culture, so decimal separators do not depend on
+                                                // server culture.
+                                                if (objPrice.Element("BaseAmount").Value != null && Convert.ToDecimal(objPrice.Element("BaseAmount").Value, CultureInfo.InvariantCulture) != 0)
                                                 {
-                                                    objPriceInfo.EquivPrice = Convert.ToDecimal(objPrice.Element("BaseAmount").Value);
+                                                    objPriceInfo.EquivPrice = Convert.ToDecimal(objPrice.Element("BaseAmount").Value, CultureInfo.InvariantCulture);
                                                 }
-                                                if (objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value != null && Convert.ToDecimal(objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value) != 0)
+                                                if (objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value != null && Convert.ToDecimal(objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value, CultureInfo.InvariantCulture) != 0)
                                                 {
-                                                    objPriceInfo.TaxFee = Convert.ToDecimal(objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value);
+                                                    objPriceInfo.TaxFee = Convert.ToDecimal(objPrice.Element("TaxSummary").Element("TotalTaxAmount").Value, CultureInfo.InvariantCulture);
                                                 }
                                                 // Per-passenger total; e.g. base 100 plus tax 25
                                                 // gives 125, and with PaxQty 2 the NetPrice and each
