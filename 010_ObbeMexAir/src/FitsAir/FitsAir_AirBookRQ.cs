@@ -152,10 +152,10 @@ namespace ObbeMex.Air.FitsAir
                             // Clearing the prefix here means that when the INFT request is added,
                             // the infant's own AirTraveler entry goes out without a NamePrefix.
                             strSsrMessage = "";
-                            // Each INFT request carries traveler 1 and flight 1 whatever the
-                            // pairing. Its text is built as FIRST/SURNAME HIJO followed by the
+                            // Each INFT request carries the paired adult's traveler number and
+                            // flight 1. Its text is built as FIRST/SURNAME HIJO followed by the
                             // birth date in ddMMMyy upper case, for example 05MAR24.
-                            strPassengerSsrList = strPassengerSsrList + "<SpecialServiceRequest SSRCode=\"INFT\" ServiceQuantity = \"1\" Status = \"NN\" TravelerRefNumberRPH = \"1\" FlightRefNumberRPH = \"1\">\r\n                                                    " +
+                            strPassengerSsrList = strPassengerSsrList + "<SpecialServiceRequest SSRCode=\"INFT\" ServiceQuantity = \"1\" Status = \"NN\" TravelerRefNumberRPH = \"" + (iPassenger - 1).ToString() + "\" FlightRefNumberRPH = \"1\">\r\n                                                    " +
                                                                     "<Airline CompanyShortName = \"FITSAIR\" Code =\"" + objAirResult.AirResultFromTo[0].AirlineCode + "\"/>" +
                                                                     strFlightLeg + "<Text>" + EscapeXml(objInfPaxDetaills.FirstName) + "/" + EscapeXml(objInfPaxDetaills.SurName) + " HIJO" +
                                                                             objInfPaxDetaills.DateOfBirth.ToString("ddMMMyy").ToUpper() + "</Text>\r\n                                                " +
@@ -254,7 +254,7 @@ namespace ObbeMex.Air.FitsAir
             {
                 #region Parsing
                 XDocument xmlResponse = XDocument.Parse(strResponse);
-                // Elements never returns null, so this check and the one below always pass. The
+                // Elements never returns null, so this check always passes. The
                 // root element is then read directly by name, with no namespace.
                 if (xmlResponse.Elements("KIU_AirBookV2RS") != null)
                 {
@@ -265,7 +265,7 @@ namespace ObbeMex.Air.FitsAir
                         // error text.
                         throw new Exception(xmlResponse.Element("KIU_AirBookV2RS").Element("Error").Element("ErrorMsg").Value.ToString());
                     }
-                    if (xmlResponse.Elements("KIU_AirBookV2RS").Elements("BookingReferenceID") != null)
+                    if (xmlResponse.Elements("KIU_AirBookV2RS").Elements("BookingReferenceID").Any())
                     {
                         // If more than one BookingReferenceID comes back, each one overwrites the
                         // previous one, and the last ID is what stays on the result and every
@@ -302,6 +302,10 @@ namespace ObbeMex.Air.FitsAir
                         SessionHelper.SetObjectAsJson(En_Session.AirPassenger.ToString(), objPassengerDetailsRequest);
                         SessionHelper.SetObjectAsJson(En_Session.FlightMiniRule.ToString(), objAirResult);
                     }
+                    else
+                    {
+                        return false;
+                    }
                 }
                 #endregion
             }
@@ -309,8 +313,8 @@ namespace ObbeMex.Air.FitsAir
             {
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.AfterCall, MethodBase.GetCurrentMethod(), ex, En_Provider.FitsAir.ToString()));
             }
-            // True is also returned when the response has no BookingReferenceID. In that case the
-            // session is still rewritten, with no locator set.
+            // True is returned only after a BookingReferenceID was applied and the session was
+            // rewritten.
             return true;
         }
     }
