@@ -86,13 +86,13 @@ namespace ObbeMex.Air.FitsAir
                                             string Str_DepartureDateTime = Reservation.Attribute("DepartureDateTime").Value;
                                             string Str_ArrivalDateTime = Reservation.Attribute("ArrivalDateTime").Value;
 
-                                            // The offset in the timestamp is dropped. Local and
-                                            // "GMT" fields get the same wall-clock value, so
-                                            // "2024-05-01T10:00:00+05:30" gives 10:00 in both.
+                                            // Local fields keep the wall-clock time of the
+                                            // timestamp and "GMT" fields are converted to UTC, so
+                                            // "2024-05-01T10:00:00+05:30" gives 10:00 and 04:30.
                                             fd.DepartureDateTime = DateTimeOffset.Parse(Str_DepartureDateTime).DateTime;
-                                            fd.DepartureDateTimeGMT = DateTimeOffset.Parse(Str_DepartureDateTime).DateTime;
+                                            fd.DepartureDateTimeGMT = DateTimeOffset.Parse(Str_DepartureDateTime).UtcDateTime;
                                             fd.ArrivalDateTime = DateTimeOffset.Parse(Str_ArrivalDateTime).DateTime;
-                                            fd.ArrivalDateTimeGMT = DateTimeOffset.Parse(Str_ArrivalDateTime).DateTime;
+                                            fd.ArrivalDateTimeGMT = DateTimeOffset.Parse(Str_ArrivalDateTime).UtcDateTime;
 
 
                                             fd.FlightNo = Reservation.Attribute("FlightNumber").Value;
@@ -200,7 +200,10 @@ namespace ObbeMex.Air.FitsAir
                                         pass.Type = En_PaxType.INF;
                                     }
 
-                                    pass.DateOfBirth = Convert.ToDateTime(customer.Attribute("BirthDate").Value.ToString());
+                                    if (customer.Attribute("BirthDate") != null)
+                                    {
+                                        pass.DateOfBirth = Convert.ToDateTime(customer.Attribute("BirthDate").Value.ToString());
+                                    }
                                     // Only the first word of the given name is kept, so "Anna
                                     // Marie" becomes "Anna".
                                     string Fname = customer.Element("PersonName").Element("GivenName").Value.ToString().Split(' ')[0];
