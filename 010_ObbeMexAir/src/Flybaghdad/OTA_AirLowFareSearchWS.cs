@@ -70,8 +70,8 @@ namespace ObbeMex.Air.Flybaghdad
                     objAirResult.Flybaghdad_OriginDestinationOptions = _PricedItineraries.Element("AirItinerary").Element("OriginDestinationOptions").ToString();
                     objAirResult.Flybaghdad_ItinTotalFare = _PricedItineraries.Element("AirItineraryPricingInfo").Element("ItinTotalFare").ToString();
 
-                    // count is never incremented, so every result in one reply gets AirResultId 1.
-                    objAirResult.AirResultId = count + 1;
+                    // count is incremented per itinerary, so results in one reply get AirResultId 1, 2, 3 and so on.
+                    objAirResult.AirResultId = ++count;
                     objAirResult.AirResultFromTo = new List<AirResultFromTo>();
 
                     foreach (XElement _OriginDestinationOption in _PricedItineraries.Elements("AirItinerary").Elements("OriginDestinationOptions").Elements("OriginDestinationOption"))
@@ -156,14 +156,14 @@ namespace ObbeMex.Air.Flybaghdad
                                 SumOfMinutes += (hour * 60) + min;
                             }
 
-                            // DateTimeOffset.Parse(...).DateTime keeps the local clock time and
-                            // drops the offset, so the GMT fields end up holding the same local
-                            // time as the plain fields.
+                            // DateTimeOffset.Parse(...).DateTime keeps the local clock time for the
+                            // plain fields, while the GMT fields take the UTC value of the same
+                            // instant.
                             objFlightDetails.DepartureDateTime = DateTimeOffset.Parse(DepartureDateTime).DateTime;
-                            objFlightDetails.DepartureDateTimeGMT = DateTimeOffset.Parse(DepartureDateTime).DateTime;
+                            objFlightDetails.DepartureDateTimeGMT = DateTimeOffset.Parse(DepartureDateTime).UtcDateTime;
 
                             objFlightDetails.ArrivalDateTime = DateTimeOffset.Parse(ArrivalDateTime).DateTime;
-                            objFlightDetails.ArrivalDateTimeGMT = DateTimeOffset.Parse(ArrivalDateTime).DateTime;
+                            objFlightDetails.ArrivalDateTimeGMT = DateTimeOffset.Parse(ArrivalDateTime).UtcDateTime;
                             // Layover is measured from the previous segment's arrival, which is
                             // why segments must be added in reply order.
                             if (count_FlightSegment != 0)
@@ -240,6 +240,7 @@ namespace ObbeMex.Air.Flybaghdad
                     if (_PricedItineraries.Element("AirItineraryPricingInfo").Element("FareInfos") != null)
                     {
                         string VoluntaryRules = string.Empty;
+                        bool IsRefundable = false;
 
                         int j = 1;
 
@@ -254,6 +255,7 @@ namespace ObbeMex.Air.Flybaghdad
                                 // Refundable Rule Starts
                                 if (_FareInfo.Element("RuleInfo").Element("ChargesRules").Element("VoluntaryRefunds").Attribute("VolChangeInd").Value.ToString() == "true")
                                 {
+                                    IsRefundable = true;
                                     foreach (XElement _VoluntaryRefunds in _FareInfo.Element("RuleInfo").Element("ChargesRules").Element("VoluntaryRefunds").Elements("Penalty"))
                                     {
                                         if (_VoluntaryRefunds.Attribute("DepartureStatus") != null)
@@ -323,11 +325,11 @@ namespace ObbeMex.Air.Flybaghdad
                         }
 
                         // VoluntaryRules is non-empty whenever any FareInfo exists, since each
-                        // block writes its route and brackets, so Is_Refundable becomes true even
-                        // with no refund penalty.
+                        // block writes its route and brackets, so Is_Refundable is taken from
+                        // whether any fare enables voluntary refunds.
                         if (!string.IsNullOrEmpty(VoluntaryRules))
                         {
-                            objAirResult.Is_Refundable = true;
+                            objAirResult.Is_Refundable = IsRefundable;
                             objAirResult.RefundRules = VoluntaryRules;
                         }
                     }
