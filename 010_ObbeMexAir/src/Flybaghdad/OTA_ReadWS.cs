@@ -149,10 +149,10 @@ namespace ObbeMex.Air.Flybaghdad
                         objFlightDetails.SystemPNRNo = objAirResult.AirlinePNRNo;
 
                         objFlightDetails.DepartureDateTime = DateTimeOffset.Parse(DepartureDateTime).DateTime;
-                        objFlightDetails.DepartureDateTimeGMT = DateTimeOffset.Parse(DepartureDateTime).DateTime;
+                        objFlightDetails.DepartureDateTimeGMT = DateTimeOffset.Parse(DepartureDateTime).UtcDateTime;
 
                         objFlightDetails.ArrivalDateTime = DateTimeOffset.Parse(ArrivalDateTime).DateTime;
-                        objFlightDetails.ArrivalDateTimeGMT = DateTimeOffset.Parse(ArrivalDateTime).DateTime;
+                        objFlightDetails.ArrivalDateTimeGMT = DateTimeOffset.Parse(ArrivalDateTime).UtcDateTime;
 
                         // Segment duration is computed from the local times after the offsets are
                         // dropped, so a segment crossing time zones measures clock difference, not
