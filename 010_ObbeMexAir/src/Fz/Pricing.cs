@@ -132,7 +132,7 @@ namespace ObbeMex.Air.Fz
                                     }
                                     objFlightDetails.FlightNo = legDetailsElement.Element("FlightNum").Value;
                                     objFlightDetails.AirlineCode = legDetailsElement.Element("OperatingCarrier").Value.Trim();
-                                    objFlightDetails.TP_Original_Terminal = legDetailsElement.Element("FromTerminal").Value;
+                                    objFlightDetails.TP_Original_Terminal = (string)legDetailsElement.Element("FromTerminal");
                                     objFlightDetails.DepartureTerminal = legDetailsElement.Element("FromTerminal") != null ? "Terminal " + legDetailsElement.Element("FromTerminal").Value : "";
                                     objFlightDetails.ArrivalTerminal = legDetailsElement.Element("ToTerminal") != null ? "Terminal " + legDetailsElement.Element("ToTerminal").Value : ""; ;
                                     // The destination terminal copies the prefixed text, such as
@@ -275,9 +275,9 @@ namespace ObbeMex.Air.Fz
 
                     objReturnAirResults.ForEach(x => x.PriceInfo.ToList().ForEach(y =>
                     {
-                        y.TaxFee += y.TaxFee;
-                        y.EquivPrice += y.EquivPrice;
-                        y.TotalPrice += y.TotalPrice;
+                        x.TaxFee += y.TaxFee;
+                        x.EquivPrice += y.EquivPrice;
+                        x.TotalPrice += y.TotalPrice;
                     })); ;
                     FlyDubaiUtility.SetBaggageAllowance(objReturnAirResults);
                     return objReturnAirResults;
@@ -286,9 +286,9 @@ namespace ObbeMex.Air.Fz
                 {
                     objAirResults.ForEach(x => x.PriceInfo.ToList().ForEach(y =>
                     {
-                        y.TaxFee += y.TaxFee;
-                        y.EquivPrice += y.EquivPrice;
-                        y.TotalPrice += y.TotalPrice;
+                        x.TaxFee += y.TaxFee;
+                        x.EquivPrice += y.EquivPrice;
+                        x.TotalPrice += y.TotalPrice;
                     }));
                     FlyDubaiUtility.SetBaggageAllowance(objAirResults);
                     return objAirResults;
