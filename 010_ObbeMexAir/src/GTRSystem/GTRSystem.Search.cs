@@ -59,8 +59,8 @@ namespace ObbeMex.Air.GTRSystem
                     if (obj["status"] != null && obj["status"].ToString() == "success")
                     {
                         var data = obj["data"];
-                        // ResultIndex is never incremented here, so every result in a single reply
-                        // gets AirResultId 1.
+                        // ResultIndex counts the results already built in this reply, so each
+                        // result gets its own AirResultId.
                         int ResultIndex = 0;//define result index 
                         if (data != null && data.HasValues)
                         { // parse airline array                                                                                
@@ -72,6 +72,7 @@ namespace ObbeMex.Air.GTRSystem
                                 _result.Supplier = En_Provider.GTRSystem.ToString();
                                 // The id is 1-based: it is ResultIndex plus one.
                                 _result.AirResultId = ResultIndex + 1;
+                                ResultIndex++;
                                 if (item["hold_possible"] != null)
                                 {
                                     // The comparison ignores case, so "Yes" and "YES" also allow a
