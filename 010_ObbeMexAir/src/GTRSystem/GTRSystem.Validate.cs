@@ -371,14 +371,13 @@ namespace ObbeMex.Air.GTRSystem
                             priceInfo.EquivPrice = paxQty > 0 ? paxEquivAmt / paxQty : paxEquivAmt;
                             priceInfo.TaxFee = paxQty > 0 ? paxTax / paxQty : paxTax;
                             priceInfo.TotalPrice = paxQty > 0 ? paxTotalPrice / paxQty : paxTotalPrice;
-                            priceInfo.NetPrice = priceInfo.TotalPrice * paxQty;
+                            priceInfo.NetPrice = paxTotalPrice;
                             priceInfos.Add(priceInfo);
                         }
 
                         _result.PriceInfo = priceInfos.ToArray();
-                        // Must match price.total exactly, down to the last decimal place. Rounding
-                        // in the per-passenger division can cause a mismatch even when the
-                        // supplier's figures agree.
+                        // Must match price.total exactly, down to the last decimal place. Each
+                        // entry's NetPrice is the unrounded group total from the supplier.
                         _result.NetPrice = priceInfos.Sum(x => x.NetPrice);
                         //verification the price are correct or not
                         if (totalPrice != _result.NetPrice)
