@@ -116,7 +116,7 @@ namespace ObbeMex.Air.IRIX
                 {
                     // A response with no "id" leaves IsSuccess false. Even so, any external
                     // reference that came back is still written to the session below.
-                    if (!string.IsNullOrEmpty(jsonResponse["id"].Value.ToString()))
+                    if (jsonResponse["id"] != null && jsonResponse["id"].Value != null && !string.IsNullOrEmpty(jsonResponse["id"].Value.ToString()))
                     {
                         IsSuccess = true;
                         Session.IRIX_ID = jsonResponse["id"].Value.ToString();
@@ -125,7 +125,7 @@ namespace ObbeMex.Air.IRIX
                     {
                         // The external reference is stored as both the airline and the system
                         // record locator. Segments are marked confirmed only when it is present.
-                        if (!string.IsNullOrEmpty(jsonResponse["reference"]["external"].Value.ToString()))
+                        if (jsonResponse["reference"]["external"] != null && jsonResponse["reference"]["external"].Value != null && !string.IsNullOrEmpty(jsonResponse["reference"]["external"].Value.ToString()))
                         {
                             strpnr = jsonResponse["reference"]["external"].Value.ToString();
                             Session.AirlinePNRNo = strpnr;
