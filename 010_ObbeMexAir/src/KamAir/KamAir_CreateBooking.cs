@@ -12,6 +12,11 @@ namespace ObbeMex.Air.KamAir
 {
     public class KamAir_CreateBooking
     {
+        private static string XmlEsc(string value)
+        {
+            return System.Security.SecurityElement.Escape(value);
+        }
+
         public static bool CreateBookingRQ(PassengerDetailsRequest objPassengerDetailsRequest)
         {
             string kamAir_UserName = Shared.Value("KamAir_UserName");
@@ -24,6 +29,7 @@ namespace ObbeMex.Air.KamAir
             string CreateBookingResponse = string.Empty;
             string HTTP_BODY = string.Empty;
             string availabilityID = string.Empty;
+            bool isBooked = false;
 
             try
             {
@@ -104,7 +110,7 @@ namespace ObbeMex.Air.KamAir
 
                         if (countInfantTraveler == 1)
                         {
-                            contactInfoList = "<contactInfoList><adress><countryCode>" + pax.DocumentNationalityCountry + "</countryCode></adress><email><email>" + objPassengerDetailsRequest.Email + "</email></email><personName><givenName>" + pax.FirstName + "</givenName><surname>" + pax.SurName + "</surname></personName><phoneNumber><areaCode>" + objPassengerDetailsRequest.Phone_PhoneNumber.Substring(0, 3) + "</areaCode><countryCode>+" + objPassengerDetailsRequest.CountyISd_Code + "</countryCode><subscriberNumber>" + objPassengerDetailsRequest.Phone_PhoneNumber + "</subscriberNumber></phoneNumber></contactInfoList>";
+                            contactInfoList = "<contactInfoList><adress><countryCode>" + pax.DocumentNationalityCountry + "</countryCode></adress><email><email>" + XmlEsc(objPassengerDetailsRequest.Email) + "</email></email><personName><givenName>" + XmlEsc(pax.FirstName) + "</givenName><surname>" + XmlEsc(pax.SurName) + "</surname></personName><phoneNumber><areaCode>" + objPassengerDetailsRequest.Phone_PhoneNumber.Substring(0, 3) + "</areaCode><countryCode>+" + objPassengerDetailsRequest.CountyISd_Code + "</countryCode><subscriberNumber>" + objPassengerDetailsRequest.Phone_PhoneNumber + "</subscriberNumber></phoneNumber></contactInfoList>";
                         }
                         else
                         {
@@ -113,9 +119,10 @@ namespace ObbeMex.Air.KamAir
 
                         countInfantTraveler++;
                         string documentsInfo = pax.DocumentType == "P" ? "PASSPORT" : pax.DocumentType;
-                        documentInfoList = "<documentInfoList><birthDate>" + pax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate><docExpireDate>" + pax.DocumentExpireDate.ToString("yyyy-MM-dd") + "</docExpireDate><docHolderFormattedName><givenName>" + pax.FirstName + "</givenName><surname>" + pax.SurName + "</surname></docHolderFormattedName><docHolderNationality>" + pax.DocumentNationalityCountry + "</docHolderNationality><docID>" + pax.DocumentNumber + "</docID><docIssueCountry>" + pax.DocumentIssueCountry + "</docIssueCountry><docType>" + documentsInfo + "</docType><gender>" + gender + "</gender></documentInfoList>";
+                        documentInfoList = "<documentInfoList><birthDate>" + pax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate><docExpireDate>" + pax.DocumentExpireDate.ToString("yyyy-MM-dd") + "</docExpireDate><docHolderFormattedName><givenName>" + XmlEsc(pax.FirstName) + "</givenName><surname>" + XmlEsc(pax.SurName) + "</surname></docHolderFormattedName><docHolderNationality>" + pax.DocumentNationalityCountry + "</docHolderNationality><docID>" + XmlEsc(pax.DocumentNumber) + "</docID><docIssueCountry>" + pax.DocumentIssueCountry + "</docIssueCountry><docType>" + XmlEsc(documentsInfo) + "</docType><gender>" + gender + "</gender></documentInfoList>";
 
                         int PaxSeq = 1;
+                        accompaniedByInfant = "<accompaniedByInfant>false</accompaniedByInfant>";
                         foreach (PassengerDetails objPax in objPassengerDetailsRequest.PassengerDetails)
                         {
 
@@ -135,7 +142,7 @@ namespace ObbeMex.Air.KamAir
                                 if (seq == countInfantPax && PaxSeq == countInfantPax)
                                 {
                                     string documentsInfo1 = objPax.DocumentType == "P" ? "PASSPORT" : objPax.DocumentType;
-                                    documentInfoList = documentInfoList + "<documentInfoList><birthDate>" + objPax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate><docExpireDate>" + objPax.DocumentExpireDate.ToString("yyyy-MM-dd") + "</docExpireDate><docHolderFormattedName><givenName>" + objPax.FirstName + "</givenName><surname>" + objPax.SurName + "</surname></docHolderFormattedName><docHolderNationality>" + objPax.DocumentNationalityCountry + "</docHolderNationality><docID>" + objPax.DocumentNumber + "</docID><docIssueCountry>" + objPax.DocumentIssueCountry + "</docIssueCountry><docType>" + documentsInfo1 + "</docType><gender>" + Gender + "</gender></documentInfoList>";
+                                    documentInfoList = documentInfoList + "<documentInfoList><birthDate>" + objPax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate><docExpireDate>" + objPax.DocumentExpireDate.ToString("yyyy-MM-dd") + "</docExpireDate><docHolderFormattedName><givenName>" + XmlEsc(objPax.FirstName) + "</givenName><surname>" + XmlEsc(objPax.SurName) + "</surname></docHolderFormattedName><docHolderNationality>" + objPax.DocumentNationalityCountry + "</docHolderNationality><docID>" + XmlEsc(objPax.DocumentNumber) + "</docID><docIssueCountry>" + objPax.DocumentIssueCountry + "</docIssueCountry><docType>" + XmlEsc(documentsInfo1) + "</docType><gender>" + Gender + "</gender></documentInfoList>";
 
                                     int flightSegmentSequence1 = 1;
                                     foreach (AirResultFromTo fromToList in airPriceRes.AirResultFromTo)
@@ -143,7 +150,7 @@ namespace ObbeMex.Air.KamAir
 
                                         foreach (FlightDetails flightDetails in fromToList.FlightDetails)
                                         {
-                                            specialServiceRequestList = specialServiceRequestList + "<specialServiceRequestList><airTravelerSequence>" + PaxSeq.ToString() + "</airTravelerSequence><flightSegmentSequence>" + Convert.ToString(flightSegmentSequence1) + "</flightSegmentSequence><SSR><allowedQuantityPerPassenger/><bundleRelatedSsr/><code>INFT</code><explanation>" + objPax.SurName + "/" + objPax.FirstName + " " + objPax.DateOfBirth.ToString("dd-MMM-yy").Replace("-", "") + "</explanation><extraBaggage/><free/><showOnItinerary/><unitOfMeasureExist/></SSR><serviceQuantity>1</serviceQuantity><status>NN</status><ticketed/></specialServiceRequestList>";
+                                            specialServiceRequestList = specialServiceRequestList + "<specialServiceRequestList><airTravelerSequence>" + PaxSeq.ToString() + "</airTravelerSequence><flightSegmentSequence>" + Convert.ToString(flightSegmentSequence1) + "</flightSegmentSequence><SSR><allowedQuantityPerPassenger/><bundleRelatedSsr/><code>INFT</code><explanation>" + XmlEsc(objPax.SurName) + "/" + XmlEsc(objPax.FirstName) + " " + objPax.DateOfBirth.ToString("dd-MMM-yy").Replace("-", "") + "</explanation><extraBaggage/><free/><showOnItinerary/><unitOfMeasureExist/></SSR><serviceQuantity>1</serviceQuantity><status>NN</status><ticketed/></specialServiceRequestList>";
                                             flightSegmentSequence1++;
                                         }
 
@@ -154,13 +161,13 @@ namespace ObbeMex.Air.KamAir
 
                                 PaxSeq++;
                             }
-                            else
+                            else if (!accompaniedByInfant.Contains("true"))
                             {
                                 accompaniedByInfant = "<accompaniedByInfant>false</accompaniedByInfant>";
                             }
                         }
 
-                        airTravelerList = airTravelerList + "<airTravelerList>" + accompaniedByInfant + "<birthDate>" + pax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate>" + contactInfoList + documentInfoList + "<gender>" + gender + "</gender><nationality><locationCode>" + pax.DocumentNationalityCountry + "</locationCode></nationality>" + parentSequence + "<passengerTypeCode>" + passengerTypeCode + "</passengerTypeCode><personName><nameTitle>" + pax.Title + "</nameTitle><givenName>" + pax.FirstName + "</givenName><surname>" + pax.SurName + "</surname></personName><requestedSeatCount>1</requestedSeatCount></airTravelerList>";
+                        airTravelerList = airTravelerList + "<airTravelerList>" + accompaniedByInfant + "<birthDate>" + pax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate>" + contactInfoList + documentInfoList + "<gender>" + gender + "</gender><nationality><locationCode>" + pax.DocumentNationalityCountry + "</locationCode></nationality>" + parentSequence + "<passengerTypeCode>" + passengerTypeCode + "</passengerTypeCode><personName><nameTitle>" + pax.Title + "</nameTitle><givenName>" + XmlEsc(pax.FirstName) + "</givenName><surname>" + XmlEsc(pax.SurName) + "</surname></personName><requestedSeatCount>1</requestedSeatCount></airTravelerList>";
 
                     }
                     seq++;
@@ -219,6 +226,8 @@ namespace ObbeMex.Air.KamAir
                                         airPriceRes.KamAir_CRSPNR = element2.Element("ID")?.Value;
                                     }
 
+                                    isBooked = !string.IsNullOrEmpty(airPriceRes.PNRNo);
+
                                     for (int i = 0; i < airPriceRes.AirResultFromTo.Count(); i++)
                                     {
                                         for (int j = 0; j < airPriceRes.AirResultFromTo[i].FlightDetails.Count(); j++)
@@ -249,7 +258,7 @@ namespace ObbeMex.Air.KamAir
                 throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.OBVATO, MethodBase.GetCurrentMethod(), ex, En_Provider.KamAir.ToString()));
             }
 
-            return true;
+            return isBooked;
         }
     }
 }
