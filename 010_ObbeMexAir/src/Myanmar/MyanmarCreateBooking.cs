@@ -109,7 +109,7 @@ namespace ObbeMex.Air.Myanmar
                 string ContactInfoList = string.Empty;
                 string parentSequence = string.Empty;
                 string accompaniedByInfant = string.Empty;
-                // TravlerSequence counts every passenger in list order, infants included.
+                // TravlerSequence counts non-infant passengers in list order.
                 // AdultTravlerSequence is the position of the next passenger due an infant, and it
                 // moves on only when an infant is attached. Together they pair the k-th infant
                 // with the k-th passenger. For example, with A1, A2, I1, I1 goes under A1 and A2
@@ -221,6 +221,7 @@ namespace ObbeMex.Air.Myanmar
 
 
 
+                        accompaniedByInfant = "<accompaniedByInfant>false</accompaniedByInfant>";
                         // Ordinal of the infant being examined, counted only over infants in the
                         // passenger list.
                         int AdultSequenceinfant = 1;
@@ -297,11 +298,10 @@ namespace ObbeMex.Air.Myanmar
                                 AdultSequenceinfant++;
 
                             }
-                            else
+                            else if (accompaniedByInfant != "<accompaniedByInfant>true</accompaniedByInfant>")
                             {
-                                // Every non-infant in the scan sets the flag to false, so the
-                                // value used below is whatever the last passenger examined left.
-                                // The flag is never cleared between outer passengers.
+                                // A non-infant in the scan sets the flag to false only while no
+                                // infant has been attached to this passenger.
                                 accompaniedByInfant = "<accompaniedByInfant>false</accompaniedByInfant>";
                             }
 
@@ -324,9 +324,10 @@ namespace ObbeMex.Air.Myanmar
                               "<requestedSeatCount>1</requestedSeatCount>" +
                            "</airTravelerList>";
                 }
-                    // Advances for every passenger, including infants, so infant positions still
-                    // count toward the pairing slots.
-                    TravlerSequence++;
+                    // Advances only for non-infant passengers, so the pairing slots match the
+                    // traveller positions.
+                    if (objPaxDetails.Type != En_PaxType.INFANT)
+                        TravlerSequence++;
                     ContactInfoList = "";
                 }
                 
