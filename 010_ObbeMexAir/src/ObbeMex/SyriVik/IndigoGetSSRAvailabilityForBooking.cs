@@ -234,14 +234,14 @@ namespace ObbeMex.SyriVik
                         }
                     }
                 }
-                if (REqQy != 0)
+                if (REqQy != 0 && !objAirResult.PriceInfo.Any(p => p != null && p.PaxType == En_PaxType.INF.ToString()))
                 {
                     PriceInfo[] data = new PriceInfo[objAirResult.PriceInfo.Length + 1];
 
                     data = objAirResult.PriceInfo;
                     // Array.Resize copies the current PriceInfo entries into an array one element
                     // longer. The new last slot stays null unless an INFT fee is found below. It
-                    // is still assigned back to PriceInfo at the end of this block.
+                    // is assigned back to PriceInfo at the end of this block only when filled.
                     Array.Resize(ref data, objAirResult.PriceInfo.Length + 1);
                     // A single objprice is shared by every matching leg, so its EquivPrice adds up
                     // across them. For example, two matching legs with INFT service charges of
@@ -253,10 +253,10 @@ namespace ObbeMex.SyriVik
                         {
                             for (int flightindex = 0; flightindex < objAirResult.AirResultFromTo[index].FlightDetails.Count(); flightindex++)
                             {
-                                // This matches a leg when either its departure or its arrival
-                                // station matches the journey's first flight. The ancillary pass
-                                // at the top requires both to match.
-                                if (flightindex == 0 && (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[index].FlightDetails[flightindex].DepartureLocation || ssrsegment.LegKey.ArrivalStation == objAirResult.AirResultFromTo[index].FlightDetails[flightindex].ArrivalLocation))
+                                // This matches a leg when both its departure and its arrival
+                                // station match the journey's first flight, as in the ancillary
+                                // pass at the top.
+                                if (flightindex == 0 && (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[index].FlightDetails[flightindex].DepartureLocation && ssrsegment.LegKey.ArrivalStation == objAirResult.AirResultFromTo[index].FlightDetails[flightindex].ArrivalLocation))
                                 {
                                     objprice.PaxType = En_PaxType.INF.ToString();
                                     objprice.PaxQty = REqQy;
@@ -296,7 +296,8 @@ namespace ObbeMex.SyriVik
                             }
                         }
                     }
-                    objAirResult.PriceInfo = data;
+                    if (data[objAirResult.PriceInfo.Length] != null)
+                        objAirResult.PriceInfo = data;
                     // Indigo_Price grows by the infant total for all infants. If no INFT fee
                     // matched, NetPrice is zero and the price is unchanged.
                     objAirResult.Indigo_Price += objprice.NetPrice;
