@@ -242,8 +242,8 @@ namespace ObbeMex.Air.OmanAir
                                                     {
                                                         foreach (XElement eleCurrencyMetadata in _eleOtherMetadata.Element("CurrencyMetadatas").Elements("CurrencyMetadata"))
                                                         {
-                                                            if (eleCurrencyMetadata.Attribute("MetadataKey") != null && _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Attribute("Code") != null
-                                                                && eleCurrencyMetadata.Attribute("MetadataKey").Value.ToString() == _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Attribute("Code").Value.ToString()
+                                                            if (eleCurrencyMetadata.Attribute("MetadataKey") != null && _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Element("Amount").Attribute("Code") != null
+                                                                && eleCurrencyMetadata.Attribute("MetadataKey").Value.ToString() == _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Element("Amount").Attribute("Code").Value.ToString()
                                                                 && eleCurrencyMetadata.Element("Decimals") != null)
                                                             {
                                                                 Deci = Convert.ToInt32(eleCurrencyMetadata.Element("Decimals").Value.ToString());
@@ -273,12 +273,9 @@ namespace ObbeMex.Air.OmanAir
                                                         foreach (XElement eleCurrencyMetadata in _eleOtherMetadata.Element("CurrencyMetadatas").Elements("CurrencyMetadata"))
                                                         {
                                                             // The penalty's decimals are looked up by the
-                                                            // ReshopDue ByAirline Total code, not by the
-                                                            // penalty's own currency, so this line throws when a
-                                                            // penalty comes without a ReshopDue block, and the
-                                                            // whole call fails.
-                                                            if (eleCurrencyMetadata.Attribute("MetadataKey") != null && _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Attribute("Code") != null
-                                                                && eleCurrencyMetadata.Attribute("MetadataKey").Value.ToString() == _eleReshopDifferential.Element("ReshopDue").Element("ByAirline").Element("Total").Attribute("Code").Value.ToString()
+                                                            // penalty's own currency code.
+                                                            if (eleCurrencyMetadata.Attribute("MetadataKey") != null && _eleReshopDifferential.Element("PenaltyAmount").Element("Total").Element("Amount").Attribute("Code") != null
+                                                                && eleCurrencyMetadata.Attribute("MetadataKey").Value.ToString() == _eleReshopDifferential.Element("PenaltyAmount").Element("Total").Element("Amount").Attribute("Code").Value.ToString()
                                                                 && eleCurrencyMetadata.Element("Decimals") != null)
                                                             {
                                                                 Deci = Convert.ToInt32(eleCurrencyMetadata.Element("Decimals").Value.ToString());
