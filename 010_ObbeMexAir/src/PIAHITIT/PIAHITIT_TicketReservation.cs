@@ -152,13 +152,12 @@ namespace ObbeMex.Air.PIAHITIT
                                         _Pax.FirstName = _Passenger.Element("airTraveler").Element("personName").Element("givenName").Value.ToString();
                                         _Pax.SurName = _Passenger.Element("airTraveler").Element("personName").Element("surname").Value.ToString();
                                         
-                                        // This test and the arrangerInfo test below compare
-                                        // Elements() results with null and so are always true; a
-                                        // reservation without arrangerInfo or IATANumber throws
-                                        // here.
+                                        // This test compares an Elements() result with null and
+                                        // so is always true; the IATA number is read only when
+                                        // arrangerInfo and IATANumber are present.
                                         if (_Airflight.Elements("airReservation").Elements("bookingReferenceIDList") != null)
                                         {
-                                            if(_Airflight.Elements("airReservation").Elements("arrangerInfo") != null)
+                                            if(_Airflight.Element("airReservation")?.Element("arrangerInfo")?.Element("IATANumber") != null)
                                             {
                                                 IATA_Number = _Airflight.Element("airReservation").Element("arrangerInfo").Element("IATANumber").Value.ToString();
                                             }
@@ -248,13 +247,11 @@ namespace ObbeMex.Air.PIAHITIT
                                                                     }
                                                                 }
                                                             }
-                                                            // This compares the whole text content of
-                                                            // fareBaggageAllowance, which concatenates the text
-                                                            // of all its child elements, so it matches only when
-                                                            // PIECE is the sole text inside. When it matches, a
-                                                            // non-zero piece count replaces any weight set
-                                                            // above, for example 2 gives "2 Pcs".
-                                                            if(_FareBaggage.Value == "PIECE")
+                                                            // This matches when a child element of
+                                                            // fareBaggageAllowance holds the text PIECE. When it
+                                                            // matches, a non-zero piece count replaces any weight
+                                                            // set above, for example 2 gives "2 Pcs".
+                                                            if(_FareBaggage.Elements().Any(e => e.Value == "PIECE"))
                                                             {
                                                                 var max_pieces = _FareBaggage.Element("maxAllowedPieces");
                                                                 if(max_pieces != null)
