@@ -46,18 +46,17 @@ namespace ObbeMex.Air.Sabre
                     lstSearchResults[i].Supplier = En_Provider.SabreV5.ToString();
                     lstSearchResults[i].AirResultFromTo = new List<TalviNex.SabreWebservices.AirResultFromTo>();
 
-                    // The multi-airline flag is set one pass late, for the previous itinerary.
-                    // AirlineCode2LetterMulti is cleared right after and never filled in the shown
-                    // loop, so this check stays false as written.
-                    if (AirlineCode2LetterMulti.Contains(",") && i > 0)
-                    {
-                        lstSearchResults[i - 1].HasMultipleAirlines = true;
-                    }
+                    // AirlineCode2LetterMulti collects this itinerary's distinct marketing
+                    // airlines, comma separated; the multi-airline flag is set after the segment loop.
                     AirlineCode2LetterMulti = "";
 
                     foreach (BargainFinderPlusRSPricedItineraryFlightSegment objFlight in objBargainFinderPlusRS.PricedItineraries[i].OriginDestinationOption)
                     {
                         FlightClass = objFlight.MarketingCabin;
+                        if (!("," + AirlineCode2LetterMulti + ",").Contains("," + objFlight.MarketingAirline.Code + ","))
+                        {
+                            AirlineCode2LetterMulti += (AirlineCode2LetterMulti == "" ? "" : ",") + objFlight.MarketingAirline.Code;
+                        }
                         // ElapsedTime is treated as minutes. Utility.DateTimeUtil.TimeInMin gets
                         // zero hours and zero minutes as its first two arguments.
                         int TotalElapsedTime_InMin = Utility.DateTimeUtil.TimeInMin(0, 0, objFlight.ElapsedTime);
@@ -137,6 +136,10 @@ namespace ObbeMex.Air.Sabre
                             }
                         }
                     }
+                    if (AirlineCode2LetterMulti.Contains(","))
+                    {
+                        lstSearchResults[i].HasMultipleAirlines = true;
+                    }
 
                     // There is one PriceInfo per passenger type. TotalFare and EquivFare are per
                     // passenger, and TaxFee is their difference. For example, a total of 250 with
@@ -174,14 +177,13 @@ namespace ObbeMex.Air.Sabre
                     }
                     lstSearchResults[i].PriceInfo = priceinfo;
                     lstSearchResults[i].NetPrice = netprice;
-                    // These sums add per-passenger amounts once per passenger type without
-                    // multiplying by quantity. For 2 ADT at 250 plus 1 CNN at 200, TotalPrice is
-                    // 450 while NetPrice is 700.
+                    // These sums multiply per-passenger amounts by quantity. For 2 ADT at 250
+                    // plus 1 CNN at 200, TotalPrice is 700, matching NetPrice.
                     for(int j2 = 0; j2 < lstSearchResults[i].PriceInfo.Length;j2++)
                     {
-                        lstSearchResults[i].TaxFee += lstSearchResults[i].PriceInfo[j2].TaxFee;
-                        lstSearchResults[i].EquivPrice += lstSearchResults[i].PriceInfo[j2].EquivPrice;
-                        lstSearchResults[i].TotalPrice += lstSearchResults[i].PriceInfo[j2].TotalPrice;
+                        lstSearchResults[i].TaxFee += lstSearchResults[i].PriceInfo[j2].TaxFee * lstSearchResults[i].PriceInfo[j2].PaxQty;
+                        lstSearchResults[i].EquivPrice += lstSearchResults[i].PriceInfo[j2].EquivPrice * lstSearchResults[i].PriceInfo[j2].PaxQty;
+                        lstSearchResults[i].TotalPrice += lstSearchResults[i].PriceInfo[j2].TotalPrice * lstSearchResults[i].PriceInfo[j2].PaxQty;
                     }
                     // AvgPrice is the price per passenger: 700 / 3 = 233.33..., left unrounded.
                     lstSearchResults[i].AvgPrice = Convert.ToDecimal(Convert.ToDecimal(lstSearchResults[i].NetPrice / PaxCount));
