@@ -192,8 +192,8 @@ namespace ObbeMex.Air.SalamAir
                                                                 objAirResult.BaggageDetails = objFlightDetails.BaggageAllowance;
                                                                 if (!string.IsNullOrEmpty(objLegDetail.AircraftType))
                                                                 {
-                                                                    objFlightDetails.AirCraft = objSegmemt.AircraftType.Trim();
-                                                                    objFlightDetails.AirCraftCode = objSegmemt.AircraftType.Trim();
+                                                                    objFlightDetails.AirCraft = objLegDetail.AircraftType.Trim();
+                                                                    objFlightDetails.AirCraftCode = objLegDetail.AircraftType.Trim();
                                                                 }
                                                                 // Seat count and fare codes come from the first fare
                                                                 // info only, whatever the passenger type.
@@ -218,7 +218,7 @@ namespace ObbeMex.Air.SalamAir
                                                 }
                                                 // A comma in the segment carrier code marks a
                                                 // segment flown by more than one airline.
-                                                objAirResultFromTo.HasMultipleAirlines = objAirResultFromTo.AirlineCode.Contains(",");
+                                                objAirResultFromTo.HasMultipleAirlines = !string.IsNullOrEmpty(objAirResultFromTo.AirlineCode) && objAirResultFromTo.AirlineCode.Contains(",");
                                                 objAirResult.AirResultFromTo.Add(objAirResultFromTo);
 
                                                 #region PriceInfo
@@ -343,6 +343,9 @@ namespace ObbeMex.Air.SalamAir
                                         }
                                     }
                                     cr.PC_Price = 0;
+                                    cr.EquivPrice = 0;
+                                    cr.TaxFee = 0;
+                                    cr.TotalPrice = 0;
                                     // Combined results are numbered from 1 in the order they are
                                     // built, separate from the ids of the one-way results they
                                     // came from.
