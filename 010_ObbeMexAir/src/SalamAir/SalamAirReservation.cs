@@ -257,13 +257,12 @@ public class SalamAirReservation
 
                 // Special Service
                 List<ObbeMex.SalamAirReservation.Request.SpecialService> lstSpecialService = new List<ObbeMex.SalamAirReservation.Request.SpecialService>();
-                // Each segment gets one service for every passenger and every leg with a baggage
-                // allowance across the whole itinerary. LogicalFlightID and DepartureDate are
-                // always taken from the current segment (index i), even for legs that belong to
-                // other segments.
+                // Each segment gets one service for every passenger and every leg of that segment
+                // with a baggage allowance. LogicalFlightID and DepartureDate are taken from the
+                // current segment (index i).
                 foreach (TalviNex.SabreWebservices.PassengerDetails objPassenger in objPax.PassengerDetails)
                 {
-                    foreach (AirResultFromTo objSegment1 in objAirResult.AirResultFromTo)
+                    foreach (AirResultFromTo objSegment1 in new AirResultFromTo[] { objSegment })
                     {
                         foreach (TalviNex.SabreWebservices.FlightDetails objLegs in objSegment1.FlightDetails)
                         {
