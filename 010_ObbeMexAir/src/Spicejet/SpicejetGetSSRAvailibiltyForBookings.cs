@@ -20,8 +20,8 @@ namespace ObbeMex.Air.Spicejet
         public static void AddToResult(AirResult objAirResult, GetSSRAvailabilityForBookingResponse sSRAvailabilityForBookingResponse)
         {
             // Collects each distinct service type that produced at least one row, e.g. "Baggage"
-            // and "Meal". It is copied onto the result only after the try block, so the copy saved
-            // to the session does not carry it.
+            // and "Meal". It is copied onto the result before the session save and again after
+            // the try block.
             List<string> AvailableAncillaryServices = new List<string>();
             try
             {
@@ -52,10 +52,10 @@ namespace ObbeMex.Air.Spicejet
                             // once per leg.
                             if (j == 0)
                             {
-                                // This uses OR, so a leg matches if it shares only its departure
-                                // or only its arrival with the first flight. The meal match below
-                                // needs both stations to agree.
-                                if (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[i].FlightDetails[j].DepartureLocation || ssrsegment.LegKey.ArrivalStation == objAirResult.AirResultFromTo[i].FlightDetails[j].ArrivalLocation)
+                                // A leg matches if it shares its departure with the first flight,
+                                // so a flight returned as several legs is counted once. The meal
+                                // match below needs both stations to agree.
+                                if (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[i].FlightDetails[j].DepartureLocation)
                                 {
                                     // Ids continue from the journey's current row count, so they
                                     // stay sequential across legs and across the baggage and meal
@@ -349,9 +349,9 @@ namespace ObbeMex.Air.Spicejet
                             {
                                 if (j == 0)
                                 {
-                                    // This is the same first-flight, OR-based leg match as the
-                                    // baggage pass.
-                                    if (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[i].FlightDetails[j].DepartureLocation || ssrsegment.LegKey.ArrivalStation == objAirResult.AirResultFromTo[i].FlightDetails[j].ArrivalLocation)
+                                    // This is the same first-flight, departure-only leg match as
+                                    // the baggage pass.
+                                    if (ssrsegment.LegKey.DepartureStation == objAirResult.AirResultFromTo[i].FlightDetails[j].DepartureLocation)
                                     {
                                         objPriceInfo.PaxType = TalviNex.En_PaxType.Child.ToString();
                                         objPriceInfo.PaxQty = ChildQTY;
@@ -413,15 +413,15 @@ namespace ObbeMex.Air.Spicejet
                 #endregion
 
 
-                // The result is saved here, before AvailableAncillaryServices is set.
+                // The result is saved here, after AvailableAncillaryServices is set.
+                objAirResult.AvailableAncillaryServices = AvailableAncillaryServices.ToArray();
                 SessionHelper.SetObjectAsJson(TalviNex.En_Session.SearchResult.ToString(), objAirResult);
             }
             catch (Exception ex)
             {
                 throw new Exception(ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.Page, MethodBase.GetCurrentMethod(), ex, TalviNex.En_Provider.Spicejet.ToString()));
             }
-            // This runs after the session save and only when no exception was thrown. Only the
-            // caller's object gets the list.
+            // This runs after the session save and only when no exception was thrown.
             objAirResult.AvailableAncillaryServices = AvailableAncillaryServices.ToArray();
         }
     }
