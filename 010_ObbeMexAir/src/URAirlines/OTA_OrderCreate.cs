@@ -138,11 +138,16 @@ namespace ObbeMex.Air.URAirlines
             // unqualified element names. Only the exact double-quoted form of the declaration is
             // removed.
             XDocument OTA_AirBookRS = XDocument.Parse(URAirlinesCommon.GetResponse(requestXML, URAirlinesCommon.En_RequestName.OTA_OrderCreate).Replace("xmlns=\"http://www.opentravel.org/OTA/2003/05\"", ""));
-            // A SystemResponse root skips error checking and booking read-back, and the method
-            // still returns true.
+            // A SystemResponse root skips booking read-back. A reported system error is raised as
+            // a supplier error response; otherwise the method still returns true.
             if (OTA_AirBookRS.Element("SystemResponse") != null)
             {
                 bool IsSystemError = (bool)OTA_AirBookRS.Element("SystemResponse").Element("IsSystemError");
+                if (IsSystemError)
+                {
+                    WSSqlDb.UpdateSearchDetail(objAirSearchId, "", "", En_Search_TransectionStatus.RS_Receive_For_OrderCreate.ToString(), 2);
+                    throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.WS_Supplier_Error_Response, MethodBase.GetCurrentMethod(), new Exception("System error reported by supplier."), En_Provider.URAirlines.ToString()));
+                }
             }
             else
             {
