@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.Reflection;
 using System.Runtime.Serialization.Json;
 using log4net;
@@ -153,10 +154,10 @@ namespace ObbeMex.Air.Ukraine
                                                                         {
                                                                             // The baggage value is found through a chain of
                                                                             // references: Service to ServiceDefinition, then to
-                                                                            // BaggageAllowance. PieceAllowance must be present
-                                                                            // or this throws. If several allowances match, the
+                                                                            // BaggageAllowance. Allowances without PieceAllowance
+                                                                            // are skipped. If several allowances match, the
                                                                             // last one overwrites flight.baggage.
-                                                                            if (BaggageAllowance.Element("BaggageAllowanceID") != null && BaggageAllowanceRefID == BaggageAllowance.Element("BaggageAllowanceID").Value.ToString() && BaggageAllowance.Element("PieceAllowance").Element("PieceWeightAllowance") != null && BaggageAllowance.Element("PieceAllowance").Element("PieceWeightAllowance").Element("MaximumWeightMeasure") != null)
+                                                                            if (BaggageAllowance.Element("BaggageAllowanceID") != null && BaggageAllowanceRefID == BaggageAllowance.Element("BaggageAllowanceID").Value.ToString() && BaggageAllowance.Element("PieceAllowance") != null && BaggageAllowance.Element("PieceAllowance").Element("PieceWeightAllowance") != null && BaggageAllowance.Element("PieceAllowance").Element("PieceWeightAllowance").Element("MaximumWeightMeasure") != null)
                                                                             {
                                                                                 string weight = BaggageAllowance.Element("PieceAllowance").Element("PieceWeightAllowance").Element("MaximumWeightMeasure").Value.ToString(); ;
                                                                                 // A missing UnitCode attribute throws here. The text
@@ -196,20 +197,21 @@ namespace ObbeMex.Air.Ukraine
                                 }
                             }
                         }
-                        // Only the first OrderItem's TotalAmount is used as the price.
-                        // Convert.ToDecimal uses the current culture, so a value such as "1234.50"
-                        // may parse differently depending on the server's locale.
+                        // The TotalAmount of every OrderItem is added up to give the price.
+                        // Amounts are parsed with the invariant culture, so "1234.50" always
+                        // reads the same regardless of the server's locale.
                         if (Order.Element("OrderItem").Element("Price").Element("TotalAmount").Value != null)
                         {
-                            _AirResult.PC_Price = Convert.ToDecimal(Order.Element("OrderItem").Element("Price").Element("TotalAmount").Value);
+                            _AirResult.PC_Price = Order.Elements("OrderItem").Sum(oi => Convert.ToDecimal(oi.Element("Price").Element("TotalAmount").Value, CultureInfo.InvariantCulture));
                         }
 
                     }
                 }
                 // The updated AirResult is written back to the session, including on the
-                // error-document path. The passenger details changes are made only to the local
-                // copy and are not saved back.
+                // error-document path. The passenger details, with any ticket changes, are
+                // saved back as well.
                 SessionHelper.SetObjectAsJson(Convert.ToString(En_Session.SelectedAirResult), _AirResult);
+                SessionHelper.SetObjectAsJson(Convert.ToString(En_Session.PassengerDetailsRequest), _PassengerDetailsRequest);
             }
             catch (Exception ex)
             {
