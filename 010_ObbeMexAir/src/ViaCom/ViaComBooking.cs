@@ -7,6 +7,7 @@ using TalviNex.SabreWebservices;
 using STPSessionHelper;
 using ZentaVik;
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
@@ -143,7 +144,7 @@ namespace ObbeMex.Air.ViaCom
                 // decimal.ToString() uses the current culture. Under a culture with a comma
                 // decimal separator, a value like 300.50 would be written as 300,50, which is not
                 // a valid JSON number.
-                PaymentData += "\"amountToCharge\":" + totalFare.ToString() + ",";
+                PaymentData += "\"amountToCharge\":" + totalFare.ToString(CultureInfo.InvariantCulture) + ",";
                 PaymentData += "\"itinKey\":" + JsonText(objAirResult.ViaComitinKey) + ",";
                 PaymentData += "\"productType\":\"FLIGHT\",";
                 PaymentData += "\"paymentSubType\":\"3\",";
@@ -183,14 +184,14 @@ namespace ObbeMex.Air.ViaCom
             {
                 dynamic dyResponse = JsonConvert.DeserializeObject<dynamic>(Response);
                 // A response URL containing "newBook=true" is the only success signal. Without it,
-                // an error is raised only when "msg" is non-empty. Otherwise the method still
-                // returns true and keeps the previous ViaComitinKey.
+                // an error is raised, carrying "msg" when it is non-empty.
                 if (!dyResponse["url"].Value.ToString().Contains("newBook=true"))
                 {
                     if (dyResponse["msg"] != null && !string.IsNullOrEmpty(dyResponse["msg"].Value))
                     {
                         throw new Exception(dyResponse["msg"].Value.ToString());
                     }
+                    throw new Exception("The supplier did not confirm the booking.");
                 }
                 else
                 {
@@ -198,7 +199,7 @@ namespace ObbeMex.Air.ViaCom
                     // field, so later steps read the reference from ViaComitinKey.
                     objAirResult.ViaComitinKey = dyResponse["reference"].Value.ToString();
                 }
-                // The session is saved on both the success and the silent no-message path.
+                // The session is saved on the success path.
                 SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), objAirResult);
             }
             catch (Exception err)
