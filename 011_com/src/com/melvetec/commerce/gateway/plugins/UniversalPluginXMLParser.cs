@@ -866,8 +866,15 @@ namespace com.melvetec.commerce.gateway.plugins
 					// before testing.
 					if (sampleReader.IsStartElement())
 					{
-						elementStack.Push(topElement);
-						currElemParent = topElement;
+						if (sampleReader.IsEmptyElement)
+						{
+							((JSFSAXElement) elementStack.Peek()).addChild(topElement);
+						}
+						else
+						{
+							elementStack.Push(topElement);
+							currElemParent = topElement;
+						}
 					}
 					else if (sampleReader.NodeType == XmlNodeType.Text)
 					{
