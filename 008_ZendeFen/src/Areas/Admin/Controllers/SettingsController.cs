@@ -211,7 +211,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     {
                         if (!string.IsNullOrEmpty(objbranchmaster.Logo))
                         {
-                            oldLogo = objbranchmaster.Logo;
+                            oldLogo = System.IO.Path.GetFileName(objbranchmaster.Logo);
                         }
                         objbranchmaster.Logo = BranchMasterBL.UploadImage(BranchLogo, BranchLogo);
                     }
@@ -312,25 +312,32 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 if (IsFileTypeValid(BranchLogo))
                 {
+                    string oldLogo = System.IO.Path.GetFileName(objbranchmaster.Logo ?? string.Empty);
+                    objbranchmaster.Logo = BranchMasterBL.UploadImage(BranchLogo, BranchLogo);
+                    if (objbranchmaster.BranchId != 0)
+                    {
+                        BranchMaster objbranch = BranchMasterBL.FetchById(objbranchmaster.BranchId);
+                        objbranch.Logo = objbranchmaster.Logo;
+                        BranchMasterBL.EditBranch(objbranch);
+                    }
                     var ContentRootFolderLarge = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Large").Replace("~", "").Replace("/", "\\");
-                    var path = System.IO.Path.Combine(ContentRootFolderLarge, objbranchmaster.Logo);
+                    var path = System.IO.Path.Combine(ContentRootFolderLarge, oldLogo);
                     if (System.IO.File.Exists(path))
                     {
                         System.IO.File.Delete(path);
                     }
                     var ContentRootFolderMedium = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Medium").Replace("~", "").Replace("/", "\\");
-                    var pathMedium = System.IO.Path.Combine(ContentRootFolderMedium, objbranchmaster.Logo);
+                    var pathMedium = System.IO.Path.Combine(ContentRootFolderMedium, oldLogo);
                     if (System.IO.File.Exists(pathMedium))
                     {
                         System.IO.File.Delete(pathMedium);
                     }
                     var ContentRootFolderSmall = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/BranchLogo" + "/Small").Replace("~", "").Replace("/", "\\");
-                    var pathSmall = System.IO.Path.Combine(ContentRootFolderSmall, objbranchmaster.Logo);
+                    var pathSmall = System.IO.Path.Combine(ContentRootFolderSmall, oldLogo);
                     if (System.IO.File.Exists(pathSmall))
                     {
                         System.IO.File.Delete(pathSmall);
                     }
-                    objbranchmaster.Logo = BranchMasterBL.UploadImage(BranchLogo, BranchLogo);
                 }
                 else
                 {
@@ -394,6 +401,10 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 if (AddDestiImg != null)
                 {
+                    if (!IsFileTypeValid(AddDestiImg))
+                    {
+                        return Json("error : Invalid File Format!Please Select file with extension .jpg, .jpeg, .png");
+                    }
 
                     var file = AddDestiImg;
                     var fileName = "AddDest_" + Guid.NewGuid().ToString() + Path.GetExtension(file.FileName);
