@@ -83,6 +83,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                             String fileNamenew = (DateTime.Now.Ticks.ToString() + ext);
                             string rootPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Nomad" + "/").Replace("~", "").Replace(@"/", @"\");
                             string filePath = rootPath + "Origin_" + fileNamenew;
+                            System.Drawing.Image.FromStream(new MemoryStream(byteData)).Dispose();
                             using (FileStream f = System.IO.File.Create(filePath))
                             {
                                 depimg.CopyTo(f);
@@ -184,6 +185,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                             String fileNamenew = (DateTime.Now.Ticks.ToString() + ext);
                             string rootPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "DeepLink" + "/").Replace("~", "").Replace(@"/", @"\");
                             string filePath = rootPath + "Origin_" + fileNamenew;
+                            System.Drawing.Image.FromStream(new MemoryStream(byteData)).Dispose();
                             using (FileStream f = System.IO.File.Create(filePath))
                             {
                                 depimg.CopyTo(f);
@@ -274,6 +276,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         String fileNamenew = (DateTime.Now.Ticks.ToString() + ext);
                         string rootPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + ("/Uploads/CMS_Image/" + "Deals" + "/").Replace("~", "").Replace(@"/", @"\");
                         string filePath = rootPath + "Origin_" + fileNamenew;
+                        System.Drawing.Image.FromStream(new MemoryStream(byteData)).Dispose();
                         using (FileStream f = System.IO.File.Create(filePath))
                         {
                             depimg.CopyTo(f);
