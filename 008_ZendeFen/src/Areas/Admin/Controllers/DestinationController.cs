@@ -106,6 +106,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
                     var phyorigin_path1 = origin_path1 + "Origin_" + imgname;
 
+                    System.Drawing.Image.FromStream(new MemoryStream(bytes)).Dispose();
                     using (var fileStream = System.IO.File.Create(phyorigin_path1))
                     {
                         destimg.CopyTo(fileStream);
@@ -342,6 +343,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     //To UploadPath from here
                     var origin_path1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + DestinationImageUploadPath.Replace("~", "").Replace("/", "\\");
                     var phyorigin_path1 = origin_path1 + "Origin_" + imgname;
+                    System.Drawing.Image.FromStream(new MemoryStream(bytes)).Dispose();
                     using (var fileStream = System.IO.File.Create(phyorigin_path1))
                     {
                         destinationimg.CopyTo(fileStream);
