@@ -94,6 +94,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string strPath2 = FilePath2 + "Origin_" + FileName;
                     // Each CopyTo writes the whole upload again, so the Origin_ file and the Big_
                     // file each start as a full copy of the original.
+                    System.Drawing.Image.FromStream(new System.IO.MemoryStream(PImg)).Dispose();
                     using (System.IO.FileStream fs = System.IO.File.Create(strPath2))
                     {
                         imgslider.CopyTo(fs);
@@ -314,6 +315,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string FileName = DateTime.Now.Ticks.ToString() + info.Extension;
                     string FilePathorginal = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Category/".Replace("~", "").Replace(@"/", @"\");
                     string strPathOriginal = FilePathorginal + "Origin_" + FileName;
+                    System.Drawing.Image.FromStream(new System.IO.MemoryStream(PImg)).Dispose();
                     using (System.IO.FileStream fs = System.IO.File.Create(strPathOriginal))
                     {
                         categoryimage.CopyTo(fs);
