@@ -116,6 +116,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string filename1 = DateTime.Now.Ticks.ToString() + extension1;
 
                     string paths1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/".Replace("~", "").Replace("/", @"\") + "Origin_" + filename1;
+                    if (ResizeEnable == 1)
+                    {
+                        Image.FromStream(new MemoryStream(data1)).Dispose();
+                    }
                     using (FileStream fs = System.IO.File.Create(paths1))
                     {
                         blogimg.CopyTo(fs);
@@ -232,6 +236,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string filename1 = DateTime.Now.Ticks.ToString() + extension1;
 
                     string paths1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Blog/Cover/".Replace("~", "").Replace("/", @"\") + "Origin_" + filename1;
+                    Image.FromStream(new MemoryStream(data1)).Dispose();
                     using (FileStream fs = System.IO.File.Create(paths1))
                     {
                         coverimg.CopyTo(fs);
