@@ -1099,6 +1099,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                     string filename =  DateTime.Now.Ticks.ToString() + originalFileName.Extension ;
                     string thumbdirectoryPath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CMS_Image/Package/".Replace("~", "").Replace("/", "\\");
                     string thumbfileFullName = thumbdirectoryPath + "Origin_" + filename;
+                    if (IsCMSResizeImage == 1)
+                    {
+                        Image.FromStream(new MemoryStream(data)).Dispose();
+                    }
 
                     using (FileStream fs = System.IO.File.Create(thumbfileFullName))
                     {
