@@ -4,6 +4,8 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting.Internal;
+using System.Drawing;
+using System.Drawing.Imaging;
 using TalviNex;
 using TalviNex.Blog;
 using Xunit;
@@ -47,6 +49,62 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 global::ZentaVik.HostEnvironmentAccessor.Configure(site);
                 Directory.Delete(root, true);
             }
+        }
+
+        /// <summary>Runs the action with the site's content root at a new folder, which it is given and which is removed afterwards.</summary>
+        private static void InNewContentRoot(Action<string> run)
+        {
+            var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
+            string root = Path.Combine(Path.GetTempPath(), "zendefen-upload-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
+            try
+            {
+                run(root);
+            }
+            finally
+            {
+                global::ZentaVik.HostEnvironmentAccessor.Configure(site);
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
+        public void ATopDestinationUploadThatIsNoImageLeavesNoFileBehind()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            InNewContentRoot(root =>
+            {
+                var settings = SessionContext.Controller<SettingsController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Admin");
+
+                settings.ManageTopDestination(new TopDestinations { DestinationFor = "Cms", FlightType = "Nomad" }, new FormFile(new MemoryStream(new byte[] { 1, 2, 3 }), 0, 3, "depimg", "offer.png"));
+
+                // the image folders are written with Windows separators, so their files lie in the root itself
+                Assert.Empty(Directory.GetFiles(root));
+            });
+        }
+
+        [Fact]
+        public void ANewBranchLogoIsSavedToTheBranch()
+        {
+            using var sql = new SqlServerListener(new BranchMaster { BranchId = 5, BranchName = "Dubai", Logo = "old.png" }).ForDataLayer();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            var png = new MemoryStream();
+            using (var image = new Bitmap(40, 30))
+            {
+                image.Save(png, ImageFormat.Png);
+            }
+            InNewContentRoot(root =>
+            {
+                var settings = SessionContext.Controller<SettingsController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Admin");
+                var logo = new FormFile(new MemoryStream(png.ToArray()), 0, png.Length, "BranchLogo", "logo.png") { Headers = new HeaderDictionary(), ContentType = "image/png" };
+
+                settings.ManageBranch(new BranchMaster { BranchId = 5, BranchName = "Dubai", Logo = "old.png" }, logo);
+
+                var update = Assert.Single(sql.Calls, c => c.Sql.Contains("UPDATE [BranchMaster]"));
+                Assert.Contains(update.Values.Values, v => v is string name && name.StartsWith("logo_Eng"));
+            });
         }
     }
 }
