@@ -5,6 +5,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting.Internal;
 using TalviNex;
 using TalviNex.AdminModel;
 using TalviNex.AdminModel.Report;
@@ -100,6 +101,28 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var backOffice = Admin<PackageBackOfficeController>();
             backOffice.ModelState.AddModelError("Cost", "The value 'ten' is not valid for Cost.");
             Assert.Equal("Invalid data", backOffice.SavePackageBackOfficeMaster(new PackageBackOfficeMaster()));
+        }
+
+        [Fact]
+        public void TheCustomizedImagesDownloadZipsTheImagesFolder()
+        {
+            var settings = Admin<SettingsController>();
+            var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
+            string root = Path.Combine(Path.GetTempPath(), "zendefen-zip-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            // the folders as the controller names them, with Windows separators
+            Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site");
+            Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site\imagescustomize");
+            File.WriteAllText(root + "wwwroot" + @"\Content\Site\imagescustomize" + Path.DirectorySeparatorChar + "logo.png", "png");
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
+            try
+            {
+                Assert.IsType<FileContentResult>(settings.DownloadImageCustomizeZip("imagescustomize.zip"));
+            }
+            finally
+            {
+                global::ZentaVik.HostEnvironmentAccessor.Configure(site);
+                Directory.Delete(root, true);
+            }
         }
     }
 }
