@@ -103,26 +103,53 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("Invalid data", backOffice.SavePackageBackOfficeMaster(new PackageBackOfficeMaster()));
         }
 
-        [Fact]
-        public void TheCustomizedImagesDownloadZipsTheImagesFolder()
+        /// <summary>Runs the action with the site's content root at a new folder, which it is given and which is removed afterwards.</summary>
+        private static void InNewContentRoot(Action<string> run)
         {
-            var settings = Admin<SettingsController>();
             var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
-            string root = Path.Combine(Path.GetTempPath(), "zendefen-zip-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            // the folders as the controller names them, with Windows separators
-            Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site");
-            Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site\imagescustomize");
-            File.WriteAllText(root + "wwwroot" + @"\Content\Site\imagescustomize" + Path.DirectorySeparatorChar + "logo.png", "png");
+            string root = Path.Combine(Path.GetTempPath(), "zendefen-admin-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
             global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
             try
             {
-                Assert.IsType<FileContentResult>(settings.DownloadImageCustomizeZip("imagescustomize.zip"));
+                run(root);
             }
             finally
             {
                 global::ZentaVik.HostEnvironmentAccessor.Configure(site);
                 Directory.Delete(root, true);
             }
+        }
+
+        [Fact]
+        public void TheCustomizedImagesDownloadZipsTheImagesFolder()
+        {
+            var settings = Admin<SettingsController>();
+            InNewContentRoot(root =>
+            {
+                // the folders as the controller names them, with Windows separators
+                Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site");
+                Directory.CreateDirectory(root + "wwwroot" + @"\Content\Site\imagescustomize");
+                File.WriteAllText(root + "wwwroot" + @"\Content\Site\imagescustomize" + Path.DirectorySeparatorChar + "logo.png", "png");
+
+                Assert.IsType<FileContentResult>(settings.DownloadImageCustomizeZip("imagescustomize.zip"));
+            });
+        }
+
+        [Fact]
+        public void APobedaImportWithAnEmptyDateKeepsTheStoredRoutes()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            var settings = Admin<SettingsController>();
+            byte[] csv = System.Text.Encoding.UTF8.GetBytes("BeginDate,EndDate,DepartureDOW,DepartureStation,ArrivalStation,FlightNumber\n2026-01-01,2026-03-31,1234567,VKO,LED,DP101\n,2026-03-31,1234567,VKO,AER,DP102\n");
+            var file = new FormFile(new MemoryStream(csv), 0, csv.Length, "file", "pobeda.csv");
+            settings.Request.Form = new FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>(), new FormFileCollection { file });
+            InNewContentRoot(root =>
+            {
+                settings.ImportSupplierLocation_Pobeda(file);
+
+                Assert.DoesNotContain(sql.Calls, c => c.Sql.Contains("Sp_DeleteSupplierData_Pobeda"));
+            });
         }
     }
 }
