@@ -151,5 +151,18 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.DoesNotContain(sql.Calls, c => c.Sql.Contains("Sp_DeleteSupplierData_Pobeda"));
             });
         }
+
+        [Fact]
+        public void FormsThatFailValidationComeBackWithTheirLists()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            var udid = Admin<UDIDMasterController>();
+            udid.ModelState.AddModelError("UDIDValue", "The UDIDValue field is required.");
+            var terms = Admin<TermsAndCondition>();
+            terms.ModelState.AddModelError("TermsContent", "The TermsContent field is required.");
+
+            Assert.NotNull(Assert.IsType<ViewResult>(udid.SaveUDIDMaster(new UDIDMasterModel())).ViewData["Corporate"]);
+            Assert.NotNull(Assert.IsType<ViewResult>(terms.ManaageTermsAndCondition(new TermsAndConditionModel())).ViewData["VisaTypelst"]);
+        }
     }
 }
