@@ -64,5 +64,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
             // the Confirmation page posts TempData's PaymentSuccess, empty when no gateway answer came back
             Assert.Equal("Fail", home.ConfirmationProcessing("", En_PaymentType.CreditCard.ToString()));
         }
+
+        [Fact]
+        public void ANewUserHasItsRoleOnceCreated()
+        {
+            var role = new Microsoft.AspNetCore.Identity.IdentityRole { Id = "r1", Name = "Traveler", NormalizedName = "TRAVELER" };
+            using var sql = new SqlServerListener(role);
+            using var scope = factory.Services.CreateScope();
+            var identityStore = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            identityStore.Database.SetConnectionString(sql.ConnectionString);
+            sql.Models.Add(identityStore.GetService<IDesignTimeModel>().Model);
+            var http = SessionContext.Start(scope.ServiceProvider);
+            var users = ActivatorUtilities.CreateInstance<UserController>(scope.ServiceProvider);
+            users.ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "Admin" }), new ControllerActionDescriptor()));
+
+            users.CreateNewUser(new global::TalviNex.Users.UsersModel { UserName = "ann", Email = "ann@example.com", Password = "N3w-pass!" }, En_CustomerTypes.Traveler);
+
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [AspNetUserRoles]"));
+        }
     }
 }
