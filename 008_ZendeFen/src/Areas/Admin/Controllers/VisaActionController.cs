@@ -213,6 +213,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// <summary>
         /// Same "true" or error-text contract as the activation toggle.
         /// </summary>
+        [HttpPost]
         public string DeleteVisaAction(int Id)
         {
             try
