@@ -217,6 +217,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
         }
 
+        [HttpPost]
         public string DeleteVisaDocumentCategory(int Id)
         {
             try
