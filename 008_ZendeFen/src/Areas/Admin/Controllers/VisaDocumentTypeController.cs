@@ -197,6 +197,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
         }
 
+        [HttpPost]
         public string DeleteVisaDocumentType(int Id)
         {
             try
