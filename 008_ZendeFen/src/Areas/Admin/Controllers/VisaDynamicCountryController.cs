@@ -139,6 +139,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
         }
 
+        [HttpPost]
         public string DeleteDynamicCountry(int ServiceRuleId)
         {
             try
