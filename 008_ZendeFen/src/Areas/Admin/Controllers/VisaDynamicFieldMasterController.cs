@@ -217,6 +217,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 return ex.Message.ToString();
             }
         }
+        [HttpPost]
         public string DeleteDynamicField(int VisaFieldId)
         {
             try
