@@ -136,6 +136,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// <summary>
         /// Like the status change, this returns "true" or the error message as plain text.
         /// </summary>
+        [HttpPost]
         public string DeleteVisaGroupType(int Id)
         {
             try
