@@ -236,6 +236,7 @@ namespace ZendeFen.Areas.Admin.Controllers
           }
       }
 
+      [HttpPost]
       public string DeleteServiceRule(int ServiceRuleId)
       {
           try
