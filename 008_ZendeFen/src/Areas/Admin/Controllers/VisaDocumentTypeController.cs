@@ -331,10 +331,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             {
                 // Maps each DocumentTypeMappingResult onto the CSV column layout.
                 csv.Configuration.ClassMapping<CSV_visaDocumentTypeMappingResult, DocumentTypeMappingResult>();
-                foreach (var report in data)
-                {
-                    csv.WriteRecord(report);
-                }
+                csv.WriteRecords(data);
 
                 // Flush pushes buffered text into the stream first. Without it, ToArray could
                 // return a truncated or empty file.
