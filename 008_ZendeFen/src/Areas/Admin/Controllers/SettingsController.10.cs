@@ -174,7 +174,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     // A file part that is present but has zero bytes is refused, and the save
                     // stops here. Files written by earlier uploads in this request stay on disk,
                     // and no settings are saved.
-                    if (UploadSampleImage.Length > 0)
+                    if (UploadSampleImage.Length > 0 && !VisaDynamicFieldMasterController.IsBlockedSampleFile(LogoFileName))
                     {
                         // Builds the wwwroot\SampleFile\VisaDocuments path with backslash
                         // separators. The literal is stripped of "~" and converted from "/" to
@@ -211,7 +211,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     LogoFileName = DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "");
                     LogoFileName = LogoFileName + "_" + UploadedFileName(UploadPassportSampleImage);
 
-                    if (UploadPassportSampleImage.Length > 0)
+                    if (UploadPassportSampleImage.Length > 0 && !VisaDynamicFieldMasterController.IsBlockedSampleFile(LogoFileName))
                     {
                         string _Path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/SampleFile/VisaDocuments".Replace("~", "").Replace("/", "\\");
                         string _fname_doc1 = _Path + "\\" + LogoFileName;
@@ -237,7 +237,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     LogoFileName = DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "");
                     LogoFileName = LogoFileName + "_" + UploadedFileName(UploadChildDOBCertificate);
 
-                    if (UploadChildDOBCertificate.Length > 0)
+                    if (UploadChildDOBCertificate.Length > 0 && !VisaDynamicFieldMasterController.IsBlockedSampleFile(LogoFileName))
                     {
                         string _Path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/SampleFile/VisaDocuments".Replace("~", "").Replace("/", "\\");
                         string _fname_doc1 = _Path + "\\" + LogoFileName;
@@ -262,7 +262,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     LogoFileName = DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "");
                     LogoFileName = LogoFileName + "_" + UploadedFileName(UploadChildParentPassport);
 
-                    if (UploadChildParentPassport.Length > 0)
+                    if (UploadChildParentPassport.Length > 0 && !VisaDynamicFieldMasterController.IsBlockedSampleFile(LogoFileName))
                     {
                         string _Path = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/SampleFile/VisaDocuments".Replace("~", "").Replace("/", "\\");
                         string _fname_doc1 = _Path + "\\" + LogoFileName;
