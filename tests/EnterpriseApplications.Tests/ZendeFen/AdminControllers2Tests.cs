@@ -15,7 +15,7 @@ using ZendeFen.Areas.Admin.Controllers;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, bookings report), the data layer at a listener.</summary>
+    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, bookings and visa service fee reports), the data layer at a listener.</summary>
     [Collection("ZentaVik static state")]
     public class AdminControllers2Tests : HostedSiteTests
     {
@@ -163,6 +163,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             Assert.NotNull(Assert.IsType<ViewResult>(udid.SaveUDIDMaster(new UDIDMasterModel())).ViewData["Corporate"]);
             Assert.NotNull(Assert.IsType<ViewResult>(terms.ManaageTermsAndCondition(new TermsAndConditionModel())).ViewData["VisaTypelst"]);
+        }
+
+        [Fact]
+        public void TheServiceFeeReportIsWrittenWithAHeaderAndOneLinePerRow()
+        {
+            using var sql = new SqlServerListener(
+                new sp_GetAllServiceFeeReportForVisaResult { CompanyName = "Alpha", Country = "AE", Cost = 10 },
+                new sp_GetAllServiceFeeReportForVisaResult { CompanyName = "Beta", Country = "AE", Cost = 20 }).ForDataLayer();
+            InNewContentRoot(root =>
+            {
+                Admin<VisaServiceFeeController>().GenerateServiceFeeReportAsync("AE").GetAwaiter().GetResult();
+
+                string[] lines = File.ReadAllLines(Assert.Single(Directory.GetFiles(Path.Combine(root, "wwwroot", "Uploads", "ServiceFeeReport"))));
+                Assert.Equal(3, lines.Length);
+                Assert.StartsWith("CompanyGroup,", lines[0]);
+                Assert.Contains("Alpha", lines[1]);
+                Assert.Contains("Beta", lines[2]);
+            });
         }
     }
 }
