@@ -7,13 +7,14 @@ using Microsoft.Extensions.Hosting.Internal;
 using System.Drawing;
 using System.Drawing.Imaging;
 using TalviNex;
+using TalviNex.AdminModel;
 using TalviNex.Blog;
 using Xunit;
 using ZendeFen.Areas.Admin.Controllers;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>Back-office edits that replace a record's image with a new upload, the data layer at a listener.</summary>
+    /// <summary>Back-office edits that replace a record's image with a new upload or add one, the data layer at a listener.</summary>
     [Collection("ZentaVik static state")]
     public class AdminUploadTests : HostedSiteTests
     {
@@ -104,6 +105,30 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
                 var update = Assert.Single(sql.Calls, c => c.Sql.Contains("UPDATE [BranchMaster]"));
                 Assert.Contains(update.Values.Values, v => v is string name && name.StartsWith("logo_Eng"));
+            });
+        }
+
+        [Fact]
+        public void DocumentCategoriesOfOneNameButDifferentTypesKeepTheirOwnSampleImages()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            InNewContentRoot(root =>
+            {
+                var passport = new VisaDocumentCategoryModel { DocumentType = "Passport", DocumentName = "Copy", IsActive = true };
+                var photo = new VisaDocumentCategoryModel { DocumentType = "Photo", DocumentName = "Copy", IsActive = true };
+                foreach (var (category, bytes) in new[] { (passport, new byte[] { 1 }), (photo, new byte[] { 2 }) })
+                {
+                    // a listener of its own for each: the listener does not read the duplicate checks' UPPER(TRIM()) terms
+                    using var sql = new SqlServerListener().ForDataLayer();
+                    var http = SessionContext.Start(factory.Services.CreateScope().ServiceProvider);
+                    http.Request.Form = new FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>());
+                    SessionContext.Controller<VisaDocumentCategoryController>(http, "Admin").SaveVisaDocumentCategory(category, new FormFile(new MemoryStream(bytes), 0, 1, "SampleAttachmentFile", "sample.png"));
+                }
+
+                // the sample images' folder as the controller writes it, with Windows separators
+                string folder = root + "wwwroot" + @"\SampleFile\VisaDocuments";
+                Assert.Equal(new byte[] { 1 }, File.ReadAllBytes(Path.Combine(folder, passport.SampleAttachment)));
+                Assert.Equal(new byte[] { 2 }, File.ReadAllBytes(Path.Combine(folder, photo.SampleAttachment)));
             });
         }
     }
