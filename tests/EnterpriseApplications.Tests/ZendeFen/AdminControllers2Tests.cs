@@ -15,7 +15,7 @@ using ZendeFen.Areas.Admin.Controllers;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, bookings and visa service fee reports), the data layer at a listener.</summary>
+    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, forms that fail validation, bookings and visa service fee reports), the data layer at a listener.</summary>
     [Collection("ZentaVik static state")]
     public class AdminControllers2Tests : HostedSiteTests
     {
@@ -160,9 +160,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
             udid.ModelState.AddModelError("UDIDValue", "The UDIDValue field is required.");
             var terms = Admin<TermsAndCondition>();
             terms.ModelState.AddModelError("TermsContent", "The TermsContent field is required.");
+            var link = Admin<VisaActionController>();
+            link.ModelState.AddModelError("TargetVisaType", "The TargetVisaType field is required.");
+            var group = Admin<VisaGroupTypeController>();
+            group.ModelState.AddModelError("GroupName", "The GroupName field is required.");
 
             Assert.NotNull(Assert.IsType<ViewResult>(udid.SaveUDIDMaster(new UDIDMasterModel())).ViewData["Corporate"]);
             Assert.NotNull(Assert.IsType<ViewResult>(terms.ManaageTermsAndCondition(new TermsAndConditionModel())).ViewData["VisaTypelst"]);
+            var linkForm = Assert.IsType<ViewResult>(link.SaveVisaAction(new VisaActionModel()));
+            Assert.NotNull(linkForm.ViewData["VisaTypeList"]);
+            Assert.NotNull(linkForm.ViewData["TargetVisaType"]);
+            Assert.NotNull(Assert.IsType<ViewResult>(group.SaveVisaGroupType(new VisaGroupTypeModel())).ViewData["AvailableCountryList"]);
         }
 
         [Fact]
