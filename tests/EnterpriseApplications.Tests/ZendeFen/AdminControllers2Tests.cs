@@ -15,7 +15,7 @@ using ZendeFen.Areas.Admin.Controllers;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, forms that fail validation, bookings and visa service fee reports), the data layer at a listener.</summary>
+    /// <summary>Back-office saves and exports (insurance rules, pages, proxy users, package stock and groups, forms that fail validation, bookings, visa document type and service fee reports), the data layer at a listener.</summary>
     [Collection("ZentaVik static state")]
     public class AdminControllers2Tests : HostedSiteTests
     {
@@ -189,6 +189,21 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.Contains("Alpha", lines[1]);
                 Assert.Contains("Beta", lines[2]);
             });
+        }
+
+        [Fact]
+        public void TheDocumentTypeReportDownloadHasAHeaderAndOneLinePerRow()
+        {
+            var run = Guid.NewGuid();
+            using var sql = new SqlServerListener(
+                new DocumentTypeReportLog { ID = 1, GUID = run, Status = "Completed" },
+                new DocumentTypeMappingResult { GUID = run, DocumentName = "Passport", Status = "Mapped" },
+                new DocumentTypeMappingResult { GUID = run, DocumentName = "Photo", Status = "Mapped" }).ForDataLayer();
+
+            var file = Assert.IsType<FileContentResult>(Admin<VisaDocumentTypeController>().DownloadLastCompletedDocumentTypeReport());
+
+            string[] lines = new StreamReader(new MemoryStream(file.FileContents)).ReadToEnd().TrimEnd().Split("\r\n");
+            Assert.Equal(new[] { "Document Name", "Passport", "Photo" }, lines.Select(l => l.Split(',')[0]));
         }
     }
 }
