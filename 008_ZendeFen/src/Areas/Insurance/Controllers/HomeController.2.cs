@@ -42,6 +42,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 pcontent1 = pcontent1.Replace("/Content", "../../Content");
                 pcontent1 = pcontent1.Replace("/Scripts", "../../Scripts");
                 pcontent1 = pcontent1.Replace("responsive.css", "responsiveNotUse.css");
+                pcontent1 = ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent1);
                 string Filepath1 = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "~/PDF".Replace("~", "").Replace("/", "\\") + "\\" + objRQ.NewBookingId.ToString() + ".pdf";
                 if (!System.IO.File.Exists(Filepath1))
                 {
