@@ -113,7 +113,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 {
                     if (HttpContext.Session.GetString(TalviNex.En_Session.BQ_MiddleCartPax.ToString()) != null)
                     {
-                        VALDEDOR.Classes.SavePrintHtmlPdf.SaveToHtml(pcontent2, "~/Itinerary/MasterPNRTransections", objRQ.SearchId + "_" + objRQ.NewBookingId, false, TalviNex.En_DocumentName.Itinerary);
+                        VALDEDOR.Classes.SavePrintHtmlPdf.SaveToHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent2), "~/Itinerary/MasterPNRTransections", objRQ.SearchId + "_" + objRQ.NewBookingId, false, TalviNex.En_DocumentName.Itinerary);
                         if (objRQ.SendMailForItinerary)
                         {
                             TalviNex.ItineraryCart.ItineraryCart itineraryCart = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryCart>(TalviNex.En_Session.BQ_MiddleCartRQ.ToString());
@@ -167,7 +167,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                     }
                 }
 
-                VALDEDOR.Classes.SavePrintHtmlPdf.SaveToHtml(pcontent1, "~/PDF", objRQ.SearchId + "_" + objRQ.NewBookingId, true, documentType);
+                VALDEDOR.Classes.SavePrintHtmlPdf.SaveToHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent1), "~/PDF", objRQ.SearchId + "_" + objRQ.NewBookingId, true, documentType);
 
                 #endregion
                 string URL = Request.Scheme + System.Uri.SchemeDelimiter + Request.Host.ToString();
