@@ -120,7 +120,7 @@ public partial class HomeController
     {
         Visa_Search_RQ objVisa_Search_RQ = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.Visa_Search_RQ.ToString());
         string fileName = objVisa_Search_RQ.SearchId + "_" + objVisa_Search_RQ.NewBookingId;
-        SavePrintHtmlPdf.SaveToHtml(pcontent1.Replace("responsive.css", "responsiveNotUse.css"), "~/PDF", fileName, true, En_DocumentName.VISA);
+        SavePrintHtmlPdf.SaveToHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent1.Replace("responsive.css", "responsiveNotUse.css")), "~/PDF", fileName, true, En_DocumentName.VISA);
         SavePrintHtmlPdf.HtmlToPdf_Dll(Request.Scheme + Uri.SchemeDelimiter + Request.Host + "/PDF/" + fileName + ".html", "~/PDF", fileName);
         return Json("success");
     }
