@@ -148,6 +148,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                 {
                     pcontent1 = pcontent1.Replace("class='print_bg'", "").Replace(@"/Content", serverPath + @"/Content").Replace(@"/Scripts", serverPath + @"/Scripts").Replace(@"/signalr", serverPath + @"/signalr").Replace(@"/SignalR", serverPath + @"/SignalR").Replace("responsive.css", "responsiveNotUse.css").
                         Replace(@"/content", serverPath + @"/content");
+                    pcontent1 = ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent1);
                 }
                 var itineraryCart = SessionHelper.GetObjectFromJson<ItineraryCart>(En_Session.ItineraryCart.ToString());
                 SavePrintHtmlPdf.SaveToHtml(pcontent1, "~/Itinerary/MasterPNR", itineraryCart.MasterPNRNo.ToString(), false, En_DocumentName.Itinerary);
