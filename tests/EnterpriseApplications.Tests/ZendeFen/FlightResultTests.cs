@@ -66,5 +66,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(160, page.PageResult.First().NetPrice);
             Assert.Equal(111, page.PageResult.Last().NetPrice);
         }
+
+        [Fact]
+        public void AnInhouseAgentsGrossTaxOnTheTravellersPageIsChargedForEachPassengerOfTheType()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            using var sql = new SqlServerListener().ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            FlightHome home = Controller(scope);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.LoginUserGroup.ToString(), new UserGroup { InhouseAgent = true });
+            AirResult result = Result(1, En_Provider.TravelPort.ToString(), 240);
+            result.PriceInfo = new[] { new PriceInfo { PaxType = En_PaxType.ADT.ToString(), PaxQty = 2, EquivPrice = 100, TaxFee = 20 } };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightResult.ToString(), new List<AirResult> { result });
+
+            home.AddGrossTaxOnTravellers(10, "+", "10");
+
+            AirResult taxed = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FlightResult.ToString()).Single();
+            Assert.Equal(260, taxed.PriceInfo.Single().NetPrice);
+            Assert.Equal(260, taxed.NetPrice);
+        }
     }
 }
