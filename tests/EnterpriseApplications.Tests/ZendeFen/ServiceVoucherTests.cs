@@ -1,0 +1,46 @@
+using EnterpriseApplications.Tests.ZentaVik;
+using MELTAFEN.Models;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting.Internal;
+using Xunit;
+using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+
+namespace EnterpriseApplications.Tests.ZendeFen
+{
+    /// <summary>A booking's service voucher attachments (Booking HomeController), the vouchers at a SQL Server listener and their files under a temporary content root.</summary>
+    [Collection("ZentaVik static state")]
+    public class ServiceVoucherTests : HostedSiteTests
+    {
+        public ServiceVoucherTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
+        {
+        }
+
+        [Fact]
+        public void ADeletedAttachmentsFileIsRemovedWhereTheUploadPutIt()
+        {
+            Settings();
+            string root = Path.Combine(Path.GetTempPath(), "m76-service-vouchers-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
+            // where UploadDocumentAttachment writes the file it saves as DocumentPath
+            string file = root + @"wwwroot\ServiceVourchers\" + "VourcherAttachment_12_345.pdf";
+            File.WriteAllText(file, "voucher");
+            var before = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
+            try
+            {
+                using var sql = new SqlServerListener(new PackageServiceVourcher { PackVoucherId = 3, BookingId = 12, DocumentName = "Hotel voucher", DocumentPath = "VourcherAttachment_12_345.pdf" }).ForDataLayer();
+                var booking = SessionContext.Controller<global::ZendeFen.Areas.Booking.Controllers.HomeController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Booking");
+
+                booking.DeleteVourcherAttachment(3);
+
+                Assert.False(File.Exists(file));
+            }
+            finally
+            {
+                global::ZentaVik.HostEnvironmentAccessor.Configure(before);
+                Directory.Delete(root, true);
+            }
+        }
+    }
+}
