@@ -85,5 +85,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(260, taxed.PriceInfo.Single().NetPrice);
             Assert.Equal(260, taxed.NetPrice);
         }
+
+        [Fact]
+        public void ChoosingAnExistingOptionOfADependentDropdownLeavesTheOtherOptionsAsTheyAre()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            using var sql = new SqlServerListener(
+                new QCAttribute { AttributeId = 1, CaptionName = "Department", CaptionType = "Dropdown", CorporateId = 12 },
+                new QCAttribute { AttributeId = 2, CaptionName = "Cost centre", CaptionType = "DependentDropdown", AllowNewEntry = true, DependentUDID = 1, CorporateId = 12 },
+                new DynamicUDIDMaster { RuleId = 1, Corporate = "12", UDID = 1, UDIDValue = "Sales", UDIDSET = 2, UDIDSETValue = "CC-100" },
+                new DynamicUDIDMaster { RuleId = 2, Corporate = "12", UDID = 1, UDIDValue = "Sales", UDIDSET = 2, UDIDSETValue = "CC-200" }).ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            FlightHome home = Controller(scope);
+            var form = new Microsoft.AspNetCore.Http.FormCollection(new Dictionary<string, Microsoft.Extensions.Primitives.StringValues>
+            {
+                ["qcchk_Id_1"] = "1", ["qcchk_Value_1"] = "Sales", ["qcchk_Id_2"] = "2", ["qcchk_Value_2"] = "CC-200",
+            });
+
+            string saved = home.QCCheckAttributeSave(form);
+
+            Assert.DoesNotContain(sql.Calls, c => c.Sql.Contains("DynamicUDIDMaster"));
+            Assert.Equal("Success", saved);
+        }
     }
 }
