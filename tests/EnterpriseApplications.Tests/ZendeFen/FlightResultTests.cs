@@ -107,5 +107,20 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.DoesNotContain(sql.Calls, c => c.Sql.Contains("DynamicUDIDMaster"));
             Assert.Equal("Success", saved);
         }
+
+        [Fact]
+        public void ThePnrPageAfterAnIssueOpensWithoutAChosenFlightWithTheGeneralTitles()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            using var sql = new SqlServerListener().ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            FlightHome home = Controller(scope);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.WaitingProcessPnrInfo.ToString(), new global::TalviNex.SabreWebservices.Air.PNR_info { Passenger_List = new List<global::TalviNex.SabreWebservices.Air.Passenger>() });
+
+            Assert.NotNull(home.OpenPNRAftrerIssueTicket());
+
+            Assert.Null(home.ViewBag.PNRNo);
+            Assert.NotNull(home.ViewBag.Title);
+        }
     }
 }
