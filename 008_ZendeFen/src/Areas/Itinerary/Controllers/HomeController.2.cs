@@ -73,7 +73,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                                 // If AirResultFromTo is an empty list,
                                                 // FirstOrDefault returns null and this line throws.
                                                 // The catch below then handles it, and the item
-                                                // still goes on to the shared rendering.
+                                                // is skipped.
                                                 if (objAirResult.AirResultFromTo.FirstOrDefault().FlightDetails == null)
                                                 {
                                                     TempData["errormsg"] = Resources.GetResourceString("This PNR is Cancelled.");
@@ -91,9 +91,11 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                     }
                                     catch (Exception)
                                     {
-                                        // After a failed read this overload runs first, and the
-                                        // token-based release below still follows it.
+                                        // After a failed read this overload runs first, then the
+                                        // token-based release, and the item is skipped.
                                         ObbeMex.Air.SessionAllocateWS.UpdateSessionState(false);
+                                        ObbeMex.Air.SessionAllocateWS.UpdateSessionState(objSession.SecurityToken, false, "");
+                                        continue;
                                     }
                                     ObbeMex.Air.SessionAllocateWS.UpdateSessionState(objSession.SecurityToken, false, "");
                                     break;
