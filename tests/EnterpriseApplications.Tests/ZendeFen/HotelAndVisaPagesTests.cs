@@ -161,6 +161,20 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("<input type=\"hidden\" name=\"selectedProduct\" value=\"TravelSmart\" />", await quotes.Content.ReadAsStringAsync());
         }
 
+        [Fact]
+        public async Task ANewInsuranceSearchIsCheckedBeforeItsQuotes()
+        {
+            using var listener = new TestListener();
+            var call = listener.Answer(@"[{""ProductName"":""TravelSmart"",""BasePrice"":50.0}]", "application/json");
+            var client = Site(("AXA_IsActive", "1"), ("AXA_URL", listener.Url + "axa"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS[0].CountryCode = "AE";
+
+            // AXA takes no senior on a trip into the portal's own country.
+            string search = await Text(client.GetAsync("/Insurance/Search/Index?ResidenceCountry=GB&DestinationCountry=AE&ADT=1&CHD=0&SEN=1"));
+            Assert.Equal("Ins.Error.InboundSenior", await Text(client.PostAsync("/Insurance/Home/Search", Typed(search, ("DepartureDate", "2027-01-10"), ("ReturnDate", "2027-01-20")))));
+            Assert.False(call.IsCompleted);
+        }
+
         [Theory]
         [InlineData(false, "London, LHR")]
         [InlineData(true, "London (LHR)")]
