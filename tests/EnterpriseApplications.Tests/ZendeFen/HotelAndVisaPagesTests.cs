@@ -90,6 +90,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("\"FirstName\":\"Omar\"", seen[3].Body);
         }
 
+        [Fact]
+        public async Task AVisitorsCardPaymentUnderTheParentPaymentModeGoesToTheGateway()
+        {
+            using var listener = new TestListener();
+            listener.Answer(4, (call, body) => Hotel(listener.Url, call.Request.Url.AbsolutePath, body), "application/json");
+            var client = Site(("DOTW_IsActive", "0"), ("ViaCom_IsActive", "1"), ("ViaCom_URL", listener.Url), ("Telr_URL", listener.Url + "order.json"), ("BackOffice_ParentPaymentGateway", "1"));
+            await HotelChosen(client);
+
+            Assert.Equal("{\"SuccessPaymentGateWayUrl\":\"/PaymentGateway/Service\"}", await Guests(client));
+        }
+
         [Theory]
         [InlineData(false)]
         [InlineData(true)]
