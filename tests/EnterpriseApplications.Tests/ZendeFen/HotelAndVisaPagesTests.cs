@@ -18,6 +18,8 @@ using Xunit;
 using ZendeFen.Data;
 using ZendeFen.Models;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
+using EnterpriseApplications.Tests.ZentaVik;
+using InsuranceHome = ZendeFen.Areas.Insurance.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
@@ -184,6 +186,30 @@ namespace EnterpriseApplications.Tests.ZendeFen
             string search = await Text(client.GetAsync("/Insurance/Search/Index?ResidenceCountry=GB&DestinationCountry=AE&ADT=1&CHD=0&SEN=1"));
             Assert.Equal("Ins.Error.InboundSenior", await Text(client.PostAsync("/Insurance/Home/Search", Typed(search, ("DepartureDate", "2027-01-10"), ("ReturnDate", "2027-01-20")))));
             Assert.False(call.IsCompleted);
+        }
+
+        [Fact]
+        public void TheTakafulPolicyOfABookingIsMadeUnderItsSearchAndBookingIds()
+        {
+            using var listener = new TestListener();
+            listener.Answer("<html><body><p>Policy</p></body></html>", "text/html");
+            Site(("AWSS3_OptionalUrl", listener.Url.TrimEnd('/')));
+            using var scope = site.Services.CreateScope();
+            var home = SessionContext.Controller<InsuranceHome>(SessionContext.Start(scope.ServiceProvider), "Insurance");
+            var started = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
+            string root = Path.Combine(Path.GetTempPath(), "zendefen-takaful") + Path.DirectorySeparatorChar;
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = root });
+            try
+            {
+                // The booking's mail asks for it as "<SearchId>_<NewBookingId>".
+                Assert.True(home.IxdalinGenratePolicy_Pdf("5_12"));
+                Assert.True(File.Exists(Path.Combine(root, "wwwroot", "InsurancePDF", "5_12.pdf")));
+            }
+            finally
+            {
+                global::ZentaVik.HostEnvironmentAccessor.Configure(started);
+            }
         }
 
         [Theory]
