@@ -242,6 +242,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task AVisitorFromABlockedAddressIsSentAwayRatherThanOnToTheLoginPage()
+        {
+            var client = Site("SA", new Usp_IsIpAddress_BlockedResult { Result = true });
+            client.DefaultRequestHeaders.Add("X-Forwarded-For", "10.1.2.3");
+
+            var page = await client.GetAsync("/Flight/Home/Index");
+
+            Assert.Equal("http://www.google.co.in/", page.Headers.Location.OriginalString);
+        }
+
+        [Fact]
         public async Task ACorporateConsultantOnAPageNotServedWithB2COffReachesTheSitesLogOff()
         {
             var client = Site("CRC", new Corporate { CorporateId = 5 }, new vw_Corporate { CorporateId = 5 }, new UserTypes { UserTypeId = 1, UserTypeName = "Admin" });
