@@ -397,10 +397,10 @@ namespace ZendeFen.Controllers
                                                                             if (count == 1)
                                                                             {
                                                                                 // The email must be word characters, dots or
-                                                                                // hyphens, then "@", then a domain whose suffix
-                                                                                // parts are two or three characters long. A null
+                                                                                // hyphens, then "@", then a domain whose last
+                                                                                // part is at least two characters long. A null
                                                                                 // email fails here as well.
-                                                                                Regex reg = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.(\\w){2,3})+)$");
+                                                                                Regex reg = new Regex("^([\\w\\.\\-]+)@([\\w\\-]+)((\\.[\\w\\-]+)*\\.(\\w){2,})$");
                                                                                 Match match = reg.Match(pass.Email);
                                                                                 if (match.Success == true)
                                                                                 {
