@@ -170,9 +170,8 @@ namespace ZendeFen.Controllers
                                             string Search_Result = "";
                                             // Search is expected to place its results in session
                                             // under AirSearchResult. Any reply other than
-                                            // "success" (case ignored) leaves the response
-                                            // untouched, so the caller gets the default response
-                                            // with no error entry.
+                                            // "success" (case ignored) is sent back as 103 with
+                                            // the reply as its message.
                                             Search_Result = HC.Search(search);
                                             if (Search_Result.ToLower() == "success")
                                             {
@@ -1029,6 +1028,15 @@ namespace ZendeFen.Controllers
                                                     ErrorMessage.Add("ErrorMessage", EX.Message);
                                                     response.Errors.Add(ErrorMessage);
                                                 }
+                                            }
+                                            else
+                                            {
+                                                Dictionary<string, object> ErrorMessage = new Dictionary<string, object>();
+                                                response.IsSuccess = false;
+                                                response.StatusCode = 103;
+                                                response.Errors = new List<object>();
+                                                ErrorMessage.Add("ErrorMessage", Search_Result);
+                                                response.Errors.Add(ErrorMessage);
                                             }
                                         }
                                     }
