@@ -387,5 +387,26 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Contains("P1234567", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookPaxDetails]")).Values.Values);
             Assert.Contains("331", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [BookingSegment]")).Values.Values);
         }
+
+        [Theory]
+        [InlineData("HoldBookingFlight")]
+        [InlineData("BookFlight")]
+        public async Task APartnersBookingWhoseSearchIdIsNotANumberIsAnsweredWith104AndTheReason(string action)
+        {
+            var client = Site("TAD");
+            (user.AuthenticationKey, user.WebService_IpAddress) = ("key-1", "10.0.0.9");
+            Settings(("Currency_Default", "AED"), ("WebService_IsActive", "1"));
+            var request = new HttpRequestMessage(HttpMethod.Post, "/api/TravelApi/" + action) { Content = new StringContent(@"{""FlightItineraries"":{""SearchId"":""four"",""SuppCode"":""Kiwi"",""FlightType"":""OneWay""},
+                ""Passengers"":[{""Type"":""ADT"",""FirstName"":""Ann"",""SurName"":""Lee"",""Email"":""ann@example.com""}]}", Encoding.UTF8, "application/json") };
+            request.Headers.Add("UserName", "ann");
+            request.Headers.Add("Password", "Pass-1234");
+            request.Headers.Add("AuthenticationKey", "key-1");
+            request.Headers.Add("X-Forwarded-For", "10.0.0.9");
+
+            var answer = JObject.Parse(await (await client.SendAsync(request)).Content.ReadAsStringAsync());
+
+            Assert.Equal((false, 104), ((bool)answer["IsSuccess"], (int)answer["StatusCode"]));
+            Assert.False(string.IsNullOrEmpty((string)answer["Errors"][0]["ErrorMessage"]));
+        }
     }
 }
