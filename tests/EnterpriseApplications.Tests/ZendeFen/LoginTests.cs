@@ -79,6 +79,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task AWrongPasswordOfAnUnapprovedUserShowsTheLoginWithTheLockedMessage()
+        {
+            var client = Site("TAD");
+            identity.IsApproved = false;
+
+            var login = await client.PostAsync("/Login", Form("ann", "Wrong-1234"));
+
+            Assert.Contains("user is Locked due to invalid attempts", await login.Content.ReadAsStringAsync());
+        }
+
+        [Fact]
         public async Task ThePasswordFormSendsTheSignedOutToLoginAndShowsItsMessages()
         {
             var client = Site("SA");
@@ -313,6 +324,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
         private SqlServerListener sql;
         private WebApplicationFactory<Program> site;
         private vw_Users user;
+        private CoreIdentityUser identity;
 
         /// <summary>The site on a SQL Server listener that holds the user "ann" (password Pass-1234, the view row in user) of the group stored as group, and the rows more; its client keeps the cookies.</summary>
         private HttpClient Site(string group, params object[] more)
@@ -320,7 +332,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Settings(("Currency_Default", "AED"));
             OBVATOStaticData.IsInitialized = true;
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings() };
-            var identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
+            identity = new CoreIdentityUser { Id = Guid.NewGuid().ToString(), UserName = "ann", NormalizedUserName = "ANN", SecurityStamp = "s", IsApproved = true };
             identity.PasswordHash = new PasswordHasher<CoreIdentityUser>().HashPassword(identity, "Pass-1234");
             sql = new SqlServerListener(new object[] { identity, new User { UserId = 7, UserGroupid = 3, CreatedOn = DateTime.Today }, new UserGroup { Usergroupid = 3, GroupType = group },
                 user = new vw_Users { UserId = 7, UserUniqueId = Guid.Parse(identity.Id), UserName = "ann", CorporateId = 0, FirstName = "Ann", DOB = new DateTime(1990, 5, 17) } }.Concat(more).ToArray());
