@@ -105,6 +105,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task APasswordChangePostedWhenOnlyTheSignInCookieIsLeftGoesToLogOff()
+        {
+            var client = Site("SA");
+            var login = await SignIn(client);
+            var cookieOnly = site.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false, HandleCookies = false });
+            cookieOnly.DefaultRequestHeaders.Add("Cookie", login.Headers.GetValues("Set-Cookie").First(c => c.StartsWith(".AspNetCore.Identity.Application=")).Split(';')[0]);
+
+            var form = await cookieOnly.PostAsync("/Home/ProfileChangePassword", new FormUrlEncodedContent(new Dictionary<string, string> { ["OldPassword"] = "Pass-1234", ["NewPassword"] = "Pass-5678" }));
+
+            Assert.Equal("/Home/LogOff", form.Headers.Location.OriginalString);
+        }
+
+        [Fact]
         public async Task TheTravellersPageSignsInAndFillsAUserWithTheDeclaredNamesAndMvcDates()
         {
             var client = Site("SA");
