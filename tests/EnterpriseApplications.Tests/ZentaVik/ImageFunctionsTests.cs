@@ -19,6 +19,18 @@ namespace EnterpriseApplications.Tests.ZentaVik
         }
 
         [Fact]
+        public void SmallerImageIsCenteredOnTheCanvas()
+        {
+            using var original = new Bitmap(100, 100);
+            using (var g = Graphics.FromImage(original)) g.Clear(Color.Red);
+
+            using var canvas = (Bitmap)ImageFunctions.ResizeImage(original, 300, 300);
+
+            Assert.Equal(255, canvas.GetPixel(150, 150).R);
+            Assert.Equal(0, canvas.GetPixel(75, 75).A);
+        }
+
+        [Fact]
         public void ImageIsConvertedToWebpBesideIt()
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
