@@ -48,6 +48,37 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public void FlyDubaiFareQuoteWithoutTerminalsTotalsEachPassengerFare()
+        {
+            const string reply = @"<Envelope><Body><RetrieveFareQuoteResponse><RetrieveFareQuoteResult>
+                <FlightSegments><FlightSegment><LFID>11</LFID><DepartureDate>2030-05-01T08:00:00</DepartureDate>
+                  <FareTypes><FareType><FareTypeID>1</FareTypeID><FareTypeName>Lite</FareTypeName><FareInfos>
+                    <FareInfo><FareID>5</FareID><Cabin>Y</Cabin><SeatsAvailable>9</SeatsAvailable><PTCID>1</PTCID><PromotionID>0</PromotionID>
+                      <DisplayFareAmt>100</DisplayFareAmt><DisplayTaxSum>30</DisplayTaxSum><FareAmtInclTax>130</FareAmtInclTax><ApplicableTaxDetails/></FareInfo>
+                    <FareInfo><FareID>6</FareID><Cabin>Y</Cabin><SeatsAvailable>9</SeatsAvailable><PTCID>6</PTCID><PromotionID>0</PromotionID>
+                      <DisplayFareAmt>80</DisplayFareAmt><DisplayTaxSum>20</DisplayTaxSum><FareAmtInclTax>100</FareAmtInclTax><ApplicableTaxDetails/></FareInfo>
+                  </FareInfos></FareType></FareTypes>
+                  <FlightLegDetails><FlightLegDetail><PFID>21</PFID><DepartureDate>2030-05-01T08:00:00</DepartureDate></FlightLegDetail></FlightLegDetails>
+                </FlightSegment></FlightSegments>
+                <SegmentDetails><SegmentDetail><LFID>11</LFID><DepartureDate>2030-05-01T08:00:00</DepartureDate><ArrivalDate>2030-05-01T10:30:00</ArrivalDate>
+                  <Origin>DXB</Origin><Destination>KHI</Destination><FlightTime>150</FlightTime><CarrierCode>FZ</CarrierCode><AircraftType>737</AircraftType></SegmentDetail></SegmentDetails>
+                <LegDetails><LegDetail><PFID>21</PFID><DepartureDate>2030-05-01T08:00:00</DepartureDate><ArrivalDate>2030-05-01T10:30:00</ArrivalDate>
+                  <Origin>DXB</Origin><Destination>KHI</Destination><FlightTime>150</FlightTime><FlightNum>331</FlightNum><OperatingCarrier>FZ</OperatingCarrier></LegDetail></LegDetails>
+                <TaxDetails/></RetrieveFareQuoteResult></RetrieveFareQuoteResponse></Body></Envelope>";
+            var search = new AirSearch
+            {
+                PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Qty = 1 }, new PaxType { Type = En_PaxType.CHD, Qty = 1 } },
+                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "DXB", ArrivalLocation = "KHI" } }
+            };
+
+            AirResult result = Assert.Single(new global::ObbeMex.Air.Fz.Pricing(ref search).ToAirResultV1(reply));
+
+            Assert.Equal("", result.AirResultFromTo[0].FlightDetails[0].DepartureTerminal);
+            Assert.Equal(new[] { 130m, 100m }, result.PriceInfo.Select(p => p.TotalPrice));
+            Assert.Equal((180m, 50m, 230m), (result.EquivPrice, result.TaxFee, result.TotalPrice));
+        }
+
+        [Fact]
         public void SalamAirReturnQuotePricesEachPairAsItsOwnTwoLegs()
         {
             Settings(("SalamAir_Currency", "OMR"), ("SalamAir_Friendly_Baggage", "20kg"));
