@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using global::ObbeMex.Air.Cockpit;
 using global::ObbeMex.Sabre.Air.BargainFinderPlusRQ;
+using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
 using Xunit;
@@ -75,6 +76,29 @@ namespace EnterpriseApplications.Tests.ObbeMex
             PriceInfo adult = Assert.Single(result.PriceInfo);
             Assert.Equal((973m, 200m, 1173m, 2), (adult.EquivPrice, adult.TaxFee, adult.TotalPrice, adult.PaxQty));
             Assert.Equal(2346m, result.NetPrice);
+        }
+
+        private static string FlybaghdadItinerary(string refundable) => @"<PricedItinerary><AirItinerary><OriginDestinationOptions><OriginDestinationOption>
+              <FlightSegment DepartureDateTime=""2030-05-01T08:00:00+03:00"" ArrivalDateTime=""2030-05-01T11:00:00+04:00"" ResBookDesigCode=""Y"" FlightNumber=""201"">
+                <DepartureAirport LocationCode=""BGW""/><ArrivalAirport LocationCode=""DXB""/><OperatingAirline Code=""IF""/><Equipment AirEquipType=""320""/></FlightSegment>
+            </OriginDestinationOption></OriginDestinationOptions></AirItinerary>
+            <AirItineraryPricingInfo><ItinTotalFare/><PTC_FareBreakdowns><PTC_FareBreakdown><PassengerTypeQuantity Code=""ADT"" Quantity=""1""/>
+              <PassengerFare><BaseFare CurrencyCode=""USD"" Amount=""200""/><TotalFare CurrencyCode=""USD"" Amount=""250""/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns>
+              <FareInfos><FareInfo><DepartureAirport LocationCode=""BGW""/><ArrivalAirport LocationCode=""DXB""/><RuleInfo><ChargesRules>
+                <VoluntaryChanges VolChangeInd=""false""/><VoluntaryRefunds VolChangeInd=""" + refundable + @"""/></ChargesRules></RuleInfo></FareInfo></FareInfos>
+            </AirItineraryPricingInfo></PricedItinerary>";
+
+        [Fact]
+        public void FlybaghdadSearchResultsHaveTheirOwnIdsUtcTimesAndRefundFlags()
+        {
+            string reply = "<OTA_AirLowFareSearchRS><PricedItineraries>" + FlybaghdadItinerary("false") + FlybaghdadItinerary("true") + "</PricedItineraries></OTA_AirLowFareSearchRS>";
+
+            List<AirResult> results = global::ObbeMex.Air.Flybaghdad.OTA_AirLowFareSearchWS.ToAirResult(reply);
+
+            Assert.Equal(new[] { (1, false), (2, true) }, results.Select(r => (r.AirResultId, r.Is_Refundable)));
+            FlightDetails flight = results[0].AirResultFromTo[0].FlightDetails[0];
+            Assert.Equal((new DateTime(2030, 5, 1, 8, 0, 0), new DateTime(2030, 5, 1, 5, 0, 0)), (flight.DepartureDateTime, flight.DepartureDateTimeGMT));
+            Assert.Equal(new DateTime(2030, 5, 1, 7, 0, 0), flight.ArrivalDateTimeGMT);
         }
     }
 }
