@@ -100,5 +100,17 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.Equal((new DateTime(2030, 5, 1, 8, 0, 0), new DateTime(2030, 5, 1, 5, 0, 0)), (flight.DepartureDateTime, flight.DepartureDateTimeGMT));
             Assert.Equal(new DateTime(2030, 5, 1, 7, 0, 0), flight.ArrivalDateTimeGMT);
         }
+
+        [Fact]
+        public void GtrSearchGivesEachOfferItsOwnId()
+        {
+            const string offer = @"{ ""flight_group"": [ { ""routes"": [ { ""operating"": { ""carrier"": ""BG"", ""flight_number"": ""147"" },
+                    ""origin"": ""DAC"", ""destination"": ""DXB"", ""departure_time"": ""2030-05-01T08:00:00"", ""arrival_time"": ""2030-05-01T12:00:00"" } ] } ],
+                ""price"": { ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 1, ""gross"": { ""base_fare"": 100, ""tax"": 20 } } ] } }";
+
+            List<AirResult> results = global::ObbeMex.Air.GTRSystem.GTRSystem_Search.GTRSystem_AirResult(@"{ ""status"": ""success"", ""data"": [ " + offer + ", " + offer + " ] }");
+
+            Assert.Equal(new[] { 1, 2 }, results.Select(r => r.AirResultId));
+        }
     }
 }
