@@ -112,5 +112,18 @@ namespace EnterpriseApplications.Tests.ObbeMex
 
             Assert.Equal(new[] { 1, 2 }, results.Select(r => r.AirResultId));
         }
+
+        [Fact]
+        public void GtrValidateAcceptsAGroupTotalThatDoesNotSplitEvenly()
+        {
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch { PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Qty = 3 } } });
+            const string reply = @"{ ""status"": ""success"", ""data"": { ""flight_key"": ""K1"", ""tracking_id"": ""T1"",
+                ""price"": { ""total"": 400, ""price_breakdown"": [ { ""primary_ptc"": ""ADT"", ""passenger_total"": 3, ""gross"": { ""base_fare"": 280, ""tax"": 120 } } ] } } }";
+
+            AirResult result = global::ObbeMex.Air.GTRSystem.GTRSystem_Validate.GTRSystem_ValidateRS(reply);
+
+            Assert.Equal(400m, result.NetPrice);
+        }
     }
 }
