@@ -125,5 +125,35 @@ namespace EnterpriseApplications.Tests.ObbeMex
 
             Assert.Equal(400m, result.NetPrice);
         }
+
+        private const string FitsAirItinerary = @"<KIU_TravelItineraryRS><TravelItinerary><ItineraryInfo><ReservationItems><Item><Air>
+              <Reservation DepartureDateTime=""2030-05-01T10:00:00+05:30"" ArrivalDateTime=""2030-05-01T13:00:00+04:00"" FlightNumber=""501"" ResBookDesigCode=""Y"">
+                <DepartureAirport LocationCode=""CMB""/><ArrivalAirport LocationCode=""DXB""/><MarketingAirline>8D</MarketingAirline></Reservation></Air></Item></ReservationItems></ItineraryInfo>
+            <CustomerInfos><CustomerInfo RPH=""1""><Customer PassengerTypeCode=""ADT""><PersonName><GivenName>ANNA</GivenName><Surname>PERERA</Surname></PersonName></Customer></CustomerInfo></CustomerInfos>
+            <ItineraryRef ID=""XYZ123""/></TravelItinerary></KIU_TravelItineraryRS>";
+
+        [Fact]
+        public void FitsAirItineraryReadGivesUtcTimes()
+        {
+            NewSession();
+
+            AirResult result = global::ObbeMex.Air.FitsAir.FitsAir_TravelItineraryRead.ReadRS(FitsAirItinerary);
+
+            FlightDetails flight = result.AirResultFromTo[0].FlightDetails[0];
+            Assert.Equal((new DateTime(2030, 5, 1, 10, 0, 0), new DateTime(2030, 5, 1, 4, 30, 0)), (flight.DepartureDateTime, flight.DepartureDateTimeGMT));
+            Assert.Equal(new DateTime(2030, 5, 1, 9, 0, 0), flight.ArrivalDateTimeGMT);
+        }
+
+        [Fact]
+        public void FitsAirItineraryReadKeepsAPassengerWithoutBirthDate()
+        {
+            NewSession();
+
+            AirResult result = global::ObbeMex.Air.FitsAir.FitsAir_TravelItineraryRead.ReadRS(FitsAirItinerary);
+
+            Assert.Equal("XYZ123", result.PNRNo);
+            PassengerDetails passenger = Assert.Single(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.FitsAir_PassengerDetails.ToString()).PassengerDetails);
+            Assert.Equal(("ANNA", "PERERA"), (passenger.FirstName, passenger.SurName));
+        }
     }
 }
