@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
+using STPSessionHelper;
+using TalviNex;
 using TalviNex.SabreWebservices;
 using Xunit;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
@@ -36,6 +40,26 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.Equal("ABC123", result.PNRNo);
             Assert.Equal(("BGW", "DXB", "Economy"), (result.AirResultFromTo[0].FlightDetails[0].DepartureLocation, result.AirResultFromTo[0].FlightDetails[0].ArrivalLocation, result.AirResultFromTo[0].FlightDetails[0].FlightClass));
             Assert.Equal(250m, result.TotalPrice);
+        }
+
+        [Fact]
+        public async Task FitsAirBookingRefersEachInfantToItsAdultAndFailsWithoutALocator()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer("<KIU_AirBookV2RS/>", "text/xml");
+            Settings(("FitsAir_URL", listener.Url));
+            NewSession();
+            var flight = new FlightDetails { FlightNo = "501", ResBookDesigCode = "Y", DepartureLocation = "CMB", ArrivalLocation = "DXB", AirlineCode = "8D", DepartureDateTime = new DateTime(2030, 5, 1, 10, 0, 0) };
+            SessionHelper.SetObjectAsJson(En_Session.FlightMiniRule.ToString(), new AirResult { AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { DepartureLocation = "CMB", ArrivalLocation = "DXB", AirlineCode = "8D", DepartureDateTime = flight.DepartureDateTime, FlightDetails = new List<FlightDetails> { flight } } } });
+            PassengerDetails Pax(En_PaxType type, string name) => new PassengerDetails { Type = type, Title = "Mr", FirstName = name, SurName = "PERERA", DateOfBirth = new DateTime(1990, 1, 1) };
+            var request = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { Pax(En_PaxType.ADT, "A"), Pax(En_PaxType.ADT, "B"), Pax(En_PaxType.INF, "C"), Pax(En_PaxType.INF, "D") } };
+
+            bool booked = global::ObbeMex.Air.FitsAir.FitsAir_AirBookRQ.KIU_AirBookV2RQ(request);
+
+            string body = (await served).Body;
+            Assert.Contains("TravelerRefNumberRPH = \"1\"", body);
+            Assert.Contains("TravelerRefNumberRPH = \"3\"", body);
+            Assert.False(booked);
         }
     }
 }
