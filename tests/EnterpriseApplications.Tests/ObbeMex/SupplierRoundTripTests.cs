@@ -61,5 +61,21 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.Contains("TravelerRefNumberRPH = \"3\"", body);
             Assert.False(booked);
         }
+
+        [Fact]
+        public async Task IrixBookingWithoutAnIdReportsFailure()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"{ ""status"": ""error"", ""message"": ""fare expired"" }", "application/json");
+            Settings(("IRIXFlight_URL", listener.Url), ("IRIXFlight_Live", "1"));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.IRIXFlight_Itinerary.ToString(), new AirResult { AirResultFromTo = new List<AirResultFromTo>() });
+            var request = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { new PassengerDetails { Type = En_PaxType.ADT, Title = "Mr", FirstName = "ALI", SurName = "HASSAN" } } };
+
+            bool booked = global::ObbeMex.Air.IRIX.IRIXBookPNR.BookPNR(request);
+
+            await served;
+            Assert.False(booked);
+        }
     }
 }
