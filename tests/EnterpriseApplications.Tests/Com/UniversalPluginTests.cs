@@ -109,6 +109,20 @@ namespace EnterpriseApplications.Tests.Com
         }
 
         [Fact]
+        public async Task ReplyWithEmptyFieldsStillGivesThePaymentIdAndPage()
+        {
+            var answered = AnswerOnce("<reply><RESPONSE TYPE=\"SUCCESS\"><paymentid>700124</paymentid>" +
+                "<paymentpage>https://gateway.example/pay?id=700124</paymentpage><udf1/><udf2/></RESPONSE></reply>");
+            var plugin = BenefitRequest("12.500");
+
+            Assert.True(plugin.performTransaction(), plugin.ErrorText);
+            await answered;
+
+            Assert.Equal("700124", plugin.get("PAYMENTID"));
+            Assert.Equal("https://gateway.example/pay?id=700124", plugin.get("PAYMENTPAGE"));
+        }
+
+        [Fact]
         public async Task GatewayErrorFailsTheTransactionWithItsCode()
         {
             var answered = AnswerOnce("<reply><RESPONSE TYPE=\"ERROR\"><error_code_tag>IPAY0100013</error_code_tag>" +
