@@ -403,10 +403,10 @@ namespace ObbeMex.Air.Spicejet
                         }
                     }
 
-                    objAirResult.PriceInfo = priceInfo;
+                    if (priceInfo[objAirResult.PriceInfo.Length] != null)
+                        objAirResult.PriceInfo = priceInfo;
                     // The children's net price is added to the booking total. If no INFT fee
-                    // matched, this adds zero, but the resized array with its null slot is still
-                    // stored.
+                    // matched, this adds zero and PriceInfo is left as it was.
                     objAirResult.Indigo_Price += objPriceInfo.NetPrice;
                 }
 
