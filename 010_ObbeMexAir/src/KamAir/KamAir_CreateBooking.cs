@@ -170,7 +170,8 @@ namespace ObbeMex.Air.KamAir
                         airTravelerList = airTravelerList + "<airTravelerList>" + accompaniedByInfant + "<birthDate>" + pax.DateOfBirth.ToString("yyyy-MM-dd") + "</birthDate>" + contactInfoList + documentInfoList + "<gender>" + gender + "</gender><nationality><locationCode>" + pax.DocumentNationalityCountry + "</locationCode></nationality>" + parentSequence + "<passengerTypeCode>" + passengerTypeCode + "</passengerTypeCode><personName><nameTitle>" + pax.Title + "</nameTitle><givenName>" + XmlEsc(pax.FirstName) + "</givenName><surname>" + XmlEsc(pax.SurName) + "</surname></personName><requestedSeatCount>1</requestedSeatCount></airTravelerList>";
 
                     }
-                    seq++;
+                    if (pax.Type != En_PaxType.INF)
+                        seq++;
                     contactInfoList = "";
                 }
 
