@@ -82,6 +82,11 @@ namespace ObbeMex.Air.Flybaghdad
             if (xdoc.Element("SystemResponse") != null)
             {
                 Boolean _Ceck = (Boolean)xdoc.Element("SystemResponse").Element("IsSystemError");
+                if (_Ceck)
+                {
+                    WSSqlDb.UpdateSearchDetail(SearchId, "", "", En_Search_TransectionStatus.BookingReceiveFail.ToString(), (int)En_ServiceType.Booking);
+                    throw new Exception(ErrorHandling.CustomErrorMessage(En_ExceptionType.UnhandledExceptions, MethodBase.GetCurrentMethod(), new Exception("System error reported by supplier."), En_Provider.Flybaghdad.ToString()));
+                }
             }
             else
             {
