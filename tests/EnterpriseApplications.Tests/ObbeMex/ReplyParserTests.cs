@@ -62,6 +62,30 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public void SabreSearchReplyTotalsCountEveryPassengerAndFlagMixedAirlines()
+        {
+            Settings(("Currency_DecimalDigit_Format", "0.00"));
+            BargainFinderPlusRSPricedItineraryFlightSegment Segment(string from, string to, string airline, string connection) => new BargainFinderPlusRSPricedItineraryFlightSegment
+            {
+                DepartureDateTime = "2030-05-01T08:00:00", ArrivalDateTime = "2030-05-01T12:00:00", ElapsedTime = "240", FlightNumber = "11", MarketingCabin = "Y", ResBookDesigCode = "Y", RPH = "1", ConnectionInd = connection,
+                OriginLocation = new BargainFinderPlusRSLocation { LocationCode = from }, DestinationLocation = new BargainFinderPlusRSLocation { LocationCode = to },
+                Equipment = new[] { new BargainFinderPlusRSEquipment { AirEquipType = "77W" } }, MarketingAirline = new BargainFinderPlusRSCompany { Code = airline }
+            };
+            var reply = new BargainFinderPlusRS
+            {
+                PricedItineraries = new[] { new BargainFinderPlusRSPricedItinerary {
+                    OriginDestinationOption = new[] { Segment("DXB", "DOH", "EK", "O"), Segment("DOH", "LHR", "QR", "I") },
+                    AirItineraryPricingInfo = new[] { new BargainFinderPlusRSPricedItineraryAirItineraryPricingInfo {
+                        PassengerTypeQuantity = new BargainFinderPlusRSPassengerTypeQuantity { Code = "ADT", Quantity = "2" },
+                        ItinTotalFare = new BargainFinderPlusRSItinTotalFare { EquivFare = new BargainFinderPlusRSAmount { Amount = "200" }, TotalFare = new BargainFinderPlusRSAmount { Amount = "250" } },
+                        FareAdditionalInfo = new[] { new BargainFinderPlusRSFareAdditionalInfo { RetailerRules = new BargainFinderPlusRSRetailerRules { FareBasisCode = "YOW", DepartureAirportCode = "DXB", ArrivalAirportCode = "DOH" } } } } } } },
+            };
+            AirResult result = Assert.Single(global::ObbeMex.Air.Sabre.OTA_BargainFinderPlusWS.ToAirResult(reply));
+            Assert.True(result.HasMultipleAirlines);
+            Assert.Equal((400m, 100m, 500m, 500m), (result.EquivPrice, result.TaxFee, result.TotalPrice, result.NetPrice));
+        }
+
+        [Fact]
         public void GtrSearchReplyBecomesResultsWithFaresPerPassenger()
         {
             string reply = @"{ ""status"": ""success"", ""data"": [ { ""flight_key"": ""K1"", ""tracking_id"": ""T1"",
