@@ -121,6 +121,43 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public void SalamAirReturnPairTotalsAreBothLegsOnce()
+        {
+            Settings(("SalamAir_Currency", "OMR"));
+            FareType Fare(decimal total) => new FareType
+            {
+                FareTypeID = 2,
+                FareTypeName = "Friendly",
+                FareInfos = new[] { new FareInfo { FareID = 1, PTCID = 1, DisplayFareAmt = total - 10, DisplayTaxSum = 10, FareAmtInclTax = total, ApplicableTaxDetails = new ApplicableTaxDetail[0] } }
+            };
+            var quote = new ViewFareQuote
+            {
+                TaxDetails = new TaxDetail[0],
+                FlightSegments = new[]
+                {
+                    new FlightSegment { LFID = 1, FareTypes = new[] { Fare(100) }, FlightLegDetails = new[] { new FlightLegDetail { FlightLegDetailsID = 1 } } },
+                    new FlightSegment { LFID = 2, FareTypes = new[] { Fare(40) }, FlightLegDetails = new[] { new FlightLegDetail { FlightLegDetailsID = 2 } } },
+                },
+                SegmentDetails = new[]
+                {
+                    new SegmentDetail { LFID = 1, Origin = "MCT", Destination = "DXB", CarrierCode = "OV", FlightTime = 60, DepartureDate = new DateTime(2030, 5, 1, 8, 0, 0), ArrivalDate = new DateTime(2030, 5, 1, 9, 0, 0) },
+                    new SegmentDetail { LFID = 2, Origin = "DXB", Destination = "MCT", CarrierCode = "OV", FlightTime = 60, DepartureDate = new DateTime(2030, 5, 5, 8, 0, 0), ArrivalDate = new DateTime(2030, 5, 5, 9, 0, 0) },
+                },
+                LegDetails = new[] { 1, 2 }.Select(i => new LegDetail { FlightLegDetailsID = i, FlightNum = "10" + i, OperatingCarrier = "OV", FlightTime = 60, Origin = i == 1 ? "MCT" : "DXB", Destination = i == 1 ? "DXB" : "MCT" }).ToArray(),
+            };
+            var search = new AirSearch
+            {
+                FlightType = En_FlightType.RoundTrip.ToString(),
+                PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Code = "ADT", Qty = 2 } },
+                FareLocations = new List<FareLocation> { new FareLocation { DepartureLocation = "MCT", ArrivalLocation = "DXB" }, new FareLocation { DepartureLocation = "DXB", ArrivalLocation = "MCT" } }
+            };
+
+            AirResult pair = Assert.Single(global::ObbeMex.Air.SalamAir.SalamAirPricing.ToAirResult(search, quote));
+
+            Assert.Equal((240m, 40m, 280m), (pair.EquivPrice, pair.TaxFee, pair.TotalPrice));
+        }
+
+        [Fact]
         public void TboFareQuoteSetsDocumentFlagsAndTotalsForAllPassengers()
         {
             Settings(("Currency_DecimalDigit_Format", "0.00"), ("TBO_IsEnable_VAT", "0"));
