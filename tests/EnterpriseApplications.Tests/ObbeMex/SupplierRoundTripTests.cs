@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using STPSessionHelper;
 using TalviNex;
@@ -22,6 +24,27 @@ namespace EnterpriseApplications.Tests.ObbeMex
               <PassengerFare><BaseFare CurrencyCode=""USD"" Amount=""200""/><TotalFare CurrencyCode=""USD"" Amount=""250""/></PassengerFare></PTC_FareBreakdown></PTC_FareBreakdowns></PriceInfo>
             <TravelerInfo><AirTraveler PassengerTypeCode=""ADT"" BirthDate=""1990-01-01"" TravelerNationality=""IQ""><PersonName><NamePrefix>Mr</NamePrefix><GivenName>ALI</GivenName><Surname>HASSAN</Surname></PersonName><TravelerRefNumber RPH=""1""/></AirTraveler></TravelerInfo>
             <BookingReferenceID ID=""ABC123"" ID_Context=""BookingRef""/></AirReservation></OTA_AirBookRS>";
+
+        [Fact]
+        public async Task KamAirBookingSendsEachInfantWithItsAdultAndFailsWithoutABookingReference()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"<soap:Envelope xmlns:soap=""http://schemas.xmlsoap.org/soap/envelope/""><soap:Body><ns2:CreateBookingResponse xmlns:ns2=""http://impl.soap.ws.crane.hititcs.com/"">
+                <AirBookingResponse><airBookingList><airReservation/></airBookingList></AirBookingResponse></ns2:CreateBookingResponse></soap:Body></soap:Envelope>", "text/xml");
+            Settings(("KamAir_URL", listener.Url), ("KamAir_UserName", "U1"), ("KamAir_Password", "P1"), ("KamAir_Currency", "USD"), ("KamAir_clientIP", "127.0.0.1"));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { FlightDetails = new List<FlightDetails> {
+                new FlightDetails { FlightClass = "Economy", ResBookDesigCode = "Y" } } } } });
+            PassengerDetails Pax(En_PaxType type, string name, int born) => new PassengerDetails { Type = type, FirstName = name, SurName = "KHAN", Title = "MR", Gender = "Male", DateOfBirth = new DateTime(born, 1, 1), DocumentExpireDate = new DateTime(2035, 1, 1), DocumentType = "P", DocumentNumber = "N" + name };
+            var request = new PassengerDetailsRequest { Email = "a@example.com", Phone_PhoneNumber = "0701234567", CountyISd_Code = "93",
+                PassengerDetails = new List<PassengerDetails> { Pax(En_PaxType.ADT, "ALI", 1980), Pax(En_PaxType.INF, "SARA", 2029), Pax(En_PaxType.ADT, "OMAR", 1985), Pax(En_PaxType.INF, "ZAID", 2029) } };
+
+            bool booked = global::ObbeMex.Air.KamAir.KamAir_CreateBooking.CreateBookingRQ(request);
+
+            string body = (await served).Body;
+            Assert.Equal(new[] { "true", "true" }, Regex.Matches(body, "<airTravelerList><accompaniedByInfant>(\\w+)</accompaniedByInfant>").Select(m => m.Groups[1].Value));
+            Assert.False(booked);
+        }
 
         [Fact]
         public async Task FlybaghdadReadGoesToItsUrlAndTheReplyIsParsed()
