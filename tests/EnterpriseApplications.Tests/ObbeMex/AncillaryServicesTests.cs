@@ -56,5 +56,25 @@ namespace EnterpriseApplications.Tests.ObbeMex
 
             Assert.Equal(new[] { "ADT" }, result.PriceInfo.Select(p => p.PaxType));
         }
+        [Fact]
+        public void SpicejetOffersAThroughFlightsBaggageOnceAndSavesTheServiceTypes()
+        {
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch { PaxType = new[] { new PaxType { Type = En_PaxType.ADT, Qty = 1 }, new PaxType { Type = En_PaxType.Child, Qty = 1 } } });
+            var result = new AirResult
+            {
+                AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { DepartureLocation = "DEL", ArrivalLocation = "DXB", FlightDetails = new List<FlightDetails> { new FlightDetails { DepartureLocation = "DEL", ArrivalLocation = "DXB" } } } },
+                PriceInfo = new[] { new PriceInfo { PaxType = "ADT", PaxQty = 1, TotalPrice = 9000 } },
+            };
+            var reply = new GetSSRAvailabilityForBookingResponse { SSRAvailabilityForBookingResponse = new SSRAvailabilityForBookingResponse { SSRSegmentList = new[] {
+                new SSRSegment { LegKey = new LegKey { DepartureStation = "DEL", ArrivalStation = "BOM" }, AvailablePaxSSRList = new[] { Ssr("EB10", 1200) } },
+                new SSRSegment { LegKey = new LegKey { DepartureStation = "BOM", ArrivalStation = "DXB" }, AvailablePaxSSRList = new[] { Ssr("EB10", 1200) } } } } };
+
+            global::ObbeMex.Air.Spicejet.SpicejetGetSSRAvailibiltyForBookings.AddToResult(result, reply);
+
+            Assert.Equal("Excess Baggage 10 Kg", Assert.Single(result.AirResultFromTo[0].listAncillaryServices).Description);
+            Assert.Equal(new[] { "ADT" }, result.PriceInfo.Select(p => p.PaxType));
+            Assert.Equal(new[] { "Baggage" }, SessionHelper.GetObjectFromJson<AirResult>(En_Session.SearchResult.ToString()).AvailableAncillaryServices);
+        }
     }
 }
