@@ -47,6 +47,37 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public async Task UkraineOrderKeepsThePassengersTicketAndPricesEveryItem()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"<soap:Envelope xmlns:soap=""http://schemas.xmlsoap.org/soap/envelope/""><soap:Body><IATA_OrderViewRS><Response>
+                <Order><OrderID>O1</OrderID><BookingRef><BookingID>PS1234</BookingID></BookingRef>
+                  <OrderItem><Price><TotalAmount>100.50</TotalAmount></Price><Service><PaxRefID>PAX1</PaxRefID><ServiceAssociations><ServiceDefinitionRef><ServiceDefinitionRefID>SD1</ServiceDefinitionRefID><FlightAssociations><PaxSegmentRefID>S1</PaxSegmentRefID></FlightAssociations></ServiceDefinitionRef></ServiceAssociations></Service></OrderItem>
+                  <OrderItem><Price><TotalAmount>80.25</TotalAmount></Price><Service><PaxRefID>PAX2</PaxRefID></Service></OrderItem></Order>
+                <DataLists><PaxList><Pax><PaxID>PAX1</PaxID><Individual><GivenName>ANNA</GivenName><Surname>KOVAL</Surname></Individual></Pax></PaxList>
+                  <ServiceDefinitionList><ServiceDefinition><ServiceDefinitionID>SD1</ServiceDefinitionID><ServiceDefinitionAssociation><BaggageAllowanceRefID>B1</BaggageAllowanceRefID></ServiceDefinitionAssociation></ServiceDefinition></ServiceDefinitionList>
+                  <BaggageAllowanceList><BaggageAllowance><BaggageAllowanceID>B1</BaggageAllowanceID><WeightAllowance><MaximumWeightMeasure UnitCode=""Kilogram"">23</MaximumWeightMeasure></WeightAllowance></BaggageAllowance></BaggageAllowanceList></DataLists>
+                </Response></IATA_OrderViewRS></soap:Body></soap:Envelope>", "text/xml");
+            Settings(("Ukraine_URL", listener.Url), ("Ukraine_AgencyID", "AG1"));
+            NewSession();
+            var result = new AirResult { Supplier = En_Provider.Ukraine.ToString(), ResultIndex = "OF1", AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { FlightDetails = new List<FlightDetails> {
+                new FlightDetails { FlightId = "S1", FlightNo = "101", DepartureLocation = "KBP", ArrivalLocation = "WAW", DepartureDateTime = new DateTime(2030, 5, 1, 8, 0, 0) } } } } };
+            var request = new PassengerDetailsRequest { Email = "a@example.com", PassengerDetails = new List<PassengerDetails> {
+                new PassengerDetails { Type = En_PaxType.ADT, FirstName = "ANNA", SurName = "KOVAL", DateOfBirth = new DateTime(1990, 1, 1), eTicketNumber = "5661234567890" } } };
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), result);
+            SessionHelper.SetObjectAsJson(En_Session.SelectedAirResult.ToString(), result);
+            SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch());
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), request);
+
+            Assert.True(global::ObbeMex.AirServiceWS.BookPNR(request));
+            await served;
+
+            Assert.Equal(180.75m, SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString()).PC_Price);
+            var ticket = Assert.Single(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()).PassengerDetails[0].PNR_Ticket_List);
+            Assert.Equal(("5661234567890", "WAW"), (ticket.TicketNo, ticket.TicketDetails.Flight_List[0].Destination_Location));
+        }
+
+        [Fact]
         public async Task FlybaghdadReadGoesToItsUrlAndTheReplyIsParsed()
         {
             using var listener = new TestListener();
