@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Microsoft.AspNetCore.Http;
 using STPSessionHelper;
 using TalviNex;
 using TalviNex.SabreWebservices;
@@ -75,6 +76,28 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.Equal(180.75m, SessionHelper.GetObjectFromJson<AirResult>(En_Session.SelectedAirResult.ToString()).PC_Price);
             var ticket = Assert.Single(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()).PassengerDetails[0].PNR_Ticket_List);
             Assert.Equal(("5661234567890", "WAW"), (ticket.TicketNo, ticket.TicketDetails.Flight_List[0].Destination_Location));
+        }
+
+        [Fact]
+        public async Task OmanAirReshopKeepsTheCurrencysDecimalsForRefundAndPenalties()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"<soap:Envelope xmlns:soap=""http://schemas.xmlsoap.org/soap/envelope/""><soap:Body><ns1:XXTransactionResponse xmlns:ns1=""http://farelogix.com/ns1""><RSP><OrderReshopRS><Response>
+                <ReshopOffers><ReshopOffer>
+                  <DeleteOfferItem OfferItemID=""I1""><ReshopDifferential><ReshopDue><ByAirline><Total><Amount Code=""OMR"">12.345</Amount></Total></ByAirline></ReshopDue>
+                    <PenaltyAmount><Total><Amount Code=""OMR"">5.125</Amount></Total></PenaltyAmount></ReshopDifferential></DeleteOfferItem>
+                  <DeleteOfferItem OfferItemID=""I2""><ReshopDifferential><PenaltyAmount><Total><Amount Code=""OMR"">1.500</Amount></Total></PenaltyAmount></ReshopDifferential></DeleteOfferItem>
+                </ReshopOffer></ReshopOffers>
+                <Metadata><Other><OtherMetadata><CurrencyMetadatas><CurrencyMetadata MetadataKey=""OMR""><Decimals>3</Decimals></CurrencyMetadata></CurrencyMetadatas></OtherMetadata></Other></Metadata>
+                </Response></OrderReshopRS></RSP></ns1:XXTransactionResponse></soap:Body></soap:Envelope>", "text/xml");
+            Settings(("OmanAir_URL", listener.Url));
+            var session = NewSession();
+
+            string status = global::ObbeMex.Air.OmanAir.AirOrderReshopWS.OrderReshop(new AirResult { OrderID = "WY1", EKOrderItems = new List<string> { "I1", "I2" } });
+            await served;
+
+            Assert.Equal("Cancel", status);
+            Assert.Equal(("12.345", "6.625"), (session.GetString(En_Session.Session_AirORS_CancellationFee.ToString()), session.GetString(En_Session.Session_AirORS_PenaltyAmount.ToString())));
         }
 
         [Fact]
