@@ -101,6 +101,32 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public async Task PiaTicketViewWithoutArrangerGivesThePieceAllowance()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(@"<S:Envelope xmlns:S=""http://schemas.xmlsoap.org/soap/envelope/""><S:Body><ns2:TicketReservationResponse xmlns:ns2=""http://impl.soap.ws.crane.hititcs.com/""><AirTicketReservationResponse><airBookingList>
+                <airReservation><bookingReferenceIDList><ID>PK7Q2L</ID></bookingReferenceIDList></airReservation>
+                <ticketInfo><ticketItemList>
+                  <airTraveler><passengerTypeCode>ADLT</passengerTypeCode><personName><givenName>ALI</givenName><surname>RAZA</surname></personName></airTraveler>
+                  <conjunctiveTicketList><ticketNumber>2141234567890</ticketNumber></conjunctiveTicketList>
+                  <couponInfoList><couponFlightSegment><status>HK</status><fareInfo><fareBaggageAllowance><allowanceType>PIECE</allowanceType><maxAllowedPieces>2</maxAllowedPieces></fareBaggageAllowance></fareInfo></couponFlightSegment></couponInfoList>
+                </ticketItemList></ticketInfo>
+                </airBookingList></AirTicketReservationResponse></ns2:TicketReservationResponse></S:Body></S:Envelope>", "text/xml");
+            Settings(("PIAHITIT_URL", listener.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new global::MELTAFEN.Models.vw_PortalSettings { CityCode = "KHI", CountryCode = "PK" } };
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.PIAHITIT_TripAirResult.ToString(), new AirResult { PNRNo = "PK7Q2L", AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { FlightDetails = new List<FlightDetails> {
+                new FlightDetails { FlightNo = "203", DepartureLocation = "KHI", ArrivalLocation = "DXB" } } } } });
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), new PassengerDetailsRequest());
+
+            Assert.True(global::ObbeMex.Air.PIAHITIT.PIAHITIT_TicketReservation.PIAHITIT_TicketReservationRQ());
+            await served;
+
+            var pax = Assert.Single(SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetailsRequest.ToString()).PassengerDetails);
+            Assert.Equal(("2141234567890", "2 Pcs"), (pax.eTicketNumber, pax.PNR_Ticket_List[0].TicketDetails.Flight_List[0].baggage));
+        }
+
+        [Fact]
         public async Task FlybaghdadReadGoesToItsUrlAndTheReplyIsParsed()
         {
             using var listener = new TestListener();
