@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Hosting.Internal;
 using Xunit;
 
 namespace EnterpriseApplications.Tests
@@ -13,6 +16,24 @@ namespace EnterpriseApplications.Tests
         {
             this.factory = factory;
             if (start) factory.CreateClient();
+        }
+
+        /// <summary>Runs the action with the site's content root at a new folder, which it is given and which is removed afterwards.</summary>
+        protected static void InNewContentRoot(Action<string> run)
+        {
+            var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
+            string root = Path.Combine(Path.GetTempPath(), "zendefen-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(root);
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
+            try
+            {
+                run(root);
+            }
+            finally
+            {
+                global::ZentaVik.HostEnvironmentAccessor.Configure(site);
+                Directory.Delete(root, true);
+            }
         }
     }
 }

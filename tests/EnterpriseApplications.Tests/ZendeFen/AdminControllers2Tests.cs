@@ -5,7 +5,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Hosting.Internal;
 using TalviNex;
 using TalviNex.AdminModel;
 using TalviNex.AdminModel.Report;
@@ -101,24 +100,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var backOffice = Admin<PackageBackOfficeController>();
             backOffice.ModelState.AddModelError("Cost", "The value 'ten' is not valid for Cost.");
             Assert.Equal("Invalid data", backOffice.SavePackageBackOfficeMaster(new PackageBackOfficeMaster()));
-        }
-
-        /// <summary>Runs the action with the site's content root at a new folder, which it is given and which is removed afterwards.</summary>
-        private static void InNewContentRoot(Action<string> run)
-        {
-            var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
-            string root = Path.Combine(Path.GetTempPath(), "zendefen-admin-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(root);
-            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
-            try
-            {
-                run(root);
-            }
-            finally
-            {
-                global::ZentaVik.HostEnvironmentAccessor.Configure(site);
-                Directory.Delete(root, true);
-            }
         }
 
         [Fact]

@@ -52,24 +52,6 @@ namespace EnterpriseApplications.Tests.ZendeFen
             }
         }
 
-        /// <summary>Runs the action with the site's content root at a new folder, which it is given and which is removed afterwards.</summary>
-        private static void InNewContentRoot(Action<string> run)
-        {
-            var site = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
-            string root = Path.Combine(Path.GetTempPath(), "zendefen-upload-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(root);
-            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
-            try
-            {
-                run(root);
-            }
-            finally
-            {
-                global::ZentaVik.HostEnvironmentAccessor.Configure(site);
-                Directory.Delete(root, true);
-            }
-        }
-
         [Fact]
         public void ATopDestinationUploadThatIsNoImageLeavesNoFileBehind()
         {

@@ -196,20 +196,12 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Site(("AWSS3_OptionalUrl", listener.Url.TrimEnd('/')));
             using var scope = site.Services.CreateScope();
             var home = SessionContext.Controller<InsuranceHome>(SessionContext.Start(scope.ServiceProvider), "Insurance");
-            var started = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
-            string root = Path.Combine(Path.GetTempPath(), "zendefen-takaful") + Path.DirectorySeparatorChar;
-            if (Directory.Exists(root)) Directory.Delete(root, true);
-            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = root });
-            try
+            InNewContentRoot(root =>
             {
                 // The booking's mail asks for it as "<SearchId>_<NewBookingId>".
                 Assert.True(home.IxdalinGenratePolicy_Pdf("5_12"));
                 Assert.True(File.Exists(Path.Combine(root, "wwwroot", "InsurancePDF", "5_12.pdf")));
-            }
-            finally
-            {
-                global::ZentaVik.HostEnvironmentAccessor.Configure(started);
-            }
+            });
         }
 
         [Theory]

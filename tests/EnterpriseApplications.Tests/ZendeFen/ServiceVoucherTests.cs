@@ -2,7 +2,6 @@ using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Hosting.Internal;
 using Xunit;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
@@ -20,27 +19,18 @@ namespace EnterpriseApplications.Tests.ZendeFen
         public void ADeletedAttachmentsFileIsRemovedWhereTheUploadPutIt()
         {
             Settings();
-            string root = Path.Combine(Path.GetTempPath(), "m76-service-vouchers-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(root);
-            // where UploadDocumentAttachment writes the file it saves as DocumentPath
-            string file = root + @"wwwroot\ServiceVourchers\" + "VourcherAttachment_12_345.pdf";
-            File.WriteAllText(file, "voucher");
-            var before = global::ZentaVik.HostEnvironmentAccessor.AppHostEnvironment;
-            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = root });
-            try
+            InNewContentRoot(root =>
             {
+                // where UploadDocumentAttachment writes the file it saves as DocumentPath
+                string file = root + @"wwwroot\ServiceVourchers\" + "VourcherAttachment_12_345.pdf";
+                File.WriteAllText(file, "voucher");
                 using var sql = new SqlServerListener(new PackageServiceVourcher { PackVoucherId = 3, BookingId = 12, DocumentName = "Hotel voucher", DocumentPath = "VourcherAttachment_12_345.pdf" }).ForDataLayer();
                 var booking = SessionContext.Controller<global::ZendeFen.Areas.Booking.Controllers.HomeController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Booking");
 
                 booking.DeleteVourcherAttachment(3);
 
                 Assert.False(File.Exists(file));
-            }
-            finally
-            {
-                global::ZentaVik.HostEnvironmentAccessor.Configure(before);
-                Directory.Delete(root, true);
-            }
+            });
         }
     }
 }
