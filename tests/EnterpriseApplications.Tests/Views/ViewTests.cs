@@ -12,7 +12,7 @@ namespace EnterpriseApplications.Tests.Views
 {
     public class ViewTests : HostedSiteTests
     {
-        private static readonly string Src = Path.Combine(FindRoot(), "008_ZendeFen", "src");
+        private static readonly string Src = Path.Combine(FindRoot(), "ZendeFen", "src");
 
         public ViewTests(WebApplicationFactory<Program> factory) : base(factory, start: true)
         {
@@ -21,7 +21,7 @@ namespace EnterpriseApplications.Tests.Views
         private static string FindRoot()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "008_ZendeFen"))) dir = dir.Parent;
+            while (!Directory.Exists(Path.Combine(dir.FullName, "ZendeFen"))) dir = dir.Parent;
             return dir.FullName;
         }
 
