@@ -21,7 +21,7 @@ namespace EnterpriseApplications.Tests.Views
         private static string FindRoot()
         {
             var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "ZendeFen"))) dir = dir.Parent;
+            while (!File.Exists(Path.Combine(dir.FullName, "EnterpriseApplications.slnx"))) dir = dir.Parent;
             return dir.FullName;
         }
 
