@@ -10,8 +10,8 @@ namespace ObbeMex
     /// The multi-supplier air engine: each call goes to the supplier adapter named by the
     /// AirResult's Supplier, in the supplier's own protocol; a supplier or operation with no
     /// adapter here goes through the JSON convention of AirSupplierJson (SUPPLIER_URL/Operation).
-    /// The operations stand in pieces: AirServiceWS.2 (booking and ticketing), .3 (void and
-    /// cancel), .4 (ancillaries, fare rules, queues, preferences).
+    /// The operations stand in pieces: AirServiceWS.BookingAndTicketing, .VoidAndCancel and
+    /// .AncillariesAndRules (ancillaries, fare rules, queues, preferences).
     /// </summary>
     public static partial class AirServiceWS
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The booking checks of Flight HomeController.17 (credit, fix and stall requests).</summary>
+    /// <summary>The booking checks of Flight HomeController.FlightBook (credit, fix and stall requests).</summary>
     public class FlightBookingChecksTests
     {
         [Fact]
