@@ -53,31 +53,31 @@ namespace oracle.sql.converter {
         [ThrowsAttribute(new string[] {
             "java.sql.SQLException"})]
         internal virtual int toOracleCharacter(char firstchar, char lastchar) {
-            int num1 = lastchar;
-            int num2 = firstchar;
-            int num3 = -1;
-            if (num1 == 0) {
+            int lastCode = lastchar;
+            int firstCode = firstchar;
+            int oracleChar = -1;
+            if (lastCode == 0) {
                 int i;
                 int j;
-                i = num2 >>> 8 & 255;
-                j = num2 & 255;
+                i = firstCode >>> 8 & 255;
+                j = firstCode & 255;
                 if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[(int) m_oraCharLevel1[i] + j] != -1)
-                    num3 = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
+                    oracleChar = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
             } else {
                 int i;
                 int j;
                 int k;
                 int l;
-                i = num2 >>> 8 & 255;
-                j = num2 & 255;
-                k = num1 >>> 8 & 255;
-                l = num1 & 255;
+                i = firstCode >>> 8 & 255;
+                j = firstCode & 255;
+                k = lastCode >>> 8 & 255;
+                l = lastCode & 255;
                 if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l] != -1)
-                    num3 = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
+                    oracleChar = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
             }
-            if (num3 == -1)
+            if (oracleChar == -1)
                 throw new SQLException(EX_MAP_UCS_TO_ORACLE);
-            return num3;
+            return oracleChar;
         }
 
         [LineNumberTable(new byte[] {
@@ -85,34 +85,34 @@ namespace oracle.sql.converter {
             7, 127, 13, 255, 8, 54, 226, 77, 106, 105, 111, 117, 
             179, 132, 104, 135, 167})]
         internal virtual int toOracleCharacterWithReplacement(char firstchar, char lastchar) {
-            int num1 = lastchar;
-            int num2 = firstchar;
-            int num3 = -1;
-            if (num1 == 0) {
+            int lastCode = lastchar;
+            int firstCode = firstchar;
+            int oracleChar = -1;
+            if (lastCode == 0) {
                 int i;
                 int j;
-                i = num2 >>> 8 & 255;
-                j = num2 & 255;
+                i = firstCode >>> 8 & 255;
+                j = firstCode & 255;
                 if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[(int) m_oraCharLevel1[i] + j] != -1)
-                    num3 = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
+                    oracleChar = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
             } else {
                 int i;
                 int j;
                 int k;
                 int l;
-                i = num2 >>> 8 & 255;
-                j = num2 & 255;
-                k = num1 >>> 8 & 255;
-                l = num1 & 255;
+                i = firstCode >>> 8 & 255;
+                j = firstCode & 255;
+                k = lastCode >>> 8 & 255;
+                l = lastCode & 255;
                 if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l] != -1)
-                    num3 = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
+                    oracleChar = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
             }
-            if (num3 == -1) {
-                if (num2 > 12287)
+            if (oracleChar == -1) {
+                if (firstCode > 12287)
                     return m_2ByteOraCharReplacement;
                 return m_1ByteOraCharReplacement;
             }
-            return num3;
+            return oracleChar;
         }
 
         [ThrowsAttribute(new string[] {
@@ -122,21 +122,21 @@ namespace oracle.sql.converter {
             69, 105, 33, 130, 201, 111, 117, 20, 226, 69, 176})]
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual int toUnicode(int numericalValue) {
-            int num1 = 0;
-            int num2 = numericalValue >> 16 & 65535;
-            int num3;
-            for (num3 = 0; num3 < m_ucsCharLeadingCode.Length; num3 = num3 + 1) {
-                if (num2 == m_ucsCharLeadingCode[num3][0]) {
-                    num1 = m_ucsCharLeadingCode[num3][1];
+            int codeOffset = 0;
+            int leadingCode = numericalValue >> 16 & 65535;
+            int codeIndex;
+            for (codeIndex = 0; codeIndex < m_ucsCharLeadingCode.Length; codeIndex = codeIndex + 1) {
+                if (leadingCode == m_ucsCharLeadingCode[codeIndex][0]) {
+                    codeOffset = m_ucsCharLeadingCode[codeIndex][1];
                     break;
                 }
             }
-            if (num3 == m_ucsCharLeadingCode.Length)
+            if (codeIndex == m_ucsCharLeadingCode.Length)
                 throw new SQLException(EX_MAP_ORACLE_TO_UCS);
-            int num4 = (numericalValue >> 8 & 255) + num1;
-            int num5 = numericalValue & 255;
-            if (m_ucsCharLevel1[num4] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[num4] + num5] != -1)
-                return m_ucsCharLevel2[(int) m_ucsCharLevel1[num4] + num5];
+            int level1Index = (numericalValue >> 8 & 255) + codeOffset;
+            int lowByte = numericalValue & 255;
+            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte] != -1)
+                return m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte];
             throw new SQLException(EX_MAP_ORACLE_TO_UCS);
         }
 
@@ -171,19 +171,19 @@ namespace oracle.sql.converter {
             Vector vector1 = new Vector(45055, 12287);
             Hashtable hashtable1 = new Hashtable();
             Hashtable hashtable2 = new Hashtable();
-            int num1 = 0;
-            int num2 = 0;
+            int level2Offset = 0;
+            int surrogateOffset = 0;
             for (length = 0; length < 256; length = length + 1)
                 m_oraCharLevel1[length] = '\uFFFF';
             for (int i = 0; i < m_ucsCharLeadingCode.Length; i = i + 1) {
-                int num3 = m_ucsCharLeadingCode[i][0] << 16;
+                int leadingCode = m_ucsCharLeadingCode[i][0] << 16;
                 for (int j = 0; j < 65535; j = j + 1) {
                     try {
-                        int unicodeValue = this.toUnicode(num3 | j);
-                        int[] array1 = new int[2];
-                        array1[0] = unicodeValue;
-                        array1[1] = (num3 | j);
-                        vector1.addElement(array1);
+                        int unicodeValue = this.toUnicode(leadingCode | j);
+                        int[] pair = new int[2];
+                        pair[0] = unicodeValue;
+                        pair[1] = (leadingCode | j);
+                        vector1.addElement(pair);
                         storeMappingRange(unicodeValue, hashtable1, hashtable2);
                     } catch (SQLException) {
                     }
@@ -192,92 +192,92 @@ namespace oracle.sql.converter {
             if (extraUnicodeToOracleMapping != null) {
                 int i = extraUnicodeToOracleMapping.Length;
                 for (int k = 0; k < i; k++) {
-                    int num6 = extraUnicodeToOracleMapping[k][0];
-                    storeMappingRange(num6, hashtable1, hashtable2);
+                    int extraValue = extraUnicodeToOracleMapping[k][0];
+                    storeMappingRange(extraValue, hashtable1, hashtable2);
                 }
             }
             Enumeration enumeration1 = hashtable1.keys();
-            int num9 = 0;
-            int num10 = 0;
+            int surrogateSize = 0;
+            int level2Size = 0;
             while (enumeration1.hasMoreElements()) {
                 object key = enumeration1.nextElement();
-                char[] array4 = (char[]) hashtable1.get(key);
-                if (array4 != null)
-                    num9 += 256;
+                char[] surrogateRange = (char[]) hashtable1.get(key);
+                if (surrogateRange != null)
+                    surrogateSize += 256;
             }
             enumeration1 = hashtable2.keys();
             while (enumeration1.hasMoreElements()) {
                 object key = enumeration1.nextElement();
-                char[] array5 = (char[]) hashtable2.get(key);
-                if (array5 != null)
-                    num10 += 256;
+                char[] level2Range = (char[]) hashtable2.get(key);
+                if (level2Range != null)
+                    level2Size += 256;
             }
-            if (num9 != 0)
-                chArray1 = new char[num9];
-            if (num10 != 0)
-                numArray1 = new int[num10];
-            for (int n = 0; n < num9; n = n + 1)
+            if (surrogateSize != 0)
+                chArray1 = new char[surrogateSize];
+            if (level2Size != 0)
+                numArray1 = new int[level2Size];
+            for (int n = 0; n < surrogateSize; n = n + 1)
                 chArray1[n] = '\uFFFF';
-            for (int m = 0; m < num10; m = m + 1)
+            for (int m = 0; m < level2Size; m = m + 1)
                 numArray1[m] = -1;
             for (length = 0; length < vector1.size(); length = length + 1) {
-                int[] array6 = (int[]) vector1.elementAt(length);
-                int num14 = array6[0] >>> 24 & 255;
-                int num15 = array6[0] >>> 16 & 255;
-                int num16 = array6[0] >>> 8 & 255;
-                int num17 = array6[0] & 255;
-                if (num14 >= 216 && num14 < 220) {
-                    if (m_oraCharLevel1[num14] == 65535) {
-                        m_oraCharLevel1[num14] = (char) num2;
-                        num2 = (ushort) (num2 + 256);
+                int[] pair = (int[]) vector1.elementAt(length);
+                int byte1 = pair[0] >>> 24 & 255;
+                int byte2 = pair[0] >>> 16 & 255;
+                int byte3 = pair[0] >>> 8 & 255;
+                int byte4 = pair[0] & 255;
+                if (byte1 >= 216 && byte1 < 220) {
+                    if (m_oraCharLevel1[byte1] == 65535) {
+                        m_oraCharLevel1[byte1] = (char) surrogateOffset;
+                        surrogateOffset = (ushort) (surrogateOffset + 256);
                     }
-                    if (chArray1[(int) m_oraCharLevel1[num14] + num15] == 65535) {
-                        chArray1[(int) m_oraCharLevel1[num14] + num15] = (char) num2;
-                        num2 = (ushort) (num2 + 256);
+                    if (chArray1[(int) m_oraCharLevel1[byte1] + byte2] == 65535) {
+                        chArray1[(int) m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
+                        surrogateOffset = (ushort) (surrogateOffset + 256);
                     }
-                    if (chArray1[(int) chArray1[(int) m_oraCharLevel1[num14] + num15] + num16] == 65535) {
-                        chArray1[(int) chArray1[(int) m_oraCharLevel1[num14] + num15] + num16] = (char) num1;
-                        num1 = (ushort) (num1 + 256);
+                    if (chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
+                        chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
+                        level2Offset = (ushort) (level2Offset + 256);
                     }
-                    if (numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[num14] + num15] + num16] + num17] == -1)
-                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[num14] + num15] + num16] + num17] = array6[1];
+                    if (numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] == -1)
+                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = pair[1];
                 } else {
-                    if (m_oraCharLevel1[num16] == 65535) {
-                        m_oraCharLevel1[num16] = (char) num1;
-                        num1 = (ushort) (num1 + 256);
+                    if (m_oraCharLevel1[byte3] == 65535) {
+                        m_oraCharLevel1[byte3] = (char) level2Offset;
+                        level2Offset = (ushort) (level2Offset + 256);
                     }
-                    if (numArray1[(int) m_oraCharLevel1[num16] + num17] == -1)
-                        numArray1[(int) m_oraCharLevel1[num16] + num17] = array6[1];
+                    if (numArray1[(int) m_oraCharLevel1[byte3] + byte4] == -1)
+                        numArray1[(int) m_oraCharLevel1[byte3] + byte4] = pair[1];
                 }
             }
             if (extraUnicodeToOracleMapping != null) {
                 int extraLength = extraUnicodeToOracleMapping.Length;
                 for (length = 0; length < extraLength; length = length + 1) {
-                    int num18 = extraUnicodeToOracleMapping[length][0];
-                    int num19 = num18 >>> 24 & 255;
-                    int num20 = num18 >>> 16 & 255;
-                    int num21 = num18 >>> 8 & 255;
-                    int num22 = num18 & 255;
-                    if (num19 >= 216 && num19 < 220) {
-                        if (m_oraCharLevel1[num19] == 65535) {
-                            m_oraCharLevel1[num19] = (char) num2;
-                            num2 = (ushort) (num2 + 256);
+                    int extraValue = extraUnicodeToOracleMapping[length][0];
+                    int byte1 = extraValue >>> 24 & 255;
+                    int byte2 = extraValue >>> 16 & 255;
+                    int byte3 = extraValue >>> 8 & 255;
+                    int byte4 = extraValue & 255;
+                    if (byte1 >= 216 && byte1 < 220) {
+                        if (m_oraCharLevel1[byte1] == 65535) {
+                            m_oraCharLevel1[byte1] = (char) surrogateOffset;
+                            surrogateOffset = (ushort) (surrogateOffset + 256);
                         }
-                        if (chArray1[(int) m_oraCharLevel1[num19] + num20] == 65535) {
-                            chArray1[(int) m_oraCharLevel1[num19] + num20] = (char) num2;
-                            num2 = (ushort) (num2 + 256);
+                        if (chArray1[(int) m_oraCharLevel1[byte1] + byte2] == 65535) {
+                            chArray1[(int) m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
+                            surrogateOffset = (ushort) (surrogateOffset + 256);
                         }
-                        if (chArray1[(int) chArray1[(int) m_oraCharLevel1[num19] + num20] + num21] == 65535) {
-                            chArray1[(int) chArray1[(int) m_oraCharLevel1[num19] + num20] + num21] = (char) num1;
-                            num1 = (ushort) (num1 + 256);
+                        if (chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
+                            chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
+                            level2Offset = (ushort) (level2Offset + 256);
                         }
-                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[num19] + num20] + num21] + num22] = extraUnicodeToOracleMapping[length][1];
+                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
                     } else {
-                        if (m_oraCharLevel1[num21] == 65535) {
-                            m_oraCharLevel1[num21] = (char) num1;
-                            num1 = (ushort) (num1 + 256);
+                        if (m_oraCharLevel1[byte3] == 65535) {
+                            m_oraCharLevel1[byte3] = (char) level2Offset;
+                            level2Offset = (ushort) (level2Offset + 256);
                         }
-                        numArray1[(int) m_oraCharLevel1[num21] + num22] = extraUnicodeToOracleMapping[length][1];
+                        numArray1[(int) m_oraCharLevel1[byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
                     }
                 }
             }
@@ -291,15 +291,15 @@ namespace oracle.sql.converter {
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void extractCodepoints(Vector v) {
             for (int i = 0; i < m_ucsCharLeadingCode.Length; i = i + 1) {
-                int num1 = m_ucsCharLeadingCode[i][0];
-                int num2 = num1 << 16;
-                int num3 = num2 + 65535;
-                for (int j = num2; j <= num3; j = j + 1) {
+                int leadingCode = m_ucsCharLeadingCode[i][0];
+                int first = leadingCode << 16;
+                int last = first + 65535;
+                for (int j = first; j <= last; j = j + 1) {
                     try {
-                        int[] array1 = new int[2];
-                        array1[0] = j;
-                        array1[1] = this.toUnicode(j);
-                        v.addElement(array1);
+                        int[] pair = new int[2];
+                        pair[0] = j;
+                        pair[1] = this.toUnicode(j);
+                        v.addElement(pair);
                     } catch (SQLException) {
                     }
                 }
@@ -339,13 +339,13 @@ namespace oracle.sql.converter {
         }
 
         public override bool hasExtraMappings() {
-            int num1;
+            int hasMappings;
             if (extraUnicodeToOracleMapping != null) {
-                num1 = 1;
+                hasMappings = 1;
             } else {
-                num1 = 0;
+                hasMappings = 0;
             }
-            return num1 != 0;
+            return hasMappings != 0;
         }
 
         [LineNumberTable(new byte[] {
@@ -359,17 +359,17 @@ namespace oracle.sql.converter {
             "java.sql.SQLException"})]
         public override byte[] toOracleString(string str) {
             byte[] arrayokort;
-            int num1 = str.Length;
-            if (num1 == 0)
+            int charCount = str.Length;
+            if (charCount == 0)
                 return new byte[0];
-            char[] chArray1 = new char[num1];
-            str.CopyTo(0, chArray1, 0, num1);
-            byte[] arrayokort2 = new byte[num1 * 4];
-            int num3 = 0;
-            for (int i = 0; i < num1; i = i + 1) {
+            char[] chArray1 = new char[charCount];
+            str.CopyTo(0, chArray1, 0, charCount);
+            byte[] arrayokort2 = new byte[charCount * 4];
+            int byteCount = 0;
+            for (int i = 0; i < charCount; i = i + 1) {
                 int tempokint;
                 if (chArray1[i] >= 55296 && chArray1[i] < 56320) {
-                    if (i + 1 < num1 && chArray1[i + 1] >= 56320 && chArray1[i + 1] <= 57343) {
+                    if (i + 1 < charCount && chArray1[i + 1] >= 56320 && chArray1[i + 1] <= 57343) {
                         tempokint = this.toOracleCharacter(chArray1[i], chArray1[i + 1]);
                         i = i + 1;
                     } else {
@@ -379,23 +379,23 @@ namespace oracle.sql.converter {
                     tempokint = this.toOracleCharacter(chArray1[i], '\0');
                 }
                 if (tempokint >>> 24 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 24);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 16);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 24);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 16);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else if (tempokint >>> 16 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 16);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 16);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else if (tempokint >>> 8 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) tempokint;
             }
-            if (num3 < arrayokort2.Length) {
-                arrayokort = new byte[num3];
-                ByteCodeHelper.arraycopy_primitive_1(arrayokort2, 0, arrayokort, 0, num3);
+            if (byteCount < arrayokort2.Length) {
+                arrayokort = new byte[byteCount];
+                ByteCodeHelper.arraycopy_primitive_1(arrayokort2, 0, arrayokort, 0, byteCount);
             } else
                 arrayokort = arrayokort2;
             return arrayokort;
@@ -410,46 +410,46 @@ namespace oracle.sql.converter {
             104, 97, 97, 98, 97, 225, 60, 229, 69, 195})]
         public override byte[] toOracleStringWithReplacement(string str) {
             byte[] arrayokort;
-            int num1 = str.Length;
-            if (num1 == 0)
+            int charCount = str.Length;
+            if (charCount == 0)
                 return new byte[0];
-            char[] chArray1 = new char[num1];
-            str.CopyTo(0, chArray1, 0, num1);
-            byte[] arrayokort2 = new byte[num1 * 4];
-            int num3 = 0;
-            for (int i = 0; i < num1; i = i + 1) {
+            char[] chArray1 = new char[charCount];
+            str.CopyTo(0, chArray1, 0, charCount);
+            byte[] arrayokort2 = new byte[charCount * 4];
+            int byteCount = 0;
+            for (int i = 0; i < charCount; i = i + 1) {
                 int tempokint;
                 if (chArray1[i] >= 55296 && chArray1[i] <= 56319) {
-                    if (i + 1 < num1 && chArray1[i + 1] >= 56320 && chArray1[i + 1] <= 57343) {
+                    if (i + 1 < charCount && chArray1[i + 1] >= 56320 && chArray1[i + 1] <= 57343) {
                         tempokint = this.toOracleCharacterWithReplacement(chArray1[i], chArray1[i + 1]);
                         i = i + 1;
                     } else {
-                        arrayokort2[num3++] = (byte) (m_2ByteOraCharReplacement >>> 8);
-                        arrayokort2[num3++] = (byte) m_2ByteOraCharReplacement;
+                        arrayokort2[byteCount++] = (byte) (m_2ByteOraCharReplacement >>> 8);
+                        arrayokort2[byteCount++] = (byte) m_2ByteOraCharReplacement;
                         continue;
                     }
                 } else {
                     tempokint = this.toOracleCharacterWithReplacement(chArray1[i], '\0');
                 }
                 if (tempokint >>> 24 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 24);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 16);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 24);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 16);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else if (tempokint >>> 16 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 16);
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 16);
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else if (tempokint >>> 8 != 0) {
-                    arrayokort2[num3++] = (byte) (tempokint >>> 8);
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) (tempokint >>> 8);
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 } else {
-                    arrayokort2[num3++] = (byte) tempokint;
+                    arrayokort2[byteCount++] = (byte) tempokint;
                 }
             }
-            if (num3 < arrayokort2.Length) {
-                arrayokort = new byte[num3];
-                ByteCodeHelper.arraycopy_primitive_1(arrayokort2, 0, arrayokort, 0, num3);
+            if (byteCount < arrayokort2.Length) {
+                arrayokort = new byte[byteCount];
+                ByteCodeHelper.arraycopy_primitive_1(arrayokort2, 0, arrayokort, 0, byteCount);
             } else {
                 arrayokort = arrayokort2;
             }
@@ -460,21 +460,21 @@ namespace oracle.sql.converter {
             160, 107, 98, 139, 132, 141, 107, 226, 59, 238, 72, 170, 
             199, 105, 33, 130, 137, 111, 117, 20, 226, 69, 136})]
         internal virtual int toUnicodeWithReplacement(int numericalValue) {
-            int num1 = 0;
-            int num2 = numericalValue >> 16 & 65535;
-            int num3;
-            for (num3 = 0; num3 < m_ucsCharLeadingCode.Length; num3 = num3 + 1) {
-                if (num2 == m_ucsCharLeadingCode[num3][0]) {
-                    num1 = m_ucsCharLeadingCode[num3][1];
+            int codeOffset = 0;
+            int leadingCode = numericalValue >> 16 & 65535;
+            int codeIndex;
+            for (codeIndex = 0; codeIndex < m_ucsCharLeadingCode.Length; codeIndex = codeIndex + 1) {
+                if (leadingCode == m_ucsCharLeadingCode[codeIndex][0]) {
+                    codeOffset = m_ucsCharLeadingCode[codeIndex][1];
                     break;
                 }
             }
-            if (num3 == m_ucsCharLeadingCode.Length)
+            if (codeIndex == m_ucsCharLeadingCode.Length)
                 return m_ucsCharReplacement;
-            int num4 = (numericalValue >> 8 & 255) + num1;
-            int num5 = numericalValue & 255;
-            if (m_ucsCharLevel1[num4] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[num4] + num5] != -1)
-                return m_ucsCharLevel2[(int) m_ucsCharLevel1[num4] + num5];
+            int level1Index = (numericalValue >> 8 & 255) + codeOffset;
+            int lowByte = numericalValue & 255;
+            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte] != -1)
+                return m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte];
             return m_ucsCharReplacement;
         }
 
