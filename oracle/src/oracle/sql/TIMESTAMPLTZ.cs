@@ -83,59 +83,59 @@ namespace oracle.sql
                 int offset = offsetDST.getOFFSET();
                 Calendar obj = calendar1;
                 int num = 11;
-                int num2 = offset;
-                int num3 = HOUR_MILLISECOND;
-                int num4;
+                int sourceOffset = offset;
+                int hourMillis = HOUR_MILLISECOND;
+                int sourceHours;
                 // HOUR_MILLISECOND is fixed at 3600000 in the static constructor, so this guard
                 // never fires. The division always runs. The same holds for every -1 check below.
-                if (num3 == -1)
+                if (hourMillis == -1)
                 {
-                    num4 = 0 - num2;
+                    sourceHours = 0 - sourceOffset;
                 }
                 else
                 {
-                    num4 = num2 / num3;
+                    sourceHours = sourceOffset / hourMillis;
                 }
                 // Field 11 is Calendar.HOUR_OF_DAY. The negated hour part moves calendar1 back by
                 // the offset's whole hours.
-                obj.add(num, 0 - num4);
-                Calendar obj2 = calendar1;
-                int num5 = 12;
-                int num6 = offset;
-                int num7 = HOUR_MILLISECOND;
-                int num8;
-                if (num7 == -1)
+                obj.add(num, 0 - sourceHours);
+                Calendar sourceMinuteCalendar = calendar1;
+                int minuteField = 12;
+                int sourceOffsetForMinutes = offset;
+                int sourceHourMillis = HOUR_MILLISECOND;
+                int sourceRemainder;
+                if (sourceHourMillis == -1)
                 {
-                    num8 = 0;
+                    sourceRemainder = 0;
                 }
                 else
                 {
-                    num8 = num6 % num7;
+                    sourceRemainder = sourceOffsetForMinutes % sourceHourMillis;
                 }
 
                 // Field 12 is Calendar.MINUTE. The leftover minutes are negated before dividing,
                 // so a negative offset such as -12600000 (-3 h 30 min) adds +3 h and then +30 min.
                 // C# remainder keeps the dividend's sign, so both parts move the same way.
-                int num9 = -num8;
-                int num10 = MINUTE_MILLISECOND;
-                int num11;
-                if (num10 == -1)
+                int negatedRemainder = -sourceRemainder;
+                int minuteMillis = MINUTE_MILLISECOND;
+                int sourceMinutes;
+                if (minuteMillis == -1)
                 {
-                    num11 = 0 - num9;
+                    sourceMinutes = 0 - negatedRemainder;
                 }
                 else
                 {
-                    num11 = num9 / num10;
+                    sourceMinutes = negatedRemainder / minuteMillis;
                 }
 
-                obj2.add(num5, num11);
-                int num12;
+                sourceMinuteCalendar.add(minuteField, sourceMinutes);
+                int targetOffset;
                 // The target zone's offset is needed next. A "Custom" target uses its fixed raw
                 // offset. A named target is looked up in the database zone table, so daylight
                 // saving at calendar1's instant is included.
                 if (String.instancehelper_equals(text, "Custom"))
                 {
-                    num12 = calendar2.getTimeZone().getRawOffset();
+                    targetOffset = calendar2.getTimeZone().getRawOffset();
                 }
                 else
                 {
@@ -144,8 +144,8 @@ namespace oracle.sql
                     // SQLException. No fallback to the platform's own offset is attempted.
                     if (id2 == ZONEIDMAP.INV_ZONEID)
                     {
-                        string text3 = "Timezone not supported";
-                        throw new SQLException(text3);
+                        string message = "Timezone not supported";
+                        throw new SQLException(message);
                     }
 
                     // When checkID returns true, the table for this zone ID is refreshed from the
@@ -156,52 +156,52 @@ namespace oracle.sql
                     }
                     // The offset is looked up with calendar1 already moved to GMT, so the
                     // daylight-saving rule is applied at the GMT form of the instant.
-                    num12 = TIMEZONETAB.getOffset(calendar1, id2);
+                    targetOffset = TIMEZONETAB.getOffset(calendar1, id2);
                 }
 
                 // This second step moves calendar1 from GMT forward into the target zone's wall
                 // time, split into hours then minutes the same way as the first step.
-                Calendar obj3 = calendar1;
-                int num13 = 11;
-                int num14 = num12;
-                int num15 = HOUR_MILLISECOND;
-                int num16;
-                if (num15 == -1)
+                Calendar targetHourCalendar = calendar1;
+                int hourField = 11;
+                int targetOffsetForHours = targetOffset;
+                int targetHourMillis = HOUR_MILLISECOND;
+                int targetHours;
+                if (targetHourMillis == -1)
                 {
-                    num16 = 0 - num14;
+                    targetHours = 0 - targetOffsetForHours;
                 }
                 else
                 {
-                    num16 = num14 / num15;
+                    targetHours = targetOffsetForHours / targetHourMillis;
                 }
 
-                obj3.add(num13, num16);
-                Calendar obj4 = calendar1;
-                int num17 = 12;
-                int num18 = num12;
-                int num19 = HOUR_MILLISECOND;
-                int num20;
-                if (num19 == -1)
+                targetHourCalendar.add(hourField, targetHours);
+                Calendar targetMinuteCalendar = calendar1;
+                int targetMinuteField = 12;
+                int targetOffsetForMinutes = targetOffset;
+                int targetHourMillisForMinutes = HOUR_MILLISECOND;
+                int targetRemainder;
+                if (targetHourMillisForMinutes == -1)
                 {
-                    num20 = 0;
+                    targetRemainder = 0;
                 }
                 else
                 {
-                    num20 = num18 % num19;
+                    targetRemainder = targetOffsetForMinutes % targetHourMillisForMinutes;
                 }
 
-                int num21 = MINUTE_MILLISECOND;
-                int num22;
-                if (num21 == -1)
+                int targetMinuteMillis = MINUTE_MILLISECOND;
+                int targetMinutes;
+                if (targetMinuteMillis == -1)
                 {
-                    num22 = 0 - num20;
+                    targetMinutes = 0 - targetRemainder;
                 }
                 else
                 {
-                    num22 = num20 / num21;
+                    targetMinutes = targetRemainder / targetMinuteMillis;
                 }
 
-                obj4.add(num17, num22);
+                targetMinuteCalendar.add(targetMinuteField, targetMinutes);
             }
 
             // When both zones are "Custom", only the gap between their raw offsets is applied.
@@ -211,86 +211,86 @@ namespace oracle.sql
             {
                 int rawOffset = calendar1.getTimeZone().getRawOffset();
                 int rawOffset2 = calendar2.getTimeZone().getRawOffset();
-                int num23 = 0;
+                int gap = 0;
                 // When the offsets are equal the gap stays 0 and the adds below have no effect.
                 if (rawOffset != rawOffset2)
                 {
-                    num23 = rawOffset - rawOffset2;
+                    gap = rawOffset - rawOffset2;
                     // This takes the absolute value. The sign is set again below from which zone
                     // is ahead.
-                    num23 = ((num23 <= 0) ? (-num23) : num23);
+                    gap = ((gap <= 0) ? (-gap) : gap);
                 }
 
                 if (rawOffset > rawOffset2)
                 {
-                    num23 = -num23;
+                    gap = -gap;
                 }
 
-                Calendar obj5 = calendar1;
-                int num24 = 11;
-                int num25 = num23;
-                int num26 = HOUR_MILLISECOND;
-                int num27;
-                if (num26 == -1)
+                Calendar gapHourCalendar = calendar1;
+                int gapHourField = 11;
+                int gapForHours = gap;
+                int gapHourMillis = HOUR_MILLISECOND;
+                int gapHours;
+                if (gapHourMillis == -1)
                 {
-                    num27 = 0 - num25;
+                    gapHours = 0 - gapForHours;
                 }
                 else
                 {
-                    num27 = num25 / num26;
+                    gapHours = gapForHours / gapHourMillis;
                 }
 
-                obj5.add(num24, num27);
-                Calendar obj6 = calendar1;
-                int num28 = 12;
-                int num29 = num23;
-                int num30 = HOUR_MILLISECOND;
-                int num31;
-                if (num30 == -1)
+                gapHourCalendar.add(gapHourField, gapHours);
+                Calendar gapMinuteCalendar = calendar1;
+                int gapMinuteField = 12;
+                int gapForMinutes = gap;
+                int gapHourMillisForMinutes = HOUR_MILLISECOND;
+                int gapRemainder;
+                if (gapHourMillisForMinutes == -1)
                 {
-                    num31 = 0;
+                    gapRemainder = 0;
                 }
                 else
                 {
-                    num31 = num29 % num30;
+                    gapRemainder = gapForMinutes % gapHourMillisForMinutes;
                 }
 
-                int num32 = MINUTE_MILLISECOND;
-                int num33;
-                if (num32 == -1)
+                int gapMinuteMillis = MINUTE_MILLISECOND;
+                int gapMinutes;
+                if (gapMinuteMillis == -1)
                 {
-                    num33 = 0 - num31;
+                    gapMinutes = 0 - gapRemainder;
                 }
                 else
                 {
-                    num33 = num31 / num32;
+                    gapMinutes = gapRemainder / gapMinuteMillis;
                 }
 
-                obj6.add(num28, num33);
+                gapMinuteCalendar.add(gapMinuteField, gapMinutes);
             }
 
             // Fields 1, 2, 5, 11, 12, 13 and 14 are YEAR, MONTH (0-based), DAY_OF_MONTH,
             // HOUR_OF_DAY, MINUTE, SECOND and MILLISECOND. The wall-clock fields of the shifted
             // calendar1 are copied, not its instant, so calendar2 ends up with the same reading in
             // its own zone.
-            int num34 = calendar1.get(1);
-            int num35 = calendar1.get(2);
-            int num36 = calendar1.get(5);
-            int num37 = calendar1.get(11);
-            int num38 = calendar1.get(12);
-            int num39 = calendar1.get(13);
-            int num40 = calendar1.get(14);
+            int year = calendar1.get(1);
+            int month = calendar1.get(2);
+            int day = calendar1.get(5);
+            int hour = calendar1.get(11);
+            int minute = calendar1.get(12);
+            int second = calendar1.get(13);
+            int millisecond = calendar1.get(14);
             // This changes the JVM-wide default zone and leaves it changed. Callers reset it
             // afterwards, so anything that reads the default between here and that reset sees
             // calendar2's zone.
             TimeZone.setDefault(calendar2.getTimeZone());
-            calendar2.set(1, num34);
-            calendar2.set(2, num35);
-            calendar2.set(5, num36);
-            calendar2.set(11, num37);
-            calendar2.set(12, num38);
-            calendar2.set(13, num39);
-            calendar2.set(14, num40);
+            calendar2.set(1, year);
+            calendar2.set(2, month);
+            calendar2.set(5, day);
+            calendar2.set(11, hour);
+            calendar2.set(12, minute);
+            calendar2.set(13, second);
+            calendar2.set(14, millisecond);
         }
 
         /// <summary>
@@ -378,8 +378,8 @@ namespace oracle.sql
                 // throw here too.
                 if (id == ZONEIDMAP.INV_ZONEID)
                 {
-                    string text3 = "Timezone not supported";
-                    throw new SQLException(text3);
+                    string message = "Timezone not supported";
+                    throw new SQLException(message);
                 }
 
                 if (TIMEZONETAB.checkID(id))
@@ -794,13 +794,13 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
                 // C# byte is unsigned, so every value comes through as 0..255. No 0xFF mask is
                 // needed here.
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             TimeZone defaultTZ = TimeZone.getDefault();
@@ -840,21 +840,21 @@ namespace oracle.sql
                 TimeZone.setDefault(defaultTZ);
             }
             Timestamp timestamp = new Timestamp(time);
-            int num3 = 0;
+            int nanos = 0;
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
                 // Nanoseconds are rebuilt big-endian from bytes 7..10. setNanos then replaces the
                 // fractional second that the Timestamp took from the milliseconds. setNanos throws
                 // for values over 999999999.
-                num3 = array[7] << 24;
-                num3 |= array[8] << 16;
-                num3 |= array[9] << 8;
-                num3 |= array[10] & 0xFF;
-                timestamp.setNanos(num3);
+                nanos = array[7] << 24;
+                nanos |= array[8] << 16;
+                nanos |= array[9] << 8;
+                nanos |= array[10] & 0xFF;
+                timestamp.setNanos(nanos);
             }
             else
             {
-                timestamp.setNanos(num3);
+                timestamp.setNanos(nanos);
             }
 
             return timestamp;
@@ -884,11 +884,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             int javaYear = getJavaYear(array[0], array[1]);
@@ -916,11 +916,11 @@ namespace oracle.sql
             Timestamp timestamp = new Timestamp(time);
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
-                int num3 = array[7] << 24;
-                num3 |= array[8] << 16;
-                num3 |= array[9] << 8;
-                num3 |= array[10] & 0xFF;
-                timestamp.setNanos(num3);
+                int nanos = array[7] << 24;
+                nanos |= array[8] << 16;
+                nanos |= array[9] << 8;
+                nanos |= array[10] & 0xFF;
+                timestamp.setNanos(nanos);
             }
             else
             {
@@ -1130,11 +1130,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             TimeZone defaultTZ = TimeZone.getDefault();
@@ -1228,11 +1228,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             TimeZone defaultTZ = TimeZone.getDefault();
@@ -1289,11 +1289,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             int javaYear = getJavaYear(array[0], array[1]);
@@ -1337,30 +1337,30 @@ namespace oracle.sql
             Calendar instance = Calendar.getInstance();
             instance.setTime(timestampltz);
             int num = instance.get(1);
-            int num2 = instance.get(2) + 1;
-            int num3 = instance.get(5);
-            int num4 = instance.get(11);
-            int num5 = instance.get(12);
-            int num6 = instance.get(13);
-            int num7 = 0;
+            int month = instance.get(2) + 1;
+            int day = instance.get(5);
+            int hour = instance.get(11);
+            int minute = instance.get(12);
+            int second = instance.get(13);
+            int nanos = 0;
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
                 // No mask is used here. C# bytes are already 0..255, so the result matches the
                 // masked overload below.
-                num7 = barr[7] << 24;
-                num7 |= barr[8] << 16;
-                num7 |= barr[9] << 8;
-                num7 |= barr[10];
+                nanos = barr[7] << 24;
+                nanos |= barr[8] << 16;
+                nanos |= barr[9] << 8;
+                nanos |= barr[10];
             }
 
-            return new StringBuffer(String.valueOf(num)).append("-").append(num2).append("-").append(num3).append(" ")
-                .append(num4)
+            return new StringBuffer(String.valueOf(num)).append("-").append(month).append("-").append(day).append(" ")
+                .append(hour)
                 .append(".")
-                .append(num5)
+                .append(minute)
                 .append(".")
-                .append(num6)
+                .append(second)
                 .append(".")
-                .append(num7)
+                .append(nanos)
                 .toString();
         }
 
@@ -1376,28 +1376,28 @@ namespace oracle.sql
             Calendar instance = Calendar.getInstance();
             instance.setTime(timestampltz);
             int num = instance.get(1);
-            int num2 = instance.get(2) + 1;
-            int num3 = instance.get(5);
-            int num4 = instance.get(11);
-            int num5 = instance.get(12);
-            int num6 = instance.get(13);
-            int num7 = 0;
+            int month = instance.get(2) + 1;
+            int day = instance.get(5);
+            int hour = instance.get(11);
+            int minute = instance.get(12);
+            int second = instance.get(13);
+            int nanos = 0;
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
-                num7 = barr[7] << 24;
-                num7 |= barr[8] << 16;
-                num7 |= barr[9] << 8;
-                num7 |= barr[10] & 0xFF;
+                nanos = barr[7] << 24;
+                nanos |= barr[8] << 16;
+                nanos |= barr[9] << 8;
+                nanos |= barr[10] & 0xFF;
             }
 
-            return new StringBuffer(String.valueOf(num)).append("-").append(num2).append("-").append(num3).append(" ")
-                .append(num4)
+            return new StringBuffer(String.valueOf(num)).append("-").append(month).append("-").append(day).append(" ")
+                .append(hour)
                 .append(".")
-                .append(num5)
+                .append(minute)
                 .append(".")
-                .append(num6)
+                .append(second)
                 .append(".")
-                .append(num7)
+                .append(nanos)
                 .toString();
         }
 
@@ -1421,11 +1421,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             TimeZone defaultTZ = TimeZone.getDefault();
@@ -1477,11 +1477,11 @@ namespace oracle.sql
                 array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
-            int num2 = 0;
-            while (num2 < barr.Length)
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num2] = barr[num2];
-                num2++;
+                array[index] = barr[index];
+                index++;
             }
 
             int javaYear = getJavaYear(array[0], array[1]);
