@@ -52,15 +52,15 @@ namespace oracle.jdbc.oracore
 				// instead of being passed whole to toNUMBER.
 				if (obj is object[] && !(obj is char[][]))
 				{
-					object[] array2 = (object[])obj;
+					object[] elements = (object[])obj;
 					// The start index l is 1-based, and i = -1 means "to the end". For example,
 					// with 10 elements, l = 3 and i = 5, count = min(10 - 3 + 1, 5) = 5, which
 					// covers source indexes 2 to 6. With i = -1 the count runs from l to the end.
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
+					int num = (int)((i != -1) ? global::java.lang.Math.min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
-						array[j] = global::oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBER(array2[(int)l + j - 1], oc);
+						array[j] = global::oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBER(elements[(int)l + j - 1], oc);
 					}
 				}
 				else
@@ -199,10 +199,10 @@ namespace oracle.jdbc.oracore
 			// Format 2 slots are 23 bytes: one flag byte followed by 22 bytes. Format 3 slots are
 			// 22 bytes with no flag byte, so every element counts as non-null.
 			int num = 0;
-			int num2 = i3;
-			if (num2 != 2)
+			int format = i3;
+			if (format != 2)
 			{
-				if (num2 != 3)
+				if (format != 3)
 				{
 					global::oracle.jdbc.dbaccess.DBError.throwSqlException(1, new global::java.lang.StringBuffer().append("format=").append(i3).toString());
 				}
@@ -227,94 +227,94 @@ namespace oracle.jdbc.oracore
 			byte[] image = uc.image();
 			// The element type codes are 4 = int, 5 = double, 6 = float, 7 = long and 8 = short.
 			// Any other code raises error 23.
-			int num3 = i2;
-			if (num3 != 4)
+			int typeCode = i2;
+			if (typeCode != 4)
 			{
-				if (num3 == 5)
+				if (typeCode == 5)
 				{
 					double[] array = new double[i1];
 					for (int i = 0; i < i1; i++)
 					{
-						int num4 = absoluteOffset + i * num;
+						int offset = absoluteOffset + i * num;
 						// Low bit 1 in the flag byte marks a null element. That element is left at
 						// the array default of 0, so a null cannot be told apart from a real zero.
 						// The length byte is read as signed.
-						if (i3 == 3 || ((byte)image[num4++] & 1) == 0)
+						if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 						{
-							byte[] array2 = new byte[(int)((sbyte)image[num4++])];
-							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, num4, array2, 0, array2.Length);
-							array[i] = global::oracle.sql.NUMBER.toDouble(array2);
+							byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
+							array[i] = global::oracle.sql.NUMBER.toDouble(bytes);
 						}
 					}
 					uc.skip_bytes(num * i1);
 					return array;
 				}
-				if (num3 != 7)
+				if (typeCode != 7)
 				{
-					if (num3 != 6)
+					if (typeCode != 6)
 					{
-						if (num3 != 8)
+						if (typeCode != 8)
 						{
 							global::oracle.jdbc.dbaccess.DBError.throwSqlException(23);
 							return null;
 						}
-						short[] array5 = new short[i1];
+						short[] shorts = new short[i1];
 						for (int k = 0; k < i1; k++)
 						{
-							int num5 = absoluteOffset + k * num;
-							if (i3 == 3 || ((byte)image[num5++] & 1) == 0)
+							int offset = absoluteOffset + k * num;
+							if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 							{
-								byte[] array6 = new byte[(int)((sbyte)image[num5++])];
-								global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, num5, array6, 0, array6.Length);
-								array5[k] = global::oracle.sql.NUMBER.toShort(array6);
+								byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+								global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
+								shorts[k] = global::oracle.sql.NUMBER.toShort(bytes);
 							}
 						}
 						uc.skip_bytes(num * i1);
-						return array5;
+						return shorts;
 					}
-					float[] array3 = new float[i1];
+					float[] floats = new float[i1];
 					for (int j = 0; j < i1; j++)
 					{
-						int num6 = absoluteOffset + j * num;
-						if (i3 == 3 || ((byte)image[num6++] & 1) == 0)
+						int offset = absoluteOffset + j * num;
+						if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 						{
-							byte[] array4 = new byte[(int)((sbyte)image[num6++])];
-							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, num6, array4, 0, array4.Length);
-							array3[j] = global::oracle.sql.NUMBER.toFloat(array4);
+							byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
+							floats[j] = global::oracle.sql.NUMBER.toFloat(bytes);
 						}
 					}
 					uc.skip_bytes(num * i1);
-					return array3;
+					return floats;
 				}
-				long[] array7 = new long[i1];
+				long[] longs = new long[i1];
 				for (int n = 0; n < i1; n++)
 				{
-					int num7 = absoluteOffset + n * num;
-					if (i3 == 3 || ((byte)image[num7++] & 1) == 0)
+					int offset = absoluteOffset + n * num;
+					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 					{
-						byte[] array8 = new byte[(int)((sbyte)image[num7++])];
-						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, num7, array8, 0, array8.Length);
-						array7[n] = global::oracle.sql.NUMBER.toLong(array8);
+						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
+						longs[n] = global::oracle.sql.NUMBER.toLong(bytes);
 					}
 				}
 				uc.skip_bytes(num * i1);
-				return array7;
+				return longs;
 			}
 			else
 			{
-				int[] array9 = new int[i1];
+				int[] ints = new int[i1];
 				for (int m = 0; m < i1; m++)
 				{
-					int num8 = absoluteOffset + m * num;
-					if (i3 == 3 || ((byte)image[num8++] & 1) == 0)
+					int offset = absoluteOffset + m * num;
+					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 					{
-						byte[] array10 = new byte[(int)((sbyte)image[num8++])];
-						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, num8, array10, 0, array10.Length);
-						array9[m] = global::oracle.sql.NUMBER.toInt(array10);
+						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
+						ints[m] = global::oracle.sql.NUMBER.toInt(bytes);
 					}
 				}
 				uc.skip_bytes(num * i1);
-				return array9;
+				return ints;
 			}
 		}
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
@@ -397,65 +397,65 @@ namespace oracle.jdbc.oracore
 				int[] array = new int[i1];
 				for (int i4 = 0; i4 < i1; i4++)
 				{
-					byte[] array2 = pc.readDataValue_pctx();
-					if (array2 != null)
+					byte[] bytes = pc.readDataValue_pctx();
+					if (bytes != null)
 					{
-						array[i4] = global::oracle.sql.NUMBER.toInt(array2);
+						array[i4] = global::oracle.sql.NUMBER.toInt(bytes);
 					}
 				}
 				return array;
 			}
 			case 5:
 			{
-				double[] array3 = new double[i1];
+				double[] doubles = new double[i1];
 				for (int i5 = 0; i5 < i1; i5++)
 				{
-					byte[] array4 = pc.readDataValue_pctx();
-					if (array4 != null)
+					byte[] bytes = pc.readDataValue_pctx();
+					if (bytes != null)
 					{
-						array3[i5] = global::oracle.sql.NUMBER.toDouble(array4);
+						doubles[i5] = global::oracle.sql.NUMBER.toDouble(bytes);
 					}
 				}
-				return array3;
+				return doubles;
 			}
 			case 7:
 			{
-				long[] array5 = new long[i1];
+				long[] longs = new long[i1];
 				for (int i6 = 0; i6 < i1; i6++)
 				{
-					byte[] array6 = pc.readDataValue_pctx();
-					if (array6 != null)
+					byte[] bytes = pc.readDataValue_pctx();
+					if (bytes != null)
 					{
-						array5[i6] = global::oracle.sql.NUMBER.toLong(array6);
+						longs[i6] = global::oracle.sql.NUMBER.toLong(bytes);
 					}
 				}
-				return array5;
+				return longs;
 			}
 			case 6:
 			{
-				float[] array7 = new float[i1];
+				float[] floats = new float[i1];
 				for (int i7 = 0; i7 < i1; i7++)
 				{
-					byte[] array8 = pc.readDataValue_pctx();
-					if (array8 != null)
+					byte[] bytes = pc.readDataValue_pctx();
+					if (bytes != null)
 					{
-						array7[i7] = global::oracle.sql.NUMBER.toFloat(array8);
+						floats[i7] = global::oracle.sql.NUMBER.toFloat(bytes);
 					}
 				}
-				return array7;
+				return floats;
 			}
 			case 8:
 			{
-				short[] array9 = new short[i1];
+				short[] shorts = new short[i1];
 				for (int i8 = 0; i8 < i1; i8++)
 				{
-					byte[] array10 = pc.readDataValue_pctx();
-					if (array10 != null)
+					byte[] bytes = pc.readDataValue_pctx();
+					if (bytes != null)
 					{
-						array9[i8] = global::oracle.sql.NUMBER.toShort(array10);
+						shorts[i8] = global::oracle.sql.NUMBER.toShort(bytes);
 					}
 				}
-				return array9;
+				return shorts;
 			}
 			}
 			global::oracle.jdbc.dbaccess.DBError.throwSqlException(23);
@@ -585,72 +585,72 @@ namespace oracle.jdbc.oracore
 				// 59.
 				if (obj is short[])
 				{
-					short[] array2 = (short[])obj;
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
+					short[] shorts = (short[])obj;
+					int num = (int)((i != -1) ? global::java.lang.Math.min((long)shorts.Length - l + 1L, (long)i) : ((long)shorts.Length - l + 1L));
 					array = new global::oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
-						array[j] = new global::oracle.sql.NUMBER(array2[(int)l + j - 1]);
+						array[j] = new global::oracle.sql.NUMBER(shorts[(int)l + j - 1]);
 					}
 				}
 				else if (obj is int[])
 				{
-					int[] array3 = (int[])obj;
-					int num2 = (int)((i != -1) ? global::java.lang.Math.min((long)array3.Length - l + 1L, (long)i) : ((long)array3.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num2];
-					for (int k = 0; k < num2; k++)
+					int[] ints = (int[])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)ints.Length - l + 1L, (long)i) : ((long)ints.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int k = 0; k < count; k++)
 					{
-						array[k] = new global::oracle.sql.NUMBER(array3[(int)l + k - 1]);
+						array[k] = new global::oracle.sql.NUMBER(ints[(int)l + k - 1]);
 					}
 				}
 				else if (obj is long[])
 				{
-					long[] array4 = (long[])obj;
-					int num3 = (int)((i != -1) ? global::java.lang.Math.min((long)array4.Length - l + 1L, (long)i) : ((long)array4.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num3];
-					for (int m = 0; m < num3; m++)
+					long[] longs = (long[])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)longs.Length - l + 1L, (long)i) : ((long)longs.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int m = 0; m < count; m++)
 					{
-						array[m] = new global::oracle.sql.NUMBER(array4[(int)l + m - 1]);
+						array[m] = new global::oracle.sql.NUMBER(longs[(int)l + m - 1]);
 					}
 				}
 				else if (obj is float[])
 				{
-					float[] array5 = (float[])obj;
-					int num4 = (int)((i != -1) ? global::java.lang.Math.min((long)array5.Length - l + 1L, (long)i) : ((long)array5.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num4];
-					for (int n = 0; n < num4; n++)
+					float[] floats = (float[])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)floats.Length - l + 1L, (long)i) : ((long)floats.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int n = 0; n < count; n++)
 					{
-						array[n] = new global::oracle.sql.NUMBER(array5[(int)l + n - 1]);
+						array[n] = new global::oracle.sql.NUMBER(floats[(int)l + n - 1]);
 					}
 				}
 				else if (obj is double[])
 				{
-					double[] array6 = (double[])obj;
-					int num5 = (int)((i != -1) ? global::java.lang.Math.min((long)array6.Length - l + 1L, (long)i) : ((long)array6.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num5];
-					for (int num6 = 0; num6 < num5; num6++)
+					double[] doubles = (double[])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)doubles.Length - l + 1L, (long)i) : ((long)doubles.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int index = 0; index < count; index++)
 					{
-						array[num6] = new global::oracle.sql.NUMBER(array6[(int)l + num6 - 1]);
+						array[index] = new global::oracle.sql.NUMBER(doubles[(int)l + index - 1]);
 					}
 				}
 				else if (obj is bool[])
 				{
-					bool[] array7 = (bool[])obj;
-					int num7 = (int)((i != -1) ? global::java.lang.Math.min((long)array7.Length - l + 1L, (long)i) : ((long)array7.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num7];
-					for (int num8 = 0; num8 < num7; num8++)
+					bool[] booleans = (bool[])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)booleans.Length - l + 1L, (long)i) : ((long)booleans.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int index = 0; index < count; index++)
 					{
-						array[num8] = new global::oracle.sql.NUMBER((object)new global::java.lang.Boolean(array7[(int)l + num8 - 1]));
+						array[index] = new global::oracle.sql.NUMBER((object)new global::java.lang.Boolean(booleans[(int)l + index - 1]));
 					}
 				}
 				else if (obj is char[][])
 				{
-					char[][] array8 = (char[][])obj;
-					int num9 = (int)((i != -1) ? global::java.lang.Math.min((long)array8.Length - l + 1L, (long)i) : ((long)array8.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num9];
-					for (int num10 = 0; num10 < num9; num10++)
+					char[][] charArrays = (char[][])obj;
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)charArrays.Length - l + 1L, (long)i) : ((long)charArrays.Length - l + 1L));
+					array = new global::oracle.sql.Datum[count];
+					for (int index = 0; index < count; index++)
 					{
-						array[num10] = new global::oracle.sql.NUMBER((object)new string(array8[(int)l + num10 - 1]));
+						array[index] = new global::oracle.sql.NUMBER((object)new string(charArrays[(int)l + index - 1]));
 					}
 				}
 				else
@@ -689,12 +689,12 @@ namespace oracle.jdbc.oracore
 			// Format 2 reads a flag byte, and on null it skips the remaining 22 bytes so the
 			// cursor ends past the slot. Format 3 has no null marker.
 			int num = i3;
-			int num2 = num;
-			if (num2 != 1)
+			int format = num;
+			if (format != 1)
 			{
-				if (num2 != 2)
+				if (format != 2)
 				{
-					if (num2 != 3)
+					if (format != 3)
 					{
 						global::oracle.jdbc.dbaccess.DBError.throwSqlException(1, new global::java.lang.StringBuffer().append("format=").append(i3).toString());
 					}
