@@ -37,65 +37,65 @@ namespace oracle.sql
 			// always enough and no bounds checks are needed while writing.
 			int num = text.Length * 4;
 			byte[] array = new byte[num];
-			int num2 = 0;
+			int count = 0;
 			int length = text.Length;
 			for (int i = 0; i < length; i++)
 			{
-				int num3 = (int)text[i];
+				int ch = (int)text[i];
 				// Control characters 0-31 are first moved to 0x80-0x9F before the table lookup.
 				// This keeps them apart from the 0x20-0x7F range, and the decoder maps them back
 				// through its 8/9 nibble case.
-				if (num3 <= 31)
+				if (ch <= 31)
 				{
-					int num4 = num3 | 128;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num4)][this.low(num4)];
+					int shifted = ch | 128;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(shifted)][this.low(shifted)];
 				}
-				else if (num3 <= 127)
+				else if (ch <= 127)
 				{
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num3)][this.low(num3)];
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(ch)][this.low(ch)];
 				}
-				else if (num3 <= 1023)
+				else if (ch <= 1023)
 				{
 					// Values 128-1023 use two bytes: lead = 0xC0 | bits 9-5, trail = 0xA0 | bits
 					// 4-0. For 937: lead = (937 & 992) >> 5 | 192 = 221, trail = (937 & 31) | 160
 					// = 169.
-					int num5 = (num3 & 992) >> 5 | 192;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = (num3 & 31) | 160;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
+					int utf8Byte = (ch & 992) >> 5 | 192;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = (ch & 31) | 160;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
-				else if (num3 <= 16383)
+				else if (ch <= 16383)
 				{
 					// Values 1024-16383 use three bytes: 0xE0 | bits 13-10, then two 0xA0 trails
 					// of 5 bits each.
-					int num5 = (num3 & 15360) >> 10 | 224;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = ((num3 & 992) >> 5 | 160);
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = (num3 & 31) | 160;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
+					int utf8Byte = (ch & 15360) >> 10 | 224;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = ((ch & 992) >> 5 | 160);
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = (ch & 31) | 160;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
 				else
 				{
 					// Values 16384-65535 use four bytes. The lead holds only bit 15, and three
 					// 0xA0 trails hold bits 14-0.
-					int num5 = (num3 & 32768) >> 15 | 240;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = ((num3 & 31744) >> 10 | 160);
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = ((num3 & 992) >> 5 | 160);
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-					num5 = (num3 & 31) | 160;
-					array[num2++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
+					int utf8Byte = (ch & 32768) >> 15 | 240;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = ((ch & 31744) >> 10 | 160);
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = ((ch & 992) >> 5 | 160);
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					utf8Byte = (ch & 31) | 160;
+					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
 			}
 			// Trim to the bytes actually written. An empty string gives num == 0 and returns the
 			// zero-length array as is.
-			if (num2 < num)
+			if (count < num)
 			{
-				byte[] array2 = new byte[num2];
-				Array.Copy(array, 0, array2, 0, num2);
-				return array2;
+				byte[] trimmed = new byte[count];
+				Array.Copy(array, 0, trimmed, 0, count);
+				return trimmed;
 			}
 			return array;
 		}
@@ -129,18 +129,18 @@ namespace oracle.sql
 			char[] array = new char[len];
 			int i = offset;
 			int num = offset + len;
-			int num2 = 0;
+			int count = 0;
 			try
 			{
 				while (i < num)
 				{
-					int num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])];
+					int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])];
 					// The lead byte is mapped back through utfe2utf8m, and the high nibble of the
 					// mapped value picks the form. 0-7 is a single ASCII unit, 8-9 is a control
 					// character 0-31, 12-13 starts a two-byte form, 14 a three-byte form and 15 a
 					// four-byte form. Any other nibble, such as 10-11 (a continuation byte with no
 					// lead), fails.
-					switch (num3 >> 4 & 15)
+					switch (lead >> 4 & 15)
 					{
 					case 0:
 					case 1:
@@ -150,65 +150,65 @@ namespace oracle.sql
 					case 5:
 					case 6:
 					case 7:
-						array[num2++] = (char)(num3 & 127);
+						array[count++] = (char)(lead & 127);
 						break;
 					case 8:
 					case 9:
-						array[num2++] = (char)(num3 & 31);
+						array[count++] = (char)(lead & 31);
 						break;
 					case 12:
 					case 13:
 					{
 						// A two-byte lead carries the upper 5 bits of a value up to 1023.
-						num3 = (int)((sbyte)(num3 & 31));
-						int num4;
+						lead = (int)((sbyte)(lead & 31));
+						int second;
 						// Every continuation byte must map back to 0xA0-0xBF (bits 7-5 equal 101).
 						// Its low 5 bits are the payload.
-						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						// For example, mapped bytes 221 and 169 give (29 << 5) | 9 = 937.
-						array[num2++] = (char)(num3 << 5 | (num4 & 31));
+						array[count++] = (char)(lead << 5 | (second & 31));
 						break;
 					}
 					case 14:
 					{
-						num3 = (int)((sbyte)(num3 & 15));
-						int num4;
-						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						lead = (int)((sbyte)(lead & 15));
+						int second;
+						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						int num5;
-						if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						int third;
+						if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						array[num2++] = (char)(num3 << 10 | (num4 & 31) << 5 | (num5 & 31));
+						array[count++] = (char)(lead << 10 | (second & 31) << 5 | (third & 31));
 						break;
 					}
 					case 15:
 					{
 						// Only one payload bit sits in a four-byte lead. It becomes bit 15, so the
 						// result still fits in one char.
-						num3 = (int)((sbyte)(num3 & 1));
-						int num4;
-						if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						lead = (int)((sbyte)(lead & 1));
+						int second;
+						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						int num5;
-						if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						int third;
+						if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						int num6;
-						if ((((num6 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						int fourth;
+						if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						array[num2++] = (char)(num3 << 15 | (num4 & 31) << 10 | (num5 & 31) << 5 | (num6 & 31));
+						array[count++] = (char)(lead << 15 | (second & 31) << 10 | (third & 31) << 5 | (fourth & 31));
 						break;
 					}
 					default:
@@ -225,9 +225,9 @@ namespace oracle.sql
 					'?',
 					'?'
 				};
-				num2 = array.Length;
+				count = array.Length;
 			}
-			return new string(array, 0, num2);
+			return new string(array, 0, count);
 		}
 
 		[LineNumberTable(new byte[]
@@ -759,10 +759,10 @@ namespace oracle.sql
 			{
 				CharacterSet.failUTFConversion();
 			}
-			int num2 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])];
+			int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])];
 			// This uses the same classification and bit layout as toStringWithReplacement, but
 			// conversion failures are not caught here.
-			switch (num2 >> 4 & 15)
+			switch (lead >> 4 & 15)
 			{
 			case 0:
 			case 1:
@@ -772,59 +772,59 @@ namespace oracle.sql
 			case 5:
 			case 6:
 			case 7:
-				result = (num2 & 127);
+				result = (lead & 127);
 				break;
 			case 8:
 			case 9:
-				result = (num2 & 31);
+				result = (lead & 31);
 				break;
 			case 12:
 			case 13:
 			{
-				num2 = (int)((sbyte)(num2 & 31));
-				int num3;
-				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				lead = (int)((sbyte)(lead & 31));
+				int second;
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				result = (num2 << 5 | (num3 & 31));
+				result = (lead << 5 | (second & 31));
 				break;
 			}
 			case 14:
 			{
-				num2 = (int)((sbyte)(num2 & 15));
-				int num3;
-				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				lead = (int)((sbyte)(lead & 15));
+				int second;
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				int num4;
-				if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				int third;
+				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				result = (num2 << 10 | (num3 & 31) << 5 | (num4 & 31));
+				result = (lead << 10 | (second & 31) << 5 | (third & 31));
 				break;
 			}
 			case 15:
 			{
-				num2 = (int)((sbyte)(num2 & 1));
-				int num3;
-				if ((((num3 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				lead = (int)((sbyte)(lead & 1));
+				int second;
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				int num4;
-				if ((((num4 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				int third;
+				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				int num5;
-				if ((((num5 = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				int fourth;
+				if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
-				result = (num2 << 15 | (num3 & 31) << 10 | (num4 & 31) << 5 | (num5 & 31));
+				result = (lead << 15 | (second & 31) << 10 | (third & 31) << 5 | (fourth & 31));
 				break;
 			}
 			default:
@@ -874,9 +874,9 @@ namespace oracle.sql
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
-				int num2 = next = characterBuffer.next;
+				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[num2] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
 				return;
 			}
 			if (value <= 127)
@@ -885,9 +885,9 @@ namespace oracle.sql
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
-				int num2 = next = characterBuffer.next;
+				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[num2] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(value)][this.low(value)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(value)][this.low(value)];
 				return;
 			}
 			if (value <= 1023)
@@ -899,9 +899,9 @@ namespace oracle.sql
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
-				int num3 = next = characterBuffer.next;
+				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[num3] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
 				num = ((value & 31) | 160);
 				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
 				return;
@@ -913,9 +913,9 @@ namespace oracle.sql
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
-				int num4 = next = characterBuffer.next;
+				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[num4] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
 				num = ((value & 992) >> 5 | 160);
 				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
 				num = ((value & 31) | 160);
@@ -923,19 +923,19 @@ namespace oracle.sql
 				return;
 			}
 			CharacterSet.need(buffer, 4);
-			int num5 = (value & 32768) >> 15 | 240;
+			int utf8Byte = (value & 32768) >> 15 | 240;
 			byte[] bytes2 = buffer.bytes;
 			CharacterBuffer characterBuffer2 = buffer;
 			int next2;
-			int num6 = next2 = characterBuffer2.next;
+			int leadPosition = next2 = characterBuffer2.next;
 			characterBuffer2.next = next2 + 1;
-			bytes2[num6] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-			num5 = ((value & 31744) >> 10 | 160);
-			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-			num5 = ((value & 992) >> 5 | 160);
-			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
-			num5 = ((value & 31) | 160);
-			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num5)][this.low(num5)];
+			bytes2[leadPosition] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+			utf8Byte = ((value & 31744) >> 10 | 160);
+			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+			utf8Byte = ((value & 992) >> 5 | 160);
+			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+			utf8Byte = ((value & 31) | 160);
+			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 		}
 
 		[LineNumberTable((ushort)166)]
