@@ -25,33 +25,33 @@ namespace oracle.jdbc.ttc7
         }
         public virtual void marshalLobData(byte[] barr, long l)
         {
-            long num1 = l;
-            int num2 = 0;
+            long remaining = l;
+            int longForm = 0;
             this.marshalTTCcode();
             // Data longer than one chunk is sent in long form: a 0xfe marker, then chunks, then a
             // zero-length terminator. Data of 252 bytes or less is one length byte plus the bytes.
-            if (num1 > 0xfc)
+            if (remaining > 0xfc)
             {
-                num2 = 1;
+                longForm = 1;
                 this.meg.marshalUB1((short)0xfe);
             }
             long index1 = 0;
-            while (num1 > 0xfc)
+            while (remaining > 0xfc)
             {
                 this.meg.marshalUB1((short)0xfc);
                 // Each full chunk starts 252 bytes past the previous one, e.g. the third chunk
                 // starts at offset 504.
                 this.meg.marshalB1Array(barr, (int)(index1 * 252), 0xfc);
                 index1++;
-                num1 -= 0xfc;
+                remaining -= 0xfc;
             }
-            if (num1 > 0)
+            if (remaining > 0)
             {
-                this.meg.marshalUB1((short)((int)num1));
-                this.meg.marshalB1Array(barr, (int)(index1 * 252), (int)num1);
+                this.meg.marshalUB1((short)((int)remaining));
+                this.meg.marshalB1Array(barr, (int)(index1 * 252), (int)remaining);
             }
             // The zero byte ends the chunk list, only in long form.
-            if (num2 == 1)
+            if (longForm == 1)
             {
                 this.meg.marshalUB1(0);
             }
@@ -62,62 +62,62 @@ namespace oracle.jdbc.ttc7
         /// </summary>
         public virtual long unmarshalClobUB2(byte[] barr)
         {
-            long num1 = 0;
-            long num2 = 0;
-            int num3 = 0;
-            int num4 = LOBD_STATE0;
-            while (num4 != LOBD_STATE_EXIT)
+            long total = 0;
+            long offset = 0;
+            int chunkLength = 0;
+            int state = LOBD_STATE0;
+            while (state != LOBD_STATE_EXIT)
             {
-                switch (num4)
+                switch (state)
                 {
                     case LOBD_STATE0:
-                        num3 = this.meg.unmarshalUB1();
-                        if (num3 == TTCG_LNG)
+                        chunkLength = this.meg.unmarshalUB1();
+                        if (chunkLength == TTCG_LNG)
                         {
-                            num4 = LOBD_STATE2;
+                            state = LOBD_STATE2;
                         }
                         else
                         {
-                            num4 = LOBD_STATE1;
+                            state = LOBD_STATE1;
                         }
                         break;
 
                     case LOBD_STATE1:
                         // Each unmarshalUCS2 call reports how many wire bytes it consumed, and
                         // every call fills two bytes of barr.
-                        for (int num5 = 0; num5 < num3; num2 += 2)
+                        for (int consumed = 0; consumed < chunkLength; offset += 2)
                         {
-                            num5 += this.meg.unmarshalUCS2(barr, num2);
+                            consumed += this.meg.unmarshalUCS2(barr, offset);
                         }
-                        num1 += num3;
-                        num4 = LOBD_STATE_EXIT;
+                        total += chunkLength;
+                        state = LOBD_STATE_EXIT;
                         break;
 
                     case LOBD_STATE2:
-                        num3 = this.meg.unmarshalUB1();
-                        if (num3 > 0)
+                        chunkLength = this.meg.unmarshalUB1();
+                        if (chunkLength > 0)
                         {
-                            num4 = LOBD_STATE3;
+                            state = LOBD_STATE3;
                         }
                         else
                         {
-                            num4 = LOBD_STATE_EXIT;
+                            state = LOBD_STATE_EXIT;
                         }
                         break;
 
                     // In long form each chunk is followed by another length byte until a zero
                     // length ends the data.
                     case LOBD_STATE3:
-                        for (int num6 = 0; num6 < num3; num2 += 2)
+                        for (int consumed = 0; consumed < chunkLength; offset += 2)
                         {
-                            num6 += this.meg.unmarshalUCS2(barr, num2);
+                            consumed += this.meg.unmarshalUCS2(barr, offset);
                         }
-                        num1 += num3;
-                        num4 = LOBD_STATE2;
+                        total += chunkLength;
+                        state = LOBD_STATE2;
                         break;
                 }
             }
-            return num1;
+            return total;
         }
         /// <summary>
         /// Reads binary LOB data in either the short form (one length byte) or the long form (0xfe,
@@ -125,55 +125,55 @@ namespace oracle.jdbc.ttc7
         /// </summary>
         public virtual long unmarshalLobData(byte[] barr)
         {
-            long num1 = 0;
-            long num2 = 0;
-            int num3 = 0;
-            int num4 = LOBD_STATE0;
-            while (num4 != LOBD_STATE_EXIT)
+            long total = 0;
+            long offset = 0;
+            int chunkLength = 0;
+            int state = LOBD_STATE0;
+            while (state != LOBD_STATE_EXIT)
             {
-                switch (num4)
+                switch (state)
                 {
                     case LOBD_STATE0:
-                        num3 = this.meg.unmarshalUB1();
-                        if (num3 == TTCG_LNG)
+                        chunkLength = this.meg.unmarshalUB1();
+                        if (chunkLength == TTCG_LNG)
                         {
-                            num4 = LOBD_STATE2;
+                            state = LOBD_STATE2;
                         }
                         else
                         {
-                            num4 = LOBD_STATE1;
+                            state = LOBD_STATE1;
                         }
                         break;
 
                     case LOBD_STATE1:
-                        this.meg.getNBytes(barr, (int)num2, num3);
-                        num1 += num3;
-                        num4 = LOBD_STATE_EXIT;
+                        this.meg.getNBytes(barr, (int)offset, chunkLength);
+                        total += chunkLength;
+                        state = LOBD_STATE_EXIT;
                         break;
 
                     case LOBD_STATE2:
-                        num3 = this.meg.unmarshalUB1();
-                        if (num3 > 0)
+                        chunkLength = this.meg.unmarshalUB1();
+                        if (chunkLength > 0)
                         {
-                            num4 = LOBD_STATE3;
+                            state = LOBD_STATE3;
                         }
                         else
                         {
-                            num4 = LOBD_STATE_EXIT;
+                            state = LOBD_STATE_EXIT;
                         }
                         break;
 
                     case LOBD_STATE3:
-                        this.meg.getNBytes(barr, (int)num2, num3);
-                        num1 += num3;
+                        this.meg.getNBytes(barr, (int)offset, chunkLength);
+                        total += chunkLength;
                         // The offset advances only in long form, where chunks are appended one
                         // after another.
-                        num2 += num3;
-                        num4 = LOBD_STATE2;
+                        offset += chunkLength;
+                        state = LOBD_STATE2;
                         break;
                 }
             }
-            return num1;
+            return total;
         }
         /// <summary>
         /// UCS2 variant: each two-byte character goes on the wire as a length byte 2 plus its two
@@ -181,40 +181,40 @@ namespace oracle.jdbc.ttc7
         /// </summary>
         public virtual void marshalLobDataUB2(byte[] barr, long l)
         {
-            long num1 = l;
-            int num2 = 0;
+            long remaining = l;
+            int longForm = 0;
             this.marshalTTCcode();
-            if (num1 > 0x54)
+            if (remaining > 0x54)
             {
-                num2 = 1;
+                longForm = 1;
                 this.meg.marshalUB1((short)0xfe);
             }
             long index1 = 0;
-            while (num1 > 0x54)
+            while (remaining > 0x54)
             {
                 this.meg.marshalUB1((short)0xfc);
-                for (int num3 = 0; num3 < 0x54; num3++)
+                for (int charIndex = 0; charIndex < 0x54; charIndex++)
                 {
                     this.meg.marshalUB1(2);
                     // Each chunk covers 168 bytes of barr (84 characters times 2).
-                    this.meg.marshalB1Array(barr, (int)(index1 * 168 + (num3 * 2)), 2);
+                    this.meg.marshalB1Array(barr, (int)(index1 * 168 + (charIndex * 2)), 2);
                 }
                 index1++;
-                num1 -= 0x54;
+                remaining -= 0x54;
             }
-            if (num1 > 0)
+            if (remaining > 0)
             {
                 // A partial chunk's length byte counts three wire bytes per character, e.g. 10
                 // characters give 30.
-                long num4 = num1 * 3;
-                this.meg.marshalUB1((short)((int)num4));
-                for (int num5 = 0; num5 < num1; num5++)
+                long chunkLength = remaining * 3;
+                this.meg.marshalUB1((short)((int)chunkLength));
+                for (int charIndex = 0; charIndex < remaining; charIndex++)
                 {
                     this.meg.marshalUB1(2);
-                    this.meg.marshalB1Array(barr, (int)(index1 * 168 + (num5 * 2)), 2);
+                    this.meg.marshalB1Array(barr, (int)(index1 * 168 + (charIndex * 2)), 2);
                 }
             }
-            if (num2 == 1)
+            if (longForm == 1)
             {
                 this.meg.marshalUB1(0);
             }
