@@ -703,64 +703,64 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private java.util.Vector generateLDSrec()
 		{
-			// num is the running byte offset of the next attribute and num2 the largest alignment
+			// num is the running byte offset of the next attribute and maxAlignment the largest alignment
 			// seen; both are saved as the alignment and fixed size of this type.
 			int num = 0;
-			int num2 = 0;
+			int maxAlignment = 0;
 			java.util.Vector vector = new java.util.Vector();
-			int num3 = getNumAttrs();
-			for (int i = 0; i < num3; i++)
+			int attrCount = getNumAttrs();
+			for (int i = 0; i < attrCount; i++)
 			{
 				java.util.Vector vector2 = null;
 				oracle.jdbc.oracore.OracleType attrTypeAt = getAttrTypeAt(i);
-				int num4;
-				int num5;
+				int alignment;
+				int attrSize;
 				// Plain nested object types are flattened: their own offsets are moved by this
 				// type's running offset, so the list holds one offset per leaf attribute.
 				if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 				{
 					vector2 = ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).generateLDSrec();
-					num4 = ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).getAlignmentReq();
-					num5 = (int)((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).getFixedDataSize();
+					alignment = ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).getAlignmentReq();
+					attrSize = (int)((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).getFixedDataSize();
 				}
 				else
 				{
-					num5 = attrTypeAt.getSizeLDS(fdo);
-					num4 = attrTypeAt.getAlignLDS(fdo);
+					attrSize = attrTypeAt.getSizeLDS(fdo);
+					alignment = attrTypeAt.getAlignLDS(fdo);
 				}
 				// Rounding happens only when the offset has bits in common with the alignment
-				// value. With num = 5 and num4 = 3, 5 & 3 = 1, so LDSRound is called.
-				if ((num & num4) > 0)
+				// value. With num = 5 and alignment = 3, 5 & 3 = 1, so LDSRound is called.
+				if ((num & alignment) > 0)
 				{
-					num = Util.LDSRound(num, num4);
+					num = Util.LDSRound(num, alignment);
 				}
 				if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 				{
-					int num6 = 0;
-					while (num6 < vector2.size())
+					int index = 0;
+					while (index < vector2.size())
 					{
-						java.lang.Integer integer = (java.lang.Integer)vector2.elementAt(num6);
+						java.lang.Integer integer = (java.lang.Integer)vector2.elementAt(index);
 						vector.addElement(new java.lang.Integer(integer.intValue() + num));
-						num6++;
+						index++;
 					}
 				}
 				else
 				{
 					vector.addElement(new java.lang.Integer(num));
 				}
-				num += num5;
-				if (num4 > num2)
+				num += attrSize;
+				if (alignment > maxAlignment)
 				{
-					num2 = num4;
+					maxAlignment = alignment;
 				}
 			}
 			// The total size is padded to the largest member alignment, so arrays of this type
 			// keep each element aligned.
-			if ((num & num2) > 0)
+			if ((num & maxAlignment) > 0)
 			{
-				num = Util.LDSRound(num, num2);
+				num = Util.LDSRound(num, maxAlignment);
 			}
-			m_alignmentReq = num2;
+			m_alignmentReq = maxAlignment;
 			m_fixedDataSize = num;
 			return vector;
 		}
@@ -1017,7 +1017,7 @@ namespace oracle.jdbc.oracore
 						// The arrays are sized from the parsed attribute types, so m_attrTypes
 						// must be loaded first; extra rows would overrun them.
 						string[] array = new string[m_attrTypes.Length];
-						string[] array2 = new string[m_attrTypes.Length];
+						string[] typeNames = new string[m_attrTypes.Length];
 						int num = 0;
 						while (resultSet.next())
 						{
@@ -1029,12 +1029,12 @@ namespace oracle.jdbc.oracore
 							array[num] = resultSet.getString(2);
 							// Type names are built as owner.name; a null owner turns into the text
 							// "null".
-							array2[num] = new java.lang.StringBuffer(java.lang.String.valueOf((object)resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
+							typeNames[num] = new java.lang.StringBuffer(java.lang.String.valueOf((object)resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
 							num++;
 						}
 						resultSet.close();
 						((java.sql.Statement)preparedStatement).close();
-						m_attrTypeNames = array2;
+						m_attrTypeNames = typeNames;
 						m_attrNames = array;
 					}
 				}
@@ -1049,12 +1049,12 @@ namespace oracle.jdbc.oracore
 			// = 2 and array[6] = 4 the index is 6 + 2 + 4 + 5 = 17.
 			int num = array[6 + array[5] + array[6] + 5];
 			// Bit 16 of that byte selects big-endian order for the older image format.
-			int num2 = (sbyte)(num & 16);
-			if (num2 < 0)
+			int endianBit = (sbyte)(num & 16);
+			if (endianBit < 0)
 			{
-				num2 += 256;
+				endianBit += 256;
 			}
-			big_endian = num2 > 0;
+			big_endian = endianBit > 0;
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -1140,15 +1140,15 @@ namespace oracle.jdbc.oracore
 			{
 				oracle.jdbc.dbaccess.DBError.check_error(47, "parseTDS");
 			}
-			// num2 is measured from n, the offset just before the start-ADT opcode; for version 3
-			// and later the trailer is read at n + num2 + 2.
-			long num2 = m_tdsContext.readLong();
+			// adtLength is measured from n, the offset just before the start-ADT opcode; for version 3
+			// and later the trailer is read at n + adtLength + 2.
+			long adtLength = m_tdsContext.readLong();
 			parseTDSrec(m_tdsContext);
 			if (m_tds_version >= 3)
 			{
 				// The trailer holds one two-byte entry per flattened attribute, which is skipped
 				// before the flag byte read for the Java-object and final-type bits.
-				m_tdsContext.skip_to(n + num2 + 2L);
+				m_tdsContext.skip_to(n + adtLength + 2L);
 				m_tdsContext.skipBytes(2 * flattened_attr_num);
 				int b2 = (sbyte)m_tdsContext.readByte();
 				if (m_tdsContext.isJavaObject(m_tds_version, (byte)b2))
@@ -1225,12 +1225,12 @@ namespace oracle.jdbc.oracore
 			// The image length field sits two bytes after the start; it is patched once the
 			// header, prefix and attribute bytes have been counted.
 			int num = pc.offset() + 2;
-			int num2 = 0;
-			num2 += pc.writeImageHeader_pctx(shouldHavePrefix());
-			num2 += pickle81_prefix(pc);
-			num2 += pickle81rec(pc, d, 0);
-			pc.patchImageLen_pctx(num, num2);
-			return num2;
+			int length = 0;
+			length += pc.writeImageHeader_pctx(shouldHavePrefix());
+			length += pickle81_prefix(pc);
+			length += pickle81rec(pc, d, 0);
+			pc.patchImageLen_pctx(num, length);
+			return length;
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -1252,12 +1252,12 @@ namespace oracle.jdbc.oracore
 			if (shouldHavePrefix())
 			{
 				int num = 1;
-				int num2 = 1;
+				int prefixLength = 1;
 				// The prefix length counts the flag byte (1), the type id bytes when needed, and 1
 				// or 5 bytes for the version, matching how writeLength_pctx writes it.
 				if (needs_toid())
 				{
-					num2 += getTOID().Length;
+					prefixLength += getTOID().Length;
 					// Flag 4 marks an included type id and flag 16 a type version;
 					// unpickle81_prefix and getSubtypeName check the same bits.
 					num |= 4;
@@ -1267,24 +1267,24 @@ namespace oracle.jdbc.oracore
 					num |= 16;
 					if (m_type_version > PickleContext.KOPI20_LN_MAXV)
 					{
-						num2 += 5;
+						prefixLength += 5;
 					}
 					else
 					{
-						num2++;
+						prefixLength++;
 					}
 				}
-				int num3 = pc.writeLength_pctx(num2);
-				num3 += pc.write_data_pctx((byte)num);
+				int written = pc.writeLength_pctx(prefixLength);
+				written += pc.write_data_pctx((byte)num);
 				if (needs_toid())
 				{
-					num3 += pc.write_data_pctx(m_toid);
+					written += pc.write_data_pctx(m_toid);
 				}
 				if (has_type_version())
 				{
-					num3 += pc.writeLength_pctx(m_type_version);
+					written += pc.writeLength_pctx(m_type_version);
 				}
-				return num3;
+				return written;
 			}
 			return 0;
 		}
@@ -1295,14 +1295,14 @@ namespace oracle.jdbc.oracore
 		{
 			int num = 0;
 			oracle.sql.Datum[] oracleAttributes = ((oracle.sql.STRUCT)ddata).getOracleAttributes();
-			int num2 = oracleAttributes.Length;
-			int num3 = 0;
+			int attrCount = oracleAttributes.Length;
+			int index = 0;
 			oracle.jdbc.oracore.OracleType attrTypeAt = getAttrTypeAt(0);
 			// A nested object in the first attribute is written with its nulls folded into the
 			// parent: flag counts the nesting depth for an embedded null marker.
 			if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 			{
-				num3 = 1;
+				index = 1;
 				if (oracleAttributes[0] == null)
 				{
 					if (flag > 0)
@@ -1319,12 +1319,12 @@ namespace oracle.jdbc.oracore
 					num += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[0], flag + 1);
 				}
 			}
-			// num3 starts at 1 when the first attribute was written above, so it is not written
+			// index starts at 1 when the first attribute was written above, so it is not written
 			// twice.
-			while (num3 < num2)
+			while (index < attrCount)
 			{
-				attrTypeAt = getAttrTypeAt(num3);
-				if (oracleAttributes[num3] == null)
+				attrTypeAt = getAttrTypeAt(index);
+				if (oracleAttributes[index] == null)
 				{
 					if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 					{
@@ -1340,14 +1340,14 @@ namespace oracle.jdbc.oracore
 					// Nested objects after the first start again at depth 1.
 					if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 					{
-						num += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[num3], 1);
+						num += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[index], 1);
 					}
 					else
 					{
-						num += attrTypeAt.pickle81(pc, oracleAttributes[num3]);
+						num += attrTypeAt.pickle81(pc, oracleAttributes[index]);
 					}
 				}
-				num3++;
+				index++;
 			}
 			return num;
 		}
@@ -1879,14 +1879,14 @@ namespace oracle.jdbc.oracore
 			{
 				if (obj is object[])
 				{
-					object[] array2 = (object[])obj;
+					object[] elements = (object[])obj;
 					// l is a 1-based start. For 10 elements, l = 3 and i = 20 give min(10 - 3 + 1,
 					// 20) = 8 values; i = -1 takes the rest of the array from l.
-					int num = (int)((i == -1) ? array2.Length - l + 1 : java.lang.Math.min(array2.Length - l + 1, (long)i));
+					int num = (int)((i == -1) ? elements.Length - l + 1 : java.lang.Math.min(elements.Length - l + 1, (long)i));
 					array = new oracle.sql.Datum[num];
 					for (int j = 0; j < num; j++)
 					{
-						array[j] = toDatum(array2[(int)l + j - 1], oc);
+						array[j] = toDatum(elements[(int)l + j - 1], oc);
 					}
 				}
 				else
