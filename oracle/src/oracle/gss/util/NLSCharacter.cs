@@ -24,26 +24,26 @@ namespace oracle.gss.util
 			int num = 0;
 			// Binary search over m_maxCharWidth by the id in column 0; this is only correct while
 			// the table stays sorted by ascending id with no duplicates.
-			int num2 = NLSCharacter.m_maxCharWidth.Length - 1;
+			int high = NLSCharacter.m_maxCharWidth.Length - 1;
 			if (i2 == i1)
 			{
 				return 1;
 			}
-			int num3;
-			while (num <= num2)
+			int mid;
+			while (num <= high)
 			{
-				num3 = (num + num2) / 2;
-				if (i1 < (int)NLSCharacter.m_maxCharWidth[num3][0])
+				mid = (num + high) / 2;
+				if (i1 < (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num2 = num3 - 1;
+					high = mid - 1;
 				}
-				else if (i1 > (int)NLSCharacter.m_maxCharWidth[num3][0])
+				else if (i1 > (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num = num3 + 1;
+					num = mid + 1;
 				}
 				else
 				{
-					i3 = num3;
+					i3 = mid;
 					break;
 				}
 			}
@@ -53,77 +53,77 @@ namespace oracle.gss.util
 				return 0;
 			}
 			// Second binary search, the same as the first, for the target id.
-			int num4 = -1;
+			int targetIndex = -1;
 			num = 0;
-			num2 = NLSCharacter.m_maxCharWidth.Length - 1;
-			while (num <= num2)
+			high = NLSCharacter.m_maxCharWidth.Length - 1;
+			while (num <= high)
 			{
-				num3 = (num + num2) / 2;
-				if (i2 < (int)NLSCharacter.m_maxCharWidth[num3][0])
+				mid = (num + high) / 2;
+				if (i2 < (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num2 = num3 - 1;
+					high = mid - 1;
 				}
-				else if (i2 > (int)NLSCharacter.m_maxCharWidth[num3][0])
+				else if (i2 > (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num = num3 + 1;
+					num = mid + 1;
 				}
 				else
 				{
-					num4 = num3;
+					targetIndex = mid;
 					break;
 				}
 			}
 			// Unknown target id also gives 0, even when the source width is known.
-			if (num4 < 0)
+			if (targetIndex < 0)
 			{
 				return 0;
 			}
 			// Low byte (WIDTH_MASK) of the source entry is its widest character in bytes; 258
 			// masks to 2 and 260 to 4.
-			int num5 = (int)(NLSCharacter.m_maxCharWidth[i3][1] & 255);
+			int sourceWidth = (int)(NLSCharacter.m_maxCharWidth[i3][1] & 255);
 			// A single-byte source never needs more than one unit per character, whatever the
 			// target is.
-			if (num5 == 1)
+			if (sourceWidth == 1)
 			{
 				return 1;
 			}
 			// The high byte of the target's entry is the fixed-width flag (256): with it clear,
 			// the source's width is returned unchanged. Example: source width 3 into target entry
 			// 2 (variable width) gives 3.
-			if ((int)(NLSCharacter.m_maxCharWidth[num4][1] >> 8) == 0)
+			if ((int)(NLSCharacter.m_maxCharWidth[targetIndex][1] >> 8) == 0)
 			{
-				return num5;
+				return sourceWidth;
 			}
 			// For a fixed-width target the result is the source width divided by the target width,
 			// rounded up. Example: source 3 into target 258 (fixed, width 2) gives 3 / 2 = 1,
 			// remainder 1, so 2.
-			int num6 = (int)(NLSCharacter.m_maxCharWidth[num4][1] & 255);
-			int num7 = num5;
-			int num8 = num6;
-			int num9;
+			int targetWidth = (int)(NLSCharacter.m_maxCharWidth[targetIndex][1] & 255);
+			int dividend = sourceWidth;
+			int divisor = targetWidth;
+			int quotient;
 			// The low byte is masked with 255, so it can never be -1 and this branch and the one
 			// below never run for table entries.
-			if (num6 == -1)
+			if (targetWidth == -1)
 			{
-				num9 = -num7;
+				quotient = -dividend;
 			}
 			else
 			{
-				num9 = num7 / num8;
+				quotient = dividend / divisor;
 			}
-			int i4 = num9;
-			int num10 = num5;
-			int num11 = num6;
-			int num12;
-			if (num6 == -1)
+			int i4 = quotient;
+			int remainderDividend = sourceWidth;
+			int remainderDivisor = targetWidth;
+			int remainder;
+			if (targetWidth == -1)
 			{
-				num12 = 0;
+				remainder = 0;
 			}
 			else
 			{
-				num12 = num10 % num11;
+				remainder = remainderDividend % remainderDivisor;
 			}
-			if (num12 != 0)
+			if (remainder != 0)
 			{
 				i4++;
 			}
