@@ -47,8 +47,8 @@ namespace oracle.sql.converter
 			while (i2 > 0)
 			{
 				int num = (int)barr[i1];
-				int num2 = 1;
-				int num3 = 0;
+				int charLength = 1;
+				int rowOffset = 0;
 				if (num > 127)
 				{
 					if (i2 < 2)
@@ -59,7 +59,7 @@ namespace oracle.sql.converter
 					// The row is the lead byte and the column the next byte, e.g. A4 40 gives row
 					// 0xA4, column 0x40.
 					num = (num << 8 | (int)barr[i1 + 1]);
-					num2 = 2;
+					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
 						if (num == m_ucsCharLeadingCode[i3][0])
@@ -69,22 +69,22 @@ namespace oracle.sql.converter
 								string message2 = EX_MAP_ORACLE_TO_UCS;
 								throw new global::java.sql.SQLException(message2);
 							}
-							num3 = (int)m_ucsCharLeadingCode[i3][1];
+							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
 							// Only bytes 3 and 4 are kept in the low 16 bits. The matched prefix
-							// adds only num3, a row offset.
+							// adds only rowOffset, a row offset.
 							num = (int)((num << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
-							num2 = 4;
+							charLength = 4;
 							break;
 						}
 					}
 				}
-				int num4 = (num >> 8 & 255) + num3;
-				int num5 = num & 255;
-				int num6;
+				int level1Index = (num >> 8 & 255) + rowOffset;
+				int lowByte = num & 255;
+				int unicode;
 				// A level-one entry of 65535 means no row, and -1 in level two means unmapped.
-				if ((int)m_ucsCharLevel1[num4] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[num4] + num5] != -1)
+				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
 				{
-					num6 = m_ucsCharLevel2[(int)m_ucsCharLevel1[num4] + num5];
+					unicode = m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte];
 				}
 				else
 				{
@@ -93,17 +93,17 @@ namespace oracle.sql.converter
 				}
 				// Read as unsigned, any value above 0xFFFF holds two UTF-16 units, high half
 				// first.
-				if ((num6 & 4294967295L) > 65535L)
+				if ((unicode & 4294967295L) > 65535L)
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(num6 >> 16)).toString();
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(num6 & 65535)).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode >> 16)).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)num6).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)unicode).toString();
 				}
-				i2 -= num2;
-				i1 += num2;
+				i2 -= charLength;
+				i1 += charLength;
 			}
 			return text;
 		}
@@ -125,8 +125,8 @@ namespace oracle.sql.converter
 			while (i2 > 0)
 			{
 				int num = (int)barr[i1];
-				int num2 = 1;
-				int num3 = 0;
+				int charLength = 1;
+				int rowOffset = 0;
 				if (num > 127)
 				{
 					if (i2 < 2)
@@ -136,44 +136,44 @@ namespace oracle.sql.converter
 						break;
 					}
 					num = (num << 8 | (int)barr[i1 + 1]);
-					num2 = 2;
+					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
 						if (num == m_ucsCharLeadingCode[i3][0])
 						{
-							num3 = (int)m_ucsCharLeadingCode[i3][1];
+							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
 							if (i2 < 4)
 							{
 								return text;
 							}
 							num = (int)((num << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
-							num2 = 4;
+							charLength = 4;
 							break;
 						}
 					}
 				}
-				int num4 = (num >> 8 & 255) + num3;
-				int num5 = num & 255;
-				int num6;
-				if ((int)m_ucsCharLevel1[num4] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[num4] + num5] != -1)
+				int level1Index = (num >> 8 & 255) + rowOffset;
+				int lowByte = num & 255;
+				int unicode;
+				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
 				{
-					num6 = m_ucsCharLevel2[(int)m_ucsCharLevel1[num4] + num5];
+					unicode = m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte];
 				}
 				else
 				{
-					num6 = m_ucsCharReplacement;
+					unicode = m_ucsCharReplacement;
 				}
-				if ((num6 & 4294967295L) > 65535L)
+				if ((unicode & 4294967295L) > 65535L)
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(num6 >> 16)).toString();
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(num6 & 65535)).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode >> 16)).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)num6).toString();
+					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)unicode).toString();
 				}
-				i2 -= num2;
-				i1 += num2;
+				i2 -= charLength;
+				i1 += charLength;
 			}
 			return text;
 		}
