@@ -178,106 +178,106 @@ namespace oracle.jdbc.oracore
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array2 = result;
-						int num2 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
-						array2[num2] = new global::oracle.sql.CHAR(new string(array[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new string(array[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is bool[])
 				{
-					bool[] array3 = (bool[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array3.Length - l + 1L, (long)i)) : (int)((long)array3.Length - l + 1L);
+					bool[] booleans = (bool[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)booleans.Length - l + 1L, (long)i)) : (int)((long)booleans.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array4 = result;
-						int num3 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Boolean.__n3f1040d18b54b1c2cd1e4b5e();
-						array4[num3] = new global::oracle.sql.CHAR((object)new global::java.lang.Boolean(array3[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Boolean(booleans[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is short[])
 				{
-					short[] array5 = (short[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array5.Length - l + 1L, (long)i)) : (int)((long)array5.Length - l + 1L);
+					short[] shorts = (short[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)shorts.Length - l + 1L, (long)i)) : (int)((long)shorts.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array6 = result;
-						int num4 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
-						array6[num4] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer((int)array5[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer((int)shorts[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is int[])
 				{
-					int[] array7 = (int[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array7.Length - l + 1L, (long)i)) : (int)((long)array7.Length - l + 1L);
+					int[] ints = (int[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)ints.Length - l + 1L, (long)i)) : (int)((long)ints.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array8 = result;
-						int num5 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
-						array8[num5] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer(array7[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer(ints[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is long[])
 				{
-					long[] array9 = (long[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array9.Length - l + 1L, (long)i)) : (int)((long)array9.Length - l + 1L);
+					long[] longs = (long[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)longs.Length - l + 1L, (long)i)) : (int)((long)longs.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array10 = result;
-						int num6 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Long.__n3f1040d18b54b1c2cd1e4b5e();
-						array10[num6] = new global::oracle.sql.CHAR((object)new global::java.lang.Long(array9[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Long(longs[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is float[])
 				{
-					float[] array11 = (float[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array11.Length - l + 1L, (long)i)) : (int)((long)array11.Length - l + 1L);
+					float[] floats = (float[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)floats.Length - l + 1L, (long)i)) : (int)((long)floats.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array12 = result;
-						int num7 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Float.__n3f1040d18b54b1c2cd1e4b5e();
-						array12[num7] = new global::oracle.sql.CHAR((object)new global::java.lang.Float(array11[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Float(floats[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is double[])
 				{
-					double[] array13 = (double[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array13.Length - l + 1L, (long)i)) : (int)((long)array13.Length - l + 1L);
+					double[] doubles = (double[])obj;
+					int num = (i != -1) ? ((int)java.lang.Math.min((long)doubles.Length - l + 1L, (long)i)) : (int)((long)doubles.Length - l + 1L);
 					result = new global::oracle.sql.Datum[num];
 					int j = 0;
 					while (j < num)
 					{
-						global::oracle.sql.Datum[] array14 = result;
-						int num8 = j;
+						global::oracle.sql.Datum[] target = result;
+						int slot = j;
 						global::oracle.sql.CHAR.bqm();
 						global::java.lang.Double.__n3f1040d18b54b1c2cd1e4b5e();
-						array14[num8] = new global::oracle.sql.CHAR((object)new global::java.lang.Double(array13[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Double(doubles[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
