@@ -95,7 +95,7 @@ namespace oracle.jdbc.ttc7 {
         public virtual void init(byte b1, byte b2, int i, byte[] barr, TTCDataSet ttcds1, TTCDataSet ttcds2)
         {
             int num = (int)((sbyte)b2);
-            int num2 = (int)((sbyte)b1);
+            int operation = (int)((sbyte)b1);
             this.rowsProcessed = 0;
             this.streamingOn = false;
             this.options = 0L;
@@ -117,7 +117,7 @@ namespace oracle.jdbc.ttc7 {
             this.defines = ttcds2;
             this.type = (byte)num;
             // setOptions reads this.type, so the type must be stored before this call.
-            this.options = this.setOptions((byte)num2, (byte)num, ttcds1, ttcds2);
+            this.options = this.setOptions((byte)operation, (byte)num, ttcds1, ttcds2);
 
             if ((int)this.type == 1)
             {
@@ -184,13 +184,13 @@ namespace oracle.jdbc.ttc7 {
                 this.meg.marshalNULLPTR();
             
             this.meg.marshalSWORD(num);
-            int num2 = this.binds.numberOfColumns();
-            if (num2 > 0)
+            int bindCount = this.binds.numberOfColumns();
+            if (bindCount > 0)
                 this.meg.marshalPTR();
             else
                 this.meg.marshalNULLPTR();
 
-            this.meg.marshalSWORD(num2);
+            this.meg.marshalSWORD(bindCount);
             this.meg.marshalCHR(this.sqlStmt);
             this.meg.marshalCHR(this.dbLink);
             this.meg.marshalUB4Array(this.inVector);
@@ -200,12 +200,12 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         public virtual void receive() {
             int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int rowHeaderSeen = 0;
+            int ioVectorSeen = 0;
             this.rowsProcessed = 0;
             while (true) {
-                int num5 = (int)((sbyte)this.meg.unmarshalSB1());
-                switch (num5) {
+                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                switch (messageCode) {
                     case 11: {
                             TTIiov tiiov = new TTIiov(this.meg);
                             tiiov.init();
@@ -220,7 +220,7 @@ namespace oracle.jdbc.ttc7 {
                                 if ((trxd = tiiov.processRXD(prdset)) != null)
                                     this.rxd = trxd;
                             }
-                            num3 = 1;
+                            ioVectorSeen = 1;
                             continue;
                         }
                     case 6:
@@ -229,7 +229,7 @@ namespace oracle.jdbc.ttc7 {
                         // A header that reports a nonzero uacBufLength is rejected with error 405.
                         if (this.rxh.uacBufLength > 0)
                             DBError.check_error((int)405);
-                        num2 = 1;
+                        rowHeaderSeen = 1;
                         continue;
                     case 4:
                         this.oer.init();
@@ -245,9 +245,9 @@ namespace oracle.jdbc.ttc7 {
                         this.oer.processError();
                         break;
                     case 7:
-                        // Row data is only valid after a row header (num2) or an IO vector (num3).
+                        // Row data is only valid after a row header (rowHeaderSeen) or an IO vector (ioVectorSeen).
                         // Data arriving first raises error 401.
-                        if (num2 == 0 && num3 == 0)
+                        if (rowHeaderSeen == 0 && ioVectorSeen == 0)
                             DBError.check_error((int)401);
                         // When unmarshal returns false the row is complete and reading continues.
                         // When it returns true a streamed column was reached, so receive stops
@@ -287,36 +287,36 @@ namespace oracle.jdbc.ttc7 {
         private long setOptions(byte b, byte b2, TTCDataSet ttcdataset, TTCDataSet ttcdataset2)
         {
             int num = (int)((sbyte)b);
-            int num2 = (int)((sbyte)b2);
-            long num3 = 0L;
+            int statementType = (int)((sbyte)b2);
+            long optionBits = 0L;
             // The values follow the constants: 32800 is NOPLSQL|EXECUTE, 32864 is
             // NOPLSQL|FETCH|EXECUTE, 1064 is SNDIOV|BIND|EXECUTE and 32832 is NOPLSQL|FETCH. Case
             // 4 also adds PARSE before the type is applied.
             switch (num) {
                 case 1:
-                    num3 |= 1;
+                    optionBits |= 1;
                     break;
                 case 2:
-                    num3 = 32800L;
-                    num3 |= 1;
+                    optionBits = 32800L;
+                    optionBits |= 1;
                     break;
                 case 3:
                 case 4:
                     if (num == 4)
-                        num3 = 1L;
-                    switch (num2) {
+                        optionBits = 1L;
+                    switch (statementType) {
                         case 0:
-                            num3 |= 32864L;
+                            optionBits |= 32864L;
                             break;
                         case 1:
                             if (ttcdataset.depth > 0)
-                                num3 |= 1064L;
+                                optionBits |= 1064L;
                             else
-                                num3 |= 32L;
+                                optionBits |= 32L;
                             break;
                         case 2:
                         case 3:
-                            num3 |= 32800L;
+                            optionBits |= 32800L;
                             break;
                         default:
                             DBError.check_error((int)432);
@@ -324,7 +324,7 @@ namespace oracle.jdbc.ttc7 {
                     }
                     break;
                 case 5:
-                    num3 = 32832L;
+                    optionBits = 32832L;
                     break;
                 default:
                     DBError.check_error((int)432);
@@ -335,12 +335,12 @@ namespace oracle.jdbc.ttc7 {
             if ((int)this.type != 1)
             {
                 if (ttcdataset.depth != 0)
-                    num3 |= 8;
+                    optionBits |= 8;
                 if (ttcdataset2.depth != 0)
-                    num3 |= 16;
+                    optionBits |= 16;
             }
-            num3 &= -1L;
-            return num3;
+            optionBits &= -1L;
+            return optionBits;
         }
 
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
