@@ -106,68 +106,68 @@ namespace oracle.sql
 				}
 			}
 			int i = 0;
-			int num2 = 1;
+			int byteCount = 1;
 			while (ch >> (i + 8) != 0)
 			{
 				i = (short)(i + 8);
-				num2 = (short)(num2 + 1);
+				byteCount = (short)(byteCount + 1);
 			}
 			// Only one-byte and two-byte characters exist in this set, so longer values are
 			// rejected before anything is written.
-			if (num2 > 2)
+			if (byteCount > 2)
 			{
 				string text = "Character invalid, too many bytes";
 				throw new SQLException(text);
 			}
-			int num3 = 0;
-			int num4 = 0;
+			int needsShiftIn = 0;
+			int needsShiftOut = 0;
 			// A single-byte character written while in double-byte mode needs a leading 15, which
 			// also adds one to the reserved length.
-			if (num2 == 1 && num == 0)
+			if (byteCount == 1 && num == 0)
 			{
-				num3 = 1;
-				num2 = (short)(num2 + 1);
+				needsShiftIn = 1;
+				byteCount = (short)(byteCount + 1);
 			}
 			// A double-byte character written while in single-byte mode needs a leading 14 first.
 			// For example, 0x4142 becomes 14, 0x41, 0x42.
-			if (num2 == 2 && num != 0)
+			if (byteCount == 2 && num != 0)
 			{
-				num4 = 1;
-				num2 = (short)(num2 + 1);
+				needsShiftOut = 1;
+				byteCount = (short)(byteCount + 1);
 			}
 			// The reservation covers any shift byte as well, so the shift byte and the character
 			// are written together.
-			CharacterSet.need(buffer, num2);
-			if (num3 != 0)
+			CharacterSet.need(buffer, byteCount);
+			if (needsShiftIn != 0)
 			{
 				byte[] array = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
-				int num5 = characterBuffer.next;
+				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
-				int num6 = num5;
-				current.next = num5 + 1;
-				array[num6] = 15;
+				int writeAt = position;
+				current.next = position + 1;
+				array[writeAt] = 15;
 			}
-			if (num4 != 0)
+			if (needsShiftOut != 0)
 			{
-				byte[] array2 = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer2 = buffer;
-				int num7 = characterBuffer2.next;
+				int position = characterBuffer2.next;
 				CharacterBuffer current2 = characterBuffer2;
-				int num8 = num7;
-				current2.next = num7 + 1;
-				array2[num8] = 14;
+				int writeAt = position;
+				current2.next = position + 1;
+				bytes[writeAt] = 14;
 			}
 			// Character bytes follow any shift byte and are written highest first.
 			while (i >= 0)
 			{
-				byte[] array3 = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer3 = buffer;
-				int num9 = characterBuffer3.next;
+				int position = characterBuffer3.next;
 				CharacterBuffer current3 = characterBuffer3;
-				int num10 = num9;
-				current3.next = num9 + 1;
-				array3[num10] = (byte)(ch >> i & 255);
+				int writeAt = position;
+				current3.next = position + 1;
+				bytes[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
