@@ -766,79 +766,79 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			byte[] array = new byte[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				byte[] array2 = array;
+				byte[] target = array;
 				// Each element is narrowed to the target width, so an out-of-range value wraps
 				// instead of failing. For example, 300 read as a byte becomes 44.
 				byte b = (byte)((oraclePlsqlIndexTable[j] != null) ? ((sbyte)oraclePlsqlIndexTable[j].byteValue()) : 0);
-				array2[j] = b;
+				target[j] = b;
 			}
 			return array;
 		}
 		if (name.Equals("char"))
 		{
-			char[] array3 = new char[oraclePlsqlIndexTable.Length];
+			char[] chars = new char[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				char[] array4 = array3;
+				char[] target = chars;
 				char c2 = (char)((oraclePlsqlIndexTable[j] != null) ? ((ushort)oraclePlsqlIndexTable[j].intValue()) : 0);
-				array4[j] = c2;
+				target[j] = c2;
 			}
-			return array3;
+			return chars;
 		}
 		if (name.Equals("double"))
 		{
-			double[] array5 = new double[oraclePlsqlIndexTable.Length];
+			double[] doubles = new double[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				array5[j] = (double)((oraclePlsqlIndexTable[j] == null) ? 0.0 : oraclePlsqlIndexTable[j].doubleValue());
+				doubles[j] = (double)((oraclePlsqlIndexTable[j] == null) ? 0.0 : oraclePlsqlIndexTable[j].doubleValue());
 			}
-			return array5;
+			return doubles;
 		}
 		if (name.Equals("float"))
 		{
-			float[] array6 = new float[oraclePlsqlIndexTable.Length];
+			float[] floats = new float[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				array6[j] = ((oraclePlsqlIndexTable[j] != null) ? oraclePlsqlIndexTable[j].floatValue() : 0f);
+				floats[j] = ((oraclePlsqlIndexTable[j] != null) ? oraclePlsqlIndexTable[j].floatValue() : 0f);
 			}
-			return array6;
+			return floats;
 		}
 		if (name.Equals("int"))
 		{
-			int[] array7 = new int[oraclePlsqlIndexTable.Length];
+			int[] ints = new int[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				array7[j] = ((oraclePlsqlIndexTable[j] != null) ? oraclePlsqlIndexTable[j].intValue() : 0);
+				ints[j] = ((oraclePlsqlIndexTable[j] != null) ? oraclePlsqlIndexTable[j].intValue() : 0);
 			}
-			return array7;
+			return ints;
 		}
 		if (name.Equals("long"))
 		{
-			long[] array8 = new long[oraclePlsqlIndexTable.Length];
+			long[] longs = new long[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				array8[j] = ((oraclePlsqlIndexTable[j] != null) ? ((long)oraclePlsqlIndexTable[j].longValue()) : 0);
+				longs[j] = ((oraclePlsqlIndexTable[j] != null) ? ((long)oraclePlsqlIndexTable[j].longValue()) : 0);
 			}
-			return array8;
+			return longs;
 		}
 		if (name.Equals("short"))
 		{
-			short[] array9 = new short[oraclePlsqlIndexTable.Length];
+			short[] shorts = new short[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
 				// The value is read as an int and then truncated to short, so 70000 becomes 4464.
-				array9[j] = ((oraclePlsqlIndexTable[j] != null) ? ((short)oraclePlsqlIndexTable[j].intValue()) : ((short)0));
+				shorts[j] = ((oraclePlsqlIndexTable[j] != null) ? ((short)oraclePlsqlIndexTable[j].intValue()) : ((short)0));
 			}
-			return array9;
+			return shorts;
 		}
 		if (name.Equals("boolean"))
 		{
-			bool[] array10 = new bool[oraclePlsqlIndexTable.Length];
+			bool[] booleans = new bool[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				array10[j] = oraclePlsqlIndexTable[j] != null && oraclePlsqlIndexTable[j].booleanValue();
+				booleans[j] = oraclePlsqlIndexTable[j] != null && oraclePlsqlIndexTable[j].booleanValue();
 			}
-			return array10;
+			return booleans;
 		}
 		DBError.throwSqlException(23);
 		return null;
