@@ -306,9 +306,9 @@ namespace oracle.sql
 			}
 			// Century and year-in-century are each stored plus 100, so 2024 is stored as 120 and
 			// 124 and read back as (120-100)*100 + (124-100) = 2024.
-			int num2 = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (array[0] - 100) * 100 + (array[1] - 100);
 			Calendar instance = Calendar.getInstance();
-			instance.set(1, num2);
+			instance.set(1, year);
 			instance.set(2, array[2] - 1);
 			instance.set(5, array[3]);
 			instance.set(11, array[4] - 1);
@@ -324,11 +324,11 @@ namespace oracle.sql
 				// This rebuilds the big-endian nanosecond value written by toBytes(Timestamp).
 				// setNanos then replaces the milliseconds taken from the calendar with the full
 				// fraction.
-				int num3 = array[7] << 24;
-				num3 |= array[8] << 16;
-				num3 |= array[9] << 8;
-				num3 |= array[10] & 255;
-				timestamp.setNanos(num3);
+				int nanos = array[7] << 24;
+				nanos |= array[8] << 16;
+				nanos |= array[9] << 8;
+				nanos |= array[10] & 255;
+				timestamp.setNanos(nanos);
 			}
 			else
 			{
@@ -358,7 +358,7 @@ namespace oracle.sql
 				array[i] = bytes[i];
 			}
 			java.util.TimeZone @default = java.util.TimeZone.getDefault();
-			int num2 = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (array[0] - 100) * 100 + (array[1] - 100);
 			Calendar instance = Calendar.getInstance(tz1);
 			Calendar instance2 = Calendar.getInstance(tz2);
 			// The process-wide default zone is switched to tz1 while the adjustment runs and
@@ -367,7 +367,7 @@ namespace oracle.sql
 			long time;
 			try
 			{
-				instance.set(1, num2);
+				instance.set(1, year);
 				instance.set(2, array[2] - 1);
 				instance.set(5, array[3]);
 				instance.set(11, array[4] - 1);
@@ -388,11 +388,11 @@ namespace oracle.sql
 			// offsets only move whole seconds and larger units.
 			if (num == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				int num3 = array[7] << 24;
-				num3 |= array[8] << 16;
-				num3 |= array[9] << 8;
-				num3 |= array[10] & 255;
-				timestamp2.setNanos(num3);
+				int nanos = array[7] << 24;
+				nanos |= array[8] << 16;
+				nanos |= array[9] << 8;
+				nanos |= array[10] & 255;
+				timestamp2.setNanos(nanos);
 			}
 			else
 			{
@@ -454,9 +454,9 @@ namespace oracle.sql
 			{
 				array[i] = barr[i];
 			}
-			int num2 = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (array[0] - 100) * 100 + (array[1] - 100);
 			Calendar instance = Calendar.getInstance();
-			instance.set(1, num2);
+			instance.set(1, year);
 			instance.set(2, array[2] - 1);
 			instance.set(5, array[3]);
 			instance.set(11, array[4] - 1);
@@ -482,9 +482,9 @@ namespace oracle.sql
 		public static string toString(byte[] barr)
 		{
 			int num = 0;
-			int num2 = barr.Length;
+			int length = barr.Length;
 			int[] array;
-			if (num2 == TIMESTAMP.SIZE_TIMESTAMP)
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
 				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
@@ -509,8 +509,8 @@ namespace oracle.sql
 			array[4] = array[4] - 1;
 			array[5] = array[5] - 1;
 			array[6] = array[6] - 1;
-			int num3 = (array[0] - 100) * 100 + (array[1] - 100);
-			if (num2 == TIMESTAMP.SIZE_TIMESTAMP)
+			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
 				num = (array[7] & 255) << 24;
 				num |= (array[8] & 255) << 16;
@@ -519,7 +519,7 @@ namespace oracle.sql
 			}
 			// The output looks like "2024-3-5.13.45. 30. 500000000". Fields are not zero-padded,
 			// and the last field is raw nanoseconds, which is 0 for the 7-byte form.
-			return new java.lang.StringBuffer(java.lang.String.valueOf(num3)).append("-").append(array[2]).append("-").append(array[3]).append(".").append(array[4]).append(".").append(array[5]).append(". ")
+			return new java.lang.StringBuffer(java.lang.String.valueOf(year)).append("-").append(array[2]).append("-").append(array[3]).append(".").append(array[4]).append(".").append(array[5]).append(". ")
 				.append(array[6])
 				.append(". ")
 				.append(num)
@@ -547,9 +547,9 @@ namespace oracle.sql
 			}
 			// The stored date is kept as well, so the Time's milliseconds include the full date
 			// and not just the time of day.
-			int num2 = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (array[0] - 100) * 100 + (array[1] - 100);
 			Calendar instance = Calendar.getInstance();
-			instance.set(1, num2);
+			instance.set(1, year);
 			instance.set(2, array[2] - 1);
 			instance.set(5, array[3]);
 			instance.set(11, array[4] - 1);
