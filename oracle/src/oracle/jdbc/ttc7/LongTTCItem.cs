@@ -52,11 +52,11 @@ namespace oracle.jdbc.ttc7
 						// Reading a closed stream is an error rather than an empty result.
 						DBError.throwSqlException(27);
 					}
-					int num2;
-					while ((num2 = oracleInputStream.read(array)) != -1)
+					int bytesRead;
+					while ((bytesRead = oracleInputStream.read(array)) != -1)
 					{
-						byteArrayOutputStream.write(array, 0, num2);
-						num = checked(num + num2);
+						byteArrayOutputStream.write(array, 0, bytesRead);
+						num = checked(num + bytesRead);
 					}
 					// A stream that gave no bytes marks the value as null, yet an empty char array
 					// is still returned.
@@ -70,12 +70,12 @@ namespace oracle.jdbc.ttc7
 					// IO failures are rethrown as SQL exceptions.
 					DBError.throwSqlException(ex);
 				}
-				byte[] array2 = byteArrayOutputStream.toByteArray();
-				this.data_size = array2.Length;
+				byte[] bytes = byteArrayOutputStream.toByteArray();
+				this.data_size = bytes.Length;
 				this.char_value = new char[this.data_size];
 				// char_size is the converted count and can be less than data_size, the byte count
 				// used to size the array.
-				this.char_size = this.meg.conv.CHARBytesToJavaChars(array2, this.data_size, this.char_value);
+				this.char_size = this.meg.conv.CHARBytesToJavaChars(bytes, this.data_size, this.char_value);
 				result = this.char_value;
 			}
 			return result;
@@ -116,41 +116,41 @@ namespace oracle.jdbc.ttc7
 				// 254 opens the chunked form; each chunk is a length byte then up to 64 bytes, and
 				// a zero byte ends it.
 				this.meg.marshalUB1(254);
-				int num2;
-				int num4;
+				int chunkLength;
+				int bytesRead;
 				do
 				{
-					num4 = (num2 = 0);
+					bytesRead = (chunkLength = 0);
 					// Fills at most 64 bytes per chunk and never reads past getDataSize; e.g. 150
 					// bytes go as chunks of 64, 64 and 22.
-					while (num2 < 64 && num < dataSize)
+					while (chunkLength < 64 && num < dataSize)
 					{
-						int num3;
-						if (checked(64 - num2) > checked(dataSize - num))
+						int toRead;
+						if (checked(64 - chunkLength) > checked(dataSize - num))
 						{
-							num3 = checked(dataSize - num);
+							toRead = checked(dataSize - num);
 						}
 						else
 						{
-							num3 = checked(64 - num2);
+							toRead = checked(64 - chunkLength);
 						}
-						if ((num4 = this.stream_value.read(this.buffer, num2, num3)) < 0)
+						if ((bytesRead = this.stream_value.read(this.buffer, chunkLength, toRead)) < 0)
 						{
 							// End of stream stops filling; the partial chunk is still sent and the
 							// outer loop ends.
 							break;
 						}
-						num2 = checked(num2 + num4);
-						num = checked(num + num4);
+						chunkLength = checked(chunkLength + bytesRead);
+						num = checked(num + bytesRead);
 					}
-					if (num2 > 0)
+					if (chunkLength > 0)
 					{
-						// num2 is at most 64, so the mask keeps the whole length.
-						this.meg.marshalUB1((short)(num2 & 255));
-						this.meg.marshalB1Array(this.buffer, 0, num2);
+						// chunkLength is at most 64, so the mask keeps the whole length.
+						this.meg.marshalUB1((short)(chunkLength & 255));
+						this.meg.marshalB1Array(this.buffer, 0, chunkLength);
 					}
 				}
-				while (num4 > -1 && num < dataSize);
+				while (bytesRead > -1 && num < dataSize);
 				this.meg.marshalSB1(0);
 			}
 		}
