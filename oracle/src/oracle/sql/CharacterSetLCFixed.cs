@@ -64,31 +64,31 @@ namespace oracle.sql
 			// The first two bytes form the leading code that is checked against the list. The
 			// walker is not advanced until a match is found.
 			int num = walker.bytes[walker.next] << 8 | walker.bytes[walker.next + 1];
-			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
+			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (num == (int)this.m_leadingCodes[num2])
+				if (num == (int)this.m_leadingCodes[codeIndex])
 				{
-					int num3 = 0;
+					int value = 0;
 					// On a match, all four bytes are consumed and packed with the first byte
 					// highest.
-					for (int num4 = 0; num4 < 4; num4++)
+					for (int byteIndex = 0; byteIndex < 4; byteIndex++)
 					{
-						int num5 = num3 << 8;
+						int shifted = value << 8;
 						byte[] array = walker.bytes;
 						CharacterWalker characterWalker = walker;
-						int num6 = characterWalker.next;
+						int position = characterWalker.next;
 						CharacterWalker current = characterWalker;
-						int num7 = num6;
-						current.next = num6 + 1;
-						num3 = (int)((uint)num5 | (uint)array[num7]);
+						int readAt = position;
+						current.next = position + 1;
+						value = (int)((uint)shifted | (uint)array[readAt]);
 					}
-					return num3;
+					return value;
 				}
 			}
 			// If no leading code matches, the input is rejected and the walker position is left
 			// unchanged.
-			string text2 = "Leading code invalid";
-			throw new SQLException(text2);
+			string message = "Leading code invalid";
+			throw new SQLException(message);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -104,22 +104,22 @@ namespace oracle.sql
 			// half 0x1234 is written as L's two bytes, then 0x12, 0x34. The upper 16 bits are taken
 			// unsigned, so a leading code with the high bit set can match.
 			int num = ch >> 16 & 0xFFFF;
-			for (int num2 = 0; num2 < this.m_leadingCodes.Length; num2++)
+			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (num == (int)this.m_leadingCodes[num2])
+				if (num == (int)this.m_leadingCodes[codeIndex])
 				{
 					// Space for all four bytes is reserved before anything is written, so a
 					// rejected character leaves the buffer untouched.
 					CharacterSet.need(buffer, 4);
-					for (int num3 = 3; num3 >= 0; num3--)
+					for (int byteIndex = 3; byteIndex >= 0; byteIndex--)
 					{
 						byte[] array = buffer.bytes;
 						CharacterBuffer characterBuffer = buffer;
-						int num4 = characterBuffer.next;
+						int position = characterBuffer.next;
 						CharacterBuffer current = characterBuffer;
-						int num5 = num4;
-						current.next = num4 + 1;
-						array[num5] = (byte)(ch >> 8 * num3 & 255);
+						int writeAt = position;
+						current.next = position + 1;
+						array[writeAt] = (byte)(ch >> 8 * byteIndex & 255);
 					}
 					return;
 				}
