@@ -133,16 +133,16 @@ namespace oracle.jdbc.oracore
             {
                     if (obj is char[][])
                     {
-                        char[][] array2 = (char[][])obj;
+                        char[][] elements = (char[][])obj;
                         // l is a 1-based start index; i of -1 takes the rest of the array from l,
                         // otherwise at most i items, e.g. 10 items, l=3, i=5 gives 5.
-                        int num = (int)((i != -1) ? global::System.Math.Min((long)array2.Length - l + 1L, (long)i) : ((long)array2.Length - l + 1L));
+                        int num = (int)((i != -1) ? global::System.Math.Min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
                         array = new oracle.sql.Datum[num];
                         for (int j = 0; j < num; j++)
                         {
                             // Each char array becomes a String and is converted like a single
                             // value.
-                            array[j] = toDatum (java.lang.String.newhelper(array2[(int)(l + (long)j - 1L)]), oc);
+                            array[j] = toDatum (java.lang.String.newhelper(elements[(int)(l + (long)j - 1L)]), oc);
                         }
                     }
                     else {
@@ -207,40 +207,40 @@ namespace oracle.jdbc.oracore
             int num = uc.absolute_offset();
             // Builds the 7-byte stored date from the 8-byte old layout; the source record is
             // always 8 bytes long, as each skip shows.
-            byte[] array2 = new byte[7];
-            int num2;
+            byte[] dateBytes = new byte[7];
+            int year;
             if (uc.m_bigEndian)
             {
                 // The first two bytes hold the year as a 16-bit value in the record's byte order,
                 // e.g. 2024 stored big-endian as 0x07 0xE8.
-                num2 = (int)array[num] * 256 + (int)array[num + 1];
+                year = (int)array[num] * 256 + (int)array[num + 1];
             }
             else
             {
-                num2 = (int)array[num + 1] * 256 + (int)array[num];
+                year = (int)array[num + 1] * 256 + (int)array[num];
             }
-            if (num2 < 0)
+            if (year < 0)
             {
                 // Negative years are stored counting down from 100, e.g. -45 gives 100 and 55.
-                array2[0] = (byte)(100 - -num2 / 100);
-                array2[1] = (byte)(100 - -num2 % 100);
+                dateBytes[0] = (byte)(100 - -year / 100);
+                dateBytes[1] = (byte)(100 - -year % 100);
             }
             else
             {
                 // Years from zero up become century+100 and year-in-century+100, e.g. 2024 gives
                 // 120 and 124.
-                array2[0] = (byte)(num2 / 100 + 100);
-                array2[1] = (byte)(num2 % 100 + 100);
+                dateBytes[0] = (byte)(year / 100 + 100);
+                dateBytes[1] = (byte)(year % 100 + 100);
             }
-            array2[2] = (byte)array[num + 2];
-            array2[3] = (byte)array[num + 3];
+            dateBytes[2] = (byte)array[num + 2];
+            dateBytes[3] = (byte)array[num + 3];
             // Hour, minute and second are stored with 1 added, so midnight becomes 1,1,1; month
             // and day are copied unchanged.
-            array2[4] = (byte)(array[num + 4] + 1);
-            array2[5] = (byte)(array[num + 5] + 1);
-            array2[6] = (byte)(array[num + 6] + 1);
+            dateBytes[4] = (byte)(array[num + 4] + 1);
+            dateBytes[5] = (byte)(array[num + 5] + 1);
+            dateBytes[6] = (byte)(array[num + 6] + 1);
             uc.skip_bytes(8);
-            return toObject(array2, i2, m);
+            return toObject(dateBytes, i2, m);
         }
 
         [Throws(new string[] { "java.io.IOException" })]
