@@ -307,23 +307,23 @@ namespace oracle.jdbc.oracore
 		public int readLength_pctx(bool b)
 		{
 			int num = b ? 1 : 0;
-			int num2 = (int)this.m_image[this.m_offset];
+			int length = (int)this.m_image[this.m_offset];
 			int result;
-			if (num2 > (int)PickleContext.KOPI20_LN_MAXV)
+			if (length > (int)PickleContext.KOPI20_LN_MAXV)
 			{
-				num2 = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+				length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
 				if (num != 0)
 				{
-					num2 += -5;
+					length += -5;
 				}
 				this.m_offset += 5;
 			}
 			else
 			{
-				num2 += -(int)((sbyte)((num != 0) ? 1 : 0));
+				length += -(int)((sbyte)((num != 0) ? 1 : 0));
 				this.m_offset++;
 			}
-			result = num2;
+			result = length;
 			return result;
 		}
 
@@ -904,16 +904,16 @@ namespace oracle.jdbc.oracore
 		public int writeCollImageHeader_pctx(int i, byte[] barr)
 		{
 			int num = barr.Length;
-			int num2 = 3 + num;
+			int written = 3 + num;
 			this.lenbuf_pctx[0] = (byte)((sbyte)(PickleContext.KOPI20_IF_IS81 | PickleContext.KOPI20_IF_DEGN));
 			this.lenbuf_pctx[1] = (byte)((sbyte)PickleContext.KOPI20_VERSION);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
-			num2 += this.writeLength_pctx(i);
-			num2 += this.writeLength_pctx(num + 1);
+			written += this.writeLength_pctx(i);
+			written += this.writeLength_pctx(num + 1);
 			this.lenbuf_pctx[0] = 0;
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 1);
 			this.stream_pctx.write(barr, 0, num);
-			return num2;
+			return written;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), ThrowsAttribute(new string[]
@@ -989,7 +989,7 @@ namespace oracle.jdbc.oracore
 		public int writeImageHeader_pctx(int i, bool b)
 		{
 			int num = b ? 1 : 0;
-			int num2 = 2;
+			int written = 2;
 			if (num != 0)
 			{
 				this.lenbuf_pctx[0] = (byte)((sbyte)PickleContext.KOPI20_IF_IS81);
@@ -1000,8 +1000,8 @@ namespace oracle.jdbc.oracore
 			}
 			this.lenbuf_pctx[1] = (byte)((sbyte)PickleContext.KOPI20_VERSION);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
-			num2 += this.writeLength_pctx(i);
-			return num2;
+			written += this.writeLength_pctx(i);
+			return written;
 		}
 
 		[ThrowsAttribute(new string[]
