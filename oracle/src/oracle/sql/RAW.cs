@@ -71,8 +71,8 @@ namespace oracle.sql
 			int num = java.lang.String.instancehelper_length(str);
 			char[] array = new char[num];
 			java.lang.String.instancehelper_getChars(str, 0, num, array, 0);
-			int num2 = 0;
-			int num3 = 0;
+			int byteIndex = 0;
+			int charIndex = 0;
 			// An empty string gives an empty array.
 			if (num == 0)
 			{
@@ -80,16 +80,16 @@ namespace oracle.sql
 			}
 			// An odd-length string gets an implicit leading zero: its first digit forms a byte by
 			// itself. For example, "ABC" gives {0x0A, 0xBC} and "ABCD" gives {0xAB, 0xCD}.
-			byte[] array2 = ((num % 2 <= 0) ? new byte[num / 2] : new byte[(num + 1) / 2]);
+			byte[] bytes = ((num % 2 <= 0) ? new byte[num / 2] : new byte[(num + 1) / 2]);
 			if (num % 2 > 0)
 			{
-				array2[num2++] = (byte)hexDigit2Nibble(array[num3++]);
+				bytes[byteIndex++] = (byte)hexDigit2Nibble(array[charIndex++]);
 			}
-			while (num2 < array2.Length)
+			while (byteIndex < bytes.Length)
 			{
-				array2[num2++] = (byte)(hexDigit2Nibble(array[num3++]) << 4 | hexDigit2Nibble(array[num3++]));
+				bytes[byteIndex++] = (byte)(hexDigit2Nibble(array[charIndex++]) << 4 | hexDigit2Nibble(array[charIndex++]));
 			}
-			return array2;
+			return bytes;
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -100,11 +100,11 @@ namespace oracle.sql
 			// 3-byte value therefore yields a 6-byte stream.
 			int length = (int)getLength();
 			char[] array = new char[length * 2];
-			byte[] array2 = shareBytes();
-			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(array2, length, array);
-			byte[] array3 = new byte[length * 2];
-			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(array, length * 2, array3);
-			java.io.ByteArrayInputStream result = new java.io.ByteArrayInputStream(array3);
+			byte[] rawBytes = shareBytes();
+			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(rawBytes, length, array);
+			byte[] asciiBytes = new byte[length * 2];
+			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(array, length * 2, asciiBytes);
+			java.io.ByteArrayInputStream result = new java.io.ByteArrayInputStream(asciiBytes);
 			return result;
 		}
 
