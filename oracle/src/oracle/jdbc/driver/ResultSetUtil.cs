@@ -141,22 +141,22 @@ namespace oracle.jdbc.driver
         internal static string removeForUpdate(string sqlText)
         {
             string text = java.lang.String.instancehelper_toLowerCase(sqlText);
-            string text2 = sqlText;
-            int num = java.lang.String.instancehelper_length(text2);
-            int num2 = java.lang.String.instancehelper_lastIndexOf(text, "for");
-            if (num2 > 0)
+            string original = sqlText;
+            int num = java.lang.String.instancehelper_length(original);
+            int forIndex = java.lang.String.instancehelper_lastIndexOf(text, "for");
+            if (forIndex > 0)
             {
-                int num3 = num2 + "for".Length;
-                while (num3 < num && java.lang.String.instancehelper_charAt(text2, num3) == ' ')
+                int wordStart = forIndex + "for".Length;
+                while (wordStart < num && java.lang.String.instancehelper_charAt(original, wordStart) == ' ')
                 {
-                    num3++;
+                    wordStart++;
                 }
-                // num3 < num - 5 ensures six characters remain, so the substring cannot run past
+                // wordStart < num - 5 ensures six characters remain, so the substring cannot run past
                 // the end.
-                if (num3 < num - 5 && java.lang.String.instancehelper_equalsIgnoreCase(
-                        java.lang.String.instancehelper_substring(text2, num3, num3 + "update".Length), "update"))
+                if (wordStart < num - 5 && java.lang.String.instancehelper_equalsIgnoreCase(
+                        java.lang.String.instancehelper_substring(original, wordStart, wordStart + "update".Length), "update"))
                 {
-                    return java.lang.String.instancehelper_substring(text2, 0, num2);
+                    return java.lang.String.instancehelper_substring(original, 0, forIndex);
                 }
             }
             return sqlText;
