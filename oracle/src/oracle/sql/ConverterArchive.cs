@@ -179,11 +179,11 @@ namespace oracle.sql
 				throw new java.io.IOException(message);
 			}
 			java.io.PrintStream printStream = java.lang.System.@out;
-			string text2 = new java.lang.StringBuffer().append(str2).append(" has been successfully stored in ").toString();
-			printStream.print(text2);
+			string notice = new java.lang.StringBuffer().append(str2).append(" has been successfully stored in ").toString();
+			printStream.print(notice);
 			java.io.PrintStream printStream2 = java.lang.System.@out;
-			string text3 = str1;
-			printStream2.println(text3);
+			string fileName = str1;
+			printStream2.println(fileName);
 		}
 
 		[LineNumberTable(new byte[]
@@ -233,8 +233,8 @@ namespace oracle.sql
 							zipOutputStream.putNextEntry(zipEntry);
 							java.io.ObjectInputStream objectInputStream = new java.io.ObjectInputStream(zipInputStream);
 							java.io.ObjectOutputStream objectOutputStream = new java.io.ObjectOutputStream(zipOutputStream);
-							object obj2 = objectInputStream.readObject();
-							objectOutputStream.writeObject(obj2);
+							object entryObject = objectInputStream.readObject();
+							objectOutputStream.writeObject(entryObject);
 						}
 					}
 					// The replacement entry is always written last, so a replaced entry moves to
@@ -320,11 +320,11 @@ namespace oracle.sql
 				}
 			}
 			java.io.PrintStream printStream = java.lang.System.@out;
-			string text2 = new java.lang.StringBuffer().append(str2).append(" has been successfully stored in ").toString();
-			printStream.print(text2);
+			string notice = new java.lang.StringBuffer().append(str2).append(" has been successfully stored in ").toString();
+			printStream.print(notice);
 			java.io.PrintStream printStream2 = java.lang.System.@out;
-			string text3 = str1;
-			printStream2.println(text3);
+			string fileName = str1;
+			printStream2.println(fileName);
 		}
 
 		[LineNumberTable(new byte[]
