@@ -777,13 +777,13 @@ namespace oracle.jdbc.ttc7
             // As in read, byte 6 bit 7 chooses two-byte encoding. In that case the length sent
             // with the data is the character count, not a byte count; on the other path it is the
             // encoded byte count.
-            int num1 = b ? 1 : 0;
-            int num2 = 0;
+            int national = b ? 1 : 0;
+            int twoByte = 0;
             if (((sbyte)barr[6] & 128) == 128)
-                num2 = 1;
-            long num3 = 0;
+                twoByte = 1;
+            long byteCount = 0;
             byte[] numArray;
-            if (num2 == 1)
+            if (twoByte == 1)
             {
                 numArray = new byte[(int)l2 * 2];
                 oracle.jdbc.dbaccess.DBConversion.javaCharsToUcs2Bytes(charr, (int)l2, numArray);
@@ -791,13 +791,13 @@ namespace oracle.jdbc.ttc7
             else
             {
                 numArray = new byte[(int)l2 * 3];
-                if (num1 == 0)
+                if (national == 0)
                 {
-                    num3 = meg.conv.javaCharsToCHARBytes(charr, (int)l2, numArray);
+                    byteCount = meg.conv.javaCharsToCHARBytes(charr, (int)l2, numArray);
                 }
                 else
                 {
-                    num3 = meg.conv.javaCharsToNCHARBytes(charr, (int)l2, numArray);
+                    byteCount = meg.conv.javaCharsToNCHARBytes(charr, (int)l2, numArray);
                 }
             }
             // The lob definition is reset only after encoding, so the conversion above has no
@@ -811,10 +811,10 @@ namespace oracle.jdbc.ttc7
             inBuffer = numArray;
             marshalFunHeader();
             marshalOlobops();
-            if (num2 == 1)
+            if (twoByte == 1)
                 lobd.marshalLobDataUB2(numArray, l2);
             else
-                lobd.marshalLobData(numArray, num3);
+                lobd.marshalLobData(numArray, byteCount);
             receiveReply();
             long result = lobamt;
             return result;
