@@ -16,11 +16,11 @@ namespace oracle.jdbc.ttc7
         protected internal NonPlsqlTTCColumn(TTIoac tti, int i, bool b, TTCItem[] ttciarr)
             : base(tti, i)
         {
-            int num1 = b
+            int marshalingFlag = b
                     ? 1
                     : 0;
             this.items = ttciarr;
-            this.marshaling = num1 != 0;
+            this.marshaling = marshalingFlag != 0;
         }
         public virtual void clearNull()
         {
@@ -48,27 +48,27 @@ namespace oracle.jdbc.ttc7
         {
             // The original size is taken from the indicator that the engine computes from the null
             // flag and the data size.
-            int num1 = this.items[i].meg.processIndicator(this.items[i].isNull(), this.items[i].getDataSize());
-            this.items[i].setOriginalSize(num1);
+            int originalSize = this.items[i].meg.processIndicator(this.items[i].isNull(), this.items[i].getDataSize());
+            this.items[i].setOriginalSize(originalSize);
         }
         protected internal virtual bool sizeExceeded()
         {
-            int num1 = this.items[this.row].meg.types.getVersion();
+            int version = this.items[this.row].meg.types.getVersion();
             // The inline size limit is 4000 bytes when the server version is 8030 or higher and
             // 2000 bytes otherwise. Only the listed type codes are checked.
-            int num2 = (num1 >= 8030)
+            int maxInlineSize = (version >= 8030)
                         ? 4000
                         : 2000;
-            int num3 = 0;
+            int exceeded = 0;
             if (((((this.type.type != 999) && (this.type.type != 0x60)) && (this.type.type != 0x1)) && (this.type.type != 0x8)) && (this.type.type != 0x18))
             {
                 return false;
             }
-            if (this.type.max_length > num2)
+            if (this.type.max_length > maxInlineSize)
             {
-                num3 = 1;
+                exceeded = 1;
             }
-            return (num3 != 0);
+            return (exceeded != 0);
         }
         protected internal override bool unmarshal()
         {
