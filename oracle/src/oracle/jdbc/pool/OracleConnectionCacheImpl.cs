@@ -130,15 +130,15 @@ namespace oracle.jdbc.pool
 		private void checkCredentials(string str1, string str2)
 		{
 			string text = null;
-			string text2 = null;
+			string configuredPassword = null;
 			if (this.m_cpds != null)
 			{
 				text = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
-				text2 = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
+				configuredPassword = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
 			}
 			// A null argument passes and means the configured value. With no m_cpds, the expected
 			// values are null, so any non-null argument is rejected.
-			if ((str1 != null && !global::java.lang.String.instancehelper_equals(str1, text)) || (str2 != null && !global::java.lang.String.instancehelper_equals(str2, text2)))
+			if ((str1 != null && !global::java.lang.String.instancehelper_equals(str1, text)) || (str2 != null && !global::java.lang.String.instancehelper_equals(str2, configuredPassword)))
 			{
 				global::oracle.jdbc.dbaccess.DBError.throwSqlException(79);
 			}
@@ -228,11 +228,11 @@ namespace oracle.jdbc.pool
 			else if (this.m_cacheSize < this._MAX_LIMIT || this.m_cacheScheme == DYNAMIC_SCHEME)
 			{
 				string text = null;
-				string text2 = null;
+				string configuredPassword = null;
 				if (this.m_cpds != null)
 				{
 					text = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
-					text2 = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
+					configuredPassword = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
 				}
 				// Once any connection exists, the user and password are fixed: a different
 				// non-null value is rejected, compared case-insensitively here unlike
@@ -250,7 +250,7 @@ namespace oracle.jdbc.pool
 						((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).setUser(str1);
 					}
 				}
-				if (this.m_cacheSize > 0 && str2 != null && !global::java.lang.String.instancehelper_equalsIgnoreCase(str2, text2))
+				if (this.m_cacheSize > 0 && str2 != null && !global::java.lang.String.instancehelper_equalsIgnoreCase(str2, configuredPassword))
 				{
 					global::oracle.jdbc.dbaccess.DBError.throwSqlException(79);
 				}
@@ -276,7 +276,7 @@ namespace oracle.jdbc.pool
 					return null;
 				}
 				this.checkCredentials(str1, str2);
-				long num2 = global::java.lang.System.currentTimeMillis();
+				long waitStart = global::java.lang.System.currentTimeMillis();
 				// The wait is sliced: each pass waits at most the idle time (m_fixedWaitIdleTime,
 				// or 30 seconds when it is -1) and then re-checks the stack, so a missed notify
 				// costs at most one slice. The overall limit applies only when
@@ -285,7 +285,7 @@ namespace oracle.jdbc.pool
 				// is swallowed and the loop simply waits again.
 				while (this.m_cache.empty())
 				{
-					if (this.m_cacheFixedWaitTimeOut > 0L && global::java.lang.System.currentTimeMillis() - num2 > this.m_cacheFixedWaitTimeOut * 1000L)
+					if (this.m_cacheFixedWaitTimeOut > 0L && global::java.lang.System.currentTimeMillis() - waitStart > this.m_cacheFixedWaitTimeOut * 1000L)
 					{
 						global::oracle.jdbc.dbaccess.DBError.throwSqlException(126);
 					}
@@ -293,8 +293,8 @@ namespace oracle.jdbc.pool
 					{
 						try
 						{
-							long num3 = ((this.m_fixedWaitIdleTime != -1L) ? this.m_fixedWaitIdleTime : DEFAULT_FIXED_WAIT_IDLE_TIME) * 1000L;
-							global::java.lang.Object.instancehelper_wait(this.m_cache, num3);
+							long waitMillis = ((this.m_fixedWaitIdleTime != -1L) ? this.m_fixedWaitIdleTime : DEFAULT_FIXED_WAIT_IDLE_TIME) * 1000L;
+							global::java.lang.Object.instancehelper_wait(this.m_cache, waitMillis);
 						}
 						catch (global::java.lang.InterruptedException)
 						{
