@@ -176,26 +176,26 @@ namespace oracle.jpub.runtime{
                     }
                     return array;
                 case 4:
-                    int[] array1 = new int[j];
+                    int[] ints = new int[j];
                     for (int n = 0; (n < j); n++) {
-                        array1[n] = ((int)(((global::java.lang.Integer)(this.getObjectElement(k++))).intValue()));
+                        ints[n] = ((int)(((global::java.lang.Integer)(this.getObjectElement(k++))).intValue()));
                     }
-                    return array1;
+                    return ints;
                 case 5:
-                    short[] array2 = new short[j];
+                    short[] shorts = new short[j];
                     for (int n = 0; (n < j); n++) {
                         // Short arrays are stored as Integer boxes, because setArray(short[])
                         // boxes them that way. Narrowing back to short truncates values outside
                         // the short range, for example 70000 becomes 4464.
-                        array2[n] = ((short)(((global::java.lang.Integer)(this.getObjectElement(k++))).intValue()));
+                        shorts[n] = ((short)(((global::java.lang.Integer)(this.getObjectElement(k++))).intValue()));
                     }
-                    return array2;
+                    return shorts;
                 case 7:
-                    float[] array3 = new float[j];
+                    float[] floats = new float[j];
                     for (int n = 0; (n < j); n++) {
-                        array3[n] = ((float)(((global::java.lang.Float)(this.getObjectElement(k++))).floatValue()));
+                        floats[n] = ((float)(((global::java.lang.Float)(this.getObjectElement(k++))).floatValue()));
                     }
-                    return array3;
+                    return floats;
                 default:
                     return this.getObjectArray(l, i);
             }
