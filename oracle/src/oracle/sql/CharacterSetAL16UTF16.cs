@@ -95,16 +95,16 @@ namespace oracle.sql
 				CharacterSet.failUTFConversion();
 			}
 			byte[] array = bytes;
-			int num2 = num++;
-			int num3 = (int)array[num2];
+			int firstAt = num++;
+			int first = (int)array[firstAt];
 			byte[] array2 = bytes;
-			int num4 = num++;
-			int num5 = (int)array2[num4];
+			int secondAt = num++;
+			int second = (int)array2[secondAt];
 			// The mask keeps the high byte within 0xFF00, so the result stays in 0..65535. E.g.
 			// 0x00 then 0x41 gives 0x0041.
-			int num6 = num3 << 8 & 65280 | num5;
+			int unit = first << 8 & 65280 | second;
 			cw.next = num;
-			return num6;
+			return unit;
 		}
 
 		[Throws(new string[] { "java.sql.SQLException" })]
