@@ -77,25 +77,25 @@ namespace oracle.jdbc.ttc7
             // One flag byte per requested bind. A bind can be both IN (0x20) and OUT (0x10) and
             // then counts toward both totals.
             this.iovector = new byte[this.bindcnt];
-            for (int num1 = 0; num1 < this.bindcnt; num1++)
+            for (int bindIndex = 0; bindIndex < this.bindcnt; bindIndex++)
             {
-                int num2 = (sbyte)this.meg.unmarshalSB1();
-                int num3 = num2;
-                this.bindtype = (byte)num2;
+                int flags = (sbyte)this.meg.unmarshalSB1();
+                int direction = flags;
+                this.bindtype = (byte)flags;
                 // A zero flag means a bind with no direction, which is reported as a protocol
                 // error.
-                if (num3 == 0)
+                if (direction == 0)
                 {
                     DBError.check_error(0x191);
                 }
                 if ((this.bindtype & 0x20) > 0)
                 {
-                    this.iovector[num1] = (byte)(this.iovector[num1] | 0x20);
+                    this.iovector[bindIndex] = (byte)(this.iovector[bindIndex] | 0x20);
                     this.inbinds++;
                 }
                 if ((this.bindtype & 0x10) > 0)
                 {
-                    this.iovector[num1] = (byte)(this.iovector[num1] | 0x10);
+                    this.iovector[bindIndex] = (byte)(this.iovector[bindIndex] | 0x10);
                     this.outbinds++;
                 }
             }
