@@ -82,8 +82,8 @@ namespace oracle.sql.converter
 				// A 143 lead byte needs two more bytes, so a truncated sequence throws.
 				if (i2 < 3)
 				{
-					string text2 = EX_MAP_ORACLE_TO_UCS;
-					throw (new global::java.sql.SQLException(text2));
+					string message = EX_MAP_ORACLE_TO_UCS;
+					throw (new global::java.sql.SQLException(message));
 				}
 				code = (((sbyte) barr[i1 + 1] << 8) & 65280) | barr[i1 + 2];
 				length = 3;
@@ -93,8 +93,8 @@ namespace oracle.sql.converter
 			{
 				if (i2 < 2)
 				{
-					string text3 = EX_MAP_ORACLE_TO_UCS;
-					throw (new global::java.sql.SQLException(text3));
+					string message = EX_MAP_ORACLE_TO_UCS;
+					throw (new global::java.sql.SQLException(message));
 				}
 				code = (((sbyte) barr[i1] << 8) & 65280) | barr[i1 + 1];
 				length = 2;
@@ -113,8 +113,8 @@ namespace oracle.sql.converter
 			}
 			else
 			{
-				string text4 = EX_MAP_ORACLE_TO_UCS;
-				throw (new global::java.sql.SQLException(text4));
+				string message = EX_MAP_ORACLE_TO_UCS;
+				throw (new global::java.sql.SQLException(message));
 			}
 			// The mask reads ucs as unsigned. Values above 65535 hold two UTF-16 units, high unit
 			// first.
