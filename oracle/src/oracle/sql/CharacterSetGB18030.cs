@@ -99,8 +99,8 @@ namespace oracle.sql
 				}
 				else
 				{
-					string text2 = "destination too small";
-					throw new SQLException(text2);
+					string message = "destination too small";
+					throw new SQLException(message);
 				}
 			}
 			else
@@ -152,12 +152,12 @@ namespace oracle.sql
 			{
 				byte[] array = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
-				int num2 = characterBuffer.next;
+				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
-				int num3 = num2;
-				current.next = num2 + 1;
+				int writeAt = position;
+				current.next = position + 1;
 				// Bytes go out highest first. For example, 0x8140 is written as 0x81, 0x40.
-				array[num3] = (byte)(ch >> i & 255);
+				array[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
