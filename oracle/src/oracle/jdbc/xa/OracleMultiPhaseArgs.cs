@@ -172,16 +172,16 @@ namespace oracle.jdbc.xa
 				// The order of reads must mirror toByteArrayOS: action, nsites, format id, gtrid
 				// length and bytes, then per site bqual length and bytes plus a UTF link name.
 				int num = dataInputStream.readInt();
-				int num2 = dataInputStream.readInt();
-				byte[] array = new byte[num2];
+				int gtridLength = dataInputStream.readInt();
+				byte[] array = new byte[gtridLength];
 				// read may return fewer bytes than requested, and the count is ignored. A short
 				// input leaves the rest of the array zero-filled.
-				dataInputStream.read(array, 0, num2);
+				dataInputStream.read(array, 0, gtridLength);
 				for (int i = 0; i < nsites; i++)
 				{
-					int num3 = dataInputStream.readInt();
-					byte[] entry = new byte[num3];
-					dataInputStream.read(entry, 0, num3);
+					int bqualLength = dataInputStream.readInt();
+					byte[] entry = new byte[bqualLength];
+					dataInputStream.read(entry, 0, bqualLength);
 					xids.addElement(new Integer(num));
 					// Every site gets the same gtrid array instance, so changing it through one
 					// site changes all of them.
