@@ -162,8 +162,8 @@ namespace oracle.jdbc.ttc7
 				// throw error 70 with the size.
 				if ((this.type == 96 || this.type == 1) && this.data_size > this.max_out_size)
 				{
-					int num2 = 70;
-					DBError.throwSqlException(num2, new global::java.lang.Integer(this.data_size));
+					int errorCode = 70;
+					DBError.throwSqlException(errorCode, new global::java.lang.Integer(this.data_size));
 				}
 			}
 			else
@@ -194,13 +194,13 @@ namespace oracle.jdbc.ttc7
 				{
 					if ((this.type == 96 || this.type == 1) && barr.Length > this.max_out_size)
 					{
-						int num2 = 70;
-						DBError.throwSqlException(num2, new global::java.lang.Integer(barr.Length));
+						int errorCode = 70;
+						DBError.throwSqlException(errorCode, new global::java.lang.Integer(barr.Length));
 					}
 					else if (this.type == 23 && barr.Length > this.max_out_size)
 					{
-						int num3 = 70;
-						DBError.throwSqlException(num3, new global::java.lang.Integer(barr.Length));
+						int errorCode = 70;
+						DBError.throwSqlException(errorCode, new global::java.lang.Integer(barr.Length));
 					}
 				}
 				this.data_size = barr.Length;
