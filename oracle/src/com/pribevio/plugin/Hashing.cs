@@ -46,20 +46,20 @@ namespace com.pribevio.plugin
         {
             try
             {
-                string text1 = req;
+                string input = req;
                 MessageDigest digest = MessageDigest.getInstance("SHA-256");
-                digest.update(String.instancehelper_getBytes(text1));
+                digest.update(String.instancehelper_getBytes(input));
                 byte[] buffer = digest.digest();
                 StringBuffer buffer2 = new StringBuffer(buffer.Length * 2);
                 int length = buffer.Length;
                 for (int index = 0; index < length; index++)
                 {
-                    int num3 = (sbyte) buffer[index];
-                    if (num3 < 0)
+                    int octet = (sbyte) buffer[index];
+                    if (octet < 0)
                     {
-                        num3 += 0x100;
+                        octet += 0x100;
                     }
-                    string str = ((Integer.toString(num3, 0x10).Length == 1) ? ("0" + Integer.toString(num3, 0x10)) : Integer.toString(num3, 0x10));
+                    string str = ((Integer.toString(octet, 0x10).Length == 1) ? ("0" + Integer.toString(octet, 0x10)) : Integer.toString(octet, 0x10));
                     buffer2.append(str);
                 }
                 return buffer2.toString();
