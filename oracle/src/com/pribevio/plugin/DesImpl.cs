@@ -84,14 +84,14 @@ namespace com.pribevio.plugin
       for (int index1 = 0; index1 < binaryString.Length; index1 += 8)
       {
         string str2 = binaryString.Substring(index1, 8);
-        int num1 = 0;
-        int num2 = 0;
+        int value = 0;
+        int power = 0;
         for (int index2 = str2.Length - 1; index2 >= 0; --index2)
         {
-          num1 = (int) ((double) num1 + (double) Integer.parseInt(str2[index2].ToString()) * Math.pow(2.0, (double) num2));
-          ++num2;
+          value = (int) ((double) value + (double) Integer.parseInt(str2[index2].ToString()) * Math.pow(2.0, (double) power));
+          ++power;
         }
-        string s = "0" + Integer.toHexString(num1);
+        string s = "0" + Integer.toHexString(value);
         str1 = str1 + s.Substring(s.Length - 2);
       }
       return str1;
