@@ -59,10 +59,10 @@ namespace com.pribevio.plugin
             cipher.init(Cipher.DECRYPT_MODE, key);
             int outputSize = cipher.getOutputSize(encrypedBytes.Length);
             byte[] buffer = new byte[outputSize];
-            int num2 = cipher.update(encrypedBytes, 0, encrypedBytes.Length, buffer, 0);
-            num2 += cipher.doFinal(buffer, num2);
-            byte[] array = new byte[num2];
-            java.lang.System.arraycopy(buffer, 0, array, 0, num2);
+            int decryptedLength = cipher.update(encrypedBytes, 0, encrypedBytes.Length, buffer, 0);
+            decryptedLength += cipher.doFinal(buffer, decryptedLength);
+            byte[] array = new byte[decryptedLength];
+            java.lang.System.arraycopy(buffer, 0, array, 0, decryptedLength);
             return array;
         }
 
