@@ -88,10 +88,10 @@ namespace com.pribevio.plugin
 							if (String.instancehelper_equals(actionType, "tran"))
 							{
 								StringBuffer stringBuffer = new StringBuffer();
-								string text2;
-								while ((text2 = bufferedReader.readLine()) != null)
+								string line;
+								while ((line = bufferedReader.readLine()) != null)
 								{
-									stringBuffer.append(text2);
+									stringBuffer.append(line);
 								}
 								text = ((Object)stringBuffer).toString();
 							}
