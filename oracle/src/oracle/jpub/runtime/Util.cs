@@ -205,16 +205,16 @@ namespace oracle.jpub.runtime
 				{
 					// Without an Oracle connection, 870 is used as the character set id, the same
 					// id the static constructor primes the cache with.
-					short num2 = 870;
-					num = num2;
+					short defaultCsId = 870;
+					num = defaultCsId;
 				}
-				int num3 = num;
+				int csId = num;
 				oracle.sql.CharacterSet characterSet;
 				lock (typeof(Util))
 				{
-					if (num3 != lastCsId)
+					if (csId != lastCsId)
 					{
-						lastCsId = (short)num3;
+						lastCsId = (short)csId;
 						// The cached character set is rebuilt only when the connection's database
 						// character set differs from the last one used, so consecutive strings for the
 						// same database reuse one instance; the cache is static and shared across all
