@@ -561,14 +561,14 @@ namespace oracle.jdbc.driver
         public virtual bool isCurrency(int i)
         {
             int num = this.getValidColumnIndex(i);
-            int num2;
+            int isNumber;
             if (!(this.m_types[num] is OracleTypeNUMBER) && !(this.m_types[num] is OracleTypeFLOAT))
             {
-                num2 = 0;
-                return num2 != 0;
+                isNumber = 0;
+                return isNumber != 0;
             }
-            num2 = 1;
-            return num2 != 0;
+            isNumber = 1;
+            return isNumber != 0;
         }
 
         [Throws(new string[] { "java.sql.SQLException" })]
