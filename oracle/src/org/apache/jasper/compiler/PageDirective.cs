@@ -27,15 +27,15 @@ namespace org.apache.jasper.compiler
 		public virtual void addImport(string value)
 		{
 			int num = 0;
-			int num2;
+			int commaIndex;
 			// Splits on ',' (char code 44). Example: "java.util.*, java.io.File" adds
 			// "java.util.*" inside the loop and "java.io.File" after it.
-			while ((num2 = global::java.lang.String.instancehelper_indexOf(value, 44, num)) != -1)
+			while ((commaIndex = global::java.lang.String.instancehelper_indexOf(value, 44, num)) != -1)
 			{
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, num, num2)));
+				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, num, commaIndex)));
 				// Resuming one past the comma means consecutive commas give empty entries rather
 				// than being skipped: "a,,b" adds "a", "", "b".
-				num = num2 + 1;
+				num = commaIndex + 1;
 			}
 			// num stays 0 only when no comma was found, since after any comma it is at least 1.
 			if (num == 0)
