@@ -113,11 +113,11 @@ namespace oracle.sql
 			{
 				byte[] array = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
-				int num2 = characterBuffer.next;
+				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
-				int num3 = num2;
-				current.next = num2 + 1;
-				array[num3] = (byte)(ch >> i & 255);
+				int writeAt = position;
+				current.next = position + 1;
+				array[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
