@@ -76,15 +76,15 @@ namespace oracle.sql
 		internal override void encode(CharacterBuffer dst, int uChar)
 		{
 			int num = 0;
-			int num2 = 1;
-			// num ends at the shift of the highest nonzero byte group, and num2 counts bytes to
+			int byteCount = 1;
+			// num ends at the shift of the highest nonzero byte group, and byteCount counts bytes to
 			// reserve. For 0 the loop never runs and one byte is written.
 			while (uChar >> (num + 8) != 0)
 			{
 				num = (int)((short)(num + 8));
-				num2 = (int)((short)(num2 + 1));
+				byteCount = (int)((short)(byteCount + 1));
 			}
-			CharacterSet.need(dst, num2);
+			CharacterSet.need(dst, byteCount);
 			// Writes the most significant byte first, stepping the shift down by 8 until it passes
 			// 0.
 			while (num >= 0)
