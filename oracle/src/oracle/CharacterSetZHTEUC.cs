@@ -50,18 +50,18 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
         }
       }
     }
-    int num2 = walker.bytes[walker.next];
+    int code = walker.bytes[walker.next];
     walker.next++;
     // A high-bit lead byte with no following byte cannot form a pair and raises an SQLException.
-    if (num2 > 127) {
+    if (code > 127) {
       if (walker.bytes.Length > walker.next) {
-        num2 = ((num2 << 8) | (walker.bytes[walker.next] & 0xFF));
+        code = ((code << 8) | (walker.bytes[walker.next] & 0xFF));
         walker.next++;
       } else {
         throw new SQLException("destination too small");
       }
     }
-    return num2;
+    return code;
   }
 
   /// <summary>
