@@ -177,8 +177,8 @@ namespace oracle.jdbc.driver
 				{
 					// Characters left in the LOB from lob_offset, counted 1-based: length 100 at
 					// offset 91 leaves 10.
-					long num2 = this.@clob.length() - this.@lob_offset + 1L;
-					if (num2 >= l - num)
+					long remaining = this.@clob.length() - this.@lob_offset + 1L;
+					if (remaining >= l - num)
 					{
 						this.@lob_offset += l - num;
 						num += l - num;
@@ -187,8 +187,8 @@ namespace oracle.jdbc.driver
 					{
 						// Skipping stops at the end of the value, so the count returned can be
 						// less than asked.
-						this.@lob_offset += num2;
-						num += num2;
+						this.@lob_offset += remaining;
+						num += remaining;
 					}
 				}
 				catch (global::java.sql.SQLException ex)
