@@ -99,7 +99,7 @@ namespace oracle.jdbc.oci8
 			base.getDBTypes();
 			int plsqlIndexTableType = this.getPlsqlIndexTableType(i1);
 			OCIDBItem ocidbitem = (OCIDBItem)array[i1].getItem(i2);
-			oracle.sql.Datum[] array2 = new oracle.sql.Datum[ocidbitem.cur_length_plsqlindextable];
+			oracle.sql.Datum[] datums = new oracle.sql.Datum[ocidbitem.cur_length_plsqlindextable];
 			for (int i4 = 0; i4 < ocidbitem.cur_length_plsqlindextable; i4 = checked(i4 + 1))
 			{
 				switch (plsqlIndexTableType)
@@ -108,14 +108,14 @@ namespace oracle.jdbc.oci8
 				// makeDatum with the connection.
 				case 2:
 				case 6:
-					array2[i4] = new oracle.sql.NUMBER((byte[])ocidbitem.indextable_value[i4]);
+					datums[i4] = new oracle.sql.NUMBER((byte[])ocidbitem.indextable_value[i4]);
 					break;
 				default:
-					array2[i4] = SQLUtil.makeDatum(this.m_connection, (byte[])ocidbitem.indextable_value[i4], plsqlIndexTableType, null, i3);
+					datums[i4] = SQLUtil.makeDatum(this.m_connection, (byte[])ocidbitem.indextable_value[i4], plsqlIndexTableType, null, i3);
 					break;
 				}
 			}
-			return array2;
+			return datums;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
