@@ -1042,7 +1042,7 @@ namespace oracle.jdbc.oracore
 			ARRAY array = (ARRAY)d;
 			bool hasDataSeg = array.hasDataSeg();
 			int num = 0;
-			int num2 = pc.offset() + 2;
+			int lengthOffset = pc.offset() + 2;
 			if (hasDataSeg)
 			{
 				Datum[] oracleArray = array.getOracleArray();
@@ -1067,7 +1067,7 @@ namespace oracle.jdbc.oracore
 			{
 				num += pc.writeCollImageHeader_pctx(array.getLocator());
 			}
-			pc.patchImageLen_pctx(num2, num);
+			pc.patchImageLen_pctx(lengthOffset, num);
 			return num;
 		}
 
