@@ -57,14 +57,14 @@ namespace oracle.jdbc.oracore
 
 		internal virtual bool isFinalType(int num, byte b)
 		{
-			int num2 = (sbyte)b;
-			return num >= 3 && (num2 & 1) == 0;
+			int flags = (sbyte)b;
+			return num >= 3 && (flags & 1) == 0;
 		}
 
 		internal virtual bool isJavaObject(int num, byte b)
 		{
-			int num2 = (sbyte)b;
-			return num >= 3 && (num2 & 2) != 0;
+			int flags = (sbyte)b;
+			return num >= 3 && (flags & 2) != 0;
 		}
 
 		[LineNumberTable(new byte[] {
