@@ -146,9 +146,9 @@ namespace oracle.jdbc.oracore {
 			try {
 				int num = inputStream.read(array);
 				if (num != i) {
-					byte[] array2 = new byte[num];
-					ByteCodeHelper.arraycopy_primitive_1(array, 0, array2, 0, num);
-					return array2;
+					byte[] trimmed = new byte[num];
+					ByteCodeHelper.arraycopy_primitive_1(array, 0, trimmed, 0, num);
+					return trimmed;
 				}
 			} catch (java.io.IOException ioe) {
 				oracle.jdbc.dbaccess.DBError.check_error(ioe);
