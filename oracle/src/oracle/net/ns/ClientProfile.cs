@@ -44,10 +44,10 @@ namespace oracle.net.ns
 			// 40 and 41 are the characters '(' and ')'. If either is absent, the text runs from
 			// the start or to the end of the string.
 			int num = java.lang.String.instancehelper_indexOf(s, 40);
-			int num2 = (num != -1) ? (num + 1) : 0;
-			int num3 = java.lang.String.instancehelper_lastIndexOf(s, 41);
-			int num4 = (num3 != -1) ? num3 : java.lang.String.instancehelper_length(s);
-			string text = java.lang.String.instancehelper_substring(s, num2, num4);
+			int start = (num != -1) ? (num + 1) : 0;
+			int closeIndex = java.lang.String.instancehelper_lastIndexOf(s, 41);
+			int end = (closeIndex != -1) ? closeIndex : java.lang.String.instancehelper_length(s);
+			string text = java.lang.String.instancehelper_substring(s, start, end);
 			return java.lang.String.instancehelper_trim(text);
 		}
 
