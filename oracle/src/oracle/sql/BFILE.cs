@@ -288,9 +288,9 @@ namespace oracle.sql
 				{
 					return array;
 				}
-				byte[] array2 = new byte[(int)num];
-				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)array, 0, (global::System.Array)array2, 0, (int)num);
-				return array2;
+				byte[] trimmed = new byte[(int)num];
+				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)array, 0, (global::System.Array)trimmed, 0, (int)num);
+				return trimmed;
 			}
 			// Zero or negative counts, such as reading past the end or an empty file, give an
 			// empty array and never null.
