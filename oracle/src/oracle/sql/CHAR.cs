@@ -224,8 +224,8 @@ namespace oracle.sql
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(26);
 			}
-			int num2 = (sbyte)(int)num;
-			return (byte) num2;
+			int narrowed = (sbyte)(int)num;
+			return (byte) narrowed;
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
