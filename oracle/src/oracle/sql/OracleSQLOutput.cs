@@ -66,7 +66,7 @@ namespace oracle.sql
         {
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
             byte[] array = new byte[100];
-            char[] array2 = new char[100];
+            char[] chars = new char[100];
             try
             {
                 int count;
@@ -79,9 +79,9 @@ namespace oracle.sql
                         // Each byte is widened without sign extension. For example, 0x41 becomes
                         // 'A', and 0xE9 becomes U+00E9. Only the first count entries of the buffer
                         // are appended.
-                        array2[i] = (char)array[i];
+                        chars[i] = (char)array[i];
                     }
-                    stringBuffer.append(array2, 0, count);
+                    stringBuffer.append(chars, 0, count);
                 }
             }
             catch (java.io.IOException ex)
