@@ -496,7 +496,7 @@ namespace ZendeFen.Areas.Booking.Controllers
                 GUID = "Invalid Backoffice Provider or CustomerstatmentURL";
             }
 
-            ck<int, string> ck = new ck<int, string>(IsSuccess, GUID);
+            CustomerStatementReply<int, string> ck = new CustomerStatementReply<int, string>(IsSuccess, GUID);
             return Json(ck);
         }
 

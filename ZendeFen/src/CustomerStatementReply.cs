@@ -1,9 +1,9 @@
 namespace ZendeFen
 {
     /// <summary>Reply of Booking's customer-statement action, an anonymous type in the source: { IsSuccess, GUID }.</summary>
-    public class ck<TIsSuccess, TGUID>
+    public class CustomerStatementReply<TIsSuccess, TGUID>
     {
-        public ck(TIsSuccess isSuccess, TGUID guid)
+        public CustomerStatementReply(TIsSuccess isSuccess, TGUID guid)
         {
             IsSuccess = isSuccess;
             GUID = guid;
