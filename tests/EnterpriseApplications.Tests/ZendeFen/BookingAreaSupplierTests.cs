@@ -47,7 +47,7 @@ namespace EnterpriseApplications.Tests.ZendeFen
             }
             var image = new FormFile(new MemoryStream(new byte[] { 0xFF, 0xD8, 0xFF }), 0, 3, "file", "passport.jpg");
 
-            var reply = (global::ZendeFen.dh<bool, string>)((JsonResult)new global::ZendeFen.Areas.Visa.Controllers.HomeController().UploadImage(image, true)).Value;
+            var reply = (global::ZendeFen.SuccessMessageReply<bool, string>)((JsonResult)new global::ZendeFen.Areas.Visa.Controllers.HomeController().UploadImage(image, true)).Value;
 
             Assert.True(reply.success, reply.message);
             var mrz = JsonConvert.DeserializeObject<global::ZendeFen.Classes.MrzResult>(reply.message);

@@ -58,7 +58,7 @@ namespace ZendeFen.Areas.Visa.Controllers
                         // "VisaDocuments2" does not pass the prefix test.
                         if (!filePath.StartsWith(fullUploadFolder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase))
                         {
-                            return Json(new dh<bool, string>(false, "Invalid file name."));
+                            return Json(new SuccessMessageReply<bool, string>(false, "Invalid file name."));
                         }
                         // FileMode.Create overwrites an earlier upload with the same file name.
                         using (var stream = new FileStream(filePath, FileMode.Create))
@@ -125,11 +125,11 @@ namespace ZendeFen.Areas.Visa.Controllers
                             mrzResult = MrzParser.ParseBackPage(text);
 
                         string jsonMrz = JsonConvert.SerializeObject(mrzResult);
-                        return Json(new dh<bool, string>(true, jsonMrz));
+                        return Json(new SuccessMessageReply<bool, string>(true, jsonMrz));
                     }
                 }
 
-                return Json(new dh<bool, string>(false, "No image selected."));
+                return Json(new SuccessMessageReply<bool, string>(false, "No image selected."));
             }
             catch (Exception ex)
             {
@@ -138,7 +138,7 @@ namespace ZendeFen.Areas.Visa.Controllers
                 // client.
                 LogHelper.WriteLogs($"Error while processing the image for OCR:{ex.ToString()}", "OCRLogs");
 #pragma warning restore CS0612 // Type or member is obsolete
-                return Json(new dh<bool, string>(false, ex.Message));
+                return Json(new SuccessMessageReply<bool, string>(false, ex.Message));
             }
 
 
@@ -148,7 +148,7 @@ namespace ZendeFen.Areas.Visa.Controllers
         public ActionResult GetArbicOnTextLeave(string englishText)
         {
             string ArbicText =  CommonBL.getArbic(englishText);            
-            return Json(new dh<bool, string>(true, ArbicText));
+            return Json(new SuccessMessageReply<bool, string>(true, ArbicText));
         }
         public void addTravellerSearchDetails(PassengerDetailsRequest objPassengerDetailsRequest)
         {

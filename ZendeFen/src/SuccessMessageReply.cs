@@ -1,9 +1,9 @@
 namespace ZendeFen
 {
     /// <summary>Reply of Visa's passport-scan upload, an anonymous type in the source: { success, message }.</summary>
-    public class dh<TSuccess, TMessage>
+    public class SuccessMessageReply<TSuccess, TMessage>
     {
-        public dh(TSuccess success, TMessage message)
+        public SuccessMessageReply(TSuccess success, TMessage message)
         {
             this.success = success;
             this.message = message;
