@@ -719,7 +719,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     // counted as 1. Fares are taken from the first row of the group. For example,
                     // ADT rows with Quantity null and 2 give PaxQty 3.
                     PriceInfoList = bookPax.GroupBy(p => p.Type).Select(group =>
-                               new dv<string, int, decimal?, decimal?, decimal?>
+                               new PaxTypeFareLine<string, int, decimal?, decimal?, decimal?>
                                (
                                     group.Key,
                                     group.Sum(p => (p.Quantity > 0 ? p.Quantity : 1) ?? 1),
@@ -859,7 +859,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     var PriceInfoList = new List<PriceInfo>();
 
                     PriceInfoList = bookPax.GroupBy(p => p.Type).Select(group =>
-                               new dv<string, int, decimal?, decimal?, decimal?>
+                               new PaxTypeFareLine<string, int, decimal?, decimal?, decimal?>
                                (
                                     group.Key,
                                     group.Sum(p => (p.Quantity > 0 ? p.Quantity : 1) ?? 1),
@@ -1000,7 +1000,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     var PriceInfoList = new List<PriceInfo>();
 
                     PriceInfoList = bookPax.GroupBy(p => p.Type).Select(group =>
-                               new dv<string, int, decimal?, decimal?, decimal?>
+                               new PaxTypeFareLine<string, int, decimal?, decimal?, decimal?>
                                (
                                     group.Key,
                                     group.Sum(p => (p.Quantity > 0 ? p.Quantity : 1) ?? 1),
@@ -1245,7 +1245,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     passR.Phone_PhoneNumber = bookPax[0].Phone;
                     var PriceInfoList = new List<PriceInfo>();
                     PriceInfoList = bookPax.GroupBy(p => p.Type).Select(group =>
-                               new dv<string, int, decimal?, decimal?, decimal?>
+                               new PaxTypeFareLine<string, int, decimal?, decimal?, decimal?>
                                (
                                     group.Key,
                                     group.Sum(p => (p.Quantity > 0 ? p.Quantity : 1) ?? 1),
@@ -1277,7 +1277,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     }
                     var PriceInfoList = new List<PriceInfo>();
                     PriceInfoList = bookPax.GroupBy(p => p.Type).Select(group =>
-                               new dv<string, int, decimal?, decimal?, decimal?>
+                               new PaxTypeFareLine<string, int, decimal?, decimal?, decimal?>
                                (
                                     group.Key,
                                     group.Sum(p => (p.Quantity > 0 ? p.Quantity : 1) ?? 1),

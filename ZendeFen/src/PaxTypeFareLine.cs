@@ -1,9 +1,9 @@
 namespace ZendeFen
 {
     /// <summary>One price line per passenger type in Flight's booking reload, an anonymous type in the source: { PaxType, TotalQuantity, BaseFare, Tax, Total }.</summary>
-    public class dv<TPaxType, TTotalQuantity, TBaseFare, TTax, TTotal>
+    public class PaxTypeFareLine<TPaxType, TTotalQuantity, TBaseFare, TTax, TTotal>
     {
-        public dv(TPaxType paxType, TTotalQuantity totalQuantity, TBaseFare baseFare, TTax tax, TTotal total)
+        public PaxTypeFareLine(TPaxType paxType, TTotalQuantity totalQuantity, TBaseFare baseFare, TTax tax, TTotal total)
         {
             PaxType = paxType;
             TotalQuantity = totalQuantity;
