@@ -588,12 +588,12 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 #endregion
 
                 HttpContext.Session.Remove(TalviNex.En_Session.InsurOrderId.ToString());
-                return Json(new w<string, string>(msg, preUrl));
+                return Json(new InsuranceBookingReply<string, string>(msg, preUrl));
             }
             catch (Exception ex)
             {
                 msg = ZentaVik.ErrorHandling.ErrorMessageRoleWise(ZentaVik.ErrorHandling.CustomErrorMessage(TalviNex.En_ExceptionType.DataLogicError, System.Reflection.MethodBase.GetCurrentMethod(), ex, ""), true);
-                return Json(new w<string, string>(msg, preUrl));
+                return Json(new InsuranceBookingReply<string, string>(msg, preUrl));
             }
         }
 

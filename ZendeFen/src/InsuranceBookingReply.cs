@@ -1,9 +1,9 @@
 namespace ZendeFen
 {
     /// <summary>Reply of Insurance's booking action, an anonymous type in the source: { msg, preUrl }.</summary>
-    public class w<TMsg, TPreUrl>
+    public class InsuranceBookingReply<TMsg, TPreUrl>
     {
-        public w(TMsg msg, TPreUrl preUrl)
+        public InsuranceBookingReply(TMsg msg, TPreUrl preUrl)
         {
             this.msg = msg;
             this.preUrl = preUrl;
