@@ -67,8 +67,8 @@ namespace VALDEDOR
                 // The page count rounds up. For example, 45 records with a PageSize of 20 give
                 // Ceiling(2.25) = 3 pages. A PageSize of zero makes the division produce infinity,
                 // and the cast to int does not give a usable count.
-                w<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> w =
-                    new w<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]>
+                GridPageReply<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> w =
+                    new GridPageReply<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);
@@ -117,8 +117,8 @@ namespace VALDEDOR
                         ManualTemp.IsPublish
                         )).ToArray();
 
-                w<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> w =
-                    new w<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]>
+                GridPageReply<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> w =
+                    new GridPageReply<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);
@@ -287,8 +287,8 @@ namespace VALDEDOR
                                                                                 ManualTemp.InBoundTemplate 
                                                                          )).ToArray();
 
-                w<int, int, int, gx<int, int?, int?, bool?, string, string>[]> w =
-                    new w<int, int, int, gx<int, int?, int?, bool?, string, string>[]>
+                GridPageReply<int, int, int, gx<int, int?, int?, bool?, string, string>[]> w =
+                    new GridPageReply<int, int, int, gx<int, int?, int?, bool?, string, string>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);

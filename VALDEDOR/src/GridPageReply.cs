@@ -1,9 +1,9 @@
 namespace VALDEDOR
 {
     /// <summary>Grid page reply, an anonymous type in the source: { total, page, records, rows }.</summary>
-    public class w<Ttotal, Tpage, Trecords, Trows>
+    public class GridPageReply<Ttotal, Tpage, Trecords, Trows>
     {
-        public w(Ttotal total, Tpage page, Trecords records, Trows rows)
+        public GridPageReply(Ttotal total, Tpage page, Trecords records, Trows rows)
         {
             this.total = total;
             this.page = page;
