@@ -37,10 +37,10 @@ namespace VALDEDOR
                 // wrapped with AsQueryable, so GridCommonSettings sorts and pages in memory over
                 // every row the procedure returned. totalRecordCount is the row count before
                 // paging.
-                gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[] gv = 
+                B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[] gv = 
                     (from ManualTemp in context.Procedures.sp_B2B_GetManualTemplateAsync(FromDate, ToDate, Supplier, Customer, StatusMode, TemplateType).Result.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
                      select new 
-                     gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>
+                     B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>
                      (
                         ManualTemp.ManualSearchId,
                         ManualTemp.MaxPax,
@@ -67,8 +67,8 @@ namespace VALDEDOR
                 // The page count rounds up. For example, 45 records with a PageSize of 20 give
                 // Ceiling(2.25) = 3 pages. A PageSize of zero makes the division produce infinity,
                 // and the cast to int does not give a usable count.
-                GridPageReply<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> w =
-                    new GridPageReply<int, int, int, gv<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]>
+                GridPageReply<int, int, int, B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> w =
+                    new GridPageReply<int, int, int, B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);

@@ -1,9 +1,9 @@
 namespace VALDEDOR
 {
     /// <summary>Row of the manual-template grid (sp_B2B_GetManualTemplate), an anonymous type in the source.</summary>
-    public class gv<TManualSearchId, TMaxPax, TSeatsLeft, Tbookpax, TIsTemplateActive, TTemplateType, TBookingType, TMasterPNRNo, TPNRNo, TSearchDate, TDepartureDate1, TArrivalDate, TTemplateName, TAirLine_Hotel, TClient, TSegment, TInBoundId, Tdisplayname, TUnsoldTickets>
+    public class B2BManualTemplateRow<TManualSearchId, TMaxPax, TSeatsLeft, Tbookpax, TIsTemplateActive, TTemplateType, TBookingType, TMasterPNRNo, TPNRNo, TSearchDate, TDepartureDate1, TArrivalDate, TTemplateName, TAirLine_Hotel, TClient, TSegment, TInBoundId, Tdisplayname, TUnsoldTickets>
     {
-        public gv(TManualSearchId ManualSearchId, TMaxPax MaxPax, TSeatsLeft SeatsLeft, Tbookpax bookpax, TIsTemplateActive IsTemplateActive, TTemplateType TemplateType, TBookingType BookingType, TMasterPNRNo MasterPNRNo, TPNRNo PNRNo, TSearchDate SearchDate, TDepartureDate1 DepartureDate1, TArrivalDate ArrivalDate, TTemplateName TemplateName, TAirLine_Hotel AirLine_Hotel, TClient Client, TSegment Segment, TInBoundId InBoundId, Tdisplayname displayname, TUnsoldTickets UnsoldTickets)
+        public B2BManualTemplateRow(TManualSearchId ManualSearchId, TMaxPax MaxPax, TSeatsLeft SeatsLeft, Tbookpax bookpax, TIsTemplateActive IsTemplateActive, TTemplateType TemplateType, TBookingType BookingType, TMasterPNRNo MasterPNRNo, TPNRNo PNRNo, TSearchDate SearchDate, TDepartureDate1 DepartureDate1, TArrivalDate ArrivalDate, TTemplateName TemplateName, TAirLine_Hotel AirLine_Hotel, TClient Client, TSegment Segment, TInBoundId InBoundId, Tdisplayname displayname, TUnsoldTickets UnsoldTickets)
         {
             this.ManualSearchId = ManualSearchId;
             this.MaxPax = MaxPax;
