@@ -82,9 +82,9 @@ namespace VALDEDOR
             {
 
                 Int32 totalRecordCount;
-                gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[] gv = 
+                ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[] gv = 
                     (from ManualTemp in context.Procedures.sp_GetManualTemplateAsync(DepartureOn, DepartureOn, null, null, null, TemplateType).Result.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
-                     select new gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>
+                     select new ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>
                      (
                         ManualTemp.ManualSearchId,
                         ManualTemp.MaxPax,
@@ -117,8 +117,8 @@ namespace VALDEDOR
                         ManualTemp.IsPublish
                         )).ToArray();
 
-                GridPageReply<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> w =
-                    new GridPageReply<int, int, int, gw<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]>
+                GridPageReply<int, int, int, ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> w =
+                    new GridPageReply<int, int, int, ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);
