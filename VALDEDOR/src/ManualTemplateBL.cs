@@ -276,8 +276,8 @@ namespace VALDEDOR
                 Int32 totalRecordCount;
                 // The whole ManualFlightGroup table is loaded before GridCommonSettings pages it
                 // in memory.
-                gx<int, int?, int?, bool?, string, string>[] gv = (from ManualTemp in context.ManualFlightGroup.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
-                                                                         select new gx<int, int?, int?, bool?, string, string>
+                ManualFlightGroupRow<int, int?, int?, bool?, string, string>[] gv = (from ManualTemp in context.ManualFlightGroup.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
+                                                                         select new ManualFlightGroupRow<int, int?, int?, bool?, string, string>
                                                                          (
                                                                                 ManualTemp.ManualFlightGroupId,
                                                                                 ManualTemp.OutBoundId,
@@ -287,8 +287,8 @@ namespace VALDEDOR
                                                                                 ManualTemp.InBoundTemplate 
                                                                          )).ToArray();
 
-                GridPageReply<int, int, int, gx<int, int?, int?, bool?, string, string>[]> w =
-                    new GridPageReply<int, int, int, gx<int, int?, int?, bool?, string, string>[]>
+                GridPageReply<int, int, int, ManualFlightGroupRow<int, int?, int?, bool?, string, string>[]> w =
+                    new GridPageReply<int, int, int, ManualFlightGroupRow<int, int?, int?, bool?, string, string>[]>
                     ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
 
                 return new JsonResult(w);

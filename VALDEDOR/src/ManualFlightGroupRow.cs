@@ -1,9 +1,9 @@
 namespace VALDEDOR
 {
     /// <summary>Row of the manual flight group grid, an anonymous type in the source.</summary>
-    public class gx<TManualFlightGroupId, TOutBoundId, TInBoundId, TIsActive, TOutBoundTemplate, TInBoundTemplate>
+    public class ManualFlightGroupRow<TManualFlightGroupId, TOutBoundId, TInBoundId, TIsActive, TOutBoundTemplate, TInBoundTemplate>
     {
-        public gx(TManualFlightGroupId ManualFlightGroupId, TOutBoundId OutBoundId, TInBoundId InBoundId, TIsActive IsActive, TOutBoundTemplate OutBoundTemplate, TInBoundTemplate InBoundTemplate)
+        public ManualFlightGroupRow(TManualFlightGroupId ManualFlightGroupId, TOutBoundId OutBoundId, TInBoundId InBoundId, TIsActive IsActive, TOutBoundTemplate OutBoundTemplate, TInBoundTemplate InBoundTemplate)
         {
             this.ManualFlightGroupId = ManualFlightGroupId;
             this.OutBoundId = OutBoundId;
