@@ -115,7 +115,7 @@ namespace VALDEDOR.Users
             }
         }
 
-        public static List<mr<int,string, string, string>> FetchApprovalProcess()
+        public static List<ApprovalProcessRow<int,string, string, string>> FetchApprovalProcess()
         {
             using (STPEntities entity = new STPEntities())
             {
@@ -123,13 +123,13 @@ namespace VALDEDOR.Users
 
                 // Corporate names are looked up with one query per process. A missing corporate
                 // throws NullReferenceException on Name, and a null Type gives an empty string.
-                return host.Select(data => new mr<int, string, string, int?>
+                return host.Select(data => new ApprovalProcessRow<int, string, string, int?>
                 {
                     ApprovalProcessId = data.ApprovalProcessId,
                     ApprovalProcessName = data.ApprovalProcessName,
                     Corporate = entity.Corporate.Where(x => x.CorporateId == data.CorporateId).FirstOrDefault().Name,
                     Type = data.Type
-                }).Select(data => new mr<int, string, string, string>(data.ApprovalProcessId, data.ApprovalProcessName, data.Corporate, data.Type.HasValue ? ((ApprovalProcessType)data.Type.Value).ToString() : string.Empty)).ToList();
+                }).Select(data => new ApprovalProcessRow<int, string, string, string>(data.ApprovalProcessId, data.ApprovalProcessName, data.Corporate, data.Type.HasValue ? ((ApprovalProcessType)data.Type.Value).ToString() : string.Empty)).ToList();
             }
         }
     }

@@ -1,11 +1,11 @@
 namespace VALDEDOR
 {
     /// <summary>Approval process row, an anonymous type in the source: { ApprovalProcessId, ApprovalProcessName, Corporate, Type }.</summary>
-    public class mr<TApprovalProcessId, TApprovalProcessName, TCorporate, TType>
+    public class ApprovalProcessRow<TApprovalProcessId, TApprovalProcessName, TCorporate, TType>
     {
-        public mr() { }
+        public ApprovalProcessRow() { }
 
-        public mr(TApprovalProcessId ApprovalProcessId, TApprovalProcessName ApprovalProcessName, TCorporate Corporate, TType Type)
+        public ApprovalProcessRow(TApprovalProcessId ApprovalProcessId, TApprovalProcessName ApprovalProcessName, TCorporate Corporate, TType Type)
         {
             this.ApprovalProcessId = ApprovalProcessId;
             this.ApprovalProcessName = ApprovalProcessName;
