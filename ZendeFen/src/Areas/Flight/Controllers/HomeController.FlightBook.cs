@@ -984,7 +984,7 @@ namespace ZendeFen.Areas.Flight.Controllers
 
                 wallet_model = new WalletModel()
                 {
-                    Balance = WalletService.GetWalletBalance(G.B2cWalletId, user.UserID),
+                    Balance = WalletService.GetWalletBalance(SiteIds.B2cWalletId, user.UserID),
                 },
 
                 passportDetailsRaw = Session.Get<List<PassportDetailsRaw>>(Constatnts.PassportDetailsRawSession_Key),
