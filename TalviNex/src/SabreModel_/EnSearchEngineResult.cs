@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using TalviNex.SabreWebservices;
 
-namespace TalviNex.SabreModel_
+namespace TalviNex.SabreModel
 {
     /// <summary>
     /// Results returned by one supplier for one search. The two Timedifference values are stored

@@ -1,3 +1,3 @@
-namespace TalviNex.SabreModel_
+namespace TalviNex.SabreModel
 {
 }
