@@ -144,7 +144,7 @@ namespace org.apache.jasper.compiler
 				this.visitBody(n);
 			}
 
-			public virtual void visit(hm n)
+			public virtual void visit(GetProperty n)
 			{
 				this.doVisit(n);
 				this.visitBody(n);

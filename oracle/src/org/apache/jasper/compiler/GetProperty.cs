@@ -9,7 +9,7 @@ namespace org.apache.jasper.compiler
 	[global::IKVM.Attributes.NonNestedOuterClassAttribute("org.apache.jasper.compiler.Node")]
 	[global::IKVM.Attributes.InnerClassAttribute("org.apache.jasper.compiler.Node$GetProperty", global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static)]
 	[global::IKVM.Attributes.SourceFileAttribute("Node.java")]
-	public class hm : Node
+	public class GetProperty : Node
 	{
 		/// <summary>
 		/// Empty hook marked no-inlining so it stays a distinct call site; it does no work and can
@@ -28,7 +28,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 219, 150 })]
-		public hm(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "getProperty", (global::org.xml.sax.Attributes) attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+		public GetProperty(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "getProperty", (global::org.xml.sax.Attributes) attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
 		{
 		}
 		
@@ -39,7 +39,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 213, 114 })]
-		public hm(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : this("jsp:getProperty", (global::org.xml.sax.Attributes) attrs, (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), start, parent)
+		public GetProperty(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : this("jsp:getProperty", (global::org.xml.sax.Attributes) attrs, (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), start, parent)
 		{
 		}
 		
@@ -48,7 +48,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 224, 105 })]
 		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
-			// Double dispatch: passing this typed as hm selects the visitor overload for this
+			// Double dispatch: passing this typed as GetProperty selects the visitor overload for this
 			// element kind. Dropping the override would send the node to the base handling
 			// instead, and code generation for the element would be skipped. Any JasperException
 			// from the visitor propagates to the caller.
@@ -56,9 +56,9 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
-		static hm()
+		static GetProperty()
 		{
-			// Forces the base class's static setup to run before any hm is used. Removing it could
+			// Forces the base class's static setup to run before any GetProperty is used. Removing it could
 			// leave Node's static state uninitialised when the first node of this kind is built.
 			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
@@ -277,7 +277,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<init>", "(Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
-		public hm(global::org.xml.sax.Attributes a, global::System.Object b, global::System.Object c) : this(a, (global::org.apache.jasper.compiler.Mark) b, (global::org.apache.jasper.compiler.Node) c)
+		public GetProperty(global::org.xml.sax.Attributes a, global::System.Object b, global::System.Object c) : this(a, (global::org.apache.jasper.compiler.Mark) b, (global::org.apache.jasper.compiler.Node) c)
 		{
 		}
 
@@ -287,7 +287,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJavaAttribute()]
 		[global::IKVM.Attributes.NameSigAttribute("<init>", "(Ljava.lang.String;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
-		public hm(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, global::System.Object e, global::System.Object f) : this(a, b, c, d, (global::org.apache.jasper.compiler.Mark) e, (global::org.apache.jasper.compiler.Node) f)
+		public GetProperty(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, global::System.Object e, global::System.Object f) : this(a, b, c, d, (global::org.apache.jasper.compiler.Mark) e, (global::org.apache.jasper.compiler.Node) f)
 		{
 		}
 		
