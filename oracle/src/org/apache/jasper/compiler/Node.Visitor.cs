@@ -150,7 +150,7 @@ namespace org.apache.jasper.compiler
 				this.visitBody(n);
 			}
 
-			public virtual void visit(hu n)
+			public virtual void visit(JspOutput n)
 			{
 				this.doVisit(n);
 				this.visitBody(n);

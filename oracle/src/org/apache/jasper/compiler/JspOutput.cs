@@ -6,7 +6,7 @@ namespace org.apache.jasper.compiler
   [global::IKVM.Attributes.SourceFile("Node.java")]
   [global::IKVM.Attributes.NonNestedOuterClass("org.apache.jasper.compiler.Node")]
   [global::IKVM.Attributes.InnerClass("org.apache.jasper.compiler.Node$JspOutput", global::IKVM.Attributes.Modifiers.Public | global::IKVM.Attributes.Modifiers.Static)]
-  public class hu : Node
+  public class JspOutput : Node
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
     [global::System.Runtime.CompilerServices.SpecialName]
@@ -16,7 +16,7 @@ namespace org.apache.jasper.compiler
 
     [LineNumberTable(new byte[] {164, 157, 150})]
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public hu(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, Mark start, Node parent) : base(qName, "output", attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+    public JspOutput(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, Mark start, Node parent) : base(qName, "output", attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
     {
     }
 
@@ -25,17 +25,17 @@ namespace org.apache.jasper.compiler
     [global::IKVM.Attributes.Throws(new string[] {"org.apache.jasper.JasperException"})]
     internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
     {
-      // The overload of visit is picked at compile time from the static type hu, so the visitor
-      // gets its hu-specific handling. A JasperException thrown by the visitor propagates out of
+      // The overload of visit is picked at compile time from the static type JspOutput, so the visitor
+      // gets its JspOutput-specific handling. A JasperException thrown by the visitor propagates out of
       // accept unchanged.
       v.visit(this);
     }
 
     [HideFromJava]
-    static hu()
+    static JspOutput()
     {
-      // Runs global::org.apache.jasper.compiler.Node.initializeClass() inside hu's type initializer. The runtime runs it once, before the first
-      // instance of hu is created or a static member of hu is used.
+      // Runs global::org.apache.jasper.compiler.Node.initializeClass() inside JspOutput's type initializer. The runtime runs it once, before the first
+      // instance of JspOutput is created or a static member of JspOutput is used.
       global::org.apache.jasper.compiler.Node.initializeClass();
     }
 
@@ -231,7 +231,7 @@ namespace org.apache.jasper.compiler
     /// </summary>
     [HideFromJava]
     [NameSig("<init>", "(Ljava.lang.String;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
-    public hu(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, object e, object f)
+    public JspOutput(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, object e, object f)
       : this(a, b, c, d, (Mark) e, (Node) f)
     {
     }
