@@ -156,7 +156,7 @@ namespace org.apache.jasper.compiler
 				this.visitBody(n);
 			}
 
-			public virtual void visit(hv n)
+			public virtual void visit(JspRootElement n)
 			{
 				this.doVisit(n);
 				this.visitBody(n);

@@ -11,7 +11,7 @@ namespace org.apache.jasper.compiler
 	[global::IKVM.Attributes.NonNestedOuterClass("org.apache.jasper.compiler.Node")]
 	[global::IKVM.Attributes.InnerClass("org.apache.jasper.compiler.Node$JspRoot", global::IKVM.Attributes.Modifiers.Public|global::IKVM.Attributes.Modifiers.Static)]
 	[global::IKVM.Attributes.SourceFile("Node.java")]
-	public class hv : Node
+	public class JspRootElement : Node
 	{
 		/// <summary>
 		/// Has an empty body. Calling it has no effect on this node or on Node.
@@ -24,7 +24,7 @@ namespace org.apache.jasper.compiler
 		
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 161, 191, 150 })]
-		public hv(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "root", attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+		public JspRootElement(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "root", attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
 		{
 		}
 		
@@ -33,7 +33,7 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.Throws(new string[] { "org.apache.jasper.JasperException" })]
 		internal override void accept(global::org.apache.jasper.compiler.Node.Visitor v)
 		{
-			// Passes this node, typed as hv, to v.visit, so overload resolution on v picks the
+			// Passes this node, typed as JspRootElement, to v.visit, so overload resolution on v picks the
 			// visit method for this node type. If this body moved up into Node, the call would
 			// bind to a Node-typed overload instead.
 			v.visit(this);
@@ -261,7 +261,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.NameSig("<init>", "(Ljava.lang.String;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
 		[global::IKVM.Attributes.HideFromJava]
-		public hv(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, object start, object parent) : this(qName, attrs, nonTaglibXmlnsAttrs, taglibAttrs, (global::org.apache.jasper.compiler.Mark)start, (global::org.apache.jasper.compiler.Node)parent)
+		public JspRootElement(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, object start, object parent) : this(qName, attrs, nonTaglibXmlnsAttrs, taglibAttrs, (global::org.apache.jasper.compiler.Mark)start, (global::org.apache.jasper.compiler.Node)parent)
 		{
 		}
 		
@@ -600,11 +600,11 @@ namespace org.apache.jasper.compiler
 		}
 		
 		/// <summary>
-		/// Runs once, before the first use of hv, and calls Node.dea first. Any static state that
+		/// Runs once, before the first use of JspRootElement, and calls Node.dea first. Any static state that
 		/// dea sets up is therefore in place before a node of this type is created or visited.
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJava]
-		static hv()
+		static JspRootElement()
 		{
 			global::org.apache.jasper.compiler.Node.initializeClass();
 		}
