@@ -17,7 +17,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::System.Runtime.CompilerServices.SpecialName()]
-		public static void dmo()
+		public static void __clinit()
 		{
 		}
 		

@@ -10,7 +10,7 @@ namespace org.apache.jasper.compiler
   {
     [MethodImpl(MethodImplOptions.NoInlining)]
     [global::System.Runtime.CompilerServices.SpecialName]
-    public static void dsh()
+    public static void __clinit()
     {
     }
 

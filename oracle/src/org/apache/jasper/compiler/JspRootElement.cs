@@ -18,7 +18,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void dtg()
+		public static void __clinit()
 		{
 		}
 		
