@@ -10,7 +10,7 @@ namespace sql {
 internal abstract class CharacterSetWithConverter : CharacterSet {
   internal CharacterConverter m_converter;
   /// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
-  internal static void bup() { }
+  internal static void __clinit() { }
 
   public override byte[] convert(string str) {
     return m_converter.toOracleString(str);

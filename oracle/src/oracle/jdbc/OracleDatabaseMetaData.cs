@@ -127,7 +127,7 @@ namespace oracle.jdbc
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void bvy()
+        public static void __clinit()
         {
         }
 

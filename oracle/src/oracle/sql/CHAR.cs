@@ -121,7 +121,7 @@ namespace oracle.sql
 		}
 
 		/// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
-		internal static void bqm() { }
+		internal static void __clinit() { }
 
 		static CHAR()
 		{

@@ -12,7 +12,7 @@ namespace oracle.sql
 	internal sealed class CharacterSet12Byte : CharacterSetWithConverter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		public static void btz()
+		public static void __clinit()
 		{
 		}
 
@@ -97,7 +97,7 @@ namespace oracle.sql
 		[HideFromJava]
 		static CharacterSet12Byte()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 
 		internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverter12Byte";

@@ -8,7 +8,7 @@ namespace oracle.sql
 	internal sealed class CharacterSet1Byte : CharacterSetWithConverter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		public static void bua()
+		public static void __clinit()
 		{
 		}
 
@@ -63,7 +63,7 @@ namespace oracle.sql
 		[HideFromJava]
 		static CharacterSet1Byte()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 
 		internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverter1Byte";

@@ -8,7 +8,7 @@ namespace oracle.sql
 	internal sealed class CharacterSet2ByteFixed : CharacterSetWithConverter
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		public static void bub()
+		public static void __clinit()
 		{
 		}
 
@@ -75,7 +75,7 @@ namespace oracle.sql
 		[HideFromJava]
 		static CharacterSet2ByteFixed()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 
 		internal const string CHAR_CONV_SUPERCLASS_NAME = "oracle.sql.converter.CharacterConverter2ByteFixed";

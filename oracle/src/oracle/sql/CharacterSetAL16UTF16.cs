@@ -11,7 +11,7 @@ namespace oracle.sql
 	internal sealed class CharacterSetAL16UTF16 : CharacterSet, CharacterRepConstants
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		public static void buc()
+		public static void __clinit()
 		{
 		}
 

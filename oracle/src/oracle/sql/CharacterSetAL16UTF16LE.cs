@@ -11,7 +11,7 @@ namespace oracle.sql
 	internal sealed class CharacterSetAL16UTF16LE : CharacterSet, CharacterRepConstants
 	{
 		[MethodImpl(MethodImplOptions.NoInlining), SpecialName]
-		public static void bud()
+		public static void __clinit()
 		{
 		}
 

@@ -21,7 +21,7 @@ namespace oracle.sql
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void bui()
+		public static void __clinit()
 		{
 		}
 
@@ -165,7 +165,7 @@ namespace oracle.sql
 		[HideFromJavaAttribute]
 		static CharacterSetGB18030()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 	}
 }

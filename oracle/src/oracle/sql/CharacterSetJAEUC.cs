@@ -24,7 +24,7 @@ namespace oracle.sql
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void buj()
+		public static void __clinit()
 		{
 		}
 
@@ -125,7 +125,7 @@ namespace oracle.sql
 		[HideFromJavaAttribute]
 		static CharacterSetJAEUC()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace oracle.sql
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void buk()
+		public static void __clinit()
 		{
 		}
 
@@ -131,7 +131,7 @@ namespace oracle.sql
 		[HideFromJavaAttribute]
 		static CharacterSetLCFixed()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 	}
 }

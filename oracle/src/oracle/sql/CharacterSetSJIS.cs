@@ -21,7 +21,7 @@ namespace oracle.sql
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void bul()
+		public static void __clinit()
 		{
 		}
 
@@ -111,7 +111,7 @@ namespace oracle.sql
 		[HideFromJavaAttribute]
 		static CharacterSetSJIS()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 	}
 }

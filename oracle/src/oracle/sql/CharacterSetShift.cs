@@ -21,7 +21,7 @@ namespace oracle.sql
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void bum()
+		public static void __clinit()
 		{
 		}
 
@@ -175,7 +175,7 @@ namespace oracle.sql
 		[HideFromJavaAttribute]
 		static CharacterSetShift()
 		{
-			CharacterSetWithConverter.bup();
+			CharacterSetWithConverter.__clinit();
 		}
 	}
 }

@@ -978,7 +978,7 @@ namespace oracle.sql
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void buo()
+		public static void __clinit()
 		{
 		}
 

@@ -18,7 +18,7 @@ namespace oracle.sql
 	{
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void buh()
+		public static void __clinit()
 		{
 		}
 

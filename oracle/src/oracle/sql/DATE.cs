@@ -688,7 +688,7 @@ namespace oracle.sql
 
 		public virtual oracle.sql.NUMBER diffInMonths(oracle.sql.DATE date)
 		{
-			oracle.sql.NUMBER.btl();
+			oracle.sql.NUMBER.__clinit();
 			byte[] barr = _getLdxLib().ldxsbm(shareBytes(), date.shareBytes());
 			
 			return new oracle.sql.NUMBER(barr);
@@ -840,7 +840,7 @@ namespace oracle.sql
 
 		public virtual oracle.sql.NUMBER toNumber()
 		{
-			oracle.sql.NUMBER.btl();
+			oracle.sql.NUMBER.__clinit();
 			byte[] barr = _getLdxLib().ldxdyf(shareBytes());
 			
 			return new oracle.sql.NUMBER(barr);

@@ -180,7 +180,7 @@ namespace oracle.sql {
 		}
 
 		/// <summary>Class-initialization hook: a call makes sure the static initialization has run.</summary>
-		internal static void btl() { }
+		internal static void __clinit() { }
 
 		#region Constructors
 

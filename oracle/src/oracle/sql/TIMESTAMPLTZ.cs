@@ -1507,7 +1507,7 @@ namespace oracle.sql
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void btm() { }
+        public static void __clinit() { }
 
         /// <summary>
         /// Sizes are 11 bytes with a fraction and 7 without. HOUR_MILLISECOND and

@@ -9,7 +9,7 @@ namespace oracle.gss.util
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public static void cam()
+		public static void __clinit()
 		{
 		}
 		

@@ -51,7 +51,7 @@ namespace oracle.jdbc.driver
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[System.Runtime.CompilerServices.SpecialName]
-		public static void bvh()
+		public static void __clinit()
 		{
 		}
 
@@ -212,7 +212,7 @@ namespace oracle.jdbc.driver
 			if (i == 1)
 			{
 				m_wasNull = BOOLEAN_FALSE;
-				oracle.sql.NUMBER.btl();
+				oracle.sql.NUMBER.__clinit();
 				return new oracle.sql.NUMBER(m_idx);
 			}
 			if (i == 2)

@@ -36,7 +36,7 @@ namespace oracle.jdbc.driver
 		[HideFromJava]
 		static OracleDatabaseMetaData()
 		{
-			oracle.jdbc.OracleDatabaseMetaData.bvy();
+			oracle.jdbc.OracleDatabaseMetaData.__clinit();
 		}
 
 		/// <summary>

@@ -180,7 +180,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						target[slot] = new global::oracle.sql.CHAR(new string(array[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
@@ -195,7 +195,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Boolean.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Boolean(booleans[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -211,7 +211,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer((int)shorts[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -227,7 +227,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer(ints[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -243,7 +243,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Long.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Long(longs[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -259,7 +259,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Float.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Float(floats[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -275,7 +275,7 @@ namespace oracle.jdbc.oracore
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
-						global::oracle.sql.CHAR.bqm();
+						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Double.__n3f1040d18b54b1c2cd1e4b5e();
 						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Double(doubles[(int)l + j - 1]), this.pickle_cs);
 						j++;
@@ -312,7 +312,7 @@ namespace oracle.jdbc.oracore
 				try
 				{
 					byte[] bytes = this.pickle_cs.convert(cHAR.getCharacterSet(), cHAR.getBytes(), 0, (int)cHAR.getLength());
-					global::oracle.sql.CHAR.bqm();
+					global::oracle.sql.CHAR.__clinit();
 					result = new global::oracle.sql.CHAR(bytes, this.pickle_cs);
 				}
 				catch (global::java.sql.SQLException)
@@ -351,7 +351,7 @@ namespace oracle.jdbc.oracore
 				{
 				case 1:
 				case 2:
-					global::oracle.sql.CHAR.bqm();
+					global::oracle.sql.CHAR.__clinit();
 					cHAR = new global::oracle.sql.CHAR(barr, this.pickle_cs);
 					break;
 				case 3:
@@ -485,7 +485,7 @@ namespace oracle.jdbc.oracore
 				}
 				else
 				{
-					global::oracle.sql.CHAR.bqm();
+					global::oracle.sql.CHAR.__clinit();
 					result = new global::oracle.sql.CHAR(obj, this.pickle_cs);
 				}
 			}

@@ -9,7 +9,7 @@ namespace oracle.jdbc.oracore {
 		private static int[] LDSRoundtab;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public static void bvx() {
+		public static void __clinit() {
 		}
 
 		[LineNumberTable(new byte[] { 6, 104, 115 })]

@@ -73,7 +73,7 @@ public class C08 : global::java.lang.Object
     
     [MethodImpl(MethodImplOptions.NoInlining)]
     [SpecialName]
-    public static void ccd() {}
+    public static void __clinit() {}
     
     [MethodImpl(MethodImplOptions.NoInlining)]
     public virtual byte[] g()

@@ -15,7 +15,7 @@ namespace oracle.gss.util.CharConvBuilder {
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-        public static void bzz() {
+        public static void __clinit() {
         }
 
         static BigMappingParser() {
