@@ -69,11 +69,11 @@ namespace oracle.sql
             // zones as they were passed in. The name "Custom" marks a zone built from a raw offset
             // and not found in the named-zone map.
             string id = String.newhelper(calendar1.getTimeZone().getID());
-            string text = String.newhelper(calendar2.getTimeZone().getID());
+            string targetId = String.newhelper(calendar2.getTimeZone().getID());
             // This skips the shift when both zones have the same ID. It also skips it when both
             // are "Custom", which the separate branch below handles by raw offsets. Note that two
             // "Custom" zones with different offsets still compare equal here.
-            if (!String.instancehelper_equals(text, id) && (!String.instancehelper_equals(text, "Custom") || !String.instancehelper_equals(id, "Custom")))
+            if (!String.instancehelper_equals(targetId, id) && (!String.instancehelper_equals(targetId, "Custom") || !String.instancehelper_equals(id, "Custom")))
             {
                 // This first moves calendar1 from its own zone to GMT by subtracting its offset.
                 // Example: offset +19800000 ms gives 19800000 / 3600000 = 5 hours, and the
@@ -81,8 +81,8 @@ namespace oracle.sql
                 OffsetDST offsetDST = new OffsetDST();
                 getZoneOffset(connection, calendar1, offsetDST);
                 int offset = offsetDST.getOFFSET();
-                Calendar obj = calendar1;
-                int num = 11;
+                Calendar sourceHourCalendar = calendar1;
+                int sourceHourField = 11;
                 int sourceOffset = offset;
                 int hourMillis = HOUR_MILLISECOND;
                 int sourceHours;
@@ -98,7 +98,7 @@ namespace oracle.sql
                 }
                 // Field 11 is Calendar.HOUR_OF_DAY. The negated hour part moves calendar1 back by
                 // the offset's whole hours.
-                obj.add(num, 0 - sourceHours);
+                sourceHourCalendar.add(sourceHourField, 0 - sourceHours);
                 Calendar sourceMinuteCalendar = calendar1;
                 int minuteField = 12;
                 int sourceOffsetForMinutes = offset;
@@ -133,13 +133,13 @@ namespace oracle.sql
                 // The target zone's offset is needed next. A "Custom" target uses its fixed raw
                 // offset. A named target is looked up in the database zone table, so daylight
                 // saving at calendar1's instant is included.
-                if (String.instancehelper_equals(text, "Custom"))
+                if (String.instancehelper_equals(targetId, "Custom"))
                 {
                     targetOffset = calendar2.getTimeZone().getRawOffset();
                 }
                 else
                 {
-                    int id2 = ZONEIDMAP.getID(text);
+                    int id2 = ZONEIDMAP.getID(targetId);
                     // Any named zone that the map does not know stops the whole conversion with an
                     // SQLException. No fallback to the platform's own offset is attempted.
                     if (id2 == ZONEIDMAP.INV_ZONEID)
@@ -207,7 +207,7 @@ namespace oracle.sql
             // When both zones are "Custom", only the gap between their raw offsets is applied.
             // Example: calendar1 at +3600000 and calendar2 at 0 give a gap of 3600000, negated to
             // -3600000 because calendar1 is ahead, so calendar1 goes back 1 hour.
-            if (String.instancehelper_equals(text, "Custom") && String.instancehelper_equals(id, "Custom"))
+            if (String.instancehelper_equals(targetId, "Custom") && String.instancehelper_equals(id, "Custom"))
             {
                 int rawOffset = calendar1.getTimeZone().getRawOffset();
                 int rawOffset2 = calendar2.getTimeZone().getRawOffset();
@@ -301,9 +301,9 @@ namespace oracle.sql
         [LineNumberTable(new byte[] { 166, 211, 136, 138, 22, 226, 70, 246, 69, 135 }), MethodImpl(MethodImplOptions.NoInlining)]
         private static Calendar getDbTzCalendar(string timeZoneString)
         {
-            int num = String.instancehelper_charAt(timeZoneString, 0);
+            int firstChar = String.instancehelper_charAt(timeZoneString, 0);
             string str;
-            if (num == 43 || num == 45)
+            if (firstChar == 43 || firstChar == 45)
             {
                 str = new StringBuffer("GMT").append(timeZoneString).toString();
             }
@@ -372,8 +372,8 @@ namespace oracle.sql
             }
             else
             {
-                string text = String.newhelper(calendar.getTimeZone().getID());
-                int id = ZONEIDMAP.getID(text);
+                string zoneId = String.newhelper(calendar.getTimeZone().getID());
+                int id = ZONEIDMAP.getID(zoneId);
                 // This is the same unsupported-zone rule as in TimeZoneAdjust. Unknown named zones
                 // throw here too.
                 if (id == ZONEIDMAP.INV_ZONEID)
@@ -403,15 +403,15 @@ namespace oracle.sql
             })]
         private static byte[] initTimestampltz()
         {
-            byte[] array = new byte[SIZE_TIMESTAMPLTZ];
-            array[0] = (byte)CENTURY_DEFAULT;
-            array[1] = (byte)DECADE_INIT;
-            array[2] = (byte)MONTH_DEFAULT;
-            array[3] = (byte)DAY_DEFAULT;
-            array[4] = 1;
-            array[5] = 1;
-            array[6] = 1;
-            return array;
+            byte[] bytes = new byte[SIZE_TIMESTAMPLTZ];
+            bytes[0] = (byte)CENTURY_DEFAULT;
+            bytes[1] = (byte)DECADE_INIT;
+            bytes[2] = (byte)MONTH_DEFAULT;
+            bytes[3] = (byte)DAY_DEFAULT;
+            bytes[4] = 1;
+            bytes[5] = 1;
+            bytes[6] = 1;
+            return bytes;
         }
 
         [LineNumberTable(930), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
@@ -516,39 +516,39 @@ namespace oracle.sql
             // The 11-byte form is used only when nanoseconds are nonzero. A timestamp on a whole
             // second stays at 7 bytes.
             int nanos = t.getNanos();
-            byte[] array;
+            byte[] bytes;
             if (nanos == 0)
             {
-                array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+                bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
             else
             {
-                array = new byte[SIZE_TIMESTAMPLTZ];
+                bytes = new byte[SIZE_TIMESTAMPLTZ];
             }
 
             Calendar instance = Calendar.getInstance();
             instance.setTime(t);
             TimeZoneAdjust(c1, instance, c2);
-            array[0] = (byte)(c2.get(1) / 100 + 100);
-            array[1] = (byte)(c2.get(1) % 100 + 100);
-            array[2] = (byte)(c2.get(2) + 1);
-            array[3] = (byte)c2.get(5);
-            array[4] = (byte)(c2.get(11) + 1);
-            array[5] = (byte)(c2.get(12) + 1);
-            array[6] = (byte)(c2.get(13) + 1);
+            bytes[0] = (byte)(c2.get(1) / 100 + 100);
+            bytes[1] = (byte)(c2.get(1) % 100 + 100);
+            bytes[2] = (byte)(c2.get(2) + 1);
+            bytes[3] = (byte)c2.get(5);
+            bytes[4] = (byte)(c2.get(11) + 1);
+            bytes[5] = (byte)(c2.get(12) + 1);
+            bytes[6] = (byte)(c2.get(13) + 1);
             if (nanos != 0)
             {
                 // Nanoseconds are stored big-endian. Example: 500000000 is 0x1DCD6500, giving
                 // bytes 0x1D, 0xCD, 0x65, 0x00. The value is at most 999999999, so the top byte
                 // needs no mask.
-                array[7] = (byte)(t.getNanos() >> 24);
-                array[8] = (byte)((t.getNanos() >> 16) & 0xFF);
-                array[9] = (byte)((t.getNanos() >> 8) & 0xFF);
-                array[10] = (byte)(t.getNanos() & 0xFF);
+                bytes[7] = (byte)(t.getNanos() >> 24);
+                bytes[8] = (byte)((t.getNanos() >> 16) & 0xFF);
+                bytes[9] = (byte)((t.getNanos() >> 8) & 0xFF);
+                bytes[10] = (byte)(t.getNanos() & 0xFF);
             }
 
             TimeZone.setDefault(instance.getTimeZone());
-            return array;
+            return bytes;
         }
 
         [LineNumberTable(1590), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
@@ -575,7 +575,7 @@ namespace oracle.sql
                 return null;
             }
 
-            byte[] array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+            byte[] bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             // The JVM default zone is saved before TimeZoneAdjust replaces it, and put back at the
             // end. If an exception is thrown in between, the default is not restored.
             TimeZone timeZone = TimeZone.getDefault();
@@ -584,10 +584,10 @@ namespace oracle.sql
             // next() is called without checking its result. The query on DUAL returns exactly one
             // row.
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             // c2 is changed in place: its time is overwritten and the shift moves it further.
             // Callers must not expect it to keep its earlier state.
             c2.setTime(d);
@@ -595,15 +595,15 @@ namespace oracle.sql
             c2.set(12, 0);
             c2.set(13, 0);
             TimeZoneAdjust(c1, c2, dbTzCalendar);
-            array[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
-            array[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
-            array[2] = (byte)(dbTzCalendar.get(2) + 1);
-            array[3] = (byte)dbTzCalendar.get(5);
-            array[4] = (byte)(dbTzCalendar.get(11) + 1);
-            array[5] = (byte)(dbTzCalendar.get(12) + 1);
-            array[6] = (byte)(dbTzCalendar.get(13) + 1);
+            bytes[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
+            bytes[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
+            bytes[2] = (byte)(dbTzCalendar.get(2) + 1);
+            bytes[3] = (byte)dbTzCalendar.get(5);
+            bytes[4] = (byte)(dbTzCalendar.get(11) + 1);
+            bytes[5] = (byte)(dbTzCalendar.get(12) + 1);
+            bytes[6] = (byte)(dbTzCalendar.get(13) + 1);
             TimeZone.setDefault(timeZone);
-            return array;
+            return bytes;
         }
 
         [LineNumberTable(new byte[]
@@ -620,15 +620,15 @@ namespace oracle.sql
                 return null;
             }
 
-            byte[] array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+            byte[] bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             TimeZone timeZone = TimeZone.getDefault();
             OraclePreparedStatement val = (OraclePreparedStatement)c1.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             c2.setTime(t);
             // As with the other Time overload, the date is forced to 1 January 1900 before the
             // shift.
@@ -636,15 +636,15 @@ namespace oracle.sql
             c2.set(2, MONTH_DEFAULT - 1);
             c2.set(5, DAY_DEFAULT);
             TimeZoneAdjust(c1, c2, dbTzCalendar);
-            array[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
-            array[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
-            array[2] = (byte)(dbTzCalendar.get(2) + 1);
-            array[3] = (byte)dbTzCalendar.get(5);
-            array[4] = (byte)(dbTzCalendar.get(11) + 1);
-            array[5] = (byte)(dbTzCalendar.get(12) + 1);
-            array[6] = (byte)(dbTzCalendar.get(13) + 1);
+            bytes[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
+            bytes[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
+            bytes[2] = (byte)(dbTzCalendar.get(2) + 1);
+            bytes[3] = (byte)dbTzCalendar.get(5);
+            bytes[4] = (byte)(dbTzCalendar.get(11) + 1);
+            bytes[5] = (byte)(dbTzCalendar.get(12) + 1);
+            bytes[6] = (byte)(dbTzCalendar.get(13) + 1);
             TimeZone.setDefault(timeZone);
-            return array;
+            return bytes;
         }
 
         [LineNumberTable(new byte[]
@@ -663,43 +663,43 @@ namespace oracle.sql
             }
 
             int nanos = t.getNanos();
-            byte[] array;
+            byte[] bytes;
             if (nanos == 0)
             {
-                array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+                bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
             else
             {
-                array = new byte[SIZE_TIMESTAMPLTZ];
+                bytes = new byte[SIZE_TIMESTAMPLTZ];
             }
 
             TimeZone timeZone = TimeZone.getDefault();
             OraclePreparedStatement val = (OraclePreparedStatement)c1.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             c2.setTime(t);
             TimeZoneAdjust(c1, c2, dbTzCalendar);
-            array[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
-            array[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
-            array[2] = (byte)(dbTzCalendar.get(2) + 1);
-            array[3] = (byte)dbTzCalendar.get(5);
-            array[4] = (byte)(dbTzCalendar.get(11) + 1);
-            array[5] = (byte)(dbTzCalendar.get(12) + 1);
-            array[6] = (byte)(dbTzCalendar.get(13) + 1);
+            bytes[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
+            bytes[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
+            bytes[2] = (byte)(dbTzCalendar.get(2) + 1);
+            bytes[3] = (byte)dbTzCalendar.get(5);
+            bytes[4] = (byte)(dbTzCalendar.get(11) + 1);
+            bytes[5] = (byte)(dbTzCalendar.get(12) + 1);
+            bytes[6] = (byte)(dbTzCalendar.get(13) + 1);
             if (nanos != 0)
             {
-                array[7] = (byte)(t.getNanos() >> 24);
-                array[8] = (byte)((t.getNanos() >> 16) & 0xFF);
-                array[9] = (byte)((t.getNanos() >> 8) & 0xFF);
-                array[10] = (byte)(t.getNanos() & 0xFF);
+                bytes[7] = (byte)(t.getNanos() >> 24);
+                bytes[8] = (byte)((t.getNanos() >> 16) & 0xFF);
+                bytes[9] = (byte)((t.getNanos() >> 8) & 0xFF);
+                bytes[10] = (byte)(t.getNanos() & 0xFF);
             }
 
             TimeZone.setDefault(timeZone);
-            return array;
+            return bytes;
         }
 
         [LineNumberTable(new byte[]
@@ -716,28 +716,28 @@ namespace oracle.sql
                 return null;
             }
 
-            byte[] array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+            byte[] bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             TimeZone timeZone = TimeZone.getDefault();
             OraclePreparedStatement val = (OraclePreparedStatement)c1.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             // The DATE is first turned into a java.util.Date through its own byte form, then
             // shifted from c2's zone into the database zone.
             c2.setTime(DATE.toDate(date.toBytes()));
             TimeZoneAdjust(c1, c2, dbTzCalendar);
-            array[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
-            array[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
-            array[2] = (byte)(dbTzCalendar.get(2) + 1);
-            array[3] = (byte)dbTzCalendar.get(5);
-            array[4] = (byte)(dbTzCalendar.get(11) + 1);
-            array[5] = (byte)(dbTzCalendar.get(12) + 1);
-            array[6] = (byte)(dbTzCalendar.get(13) + 1);
+            bytes[0] = (byte)(dbTzCalendar.get(1) / 100 + 100);
+            bytes[1] = (byte)(dbTzCalendar.get(1) % 100 + 100);
+            bytes[2] = (byte)(dbTzCalendar.get(2) + 1);
+            bytes[3] = (byte)dbTzCalendar.get(5);
+            bytes[4] = (byte)(dbTzCalendar.get(11) + 1);
+            bytes[5] = (byte)(dbTzCalendar.get(12) + 1);
+            bytes[6] = (byte)(dbTzCalendar.get(13) + 1);
             TimeZone.setDefault(timeZone);
-            return array;
+            return bytes;
         }
 
         [LineNumberTable(new byte[]
@@ -753,19 +753,19 @@ namespace oracle.sql
                 return null;
             }
 
-            byte[] array = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
+            byte[] bytes = new byte[SIZE_TIMESTAMPLTZ_NOFRAC];
             Calendar instance = Calendar.getInstance();
             instance.setTime(DATE.toDate(date.toBytes()));
             TimeZoneAdjust(c1, instance, c2);
-            array[0] = (byte)(c2.get(1) / 100 + 100);
-            array[1] = (byte)(c2.get(1) % 100 + 100);
-            array[2] = (byte)(c2.get(2) + 1);
-            array[3] = (byte)c2.get(5);
-            array[4] = (byte)(c2.get(11) + 1);
-            array[5] = (byte)(c2.get(12) + 1);
-            array[6] = (byte)(c2.get(13) + 1);
+            bytes[0] = (byte)(c2.get(1) / 100 + 100);
+            bytes[1] = (byte)(c2.get(1) % 100 + 100);
+            bytes[2] = (byte)(c2.get(2) + 1);
+            bytes[3] = (byte)c2.get(5);
+            bytes[4] = (byte)(c2.get(11) + 1);
+            bytes[5] = (byte)(c2.get(12) + 1);
+            bytes[6] = (byte)(c2.get(13) + 1);
             TimeZone.setDefault(instance.getTimeZone());
-            return array;
+            return bytes;
         }
 
         /// <summary>
@@ -783,15 +783,15 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Timestamp toTimestamp(Connection c, byte[] barr)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
@@ -799,7 +799,7 @@ namespace oracle.sql
             {
                 // C# byte is unsigned, so every value comes through as 0..255. No 0xFF mask is
                 // needed here.
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
@@ -807,23 +807,23 @@ namespace oracle.sql
             OraclePreparedStatement val = (OraclePreparedStatement)c.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             Calendar sessCalendar = getSessCalendar(c);
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             // The default zone is switched to the database zone while the fields are set. It is
             // restored to defaultTZ after the result instant is read.
             TimeZone.setDefault(dbTzCalendar.getTimeZone());
             dbTzCalendar.set(1, javaYear);
             // Each stored bias is removed. Month byte 1 becomes Calendar month 0, and hour, minute
             // and second bytes lose 1.
-            dbTzCalendar.set(2, array[2] - 1);
-            dbTzCalendar.set(5, array[3]);
-            dbTzCalendar.set(11, array[4] - 1);
-            dbTzCalendar.set(12, array[5] - 1);
-            dbTzCalendar.set(13, array[6] - 1);
+            dbTzCalendar.set(2, values[2] - 1);
+            dbTzCalendar.set(5, values[3]);
+            dbTzCalendar.set(11, values[4] - 1);
+            dbTzCalendar.set(12, values[5] - 1);
+            dbTzCalendar.set(13, values[6] - 1);
             // The millisecond field is cleared so no leftover from getInstance leaks in. The
             // sub-second part comes only from the nanosecond bytes set below.
             dbTzCalendar.set(14, 0);
@@ -846,10 +846,10 @@ namespace oracle.sql
                 // Nanoseconds are rebuilt big-endian from bytes 7..10. setNanos then replaces the
                 // fractional second that the Timestamp took from the milliseconds. setNanos throws
                 // for values over 999999999.
-                nanos = array[7] << 24;
-                nanos |= array[8] << 16;
-                nanos |= array[9] << 8;
-                nanos |= array[10] & 0xFF;
+                nanos = values[7] << 24;
+                nanos |= values[8] << 16;
+                nanos |= values[9] << 8;
+                nanos |= values[10] & 0xFF;
                 timestamp.setNanos(nanos);
             }
             else
@@ -873,33 +873,33 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Timestamp toTimestamp(Connection c1, byte[] barr, Calendar c2)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             Calendar instance = Calendar.getInstance();
             TimeZone.setDefault(c2.getTimeZone());
             c2.set(1, javaYear);
-            c2.set(2, array[2] - 1);
-            c2.set(5, array[3]);
-            c2.set(11, array[4] - 1);
-            c2.set(12, array[5] - 1);
-            c2.set(13, array[6] - 1);
+            c2.set(2, values[2] - 1);
+            c2.set(5, values[3]);
+            c2.set(11, values[4] - 1);
+            c2.set(12, values[5] - 1);
+            c2.set(13, values[6] - 1);
             c2.set(14, 0);
             long time;
             try
@@ -916,10 +916,10 @@ namespace oracle.sql
             Timestamp timestamp = new Timestamp(time);
             if (barr.Length == SIZE_TIMESTAMPLTZ)
             {
-                int nanos = array[7] << 24;
-                nanos |= array[8] << 16;
-                nanos |= array[9] << 8;
-                nanos |= array[10] & 0xFF;
+                int nanos = values[7] << 24;
+                nanos |= values[8] << 16;
+                nanos |= values[9] << 8;
+                nanos |= values[10] & 0xFF;
                 timestamp.setNanos(nanos);
             }
             else
@@ -1119,21 +1119,21 @@ namespace oracle.sql
         {
             // The same length rule as in toTimestamp applies: 11 bytes keeps the fraction, and
             // anything else is read as the 7-byte form.
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
@@ -1141,19 +1141,19 @@ namespace oracle.sql
             OraclePreparedStatement val = (OraclePreparedStatement)c.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             Calendar sessCalendar = getSessCalendar(c);
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             TimeZone.setDefault(dbTzCalendar.getTimeZone());
             dbTzCalendar.set(1, javaYear);
-            dbTzCalendar.set(2, array[2] - 1);
-            dbTzCalendar.set(5, array[3]);
-            dbTzCalendar.set(11, array[4] - 1);
-            dbTzCalendar.set(12, array[5] - 1);
-            dbTzCalendar.set(13, array[6] - 1);
+            dbTzCalendar.set(2, values[2] - 1);
+            dbTzCalendar.set(5, values[3]);
+            dbTzCalendar.set(11, values[4] - 1);
+            dbTzCalendar.set(12, values[5] - 1);
+            dbTzCalendar.set(13, values[6] - 1);
             // The millisecond field is not cleared here, unlike toTimestamp, so a leftover
             // millisecond value from getInstance stays in the resulting DATE.
             long time;
@@ -1178,23 +1178,23 @@ namespace oracle.sql
         {
             // The array is always 11 long, so input of either length fits. Bytes 7..10 are never
             // read in this method.
-            int[] array = new int[SIZE_TIMESTAMPLTZ];
-            int num = 0;
-            while (num < barr.Length)
+            int[] values = new int[SIZE_TIMESTAMPLTZ];
+            int index = 0;
+            while (index < barr.Length)
             {
-                array[num] = barr[num];
-                num++;
+                values[index] = barr[index];
+                index++;
             }
 
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             Calendar instance = Calendar.getInstance();
             TimeZone.setDefault(c2.getTimeZone());
             c2.set(1, javaYear);
-            c2.set(2, array[2] - 1);
-            c2.set(5, array[3]);
-            c2.set(11, array[4] - 1);
-            c2.set(12, array[5] - 1);
-            c2.set(13, array[6] - 1);
+            c2.set(2, values[2] - 1);
+            c2.set(5, values[3]);
+            c2.set(11, values[4] - 1);
+            c2.set(12, values[5] - 1);
+            c2.set(13, values[6] - 1);
             long time;
             try
             {
@@ -1217,21 +1217,21 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Date toDate(Connection c, byte[] barr)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
@@ -1239,19 +1239,19 @@ namespace oracle.sql
             OraclePreparedStatement val = (OraclePreparedStatement)c.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             Calendar sessCalendar = getSessCalendar(c);
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             TimeZone.setDefault(dbTzCalendar.getTimeZone());
             dbTzCalendar.set(1, javaYear);
-            dbTzCalendar.set(2, array[2] - 1);
-            dbTzCalendar.set(5, array[3]);
-            dbTzCalendar.set(11, array[4] - 1);
-            dbTzCalendar.set(12, array[5] - 1);
-            dbTzCalendar.set(13, array[6] - 1);
+            dbTzCalendar.set(2, values[2] - 1);
+            dbTzCalendar.set(5, values[3]);
+            dbTzCalendar.set(11, values[4] - 1);
+            dbTzCalendar.set(12, values[5] - 1);
+            dbTzCalendar.set(13, values[6] - 1);
             dbTzCalendar.set(14, 0);
             long time;
             try
@@ -1278,33 +1278,33 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Date toDate(Connection c1, byte[] barr, Calendar c2)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             Calendar instance = Calendar.getInstance();
             TimeZone.setDefault(c2.getTimeZone());
             c2.set(1, javaYear);
-            c2.set(2, array[2] - 1);
-            c2.set(5, array[3]);
-            c2.set(11, array[4] - 1);
-            c2.set(12, array[5] - 1);
-            c2.set(13, array[6] - 1);
+            c2.set(2, values[2] - 1);
+            c2.set(5, values[3]);
+            c2.set(11, values[4] - 1);
+            c2.set(12, values[5] - 1);
+            c2.set(13, values[6] - 1);
             c2.set(14, 0);
             long time;
             try
@@ -1336,7 +1336,7 @@ namespace oracle.sql
             Timestamp timestampltz = toTimestamp(c, barr);
             Calendar instance = Calendar.getInstance();
             instance.setTime(timestampltz);
-            int num = instance.get(1);
+            int year = instance.get(1);
             int month = instance.get(2) + 1;
             int day = instance.get(5);
             int hour = instance.get(11);
@@ -1353,7 +1353,7 @@ namespace oracle.sql
                 nanos |= barr[10];
             }
 
-            return new StringBuffer(String.valueOf(num)).append("-").append(month).append("-").append(day).append(" ")
+            return new StringBuffer(String.valueOf(year)).append("-").append(month).append("-").append(day).append(" ")
                 .append(hour)
                 .append(".")
                 .append(minute)
@@ -1375,7 +1375,7 @@ namespace oracle.sql
             Timestamp timestampltz = toTimestamp(c1, barr, c2);
             Calendar instance = Calendar.getInstance();
             instance.setTime(timestampltz);
-            int num = instance.get(1);
+            int year = instance.get(1);
             int month = instance.get(2) + 1;
             int day = instance.get(5);
             int hour = instance.get(11);
@@ -1390,7 +1390,7 @@ namespace oracle.sql
                 nanos |= barr[10] & 0xFF;
             }
 
-            return new StringBuffer(String.valueOf(num)).append("-").append(month).append("-").append(day).append(" ")
+            return new StringBuffer(String.valueOf(year)).append("-").append(month).append("-").append(day).append(" ")
                 .append(hour)
                 .append(".")
                 .append(minute)
@@ -1410,21 +1410,21 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Time toTime(Connection c, byte[] barr)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
@@ -1432,19 +1432,19 @@ namespace oracle.sql
             OraclePreparedStatement val = (OraclePreparedStatement)c.prepareStatement("SELECT DBTIMEZONE FROM DUAL");
             ResultSet val2 = val.executeQuery();
             val2.next();
-            string text = val2.getString(1);
+            string dbTimeZone = val2.getString(1);
             val2.close();
             val.close();
-            Calendar dbTzCalendar = getDbTzCalendar(text);
+            Calendar dbTzCalendar = getDbTzCalendar(dbTimeZone);
             Calendar sessCalendar = getSessCalendar(c);
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             TimeZone.setDefault(dbTzCalendar.getTimeZone());
             dbTzCalendar.set(1, javaYear);
-            dbTzCalendar.set(2, array[2] - 1);
-            dbTzCalendar.set(5, array[3]);
-            dbTzCalendar.set(11, array[4] - 1);
-            dbTzCalendar.set(12, array[5] - 1);
-            dbTzCalendar.set(13, array[6] - 1);
+            dbTzCalendar.set(2, values[2] - 1);
+            dbTzCalendar.set(5, values[3]);
+            dbTzCalendar.set(11, values[4] - 1);
+            dbTzCalendar.set(12, values[5] - 1);
+            dbTzCalendar.set(13, values[6] - 1);
             long time;
             try
             {
@@ -1466,33 +1466,33 @@ namespace oracle.sql
             }), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public static Time toTime(Connection c1, byte[] barr, Calendar c2)
         {
-            int num = barr.Length;
-            int[] array;
-            if (num == SIZE_TIMESTAMPLTZ)
+            int length = barr.Length;
+            int[] values;
+            if (length == SIZE_TIMESTAMPLTZ)
             {
-                array = new int[SIZE_TIMESTAMPLTZ];
+                values = new int[SIZE_TIMESTAMPLTZ];
             }
             else
             {
-                array = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
+                values = new int[SIZE_TIMESTAMPLTZ_NOFRAC];
             }
 
             int index = 0;
             while (index < barr.Length)
             {
-                array[index] = barr[index];
+                values[index] = barr[index];
                 index++;
             }
 
-            int javaYear = getJavaYear(array[0], array[1]);
+            int javaYear = getJavaYear(values[0], values[1]);
             Calendar instance = Calendar.getInstance();
             TimeZone.setDefault(c2.getTimeZone());
             c2.set(1, javaYear);
-            c2.set(2, array[2] - 1);
-            c2.set(5, array[3]);
-            c2.set(11, array[4] - 1);
-            c2.set(12, array[5] - 1);
-            c2.set(13, array[6] - 1);
+            c2.set(2, values[2] - 1);
+            c2.set(5, values[3]);
+            c2.set(11, values[4] - 1);
+            c2.set(12, values[5] - 1);
+            c2.set(13, values[6] - 1);
             long time;
             try
             {
