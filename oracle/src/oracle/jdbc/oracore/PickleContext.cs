@@ -101,28 +101,28 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readDataValue_pctx()
 		{
-			int num = (int)this.m_image[this.m_offset];
+			int length = (int)this.m_image[this.m_offset];
 			byte[] result;
-			if (num == (int)PickleContext.KOPI20_LN_ELNL)
+			if (length == (int)PickleContext.KOPI20_LN_ELNL)
 			{
 				this.m_offset++;
 				result = null;
 			}
 			else
 			{
-				if (num > (int)PickleContext.KOPI20_LN_MAXV)
+				if (length > (int)PickleContext.KOPI20_LN_MAXV)
 				{
-					num = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+					length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
 					this.m_offset += 5;
 				}
 				else
 				{
 					this.m_offset++;
 				}
-				byte[] array = new byte[num];
-				ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, array, 0, array.Length);
-				this.m_offset += array.Length;
-				result = array;
+				byte[] value = new byte[length];
+				ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, value, 0, value.Length);
+				this.m_offset += value.Length;
+				result = value;
 			}
 			return result;
 		}
@@ -144,11 +144,11 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readDataValue_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			byte[] array = new byte[this.readRestOfLength_pctx((byte)num)];
-			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, array, 0, array.Length);
-			this.m_offset += array.Length;
-			return array;
+			int firstByte = (int)((sbyte)b);
+			byte[] value = new byte[this.readRestOfLength_pctx((byte)firstByte)];
+			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, value, 0, value.Length);
+			this.m_offset += value.Length;
+			return value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -192,8 +192,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipLength_pctx()
 		{
-			int num = (int)this.m_image[this.m_offset];
-			if (num > (int)PickleContext.KOPI20_LN_MAXV)
+			int firstByte = (int)this.m_image[this.m_offset];
+			if (firstByte > (int)PickleContext.KOPI20_LN_MAXV)
 			{
 				this.m_offset += 5;
 			}
@@ -256,21 +256,21 @@ namespace oracle.jdbc.oracore
 		})]
 		public int readLength_pctx()
 		{
-			int num = (int)this.m_image[this.m_offset];
-			if (num > (int)PickleContext.KOPI20_LN_MAXV)
+			int length = (int)this.m_image[this.m_offset];
+			if (length > (int)PickleContext.KOPI20_LN_MAXV)
 			{
-				if (num == (int)PickleContext.KOPI20_LN_ELNL)
+				if (length == (int)PickleContext.KOPI20_LN_ELNL)
 				{
 					DBError.throwSqlException(1, "Invalid null flag read");
 				}
-				num = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+				length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
 				this.m_offset += 5;
 			}
 			else
 			{
 				this.m_offset++;
 			}
-			return num;
+			return length;
 		}
 
 		[LineNumberTable(new byte[]
@@ -306,13 +306,13 @@ namespace oracle.jdbc.oracore
 		})]
 		public int readLength_pctx(bool b)
 		{
-			int num = b ? 1 : 0;
+			int excludeLengthBytes = b ? 1 : 0;
 			int length = (int)this.m_image[this.m_offset];
 			int result;
 			if (length > (int)PickleContext.KOPI20_LN_MAXV)
 			{
 				length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
-				if (num != 0)
+				if (excludeLengthBytes != 0)
 				{
 					length += -5;
 				}
@@ -320,7 +320,7 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				length += -(int)((sbyte)((num != 0) ? 1 : 0));
+				length += -(int)((sbyte)((excludeLengthBytes != 0) ? 1 : 0));
 				this.m_offset++;
 			}
 			result = length;
@@ -370,8 +370,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool hasPrefix_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255 & (int)PickleContext.KOPI20_IF_NOPS) == 0;
+			int flags = (int)((sbyte)b);
+			return (flags & 255 & (int)PickleContext.KOPI20_IF_NOPS) == 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -399,8 +399,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool is81format_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255 & (int)PickleContext.KOPI20_IF_IS81) != 0;
+			int flags = (int)((sbyte)b);
+			return (flags & 255 & (int)PickleContext.KOPI20_IF_IS81) != 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -409,8 +409,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isAtomicNull_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255) == (int)PickleContext.KOPI20_LN_ATMN;
+			int lengthByte = (int)((sbyte)b);
+			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_ATMN;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -419,8 +419,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isCollectionImage_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255 & (int)PickleContext.KOPI20_IF_COLL) != 0;
+			int flags = (int)((sbyte)b);
+			return (flags & 255 & (int)PickleContext.KOPI20_IF_COLL) != 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -429,8 +429,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isElementNull_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255) == (int)PickleContext.KOPI20_LN_ELNL;
+			int lengthByte = (int)((sbyte)b);
+			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_ELNL;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -439,8 +439,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isImmEmbNull_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255) == (int)PickleContext.KOPI20_LN_IEMN;
+			int lengthByte = (int)((sbyte)b);
+			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_IEMN;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -480,8 +480,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public void patchImageLen_pctx(int i1, int i2)
 		{
-			byte[] array = this.to5bLengthBytes_pctx(i2);
-			this.stream_pctx.overwrite(i1, array, 0, array.Length);
+			byte[] lengthBytes = this.to5bLengthBytes_pctx(i2);
+			this.stream_pctx.overwrite(i1, lengthBytes, 0, lengthBytes.Length);
 		}
 
 		[LineNumberTable(new byte[]
@@ -498,10 +498,10 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readBytes_pctx(int i)
 		{
-			byte[] array = new byte[i];
-			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, array, 0, i);
+			byte[] bytes = new byte[i];
+			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, bytes, 0, i);
 			this.m_offset += i;
-			return array;
+			return bytes;
 		}
 
 		[LineNumberTable(new byte[]
@@ -518,10 +518,10 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readDataValue_pctx(int i)
 		{
-			byte[] array = new byte[i];
-			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, array, 0, i);
+			byte[] value = new byte[i];
+			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, value, 0, i);
 			this.m_offset += i;
-			return array;
+			return value;
 		}
 
 		[LineNumberTable(new byte[]
@@ -546,10 +546,10 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				byte[] array = new byte[(int)this.m_image[this.m_offset]];
-				ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset + 1, array, 0, array.Length);
-				this.m_offset += array.Length + 1;
-				result = array;
+				byte[] value = new byte[(int)this.m_image[this.m_offset]];
+				ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset + 1, value, 0, value.Length);
+				this.m_offset += value.Length + 1;
+				result = value;
 			}
 			return result;
 		}
@@ -568,10 +568,10 @@ namespace oracle.jdbc.oracore
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public byte[] readPrefixSegment_pctx()
 		{
-			byte[] array = new byte[this.readLength_pctx()];
-			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, array, 0, array.Length);
-			this.m_offset += array.Length;
-			return array;
+			byte[] value = new byte[this.readLength_pctx()];
+			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, value, 0, value.Length);
+			this.m_offset += value.Length;
+			return value;
 		}
 
 		[LineNumberTable(new byte[]
@@ -651,10 +651,10 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipRestOfLength_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			if ((num & 255) > (int)PickleContext.KOPI20_LN_MAXV)
+			int firstByte = (int)((sbyte)b);
+			if ((firstByte & 255) > (int)PickleContext.KOPI20_LN_MAXV)
 			{
-				if ((num & 255) == (int)PickleContext.KOPI20_LN_5BLN)
+				if ((firstByte & 255) == (int)PickleContext.KOPI20_LN_5BLN)
 				{
 					this.m_offset += 4;
 				}
@@ -707,18 +707,18 @@ namespace oracle.jdbc.oracore
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public int writeCollImageHeader_pctx(int i1, int i2)
 		{
-			int num = 5;
+			int written = 5;
 			this.lenbuf_pctx[0] = (byte)((sbyte)(PickleContext.KOPI20_IF_IS81 | PickleContext.KOPI20_IF_COLL));
 			this.lenbuf_pctx[1] = (byte)((sbyte)PickleContext.KOPI20_VERSION);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
-			num += this.writeLength_pctx(i1);
+			written += this.writeLength_pctx(i1);
 			this.lenbuf_pctx[0] = 1;
 			this.lenbuf_pctx[1] = 1;
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
 			this.lenbuf_pctx[0] = 0;
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 1);
-			num += this.writeLength_pctx(i2);
-			return num;
+			written += this.writeLength_pctx(i2);
+			return written;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable((ushort)384), ThrowsAttribute(new string[]
@@ -727,8 +727,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeImageHeader_pctx(bool b)
 		{
-			int num = b ? 1 : 0;
-			return this.writeImageHeader_pctx((int)(PickleContext.KOPI20_LN_MAXV + 1), num != 0);
+			int hasPrefix = b ? 1 : 0;
+			return this.writeImageHeader_pctx((int)(PickleContext.KOPI20_LN_MAXV + 1), hasPrefix != 0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -795,8 +795,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isDegenerateImage_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			return (num & 255 & (int)PickleContext.KOPI20_IF_DEGN) != 0;
+			int flags = (int)((sbyte)b);
+			return (flags & 255 & (int)PickleContext.KOPI20_IF_DEGN) != 0;
 		}
 
 		[LineNumberTable(new byte[]
@@ -860,8 +860,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public int write_data_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			this.stream_pctx.write(num);
+			int data = (int)((sbyte)b);
+			this.stream_pctx.write(data);
 			return 1;
 		}
 
@@ -903,16 +903,16 @@ namespace oracle.jdbc.oracore
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public int writeCollImageHeader_pctx(int i, byte[] barr)
 		{
-			int num = barr.Length;
-			int written = 3 + num;
+			int length = barr.Length;
+			int written = 3 + length;
 			this.lenbuf_pctx[0] = (byte)((sbyte)(PickleContext.KOPI20_IF_IS81 | PickleContext.KOPI20_IF_DEGN));
 			this.lenbuf_pctx[1] = (byte)((sbyte)PickleContext.KOPI20_VERSION);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
 			written += this.writeLength_pctx(i);
-			written += this.writeLength_pctx(num + 1);
+			written += this.writeLength_pctx(length + 1);
 			this.lenbuf_pctx[0] = 0;
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 1);
-			this.stream_pctx.write(barr, 0, num);
+			this.stream_pctx.write(barr, 0, length);
 			return written;
 		}
 
@@ -931,12 +931,12 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeOpaqueImageHeader_pctx(int i)
 		{
-			int num = 2;
+			int written = 2;
 			this.lenbuf_pctx[0] = (byte)((sbyte)(PickleContext.KOPI20_IF_IS81 | PickleContext.KOPI20_IF_NOPS | PickleContext.KOPI20_IF_NONL));
 			this.lenbuf_pctx[1] = (byte)((sbyte)PickleContext.KOPI20_VERSION);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
-			num += this.writeLength_pctx(i + 2, true);
-			return num;
+			written += this.writeLength_pctx(i + 2, true);
+			return written;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -988,9 +988,9 @@ namespace oracle.jdbc.oracore
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public int writeImageHeader_pctx(int i, bool b)
 		{
-			int num = b ? 1 : 0;
+			int hasPrefix = b ? 1 : 0;
 			int written = 2;
-			if (num != 0)
+			if (hasPrefix != 0)
 			{
 				this.lenbuf_pctx[0] = (byte)((sbyte)PickleContext.KOPI20_IF_IS81);
 			}
@@ -1037,9 +1037,9 @@ namespace oracle.jdbc.oracore
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		public int writeLength_pctx(int i, bool b)
 		{
-			int num = b ? 1 : 0;
+			int includeLengthBytes = b ? 1 : 0;
 			int result;
-			if (num == 0)
+			if (includeLengthBytes == 0)
 			{
 				result = this.writeLength_pctx(i);
 			}
@@ -1088,8 +1088,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipDataValue_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
-			this.skip_bytes(this.readRestOfLength_pctx((byte)num));
+			int firstByte = (int)((sbyte)b);
+			this.skip_bytes(this.readRestOfLength_pctx((byte)firstByte));
 		}
 	}
 }
