@@ -150,15 +150,15 @@ namespace oracle.sql
 		[LineNumberTable(new byte[] { 162, 116, 139, 105, 105, 105, 105, 100, 100, 132 })]
 		private static byte[] initTimestamp()
 		{
-			byte[] array = new byte[TIMESTAMP.SIZE_TIMESTAMP];
-			array[0] = (byte)(sbyte)TIMESTAMP.CENTURY_DEFAULT;
-			array[1] = (byte)(sbyte)TIMESTAMP.DECADE_INIT;
-			array[2] = (byte)(sbyte)TIMESTAMP.MONTH_DEFAULT;
-			array[3] = (byte)(sbyte)TIMESTAMP.DAY_DEFAULT;
-			array[4] = 1;
-			array[5] = 1;
-			array[6] = 1;
-			return array;
+			byte[] bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP];
+			bytes[0] = (byte)(sbyte)TIMESTAMP.CENTURY_DEFAULT;
+			bytes[1] = (byte)(sbyte)TIMESTAMP.DECADE_INIT;
+			bytes[2] = (byte)(sbyte)TIMESTAMP.MONTH_DEFAULT;
+			bytes[3] = (byte)(sbyte)TIMESTAMP.DAY_DEFAULT;
+			bytes[4] = 1;
+			bytes[5] = 1;
+			bytes[6] = 1;
+			return bytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -189,19 +189,19 @@ namespace oracle.sql
 			}
 			// A date carries no time of day, so hour, minute and second are each stored as 1,
 			// which decodes to midnight. No fraction bytes are written.
-			byte[] array = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+			byte[] bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			// The fields are taken in the JVM default time zone. Readers in this class decode in
 			// that same zone.
 			Calendar instance = Calendar.getInstance();
 			instance.setTime(d);
-			array[0] = (byte)(sbyte)(instance.get(1) / 100 + 100);
-			array[1] = (byte)(sbyte)(instance.get(1) % 100 + 100);
-			array[2] = (byte)(sbyte)(instance.get(2) + 1);
-			array[3] = (byte)(sbyte)instance.get(5);
-			array[4] = 1;
-			array[5] = 1;
-			array[6] = 1;
-			return array;
+			bytes[0] = (byte)(sbyte)(instance.get(1) / 100 + 100);
+			bytes[1] = (byte)(sbyte)(instance.get(1) % 100 + 100);
+			bytes[2] = (byte)(sbyte)(instance.get(2) + 1);
+			bytes[3] = (byte)(sbyte)instance.get(5);
+			bytes[4] = 1;
+			bytes[5] = 1;
+			bytes[6] = 1;
+			return bytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -212,19 +212,19 @@ namespace oracle.sql
 			{
 				return null;
 			}
-			byte[] array = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+			byte[] bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			Calendar instance = Calendar.getInstance();
 			instance.setTime(t);
 			// A time has no date part, so the date bytes are fixed. 119 and 100 decode to year
 			// 1900, with January 1. Only the time of day comes from t.
-			array[0] = (byte)(sbyte)TIMESTAMP.CENTURY_DEFAULT;
-			array[1] = (byte)(sbyte)TIMESTAMP.DECADE_DEFAULT;
-			array[2] = (byte)(sbyte)TIMESTAMP.MONTH_DEFAULT;
-			array[3] = (byte)(sbyte)TIMESTAMP.DAY_DEFAULT;
-			array[4] = (byte)(sbyte)(instance.get(11) + 1);
-			array[5] = (byte)(sbyte)(instance.get(12) + 1);
-			array[6] = (byte)(sbyte)(instance.get(13) + 1);
-			return array;
+			bytes[0] = (byte)(sbyte)TIMESTAMP.CENTURY_DEFAULT;
+			bytes[1] = (byte)(sbyte)TIMESTAMP.DECADE_DEFAULT;
+			bytes[2] = (byte)(sbyte)TIMESTAMP.MONTH_DEFAULT;
+			bytes[3] = (byte)(sbyte)TIMESTAMP.DAY_DEFAULT;
+			bytes[4] = (byte)(sbyte)(instance.get(11) + 1);
+			bytes[5] = (byte)(sbyte)(instance.get(12) + 1);
+			bytes[6] = (byte)(sbyte)(instance.get(13) + 1);
+			return bytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -238,36 +238,36 @@ namespace oracle.sql
 			// A zero fraction gives the 7-byte form and any other value the 11-byte form, so the
 			// array length alone tells readers whether bytes 7 to 10 exist.
 			int nanos = t.getNanos();
-			byte[] array;
+			byte[] bytes;
 			if (nanos != 0)
 			{
-				array = new byte[TIMESTAMP.SIZE_TIMESTAMP];
+				bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
 			Calendar instance = Calendar.getInstance();
 			instance.setTime(t);
 			// Layout: century+100, year-in-century+100, month 1 to 12, day, then hour, minute and
 			// second each plus 1. For 2024-03-05 13:45:30 the bytes are 120,124,3,5,14,46,31.
-			array[0] = (byte)(sbyte)(instance.get(1) / 100 + 100);
-			array[1] = (byte)(sbyte)(instance.get(1) % 100 + 100);
-			array[2] = (byte)(sbyte)(instance.get(2) + 1);
-			array[3] = (byte)(sbyte)instance.get(5);
-			array[4] = (byte)(sbyte)(instance.get(11) + 1);
-			array[5] = (byte)(sbyte)(instance.get(12) + 1);
-			array[6] = (byte)(sbyte)(instance.get(13) + 1);
+			bytes[0] = (byte)(sbyte)(instance.get(1) / 100 + 100);
+			bytes[1] = (byte)(sbyte)(instance.get(1) % 100 + 100);
+			bytes[2] = (byte)(sbyte)(instance.get(2) + 1);
+			bytes[3] = (byte)(sbyte)instance.get(5);
+			bytes[4] = (byte)(sbyte)(instance.get(11) + 1);
+			bytes[5] = (byte)(sbyte)(instance.get(12) + 1);
+			bytes[6] = (byte)(sbyte)(instance.get(13) + 1);
 			if (nanos != 0)
 			{
 				// The nanoseconds are stored big-endian in four bytes. For example, 500000000
 				// (0x1DCD6500) is stored as 0x1D,0xCD,0x65,0x00.
-				array[7] = (byte)(sbyte)(nanos >> 24);
-				array[8] = (byte)(sbyte)(nanos >> 16 & 255);
-				array[9] = (byte)(sbyte)(nanos >> 8 & 255);
-				array[10] = (byte)(sbyte)(nanos & 255);
+				bytes[7] = (byte)(sbyte)(nanos >> 24);
+				bytes[8] = (byte)(sbyte)(nanos >> 16 & 255);
+				bytes[9] = (byte)(sbyte)(nanos >> 8 & 255);
+				bytes[10] = (byte)(sbyte)(nanos & 255);
 			}
-			return array;
+			return bytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -278,11 +278,11 @@ namespace oracle.sql
 			{
 				return null;
 			}
-			byte[] array = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+			byte[] bytes = new byte[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			// DATE bytes share the first seven bytes of this layout, so they are copied unchanged
 			// and produce the 7-byte form with no fraction.
-			ByteCodeHelper.arraycopy_primitive_1(date.getBytes(), 0, array, 0, 7);
-			return array;
+			ByteCodeHelper.arraycopy_primitive_1(date.getBytes(), 0, bytes, 0, 7);
+			return bytes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -290,44 +290,44 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public static Timestamp toTimestamp(byte[] barr)
 		{
-			int num = barr.Length;
-			int[] array;
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			int length = barr.Length;
+			int[] values;
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
 			for (int i = 0; i < barr.Length; i++)
 			{
-				array[i] = barr[i];
+				values[i] = barr[i];
 			}
 			// Century and year-in-century are each stored plus 100, so 2024 is stored as 120 and
 			// 124 and read back as (120-100)*100 + (124-100) = 2024.
-			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (values[0] - 100) * 100 + (values[1] - 100);
 			Calendar instance = Calendar.getInstance();
 			instance.set(1, year);
-			instance.set(2, array[2] - 1);
-			instance.set(5, array[3]);
-			instance.set(11, array[4] - 1);
-			instance.set(12, array[5] - 1);
-			instance.set(13, array[6] - 1);
+			instance.set(2, values[2] - 1);
+			instance.set(5, values[3]);
+			instance.set(11, values[4] - 1);
+			instance.set(12, values[5] - 1);
+			instance.set(13, values[6] - 1);
 			// Milliseconds are cleared so that whatever the calendar held from getInstance does
 			// not leak into the result. Any fraction comes only from the stored nanosecond bytes.
 			instance.set(14, 0);
 			long time = instance.getTime().getTime();
 			Timestamp timestamp = new Timestamp(time);
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
 				// This rebuilds the big-endian nanosecond value written by toBytes(Timestamp).
 				// setNanos then replaces the milliseconds taken from the calendar with the full
 				// fraction.
-				int nanos = array[7] << 24;
-				nanos |= array[8] << 16;
-				nanos |= array[9] << 8;
-				nanos |= array[10] & 255;
+				int nanos = values[7] << 24;
+				nanos |= values[8] << 16;
+				nanos |= values[9] << 8;
+				nanos |= values[10] & 255;
 				timestamp.setNanos(nanos);
 			}
 			else
@@ -343,22 +343,22 @@ namespace oracle.sql
 		public static TIMESTAMP TimeZoneConvert(Connection c, TIMESTAMP timestamp, java.util.TimeZone tz1, java.util.TimeZone tz2)
 		{
 			byte[] bytes = timestamp.getBytes();
-			int num = bytes.Length;
-			int[] array;
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			int length = bytes.Length;
+			int[] values;
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < length; i++)
 			{
-				array[i] = bytes[i];
+				values[i] = bytes[i];
 			}
 			java.util.TimeZone @default = java.util.TimeZone.getDefault();
-			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (values[0] - 100) * 100 + (values[1] - 100);
 			Calendar instance = Calendar.getInstance(tz1);
 			Calendar instance2 = Calendar.getInstance(tz2);
 			// The process-wide default zone is switched to tz1 while the adjustment runs and
@@ -368,11 +368,11 @@ namespace oracle.sql
 			try
 			{
 				instance.set(1, year);
-				instance.set(2, array[2] - 1);
-				instance.set(5, array[3]);
-				instance.set(11, array[4] - 1);
-				instance.set(12, array[5] - 1);
-				instance.set(13, array[6] - 1);
+				instance.set(2, values[2] - 1);
+				instance.set(5, values[3]);
+				instance.set(11, values[4] - 1);
+				instance.set(12, values[5] - 1);
+				instance.set(13, values[6] - 1);
 				instance.set(14, 0);
 				// The fields above are read as a wall-clock time in tz1. The adjustment carries that
 				// moment into the tz2 calendar, whose time is taken as the result.
@@ -386,12 +386,12 @@ namespace oracle.sql
 			Timestamp timestamp2 = new Timestamp(time);
 			// The fraction is applied after the zone shift and is not changed by it, because zone
 			// offsets only move whole seconds and larger units.
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				int nanos = array[7] << 24;
-				nanos |= array[8] << 16;
-				nanos |= array[9] << 8;
-				nanos |= array[10] & 255;
+				int nanos = values[7] << 24;
+				nanos |= values[8] << 16;
+				nanos |= values[9] << 8;
+				nanos |= values[10] & 255;
 				timestamp2.setNanos(nanos);
 			}
 			else
@@ -429,10 +429,10 @@ namespace oracle.sql
 		[LineNumberTable(new byte[] { 160, 244, 139, 142 })]
 		public static DATE toDATE(byte[] barr)
 		{
-			byte[] array = new byte[TIMESTAMP.SIZE_DATE];
+			byte[] dateBytes = new byte[TIMESTAMP.SIZE_DATE];
 			// Only the first seven bytes are kept, so any fraction is dropped.
-			ByteCodeHelper.arraycopy_primitive_1(barr, 0, array, 0, TIMESTAMP.SIZE_DATE);
-			return new DATE(array);
+			ByteCodeHelper.arraycopy_primitive_1(barr, 0, dateBytes, 0, TIMESTAMP.SIZE_DATE);
+			return new DATE(dateBytes);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -440,28 +440,28 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public static java.sql.Date toDate(byte[] barr)
 		{
-			int num = barr.Length;
-			int[] array;
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			int length = barr.Length;
+			int[] values;
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
 			for (int i = 0; i < barr.Length; i++)
 			{
-				array[i] = barr[i];
+				values[i] = barr[i];
 			}
-			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (values[0] - 100) * 100 + (values[1] - 100);
 			Calendar instance = Calendar.getInstance();
 			instance.set(1, year);
-			instance.set(2, array[2] - 1);
-			instance.set(5, array[3]);
-			instance.set(11, array[4] - 1);
-			instance.set(12, array[5] - 1);
-			instance.set(13, array[6] - 1);
+			instance.set(2, values[2] - 1);
+			instance.set(5, values[3]);
+			instance.set(11, values[4] - 1);
+			instance.set(12, values[5] - 1);
+			instance.set(13, values[6] - 1);
 			instance.set(14, 0);
 			// The time of day is still set, so the returned Date keeps the stored hour, minute and
 			// second in its milliseconds.
@@ -481,16 +481,16 @@ namespace oracle.sql
 		[LineNumberTable(new byte[] { 161, 19, 162, 131, 104, 43, 162, 203, 132, 102, 44, 162, 230, 59, 233, 72, 104, 104, 136, 146, 136, 109, 111, 111, 179, 127, 14, 114, 114, 114, 114, 38, 231, 60 })]
 		public static string toString(byte[] barr)
 		{
-			int num = 0;
+			int nanos = 0;
 			int length = barr.Length;
-			int[] array;
+			int[] values;
 			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
 			for (int i = 0; i < barr.Length; i++)
 			{
@@ -498,31 +498,31 @@ namespace oracle.sql
 				// above 127, such as a year-in-century byte of 170, keep their meaning.
 				if ((sbyte)barr[i] < 0)
 				{
-					array[i] = (sbyte)barr[i] + 256;
+					values[i] = (sbyte)barr[i] + 256;
 				}
 				else
 				{
-					array[i] = (sbyte)barr[i];
+					values[i] = (sbyte)barr[i];
 				}
 			}
 			// Hour, minute and second are stored plus 1. This undoes that before formatting.
-			array[4] = array[4] - 1;
-			array[5] = array[5] - 1;
-			array[6] = array[6] - 1;
-			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			values[4] = values[4] - 1;
+			values[5] = values[5] - 1;
+			values[6] = values[6] - 1;
+			int year = (values[0] - 100) * 100 + (values[1] - 100);
 			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				num = (array[7] & 255) << 24;
-				num |= (array[8] & 255) << 16;
-				num |= (array[9] & 255) << 8;
-				num |= (array[10] & 255 & 255);
+				nanos = (values[7] & 255) << 24;
+				nanos |= (values[8] & 255) << 16;
+				nanos |= (values[9] & 255) << 8;
+				nanos |= (values[10] & 255 & 255);
 			}
 			// The output looks like "2024-3-5.13.45. 30. 500000000". Fields are not zero-padded,
 			// and the last field is raw nanoseconds, which is 0 for the 7-byte form.
-			return new java.lang.StringBuffer(java.lang.String.valueOf(year)).append("-").append(array[2]).append("-").append(array[3]).append(".").append(array[4]).append(".").append(array[5]).append(". ")
-				.append(array[6])
+			return new java.lang.StringBuffer(java.lang.String.valueOf(year)).append("-").append(values[2]).append("-").append(values[3]).append(".").append(values[4]).append(".").append(values[5]).append(". ")
+				.append(values[6])
 				.append(". ")
-				.append(num)
+				.append(nanos)
 				.toString();
 		}
 
@@ -531,30 +531,30 @@ namespace oracle.sql
 		[LineNumberTable(new byte[] { 160, 126, 131, 104, 43, 162, 139, 100, 38, 233, 69, 209, 135, 105, 109, 107, 110, 110, 110, 202, 206 })]
 		public static Time toTime(byte[] barr)
 		{
-			int num = barr.Length;
-			int[] array;
-			if (num == TIMESTAMP.SIZE_TIMESTAMP)
+			int length = barr.Length;
+			int[] values;
+			if (length == TIMESTAMP.SIZE_TIMESTAMP)
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP];
 			}
 			else
 			{
-				array = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
+				values = new int[TIMESTAMP.SIZE_TIMESTAMP_NOFRAC];
 			}
 			for (int i = 0; i < barr.Length; i++)
 			{
-				array[i] = barr[i];
+				values[i] = barr[i];
 			}
 			// The stored date is kept as well, so the Time's milliseconds include the full date
 			// and not just the time of day.
-			int year = (array[0] - 100) * 100 + (array[1] - 100);
+			int year = (values[0] - 100) * 100 + (values[1] - 100);
 			Calendar instance = Calendar.getInstance();
 			instance.set(1, year);
-			instance.set(2, array[2] - 1);
-			instance.set(5, array[3]);
-			instance.set(11, array[4] - 1);
-			instance.set(12, array[5] - 1);
-			instance.set(13, array[6] - 1);
+			instance.set(2, values[2] - 1);
+			instance.set(5, values[3]);
+			instance.set(11, values[4] - 1);
+			instance.set(12, values[5] - 1);
+			instance.set(13, values[6] - 1);
 			instance.set(14, 0);
 			long time = instance.getTime().getTime();
 			return new Time(time);
