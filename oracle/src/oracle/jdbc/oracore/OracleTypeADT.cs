@@ -391,12 +391,12 @@ namespace oracle.jdbc.oracore
 					// type code.
 					si.readByte();
 					int uptTypeCode = (sbyte)tDSPatch.getUptTypeCode();
-					int num = uptTypeCode;
+					int typeCode = uptTypeCode;
 					// Codes -6 and -5 describe a nested object type (-6 also has an eight-byte
 					// value first); 58 describes an opaque type; any other code is an error.
-					if (num != -6 && num != -5)
+					if (typeCode != -6 && typeCode != -5)
 					{
-						if (num != 58)
+						if (typeCode != 58)
 						{
 							oracle.jdbc.dbaccess.DBError.throwSqlException(1);
 							continue;
@@ -416,7 +416,7 @@ namespace oracle.jdbc.oracore
 					}
 					else
 					{
-						if (num == -6)
+						if (typeCode == -6)
 						{
 							si.readLong();
 						}
@@ -703,9 +703,9 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private java.util.Vector generateLDSrec()
 		{
-			// num is the running byte offset of the next attribute and maxAlignment the largest alignment
+			// offset is the running byte offset of the next attribute and maxAlignment the largest alignment
 			// seen; both are saved as the alignment and fixed size of this type.
-			int num = 0;
+			int offset = 0;
 			int maxAlignment = 0;
 			java.util.Vector vector = new java.util.Vector();
 			int attrCount = getNumAttrs();
@@ -729,10 +729,10 @@ namespace oracle.jdbc.oracore
 					alignment = attrTypeAt.getAlignLDS(fdo);
 				}
 				// Rounding happens only when the offset has bits in common with the alignment
-				// value. With num = 5 and alignment = 3, 5 & 3 = 1, so LDSRound is called.
-				if ((num & alignment) > 0)
+				// value. With offset = 5 and alignment = 3, 5 & 3 = 1, so LDSRound is called.
+				if ((offset & alignment) > 0)
 				{
-					num = Util.LDSRound(num, alignment);
+					offset = Util.LDSRound(offset, alignment);
 				}
 				if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 				{
@@ -740,15 +740,15 @@ namespace oracle.jdbc.oracore
 					while (index < vector2.size())
 					{
 						java.lang.Integer integer = (java.lang.Integer)vector2.elementAt(index);
-						vector.addElement(new java.lang.Integer(integer.intValue() + num));
+						vector.addElement(new java.lang.Integer(integer.intValue() + offset));
 						index++;
 					}
 				}
 				else
 				{
-					vector.addElement(new java.lang.Integer(num));
+					vector.addElement(new java.lang.Integer(offset));
 				}
-				num += attrSize;
+				offset += attrSize;
 				if (alignment > maxAlignment)
 				{
 					maxAlignment = alignment;
@@ -756,12 +756,12 @@ namespace oracle.jdbc.oracore
 			}
 			// The total size is padded to the largest member alignment, so arrays of this type
 			// keep each element aligned.
-			if ((num & maxAlignment) > 0)
+			if ((offset & maxAlignment) > 0)
 			{
-				num = Util.LDSRound(num, maxAlignment);
+				offset = Util.LDSRound(offset, maxAlignment);
 			}
 			m_alignmentReq = maxAlignment;
-			m_fixedDataSize = num;
+			m_fixedDataSize = offset;
 			return vector;
 		}
 
@@ -1016,26 +1016,26 @@ namespace oracle.jdbc.oracore
 						java.sql.ResultSet resultSet = preparedStatement.executeQuery();
 						// The arrays are sized from the parsed attribute types, so m_attrTypes
 						// must be loaded first; extra rows would overrun them.
-						string[] array = new string[m_attrTypes.Length];
+						string[] attrNames = new string[m_attrTypes.Length];
 						string[] typeNames = new string[m_attrTypes.Length];
-						int num = 0;
+						int index = 0;
 						while (resultSet.next())
 						{
 							// Rows must be numbered 1, 2, 3 in order; a gap or repeat is an error.
-							if (resultSet.getInt(1) != num + 1)
+							if (resultSet.getInt(1) != index + 1)
 							{
 								oracle.jdbc.dbaccess.DBError.check_error(1, "inconsistent ADT attribute");
 							}
-							array[num] = resultSet.getString(2);
+							attrNames[index] = resultSet.getString(2);
 							// Type names are built as owner.name; a null owner turns into the text
 							// "null".
-							typeNames[num] = new java.lang.StringBuffer(java.lang.String.valueOf((object)resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
-							num++;
+							typeNames[index] = new java.lang.StringBuffer(java.lang.String.valueOf((object)resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
+							index++;
 						}
 						resultSet.close();
 						((java.sql.Statement)preparedStatement).close();
 						m_attrTypeNames = typeNames;
-						m_attrNames = array;
+						m_attrNames = attrNames;
 					}
 				}
 			}
@@ -1044,12 +1044,12 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void initEndianess(byte[] barr)
 		{
-			int[] array = Util.toJavaUnsignedBytes(barr);
-			// The flag byte sits at a place given by two length bytes in the header: with array[5]
-			// = 2 and array[6] = 4 the index is 6 + 2 + 4 + 5 = 17.
-			int num = array[6 + array[5] + array[6] + 5];
+			int[] unsignedBytes = Util.toJavaUnsignedBytes(barr);
+			// The flag byte sits at a place given by two length bytes in the header: with unsignedBytes[5]
+			// = 2 and unsignedBytes[6] = 4 the index is 6 + 2 + 4 + 5 = 17.
+			int endianByte = unsignedBytes[6 + unsignedBytes[5] + unsignedBytes[6] + 5];
 			// Bit 16 of that byte selects big-endian order for the older image format.
-			int endianBit = (sbyte)(num & 16);
+			int endianBit = (sbyte)(endianByte & 16);
 			if (endianBit < 0)
 			{
 				endianBit += 256;
@@ -1121,9 +1121,9 @@ namespace oracle.jdbc.oracore
 			}
 			m_tdsContext = new StreamInfo(barr, l);
 			// The first long is the length of the whole description counted from the current
-			// offset, so num marks its end; the method jumps there at the end whatever the
+			// offset, so endOffset marks its end; the method jumps there at the end whatever the
 			// attribute parsing consumed.
-			long num = m_tdsContext.readLong() + m_tdsContext.offset();
+			long endOffset = m_tdsContext.readLong() + m_tdsContext.offset();
 			m_tdsContext.checkNextByte(38);
 			m_tds_version = (sbyte)m_tdsContext.readByte();
 			m_tdsContext.skipBytes(2);
@@ -1171,7 +1171,7 @@ namespace oracle.jdbc.oracore
 				// treated as final.
 				setStatusBits(S_FINAL_TYPE);
 			}
-			m_tdsContext.skip_to(num);
+			m_tdsContext.skip_to(endOffset);
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -1189,10 +1189,10 @@ namespace oracle.jdbc.oracore
 			// Attribute positions restart at 1 for every level; nested types built here get their
 			// position from idx.
 			idx = 1;
-			oracle.jdbc.oracore.OracleType obj;
-			while ((obj = getNextTypeObject(si)) != null)
+			oracle.jdbc.oracore.OracleType attrType;
+			while ((attrType = getNextTypeObject(si)) != null)
 			{
-				vector.addElement(obj);
+				vector.addElement(attrType);
 			}
 			// Patches are applied only at the outermost end-ADT opcode, after all forward
 			// references in the description have been read.
@@ -1224,12 +1224,12 @@ namespace oracle.jdbc.oracore
 		{
 			// The image length field sits two bytes after the start; it is patched once the
 			// header, prefix and attribute bytes have been counted.
-			int num = pc.offset() + 2;
+			int lengthOffset = pc.offset() + 2;
 			int length = 0;
 			length += pc.writeImageHeader_pctx(shouldHavePrefix());
 			length += pickle81_prefix(pc);
 			length += pickle81rec(pc, d, 0);
-			pc.patchImageLen_pctx(num, length);
+			pc.patchImageLen_pctx(lengthOffset, length);
 			return length;
 		}
 
@@ -1240,9 +1240,9 @@ namespace oracle.jdbc.oracore
 			PickleContext pickleContext = new PickleContext();
 			pickleContext.initStream_pctx();
 			pickle81(pickleContext, d);
-			byte[] array = pickleContext.stream2bytes_pctx();
-			d.setShareBytes(array);
-			return array;
+			byte[] image = pickleContext.stream2bytes_pctx();
+			d.setShareBytes(image);
+			return image;
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -1251,7 +1251,7 @@ namespace oracle.jdbc.oracore
 		{
 			if (shouldHavePrefix())
 			{
-				int num = 1;
+				int prefixFlags = 1;
 				int prefixLength = 1;
 				// The prefix length counts the flag byte (1), the type id bytes when needed, and 1
 				// or 5 bytes for the version, matching how writeLength_pctx writes it.
@@ -1260,11 +1260,11 @@ namespace oracle.jdbc.oracore
 					prefixLength += getTOID().Length;
 					// Flag 4 marks an included type id and flag 16 a type version;
 					// unpickle81_prefix and getSubtypeName check the same bits.
-					num |= 4;
+					prefixFlags |= 4;
 				}
 				if (has_type_version())
 				{
-					num |= 16;
+					prefixFlags |= 16;
 					if (m_type_version > PickleContext.KOPI20_LN_MAXV)
 					{
 						prefixLength += 5;
@@ -1275,7 +1275,7 @@ namespace oracle.jdbc.oracore
 					}
 				}
 				int written = pc.writeLength_pctx(prefixLength);
-				written += pc.write_data_pctx((byte)num);
+				written += pc.write_data_pctx((byte)prefixFlags);
 				if (needs_toid())
 				{
 					written += pc.write_data_pctx(m_toid);
@@ -1293,7 +1293,7 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private int pickle81rec(PickleContext pc, oracle.sql.Datum ddata, int flag)
 		{
-			int num = 0;
+			int written = 0;
 			oracle.sql.Datum[] oracleAttributes = ((oracle.sql.STRUCT)ddata).getOracleAttributes();
 			int attrCount = oracleAttributes.Length;
 			int index = 0;
@@ -1307,16 +1307,16 @@ namespace oracle.jdbc.oracore
 				{
 					if (flag > 0)
 					{
-						num += pc.writeIEmbNull_pctx((byte)flag);
+						written += pc.writeIEmbNull_pctx((byte)flag);
 					}
 					else
 					{
-						num += pc.writeAtomicNull_pctx();
+						written += pc.writeAtomicNull_pctx();
 					}
 				}
 				else
 				{
-					num += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[0], flag + 1);
+					written += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[0], flag + 1);
 				}
 			}
 			// index starts at 1 when the first attribute was written above, so it is not written
@@ -1328,11 +1328,11 @@ namespace oracle.jdbc.oracore
 				{
 					if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 					{
-						num += pc.writeAtomicNull_pctx();
+						written += pc.writeAtomicNull_pctx();
 					}
 					else
 					{
-						num += pc.writeEltNull_pctx();
+						written += pc.writeEltNull_pctx();
 					}
 				}
 				else
@@ -1340,32 +1340,32 @@ namespace oracle.jdbc.oracore
 					// Nested objects after the first start again at depth 1.
 					if (attrTypeAt is oracle.jdbc.oracore.OracleTypeADT && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeCOLLECTION) && !(attrTypeAt is oracle.jdbc.oracore.OracleTypeUPT))
 					{
-						num += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[index], 1);
+						written += ((oracle.jdbc.oracore.OracleTypeADT)attrTypeAt).pickle81rec(pc, oracleAttributes[index], 1);
 					}
 					else
 					{
-						num += attrTypeAt.pickle81(pc, oracleAttributes[index]);
+						written += attrTypeAt.pickle81(pc, oracleAttributes[index]);
 					}
 				}
 				index++;
 			}
-			return num;
+			return written;
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void printUnsignedByteArray(byte[] barr, java.io.PrintWriter ps)
 		{
-			int num = barr.Length;
-			int[] array = Util.toJavaUnsignedBytes(barr);
-			for (int i = 0; i < num; i++)
+			int length = barr.Length;
+			int[] unsignedBytes = Util.toJavaUnsignedBytes(barr);
+			for (int i = 0; i < length; i++)
 			{
-				ps.print("0x" + java.lang.Integer.toHexString(array[i]) + " ");
+				ps.print("0x" + java.lang.Integer.toHexString(unsignedBytes[i]) + " ");
 			}
 			ps.println();
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < length; i++)
 			{
 				java.io.PrintWriter printWriter = ps;
-				printWriter.print(new java.lang.StringBuffer(java.lang.String.valueOf(array[i])).append(" ").toString());
+				printWriter.print(new java.lang.StringBuffer(java.lang.String.valueOf(unsignedBytes[i])).append(" ").toString());
 			}
 			ps.println();
 		}
@@ -1874,7 +1874,7 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override oracle.sql.Datum[] toDatumArray(object obj, oracle.jdbc.@internal.OracleConnection oc, long l, int i)
 		{
-			oracle.sql.Datum[] array = null;
+			oracle.sql.Datum[] datums = null;
 			if (obj != null)
 			{
 				if (obj is object[])
@@ -1882,11 +1882,11 @@ namespace oracle.jdbc.oracore
 					object[] elements = (object[])obj;
 					// l is a 1-based start. For 10 elements, l = 3 and i = 20 give min(10 - 3 + 1,
 					// 20) = 8 values; i = -1 takes the rest of the array from l.
-					int num = (int)((i == -1) ? elements.Length - l + 1 : java.lang.Math.min(elements.Length - l + 1, (long)i));
-					array = new oracle.sql.Datum[num];
-					for (int j = 0; j < num; j++)
+					int count = (int)((i == -1) ? elements.Length - l + 1 : java.lang.Math.min(elements.Length - l + 1, (long)i));
+					datums = new oracle.sql.Datum[count];
+					for (int j = 0; j < count; j++)
 					{
-						array[j] = toDatum(elements[(int)l + j - 1], oc);
+						datums[j] = toDatum(elements[(int)l + j - 1], oc);
 					}
 				}
 				else
@@ -1894,7 +1894,7 @@ namespace oracle.jdbc.oracore
 					oracle.jdbc.dbaccess.DBError.check_error(59, obj);
 				}
 			}
-			return array;
+			return datums;
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
