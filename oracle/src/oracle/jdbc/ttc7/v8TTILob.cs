@@ -234,16 +234,16 @@ namespace oracle.jdbc.ttc7
         public virtual void marshalOlobops()
         {
             bool flag = true;
-            int num = 0;
+            int sourceLength = 0;
             if (sourceLobLocator != null)
             {
-                // num stays 0 when there is no source locator, so the length sent is 0.
-                num = sourceLobLocator.Length;
+                // sourceLength stays 0 when there is no source locator, so the length sent is 0.
+                sourceLength = sourceLobLocator.Length;
                 meg.marshalPTR();
             }
             else
                 meg.marshalNULLPTR();
-            meg.marshalSB4(num);
+            meg.marshalSB4(sourceLength);
             if (destinationLobLocator != null)
             {
                 // destinationLength is overwritten by the locator length whenever a destination
@@ -465,11 +465,11 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal virtual bool _isOpen(byte[] barr, int i)
         {
-            int num = 0;
+            int opened = 0;
             if (((sbyte)barr[7] & 1) == 1)
             {
                 if (((sbyte)barr[7] & 8) == 8)
-                    num = 1;
+                    opened = 1;
             }
             else
             {
@@ -480,9 +480,9 @@ namespace oracle.jdbc.ttc7
                 marshalFunHeader();
                 marshalOlobops();
                 receiveReply();
-                num = lobnull ? 1 : 0;
+                opened = lobnull ? 1 : 0;
             }
-            return num != 0;
+            return opened != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -496,7 +496,7 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected internal virtual bool _open(byte[] barr, int i1, int i2)
         {
-            int num = 0;
+            int opened = 0;
             if (((sbyte)barr[7] & 1) == 1)
             {
                 if (((sbyte)barr[7] & 8) == 8)
@@ -516,7 +516,7 @@ namespace oracle.jdbc.ttc7
                         byte[] numArray4 = numArray3;
                         numArray4[index2] = (byte)((int)numArray4[index2] | 16);
                     }
-                    num = 1;
+                    opened = 1;
                 }
             }
             else
@@ -532,9 +532,9 @@ namespace oracle.jdbc.ttc7
                 marshalOlobops();
                 receiveReply();
                 if (lobamt != 0L)
-                    num = 1;
+                    opened = 1;
             }
-            return num != 0;
+            return opened != 0;
         }
     }
 
@@ -557,8 +557,8 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool close(byte[] barr)
         {
-            int num = _close(barr, 65536) ? 1 : 0;
-            return num != 0;
+            int closed = _close(barr, 65536) ? 1 : 0;
+            return closed != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -600,8 +600,8 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isOpen(byte[] barr)
         {
-            int num = _isOpen(barr, 69632) ? 1 : 0;
-            return num != 0;
+            int opened = _isOpen(barr, 69632) ? 1 : 0;
+            return opened != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -617,8 +617,8 @@ namespace oracle.jdbc.ttc7
             int i1 = 2;
             if (i == 0)
                 i1 = 1;
-            int num = _open(barr, i1, 32768) ? 1 : 0;
-            return num != 0;
+            int opened = _open(barr, i1, 32768) ? 1 : 0;
+            return opened != 0;
         }
     }
 
@@ -642,8 +642,8 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool close(byte[] barr)
         {
-            int num = _close(barr, 65536) ? 1 : 0;
-            return num != 0;
+            int closed = _close(barr, 65536) ? 1 : 0;
+            return closed != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -688,8 +688,8 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isOpen(byte[] barr)
         {
-            int num = _isOpen(barr, 69632) ? 1 : 0;
-            return num != 0;
+            int opened = _isOpen(barr, 69632) ? 1 : 0;
+            return opened != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -704,8 +704,8 @@ namespace oracle.jdbc.ttc7
             int i1 = 2;
             if (i == 0)
                 i1 = 1;
-            int num = _open(barr, i1, 32768) ? 1 : 0;
-            return num != 0;
+            int opened = _open(barr, i1, 32768) ? 1 : 0;
+            return opened != 0;
         }
 
         [LineNumberTable(new byte[] 
@@ -724,7 +724,7 @@ namespace oracle.jdbc.ttc7
             bool flag = true;
             // b picks the national character set over the database character set when converting
             // to chars.
-            int num = b ? 1 : 0;
+            int isNChar = b ? 1 : 0;
             initializeLobdef();
 
             // Bit 7 of locator byte 6 marks a varying-width character LOB, which is moved as two
@@ -753,7 +753,7 @@ namespace oracle.jdbc.ttc7
             long result = lobamt;
             if (varWidthChar == flag)
                 oracle.jdbc.dbaccess.DBConversion.ucs2BytesToJavaChars(numArray, numArray.Length, charr);
-            else if (num == 0)
+            else if (isNChar == 0)
                 meg.conv.CHARBytesToJavaChars(numArray, (int)lobBytesRead, charr);
             else
                 meg.conv.NCHARBytesToJavaChars(numArray, (int)lobBytesRead, charr);
