@@ -70,8 +70,8 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual int getColumnType(int i)
         {
-            int num = this.getValidColumnIndex(i);
-            return this.m_types[num].getTypeCode();
+            int column = this.getValidColumnIndex(i);
+            return this.m_types[column].getTypeCode();
         }
 
         [LineNumberTable(722), MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
@@ -89,12 +89,12 @@ namespace oracle.jdbc.driver
         [MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         private int getValidColumnIndex(int index)
         {
-            int num = index - 1;
-            if (num < 0 || num >= this.m_types.Length)
+            int column = index - 1;
+            if (column < 0 || column >= this.m_types.Length)
             {
                 DBError.check_error(3, "getValidColumnIndex");
             }
-            return num;
+            return column;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -105,8 +105,8 @@ namespace oracle.jdbc.driver
         public virtual string getAttributeJavaName(int i)
         {
             // The descriptor receives the 0-based index.
-            int num = this.getValidColumnIndex(i);
-            return this.m_desc.getAttributeJavaName(num);
+            int column = this.getValidColumnIndex(i);
+            return this.m_desc.getAttributeJavaName(column);
         }
 
         [Throws(new string[] { "java.sql.SQLException" })]
@@ -126,21 +126,21 @@ namespace oracle.jdbc.driver
         public virtual string getColumnClassName(int i)
         {
             int columnType = this.getColumnType(i);
-            int num = columnType;
+            int typeCode = columnType;
             string result;
-            if (num != -103)
+            if (typeCode != -103)
             {
-                if (num != -102)
+                if (typeCode != -102)
                 {
-                    if (num != -101)
+                    if (typeCode != -101)
                     {
-                        if (num != -13)
+                        if (typeCode != -13)
                         {
                             // Only -2 reaches here after the switch falls past; that code maps to
                             // byte[].
-                            if (num != -2)
+                            if (typeCode != -2)
                             {
-                                switch (num)
+                                switch (typeCode)
                                 {
                                     case 1:
                                     case 12:
@@ -153,25 +153,25 @@ namespace oracle.jdbc.driver
                                         result = "java.math.BigDecimal";
                                         return result;
                                     default:
-                                        if (num != 91)
+                                        if (typeCode != 91)
                                         {
-                                            if (num != 93)
+                                            if (typeCode != 93)
                                             {
-                                                if (num != 1111)
+                                                if (typeCode != 1111)
                                                 {
-                                                    if (num != 2002)
+                                                    if (typeCode != 2002)
                                                     {
-                                                        if (num != 2003)
+                                                        if (typeCode != 2003)
                                                         {
-                                                            if (num != 2004)
+                                                            if (typeCode != 2004)
                                                             {
-                                                                if (num != 2005)
+                                                                if (typeCode != 2005)
                                                                 {
-                                                                    if (num != 2006)
+                                                                    if (typeCode != 2006)
                                                                     {
-                                                                        if (num != 2007)
+                                                                        if (typeCode != 2007)
                                                                         {
-                                                                            if (num != 2008)
+                                                                            if (typeCode != 2008)
                                                                             {
                                                                                 result = null;
                                                                             }
@@ -259,17 +259,17 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual int getColumnDisplaySize(int i)
         {
-            int num = this.getValidColumnIndex(i);
+            int column = this.getValidColumnIndex(i);
             int result;
-            if (this.m_types[num] is OracleTypeCHAR)
+            if (this.m_types[column] is OracleTypeCHAR)
             {
-                result = ((OracleTypeCHAR)this.m_types[num]).getLength();
+                result = ((OracleTypeCHAR)this.m_types[column]).getLength();
             }
             else
             {
-                if (this.m_types[num] is OracleTypeRAW)
+                if (this.m_types[column] is OracleTypeRAW)
                 {
-                    result = ((OracleTypeRAW)this.m_types[num]).getLength();
+                    result = ((OracleTypeRAW)this.m_types[column]).getLength();
                 }
                 else
                 {
@@ -356,21 +356,21 @@ namespace oracle.jdbc.driver
         public virtual string getOracleColumnClassName(int i)
         {
             int columnType = this.getColumnType(i);
-            int num = columnType;
+            int typeCode = columnType;
             string result;
-            if (num != -104)
+            if (typeCode != -104)
             {
-                if (num != -103)
+                if (typeCode != -103)
                 {
-                    if (num != -102)
+                    if (typeCode != -102)
                     {
-                        if (num != -101)
+                        if (typeCode != -101)
                         {
-                            if (num != -13)
+                            if (typeCode != -13)
                             {
-                                if (num != -2)
+                                if (typeCode != -2)
                                 {
-                                    switch (num)
+                                    switch (typeCode)
                                     {
                                         case 1:
                                         case 12:
@@ -383,25 +383,25 @@ namespace oracle.jdbc.driver
                                             result = "NUMBER";
                                             return result;
                                         default:
-                                            if (num != 91)
+                                            if (typeCode != 91)
                                             {
-                                                if (num != 93)
+                                                if (typeCode != 93)
                                                 {
-                                                    if (num != 1111)
+                                                    if (typeCode != 1111)
                                                     {
-                                                        if (num != 2002)
+                                                        if (typeCode != 2002)
                                                         {
-                                                            if (num != 2003)
+                                                            if (typeCode != 2003)
                                                             {
-                                                                if (num != 2004)
+                                                                if (typeCode != 2004)
                                                                 {
-                                                                    if (num != 2005)
+                                                                    if (typeCode != 2005)
                                                                     {
-                                                                        if (num != 2006)
+                                                                        if (typeCode != 2006)
                                                                         {
-                                                                            if (num != 2007)
+                                                                            if (typeCode != 2007)
                                                                             {
-                                                                                if (num != 2008)
+                                                                                if (typeCode != 2008)
                                                                                 {
                                                                                     result = null;
                                                                                 }
@@ -493,8 +493,8 @@ namespace oracle.jdbc.driver
         [MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public virtual int getPrecision(int i)
         {
-            int num = this.getValidColumnIndex(i);
-            return this.m_types[num].getPrecision();
+            int column = this.getValidColumnIndex(i);
+            return this.m_types[column].getPrecision();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -504,8 +504,8 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual int getScale(int i)
         {
-            int num = this.getValidColumnIndex(i);
-            return this.m_types[num].getScale();
+            int column = this.getValidColumnIndex(i);
+            return this.m_types[column].getScale();
         }
 
         [LineNumberTable(new byte[]
@@ -515,11 +515,11 @@ namespace oracle.jdbc.driver
         [MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public virtual string getSchemaName(int i)
         {
-            int num = this.getValidColumnIndex(i);
+            int column = this.getValidColumnIndex(i);
             string result;
-            if (this.m_types[num] is OracleTypeADT)
+            if (this.m_types[column] is OracleTypeADT)
             {
-                result = ((OracleTypeADT)this.m_types[num]).getSchemaName();
+                result = ((OracleTypeADT)this.m_types[column]).getSchemaName();
             }
             else
             {
@@ -548,8 +548,8 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual bool isCaseSensitive(int i)
         {
-            int num = this.getValidColumnIndex(i);
-            return this.m_types[num] is OracleTypeCHAR;
+            int column = this.getValidColumnIndex(i);
+            return this.m_types[column] is OracleTypeCHAR;
         }
 
         // Reports true for every NUMBER or FLOAT attribute, not just money values.
@@ -560,9 +560,9 @@ namespace oracle.jdbc.driver
         [MethodImpl(MethodImplOptions.NoInlining), Throws(new string[] { "java.sql.SQLException" })]
         public virtual bool isCurrency(int i)
         {
-            int num = this.getValidColumnIndex(i);
+            int column = this.getValidColumnIndex(i);
             int isNumber;
-            if (!(this.m_types[num] is OracleTypeNUMBER) && !(this.m_types[num] is OracleTypeFLOAT))
+            if (!(this.m_types[column] is OracleTypeNUMBER) && !(this.m_types[column] is OracleTypeFLOAT))
             {
                 isNumber = 0;
                 return isNumber != 0;
@@ -584,16 +584,16 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual bool isInherited(int i)
         {
-            int num;
+            int inherited;
             if (i > this.getColumnCount() - this.getLocalColumnCount())
             {
-                num = 0;
+                inherited = 0;
             }
             else
             {
-                num = 1;
+                inherited = 1;
             }
-            return num != 0;
+            return inherited != 0;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -603,8 +603,8 @@ namespace oracle.jdbc.driver
         [Throws(new string[] { "java.sql.SQLException" })]
         public virtual bool isNCHAR(int i)
         {
-            int num = this.getValidColumnIndex(i);
-            return this.m_types[num].isNCHAR();
+            int column = this.getValidColumnIndex(i);
+            return this.m_types[column].isNCHAR();
         }
 
         // Always reports 1, so every attribute is treated as nullable.
