@@ -14,36 +14,36 @@ namespace oracle.jdbc.oracore {
 
 		[LineNumberTable(new byte[] { 6, 104, 115 })]
 		public static int[] toJavaUnsignedBytes(byte[] barr) {
-			int[] array = new int[barr.Length];
+			int[] unsignedBytes = new int[barr.Length];
 			for (int i = 0; i < barr.Length; i++) {
-				array[i] = barr[i];
+				unsignedBytes[i] = barr[i];
 			}
-			return array;
+			return unsignedBytes;
 		}
 
 		[LineNumberTable(new byte[] { 160, 81, 169 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static byte FDO_get_align(byte[] array, int i) {
-			int num = (sbyte)FDO_get_entry(array, i);
-			return (byte)(num & 7);
+			int entry = (sbyte)FDO_get_entry(array, i);
+			return (byte)(entry & 7);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[LineNumberTable(new byte[] { 160, 70, 169 })]
 		internal static byte FDO_get_size(byte[] array, int i) {
-			int num = (sbyte)FDO_get_entry(array, i);
-			return (byte)(num >> 3 & 31);
+			int entry = (sbyte)FDO_get_entry(array, i);
+			return (byte)(entry >> 3 & 31);
 		}
 
 		[LineNumberTable(new byte[] { 160, 94, 104 })]
 		internal static int LDSRound(int i, int j) {
-			int num = LDSRoundtab[j];
-			return (i >> num) + 1 << num;
+			int shift = LDSRoundtab[j];
+			return (i >> shift) + 1 << shift;
 		}
 
 		public static short getUnsignedByte(byte b) {
-			int num = (sbyte)b;
-			return (short)(num & 255);
+			int value = (sbyte)b;
+			return (short)(value & 255);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,9 +94,9 @@ namespace oracle.jdbc.oracore {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[Throws(new string[] {"java.sql.SQLException"})]
 		internal static void check_next_byte(java.io.InputStream inputStream, byte b) {
-			int num = (sbyte)b;
+			int expected = (sbyte)b;
 			try {
-				if (inputStream.read() != num) {
+				if (inputStream.read() != expected) {
 					oracle.jdbc.dbaccess.DBError.check_error(47, "parseTDS");
 				}
 			} catch (java.io.IOException ioe) {
@@ -142,18 +142,18 @@ namespace oracle.jdbc.oracore {
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static byte[] read_bytes(java.io.InputStream inputStream, int i)
 		{
-			byte[] array = new byte[i];
+			byte[] buffer = new byte[i];
 			try {
-				int num = inputStream.read(array);
-				if (num != i) {
-					byte[] trimmed = new byte[num];
-					ByteCodeHelper.arraycopy_primitive_1(array, 0, trimmed, 0, num);
+				int bytesRead = inputStream.read(buffer);
+				if (bytesRead != i) {
+					byte[] trimmed = new byte[bytesRead];
+					ByteCodeHelper.arraycopy_primitive_1(buffer, 0, trimmed, 0, bytesRead);
 					return trimmed;
 				}
 			} catch (java.io.IOException ioe) {
 				oracle.jdbc.dbaccess.DBError.check_error(ioe);
 			}
-			return array;
+			return buffer;
 		}
 
 		[LineNumberTable(new byte[] { 102, 103, 168, 159, 0, 129, 134 })]
