@@ -35,8 +35,8 @@ namespace oracle.sql
 		{
 			// No character takes more than four bytes (MAXBYTEPERCHAR), so text.Length * 4 is
 			// always enough and no bounds checks are needed while writing.
-			int num = text.Length * 4;
-			byte[] array = new byte[num];
+			int capacity = text.Length * 4;
+			byte[] buffer = new byte[capacity];
 			int count = 0;
 			int length = text.Length;
 			for (int i = 0; i < length; i++)
@@ -48,11 +48,11 @@ namespace oracle.sql
 				if (ch <= 31)
 				{
 					int shifted = ch | 128;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(shifted)][this.low(shifted)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(shifted)][this.low(shifted)];
 				}
 				else if (ch <= 127)
 				{
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(ch)][this.low(ch)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(ch)][this.low(ch)];
 				}
 				else if (ch <= 1023)
 				{
@@ -60,44 +60,44 @@ namespace oracle.sql
 					// 4-0. For 937: lead = (937 & 992) >> 5 | 192 = 221, trail = (937 & 31) | 160
 					// = 169.
 					int utf8Byte = (ch & 992) >> 5 | 192;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = (ch & 31) | 160;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
 				else if (ch <= 16383)
 				{
 					// Values 1024-16383 use three bytes: 0xE0 | bits 13-10, then two 0xA0 trails
 					// of 5 bits each.
 					int utf8Byte = (ch & 15360) >> 10 | 224;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = ((ch & 992) >> 5 | 160);
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = (ch & 31) | 160;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
 				else
 				{
 					// Values 16384-65535 use four bytes. The lead holds only bit 15, and three
 					// 0xA0 trails hold bits 14-0.
 					int utf8Byte = (ch & 32768) >> 15 | 240;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = ((ch & 31744) >> 10 | 160);
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = ((ch & 992) >> 5 | 160);
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 					utf8Byte = (ch & 31) | 160;
-					array[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
+					buffer[count++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 				}
 			}
-			// Trim to the bytes actually written. An empty string gives num == 0 and returns the
+			// Trim to the bytes actually written. An empty string gives capacity == 0 and returns the
 			// zero-length array as is.
-			if (count < num)
+			if (count < capacity)
 			{
 				byte[] trimmed = new byte[count];
-				Array.Copy(array, 0, trimmed, 0, count);
+				Array.Copy(buffer, 0, trimmed, 0, count);
 				return trimmed;
 			}
-			return array;
+			return buffer;
 		}
 
 		// high and low split an intermediate byte into a table row and column. Both tables are 16
@@ -126,13 +126,13 @@ namespace oracle.sql
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toStringWithReplacement(byte[] bytes, int offset, int len)
 		{
-			char[] array = new char[len];
+			char[] chars = new char[len];
 			int i = offset;
-			int num = offset + len;
+			int end = offset + len;
 			int count = 0;
 			try
 			{
-				while (i < num)
+				while (i < end)
 				{
 					int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])];
 					// The lead byte is mapped back through utfe2utf8m, and the high nibble of the
@@ -150,11 +150,11 @@ namespace oracle.sql
 					case 5:
 					case 6:
 					case 7:
-						array[count++] = (char)(lead & 127);
+						chars[count++] = (char)(lead & 127);
 						break;
 					case 8:
 					case 9:
-						array[count++] = (char)(lead & 31);
+						chars[count++] = (char)(lead & 31);
 						break;
 					case 12:
 					case 13:
@@ -169,7 +169,7 @@ namespace oracle.sql
 							CharacterSet.failCharacterConversion(this);
 						}
 						// For example, mapped bytes 221 and 169 give (29 << 5) | 9 = 937.
-						array[count++] = (char)(lead << 5 | (second & 31));
+						chars[count++] = (char)(lead << 5 | (second & 31));
 						break;
 					}
 					case 14:
@@ -185,7 +185,7 @@ namespace oracle.sql
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						array[count++] = (char)(lead << 10 | (second & 31) << 5 | (third & 31));
+						chars[count++] = (char)(lead << 10 | (second & 31) << 5 | (third & 31));
 						break;
 					}
 					case 15:
@@ -208,7 +208,7 @@ namespace oracle.sql
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
-						array[count++] = (char)(lead << 15 | (second & 31) << 10 | (third & 31) << 5 | (fourth & 31));
+						chars[count++] = (char)(lead << 15 | (second & 31) << 10 | (third & 31) << 5 | (fourth & 31));
 						break;
 					}
 					default:
@@ -219,15 +219,15 @@ namespace oracle.sql
 			}
 			catch (global::java.sql.SQLException)
 			{
-				array = new char[]
+				chars = new char[]
 				{
 					'?',
 					'?',
 					'?'
 				};
-				count = array.Length;
+				count = chars.Length;
 			}
-			return new string(array, 0, count);
+			return new string(chars, 0, count);
 		}
 
 		[LineNumberTable(new byte[]
@@ -750,16 +750,16 @@ namespace oracle.sql
 		internal override int decode(CharacterWalker w)
 		{
 			byte[] bytes = w.bytes;
-			int num = w.next;
+			int position = w.next;
 			int end = w.end;
 			int result = 0;
 			// A walker with no bytes left cannot start a character and fails before any byte is
 			// read.
-			if (num >= end)
+			if (position >= end)
 			{
 				CharacterSet.failUTFConversion();
 			}
-			int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])];
+			int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])];
 			// This uses the same classification and bit layout as toStringWithReplacement, but
 			// conversion failures are not caught here.
 			switch (lead >> 4 & 15)
@@ -783,7 +783,7 @@ namespace oracle.sql
 			{
 				lead = (int)((sbyte)(lead & 31));
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -794,12 +794,12 @@ namespace oracle.sql
 			{
 				lead = (int)((sbyte)(lead & 15));
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int third;
-				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -810,17 +810,17 @@ namespace oracle.sql
 			{
 				lead = (int)((sbyte)(lead & 1));
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int third;
-				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int fourth;
-				if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[num])][this.low((int)bytes[num++])]) >> 5) & 7) != 5)
+				if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -833,7 +833,7 @@ namespace oracle.sql
 			}
 			// The walker is advanced only once a full character has been read, past all of its
 			// continuation bytes.
-			w.next = num;
+			w.next = position;
 			return result;
 		}
 
@@ -870,13 +870,13 @@ namespace oracle.sql
 				// character. The byte count it is given must match the number of writes in each
 				// branch.
 				CharacterSet.need(buffer, 1);
-				int num = value | 128;
+				int utf8mByte = value | 128;
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
 				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
 				return;
 			}
 			if (value <= 127)
@@ -895,31 +895,31 @@ namespace oracle.sql
 				// This has the same bit layout as convert(string): for 937 the intermediate bytes
 				// are 221 and 169 before the table lookup.
 				CharacterSet.need(buffer, 2);
-				int num = (value & 992) >> 5 | 192;
+				int utf8mByte = (value & 992) >> 5 | 192;
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
 				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
-				num = ((value & 31) | 160);
-				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
+				utf8mByte = ((value & 31) | 160);
+				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
 				return;
 			}
 			if (value <= 16383)
 			{
 				CharacterSet.need(buffer, 3);
-				int num = (value & 15360) >> 10 | 224;
+				int utf8mByte = (value & 15360) >> 10 | 224;
 				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int next;
 				int position = next = characterBuffer.next;
 				characterBuffer.next = next + 1;
-				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
-				num = ((value & 992) >> 5 | 160);
-				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
-				num = ((value & 31) | 160);
-				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(num)][this.low(num)];
+				bytes[position] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
+				utf8mByte = ((value & 992) >> 5 | 160);
+				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
+				utf8mByte = ((value & 31) | 160);
+				bytes[characterBuffer.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8mByte)][this.low(utf8mByte)];
 				return;
 			}
 			CharacterSet.need(buffer, 4);
