@@ -44,7 +44,7 @@ namespace oracle.jdbc.oracore
 		public static global::oracle.sql.Datum[] toNUMBERArray(object obj, global::oracle.jdbc.@internal.OracleConnection oc, long l, int i)
 		{
 			// A null input gives a null result, not an empty array.
-			global::oracle.sql.Datum[] array = null;
+			global::oracle.sql.Datum[] datums = null;
 			if (obj != null)
 			{
 				// A char[][] is also an object[] through array covariance. It is kept out of this
@@ -56,19 +56,19 @@ namespace oracle.jdbc.oracore
 					// The start index l is 1-based, and i = -1 means "to the end". For example,
 					// with 10 elements, l = 3 and i = 5, count = min(10 - 3 + 1, 5) = 5, which
 					// covers source indexes 2 to 6. With i = -1 the count runs from l to the end.
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num];
-					for (int j = 0; j < num; j++)
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
+					datums = new global::oracle.sql.Datum[count];
+					for (int j = 0; j < count; j++)
 					{
-						array[j] = global::oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBER(elements[(int)l + j - 1], oc);
+						datums[j] = global::oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBER(elements[(int)l + j - 1], oc);
 					}
 				}
 				else
 				{
-					array = global::oracle.jdbc.oracore.OracleTypeNUMBER.cArrayToNUMBERArray(obj, oc, l, i);
+					datums = global::oracle.jdbc.oracore.OracleTypeNUMBER.cArrayToNUMBERArray(obj, oc, l, i);
 				}
 			}
-			return array;
+			return datums;
 		}
 		[global::IKVM.Attributes.LineNumberTable((ushort)23)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -198,7 +198,7 @@ namespace oracle.jdbc.oracore
 		{
 			// Format 2 slots are 23 bytes: one flag byte followed by 22 bytes. Format 3 slots are
 			// 22 bytes with no flag byte, so every element counts as non-null.
-			int num = 0;
+			int elementSize = 0;
 			int format = i3;
 			if (format != 2)
 			{
@@ -208,21 +208,21 @@ namespace oracle.jdbc.oracore
 				}
 				else
 				{
-					num = 22;
+					elementSize = 22;
 				}
 			}
 			else
 			{
-				num = 23;
+				elementSize = 23;
 			}
 			// This moves past the first l - 1 slots, but only when elements are requested. For
 			// example, with format 2 and l = 3, it skips 2 * 23 = 46 bytes.
 			if (i1 > 0)
 			{
-				uc.skip_bytes(num * ((int)l - 1));
+				uc.skip_bytes(elementSize * ((int)l - 1));
 			}
 			// Elements are read by absolute position from the image, so the cursor does not move
-			// during the loops. Each branch then advances it by num * i1 in one step.
+			// during the loops. Each branch then advances it by elementSize * i1 in one step.
 			int absoluteOffset = uc.absolute_offset();
 			byte[] image = uc.image();
 			// The element type codes are 4 = int, 5 = double, 6 = float, 7 = long and 8 = short.
@@ -235,7 +235,7 @@ namespace oracle.jdbc.oracore
 					double[] array = new double[i1];
 					for (int i = 0; i < i1; i++)
 					{
-						int offset = absoluteOffset + i * num;
+						int offset = absoluteOffset + i * elementSize;
 						// Low bit 1 in the flag byte marks a null element. That element is left at
 						// the array default of 0, so a null cannot be told apart from a real zero.
 						// The length byte is read as signed.
@@ -246,7 +246,7 @@ namespace oracle.jdbc.oracore
 							array[i] = global::oracle.sql.NUMBER.toDouble(bytes);
 						}
 					}
-					uc.skip_bytes(num * i1);
+					uc.skip_bytes(elementSize * i1);
 					return array;
 				}
 				if (typeCode != 7)
@@ -261,7 +261,7 @@ namespace oracle.jdbc.oracore
 						short[] shorts = new short[i1];
 						for (int k = 0; k < i1; k++)
 						{
-							int offset = absoluteOffset + k * num;
+							int offset = absoluteOffset + k * elementSize;
 							if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 							{
 								byte[] bytes = new byte[(int)((sbyte)image[offset++])];
@@ -269,13 +269,13 @@ namespace oracle.jdbc.oracore
 								shorts[k] = global::oracle.sql.NUMBER.toShort(bytes);
 							}
 						}
-						uc.skip_bytes(num * i1);
+						uc.skip_bytes(elementSize * i1);
 						return shorts;
 					}
 					float[] floats = new float[i1];
 					for (int j = 0; j < i1; j++)
 					{
-						int offset = absoluteOffset + j * num;
+						int offset = absoluteOffset + j * elementSize;
 						if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 						{
 							byte[] bytes = new byte[(int)((sbyte)image[offset++])];
@@ -283,13 +283,13 @@ namespace oracle.jdbc.oracore
 							floats[j] = global::oracle.sql.NUMBER.toFloat(bytes);
 						}
 					}
-					uc.skip_bytes(num * i1);
+					uc.skip_bytes(elementSize * i1);
 					return floats;
 				}
 				long[] longs = new long[i1];
 				for (int n = 0; n < i1; n++)
 				{
-					int offset = absoluteOffset + n * num;
+					int offset = absoluteOffset + n * elementSize;
 					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 					{
 						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
@@ -297,7 +297,7 @@ namespace oracle.jdbc.oracore
 						longs[n] = global::oracle.sql.NUMBER.toLong(bytes);
 					}
 				}
-				uc.skip_bytes(num * i1);
+				uc.skip_bytes(elementSize * i1);
 				return longs;
 			}
 			else
@@ -305,7 +305,7 @@ namespace oracle.jdbc.oracore
 				int[] ints = new int[i1];
 				for (int m = 0; m < i1; m++)
 				{
-					int offset = absoluteOffset + m * num;
+					int offset = absoluteOffset + m * elementSize;
 					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
 					{
 						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
@@ -313,7 +313,7 @@ namespace oracle.jdbc.oracore
 						ints[m] = global::oracle.sql.NUMBER.toInt(bytes);
 					}
 				}
-				uc.skip_bytes(num * i1);
+				uc.skip_bytes(elementSize * i1);
 				return ints;
 			}
 		}
@@ -394,16 +394,16 @@ namespace oracle.jdbc.oracore
 			{
 			case 4:
 			{
-				int[] array = new int[i1];
+				int[] ints = new int[i1];
 				for (int i4 = 0; i4 < i1; i4++)
 				{
 					byte[] bytes = pc.readDataValue_pctx();
 					if (bytes != null)
 					{
-						array[i4] = global::oracle.sql.NUMBER.toInt(bytes);
+						ints[i4] = global::oracle.sql.NUMBER.toInt(bytes);
 					}
 				}
-				return array;
+				return ints;
 			}
 			case 5:
 			{
@@ -576,7 +576,7 @@ namespace oracle.jdbc.oracore
 		})]
 		internal static global::oracle.sql.Datum[] cArrayToNUMBERArray(object obj, global::oracle.jdbc.@internal.OracleConnection oc, long l, int i)
 		{
-			global::oracle.sql.Datum[] array = null;
+			global::oracle.sql.Datum[] datums = null;
 			if (obj != null)
 			{
 				// Each branch uses the same count rule as toNUMBERArray: l is a 1-based start and
@@ -586,71 +586,71 @@ namespace oracle.jdbc.oracore
 				if (obj is short[])
 				{
 					short[] shorts = (short[])obj;
-					int num = (int)((i != -1) ? global::java.lang.Math.min((long)shorts.Length - l + 1L, (long)i) : ((long)shorts.Length - l + 1L));
-					array = new global::oracle.sql.Datum[num];
-					for (int j = 0; j < num; j++)
+					int count = (int)((i != -1) ? global::java.lang.Math.min((long)shorts.Length - l + 1L, (long)i) : ((long)shorts.Length - l + 1L));
+					datums = new global::oracle.sql.Datum[count];
+					for (int j = 0; j < count; j++)
 					{
-						array[j] = new global::oracle.sql.NUMBER(shorts[(int)l + j - 1]);
+						datums[j] = new global::oracle.sql.NUMBER(shorts[(int)l + j - 1]);
 					}
 				}
 				else if (obj is int[])
 				{
 					int[] ints = (int[])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)ints.Length - l + 1L, (long)i) : ((long)ints.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int k = 0; k < count; k++)
 					{
-						array[k] = new global::oracle.sql.NUMBER(ints[(int)l + k - 1]);
+						datums[k] = new global::oracle.sql.NUMBER(ints[(int)l + k - 1]);
 					}
 				}
 				else if (obj is long[])
 				{
 					long[] longs = (long[])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)longs.Length - l + 1L, (long)i) : ((long)longs.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int m = 0; m < count; m++)
 					{
-						array[m] = new global::oracle.sql.NUMBER(longs[(int)l + m - 1]);
+						datums[m] = new global::oracle.sql.NUMBER(longs[(int)l + m - 1]);
 					}
 				}
 				else if (obj is float[])
 				{
 					float[] floats = (float[])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)floats.Length - l + 1L, (long)i) : ((long)floats.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int n = 0; n < count; n++)
 					{
-						array[n] = new global::oracle.sql.NUMBER(floats[(int)l + n - 1]);
+						datums[n] = new global::oracle.sql.NUMBER(floats[(int)l + n - 1]);
 					}
 				}
 				else if (obj is double[])
 				{
 					double[] doubles = (double[])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)doubles.Length - l + 1L, (long)i) : ((long)doubles.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
-						array[index] = new global::oracle.sql.NUMBER(doubles[(int)l + index - 1]);
+						datums[index] = new global::oracle.sql.NUMBER(doubles[(int)l + index - 1]);
 					}
 				}
 				else if (obj is bool[])
 				{
 					bool[] booleans = (bool[])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)booleans.Length - l + 1L, (long)i) : ((long)booleans.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
-						array[index] = new global::oracle.sql.NUMBER((object)new global::java.lang.Boolean(booleans[(int)l + index - 1]));
+						datums[index] = new global::oracle.sql.NUMBER((object)new global::java.lang.Boolean(booleans[(int)l + index - 1]));
 					}
 				}
 				else if (obj is char[][])
 				{
 					char[][] charArrays = (char[][])obj;
 					int count = (int)((i != -1) ? global::java.lang.Math.min((long)charArrays.Length - l + 1L, (long)i) : ((long)charArrays.Length - l + 1L));
-					array = new global::oracle.sql.Datum[count];
+					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
-						array[index] = new global::oracle.sql.NUMBER((object)new string(charArrays[(int)l + index - 1]));
+						datums[index] = new global::oracle.sql.NUMBER((object)new string(charArrays[(int)l + index - 1]));
 					}
 				}
 				else
@@ -658,7 +658,7 @@ namespace oracle.jdbc.oracore
 					global::oracle.jdbc.dbaccess.DBError.check_error(59, obj);
 				}
 			}
-			return array;
+			return datums;
 		}
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
 		{
@@ -795,16 +795,16 @@ namespace oracle.jdbc.oracore
 			{
 				return null;
 			}
-			int num = i;
-			if (num == 1)
+			int returnType = i;
+			if (returnType == 1)
 			{
 				return new global::oracle.sql.NUMBER(barr);
 			}
-			if (num == 2)
+			if (returnType == 2)
 			{
 				return global::oracle.sql.NUMBER.toBigDecimal(barr);
 			}
-			if (num != 3)
+			if (returnType != 3)
 			{
 				global::oracle.jdbc.dbaccess.DBError.throwSqlException(23);
 				return null;
