@@ -26,11 +26,11 @@ namespace oracle.jdbc.driver
         [Throws(new string[] {"java.sql.SQLException"})]
         internal static int getRsetTypeCode(int type, int concurMode)
         {
-            for (int num = 0; num < s_allRsetTypes.Length; num++)
+            for (int code = 0; code < s_allRsetTypes.Length; code++)
             {
-                if (s_allRsetTypes[num][0] == type && s_allRsetTypes[num][1] == concurMode)
+                if (s_allRsetTypes[code][0] == type && s_allRsetTypes[code][1] == concurMode)
                 {
-                    return num;
+                    return code;
                 }
             }
             DBError.throwSqlException(68);
@@ -43,31 +43,31 @@ namespace oracle.jdbc.driver
         [Throws(new string[] {"java.sql.SQLException"})]
         public static bool needCache(int type)
         {
-            bool flag;
+            bool result;
             if (type < 3)
             {
-                flag = false;
+                result = false;
             }
             else
             {
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         [Throws(new string[] {"java.sql.SQLException"})]
         public static bool supportRefreshRow(int type)
         {
-            bool flag;
+            bool result;
             if (type < 4)
             {
-                flag = false;
+                result = false;
             }
             else
             {
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -77,16 +77,16 @@ namespace oracle.jdbc.driver
         [Throws(new string[] {"java.sql.SQLException"})]
         public static bool needIdentifier(int type)
         {
-            bool flag;
+            bool result;
             if (type == 1 || type == 3)
             {
-                flag = false;
+                result = false;
             }
             else
             {
-                flag = true;
+                result = true;
             }
-            return flag;
+            return result;
         }
 
         /// <summary>
@@ -140,20 +140,20 @@ namespace oracle.jdbc.driver
         [Throws(new string[] {"java.sql.SQLException"})]
         internal static string removeForUpdate(string sqlText)
         {
-            string text = java.lang.String.instancehelper_toLowerCase(sqlText);
+            string lowerSql = java.lang.String.instancehelper_toLowerCase(sqlText);
             string original = sqlText;
-            int num = java.lang.String.instancehelper_length(original);
-            int forIndex = java.lang.String.instancehelper_lastIndexOf(text, "for");
+            int length = java.lang.String.instancehelper_length(original);
+            int forIndex = java.lang.String.instancehelper_lastIndexOf(lowerSql, "for");
             if (forIndex > 0)
             {
                 int wordStart = forIndex + "for".Length;
-                while (wordStart < num && java.lang.String.instancehelper_charAt(original, wordStart) == ' ')
+                while (wordStart < length && java.lang.String.instancehelper_charAt(original, wordStart) == ' ')
                 {
                     wordStart++;
                 }
-                // wordStart < num - 5 ensures six characters remain, so the substring cannot run past
+                // wordStart < length - 5 ensures six characters remain, so the substring cannot run past
                 // the end.
-                if (wordStart < num - 5 && java.lang.String.instancehelper_equalsIgnoreCase(
+                if (wordStart < length - 5 && java.lang.String.instancehelper_equalsIgnoreCase(
                         java.lang.String.instancehelper_substring(original, wordStart, wordStart + "update".Length), "update"))
                 {
                     return java.lang.String.instancehelper_substring(original, 0, forIndex);
@@ -188,16 +188,16 @@ namespace oracle.jdbc.driver
         [Throws(new string[] {"java.sql.SQLException"})]
         internal static string addIdentifierToSql(string sqlText)
         {
-            string text = java.lang.String.instancehelper_toLowerCase(sqlText);
-            int num = java.lang.String.instancehelper_indexOf(text, "select");
-            if (num == -1)
+            string lowerSql = java.lang.String.instancehelper_toLowerCase(sqlText);
+            int selectIndex = java.lang.String.instancehelper_indexOf(lowerSql, "select");
+            if (selectIndex == -1)
             {
                 DBError.throwSqlException(88);
             }
             checked
             {
                 return "select rowid," + java.lang.String.instancehelper_substring(sqlText,
-                                                                                   num + "select".Length);
+                                                                                   selectIndex + "select".Length);
             }
         }
 
