@@ -49,8 +49,8 @@ namespace oracle.gss.util
 			// escapes colons and a leading "xml".
 			int mode;
 			mode = s;
-			string text;
-			text = "";
+			string xmlName;
+			xmlName = "";
 			int length;
 			length = global::java.lang.String.instancehelper_length(str);
 			int start;
@@ -64,15 +64,15 @@ namespace oracle.gss.util
 			first = global::java.lang.String.instancehelper_charAt(str, 0);
 			if (first == 58)
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x003A_").toString();
+				xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append("_x003A_").toString();
 			}
 			else if (length >= 2 && global::java.lang.String.instancehelper_equals(global::java.lang.String.instancehelper_substring(str, 0, 2), "_x"))
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x005F_").toString();
+				xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append("_x005F_").toString();
 			}
 			else if (mode == 1 && length >= 3 && global::java.lang.String.instancehelper_equals(global::java.lang.String.instancehelper_toUpperCase(global::java.lang.String.instancehelper_substring(str, 0, 3), global::java.util.Locale.US), "XML"))
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_xFFFF_").append(global::java.lang.String.instancehelper_substring(str, 0, 3)).toString();
+				xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append("_xFFFF_").append(global::java.lang.String.instancehelper_substring(str, 0, 3)).toString();
 				// The three copied letters are skipped by the loop.
 				start = 3;
 			}
@@ -82,23 +82,23 @@ namespace oracle.gss.util
 				{
 					// The & 0xFFFF keeps the low unit in the lower 16 bits. For example 0xD83D,
 					// 0xDE00 becomes "_xD83DDE00_".
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape(first << 16 | global::java.lang.String.instancehelper_charAt(str, 1) & 0xFFFF)).toString();
+					xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape(first << 16 | global::java.lang.String.instancehelper_charAt(str, 1) & 0xFFFF)).toString();
 					start = 2;
 				}
 				else
 				{
 					// A lone high surrogate with nothing after it is escaped on its own as a
 					// 4-digit code.
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape((char)first)).toString();
+					xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape((char)first)).toString();
 				}
 			}
 			else if (isFirstNameChar(first))
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)first).toString();
+				xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append((char)first).toString();
 			}
 			else
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape((char)first)).toString();
+				xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape((char)first)).toString();
 			}
 			for (int i = start; i < length; i++)
 			{
@@ -109,28 +109,28 @@ namespace oracle.gss.util
 				{
 					if (i + 1 < length)
 					{
-						text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape(ch << 16 | global::java.lang.String.instancehelper_charAt(str, i + 1) & 0xFFFF)).toString();
+						xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape(ch << 16 | global::java.lang.String.instancehelper_charAt(str, i + 1) & 0xFFFF)).toString();
 						i++;
 					}
 					else
 					{
-						text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape((char)ch)).toString();
+						xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape((char)ch)).toString();
 					}
 				}
 				else if (!isNameChar(ch))
 				{
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append(hexEscape((char)ch)).toString();
+					xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append(hexEscape((char)ch)).toString();
 				}
 				else if (ch == 58 && mode == 1)
 				{
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x003A_").toString();
+					xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append("_x003A_").toString();
 				}
 				else
 				{
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)ch).toString();
+					xmlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(xmlName).toString()).append((char)ch).toString();
 				}
 			}
-			return text;
+			return xmlName;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -144,8 +144,8 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual string XmlToSqlName(string str)
 		{
-			string text;
-			text = "";
+			string sqlName;
+			sqlName = "";
 			int length;
 			length = global::java.lang.String.instancehelper_length(str);
 			int inEscape;
@@ -179,12 +179,12 @@ namespace oracle.gss.util
 							high = (ushort)global::java.lang.Integer.parseInt(global::java.lang.String.instancehelper_substring(hex, 0, hexLength - 4), 16);
 							int low;
 							low = (ushort)global::java.lang.Integer.parseInt(global::java.lang.String.instancehelper_substring(hex, hexLength - 4), 16);
-							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)high).toString();
-							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)low).toString();
+							sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append((char)high).toString();
+							sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append((char)low).toString();
 						}
 						else if (hexLength == 0)
 						{
-							text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x_").toString();
+							sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append("_x_").toString();
 						}
 						else
 						{
@@ -192,13 +192,13 @@ namespace oracle.gss.util
 							// FFFF marks the escaped "xml" prefix and yields no character.
 							if ((code = global::java.lang.Integer.parseInt(hex, 16)) != 65535)
 							{
-								text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)code).toString();
+								sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append((char)code).toString();
 							}
 						}
 					}
 					else
 					{
-						text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x").append(hex).append((char)ch)
+						sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append("_x").append(hex).append((char)ch)
 							.toString();
 						inEscape = 0;
 					}
@@ -211,14 +211,14 @@ namespace oracle.gss.util
 				}
 				else
 				{
-					text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append((char)ch).toString();
+					sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append((char)ch).toString();
 				}
 			}
 			if (inEscape != 0)
 			{
-				text = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(text).toString()).append("_x").append(hex).toString();
+				sqlName = new global::java.lang.StringBuffer(new global::java.lang.StringBuilder().append(sqlName).toString()).append("_x").append(hex).toString();
 			}
-			return text;
+			return sqlName;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -231,34 +231,34 @@ namespace oracle.gss.util
 		{
 			int code;
 			code = i;
-			string text;
-			text = global::java.lang.Integer.toHexString(code);
+			string hex;
+			hex = global::java.lang.Integer.toHexString(code);
 			// Pads to 4 uppercase hex digits. For example ' ' (0x20) becomes "_x0020_". A char
 			// never gives more than 4 digits.
-			switch (global::java.lang.String.instancehelper_length(text))
+			switch (global::java.lang.String.instancehelper_length(hex))
 			{
 			case 1:
-				text = new global::java.lang.StringBuilder().append("_x000").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x000").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 2:
-				text = new global::java.lang.StringBuilder().append("_x00").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x00").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 3:
-				text = new global::java.lang.StringBuilder().append("_x0").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x0").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 4:
-				text = new global::java.lang.StringBuilder().append("_x").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			}
-			return text;
+			return hex;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -269,38 +269,38 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string hexEscape(int i)
 		{
-			string text;
-			text = global::java.lang.Integer.toHexString(i);
+			string hex;
+			hex = global::java.lang.Integer.toHexString(i);
 			// Lengths 1..4 pad to 4 digits and lengths 5..8 pad to 8 digits. Surrogate pairs start
 			// at 0xD800 in the high half, so their value prints as 8 digits and needs no padding.
-			switch (global::java.lang.String.instancehelper_length(text))
+			switch (global::java.lang.String.instancehelper_length(hex))
 			{
 			case 1:
 			case 5:
-				text = new global::java.lang.StringBuilder().append("_x000").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x000").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 2:
 			case 6:
-				text = new global::java.lang.StringBuilder().append("_x00").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x00").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 3:
 			case 7:
-				text = new global::java.lang.StringBuilder().append("_x0").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x0").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			case 4:
 			case 8:
-				text = new global::java.lang.StringBuilder().append("_x").append(global::java.lang.String.instancehelper_toUpperCase(text, global::java.util.Locale.US))
+				hex = new global::java.lang.StringBuilder().append("_x").append(global::java.lang.String.instancehelper_toUpperCase(hex, global::java.util.Locale.US))
 					.append("_")
 					.toString();
 				break;
 			}
-			return text;
+			return hex;
 		}
 
 		[LineNumberTable(new byte[]
@@ -310,12 +310,12 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isAlphaNum(int i)
 		{
-			int num;
+			int properties;
 			// Property code 7 is what isDigit tests for. Codes 8 and 9 are also treated as
 			// alphanumeric here.
-			num = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, (short)0);
 			int result;
-			if (!isLetter(i) && num != 7 && num != 8 && num != 9)
+			if (!isLetter(i) && properties != 7 && properties != 8 && properties != 9)
 			{
 				result = 0;
 			}
@@ -352,18 +352,18 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isFirstNameChar(int i)
 		{
-			int num;
+			int isNameStart;
 			if (97 <= i && i <= 122)
 			{
-				num = 1;
+				isNameStart = 1;
 			}
 			else if (65 <= i && i <= 90)
 			{
-				num = 1;
+				isNameStart = 1;
 			}
 			else if (i == 95 || i == 58)
 			{
-				num = 1;
+				isNameStart = 1;
 			}
 			else
 			{
@@ -383,16 +383,16 @@ namespace oracle.gss.util
 				case 19:
 					// The property codes are accepted unless the table flags the character as
 					// compatibility, or it lies in 8413..8416 (U+20DD..U+20E0).
-					num = ((!UnicodeProp.isCompatibility(i) && (i < 8413 || i > 8416)) ? 1 : 0);
+					isNameStart = ((!UnicodeProp.isCompatibility(i) && (i < 8413 || i > 8416)) ? 1 : 0);
 					break;
 				default:
 					// These code points are accepted even though their property codes are not in
 					// the list above.
-					num = (((699 <= i && i <= 705) || i == 1369 || i == 1765 || i == 1766) ? 1 : 0);
+					isNameStart = (((699 <= i && i <= 705) || i == 1369 || i == 1765 || i == 1766) ? 1 : 0);
 					break;
 				}
 			}
-			return num != 0;
+			return isNameStart != 0;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -432,18 +432,18 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isNameChar(int i)
 		{
-			int num;
+			int isName;
 			if (97 <= i && i <= 122)
 			{
-				num = 1;
+				isName = 1;
 			}
 			else if (65 <= i && i <= 90)
 			{
-				num = 1;
+				isName = 1;
 			}
 			else if (i == 95 || i == 46 || i == 58 || i == 45)
 			{
-				num = 1;
+				isName = 1;
 			}
 			else
 			{
@@ -467,14 +467,14 @@ namespace oracle.gss.util
 				case 8:
 				case 18:
 				case 19:
-					num = ((!UnicodeProp.isCompatibility(i) && (i < 8413 || i > 8416)) ? 1 : 0);
+					isName = ((!UnicodeProp.isCompatibility(i) && (i < 8413 || i > 8416)) ? 1 : 0);
 					break;
 				default:
-					num = (((699 <= i && i <= 705) || i == 1369 || i == 1765 || i == 1766) ? 1 : 0);
+					isName = (((699 <= i && i <= 705) || i == 1369 || i == 1765 || i == 1766) ? 1 : 0);
 					break;
 				}
 			}
-			return num != 0;
+			return isName != 0;
 		}
 
 		[LineNumberTable(new byte[] {
@@ -544,7 +544,7 @@ namespace oracle.gss.util
 		{
 			int properties;
 			properties = UnicodeProp.getProperties(i, (short)0);
-			int num;
+			int combining;
 			// Compatibility characters are never combining characters, even with property code 4,
 			// 5 or 6.
 			if (!isCompatibility(i))
@@ -554,18 +554,18 @@ namespace oracle.gss.util
 				case 4:
 				case 5:
 				case 6:
-					num = 1;
+					combining = 1;
 					break;
 				default:
-					num = 0;
+					combining = 0;
 					break;
 				}
 			}
 			else
 			{
-				num = 0;
+				combining = 0;
 			}
-			return num != 0;
+			return combining != 0;
 		}
 
 		public virtual bool isExtender(int i)
