@@ -222,8 +222,8 @@ namespace oracle.sql
             }
             else
             {
-                var obj = (object[])((object[])array.m_objArray).Clone();
-                int length = obj.Length;
+                var copy = (object[])((object[])array.m_objArray).Clone();
+                int length = copy.Length;
                 // Count of elements to copy, starting at the one-based index l: with 10 elements,
                 // l = 3 and i = 4 this gives min(10 - 3 + 1, 4) = 4; with i = -1 it gives
                 // everything from l to the end, here 8.
