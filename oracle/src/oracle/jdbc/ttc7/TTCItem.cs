@@ -57,10 +57,10 @@ namespace oracle.jdbc.ttc7
 		})]
 		public override char[] getChars(short s)
 		{
-			int num = (int)s;
+			int charsetForm = (int)s;
 			this.char_value = new char[this.data_size];
 			// s picks the charset like StringToBytes; char_size may be less than the array length.
-			if (num == 2)
+			if (charsetForm == 2)
 			{
 				this.char_size = this.meg.conv.NCHARBytesToJavaChars(this.byte_value, this.data_size, this.char_value);
 			}
@@ -149,8 +149,8 @@ namespace oracle.jdbc.ttc7
 		})]
 		public override void setArrayData(bool b, string str, int i)
 		{
-			bool flag = b;
-			int num = flag ? 1 : 0;
+			bool isNull = b;
+			int num = isNull ? 1 : 0;
 			// Nulls are flagged but a string still sets the bytes; no string stores an empty array
 			// of size 0.
 			this.is_null = (num != 0);
@@ -183,8 +183,8 @@ namespace oracle.jdbc.ttc7
 		})]
 		public override void setArrayData(bool b, byte[] barr)
 		{
-			bool flag = b;
-			int num = flag ? 1 : 0;
+			bool isNull = b;
+			int num = isNull ? 1 : 0;
 			this.is_null = (num != 0);
 			if (barr != null)
 			{
@@ -257,11 +257,11 @@ namespace oracle.jdbc.ttc7
 				this.is_null = true;
 				return;
 			}
-			int[] array = new int[1];
-			this.meg.unmarshalCLR(this, array);
-			this.data_size = array[0];
+			int[] sizeHolder = new int[1];
+			this.meg.unmarshalCLR(this, sizeHolder);
+			this.data_size = sizeHolder[0];
 			// A nonpositive read length means null.
-			this.is_null = (array[0] <= 0);
+			this.is_null = (sizeHolder[0] <= 0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
