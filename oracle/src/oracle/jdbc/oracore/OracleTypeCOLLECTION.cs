@@ -131,10 +131,10 @@ namespace oracle.jdbc.oracore
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override void parseTDSrec(StreamInfo si)
 		{
-			long num = si.readLong();
+			long patchPosition = si.readLong();
 			this.m_maxSize = si.readLong();
 			this.m_userCode = (sbyte)si.readByte();
-			si.addSimplePatch(num, this);
+			si.addSimplePatch(patchPosition, this);
 		}
 
 		// The high bit of the first byte selects the decoder: when it is set, unpickle81 reads the
@@ -299,15 +299,15 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				object obj = connection;
-				Monitor.Enter(obj);
+				object connectionLock = connection;
+				Monitor.Enter(connectionLock);
 				try
 				{
 					result = this._unlinearize(barr, l1, d, l2, i1, i2, m);
 				}
 				finally
 				{
-					Monitor.Exit(obj);
+					Monitor.Exit(connectionLock);
 				}
 			}
 			return result;
@@ -1041,7 +1041,7 @@ namespace oracle.jdbc.oracore
 		{
 			ARRAY array = (ARRAY)d;
 			bool hasDataSeg = array.hasDataSeg();
-			int num = 0;
+			int written = 0;
 			int lengthOffset = pc.offset() + 2;
 			if (hasDataSeg)
 			{
@@ -1050,25 +1050,25 @@ namespace oracle.jdbc.oracore
 				{
 					DBError.check_error(71, null);
 				}
-				num += pc.writeCollImageHeader_pctx(oracleArray.Length);
+				written += pc.writeCollImageHeader_pctx(oracleArray.Length);
 				for (int i = 0; i < oracleArray.Length; i++)
 				{
 					if (oracleArray[i] == null)
 					{
-						num += pc.writeEltNull_pctx();
+						written += pc.writeEltNull_pctx();
 					}
 					else
 					{
-						num += this.m_elemType.pickle81(pc, oracleArray[i]);
+						written += this.m_elemType.pickle81(pc, oracleArray[i]);
 					}
 				}
 			}
 			else
 			{
-				num += pc.writeCollImageHeader_pctx(array.getLocator());
+				written += pc.writeCollImageHeader_pctx(array.getLocator());
 			}
-			pc.patchImageLen_pctx(lengthOffset, num);
-			return num;
+			pc.patchImageLen_pctx(lengthOffset, written);
+			return written;
 		}
 
 		// The fields are read in the same order writeObject writes them: the user code, the max
