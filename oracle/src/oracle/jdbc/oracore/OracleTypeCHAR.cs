@@ -168,30 +168,30 @@ namespace oracle.jdbc.oracore
 			{
 				if (obj is char[][])
 				{
-					char[][] array = (char[][])obj;
+					char[][] charArrays = (char[][])obj;
 					// l is a 1-based start index into the array and i a count, with -1 meaning the
 					// whole array. For example, a length of 10, l = 3 and i = 5 gives min(10 - 3 +
 					// 1, 5) = 5 elements, read from indexes 2 to 6. When i is -1, every element from
 					// l to the end is used.
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)array.Length - l + 1L, (long)i)) : (int)((long)array.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)charArrays.Length - l + 1L, (long)i)) : (int)((long)charArrays.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
-						target[slot] = new global::oracle.sql.CHAR(new string(array[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new string(charArrays[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is bool[])
 				{
 					bool[] booleans = (bool[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)booleans.Length - l + 1L, (long)i)) : (int)((long)booleans.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)booleans.Length - l + 1L, (long)i)) : (int)((long)booleans.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
@@ -204,10 +204,10 @@ namespace oracle.jdbc.oracore
 				else if (obj is short[])
 				{
 					short[] shorts = (short[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)shorts.Length - l + 1L, (long)i)) : (int)((long)shorts.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)shorts.Length - l + 1L, (long)i)) : (int)((long)shorts.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
@@ -220,10 +220,10 @@ namespace oracle.jdbc.oracore
 				else if (obj is int[])
 				{
 					int[] ints = (int[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)ints.Length - l + 1L, (long)i)) : (int)((long)ints.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)ints.Length - l + 1L, (long)i)) : (int)((long)ints.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
@@ -236,10 +236,10 @@ namespace oracle.jdbc.oracore
 				else if (obj is long[])
 				{
 					long[] longs = (long[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)longs.Length - l + 1L, (long)i)) : (int)((long)longs.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)longs.Length - l + 1L, (long)i)) : (int)((long)longs.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
@@ -252,10 +252,10 @@ namespace oracle.jdbc.oracore
 				else if (obj is float[])
 				{
 					float[] floats = (float[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)floats.Length - l + 1L, (long)i)) : (int)((long)floats.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)floats.Length - l + 1L, (long)i)) : (int)((long)floats.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
@@ -268,10 +268,10 @@ namespace oracle.jdbc.oracore
 				else if (obj is double[])
 				{
 					double[] doubles = (double[])obj;
-					int num = (i != -1) ? ((int)java.lang.Math.min((long)doubles.Length - l + 1L, (long)i)) : (int)((long)doubles.Length - l + 1L);
-					result = new global::oracle.sql.Datum[num];
+					int count = (i != -1) ? ((int)java.lang.Math.min((long)doubles.Length - l + 1L, (long)i)) : (int)((long)doubles.Length - l + 1L);
+					result = new global::oracle.sql.Datum[count];
 					int j = 0;
-					while (j < num)
+					while (j < count)
 					{
 						global::oracle.sql.Datum[] target = result;
 						int slot = j;
