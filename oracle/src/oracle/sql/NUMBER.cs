@@ -698,19 +698,19 @@ namespace oracle.sql {
 			}
 			// The value is rendered as text with up to 40 significant digits and then parsed as a
 			// double.
-			string text = null;
+			string numberText = null;
 			try {
 				if (drvType == null) {
-					text = _slnxlib.lnxnuc(barr, DBL_MAX, null);
+					numberText = _slnxlib.lnxnuc(barr, DBL_MAX, null);
 				}
 				else {
-					text = _slnxlib.lnxnuc(barr, DBL_MAX, LANGID);
+					numberText = _slnxlib.lnxnuc(barr, DBL_MAX, LANGID);
 				}
 			}
 			catch (java.lang.Exception) {
 			}
-			double num = java.lang.Double.parseDouble(text);
-			return num;
+			double value = java.lang.Double.parseDouble(numberText);
+			return value;
 		}
 
 		public static float toFloat(byte[] barr) {
@@ -725,14 +725,14 @@ namespace oracle.sql {
 			if (_isInf(barr)) {
 				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
 			}
-			string text;
+			string numberText;
 			if (drvType == null) {
-				text = _slnxlib.lnxnuc(barr, INT_MAX, null);
+				numberText = _slnxlib.lnxnuc(barr, INT_MAX, null);
 			}
 			else {
-				text = _slnxlib.lnxnuc(barr, INT_MAX, LANGID);
+				numberText = _slnxlib.lnxnuc(barr, INT_MAX, LANGID);
 			}
-			double value = java.lang.Double.parseDouble(text);
+			double value = java.lang.Double.parseDouble(numberText);
 			// The first test rejects values above 2^31 + 1 or below -2^31 - 1. The double bands
 			// below reject the values between 2^31 - 1 and 2^31 + 1 (and the mirror range for
 			// negatives) that the first test lets through.
@@ -761,11 +761,11 @@ namespace oracle.sql {
 		}
 
 		public static short toShort(byte[] barr) {
-			long num = toLong(barr);
-			if (num > 32767L || num < -32768L) {
+			long value = toLong(barr);
+			if (value > 32767L || value < -32768L) {
 				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
 			}
-			return unchecked((short)num);
+			return unchecked((short)value);
 		}
 
 		/// <summary>
@@ -1697,8 +1697,8 @@ namespace oracle.sql {
 		/// The array has length i and holds only nulls.
 		/// </summary>
 		public override object makeJdbcArray(int i) {
-			java.math.BigDecimal[] array = new java.math.BigDecimal[i];
-			return array;
+			java.math.BigDecimal[] decimals = new java.math.BigDecimal[i];
+			return decimals;
 		}
 
 		public override bool isConvertibleTo(java.lang.Class c) {
@@ -1856,9 +1856,9 @@ namespace oracle.sql {
 
 		public virtual NUMBER pow(int i)
 		{
-			byte[] array;
-			array = _getLnxLib().lnxpow(this.shareBytes(), i);
-			return new NUMBER(array);
+			byte[] powerBytes;
+			powerBytes = _getLnxLib().lnxpow(this.shareBytes(), i);
+			return new NUMBER(powerBytes);
 		}
 
 		public virtual NUMBER pow(NUMBER number) {
