@@ -58,15 +58,15 @@ namespace oracle.sql
 			// an exception is thrown.
 			if (walker.bytes.Length - walker.next < 4)
 			{
-				string text = "destination too small";
-				throw new SQLException(text);
+				string errorText = "destination too small";
+				throw new SQLException(errorText);
 			}
 			// The first two bytes form the leading code that is checked against the list. The
 			// walker is not advanced until a match is found.
-			int num = walker.bytes[walker.next] << 8 | walker.bytes[walker.next + 1];
+			int leadingCode = walker.bytes[walker.next] << 8 | walker.bytes[walker.next + 1];
 			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (num == (int)this.m_leadingCodes[codeIndex])
+				if (leadingCode == (int)this.m_leadingCodes[codeIndex])
 				{
 					int value = 0;
 					// On a match, all four bytes are consumed and packed with the first byte
@@ -74,13 +74,13 @@ namespace oracle.sql
 					for (int byteIndex = 0; byteIndex < 4; byteIndex++)
 					{
 						int shifted = value << 8;
-						byte[] array = walker.bytes;
+						byte[] bytes = walker.bytes;
 						CharacterWalker characterWalker = walker;
 						int position = characterWalker.next;
 						CharacterWalker current = characterWalker;
 						int readAt = position;
 						current.next = position + 1;
-						value = (int)((uint)shifted | (uint)array[readAt]);
+						value = (int)((uint)shifted | (uint)bytes[readAt]);
 					}
 					return value;
 				}
@@ -103,29 +103,29 @@ namespace oracle.sql
 			// The upper 16 bits of ch must be a known leading code. For example, a code L with low
 			// half 0x1234 is written as L's two bytes, then 0x12, 0x34. The upper 16 bits are taken
 			// unsigned, so a leading code with the high bit set can match.
-			int num = ch >> 16 & 0xFFFF;
+			int leadingCode = ch >> 16 & 0xFFFF;
 			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (num == (int)this.m_leadingCodes[codeIndex])
+				if (leadingCode == (int)this.m_leadingCodes[codeIndex])
 				{
 					// Space for all four bytes is reserved before anything is written, so a
 					// rejected character leaves the buffer untouched.
 					CharacterSet.need(buffer, 4);
 					for (int byteIndex = 3; byteIndex >= 0; byteIndex--)
 					{
-						byte[] array = buffer.bytes;
+						byte[] bytes = buffer.bytes;
 						CharacterBuffer characterBuffer = buffer;
 						int position = characterBuffer.next;
 						CharacterBuffer current = characterBuffer;
 						int writeAt = position;
 						current.next = position + 1;
-						array[writeAt] = (byte)(ch >> 8 * byteIndex & 255);
+						bytes[writeAt] = (byte)(ch >> 8 * byteIndex & 255);
 					}
 					return;
 				}
 			}
-			string text = "Leading code invalid";
-			throw new SQLException(text);
+			string message = "Leading code invalid";
+			throw new SQLException(message);
 		}
 
 		[HideFromJavaAttribute]
