@@ -27,15 +27,15 @@ namespace oracle.net.ns
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] getServices(string s)
 		{
-			string text = this.removeParenths(s);
-			java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(text, ",");
-			int num = stringTokenizer.countTokens();
-			string[] array = new string[num];
-			for (int i = 0; i < num; i++)
+			string serviceList = this.removeParenths(s);
+			java.util.StringTokenizer stringTokenizer = new java.util.StringTokenizer(serviceList, ",");
+			int count = stringTokenizer.countTokens();
+			string[] services = new string[count];
+			for (int i = 0; i < count; i++)
 			{
-				array[i] = java.lang.String.instancehelper_trim(stringTokenizer.nextToken());
+				services[i] = java.lang.String.instancehelper_trim(stringTokenizer.nextToken());
 			}
-			return array;
+			return services;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,12 +43,12 @@ namespace oracle.net.ns
 		{
 			// 40 and 41 are the characters '(' and ')'. If either is absent, the text runs from
 			// the start or to the end of the string.
-			int num = java.lang.String.instancehelper_indexOf(s, 40);
-			int start = (num != -1) ? (num + 1) : 0;
+			int openIndex = java.lang.String.instancehelper_indexOf(s, 40);
+			int start = (openIndex != -1) ? (openIndex + 1) : 0;
 			int closeIndex = java.lang.String.instancehelper_lastIndexOf(s, 41);
 			int end = (closeIndex != -1) ? closeIndex : java.lang.String.instancehelper_length(s);
-			string text = java.lang.String.instancehelper_substring(s, start, end);
-			return java.lang.String.instancehelper_trim(text);
+			string inner = java.lang.String.instancehelper_substring(s, start, end);
+			return java.lang.String.instancehelper_trim(inner);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -167,11 +167,11 @@ namespace oracle.net.ns
 			this.list(java.lang.System.@out);
 			java.util.Enumeration enumeration = this.propertyNames();
 			java.lang.System.@out.println(new java.lang.StringBuffer("Enumeration has elements ? ").append(enumeration.hasMoreElements()).toString());
-			for (int num = 0; enumeration.hasMoreElements(); num++)
+			for (int index = 0; enumeration.hasMoreElements(); index++)
 			{
-				string text = (string)enumeration.nextElement();
-				java.lang.System.@out.println(new java.lang.StringBuffer("Key ").append(num).append(" = ").append(text).toString());
-				java.lang.System.@out.println(new java.lang.StringBuffer("Value = ").append(this.getProperty(text)).toString());
+				string key = (string)enumeration.nextElement();
+				java.lang.System.@out.println(new java.lang.StringBuffer("Key ").append(index).append(" = ").append(key).toString());
+				java.lang.System.@out.println(new java.lang.StringBuffer("Value = ").append(this.getProperty(key)).toString());
 			}
 			java.lang.System.@out.println(" ----------------------------------------");
 		}
