@@ -70,31 +70,31 @@ namespace oracle.jdbc.ttc7 {
         /// defines, and for 1 it is the rows read into binds.
         /// </summary>
         public virtual int getNumRows() {
-            int num = 0;
+            int rows = 0;
             if (this.streamingOn)
-                num = -2;
+                rows = -2;
             else {
                 switch (this.type) {
                     case 2:
                     case 3:
-                        num = this.rowsProcessed;
+                        rows = this.rowsProcessed;
                         break;
                     case 0:
-                        num = this.defines.unmarshaledRows;
+                        rows = this.defines.unmarshaledRows;
                         break;
                     case 1:
-                        num = this.binds.unmarshaledRows;
+                        rows = this.binds.unmarshaledRows;
                         break;
                 }
             }
-            return num;
+            return rows;
         }
 
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(byte b1, byte b2, int i, byte[] barr, TTCDataSet ttcds1, TTCDataSet ttcds2)
         {
-            int num = (int)((sbyte)b2);
+            int statementType = (int)((sbyte)b2);
             int operation = (int)((sbyte)b1);
             this.rowsProcessed = 0;
             this.streamingOn = false;
@@ -115,9 +115,9 @@ namespace oracle.jdbc.ttc7 {
             }
             this.binds = ttcds1;
             this.defines = ttcds2;
-            this.type = (byte)num;
+            this.type = (byte)statementType;
             // setOptions reads this.type, so the type must be stored before this call.
-            this.options = this.setOptions((byte)operation, (byte)num, ttcds1, ttcds2);
+            this.options = this.setOptions((byte)operation, (byte)statementType, ttcds1, ttcds2);
 
             if ((int)this.type == 1)
             {
@@ -177,13 +177,13 @@ namespace oracle.jdbc.ttc7 {
             this.meg.marshalO2U(this.outVecRetO2U);
 
             // A column count of 0 sends a null pointer. The count itself is still sent.
-            int num = this.defines.numberOfColumns();
-            if (num > 0)
+            int defineCount = this.defines.numberOfColumns();
+            if (defineCount > 0)
                 this.meg.marshalPTR();
             else
                 this.meg.marshalNULLPTR();
             
-            this.meg.marshalSWORD(num);
+            this.meg.marshalSWORD(defineCount);
             int bindCount = this.binds.numberOfColumns();
             if (bindCount > 0)
                 this.meg.marshalPTR();
@@ -199,7 +199,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         public virtual void receive() {
-            int num = 0;
+            int outVectorSeen = 0;
             int rowHeaderSeen = 0;
             int ioVectorSeen = 0;
             this.rowsProcessed = 0;
@@ -260,7 +260,7 @@ namespace oracle.jdbc.ttc7 {
                     case 8: {
                             // The out vector may appear only once per reply. A second one raises
                             // error 401.
-                            if (num != 0)
+                            if (outVectorSeen != 0)
                                 DBError.check_error((int)401);
                             this.outVecRet = this.meg.unmarshalUB2();
                             
@@ -273,7 +273,7 @@ namespace oracle.jdbc.ttc7 {
                                 if (i < this.outVector.Length)
                                     this.outVector[i] = value;
                             }
-                            num = 1;
+                            outVectorSeen = 1;
                             continue;
                         }
                     default:
@@ -286,13 +286,13 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         private long setOptions(byte b, byte b2, TTCDataSet ttcdataset, TTCDataSet ttcdataset2)
         {
-            int num = (int)((sbyte)b);
+            int operation = (int)((sbyte)b);
             int statementType = (int)((sbyte)b2);
             long optionBits = 0L;
             // The values follow the constants: 32800 is NOPLSQL|EXECUTE, 32864 is
             // NOPLSQL|FETCH|EXECUTE, 1064 is SNDIOV|BIND|EXECUTE and 32832 is NOPLSQL|FETCH. Case
             // 4 also adds PARSE before the type is applied.
-            switch (num) {
+            switch (operation) {
                 case 1:
                     optionBits |= 1;
                     break;
@@ -302,7 +302,7 @@ namespace oracle.jdbc.ttc7 {
                     break;
                 case 3:
                 case 4:
-                    if (num == 4)
+                    if (operation == 4)
                         optionBits = 1L;
                     switch (statementType) {
                         case 0:
@@ -346,23 +346,23 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         private int getItemsValueLength(DBData[] adbdata, int i)
         {
-            int num = 0;
+            int totalLength = 0;
             // A null array or a count below 1 gives 0. Otherwise each item adds its data_size plus
             // one, and each entry adds one more. For example, one entry with two items of sizes 3
             // and 4 gives 3+1+4+1+1 = 10.
             if (adbdata == null || i < 1)
-                return num;
+                return totalLength;
             
             for (int j = 0; j < adbdata.Length; j++)
             {
                 for (int k = 0; k < i; k++)
                 {
-                    num += adbdata[j].getItem(k).data_size;
-                    num++;
+                    totalLength += adbdata[j].getItem(k).data_size;
+                    totalLength++;
                 }
-                num++;
+                totalLength++;
             }
-            return num;
+            return totalLength;
         }
     }
 }
