@@ -109,11 +109,11 @@ namespace oracle.sql
 				// the numeric parsers see this hex text instead.
 				java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
 				stringBuffer.append("0x");
-				byte[] array = shareBytes();
-				for (int num = 0; num < array.Length; num++)
+				byte[] bytes = shareBytes();
+				for (int i = 0; i < bytes.Length; i++)
 				{
-					stringBuffer.append((char)(sbyte)oracle.jdbc.util.RepConversion.nibbleToHex((byte)(sbyte)(array[num] >> 4 & 15)));
-					stringBuffer.append((char)(sbyte)oracle.jdbc.util.RepConversion.nibbleToHex((byte)(sbyte)(array[num] & 15)));
+					stringBuffer.append((char)(sbyte)oracle.jdbc.util.RepConversion.nibbleToHex((byte)(sbyte)(bytes[i] >> 4 & 15)));
+					stringBuffer.append((char)(sbyte)oracle.jdbc.util.RepConversion.nibbleToHex((byte)(sbyte)(bytes[i] & 15)));
 				}
 				result = stringBuffer.toString();
 			}
@@ -145,9 +145,9 @@ namespace oracle.sql
 		{
 			// Copies i2 bytes starting at barr[i1] into a new array, so this value does not share
 			// barr. A slice that runs past the end of barr fails in the copy.
-			byte[] array = new byte[i2];
-			IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((System.Array)barr, i1, (System.Array)array, 0, i2);
-			setValue(array, cs);
+			byte[] copy = new byte[i2];
+			IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((System.Array)barr, i1, (System.Array)copy, 0, i2);
+			setValue(copy, cs);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -217,14 +217,14 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override byte byteValue()
 		{
-			long num = longValue();
+			long value = longValue();
 			// The range is checked before narrowing. The cast then yields the two's-complement bit
 			// pattern, so "-1" returns the byte 255.
-			if (num > 127L | num < -128L)
+			if (value > 127L | value < -128L)
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(26);
 			}
-			int narrowed = (sbyte)(int)num;
+			int narrowed = (sbyte)(int)value;
 			return (byte) narrowed;
 		}
 
@@ -308,13 +308,13 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override int intValue()
 		{
-			long num = longValue();
+			long value = longValue();
 			// The range is checked so the int cast never silently truncates.
-			if (num > 2147483647L | num < -2147483648L)
+			if (value > 2147483647L | value < -2147483648L)
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(26);
 			}
-			int result = (int)num;
+			int result = (int)value;
 			return result;
 		}
 
