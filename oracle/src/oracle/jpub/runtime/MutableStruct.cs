@@ -69,8 +69,8 @@ namespace oracle.jpub.runtime
 			Datum result = getLazyDatums()[index];
 			if (result == null)
 			{
-				object obj = getLazyAttributes()[index];
-				result = Util.convertToOracle(obj, connection);
+				object attribute = getLazyAttributes()[index];
+				result = Util.convertToOracle(attribute, connection);
 				datums[index] = result;
 			}
 			return result;
@@ -82,9 +82,9 @@ namespace oracle.jpub.runtime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal virtual Datum[] getDatumAttributes(java.sql.Connection connection)
 		{
-			for (int num = 0; num < length; num++)
+			for (int index = 0; index < length; index++)
 			{
-				getDatumAttribute(num, connection);
+				getDatumAttribute(index, connection);
 			}
 			return (Datum[])datums.Clone();
 		}
@@ -113,11 +113,11 @@ namespace oracle.jpub.runtime
 					pickledCorrect = true;
 					if (attributes != null)
 					{
-						for (int num = 0; num < length; num++)
+						for (int index = 0; index < length; index++)
 						{
-							if (attributes[num] != null)
+							if (attributes[index] != null)
 							{
-								datums[num] = null;
+								datums[index] = null;
 								pickledCorrect = false;
 							}
 						}
@@ -272,9 +272,9 @@ namespace oracle.jpub.runtime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual object[] getAttributes()
 		{
-			for (int num = 0; num < length; num++)
+			for (int index = 0; index < length; index++)
 			{
-				getAttribute(num);
+				getAttribute(index);
 			}
 			// Returns the internal array itself, not a copy.
 			return attributes;
@@ -283,12 +283,12 @@ namespace oracle.jpub.runtime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual object[] getOracleAttributes()
 		{
-			object[] array = new object[length];
-			for (int num = 0; num < length; num++)
+			object[] oracleAttributes = new object[length];
+			for (int index = 0; index < length; index++)
 			{
-				array[num] = getOracleAttribute(num);
+				oracleAttributes[index] = getOracleAttribute(index);
 			}
-			return array;
+			return oracleAttributes;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
