@@ -75,12 +75,12 @@ namespace oracle.jdbc.xa
 				for (int i = 0; i < nsites; i++)
 				{
 					String str = (String)dbLinks.elementAt(i);
-					int num = ((Integer)xids.elementAt(i * 3)).intValue();
+					int formatId = ((Integer)xids.elementAt(i * 3)).intValue();
 					byte[] data = (byte[])xids.elementAt(i * 3 + 1);
 					byte[] data2 = (byte[])xids.elementAt(i * 3 + 2);
 					if (i == 0)
 					{
-						dataOutputStream.writeInt(num);
+						dataOutputStream.writeInt(formatId);
 						dataOutputStream.writeInt(data.Length);
 						dataOutputStream.write(data, 0, data.Length);
 					}
@@ -171,21 +171,21 @@ namespace oracle.jdbc.xa
 				nsites = dataInputStream.readInt();
 				// The order of reads must mirror toByteArrayOS: action, nsites, format id, gtrid
 				// length and bytes, then per site bqual length and bytes plus a UTF link name.
-				int num = dataInputStream.readInt();
+				int formatId = dataInputStream.readInt();
 				int gtridLength = dataInputStream.readInt();
-				byte[] array = new byte[gtridLength];
+				byte[] gtrid = new byte[gtridLength];
 				// read may return fewer bytes than requested, and the count is ignored. A short
 				// input leaves the rest of the array zero-filled.
-				dataInputStream.read(array, 0, gtridLength);
+				dataInputStream.read(gtrid, 0, gtridLength);
 				for (int i = 0; i < nsites; i++)
 				{
 					int bqualLength = dataInputStream.readInt();
 					byte[] entry = new byte[bqualLength];
 					dataInputStream.read(entry, 0, bqualLength);
-					xids.addElement(new Integer(num));
+					xids.addElement(new Integer(formatId));
 					// Every site gets the same gtrid array instance, so changing it through one
 					// site changes all of them.
-					xids.addElement(array);
+					xids.addElement(gtrid);
 					xids.addElement(entry);
 					String entry2 = dataInputStream.readUTF();
 					dbLinks.addElement(entry2);
@@ -239,11 +239,11 @@ namespace oracle.jdbc.xa
 			for (int i = 0; i < nsites; i++)
 			{
 				String str = (String)dbLinks.elementAt(i);
-				int num = ((Integer)xids.elementAt(i * 3)).intValue();
+				int formatId = ((Integer)xids.elementAt(i * 3)).intValue();
 				byte[] barr = (byte[])xids.elementAt(i * 3 + 1);
 				byte[] barr2 = (byte[])xids.elementAt(i * 3 + 2);
 				OracleLog.print(this, 256, 16, 64, new StringBuffer("  fmtid  [").append(i).append("] = ").append(
-					num).toString());
+					formatId).toString());
 				OracleLog.print(this, 256, 16, 64, new StringBuffer("  gtrid  [").append(i).append("] = ").toString());
 				printByteArray(barr);
 				OracleLog.print(this, 256, 16, 64, new StringBuffer("  bqual  [").append(i).append("] = ").toString());
