@@ -43,13 +43,13 @@ namespace oracle.sql.converter
 		{
 			// i1 is the read offset and i2 the bytes left, so a count of zero or less returns an
 			// empty string.
-			string text = global::java.lang.String.newhelper();
+			string result = global::java.lang.String.newhelper();
 			while (i2 > 0)
 			{
-				int num = (int)barr[i1];
+				int leadByte = (int)barr[i1];
 				int charLength = 1;
 				int rowOffset = 0;
-				if (num > 127)
+				if (leadByte > 127)
 				{
 					if (i2 < 2)
 					{
@@ -58,11 +58,11 @@ namespace oracle.sql.converter
 					}
 					// The row is the lead byte and the column the next byte, e.g. A4 40 gives row
 					// 0xA4, column 0x40.
-					num = (num << 8 | (int)barr[i1 + 1]);
+					leadByte = (leadByte << 8 | (int)barr[i1 + 1]);
 					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
-						if (num == m_ucsCharLeadingCode[i3][0])
+						if (leadByte == m_ucsCharLeadingCode[i3][0])
 						{
 							if (i2 < 4)
 							{
@@ -72,14 +72,14 @@ namespace oracle.sql.converter
 							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
 							// Only bytes 3 and 4 are kept in the low 16 bits. The matched prefix
 							// adds only rowOffset, a row offset.
-							num = (int)((num << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
+							leadByte = (int)((leadByte << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
 							charLength = 4;
 							break;
 						}
 					}
 				}
-				int level1Index = (num >> 8 & 255) + rowOffset;
-				int lowByte = num & 255;
+				int level1Index = (leadByte >> 8 & 255) + rowOffset;
+				int lowByte = leadByte & 255;
 				int unicode;
 				// A level-one entry of 65535 means no row, and -1 in level two means unmapped.
 				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
@@ -95,17 +95,17 @@ namespace oracle.sql.converter
 				// first.
 				if ((unicode & 4294967295L) > 65535L)
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode >> 16)).toString();
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode & 65535)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode >> 16)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)unicode).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)unicode).toString();
 				}
 				i2 -= charLength;
 				i1 += charLength;
 			}
-			return text;
+			return result;
 		}
 
 		[LineNumberTable(new byte[]
@@ -121,13 +121,13 @@ namespace oracle.sql.converter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override string toUnicodeStringWithReplacement(byte[] barr, int i1, int i2)
 		{
-			string text = global::java.lang.String.newhelper();
+			string result = global::java.lang.String.newhelper();
 			while (i2 > 0)
 			{
-				int num = (int)barr[i1];
+				int leadByte = (int)barr[i1];
 				int charLength = 1;
 				int rowOffset = 0;
-				if (num > 127)
+				if (leadByte > 127)
 				{
 					if (i2 < 2)
 					{
@@ -135,25 +135,25 @@ namespace oracle.sql.converter
 						// returned.
 						break;
 					}
-					num = (num << 8 | (int)barr[i1 + 1]);
+					leadByte = (leadByte << 8 | (int)barr[i1 + 1]);
 					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
-						if (num == m_ucsCharLeadingCode[i3][0])
+						if (leadByte == m_ucsCharLeadingCode[i3][0])
 						{
 							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
 							if (i2 < 4)
 							{
-								return text;
+								return result;
 							}
-							num = (int)((num << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
+							leadByte = (int)((leadByte << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
 							charLength = 4;
 							break;
 						}
 					}
 				}
-				int level1Index = (num >> 8 & 255) + rowOffset;
-				int lowByte = num & 255;
+				int level1Index = (leadByte >> 8 & 255) + rowOffset;
+				int lowByte = leadByte & 255;
 				int unicode;
 				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
 				{
@@ -165,17 +165,17 @@ namespace oracle.sql.converter
 				}
 				if ((unicode & 4294967295L) > 65535L)
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode >> 16)).toString();
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(unicode & 65535)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode >> 16)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					text = new StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)unicode).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)unicode).toString();
 				}
 				i2 -= charLength;
 				i1 += charLength;
 			}
-			return text;
+			return result;
 		}
 
 		[HideFromJava]
