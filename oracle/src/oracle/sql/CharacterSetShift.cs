@@ -66,8 +66,8 @@ namespace oracle.sql
 				}
 				else
 				{
-					string text = "destination too small";
-					throw new SQLException(text);
+					string message = "destination too small";
+					throw new SQLException(message);
 				}
 			}
 			return i;
@@ -87,7 +87,7 @@ namespace oracle.sql
 		internal override void encode(CharacterBuffer buffer, int ch)
 		{
 			int next = buffer.next;
-			int num = 1;
+			int shiftedIn = 1;
 			// Scans backwards through what has already been written to find the current mode. The
 			// most recent 15 means single-byte mode, and the most recent 14 means double-byte
 			// mode.
@@ -96,12 +96,12 @@ namespace oracle.sql
 				if (buffer.bytes[next] == 15)
 				{
 					// When no shift byte is found the stream is taken to be in single-byte mode.
-					num = 1;
+					shiftedIn = 1;
 					break;
 				}
 				if (buffer.bytes[next] == 14)
 				{
-					num = 0;
+					shiftedIn = 0;
 					break;
 				}
 			}
@@ -116,21 +116,21 @@ namespace oracle.sql
 			// rejected before anything is written.
 			if (byteCount > 2)
 			{
-				string text = "Character invalid, too many bytes";
-				throw new SQLException(text);
+				string message = "Character invalid, too many bytes";
+				throw new SQLException(message);
 			}
 			int needsShiftIn = 0;
 			int needsShiftOut = 0;
 			// A single-byte character written while in double-byte mode needs a leading 15, which
 			// also adds one to the reserved length.
-			if (byteCount == 1 && num == 0)
+			if (byteCount == 1 && shiftedIn == 0)
 			{
 				needsShiftIn = 1;
 				byteCount = (short)(byteCount + 1);
 			}
 			// A double-byte character written while in single-byte mode needs a leading 14 first.
 			// For example, 0x4142 becomes 14, 0x41, 0x42.
-			if (byteCount == 2 && num != 0)
+			if (byteCount == 2 && shiftedIn != 0)
 			{
 				needsShiftOut = 1;
 				byteCount = (short)(byteCount + 1);
@@ -140,13 +140,13 @@ namespace oracle.sql
 			CharacterSet.need(buffer, byteCount);
 			if (needsShiftIn != 0)
 			{
-				byte[] array = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
 				int writeAt = position;
 				current.next = position + 1;
-				array[writeAt] = 15;
+				bytes[writeAt] = 15;
 			}
 			if (needsShiftOut != 0)
 			{
