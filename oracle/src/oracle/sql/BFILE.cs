@@ -277,19 +277,19 @@ namespace oracle.sql
 			{
 				return new byte[0];
 			}
-			byte[] array = new byte[i];
+			byte[] buffer = new byte[i];
 			// The read may return fewer bytes than asked for. For example, asking for 100 bytes at
 			// position 1 of a 40-byte file gives 40, and the result is trimmed to 40.
-			long num = getBytes(l, i, array);
-			if (num > 0L)
+			long bytesRead = getBytes(l, i, buffer);
+			if (bytesRead > 0L)
 			{
 				// When the full count arrives, the buffer is returned as is with no copy.
-				if (num == i)
+				if (bytesRead == i)
 				{
-					return array;
+					return buffer;
 				}
-				byte[] trimmed = new byte[(int)num];
-				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)array, 0, (global::System.Array)trimmed, 0, (int)num);
+				byte[] trimmed = new byte[(int)bytesRead];
+				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)buffer, 0, (global::System.Array)trimmed, 0, (int)bytesRead);
 				return trimmed;
 			}
 			// Zero or negative counts, such as reading past the end or an empty file, give an
