@@ -227,11 +227,11 @@ namespace oracle.jpub.runtime{
             if ((this.datums == null)) {
                 return null;
             }
-            global::oracle.sql.Datum[] array = new global::oracle.sql.Datum[this.arrayLength];
+            global::oracle.sql.Datum[] result = new global::oracle.sql.Datum[this.arrayLength];
             for (int n = 0; (n < this.arrayLength); n++) {
-                array[n] = this.getDatumElement(n, conn);
+                result[n] = this.getDatumElement(n, conn);
             }
-            return array;
+            return result;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -242,8 +242,8 @@ namespace oracle.jpub.runtime{
             // back so the conversion runs once per change.
             global::oracle.sql.Datum datum = this.getLazyOracleArray()[((int)(index))];
             if ((datum == null)) {
-                object obj = this.getLazyArray()[((int)(index))];
-                datum = global::oracle.jpub.runtime.Util.convertToOracle(obj, conn);
+                object element = this.getLazyArray()[((int)(index))];
+                datum = global::oracle.jpub.runtime.Util.convertToOracle(element, conn);
                 this.datums[((int)(index))] = datum;
             }
             return datum;
@@ -391,28 +391,28 @@ namespace oracle.jpub.runtime{
             // and skip conversion. A mutable result could be changed in place by the caller, so
             // its datum is dropped and pickledCorrect cleared; toDatum then rebuilds the datum
             // from the object instead of reusing a stale copy.
-            object obj = this.getLazyArray()[((int)(l))];
-            if ((obj == null)) {
+            object element = this.getLazyArray()[((int)(l))];
+            if ((element == null)) {
                 // When old_factory is set it takes precedence, and conversion goes through it
                 // rather than through factory.
                 if ((this.old_factory == null)) {
                     oracle.sql.Datum datum = this.getLazyOracleArray()[((int)(l))];
-                    obj = oracle.jpub.runtime.Util.convertToObject(datum, this.sqlType, this.factory);
-                    this.elements[((int)(l))] = obj;
+                    element = oracle.jpub.runtime.Util.convertToObject(datum, this.sqlType, this.factory);
+                    this.elements[((int)(l))] = element;
                     if (oracle.jpub.runtime.Util.isMutable(datum, this.factory)) {
                         this.resetOracleElement(l);
                     }
                 }
                 else {
                     oracle.sql.Datum datum = this.getLazyOracleArray()[((int)(l))];
-                    obj = oracle.jpub.runtime.Util.convertToObject(datum, this.sqlType, this.old_factory);
-                    this.elements[((int)(l))] = obj;
+                    element = oracle.jpub.runtime.Util.convertToObject(datum, this.sqlType, this.old_factory);
+                    this.elements[((int)(l))] = element;
                     if (oracle.jpub.runtime.Util.isMutable(datum, this.old_factory)) {
                         this.resetOracleElement(l);
                     }
                 }
             }
-            return obj;
+            return element;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
