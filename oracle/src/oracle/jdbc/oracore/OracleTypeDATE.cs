@@ -128,7 +128,7 @@ namespace oracle.jdbc.oracore
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override oracle.sql.Datum[] toDatumArray(object obj, oracle.jdbc.@internal.OracleConnection oc, long l, int i)
         {
-            oracle.sql.Datum[] array = null;
+            oracle.sql.Datum[] datums = null;
             if (obj != null)
             {
                     if (obj is char[][])
@@ -136,13 +136,13 @@ namespace oracle.jdbc.oracore
                         char[][] elements = (char[][])obj;
                         // l is a 1-based start index; i of -1 takes the rest of the array from l,
                         // otherwise at most i items, e.g. 10 items, l=3, i=5 gives 5.
-                        int num = (int)((i != -1) ? global::System.Math.Min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
-                        array = new oracle.sql.Datum[num];
-                        for (int j = 0; j < num; j++)
+                        int count = (int)((i != -1) ? global::System.Math.Min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
+                        datums = new oracle.sql.Datum[count];
+                        for (int j = 0; j < count; j++)
                         {
                             // Each char array becomes a String and is converted like a single
                             // value.
-                            array[j] = toDatum (java.lang.String.newhelper(elements[(int)(l + (long)j - 1L)]), oc);
+                            datums[j] = toDatum (java.lang.String.newhelper(elements[(int)(l + (long)j - 1L)]), oc);
                         }
                     }
                     else {
@@ -154,8 +154,8 @@ namespace oracle.jdbc.oracore
                         DBError.check_error(59, obj);
                     }
             }else
-                array = null;
-            return array;
+                datums = null;
+            return datums;
         }
 
         [LineNumberTable(new byte[]
