@@ -203,8 +203,8 @@ namespace oracle.jdbc.oracore
                 uc.skip_bytes(8);
                 return null;
             }
-            byte[] array = uc.image();
-            int num = uc.absolute_offset();
+            byte[] image = uc.image();
+            int offset = uc.absolute_offset();
             // Builds the 7-byte stored date from the 8-byte old layout; the source record is
             // always 8 bytes long, as each skip shows.
             byte[] dateBytes = new byte[7];
@@ -213,11 +213,11 @@ namespace oracle.jdbc.oracore
             {
                 // The first two bytes hold the year as a 16-bit value in the record's byte order,
                 // e.g. 2024 stored big-endian as 0x07 0xE8.
-                year = (int)array[num] * 256 + (int)array[num + 1];
+                year = (int)image[offset] * 256 + (int)image[offset + 1];
             }
             else
             {
-                year = (int)array[num + 1] * 256 + (int)array[num];
+                year = (int)image[offset + 1] * 256 + (int)image[offset];
             }
             if (year < 0)
             {
@@ -232,13 +232,13 @@ namespace oracle.jdbc.oracore
                 dateBytes[0] = (byte)(year / 100 + 100);
                 dateBytes[1] = (byte)(year % 100 + 100);
             }
-            dateBytes[2] = (byte)array[num + 2];
-            dateBytes[3] = (byte)array[num + 3];
+            dateBytes[2] = (byte)image[offset + 2];
+            dateBytes[3] = (byte)image[offset + 3];
             // Hour, minute and second are stored with 1 added, so midnight becomes 1,1,1; month
             // and day are copied unchanged.
-            dateBytes[4] = (byte)(array[num + 4] + 1);
-            dateBytes[5] = (byte)(array[num + 5] + 1);
-            dateBytes[6] = (byte)(array[num + 6] + 1);
+            dateBytes[4] = (byte)(image[offset + 4] + 1);
+            dateBytes[5] = (byte)(image[offset + 5] + 1);
+            dateBytes[6] = (byte)(image[offset + 6] + 1);
             uc.skip_bytes(8);
             return toObject(dateBytes, i2, m);
         }
