@@ -280,9 +280,9 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			DBError.throwSqlException(12, "sqlType=" + i2);
 			break;
 		}
-		int num = i1 - 1;
+		int index = i1 - 1;
 		int internalInt = get_internal_type(i2);
-		checkBindTypes(false, num, internalInt);
+		checkBindTypes(false, index, internalInt);
 		resetBatch();
 		// The buffer size starts at max_field_size and is only ever raised by the requested
 		// length, never lowered below it. A length of -1 means no length was given and keeps the
@@ -298,7 +298,7 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			{
 				maxFieldSize = i4;
 			}
-			binds_out.setType(num, 1, i2, maxFieldSize, binds_out.getFormOfUse(num));
+			binds_out.setType(index, 1, i2, maxFieldSize, binds_out.getFormOfUse(index));
 			break;
 		// Internal types 24 and 23 are both stored as 23.
 		case 24:
@@ -307,7 +307,7 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			{
 				maxFieldSize = i4;
 			}
-			binds_out.setType(num, 23, i2, maxFieldSize, binds_out.getFormOfUse(num));
+			binds_out.setType(index, 23, i2, maxFieldSize, binds_out.getFormOfUse(index));
 			break;
 		case 96:
 		case 1:
@@ -316,16 +316,16 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			{
 				maxFieldSize = i4;
 			}
-			binds_out.setType(num, 1, i2, maxFieldSize, binds_out.getFormOfUse(num));
+			binds_out.setType(index, 1, i2, maxFieldSize, binds_out.getFormOfUse(index));
 			break;
 		// Buffer size 0 is passed because this type carries no inline data. has_ref_cursors is set
 		// here, and nowhere else in this class.
 		case 102:
-			binds_out.setType(num, 102, i2, 0, binds_out.getFormOfUse(num));
+			binds_out.setType(index, 102, i2, 0, binds_out.getFormOfUse(index));
 			has_ref_cursors = true;
 			break;
 		default:
-			binds_out.setType(num, internalInt, i2, maxFieldSize, binds_out.getFormOfUse(num));
+			binds_out.setType(index, internalInt, i2, maxFieldSize, binds_out.getFormOfUse(index));
 			break;
 		}
 	}
@@ -399,24 +399,24 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 		// the tail from that offset on is copied. For example, 120 bytes with an offset of 20 give
 		// a 100-byte image.
 		int anyDataEmbDataPos = connection.db_access.getAnyDataEmbDataPos(dbstmt, currentRank, index);
-		int num = bytesItem.Length - anyDataEmbDataPos;
-		byte[] array = new byte[num];
-		ByteCodeHelper.arraycopy_primitive_1(bytesItem, anyDataEmbDataPos, array, 0, num);
+		int dataLength = bytesItem.Length - anyDataEmbDataPos;
+		byte[] data = new byte[dataLength];
+		ByteCodeHelper.arraycopy_primitive_1(bytesItem, anyDataEmbDataPos, data, 0, dataLength);
 		// The embedded type code selects the datum class. The image is bound to this connection so
 		// that toJdbc can resolve its descriptor.
 		switch (anyDataEmbTypeDesc.getTypeCode())
 		{
 		case 2002:
-			datumWithConnection = new oracle.sql.STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, array, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
 			break;
 		case 2003:
-			datumWithConnection = new ARRAY((oracle.sql.ArrayDescriptor)anyDataEmbTypeDesc, array, (global::java.sql.Connection)connection);
+			datumWithConnection = new ARRAY((oracle.sql.ArrayDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
 			break;
 		case 2007:
-			datumWithConnection = new oracle.sql.OPAQUE((oracle.sql.OpaqueDescriptor)anyDataEmbTypeDesc, array, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.OPAQUE((oracle.sql.OpaqueDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
 			break;
 		case 2008:
-			datumWithConnection = new oracle.sql.JAVA_STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, array, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.JAVA_STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
 			break;
 		default:
 			DBError.throwSqlException(4);
@@ -763,16 +763,16 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 		string name = c.getName();
 		if (name.Equals("byte"))
 		{
-			byte[] array = new byte[oraclePlsqlIndexTable.Length];
+			byte[] bytes = new byte[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				byte[] target = array;
+				byte[] target = bytes;
 				// Each element is narrowed to the target width, so an out-of-range value wraps
 				// instead of failing. For example, 300 read as a byte becomes 44.
 				byte b = (byte)((oraclePlsqlIndexTable[j] != null) ? ((sbyte)oraclePlsqlIndexTable[j].byteValue()) : 0);
 				target[j] = b;
 			}
-			return array;
+			return bytes;
 		}
 		if (name.Equals("char"))
 		{
