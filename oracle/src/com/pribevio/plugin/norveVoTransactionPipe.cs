@@ -31,10 +31,10 @@ namespace com.pribevio.plugin
 			// Locking on the class object makes every sendMessage call run one at a time across
 			// all instances, so a slow gateway reply holds up every other request in the process.
 			Class @class = ikvm.@internal.ClassLiteral<norveVoTransactionPipe>.Value;
-			object obj = @class;
-			lock (obj)
+			object classLock = @class;
+			lock (classLock)
 			{
-				string text = "";
+				string reply = "";
 				// The check is a plain substring match anywhere in the address, not only in the
 				// scheme, so an http address that contains "https" later on also sets the handler
 				// property.
@@ -81,7 +81,7 @@ namespace com.pribevio.plugin
 						// empty string.
 						if (String.instancehelper_equals(actionType, "host"))
 						{
-							text = bufferedReader.readLine();
+							reply = bufferedReader.readLine();
 						}
 						else
 						{
@@ -93,10 +93,10 @@ namespace com.pribevio.plugin
 								{
 									stringBuffer.append(line);
 								}
-								text = ((Object)stringBuffer).toString();
+								reply = ((Object)stringBuffer).toString();
 							}
 						}
-						return text;
+						return reply;
 					}
 					return "ERROR:: Request is empty";
 				}
@@ -146,18 +146,18 @@ namespace com.pribevio.plugin
 			// already starts.
 			request = "&" + request;
 			string actionType = "host";
-			string text = norveVoTransactionPipe.sendMessage(request, webAddress, actionType);
-			if (text != null)
+			string reply = norveVoTransactionPipe.sendMessage(request, webAddress, actionType);
+			if (reply != null)
 			{
 				// Any reply without a colon, such as a blank first line, is reported as null. This
 				// also holds for an "ERROR::" text, because it contains a colon and is passed
 				// through.
-				int num = String.instancehelper_indexOf(text, ":");
-				if (num == -1)
+				int colonIndex = String.instancehelper_indexOf(reply, ":");
+				if (colonIndex == -1)
 				{
 					return null;
 				}
-				return text;
+				return reply;
 			}
 			else
 			{
