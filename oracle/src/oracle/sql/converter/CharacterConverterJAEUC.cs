@@ -23,8 +23,8 @@ namespace oracle.sql.converter
 		{
 			return (m_ucsCharLevel2[m_ucsCharLevel1[high] + low]);
 		}
-		string text = EX_MAP_ORACLE_TO_UCS;
-		throw (new global::java.sql.SQLException(text));
+		string message = EX_MAP_ORACLE_TO_UCS;
+		throw (new global::java.sql.SQLException(message));
 	}
 	
 	public CharacterConverterJAEUC()
@@ -71,7 +71,7 @@ namespace oracle.sql.converter
 	
 	public override string toUnicodeString(byte[] barr, int i1, int i2) //throws java.sql.SQLException
 	{
-		string text = System.String.Intern("");
+		string result = System.String.Intern("");
 		for (; i2 > 0;)
 		{
 			int code = barr[i1];
@@ -120,22 +120,22 @@ namespace oracle.sql.converter
 			// first.
 			if ((ucs & 4294967295L) > 65535L)
 			{
-				text += (char) ((uint) ucs >> 16);
-				text += (char) (ucs & 65535);
+				result += (char) ((uint) ucs >> 16);
+				result += (char) (ucs & 65535);
 			}
 			else
 			{
-				text += (char) ucs;
+				result += (char) ucs;
 			}
 			i2 -= length;
 			i1 += length;
 		}
-		return text;
+		return result;
 	}
 	
 	public override string toUnicodeStringWithReplacement(byte[] barr, int i1, int i2)
 	{
-		string text = System.String.Intern("");
+		string result = System.String.Intern("");
 		for (; i2 > 0;)
 		{
 			int code = barr[i1];
@@ -179,17 +179,17 @@ namespace oracle.sql.converter
 			}
 			if ((ucs & 4294967295L) > 65535L)
 			{
-				text += (char) ((uint) ucs >> 16);
-				text += (char) (ucs & 65535);
+				result += (char) ((uint) ucs >> 16);
+				result += (char) (ucs & 65535);
 			}
 			else
 			{
-				text += (char) ucs;
+				result += (char) ucs;
 			}
 			i2 -= length;
 			i1 += length;
 		}
-		return text;
+		return result;
 	}
 	
 	internal override int toUnicodeWithReplacement(int code)
