@@ -68,26 +68,26 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public static byte[] hexString2Bytes(string str)
 		{
-			int num = java.lang.String.instancehelper_length(str);
-			char[] array = new char[num];
-			java.lang.String.instancehelper_getChars(str, 0, num, array, 0);
+			int length = java.lang.String.instancehelper_length(str);
+			char[] hexChars = new char[length];
+			java.lang.String.instancehelper_getChars(str, 0, length, hexChars, 0);
 			int byteIndex = 0;
 			int charIndex = 0;
 			// An empty string gives an empty array.
-			if (num == 0)
+			if (length == 0)
 			{
 				return new byte[0];
 			}
 			// An odd-length string gets an implicit leading zero: its first digit forms a byte by
 			// itself. For example, "ABC" gives {0x0A, 0xBC} and "ABCD" gives {0xAB, 0xCD}.
-			byte[] bytes = ((num % 2 <= 0) ? new byte[num / 2] : new byte[(num + 1) / 2]);
-			if (num % 2 > 0)
+			byte[] bytes = ((length % 2 <= 0) ? new byte[length / 2] : new byte[(length + 1) / 2]);
+			if (length % 2 > 0)
 			{
-				bytes[byteIndex++] = (byte)hexDigit2Nibble(array[charIndex++]);
+				bytes[byteIndex++] = (byte)hexDigit2Nibble(hexChars[charIndex++]);
 			}
 			while (byteIndex < bytes.Length)
 			{
-				bytes[byteIndex++] = (byte)(hexDigit2Nibble(array[charIndex++]) << 4 | hexDigit2Nibble(array[charIndex++]));
+				bytes[byteIndex++] = (byte)(hexDigit2Nibble(hexChars[charIndex++]) << 4 | hexDigit2Nibble(hexChars[charIndex++]));
 			}
 			return bytes;
 		}
@@ -99,11 +99,11 @@ namespace oracle.sql
 			// Each byte becomes two hex characters, which are then written as ASCII bytes. A
 			// 3-byte value therefore yields a 6-byte stream.
 			int length = (int)getLength();
-			char[] array = new char[length * 2];
+			char[] hexChars = new char[length * 2];
 			byte[] rawBytes = shareBytes();
-			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(rawBytes, length, array);
+			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(rawBytes, length, hexChars);
 			byte[] asciiBytes = new byte[length * 2];
-			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(array, length * 2, asciiBytes);
+			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(hexChars, length * 2, asciiBytes);
 			java.io.ByteArrayInputStream result = new java.io.ByteArrayInputStream(asciiBytes);
 			return result;
 		}
