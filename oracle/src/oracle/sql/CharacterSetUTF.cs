@@ -51,8 +51,8 @@ namespace oracle.sql
       }
       else
       {
-        string text = fromCharacterSet.toString(bytes, offset, length);
-        source = CharacterSet.stringToUTF(text);
+        string decoded = fromCharacterSet.toString(bytes, offset, length);
+        source = CharacterSet.stringToUTF(decoded);
       }
       return source;
     }
