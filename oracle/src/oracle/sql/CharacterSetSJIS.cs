@@ -67,8 +67,8 @@ namespace oracle.sql
 				}
 				else
 				{
-					string text = "destination too small";
-					throw new SQLException(text);
+					string message = "destination too small";
+					throw new SQLException(message);
 				}
 			}
 			return i;
@@ -83,27 +83,27 @@ namespace oracle.sql
 		})]
 		internal override void encode(CharacterBuffer buffer, int ch)
 		{
-			// Counts the significant bytes of ch. The shift i ends at the highest byte, and num is
+			// Counts the significant bytes of ch. The shift i ends at the highest byte, and byteCount is
 			// what gets reserved in the buffer.
 			int i = 0;
-			int num = 1;
+			int byteCount = 1;
 			while (i < 24 && (uint)ch >> (i + 8) != 0)
 			{
 				i = (short)(i + 8);
-				num = (short)(num + 1);
+				byteCount = (short)(byteCount + 1);
 			}
 			// Reserves room before writing, so the output loop can write bytes highest first
 			// without checks.
-			CharacterSet.need(buffer, num);
+			CharacterSet.need(buffer, byteCount);
 			while (i >= 0)
 			{
-				byte[] array = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
 				int writeAt = position;
 				current.next = position + 1;
-				array[writeAt] = (byte)(ch >> i & 255);
+				bytes[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
