@@ -75,7 +75,7 @@ namespace oracle.sql
 				{
 					// After the 143 lead, up to two more bytes are folded in. Whichever bytes lie
 					// past the end of the buffer are silently skipped.
-					for (int num = 0; num < 2; num++)
+					for (int extra = 0; extra < 2; extra++)
 					{
 						if (walker.bytes.Length > walker.next)
 						{
@@ -98,26 +98,26 @@ namespace oracle.sql
 		internal override void encode(CharacterBuffer buffer, int ch)
 		{
 			int i = 0;
-			int num = 1;
+			int byteCount = 1;
 			// Counts the significant bytes of ch in steps of 8 bits. The shift i ends at the
 			// position of the highest byte to be written.
 			while ((ch >> i) > 255)
 			{
 				i = (short)(i + 8);
-				num = (short)(num + 1);
+				byteCount = (short)(byteCount + 1);
 			}
-			// Reserves num bytes up front. The loop then writes exactly i/8+1 bytes, highest
+			// Reserves byteCount bytes up front. The loop then writes exactly i/8+1 bytes, highest
 			// first.
-			CharacterSet.need(buffer, num);
+			CharacterSet.need(buffer, byteCount);
 			while (i >= 0)
 			{
-				byte[] array = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
 				int writeAt = position;
 				current.next = position + 1;
-				array[writeAt] = (byte)(ch >> i & 255);
+				bytes[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
