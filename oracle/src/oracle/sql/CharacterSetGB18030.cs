@@ -87,8 +87,8 @@ namespace oracle.sql
 						}
 						else
 						{
-							string text = "destination too small";
-							throw new SQLException(text);
+							string message = "destination too small";
+							throw new SQLException(message);
 						}
 					}
 					else
@@ -122,42 +122,42 @@ namespace oracle.sql
 		internal override void encode(CharacterBuffer buffer, int ch)
 		{
 			int i = 0;
-			int num = 0;
+			int byteCount = 0;
 			while (i < 32 && ch >> i != 0)
 			{
 				i = (short)(i + 8);
-				num = (short)(num + 1);
+				byteCount = (short)(byteCount + 1);
 			}
 			// The byte count follows from the value's magnitude: anything above 16 bits is written
 			// as four bytes, above 8 bits as two bytes, otherwise as one byte.
 			if (ch >> 16 != 0)
 			{
 				i = 24;
-				num = 4;
+				byteCount = 4;
 			}
 			else if (ch >> 8 != 0)
 			{
 				i = 8;
-				num = 2;
+				byteCount = 2;
 			}
 			else
 			{
 				i = 0;
-				num = 1;
+				byteCount = 1;
 			}
 			// Room is reserved for the whole sequence before writing, so the loop below can write
 			// without any bounds checks.
-			CharacterSet.need(buffer, num);
+			CharacterSet.need(buffer, byteCount);
 			while (i >= 0)
 			{
-				byte[] array = buffer.bytes;
+				byte[] bytes = buffer.bytes;
 				CharacterBuffer characterBuffer = buffer;
 				int position = characterBuffer.next;
 				CharacterBuffer current = characterBuffer;
 				int writeAt = position;
 				current.next = position + 1;
 				// Bytes go out highest first. For example, 0x8140 is written as 0x81, 0x40.
-				array[writeAt] = (byte)(ch >> i & 255);
+				bytes[writeAt] = (byte)(ch >> i & 255);
 				i = (short)(i - 8);
 			}
 		}
