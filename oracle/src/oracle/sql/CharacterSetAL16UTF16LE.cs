@@ -24,8 +24,8 @@ namespace oracle.sql
 		{
 			// Whole-range conversion uses the little-endian helper rather than per-character
 			// decode.
-			char[] array = CharacterSet.AL16UTF16LEBytesToJavaChars(args, p, n);
-			return java.lang.String.newhelper(array);
+			char[] chars = CharacterSet.AL16UTF16LEBytesToJavaChars(args, p, n);
+			return java.lang.String.newhelper(chars);
 		}
 
 		[LineNumberTable(new byte[]
@@ -88,22 +88,22 @@ namespace oracle.sql
 		internal override int decode(CharacterWalker cw)
 		{
 			byte[] bytes = cw.bytes;
-			int num = cw.next;
+			int position = cw.next;
 			// Input is rejected unless more than two bytes remain between next and end.
-			if (num + 2 >= cw.end)
+			if (position + 2 >= cw.end)
 			{
 				CharacterSet.failUTFConversion();
 			}
 			byte[] array = bytes;
-			int firstAt = num++;
+			int firstAt = position++;
 			int first = (int)array[firstAt];
 			byte[] array2 = bytes;
-			int secondAt = num++;
+			int secondAt = position++;
 			int second = (int)array2[secondAt];
 			// Combines the first byte as low and the second as high, masked to 0..65535. E.g. 0x41
 			// then 0x00 gives 0x0041.
 			int unit = second << 8 & 65280 | first;
-			cw.next = num;
+			cw.next = position;
 			return unit;
 		}
 
