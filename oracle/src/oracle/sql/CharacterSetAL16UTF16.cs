@@ -24,8 +24,8 @@ namespace oracle.sql
 		{
 			// Conversion is done in one pass over the range rather than per character through
 			// decode.
-			char[] array = CharacterSet.AL16UTF16BytesToJavaChars(args, p, n);
-			return java.lang.String.newhelper(array);
+			char[] chars = CharacterSet.AL16UTF16BytesToJavaChars(args, p, n);
+			return java.lang.String.newhelper(chars);
 		}
 
 		[LineNumberTable(new byte[]
@@ -88,22 +88,22 @@ namespace oracle.sql
 		internal override int decode(CharacterWalker cw)
 		{
 			byte[] bytes = cw.bytes;
-			int num = cw.next;
+			int position = cw.next;
 			// Input is rejected unless more than two bytes remain from next to end.
-			if (num + 2 >= cw.end)
+			if (position + 2 >= cw.end)
 			{
 				CharacterSet.failUTFConversion();
 			}
 			byte[] array = bytes;
-			int firstAt = num++;
+			int firstAt = position++;
 			int first = (int)array[firstAt];
 			byte[] array2 = bytes;
-			int secondAt = num++;
+			int secondAt = position++;
 			int second = (int)array2[secondAt];
 			// The mask keeps the high byte within 0xFF00, so the result stays in 0..65535. E.g.
 			// 0x00 then 0x41 gives 0x0041.
 			int unit = first << 8 & 65280 | second;
-			cw.next = num;
+			cw.next = position;
 			return unit;
 		}
 
