@@ -38,23 +38,23 @@ namespace oracle.jdbc.ttc7 {
 	        this.marshalFunHeader();
 	        this.marshalOlobops();
 	        this.receiveReply();
-	        int num = (this.lobnull ? 1 : 0);
-	        return num != 0;
+	        int exists = (this.lobnull ? 1 : 0);
+	        return exists != 0;
 	    }
 
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
 	    public override bool isOpen(byte[] barr) {
-	        int num = (_isOpen(barr, KPLOB_FILE_ISOPEN) ? 1 : 0);
-	        return num != 0;
+	        int opened = (_isOpen(barr, KPLOB_FILE_ISOPEN) ? 1 : 0);
+	        return opened != 0;
 	    }
 
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
 	    public override bool open(byte[] barr, int i) {
 	        // The mode argument i is not used here. Mode 11 is always sent.
-	        int num = (_open(barr, 11, KPLOB_FILE_OPEN) ? 1 : 0);
-	        return num != 0;
+	        int opened = (_open(barr, 11, KPLOB_FILE_OPEN) ? 1 : 0);
+	        return opened != 0;
 	    }
 
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
