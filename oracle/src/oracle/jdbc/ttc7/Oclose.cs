@@ -20,9 +20,9 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(TTCStatement ttcs, byte b) {
-            int num = (int)((sbyte)b);
+            int functionCode = (int)((sbyte)b);
             this.oer.init();
-            this.funCode = (byte)num;
+            this.funCode = (byte)functionCode;
             // The cursor id is taken when init runs, so a later change on the statement is not
             // sent.
             this.cursor_id = ttcs.getCursor();
@@ -37,19 +37,19 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         public virtual void receive() {
-            bool flag = false;
-            while (!flag) {
-                int num = (int)((sbyte)this.meg.unmarshalSB1());
-                switch (num) {
+            bool done = false;
+            while (!done) {
+                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                switch (messageCode) {
                     // Codes 4 and 9 end the loop. Every other code reaches check_error 401.
                     case 4:
                         this.oer.init();
                         this.oer.unmarshal();
                         this.oer.processError();
-                        flag = true;
+                        done = true;
                         continue;
                     case 9:
-                        flag = true;
+                        done = true;
                         continue;
                 }
                 DBError.check_error((int)401);
