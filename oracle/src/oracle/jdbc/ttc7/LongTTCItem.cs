@@ -36,8 +36,8 @@ namespace oracle.jdbc.ttc7
 			// A null stream yields null chars without touching is_null.
 			OracleInputStream oracleInputStream = (OracleInputStream)this.stream_value;
 			ByteArrayOutputStream byteArrayOutputStream = new ByteArrayOutputStream(1024);
-			byte[] array = new byte[1024];
-			int num = 0;
+			byte[] chunk = new byte[1024];
+			int totalRead = 0;
 			char[] result;
 			if (oracleInputStream == null)
 			{
@@ -53,14 +53,14 @@ namespace oracle.jdbc.ttc7
 						DBError.throwSqlException(27);
 					}
 					int bytesRead;
-					while ((bytesRead = oracleInputStream.read(array)) != -1)
+					while ((bytesRead = oracleInputStream.read(chunk)) != -1)
 					{
-						byteArrayOutputStream.write(array, 0, bytesRead);
-						num = checked(num + bytesRead);
+						byteArrayOutputStream.write(chunk, 0, bytesRead);
+						totalRead = checked(totalRead + bytesRead);
 					}
 					// A stream that gave no bytes marks the value as null, yet an empty char array
 					// is still returned.
-					if (num == 0)
+					if (totalRead == 0)
 					{
 						this.is_null = true;
 					}
@@ -109,7 +109,7 @@ namespace oracle.jdbc.ttc7
 		})]
 		protected internal virtual void putStream()
 		{
-			int num = 0;
+			int totalRead = 0;
 			int dataSize = this.getDataSize();
 			if (!this.isNull() && this.stream_value != null)
 			{
@@ -123,12 +123,12 @@ namespace oracle.jdbc.ttc7
 					bytesRead = (chunkLength = 0);
 					// Fills at most 64 bytes per chunk and never reads past getDataSize; e.g. 150
 					// bytes go as chunks of 64, 64 and 22.
-					while (chunkLength < 64 && num < dataSize)
+					while (chunkLength < 64 && totalRead < dataSize)
 					{
 						int toRead;
-						if (checked(64 - chunkLength) > checked(dataSize - num))
+						if (checked(64 - chunkLength) > checked(dataSize - totalRead))
 						{
-							toRead = checked(dataSize - num);
+							toRead = checked(dataSize - totalRead);
 						}
 						else
 						{
@@ -141,7 +141,7 @@ namespace oracle.jdbc.ttc7
 							break;
 						}
 						chunkLength = checked(chunkLength + bytesRead);
-						num = checked(num + bytesRead);
+						totalRead = checked(totalRead + bytesRead);
 					}
 					if (chunkLength > 0)
 					{
@@ -150,7 +150,7 @@ namespace oracle.jdbc.ttc7
 						this.meg.marshalB1Array(this.buffer, 0, chunkLength);
 					}
 				}
-				while (bytesRead > -1 && num < dataSize);
+				while (bytesRead > -1 && totalRead < dataSize);
 				this.meg.marshalSB1(0);
 			}
 		}
