@@ -129,16 +129,16 @@ namespace oracle.jdbc.pool
 		})]
 		private void checkCredentials(string str1, string str2)
 		{
-			string text = null;
+			string configuredUser = null;
 			string configuredPassword = null;
 			if (this.m_cpds != null)
 			{
-				text = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
+				configuredUser = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
 				configuredPassword = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
 			}
 			// A null argument passes and means the configured value. With no m_cpds, the expected
 			// values are null, so any non-null argument is rejected.
-			if ((str1 != null && !global::java.lang.String.instancehelper_equals(str1, text)) || (str2 != null && !global::java.lang.String.instancehelper_equals(str2, configuredPassword)))
+			if ((str1 != null && !global::java.lang.String.instancehelper_equals(str1, configuredUser)) || (str2 != null && !global::java.lang.String.instancehelper_equals(str2, configuredPassword)))
 			{
 				global::oracle.jdbc.dbaccess.DBError.throwSqlException(79);
 			}
@@ -227,18 +227,18 @@ namespace oracle.jdbc.pool
 			}
 			else if (this.m_cacheSize < this._MAX_LIMIT || this.m_cacheScheme == DYNAMIC_SCHEME)
 			{
-				string text = null;
+				string configuredUser = null;
 				string configuredPassword = null;
 				if (this.m_cpds != null)
 				{
-					text = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
+					configuredUser = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getUser();
 					configuredPassword = ((global::oracle.jdbc.pool.OracleConnectionPoolDataSource) this.m_cpds).getPassword();
 				}
 				// Once any connection exists, the user and password are fixed: a different
 				// non-null value is rejected, compared case-insensitively here unlike
 				// checkCredentials. While the pool is empty, a non-null value replaces the
 				// configured one on this object and on m_cpds.
-				if (this.m_cacheSize > 0 && str1 != null && !global::java.lang.String.instancehelper_equalsIgnoreCase(str1, text))
+				if (this.m_cacheSize > 0 && str1 != null && !global::java.lang.String.instancehelper_equalsIgnoreCase(str1, configuredUser))
 				{
 					global::oracle.jdbc.dbaccess.DBError.throwSqlException(79);
 				}
@@ -326,16 +326,16 @@ namespace oracle.jdbc.pool
 			this.m_cache.push(pc);
 			global::java.util.Stack cache;
 			global::System.Threading.Monitor.Enter((object) (cache = this.m_cache));
-			bool flag = default(bool);
+			bool notified = default(bool);
 			try
 			{
 				// Wakes one thread waiting in the FIXED_WAIT_SCHEME loop of getPooledConnection.
 				global::java.lang.Object.instancehelper_notify(this.m_cache);
-				flag = true;
+				notified = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!notified)
 				{
 					global::System.Threading.Monitor.Exit((object) cache);
 				}
