@@ -144,14 +144,14 @@ namespace oracle.jdbc.oracore
 			// The two skipped header bytes are counted in the length just read, so 2 is
 			// subtracted; a length of 10 gives 8 data bytes.
 			pc.skip_bytes(2);
-			long num = pc.readLength_pctx(true) - 2L;
+			long dataLength = pc.readLength_pctx(true) - 2L;
 			// When an existing OPAQUE is supplied its value is replaced in place instead of
 			// allocating a new object.
 			if (opaque == null)
 			{
-				return new global::oracle.sql.OPAQUE(createOpaqueDescriptor(), m_conn, pc.readBytes_pctx((int)num));
+				return new global::oracle.sql.OPAQUE(createOpaqueDescriptor(), m_conn, pc.readBytes_pctx((int)dataLength));
 			}
-			opaque.setValue(pc.readBytes_pctx((int)num));
+			opaque.setValue(pc.readBytes_pctx((int)dataLength));
 			return opaque;
 		}
 
@@ -194,9 +194,9 @@ namespace oracle.jdbc.oracore
 			// the data length so the returned count covers the whole image.
 			global::oracle.sql.OPAQUE opaque = (global::oracle.sql.OPAQUE)d;
 			byte[] bytesValue = opaque.getBytesValue();
-			int num = 0;
-			num += pc.writeOpaqueImageHeader_pctx(bytesValue.Length);
-			return num + pc.write_data_pctx(bytesValue);
+			int written = 0;
+			written += pc.writeOpaqueImageHeader_pctx(bytesValue.Length);
+			return written + pc.write_data_pctx(bytesValue);
 		}
 
 		[Throws(new string[] { "java.io.IOException", "java.lang.ClassNotFoundException" })]
@@ -253,12 +253,12 @@ namespace oracle.jdbc.oracore
 		{
 			// The first byte both flags null and begins the length, so the rest of the length must
 			// be skipped before the value is read.
-			int num = pc.readByte_pctx();
-			if (PickleContext.isElementNull_pctx((byte)num))
+			int firstByte = pc.readByte_pctx();
+			if (PickleContext.isElementNull_pctx((byte)firstByte))
 			{
 				return null;
 			}
-			pc.skipRestOfLength_pctx((byte)num);
+			pc.skipRestOfLength_pctx((byte)firstByte);
 			switch (i)
 			{
 			// Modes 1 and 2 build a full OPAQUE, mode 3 keeps the undecoded data value, and mode 9
