@@ -242,8 +242,8 @@ namespace oracle.jdbc.driver
         {
             if (!this.check_bind_types)
                 return;
-            int num = !b ? this.binds_out.checkBindObjectTypes(this.binds_in, i1, i2, sd) : this.binds_in.checkBindObjectTypes(this.binds_out, i1, i2, sd);
-            if (num != -1)
+            int checkResult = !b ? this.binds_out.checkBindObjectTypes(this.binds_in, i1, i2, sd) : this.binds_in.checkBindObjectTypes(this.binds_out, i1, i2, sd);
+            if (checkResult != -1)
                 return;
             // A return of -1 means the new bind type conflicts with rows already queued, so those
             // rows are flushed with the old types and the statement is re-parsed for the new ones.
@@ -259,8 +259,8 @@ namespace oracle.jdbc.driver
         {
             if (!this.check_bind_types)
                 return;
-            int num = !b ? this.binds_out.checkBindTypes(this.binds_in, i1, i2) : this.binds_in.checkBindTypes(this.binds_out, i1, i2);
-            if (num != -1)
+            int checkResult = !b ? this.binds_out.checkBindTypes(this.binds_in, i1, i2) : this.binds_in.checkBindTypes(this.binds_out, i1, i2);
+            if (checkResult != -1)
                 return;
             // The current rank is saved before sendBatch because sending the batch may reset
             // m_currentRank, and the row being bound must still be cleared afterwards.
@@ -299,8 +299,8 @@ namespace oracle.jdbc.driver
             }
             if (!this.check_bind_types)
                 return;
-            int num = !isInBind ? this.binds_out.checkPlsqlIndexTableBindTypes(this.binds_in, index, maxLen, elemMaxLen, type) : this.binds_in.checkPlsqlIndexTableBindTypes(this.binds_out, index, maxLen, elemMaxLen, type);
-            if (num != -1)
+            int checkResult = !isInBind ? this.binds_out.checkPlsqlIndexTableBindTypes(this.binds_in, index, maxLen, elemMaxLen, type) : this.binds_in.checkPlsqlIndexTableBindTypes(this.binds_out, index, maxLen, elemMaxLen, type);
+            if (checkResult != -1)
                 return;
             // Unlike checkBindTypes, the flushed row count is discarded here, and the column
             // defines are also cleared.
