@@ -130,7 +130,7 @@ namespace oracle.sql.converter
 		{
 			// i2 is a byte count. For i1=4 and i2=6, bytes 4 to 9 are read as three codes.
 			int end = i1 + i2;
-			string text = "";
+			string result = "";
 			int pos = i1;
 			while (pos < end)
 			{
@@ -152,22 +152,22 @@ namespace oracle.sql.converter
 				// bits.
 				if ((code & 4294967295L) > 65535L)
 				{
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)((uint)code >> 16)).toString();
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(code & 65535)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)((uint)code >> 16)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(code & 65535)).toString();
 				}
 				else
 				{
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)code).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)code).toString();
 				}
 				pos++;
 			}
-			return text;
+			return result;
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override string toUnicodeStringWithReplacement(byte[] barr, int i1, int i2)
 		{
 			int end = i1 + i2;
-			string text = "";
+			string result = "";
 			int pos = i1;
 			while (pos < end)
 			{
@@ -181,16 +181,16 @@ namespace oracle.sql.converter
 				int code = this.toUnicodeWithReplacement(oracleCode);
 				if ((code & 4294967295L) > 65535L)
 				{
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)((uint)code >> 16)).toString();
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)(code & 65535)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)((uint)code >> 16)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(code & 65535)).toString();
 				}
 				else
 				{
-					text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append((char)code).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)code).toString();
 				}
 				pos++;
 			}
-			return text;
+			return result;
 		}
 		[global::IKVM.Attributes.HideFromJava]
 		static CharacterConverter2ByteFixed()
