@@ -575,7 +575,7 @@ namespace oracle.sql.converter
         {
             // i1 is the start offset into barr and i2 is the byte count.
             int end = i1 + i2;
-            string text = "";
+            string result = "";
             for (int i = i1; i < end; i++)
             {
                 int code = (int)barr[i];
@@ -599,22 +599,22 @@ namespace oracle.sql.converter
                     // A value above 0xFFFF holds a surrogate pair as high << 16 | low, so
                     // 0xD83DDE00 yields 0xD83D and then 0xDE00. The char cast drops any sign bits
                     // the shift brings in.
-                    text = new StringBuilder().append(text).append((char)(unicode >> 16)).toString();
-                    text = new StringBuilder().append(text).append((char)(unicode & 65535)).toString();
+                    result = new StringBuilder().append(result).append((char)(unicode >> 16)).toString();
+                    result = new StringBuilder().append(result).append((char)(unicode & 65535)).toString();
                 }
                 else
                 {
-                    text = new StringBuilder().append(text).append((char)unicode).toString();
+                    result = new StringBuilder().append(result).append((char)unicode).toString();
                 }
             }
-            return text;
+            return result;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override string toUnicodeStringWithReplacement(byte[] barr, int i1, int i2)
         {
             int end = i1 + i2;
-            string text = "";
+            string result = "";
             for (int i = i1; i < end; i++)
             {
                 int code = (int)barr[i];
@@ -632,15 +632,15 @@ namespace oracle.sql.converter
                 int unicode = this.toUnicodeWithReplacement(code);
                 if ((unicode & 4294967295L) > 65535L)
                 {
-                    text = new StringBuilder().append(text).append((char)(unicode >> 16)).toString();
-                    text = new StringBuilder().append(text).append((char)(unicode & 65535)).toString();
+                    result = new StringBuilder().append(result).append((char)(unicode >> 16)).toString();
+                    result = new StringBuilder().append(result).append((char)(unicode & 65535)).toString();
                 }
                 else
                 {
-                    text = new StringBuilder().append(text).append((char)unicode).toString();
+                    result = new StringBuilder().append(result).append((char)unicode).toString();
                 }
             }
-            return text;
+            return result;
         }
     }
 }
