@@ -372,11 +372,11 @@ namespace oracle.sql
 			try
 			{
 				global::oracle.sql.SQLName sqlName = new global::oracle.sql.SQLName(typeName, connection);
-				string text = sqlName.getName();
-				result = (TypeDescriptor)connection.getDescriptor(text);
+				string fullName = sqlName.getName();
+				result = (TypeDescriptor)connection.getDescriptor(fullName);
 				if (result == null)
 				{
-					global::oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new global::oracle.jdbc.oracore.OracleTypeADT(text, (global::java.sql.Connection)(object)connection);
+					global::oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new global::oracle.jdbc.oracore.OracleTypeADT(fullName, (global::java.sql.Connection)(object)connection);
 					((global::oracle.jdbc.driver.OracleConnection)(object)connection).db_access.getOracleTypeADT(oracleTypeADT);
 					oracleTypeADT.init((global::oracle.jdbc.driver.OracleConnection)(object)connection);
 					global::oracle.jdbc.oracore.OracleNamedType oracleNamedType = oracleTypeADT.cleanup();
@@ -400,7 +400,7 @@ namespace oracle.sql
 					}
 					// Only newly built descriptors are cached; a cache hit returns at once and
 					// skips the database round trip.
-					connection.putDescriptor(text, result);
+					connection.putDescriptor(fullName, result);
 					oracleNamedType.setDescriptor(result);
 				}
 			}
@@ -470,20 +470,20 @@ namespace oracle.sql
 		})]
 		public static global::oracle.sql.TypeDescriptor getTypeDescriptor(string typeName, global::oracle.jdbc.OracleConnection connection, byte[] image, long offset)
 		{
-			string text = TypeDescriptor.getSubtypeName(connection, image, offset);
+			string subtypeName = TypeDescriptor.getSubtypeName(connection, image, offset);
 			// The shown code falls back to the declared type name only when no subtype name is
 			// found.
-			if (text == null)
+			if (subtypeName == null)
 			{
-				text = typeName;
+				subtypeName = typeName;
 			}
 			// Here the cache key is the raw text, not the parsed full name, so it matches the
-			// other overload's entries only when text is already schema-qualified.
-			global::oracle.sql.TypeDescriptor typeDescriptor = (TypeDescriptor)connection.getDescriptor(text);
+			// other overload's entries only when subtypeName is already schema-qualified.
+			global::oracle.sql.TypeDescriptor typeDescriptor = (TypeDescriptor)connection.getDescriptor(subtypeName);
 			if (typeDescriptor == null)
 			{
-				global::oracle.sql.SQLName sqlname = new global::oracle.sql.SQLName(text, connection);
-				global::oracle.jdbc.oracore.OracleTypeADT typeADT = new global::oracle.jdbc.oracore.OracleTypeADT(text, (global::java.sql.Connection)(object)connection);
+				global::oracle.sql.SQLName sqlname = new global::oracle.sql.SQLName(subtypeName, connection);
+				global::oracle.jdbc.oracore.OracleTypeADT typeADT = new global::oracle.jdbc.oracore.OracleTypeADT(subtypeName, (global::java.sql.Connection)(object)connection);
 				((global::oracle.jdbc.driver.OracleConnection)(object)connection).db_access.getOracleTypeADT(typeADT);
 				typeADT.init((global::oracle.jdbc.driver.OracleConnection)(object)connection);
 				global::oracle.jdbc.oracore.OracleNamedType oracleNamedType = typeADT.cleanup();
@@ -503,7 +503,7 @@ namespace oracle.sql
 					DBError.throwSqlException(1);
 					break;
 				}
-				connection.putDescriptor(text, typeDescriptor);
+				connection.putDescriptor(subtypeName, typeDescriptor);
 			}
 			return typeDescriptor;
 		}
