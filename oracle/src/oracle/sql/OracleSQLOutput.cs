@@ -65,21 +65,21 @@ namespace oracle.sql
         public virtual void writeAsciiStream(java.io.InputStream @is)
         {
             java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer();
-            byte[] array = new byte[100];
+            byte[] buffer = new byte[100];
             char[] chars = new char[100];
             try
             {
                 int count;
                 // The stream is read to the end in chunks of 100 bytes. The whole content becomes
                 // one string attribute, not a stream or LOB.
-                while ((count = @is.read(array)) != -1)
+                while ((count = @is.read(buffer)) != -1)
                 {
                     for (int i = 0; i < count; i++)
                     {
                         // Each byte is widened without sign extension. For example, 0x41 becomes
                         // 'A', and 0xE9 becomes U+00E9. Only the first count entries of the buffer
                         // are appended.
-                        chars[i] = (char)array[i];
+                        chars[i] = (char)buffer[i];
                     }
                     stringBuffer.append(chars, 0, count);
                 }
