@@ -44,15 +44,15 @@ namespace oracle.sql
 		})]
 		internal override int decode(CharacterWalker src)
 		{
-			// C# bytes are unsigned, so num is 0..255 here and a lead byte above MAX_7BIT is seen
+			// C# bytes are unsigned, so code is 0..255 here and a lead byte above MAX_7BIT is seen
 			// as high, not negative.
-			int num = (int)src.bytes[src.next++];
-			if (num > 127)
+			int code = (int)src.bytes[src.next++];
+			if (code > 127)
 			{
 				if (src.bytes.Length > src.next)
 				{
 					// Joins lead and trail byte big-endian, e.g. 0x81 then 0x40 gives 0x8140.
-					num = (num << 8 | (int)src.bytes[src.next++]);
+					code = (code << 8 | (int)src.bytes[src.next++]);
 				}
 				else
 				{
@@ -63,7 +63,7 @@ namespace oracle.sql
 					throw new java.sql.SQLException(s);
 				}
 			}
-			return num;
+			return code;
 		}
 
 		[Throws(new string[] { "java.sql.SQLException" })]
@@ -75,22 +75,22 @@ namespace oracle.sql
 		}), MethodImpl(MethodImplOptions.NoInlining)]
 		internal override void encode(CharacterBuffer dst, int uChar)
 		{
-			int num = 0;
+			int shift = 0;
 			int byteCount = 1;
-			// num ends at the shift of the highest nonzero byte group, and byteCount counts bytes to
+			// shift ends at the shift of the highest nonzero byte group, and byteCount counts bytes to
 			// reserve. For 0 the loop never runs and one byte is written.
-			while (uChar >> (num + 8) != 0)
+			while (uChar >> (shift + 8) != 0)
 			{
-				num = (int)((short)(num + 8));
+				shift = (int)((short)(shift + 8));
 				byteCount = (int)((short)(byteCount + 1));
 			}
 			CharacterSet.need(dst, byteCount);
 			// Writes the most significant byte first, stepping the shift down by 8 until it passes
 			// 0.
-			while (num >= 0)
+			while (shift >= 0)
 			{
-				dst.bytes[dst.next++] = (byte)(uChar >> num & 255);
-				num = (int)((short)(num - 8));
+				dst.bytes[dst.next++] = (byte)(uChar >> shift & 255);
+				shift = (int)((short)(shift - 8));
 			}
 		}
 
