@@ -706,7 +706,7 @@ namespace oracle.sql
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static int stringUTFLength(string str)
         {
-            int num = 0;
+            int utfLength = 0;
             int len = str.Length;
             char val;
 
@@ -717,14 +717,14 @@ namespace oracle.sql
 		        // counts 3 bytes, so a pair counts 6. This matches javaCharsToUTF.
 		        if (val >=0 && val <=0x7F) 
 				    // UIC UTF-8 conversion yields 1 byte
-				    num++;
+				    utfLength++;
 		        else if (val > 0x7FF) 
 				    // UIC UTF-8 conversion yields 3 bytes
-				    num += 3;
+				    utfLength += 3;
 		        else 
-			        num += 2;
+			        utfLength += 2;
 	        }
-            return num;
+            return utfLength;
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static char[] AL16UTF16BytesToJavaChars(byte[] barr, int i1, int i2)
@@ -769,11 +769,11 @@ namespace oracle.sql
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static char[] AL16UTF16LEBytesToJavaChars(byte[] barr, int i1, int i2)
         {
-            int num = java.lang.Math.min((int)((uint)(barr.Length - i1) >> 1), (int)((uint)i2 >> 1));
+            int charCount = java.lang.Math.min((int)((uint)(barr.Length - i1) >> 1), (int)((uint)i2 >> 1));
 
-            char[] charr = new char[num];
+            char[] charr = new char[charCount];
 
-            for (int i = 0, j = i1; i < num; i++)
+            for (int i = 0, j = i1; i < charCount; i++)
             {
                 // Little-endian order: the second byte of each pair is the high half. For example,
                 // 41 00 gives 'A'.
