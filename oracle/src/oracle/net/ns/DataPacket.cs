@@ -99,20 +99,20 @@ namespace oracle.net.ns
 		{
 			// Copies at most i2 bytes of the remaining packet bytes. The count is 0 when the
 			// packet is exhausted.
-			int num = (this.length - this.pktOffset > i2) ? i2 : (this.length - this.pktOffset);
-			if (num < 0 || this.pktOffset > this.buffer.Length)
+			int count = (this.length - this.pktOffset > i2) ? i2 : (this.length - this.pktOffset);
+			if (count < 0 || this.pktOffset > this.buffer.Length)
 			{
 				int errNumber = 1;
 				throw new NetException(errNumber);
 			}
-			if (num > 0)
+			if (count > 0)
 			{
-				java.lang.System.arraycopy(this.buffer, this.pktOffset, barr, i1, num);
-				this.pktOffset += num;
+				java.lang.System.arraycopy(this.buffer, this.pktOffset, barr, i1, count);
+				this.pktOffset += count;
 				this.isBufferEmpty = (this.pktOffset == this.buffer.Length);
 				this.availableBytesToRead = this.dataOff + this.dataLen - this.pktOffset;
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -124,20 +124,20 @@ namespace oracle.net.ns
 		{
 			// Copies at most i2 bytes of the free space. Once the buffer is full it returns 0 and
 			// the caller must send.
-			int num = (this.buffer.Length - this.pktOffset > i2) ? i2 : (this.buffer.Length - this.pktOffset);
-			if (num < 0 || this.pktOffset > this.buffer.Length)
+			int count = (this.buffer.Length - this.pktOffset > i2) ? i2 : (this.buffer.Length - this.pktOffset);
+			if (count < 0 || this.pktOffset > this.buffer.Length)
 			{
 				string exception = "Assertion Failed";
 				throw new java.io.IOException(exception);
 			}
-			if (num > 0)
+			if (count > 0)
 			{
-				java.lang.System.arraycopy(barr, i1, this.buffer, this.pktOffset, num);
-				this.pktOffset += num;
+				java.lang.System.arraycopy(barr, i1, this.buffer, this.pktOffset, count);
+				this.pktOffset += count;
 				this.isBufferFull = (this.pktOffset == this.buffer.Length);
 				this.availableBytesToSend = ((this.dataOff >= this.pktOffset) ? 0 : (this.pktOffset - this.dataOff));
 			}
-			return num;
+			return count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
