@@ -40,13 +40,13 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         public virtual int receive() {
-            bool flag = false;
-            while (!flag) {
+            bool done = false;
+            while (!done) {
                 // The reply is read one code at a time. Code 8 carries the cursor id, 4 an error
                 // record and 9 the end of the reply. Any other code is skipped and the loop goes
                 // on reading.
-                int num = (int)((sbyte)this.meg.unmarshalSB1());
-                switch (num) {
+                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                switch (messageCode) {
                     case 8:
                         this.cid = this.meg.unmarshalSWORD();
                         break;
@@ -56,10 +56,10 @@ namespace oracle.jdbc.ttc7 {
                         // If processError returns instead of throwing, receive stops here and
                         // returns whatever cursor id has been read so far.
                         this.oer.processError();
-                        flag = true;
+                        done = true;
                         break;
                     case 9:
-                        flag = true;
+                        done = true;
                         break;
                 }
             }
