@@ -17,9 +17,9 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(byte b) {
-            int num = (int)((sbyte)b);
+            int functionCode = (int)((sbyte)b);
             this.oer.init();
-            this.funCode = (byte)num;
+            this.funCode = (byte)functionCode;
         }
 
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
@@ -29,8 +29,8 @@ namespace oracle.jdbc.ttc7 {
                 // Code 9 returns without an error. Code 4 hands the error record to processError
                 // and returns. Any other code calls check_error 401 and, if that returns, reading
                 // goes on.
-                int num = (int)((sbyte)this.meg.unmarshalSB1());
-                switch (num) {
+                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                switch (messageCode) {
                     case 9:
                         return;
                     case 4:
