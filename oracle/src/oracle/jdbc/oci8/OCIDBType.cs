@@ -15,18 +15,18 @@ namespace oracle.jdbc.oci8
 		})]
 		public override void setMaxSize(int i)
 		{
-			int num;
+			int maxLength;
 			// Character columns that are not binds get room for charset growth, e.g. 100
 			// characters at a ratio of 3 reserve 300 bytes.
 			if (!this.m_isBind && (this.type == 96 || this.type == 1 || this.type == FIXED_CHAR))
 			{
-				num = i * this.m_dbaccess.getS2CNlsRatio();
+				maxLength = i * this.m_dbaccess.getS2CNlsRatio();
 			}
 			else
 			{
-				num = i;
+				maxLength = i;
 			}
-			this.max_length = num;
+			this.max_length = maxLength;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
