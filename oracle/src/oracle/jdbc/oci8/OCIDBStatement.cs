@@ -29,8 +29,8 @@ namespace oracle.jdbc.oci8
 		/// </summary>
 		public override void setDefinesInitialized(bool b)
 		{
-			bool flag = b;
-			int num = flag ? 1 : 0;
+			bool initialized = b;
+			int num = initialized ? 1 : 0;
 			this.defines_initialized = (num != 0);
 		}
 
