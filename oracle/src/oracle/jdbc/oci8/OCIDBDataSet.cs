@@ -16,9 +16,9 @@ namespace oracle.jdbc.oci8
 		})]
 		public OCIDBDataSet(oracle.jdbc.driver.OracleConnection oc, oracle.jdbc.driver.OracleStatement os, int i1, int i2, short s) : base(oc, os, i1, i2)
 		{
-			int num = (int)s;
+			int version = (int)s;
 			this._versionNum = 0;
-			this._versionNum = (short)num;
+			this._versionNum = (short)version;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -95,10 +95,10 @@ namespace oracle.jdbc.oci8
 		{
 			// Always zero, passed to makeDatum as its last argument.
 			int i3 = 0;
-			DBData[] array = base.getDBData();
+			DBData[] dbData = base.getDBData();
 			base.getDBTypes();
 			int plsqlIndexTableType = this.getPlsqlIndexTableType(i1);
-			OCIDBItem ocidbitem = (OCIDBItem)array[i1].getItem(i2);
+			OCIDBItem ocidbitem = (OCIDBItem)dbData[i1].getItem(i2);
 			oracle.sql.Datum[] datums = new oracle.sql.Datum[ocidbitem.cur_length_plsqlindextable];
 			for (int i4 = 0; i4 < ocidbitem.cur_length_plsqlindextable; i4 = checked(i4 + 1))
 			{

@@ -39,7 +39,7 @@ namespace oracle.jdbc.oci8
 		{
 			// Sets index-table bounds; a positive element length is used as is, otherwise the
 			// element type's own size rules decide it.
-			int num = (int)s;
+			int dbVersion = (int)s;
 			this.element_type_plsqlindextable = i3;
 			this.max_length_plsqlindextable = i1;
 			if (i2 > 0)
@@ -47,7 +47,7 @@ namespace oracle.jdbc.oci8
 				this.max_length = i2;
 				return;
 			}
-			this.setFields(this.element_type_plsqlindextable, (short)num);
+			this.setFields(this.element_type_plsqlindextable, (short)dbVersion);
 		}
 
 		private bool m_isBind;
