@@ -211,16 +211,16 @@ namespace oracle.jdbc.driver
         
         public static string info()
         {
-            string text;
+            string status;
             if (global::oracle.jdbc.driver.OracleLog.isEnabled())
             {
-                text = "Enabled logging (moduleMask "+global::oracle.jdbc.driver.OracleLog.getMaskHexStr(global::oracle.jdbc.driver.OracleLog.m_moduleMask)+", categoryMask "+global::oracle.jdbc.driver.OracleLog.getMaskHexStr(global::oracle.jdbc.driver.OracleLog.m_categoryMask)+")";
+                status = "Enabled logging (moduleMask "+global::oracle.jdbc.driver.OracleLog.getMaskHexStr(global::oracle.jdbc.driver.OracleLog.m_moduleMask)+", categoryMask "+global::oracle.jdbc.driver.OracleLog.getMaskHexStr(global::oracle.jdbc.driver.OracleLog.m_categoryMask)+")";
             }
             else
             {
-                text = "Disabled logging";
+                status = "Disabled logging";
             }
-            return text;
+            return status;
         }
         
         private static void initialize()
@@ -685,17 +685,17 @@ namespace oracle.jdbc.driver
         
         public static string bytesToPrintableForm(string str, byte[] barr, int i)
         {
-            string text;
+            string printable;
             if (barr == null)
             {
-                text = global::java.lang.String.valueOf(str)+": null";
+                printable = global::java.lang.String.valueOf(str)+": null";
             }
             else
             {
                 // The header shows the full array length, but only the first i bytes are dumped.
-                text = (((global::java.lang.String.valueOf(str)+" (")+(global::System.Convert.ToString(barr.Length)))+" bytes):\n") + (global::oracle.jdbc.driver.OracleLog.bytesToFormattedStr(barr, i, "  "));
+                printable = (((global::java.lang.String.valueOf(str)+" (")+(global::System.Convert.ToString(barr.Length)))+" bytes):\n") + (global::oracle.jdbc.driver.OracleLog.bytesToFormattedStr(barr, i, "  "));
             }
-            return text;
+            return printable;
         }
         
         public static byte[] charsToUcs2Bytes(char[] charr)
