@@ -217,9 +217,9 @@ namespace oracle.jdbc.driver
 		public virtual int flushBytes(int i)
 		{
 			// Skips no further than the bytes currently buffered; the caller refills and loops.
-			int num = i <= count - pos?i:count - pos;
-			pos += num;
-			return num;
+			int skipped = i <= count - pos?i:count - pos;
+			pos += skipped;
+			return skipped;
 		}
 		
 		[LineNumberTable(new byte[]
@@ -228,10 +228,10 @@ namespace oracle.jdbc.driver
 		})]
 		public virtual int writeBytes(byte[] barr, int i1, int i2)
 		{
-			int num = i2 <= count - pos?i2:count - pos;
-			Array.Copy(buf, pos, barr, i1, num);
-			pos += num;
-			return num;
+			int copied = i2 <= count - pos?i2:count - pos;
+			Array.Copy(buf, pos, barr, i1, copied);
+			pos += copied;
+			return copied;
 		}
 		
 		
