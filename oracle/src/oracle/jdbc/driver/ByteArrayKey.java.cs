@@ -36,16 +36,16 @@ namespace oracle.jdbc.driver
                 result = false;
                 return result;
             }
-            byte[] array = ((ByteArrayKey)obj).theBytes;
+            byte[] otherBytes = ((ByteArrayKey)obj).theBytes;
             // Different lengths can never match, so the element loop below is skipped.
-            if (this.theBytes.Length != array.Length)
+            if (this.theBytes.Length != otherBytes.Length)
             {
                 result = false;
                 return result;
             }
             for (int i = 0; i < this.theBytes.Length; i = checked(i + 1))
             {
-                if ((int)this.theBytes[i] != (int)array[i])
+                if ((int)this.theBytes[i] != (int)otherBytes[i])
                 {
                     result = false;
                     return result;
@@ -63,12 +63,12 @@ namespace oracle.jdbc.driver
         [LineNumberTable(new byte[] { 159, 176, 98, 100, 43, 142 })]
         public override int hashCode()
         {
-            int num = 0;
+            int sum = 0;
             for (int i = 0; i < this.theBytes.Length; i = checked(i + 1))
             {
-                num += (int)this.theBytes[i];
+                sum += (int)this.theBytes[i];
             }
-            return num;
+            return sum;
         }
     }
 }
