@@ -183,12 +183,12 @@ namespace oracle.gss.util.CharConvBuilder
 
             // The UCS value is stored as UTF-16 and can be a surrogate pair packed into one int.
             ucs = (int)oracle.sql.CharacterSet.convertUTF32toUTF16((long)ucs & 0xFFFFFFFFL);
-            int[] array = new int[2]
+            int[] mapping = new int[2]
             {
                 code,
                 ucs
             };
-            vector.addElement(array);
+            vector.addElement(mapping);
             return true;
         }
         
@@ -204,9 +204,9 @@ namespace oracle.gss.util.CharConvBuilder
         {
             this.m_l1BlockSize = 256;
             this.m_ucsReplacement = ucsReplacement;
-            var array = new char[4] { '\uFFFF', '\uFFFF', '\uFFFF', '\uFFFF' };
-            this.m_leadingCode = new char[array.Length];
-            Array.Copy(array, this.m_leadingCode, array.Length);
+            var unusedCodes = new char[4] { '\uFFFF', '\uFFFF', '\uFFFF', '\uFFFF' };
+            this.m_leadingCode = new char[unusedCodes.Length];
+            Array.Copy(unusedCodes, this.m_leadingCode, unusedCodes.Length);
             this.m_mapStores = new Vector[this.m_leadingCode.Length];
             this.m_lcCount = 0;
         }
