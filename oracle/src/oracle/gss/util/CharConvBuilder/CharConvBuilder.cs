@@ -28,20 +28,20 @@ namespace oracle.gss.util.CharConvBuilder
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string formatCharConvClassName(int i)
 		{
-			string text = global::java.lang.Integer.toHexString(i);
+			string hexDigits = global::java.lang.Integer.toHexString(i);
 			// An id above 0xFFFF has more than four hex digits, which makes the substring end
 			// negative and throws. Negative ids format as eight hex digits and fail the same way.
-			string value = global::java.lang.String.instancehelper_substring(HEXPREFIX, 0, global::java.lang.String.instancehelper_length(HEXPREFIX) - global::java.lang.String.instancehelper_length(text));
-			string hexId = new global::java.lang.StringBuffer().append(value).append(text).toString();
+			string value = global::java.lang.String.instancehelper_substring(HEXPREFIX, 0, global::java.lang.String.instancehelper_length(HEXPREFIX) - global::java.lang.String.instancehelper_length(hexDigits));
+			string hexId = new global::java.lang.StringBuffer().append(value).append(hexDigits).toString();
 			return new global::java.lang.StringBuffer().append(CHARCONVSUPERCLASS).append(hexId).toString();
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static string formatCharsetId(int charSetId)
 		{
-			string text = global::java.lang.Integer.toHexString(charSetId);
-			string value = global::java.lang.String.instancehelper_substring(HEXPREFIX, 0, global::java.lang.String.instancehelper_length(HEXPREFIX) - global::java.lang.String.instancehelper_length(text));
-			string result = new global::java.lang.StringBuffer().append(value).append(text).toString();
+			string hexDigits = global::java.lang.Integer.toHexString(charSetId);
+			string value = global::java.lang.String.instancehelper_substring(HEXPREFIX, 0, global::java.lang.String.instancehelper_length(HEXPREFIX) - global::java.lang.String.instancehelper_length(hexDigits));
+			string result = new global::java.lang.StringBuffer().append(value).append(hexDigits).toString();
 			return result;
 		}
 	}
