@@ -32,10 +32,10 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
   /// </summary>
   internal override int decode(CharacterWalker walker) {
     if (walker.next + 1 < walker.bytes.Length) {
-      // Bytes are taken as unsigned values, so num holds exactly the two lead bytes.
-      int num = ((walker.bytes[walker.next] & 0xFF) << 8) | (walker.bytes[walker.next + 1] & 0xFF);
+      // Bytes are taken as unsigned values, so leadingCode holds exactly the two lead bytes.
+      int leadingCode = ((walker.bytes[walker.next] & 0xFF) << 8) | (walker.bytes[walker.next + 1] & 0xFF);
       for (int i = 0; i < m_leadingCodes.Length; i++) {
-        if (num == m_leadingCodes[i]) {
+        if (leadingCode == m_leadingCodes[i]) {
           // A matching lead needs four bytes available from next; fewer raises an SQLException
           // instead of reading past the array.
           if (walker.bytes.Length - walker.next < 4) {
@@ -70,9 +70,9 @@ internal sealed class CharacterSetZHTEUC : CharacterSetWithConverter {
   /// </summary>
   internal override void encode(CharacterBuffer buffer, int replacementChar) {
     // The top 16 bits are taken unsigned, so a leading code with the high bit set can match.
-    int num = (replacementChar >> 16) & 0xFFFF;
+    int leadingCode = (replacementChar >> 16) & 0xFFFF;
     for (int i = 0; i < this.m_leadingCodes.Length; i++) {
-      if (num == this.m_leadingCodes[i]) {
+      if (leadingCode == this.m_leadingCodes[i]) {
         CharacterSet.need(buffer, 4);
         // Bytes are written highest first, in the same order decode reads them.
         for (int j = 0; j < 4; j++) {
