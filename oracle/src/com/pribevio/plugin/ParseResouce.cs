@@ -61,9 +61,9 @@ namespace com.pribevio.plugin
             byte[] buffer = new byte[outputSize];
             int decryptedLength = cipher.update(encrypedBytes, 0, encrypedBytes.Length, buffer, 0);
             decryptedLength += cipher.doFinal(buffer, decryptedLength);
-            byte[] array = new byte[decryptedLength];
-            java.lang.System.arraycopy(buffer, 0, array, 0, decryptedLength);
-            return array;
+            byte[] decrypted = new byte[decryptedLength];
+            java.lang.System.arraycopy(buffer, 0, decrypted, 0, decryptedLength);
+            return decrypted;
         }
 
         private void createCGZFileFromCGN(string respath, Key key)
@@ -185,11 +185,11 @@ namespace com.pribevio.plugin
 
         public static void copyInputStream(InputStream @in, OutputStream @out)
         {
-            int num;
+            int bytesRead;
             byte[] buffer = new byte[0x400];
-            while ((num = @in.read(buffer)) >= 0)
+            while ((bytesRead = @in.read(buffer)) >= 0)
             {
-                @out.write(buffer, 0, num);
+                @out.write(buffer, 0, bytesRead);
             }
             @in.close();
             @out.close();
