@@ -23,13 +23,13 @@ namespace com.pribevio.plugin
 
     public static byte toDataNibble(char c)
     {
-      int num = (int) c;
-      if (48 <= num && num <= 57)
-        return (byte) (num - 48);
-      if (97 <= num && num <= 102)
-        return (byte) (num - 97 + 10);
-      if (65 <= num && num <= 70)
-        return (byte) (num - 65 + 10);
+      int code = (int) c;
+      if (48 <= code && code <= 57)
+        return (byte) (code - 48);
+      if (97 <= code && code <= 102)
+        return (byte) (code - 97 + 10);
+      if (65 <= code && code <= 70)
+        return (byte) (code - 65 + 10);
       return byte.MaxValue;
     }
 
@@ -211,11 +211,11 @@ namespace com.pribevio.plugin
     public static string hexToString(string txtInHex)
     {
       byte[] buf = new byte[txtInHex.Length / 2];
-      int num = 0;
+      int byteIndex = 0;
       for (int endIndex = 0; endIndex < txtInHex.Length; endIndex += 2)
       {
-        buf[num] = (byte) Byte.parseByte(txtInHex.Substring(endIndex, 2), 16);
-        ++num;
+        buf[byteIndex] = (byte) Byte.parseByte(txtInHex.Substring(endIndex, 2), 16);
+        ++byteIndex;
       }
       return String.newhelper(buf);
     }
