@@ -42,12 +42,12 @@ namespace oracle.core.lmx
 		/// </summary>
 		public static string getMessage(byte code)
 		{
-			int num = code;
-			if (num < 1 || num > 14)
+			int index = code;
+			if (index < 1 || index > 14)
 			{
 				return "Unknown exception";
 			}
-			return _errmsgs[num];
+			return _errmsgs[index];
 		}
 
 		static CoreException()
