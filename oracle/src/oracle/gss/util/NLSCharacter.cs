@@ -21,7 +21,7 @@ namespace oracle.gss.util
 		public static int getRatio(int i1, int i2)
 		{
 			int i3 = -1;
-			int num = 0;
+			int low = 0;
 			// Binary search over m_maxCharWidth by the id in column 0; this is only correct while
 			// the table stays sorted by ascending id with no duplicates.
 			int high = NLSCharacter.m_maxCharWidth.Length - 1;
@@ -30,16 +30,16 @@ namespace oracle.gss.util
 				return 1;
 			}
 			int mid;
-			while (num <= high)
+			while (low <= high)
 			{
-				mid = (num + high) / 2;
+				mid = (low + high) / 2;
 				if (i1 < (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					high = mid - 1;
 				}
 				else if (i1 > (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num = mid + 1;
+					low = mid + 1;
 				}
 				else
 				{
@@ -54,18 +54,18 @@ namespace oracle.gss.util
 			}
 			// Second binary search, the same as the first, for the target id.
 			int targetIndex = -1;
-			num = 0;
+			low = 0;
 			high = NLSCharacter.m_maxCharWidth.Length - 1;
-			while (num <= high)
+			while (low <= high)
 			{
-				mid = (num + high) / 2;
+				mid = (low + high) / 2;
 				if (i2 < (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					high = mid - 1;
 				}
 				else if (i2 > (int)NLSCharacter.m_maxCharWidth[mid][0])
 				{
-					num = mid + 1;
+					low = mid + 1;
 				}
 				else
 				{
