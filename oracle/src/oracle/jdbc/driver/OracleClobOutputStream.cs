@@ -54,16 +54,16 @@ namespace oracle.jdbc.driver
 			{
 				if (this.@m_count > 0)
 				{
-					char[] array = new char[this.@m_count];
+					char[] chars = new char[this.@m_count];
 					for (int i = 0; i < this.@m_count; i++)
 					{
 						// Each byte is widened without sign extension, so bytes 0x80 to 0xFF become
 						// chars U+0080 to U+00FF.
-						array[i] = (char)this.@m_buf[i];
+						chars[i] = (char)this.@m_buf[i];
 					}
 					// The offset advances by the count putChars returns, so the next flush
 					// continues where the database says this one ended.
-					this.@m_lobOffset += this.@m_clob.putChars(this.@m_lobOffset, array);
+					this.@m_lobOffset += this.@m_clob.putChars(this.@m_lobOffset, chars);
 					this.@m_count = 0;
 				}
 			}
