@@ -162,33 +162,33 @@ namespace oracle.jdbc.driver
 		public override long skip(long l)
 		{
 			this.ensureOpen();
-			long num = 0L;
+			long skipped = 0L;
 			// The request is served from the buffer alone when enough characters remain there.
 			if ((long)(this.@count - this.@pos) >= l)
 			{
 				this.@pos = (int)((long)this.@pos + l);
-				num += l;
+				skipped += l;
 			}
 			else
 			{
-				num += (long)(this.@count - this.@pos);
+				skipped += (long)(this.@count - this.@pos);
 				this.@pos = this.@count;
 				try
 				{
 					// Characters left in the LOB from lob_offset, counted 1-based: length 100 at
 					// offset 91 leaves 10.
 					long remaining = this.@clob.length() - this.@lob_offset + 1L;
-					if (remaining >= l - num)
+					if (remaining >= l - skipped)
 					{
-						this.@lob_offset += l - num;
-						num += l - num;
+						this.@lob_offset += l - skipped;
+						skipped += l - skipped;
 					}
 					else
 					{
 						// Skipping stops at the end of the value, so the count returned can be
 						// less than asked.
 						this.@lob_offset += remaining;
-						num += remaining;
+						skipped += remaining;
 					}
 				}
 				catch (global::java.sql.SQLException ex)
@@ -196,7 +196,7 @@ namespace oracle.jdbc.driver
 					oracle.jdbc.dbaccess.DBError.SQLToIOException(ex);
 				}
 			}
-			return num;
+			return skipped;
 		}
 		internal oracle.sql.CLOB clob;
 		internal oracle.jdbc.dbaccess.DBAccess db_access;
