@@ -183,10 +183,10 @@ namespace oracle.jdbc.driver
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected internal virtual int writeChars(char[] charr, int i1, int i2)
 		{
-			int num = System.Math.Min(i2, count - pos);
-			Array.Copy(buf, pos, charr, i1, num);
-			pos += num;
-			return num;
+			int copied = System.Math.Min(i2, count - pos);
+			Array.Copy(buf, pos, charr, i1, copied);
+			pos += copied;
+			return copied;
 		}
 		
 		
