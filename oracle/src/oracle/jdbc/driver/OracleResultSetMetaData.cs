@@ -494,18 +494,18 @@ namespace oracle.jdbc.driver
         public virtual bool isSearchable(int i)
         {
             int columnType = this.getColumnType(i);
-            int num;
-            // Long, LOB, BFILE, object, collection, REF and cursor columns are not searchable; num
-            // is 1 for them and the method returns num == 0.
+            int unsearchable;
+            // Long, LOB, BFILE, object, collection, REF and cursor columns are not searchable; unsearchable
+            // is 1 for them and the method returns unsearchable == 0.
             if (columnType != -4 && columnType != -1 && columnType != 2004 && columnType != 2005 && columnType != -13 && columnType != 2002 && columnType != 2008 && columnType != 2007 && columnType != 2003 && columnType != 2006 && columnType != -10)
             {
-                num = 0;
+                unsearchable = 0;
             }
             else
             {
-                num = 1;
+                unsearchable = 1;
             }
-            return num == 0;
+            return unsearchable == 0;
         }
         
         [IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
