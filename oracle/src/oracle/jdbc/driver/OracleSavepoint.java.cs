@@ -104,9 +104,9 @@ namespace oracle.jdbc.driver
         {
             // Increments and wraps modulo 65535: after seed 65534 the next id is 0, so ids run
             // 1..65534 then 0, and repeat after 65535 creations.
-            int num = OracleSavepoint.s_seedId + 1;
+            int incremented = OracleSavepoint.s_seedId + 1;
             int maxId = MAX_ID_VALUE;
-            int nextSeed = (MAX_ID_VALUE == -1) ? 0 : (num % maxId);
+            int nextSeed = (MAX_ID_VALUE == -1) ? 0 : (incremented % maxId);
             OracleSavepoint.s_seedId = nextSeed;
             return OracleSavepoint.s_seedId;
         }
