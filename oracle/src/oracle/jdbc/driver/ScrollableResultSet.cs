@@ -257,12 +257,12 @@ namespace oracle.jdbc.driver
       [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {169, 165, 98, 95, 1, 194, 135, 130, 134, 136, 7, 197, 141, 110, 174, 109, 101, 102, 100, 131, 105, 105, 105, 105, 105, 142, 169, 117, 101, 102, 101, 101, 105, 230, 69, 110, 38, 230, 54, 226, 79, 110, 36, 198, 95, 3, 194, 233, 60, 226, 72, 95, 3, 194, 233, 60, 226, 85})]
       private oracle.sql.Datum getCachedDatumValueAt(int rownum, int column)
       {
-        object obj = (object) null;
+        object cached = (object) null;
         try
         {
           // A failure of the cache store surfaces to the caller as an SQL exception rather than an
           // IO exception.
-          obj = this.m_cache.get(rownum, column);
+          cached = this.m_cache.get(rownum, column);
         }
         catch (global::java.io.IOException ex)
         {
@@ -270,18 +270,18 @@ namespace oracle.jdbc.driver
           global::oracle.jdbc.dbaccess.DBError.throwSqlException(ioException);
         }
         oracle.sql.Datum datum = (oracle.sql.Datum) null;
-        if (obj != null)
+        if (cached != null)
         {
-          if (obj is oracle.sql.Datum)
+          if (cached is oracle.sql.Datum)
           {
-            datum = (oracle.sql.Datum) obj;
+            datum = (oracle.sql.Datum) cached;
           }
           else
           {
             // Values not yet turned into typed values are the raw byte arrays stored while caching
             // rows. The conversion happens once per cell and the result replaces the bytes in the
             // cache.
-            byte[] binaryData = (byte[]) obj;
+            byte[] binaryData = (byte[]) cached;
             // A zero-length byte array stands for a database null. It is replaced by a null entry,
             // and the method returns null.
             if (binaryData.Length > 0)
