@@ -23,17 +23,17 @@ namespace oracle.jdbc.oracore
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public int readRestOfLength_pctx(byte b)
 		{
-			int num = (int)b;
-			if (num > (int)PickleContext.KOPI20_LN_MAXV)
+			int length = (int)b;
+			if (length > (int)PickleContext.KOPI20_LN_MAXV)
 			{
-				if (num != (int)PickleContext.KOPI20_LN_5BLN)
+				if (length != (int)PickleContext.KOPI20_LN_5BLN)
 				{
 					DBError.throwSqlException(1, "Invalid first length byte");
 				}
-				num = (((int)this.m_image[this.m_offset] * 256 + (int)this.m_image[this.m_offset + 1]) * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3];
+				length = (((int)this.m_image[this.m_offset] * 256 + (int)this.m_image[this.m_offset + 1]) * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3];
 				this.m_offset += 4;
 			}
-			return num;
+			return length;
 		}
 	}
 }
