@@ -196,19 +196,19 @@ namespace oracle.jpub.runtime
 			}
 			if (value is string)
 			{
-				int num;
+				int charsetId;
 				if (connection != null && connection is oracle.jdbc.driver.OracleConnection)
 				{
-					num = ((oracle.jdbc.driver.OracleConnection)connection).getDbCsId();
+					charsetId = ((oracle.jdbc.driver.OracleConnection)connection).getDbCsId();
 				}
 				else
 				{
 					// Without an Oracle connection, 870 is used as the character set id, the same
 					// id the static constructor primes the cache with.
 					short defaultCsId = 870;
-					num = defaultCsId;
+					charsetId = defaultCsId;
 				}
-				int csId = num;
+				int csId = charsetId;
 				oracle.sql.CharacterSet characterSet;
 				lock (typeof(Util))
 				{
