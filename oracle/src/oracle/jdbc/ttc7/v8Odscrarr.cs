@@ -44,14 +44,14 @@ namespace oracle.jdbc.ttc7
                 int j = colOffset + i;
                 bool dbtype = uds[i].udsnull;
                 int oacdty = uds[i].udsoac.oacdty;
-                int flag = uds[i].udsoac.oacflg;
+                int oacflg = uds[i].udsoac.oacflg;
                 int oacpre = uds[i].udsoac.oacpre;
                 int oacscale = uds[i].udsoac.oacscl;
                 int oacmxl = uds[i].udsoac.oacmxl;
                 int oacmal = uds[i].udsoac.oacmal;
                 int oacfl2 = uds[i].udsoac.oacfl2;
                 dbcarr[j] = new DBColumn(colnames[i], dbtype,
-                    oacdty, flag, oacpre, oacscale,
+                    oacdty, oacflg, oacpre, oacscale,
                     oacmxl, oacmal, oacfl2);
                 string colTypeName = java.lang.String.newhelper(
                     decodeColName(uds[i].getTypeName(),
