@@ -72,9 +72,9 @@ namespace oracle.net.ns
 			base.send();
 			if (this.connDataOflow)
 			{
-				byte[] array = new byte[this.dataLen];
-				java.lang.String.instancehelper_getBytes(this.data, 0, this.dataLen, array, 0);
-				this.sAtts.nsOutputStream.write(array);
+				byte[] dataBytes = new byte[this.dataLen];
+				java.lang.String.instancehelper_getBytes(this.data, 0, this.dataLen, dataBytes, 0);
+				this.sAtts.nsOutputStream.write(dataBytes);
 				this.sAtts.nsOutputStream.flush();
 			}
 		}
