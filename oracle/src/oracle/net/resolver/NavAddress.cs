@@ -21,10 +21,10 @@ namespace oracle.net.resolver
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void addToString(ConnStrategy cs)
         {
-            string text = toString();
+            string description = toString();
             for (int i = cs.cOpts.size() - 1; i >= 0 && !((ConnOption) cs.cOpts.elementAt(i)).done; i--)
             {
-                ((ConnOption) cs.cOpts.elementAt(i)).conn_data.append(text);
+                ((ConnOption) cs.cOpts.elementAt(i)).conn_data.append(description);
             }
         }
 
