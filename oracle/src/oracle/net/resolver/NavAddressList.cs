@@ -69,10 +69,10 @@ namespace oracle.net.resolver
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual void addToString(ConnStrategy cs)
         {
-            string text = this.toString();
+            string description = this.toString();
             for (int i = cs.cOpts.size() - 1; i >= 0 && !((ConnOption) cs.cOpts.elementAt(i)).done; i--)
             {
-                ((ConnOption) cs.cOpts.elementAt(i)).conn_data.append(text);
+                ((ConnOption) cs.cOpts.elementAt(i)).conn_data.append(description);
             }
         }
 
