@@ -34,13 +34,13 @@ namespace oracle.security.o3logon
 
 		private byte[] getVerifier(string user, string password)
 		{
-			string text = (user + password).ToUpperInvariant();
+			string userPassword = (user + password).ToUpperInvariant();
 			// Each char takes two bytes; a single-byte server sees only the low byte of each.
-			byte[] input = new byte[(text.Length * 2 + 7) / 8 * 8];
-			for (int i = 0; i < text.Length; i++)
+			byte[] input = new byte[(userPassword.Length * 2 + 7) / 8 * 8];
+			for (int i = 0; i < userPassword.Length; i++)
 			{
-				input[2 * i] = this.multiByte ? (byte)(text[i] >> 8) : (byte)0;
-				input[2 * i + 1] = (byte)text[i];
+				input[2 * i] = this.multiByte ? (byte)(userPassword[i] >> 8) : (byte)0;
+				input[2 * i + 1] = (byte)userPassword[i];
 			}
 			byte[] first = O3LoginClientHelper.des(INITIAL_KEY, input, true);
 			byte[] key2 = new byte[8];
