@@ -148,8 +148,8 @@ namespace oracle.sql
         "java.sql.SQLException"})]
         public virtual string getBaseTypeName()
         {
-            string text = m_descriptor.getBaseName();
-            return text;
+            string baseName = m_descriptor.getBaseName();
+            return baseName;
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
