@@ -402,21 +402,21 @@ namespace oracle.sql
 			}
 			else
 			{
-				byte[] array = new byte[i];
-				long bytes = this.getBytes(l, i, array);
+				byte[] buffer = new byte[i];
+				long bytes = this.getBytes(l, i, buffer);
 				// If no bytes come back, the result stays null rather than an empty array.
 				if (bytes > 0L)
 				{
 					if (bytes == (long)i)
 					{
-						result = array;
+						result = buffer;
 					}
 					else
 					{
 						// A short read is copied into an array of exactly the bytes read. Asking
 						// for 100 and receiving 40 returns 40 bytes.
 						result = new byte[checked((int)bytes)];
-						ByteCodeHelper.arraycopy_primitive_1(array, 0, result, 0, checked((int)bytes));
+						ByteCodeHelper.arraycopy_primitive_1(buffer, 0, result, 0, checked((int)bytes));
 					}
 				}
 			}
