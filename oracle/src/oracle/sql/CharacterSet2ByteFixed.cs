@@ -41,13 +41,13 @@ namespace oracle.sql
 		{
 			// Every character is exactly two bytes, high byte first, regardless of the lead byte's
 			// value.
-			int num = (int)src.bytes[src.next++];
+			int code = (int)src.bytes[src.next++];
 			// A lone final byte cannot form a character, so it raises an SQLException instead of
 			// reading past the array.
 			if (src.bytes.Length > src.next)
 			{
 				// E.g. 0x30 then 0x42 decodes to 0x3042.
-				num = (num << 8 | (int)src.bytes[src.next++]);
+				code = (code << 8 | (int)src.bytes[src.next++]);
 			}
 			else
 			{
@@ -55,7 +55,7 @@ namespace oracle.sql
 				java.lang.Throwable.__n350b49d78442d68bfb57f494();
 				throw new java.sql.SQLException(s);
 			}
-			return num;
+			return code;
 		}
 
 		[Throws(new string[] { "java.sql.SQLException" })]
