@@ -52,8 +52,8 @@ namespace oracle.sql
 			{
 				// Read failures and unknown classes also return null, so callers cannot tell a
 				// missing resource from a damaged one.
-				object obj = new java.io.ObjectInputStream(resource.openStream()).readObject();
-				return obj;
+				object archived = new java.io.ObjectInputStream(resource.openStream()).readObject();
+				return archived;
 			}
 			catch (java.io.IOException)
 			{
