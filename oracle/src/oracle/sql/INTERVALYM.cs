@@ -28,9 +28,9 @@ namespace oracle.sql
 		/// <summary>Parses "[-]years-months"; months run 0 to 11.</summary>
 		public static byte[] toBytes(string str)
 		{
-			string text = str.Trim();
-			bool negative = text.StartsWith("-");
-			string[] parts = (negative ? text.Substring(1) : text).Split('-');
+			string trimmed = str.Trim();
+			bool negative = trimmed.StartsWith("-");
+			string[] parts = (negative ? trimmed.Substring(1) : trimmed).Split('-');
 			if (parts.Length != 2 || !int.TryParse(parts[0], out int years) || !int.TryParse(parts[1], out int months) || months > 11)
 				throw new java.lang.IllegalArgumentException("Interval format must be [-]yyyy-mm");
 			return negative ? toBytes(-years, -months) : toBytes(years, months);
