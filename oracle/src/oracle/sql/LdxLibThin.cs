@@ -553,9 +553,9 @@ namespace oracle.sql
 						}
 						output[outLength++] = (byte)(45 + literalLength);
 						output[outLength++] = (byte)literalKind;
-						byte[] text = Encoding.Default.GetBytes(new string(literal, literalIndex, literalLength));
-						Array.Copy(text, 0, output, outLength, text.Length);
-						outLength += text.Length;
+						byte[] literalBytes = Encoding.Default.GetBytes(new string(literal, literalIndex, literalLength));
+						Array.Copy(literalBytes, 0, output, outLength, literalBytes.Length);
+						outLength += literalBytes.Length;
 					}
 					else
 					{
