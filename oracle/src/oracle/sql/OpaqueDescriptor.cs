@@ -69,12 +69,12 @@ namespace oracle.sql
 		// four-space prefix.
 		internal virtual string descType(global::java.lang.StringBuffer buf, int depth)
 		{
-			string text = "";
+			string indent = "";
 			for (int i = 0; i < depth; i++)
 			{
-				text = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)text)).append("  ").ToString();
+				indent = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)indent)).append("  ").ToString();
 			}
-			buf.append(text);
+			buf.append(indent);
 			buf.append(getTypeName());
 			// Each getter here asks the pickler, so this throws if the pickler was never resolved;
 			// getMaxLength also reports 0 for an unbounded type.
