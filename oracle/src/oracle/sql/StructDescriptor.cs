@@ -693,12 +693,12 @@ namespace oracle.sql
         {
             StructDescriptor structDescriptor = this;
             string name = structDescriptor.getName();
-            bool flag;
+            bool found;
             // The walk climbs the supertype chain one descriptor at a time through the connection
             // cache and stops at the first match, or false once a type has no supertype.
             if (java.lang.String.instancehelper_equals(str, name))
             {
-                flag = true;
+                found = true;
             }
             else
             {
@@ -707,18 +707,18 @@ namespace oracle.sql
                     name = structDescriptor.getSupertypeName();
                     if (name == null)
                     {
-                        flag = false;
+                        found = false;
                         break;
                     }
                     if (java.lang.String.instancehelper_equals(str, name))
                     {
-                        flag = true;
+                        found = true;
                         break;
                     }
                     structDescriptor = StructDescriptor.createDescriptor(name, this.m_conn);
                 }
             }
-            return flag;
+            return found;
         }
 
         [LineNumberTable(new byte[] { 163, 145, 110, 236, 76})]
