@@ -60,9 +60,9 @@ namespace oracle.sql
 			
 			oracle.jdbc.driver.OracleCallableStatement ostmt = (oracle.jdbc.driver.OracleCallableStatement) conn.prepareCall("begin dbms_utility.get_tz_transitions(?,?); end;");
 			
-			NUMBER num = new NUMBER(time_zone_id);
+			NUMBER zoneId = new NUMBER(time_zone_id);
 			
-			ostmt.setNUMBER(1, num);
+			ostmt.setNUMBER(1, zoneId);
 			// -2 is the java.sql.Types code for BINARY, which lets the output be read back as a
 			// byte array.
 			ostmt.registerOutParameter(2, -2);
