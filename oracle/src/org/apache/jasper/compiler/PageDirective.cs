@@ -26,19 +26,19 @@ namespace org.apache.jasper.compiler
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 161, 232, 130, 110, 121, 134, 131, 148, 152 })]
 		public virtual void addImport(string value)
 		{
-			int num = 0;
+			int start = 0;
 			int commaIndex;
 			// Splits on ',' (char code 44). Example: "java.util.*, java.io.File" adds
 			// "java.util.*" inside the loop and "java.io.File" after it.
-			while ((commaIndex = global::java.lang.String.instancehelper_indexOf(value, 44, num)) != -1)
+			while ((commaIndex = global::java.lang.String.instancehelper_indexOf(value, 44, start)) != -1)
 			{
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, num, commaIndex)));
+				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start, commaIndex)));
 				// Resuming one past the comma means consecutive commas give empty entries rather
 				// than being skipped: "a,,b" adds "a", "", "b".
-				num = commaIndex + 1;
+				start = commaIndex + 1;
 			}
-			// num stays 0 only when no comma was found, since after any comma it is at least 1.
-			if (num == 0)
+			// start stays 0 only when no comma was found, since after any comma it is at least 1.
+			if (start == 0)
 			{
 				// With no comma the whole trimmed value is one entry, so an empty or blank value
 				// still adds "".
@@ -48,7 +48,7 @@ namespace org.apache.jasper.compiler
 			{
 				// The tail after the last comma is always added, so a trailing comma adds an empty
 				// entry: "a," gives "a" and "".
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, num)));
+				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start)));
 			}
 		}
 
