@@ -6,7 +6,7 @@ using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 namespace EnterpriseApplications.Tests.ZendeFen
 {
     /// <summary>
-    /// The addresses that the first commit's pages, constants and mail links name, requested from the started site: with no
+    /// The addresses that the site's pages, constants and mail links name, requested from the started site: with no
     /// database each action's request ends in the error page (500), where a missing action is routing's 404.
     /// </summary>
     [Collection("ZentaVik static state")]
