@@ -12,7 +12,7 @@ namespace ObbeMex.Air.Babylon
         public static string PostMethodGetResponse(string Request, string ServiceName)
         {
             var headers = new Dictionary<string, string> { { "api-key", Shared.Value("Babylon_APIKey") ?? "" } };
-            return SupplierHttp.Post(Shared.Value("Babylon_URL").TrimEnd((char)47) + "/" + ServiceName, Request, "application/xml", headers, En_Provider.Babylon.ToString(), ServiceName);
+            return SupplierHttp.Post(Shared.Value("Babylon_URL").TrimEnd('/') + "/" + ServiceName, Request, "application/xml", headers, En_Provider.Babylon.ToString(), ServiceName);
         }
     }
 }

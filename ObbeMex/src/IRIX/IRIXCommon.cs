@@ -16,7 +16,7 @@ namespace ObbeMex.Air.IRIX
                 { "ClientId", Shared.Value("IRIXFlight_ClientId") ?? "" },
                 { "ClientSecret", Shared.Value("IRIXFlight_ClientSecret") ?? "" },
             };
-            return SupplierHttp.Post(Shared.Value("IRIXFlight_URL").TrimEnd((char)47) + "/" + MethodName, Request, "application/json", headers, En_Provider.IRIX.ToString(), MethodName, Itinerary == null ? 0 : Itinerary.MultiSupplierId);
+            return SupplierHttp.Post(Shared.Value("IRIXFlight_URL").TrimEnd('/') + "/" + MethodName, Request, "application/json", headers, En_Provider.IRIX.ToString(), MethodName, Itinerary == null ? 0 : Itinerary.MultiSupplierId);
         }
     }
 }

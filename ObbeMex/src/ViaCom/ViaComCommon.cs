@@ -16,7 +16,7 @@ namespace ObbeMex.Air.ViaCom
             {
                 headers.Add("Authorization", "Bearer " + Shared.Value("ViaCom_AccessToken"));
             }
-            return SupplierHttp.Post(Shared.Value("ViaCom_URL").TrimEnd((char)47) + "/" + MethodName, Request, "application/json", headers, En_Provider.ViaCom.ToString(), MethodName);
+            return SupplierHttp.Post(Shared.Value("ViaCom_URL").TrimEnd('/') + "/" + MethodName, Request, "application/json", headers, En_Provider.ViaCom.ToString(), MethodName);
         }
     }
 }
