@@ -59,7 +59,7 @@ namespace ObbeMex.Air.Almenix
             {
                 // INS lines count at NetPrice, and every other line counts at base fare plus tax.
                 // Each is multiplied by PaxQty.
-                objAirResult.PriceInfo.ToList().ForEach(x => { _totalPrice += (x.PaxType == (((En_PaxType)En_PaxType.INS).ToString()) ? x.NetPrice : x.OriginalBaseFare + x.OriginalTaxFare) * x.PaxQty; });
+                objAirResult.PriceInfo.ToList().ForEach(x => { _totalPrice += (x.PaxType == En_PaxType.INS.ToString() ? x.NetPrice : x.OriginalBaseFare + x.OriginalTaxFare) * x.PaxQty; });
                 // The buffer is added once per passenger for each leg. For example, a total of
                 // 500, 2 passengers, a buffer of 5 and 2 legs gives 500 + 2*5*2 = 520.
                 _BufferAmtTotal = _totalPrice + (objPax.PassengerDetails.Count * _BufferAmt) * objAirResult.AirResultFromTo.Count;

@@ -24,8 +24,8 @@ namespace ObbeMex.Air.KamAir
             string kamAir_Currency = Shared.Value("KamAir_Currency");
             string kamAir_clientIP = Shared.Value("KamAir_clientIP");
 
-            AirResult airPriceRes = (AirResult)SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
-            AirSearch airSearch = (AirSearch)SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
+            AirResult airPriceRes = SessionHelper.GetObjectFromJson<AirResult>(En_Session.AirResult.ToString());
+            AirSearch airSearch = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
             string CreateBookingResponse = string.Empty;
             string HTTP_BODY = string.Empty;
             string availabilityID = string.Empty;
