@@ -142,8 +142,8 @@ namespace VALDEDOR.Payment
             if (module == TalviNex.En_STP_Module.Hotel)
             {
 
-                Hotel_Search_RQ hotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(((En_Session)En_Session.hotelSearch).ToString());
-                TalviNex.Hotel.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(((En_Session)En_Session.guestBookingModel).ToString());
+                Hotel_Search_RQ hotel_Search_RQ = SessionHelper.GetObjectFromJson<Hotel_Search_RQ>(En_Session.hotelSearch.ToString());
+                TalviNex.Hotel.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
 
                 Email_Address = passengerDetailsRequest.Email.Trim();
                 Fname = passengerDetailsRequest.PassengerDetails[0].FirstName;
@@ -153,10 +153,10 @@ namespace VALDEDOR.Payment
             else if (module == TalviNex.En_STP_Module.Flight)
             {
 
-                AirResult airResultOneWay = SessionHelper.GetObjectFromJson<AirResult>(((En_Session)En_Session.Air_Search_OneWay).ToString());
-                AirSearch searchAirOneWay = SessionHelper.GetObjectFromJson<AirSearch>(((En_Session)En_Session.Air_Search).ToString());
+                AirResult airResultOneWay = SessionHelper.GetObjectFromJson<AirResult>(En_Session.Air_Search_OneWay.ToString());
+                AirSearch searchAirOneWay = SessionHelper.GetObjectFromJson<AirSearch>(En_Session.Air_Search.ToString());
 
-                TalviNex.SabreWebservices.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(((En_Session)En_Session.Passenger_Details).ToString());
+                TalviNex.SabreWebservices.PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.Passenger_Details.ToString());
                 Email_Address = passengerDetailsRequest.Email.Trim();
                 Fname = passengerDetailsRequest.PassengerDetails[0].FirstName;
                 Lname = passengerDetailsRequest.PassengerDetails[0].SurName;
@@ -166,8 +166,8 @@ namespace VALDEDOR.Payment
             {
 
 
-                Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(((En_Session)En_Session.InsSearchRQ).ToString());
-                TalviNex.Insurance.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(((En_Session)En_Session.PassengerDetailRequest).ToString());
+                Ins_Search_RQ Ins_Search_RQ = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.InsSearchRQ.ToString());
+                TalviNex.Insurance.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Insurance.PassengerDetailsRequest>(En_Session.PassengerDetailRequest.ToString());
 
                 Email_Address = booking_general.Email.Trim();
                 Fname = booking_general.PassengerDetails[0].FirstName;
@@ -178,8 +178,8 @@ namespace VALDEDOR.Payment
             {
 
 
-                MeetGreet_Search_RQ airportTransferSearchRequest = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(((En_Session)En_Session.MeetGreetSearchRequest).ToString());
-                TalviNex.MeetGreet.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(((En_Session)En_Session.Booking_General).ToString());
+                MeetGreet_Search_RQ airportTransferSearchRequest = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreetSearchRequest.ToString());
+                TalviNex.MeetGreet.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.MeetGreet.PassengerDetailsRequest>(En_Session.Booking_General.ToString());
 
                 Email_Address = booking_general.Email.Trim();
                 Fname = booking_general.PassengerDetails[0].FirstName;
@@ -189,8 +189,8 @@ namespace VALDEDOR.Payment
             else if (module == TalviNex.En_STP_Module.Visa)
             {
 
-                Visa_Search_RQ visaSearchRequest = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(((En_Session)En_Session.VisaSearchRequest).ToString());
-                TalviNex.Visa.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(((En_Session)En_Session.Visa_Booking_General).ToString());
+                Visa_Search_RQ visaSearchRequest = SessionHelper.GetObjectFromJson<Visa_Search_RQ>(En_Session.VisaSearchRequest.ToString());
+                TalviNex.Visa.PassengerDetailsRequest booking_general = SessionHelper.GetObjectFromJson<TalviNex.Visa.PassengerDetailsRequest>(En_Session.Visa_Booking_General.ToString());
 
                 Email_Address = booking_general.Email.Trim();
                 Fname = booking_general.PassengerDetails[0].FirstName;
@@ -200,7 +200,7 @@ namespace VALDEDOR.Payment
             else if (module == TalviNex.En_STP_Module.Package)
             {
 
-                TalviNex.PackageBooking.PassengerDetails customerdetails = SessionHelper.GetObjectFromJson<TalviNex.PackageBooking.PassengerDetails>(((En_Session)En_Session.Package_PassengerDetails).ToString());
+                TalviNex.PackageBooking.PassengerDetails customerdetails = SessionHelper.GetObjectFromJson<TalviNex.PackageBooking.PassengerDetails>(En_Session.Package_PassengerDetails.ToString());
                 Email_Address = customerdetails.Email.Trim();
                 Fname = customerdetails.FirstName;
                 Lname = customerdetails.LastName;
@@ -342,10 +342,10 @@ namespace VALDEDOR.Payment
                     {
                         if (jObject["_embedded"]["payment"][0]["authResponse"]["success"].ToString() == "True" && jObject["_embedded"]["payment"][0]["authResponse"]["resultCode"].ToString() == "00")
                         {
-                            paymentResponse.Add(((En_Payment_RS)En_Payment_RS.ResponseType).ToString(), ((En_Payment_ResponseType)En_Payment_ResponseType.Success).ToString());
+                            paymentResponse.Add(En_Payment_RS.ResponseType.ToString(), En_Payment_ResponseType.Success.ToString());
 
-                            paymentResponse.Add(((En_Payment_RS)En_Payment_RS.Status).ToString(), (string)jObject["_embedded"]["payment"][0]["state"]);
-                            paymentResponse.Add(((En_Payment_RS)En_Payment_RS.Error).ToString(), (string)jObject["_embedded"]["payment"][0]["authResponse"]["resultMessage"]);
+                            paymentResponse.Add(En_Payment_RS.Status.ToString(), (string)jObject["_embedded"]["payment"][0]["state"]);
+                            paymentResponse.Add(En_Payment_RS.Error.ToString(), (string)jObject["_embedded"]["payment"][0]["authResponse"]["resultMessage"]);
                             paymentResponse.Add("CustomerReference", (string)jObject["_embedded"]["payment"][0]["merchantOrderReference"]);
                             paymentResponse.Add("InvoiceId", (string)jObject["reference"]);
                             paymentResponse.Add("PG_Amount", (string)jObject["_embedded"]["payment"][0]["amount"]["value"]);
@@ -358,14 +358,14 @@ namespace VALDEDOR.Payment
                     }
                     else if (VerifyPaymentByPassUserId)
                     {
-                        paymentResponse.Add(((En_Payment_RS)En_Payment_RS.ResponseType).ToString(), ((En_Payment_ResponseType)En_Payment_ResponseType.Success).ToString());
+                        paymentResponse.Add(En_Payment_RS.ResponseType.ToString(), En_Payment_ResponseType.Success.ToString());
                     }
                     else if (jObject["_embedded"]["payment"][0]["state"].ToString().ToUpper() == "STARTED")
                     {
-                        paymentResponse.Add(((En_Payment_RS)En_Payment_RS.ResponseType).ToString(), ((En_Payment_ResponseType)En_Payment_ResponseType.Waiting).ToString());
+                        paymentResponse.Add(En_Payment_RS.ResponseType.ToString(), En_Payment_ResponseType.Waiting.ToString());
 
-                        paymentResponse.Add(((En_Payment_RS)En_Payment_RS.Status).ToString(), (string)jObject["_embedded"]["payment"][0]["state"]);
-                        paymentResponse.Add(((En_Payment_RS)En_Payment_RS.Error).ToString(), " ");
+                        paymentResponse.Add(En_Payment_RS.Status.ToString(), (string)jObject["_embedded"]["payment"][0]["state"]);
+                        paymentResponse.Add(En_Payment_RS.Error.ToString(), " ");
                         paymentResponse.Add("CustomerReference", (string)jObject["_embedded"]["payment"][0]["merchantOrderReference"]);
                         paymentResponse.Add("InvoiceId", (string)jObject["reference"]);
                         paymentResponse.Add("PaymentId", (string)jObject["outletId"]);

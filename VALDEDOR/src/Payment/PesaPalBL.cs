@@ -136,7 +136,7 @@ namespace VALDEDOR.Payment
                 string merchantReference = (string)status["merchant_reference"] ?? "";
                 receipt.PG_ReceiptNo = merchantReference;
                 receipt.PG_TransactionNo = (string)status["confirmation_code"] ?? "";
-                receipt.PG_Amount = status["amount"] != null && status["amount"].Type != JTokenType.Null ? Convert.ToDecimal((object)status["amount"]) : 0;
+                receipt.PG_Amount = status["amount"] != null && status["amount"].Type != JTokenType.Null ? Convert.ToDecimal(status["amount"]) : 0;
                 receipt.CurrencyCode = (string)status["currency"];
                 receipt.CardType = (string)status["payment_method"];
                 receipt.PG_Status = (string)status["payment_status_description"];

@@ -109,17 +109,17 @@ namespace VALDEDOR.Payment
                 JObject joResponse;
                 joResponse = JObject.Parse(JsonData);
 
-                pg.PG_ReceiptNo = ((object)joResponse["id"]).ToString();
-                pg.PG_Amount = Convert.ToDecimal((object)joResponse["amount"]);
+                pg.PG_ReceiptNo = joResponse["id"].ToString();
+                pg.PG_Amount = Convert.ToDecimal(joResponse["amount"]);
 
 
                 string OrderId = (string)joResponse["reference"]["order"];
                 pg.PG_TrackID = OrderId;
 
-                pg.PG_Status = ((object)joResponse["status"]).ToString();
+                pg.PG_Status = joResponse["status"].ToString();
                 pg.SearchId = Convert.ToInt32(OrderId.Split('_').FirstOrDefault());
-                pg.BookingType = ((object)joResponse["description"]).ToString();
-                pg.CurrencyCode = ((object)joResponse["currency"]).ToString();
+                pg.BookingType = joResponse["description"].ToString();
+                pg.CurrencyCode = joResponse["currency"].ToString();
                 pg.EmailAddress = (string)joResponse["customer"]["email"];
                 pg.MainPersonName = (string)joResponse["customer"]["first_name"];
                 pg.Provider = "TAP";
