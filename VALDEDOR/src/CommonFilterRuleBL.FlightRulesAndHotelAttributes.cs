@@ -114,7 +114,7 @@ namespace VALDEDOR
                                 bool? nullable = approvalRule.StrictFilter;
                                 if (nullable.GetValueOrDefault())
                                 {
-                                    for (int airResultFromToIndex = 0; airResultFromToIndex < objectFromJson.OrderBy<TalviNex.SabreWebservices.AirResult, decimal>((Func<TalviNex.SabreWebservices.AirResult, decimal>)(c => c.NetPrice)).First<TalviNex.SabreWebservices.AirResult>().AirResultFromTo.Count; ++airResultFromToIndex)
+                                    for (int airResultFromToIndex = 0; airResultFromToIndex < objectFromJson.OrderBy<TalviNex.SabreWebservices.AirResult, decimal>(c => c.NetPrice).First<TalviNex.SabreWebservices.AirResult>().AirResultFromTo.Count; ++airResultFromToIndex)
                                     {
                                     }
                                 }

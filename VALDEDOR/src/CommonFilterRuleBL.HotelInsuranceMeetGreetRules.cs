@@ -257,11 +257,11 @@ namespace VALDEDOR
                 // The minimum price comes from the insurance search stored as JSON in the session,
                 // not from the quotation list.
                 Ins_Search_RQ Ins_objSearch = SessionHelper.GetObjectFromJson<Ins_Search_RQ>(En_Session.Insurance_RQ.ToString());
-                string attribute = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).Attribute;
-                string attributeValue = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).AttributeValue;
-                string operation = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).Operation;
-                bool issuccess = Convert.ToBoolean(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).IsSuccess);
-                bool ischecked = Convert.ToBoolean(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).IsChecked);
+                string attribute = objPolicyResult.Attribute;
+                string attributeValue = objPolicyResult.AttributeValue;
+                string operation = objPolicyResult.Operation;
+                bool issuccess = Convert.ToBoolean(objPolicyResult.IsSuccess);
+                bool ischecked = Convert.ToBoolean(objPolicyResult.IsChecked);
                 string pattern = "";
                 if (attribute == "MaxAmount")
                 {
@@ -288,7 +288,7 @@ namespace VALDEDOR
                 else if (attribute == En_CommonAttributes.MarkupAmount.ToString() || attribute == En_CommonAttributes.MarkupPercentage.ToString())
                 {
                     // Calculate Added Price
-                    decimal MarkupValue = Convert.ToDecimal(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).AttributeValue.Replace("#", "").Replace("%", ""));
+                    decimal MarkupValue = Convert.ToDecimal(objPolicyResult.AttributeValue.Replace("#", "").Replace("%", ""));
                     decimal minprice = Ins_objSearch.minprice;
                     // diff is the markup over the cheapest price. For example, a price of 120
                     // against a minprice of 100 gives a diff of 20.
@@ -541,11 +541,11 @@ namespace VALDEDOR
             try
             {
                 MeetGreet_Search_RQ objRQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreet_RQ.ToString());
-                string attribute = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).Attribute;
-                string attributeValue = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).AttributeValue;
-                string operation = ((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).Operation;
-                bool issuccess = Convert.ToBoolean(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).IsSuccess);
-                bool ischecked = Convert.ToBoolean(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).IsChecked);
+                string attribute = objPolicyResult.Attribute;
+                string attributeValue = objPolicyResult.AttributeValue;
+                string operation = objPolicyResult.Operation;
+                bool issuccess = Convert.ToBoolean(objPolicyResult.IsSuccess);
+                bool ischecked = Convert.ToBoolean(objPolicyResult.IsChecked);
                 string pattern = "";
                 if (attribute == "MaxAmount")
                 {
@@ -570,7 +570,7 @@ namespace VALDEDOR
                 else if (attribute == En_CommonAttributes.MarkupAmount.ToString() || attribute == En_CommonAttributes.MarkupPercentage.ToString())
                 {
                     // Calculate Added Price
-                    decimal MarkupValue = Convert.ToDecimal(((usp_GetTravelPolicyCheckList_ByCorporateResult)objPolicyResult).AttributeValue.Replace("#", "").Replace("%", ""));
+                    decimal MarkupValue = Convert.ToDecimal(objPolicyResult.AttributeValue.Replace("#", "").Replace("%", ""));
                     decimal minprice = objRQ.minprice;
                     // For example, a NetPrice of 75 with a minprice of 50 gives a diff of 25. As a
                     // percentage that is (25 / 50) * 100 = 50. A minprice of 0 makes the check

@@ -58,15 +58,15 @@ namespace VALDEDOR
                         objMinimumFlight = new FlightComparisonDetails()
                         {
                             Type = 0,
-                            Airline = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.AirlineName)),
-                            Class = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.FlightDetails[0].FlightClass)),
-                            Stops = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)(x.Stops != 0 ? x.Stops.ToString() : "No Stop"))),
-                            Duration = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.Duration)),
+                            Airline = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.AirlineName)),
+                            Class = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.FlightDetails[0].FlightClass)),
+                            Stops = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.Stops != 0 ? x.Stops.ToString() : "No Stop")),
+                            Duration = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.Duration)),
                             InPolicy = lstAirResult[0].Is_InPolicy == true ? true : false,
                             OutPolicy = lstAirResult[0].Is_OutPolicy == true ? true : false,
                             OutPolicyReason = String.Empty,
-                            DeptTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.DepartureDateTime.ToString("hh:mm tt"))),
-                            ArrTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.ArrivalDateTime.ToString("hh:mm tt"))),
+                            DeptTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.DepartureDateTime.ToString("hh:mm tt"))),
+                            ArrTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.ArrivalDateTime.ToString("hh:mm tt"))),
                             Amount = lstAirResult[0].NetPrice
                         };
 
@@ -77,15 +77,15 @@ namespace VALDEDOR
                         objMaximumFlight = new FlightComparisonDetails()
                         {
                             Type = 2,
-                            Airline = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.AirlineName)),
-                            Class = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.FlightDetails[0].FlightClass)),
-                            Stops = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)(x.Stops != 0 ? x.Stops.ToString() : "No Stop"))),
-                            Duration = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.Duration)),
+                            Airline = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.AirlineName)),
+                            Class = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.FlightDetails[0].FlightClass)),
+                            Stops = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.Stops != 0 ? x.Stops.ToString() : "No Stop")),
+                            Duration = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.Duration)),
                             InPolicy = lstAirResult[0].Is_InPolicy == true ? true : false,
                             OutPolicy = lstAirResult[0].Is_OutPolicy == true ? true : false,
                             OutPolicyReason = String.Empty,
-                            DeptTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.DepartureDateTime.ToString("hh:mm tt"))),
-                            ArrTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => (string)x.ArrivalDateTime.ToString("hh:mm tt"))),
+                            DeptTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.DepartureDateTime.ToString("hh:mm tt"))),
+                            ArrTime = string.Join(" | ", lstAirResult[0].AirResultFromTo.ToList().Select(x => x.ArrivalDateTime.ToString("hh:mm tt"))),
                             Amount = lstAirResult[0].NetPrice
                         };
                     }
@@ -125,15 +125,15 @@ namespace VALDEDOR
                             objMinimumFlight = new FlightComparisonDetails()
                             {
                                 Type = 0,
-                                Airline = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.AirlineName)),
-                                Class = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.FlightDetails[0].FlightClass)),
-                                Stops = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)(y.Stops != 0 ? y.Stops.ToString() : "No Stop"))),
-                                Duration = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.Duration)),
+                                Airline = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.AirlineName)),
+                                Class = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.FlightDetails[0].FlightClass)),
+                                Stops = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.Stops != 0 ? y.Stops.ToString() : "No Stop")),
+                                Duration = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.Duration)),
                                 InPolicy = x.Is_InPolicy == true ? true : false,
                                 OutPolicy = x.Is_OutPolicy == true ? true : false,
                                 OutPolicyReason = String.Empty,
-                                DeptTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.DepartureDateTime.ToString("hh:mm tt"))),
-                                ArrTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.ArrivalDateTime.ToString("hh:mm tt"))),
+                                DeptTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.DepartureDateTime.ToString("hh:mm tt"))),
+                                ArrTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.ArrivalDateTime.ToString("hh:mm tt"))),
                                 Amount = x.NetPrice
                             };
                         }
@@ -144,15 +144,15 @@ namespace VALDEDOR
                             objMaximumFlight = new FlightComparisonDetails()
                             {
                                 Type = 2,
-                                Airline = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.AirlineName)),
-                                Class = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.FlightDetails[0].FlightClass)),
-                                Stops = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)(y.Stops != 0 ? y.Stops.ToString() : "No Stop"))),
-                                Duration = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.Duration)),
+                                Airline = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.AirlineName)),
+                                Class = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.FlightDetails[0].FlightClass)),
+                                Stops = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.Stops != 0 ? y.Stops.ToString() : "No Stop")),
+                                Duration = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.Duration)),
                                 InPolicy = x.Is_InPolicy == true ? true : false,
                                 OutPolicy = x.Is_OutPolicy == true ? true : false,
                                 OutPolicyReason = String.Empty,
-                                DeptTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.DepartureDateTime.ToString("hh:mm tt"))),
-                                ArrTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => (string)y.ArrivalDateTime.ToString("hh:mm tt"))),
+                                DeptTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.DepartureDateTime.ToString("hh:mm tt"))),
+                                ArrTime = string.Join(" | ", x.AirResultFromTo.ToList().Select(y => y.ArrivalDateTime.ToString("hh:mm tt"))),
                                 Amount = x.NetPrice
                             };
                         }
