@@ -105,7 +105,7 @@ namespace VALDEDOR.Air
 
                     // The search is read from session on every result. It is not used in this
                     // method.
-                    AirSearch Search = (AirSearch)STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
+                    AirSearch Search = STPSessionHelper.SessionHelper.GetObjectFromJson<AirSearch>(En_Session.AirSearch.ToString());
 
                     // The list always holds exactly one entry. Every rule bucket writes into it,
                     // so index 0 and Count - 1 point to the same entry.

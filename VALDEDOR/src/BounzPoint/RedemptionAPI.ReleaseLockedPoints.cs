@@ -25,7 +25,7 @@ namespace VALDEDOR.BounzPoint
             string storeId = string.IsNullOrEmpty(ObbeMex.Shared.Value("BounzPoint_StoreId")) ? "" : ObbeMex.Shared.Value("BounzPoint_StoreId");
             if (Module == TalviNex.En_STP_Module.Flights.ToString())
             {
-                var AirResult = (AirResult)SessionHelper.GetObjectFromJson<AirResult>(TalviNex.En_Session.AirResult.ToString());
+                var AirResult = SessionHelper.GetObjectFromJson<AirResult>(TalviNex.En_Session.AirResult.ToString());
                 memNo = AirResult.BounzMembershipNo;
                 lockId = AirResult.BounzLockID;
             }  
@@ -54,7 +54,7 @@ namespace VALDEDOR.BounzPoint
 
                     if (Module == TalviNex.En_STP_Module.Flights.ToString())
                         {
-                            var AirResult = (AirResult)SessionHelper.GetObjectFromJson<AirResult>(TalviNex.En_Session.AirResult.ToString());
+                            var AirResult = SessionHelper.GetObjectFromJson<AirResult>(TalviNex.En_Session.AirResult.ToString());
                             AirResult.BounzLockID = string.Empty;
                             SessionHelper.SetObjectAsJson(TalviNex.En_Session.AirResult.ToString(), AirResult);
                         }

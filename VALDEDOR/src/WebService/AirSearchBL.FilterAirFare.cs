@@ -320,7 +320,7 @@ namespace VALDEDOR.WebService
                     // Each filter value is "AirlineCode-FlightNo". The comparison is trimmed and
                     // case-insensitive, so " ek-0201" matches airline "EK" with flight "0201".
                     // Flights with a blank code or number never match.
-                    if (lstAirResult_Filtered.Count > 0 && (object)objAirSearchFilter != null && objAirSearchFilter.FlightNo != null && objAirSearchFilter.FlightNo.Count > 0)
+                    if (lstAirResult_Filtered.Count > 0 && objAirSearchFilter != null && objAirSearchFilter.FlightNo != null && objAirSearchFilter.FlightNo.Count > 0)
                     {
                         for (int j = lstAirResult_Filtered.Count - 1; j >= 0; j--)
                         {
