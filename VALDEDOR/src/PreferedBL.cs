@@ -419,7 +419,7 @@ namespace VALDEDOR
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.User_Detail.ToString()) != null)
                 {
-                    vw_Users objuser = (vw_Users)SessionHelper.GetObjectFromJson<vw_Users>(En_Session.User_Detail.ToString());
+                    vw_Users objuser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.User_Detail.ToString());
                     if (objuser.UserTypeName == En_CustomerTypes.Auto.ToString())
                     {
                         return;
@@ -510,7 +510,7 @@ namespace VALDEDOR
             {
                 if (HttpContextHelper.Current.Session.GetString(En_Session.User_Detail.ToString()) != null)
                 {
-                    vw_Users objuser = (vw_Users)SessionHelper.GetObjectFromJson<vw_Users>(En_Session.User_Detail.ToString());
+                    vw_Users objuser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.User_Detail.ToString());
                     if (objuser.UserTypeName == En_CustomerTypes.Auto.ToString())
                     {
                         return;

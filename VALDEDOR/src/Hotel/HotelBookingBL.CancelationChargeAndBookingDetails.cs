@@ -315,7 +315,7 @@ namespace VALDEDOR.Hotel
                 SabreSession objsabreSesson = null;
                 // A Sabre session is taken for reading the booking. Its token is handed back after
                 // the try, whether or not the read succeeded.
-                objsabreSesson = (SabreSession)SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), En_SessionPurpose.ReadBooking.ToString(), "", "", "", false);
+                objsabreSesson = SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), En_SessionPurpose.ReadBooking.ToString(), "", "", "", false);
 
                 try
                 {

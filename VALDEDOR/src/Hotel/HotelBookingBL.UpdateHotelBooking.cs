@@ -86,7 +86,7 @@ namespace VALDEDOR.Hotel
                         {
                             spCheckHelpDeskLoginDetail_Result _login = SessionHelper.GetObjectFromJson<spCheckHelpDeskLoginDetail_Result>(En_Session.HelpDeskUser.ToString());
                             if (_login != null)
-                                bookMaster.HelpDeskId = ((spCheckHelpDeskLoginDetailResult)_login).HelpDeskId;
+                                bookMaster.HelpDeskId = _login.HelpDeskId;
                         }
                         bookMaster.QuotationDetailId = roomDetail_Result.HotelDetail.QuotationDetailId;
                         bookMaster.BookingDetail = bookingCode;

@@ -410,9 +410,9 @@ namespace VALDEDOR.Hotel
 
                     SqlParameter[] spam = new SqlParameter[3]
                     {
-                        new SqlParameter("fromdate", (object) Fromdate),
-                        new SqlParameter("todate", (object) Todate),
-                        new SqlParameter("Amount", (object) Amount)
+                        new SqlParameter("fromdate", Fromdate),
+                        new SqlParameter("todate", Todate),
+                        new SqlParameter("Amount", Amount)
                     };
 
                     // Nothing is updated when no row has this id.

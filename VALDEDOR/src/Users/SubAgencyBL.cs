@@ -322,7 +322,7 @@ namespace VALDEDOR.Users
                     IQueryable<vw_SubAgency> testresult = obvatoEntities.vw_SubAgency.Where(c => c.LanguageId == OBVATOStaticData.ST_Language_English_Id).AsQueryable();
                     if (CommonBL.Is_GSAAdmin())
                     {
-                        vw_Users CurrentUser = (vw_Users)SessionHelper.GetObjectFromJson<vw_Users>(En_Session.CurrentUser.ToString());
+                        vw_Users CurrentUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.CurrentUser.ToString());
                         testresult = testresult.Where(q => q.CreatedBy.ToLower() == CurrentUser.UserName.ToLower());
                     }
 
@@ -495,7 +495,7 @@ namespace VALDEDOR.Users
                     if (CommonBL.Is_GSAAdmin())
                     {
 
-                        vw_Users CurrentUser = (vw_Users)SessionHelper.GetObjectFromJson<vw_Users>(En_Session.CurrentUser.ToString());
+                        vw_Users CurrentUser = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.CurrentUser.ToString());
                         objNewSubAgency.ParentSubAgencyId = CurrentUser.SubAgencyId;
 
                         if (!string.IsNullOrEmpty(HttpContextHelper.Current.Session.GetString(En_Session.ClientId.ToString())))

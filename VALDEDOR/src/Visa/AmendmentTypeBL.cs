@@ -49,7 +49,7 @@ namespace VALDEDOR.Visa
         {
             using (STPEntities db = new STPEntities())
             {
-                return ((IQueryable<AmendmentTypeMaster>)db.AmendmentTypeMaster).FirstOrDefault(obj => obj.AmendmentId == id);
+                return db.AmendmentTypeMaster.FirstOrDefault(obj => obj.AmendmentId == id);
             }
         }
 
@@ -67,7 +67,7 @@ namespace VALDEDOR.Visa
             {
                 // IsDeleted != true keeps rows where IsDeleted is false or null. IsActive is not
                 // filtered here, so inactive entries are still listed.
-                return ((IQueryable<AmendmentTypeMaster>)((IQueryable<AmendmentTypeMaster>)db.AmendmentTypeMaster).Where(x => x.IsDeleted != true)).OrderBy(x => x.Name).ToList();
+                return db.AmendmentTypeMaster.Where(x => x.IsDeleted != true).OrderBy(x => x.Name).ToList();
             }
         }
 
@@ -121,7 +121,7 @@ namespace VALDEDOR.Visa
                 using (STPEntities db = new STPEntities())
                 {
                     // An id that matches no row returns quietly without deleting anything.
-                    AmendmentTypeMaster objAmendmentType = ((IQueryable<AmendmentTypeMaster>)db.AmendmentTypeMaster).FirstOrDefault(obj => obj.AmendmentId == Id);
+                    AmendmentTypeMaster objAmendmentType = db.AmendmentTypeMaster.FirstOrDefault(obj => obj.AmendmentId == Id);
                     if (objAmendmentType == null)
                         return;
                     db.AmendmentTypeMaster.Remove(objAmendmentType);
@@ -145,7 +145,7 @@ namespace VALDEDOR.Visa
         {
             using (STPEntities db = new STPEntities())
             {
-                return ((IQueryable<AmendmentTypeMaster>)db.AmendmentTypeMaster).Any(obj => obj.ServiceType == serviceType && obj.Name == name && obj.AmendmentId != excludeId);
+                return db.AmendmentTypeMaster.Any(obj => obj.ServiceType == serviceType && obj.Name == name && obj.AmendmentId != excludeId);
             }
         }
 

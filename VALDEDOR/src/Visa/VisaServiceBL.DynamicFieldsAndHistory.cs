@@ -324,7 +324,7 @@ namespace VALDEDOR.Visa
             {
                 try
                 {
-                    SqlParameter p_BookingID = new SqlParameter("BookingID", System.Data.SqlDbType.Int); p_BookingID.Value = (object)BookingID;
+                    SqlParameter p_BookingID = new SqlParameter("BookingID", System.Data.SqlDbType.Int); p_BookingID.Value = BookingID;
                     SqlParameter[] spaParams = { p_BookingID };
                     DB.ExecuteStoreCommand("sp_AssignRobotToVisa @BookingID", spaParams);
                 }
