@@ -367,7 +367,7 @@ namespace VALDEDOR
             }
             objuserDet.UserId = objUser.UserId;
 
-            if (objUser.UserTypeId == 5 || objUser.UserTypeId == 8)
+            if (objUser.UserTypeId == (int)En_CustomerTypes.TC || objUser.UserTypeId == (int)En_CustomerTypes.SuperAdmin)
             {
                 objuserDet.CorporateId = objUser.CorporateId == null ? 0 : objUser.CorporateId.Value;
             }

@@ -250,8 +250,8 @@ namespace VALDEDOR.Users
         {
             using (STPEntities dc = new STPEntities())
             {
-                // Same search, narrowed to users whose UserTypeId is 2.
-                return new JsonResult(dc.vw_Users.Where(u => (u.DisplayName.Contains(term)) && (crpId == 0 ? true : u.CorporateId == crpId) && (u.UserTypeId == 2)).Select(u => (u.DisplayName + "-" + SqlFunctions.StringConvert((double)u.UserId).Replace(" ", "").Trim())).ToList());
+                // Same search, narrowed to corporate travellers.
+                return new JsonResult(dc.vw_Users.Where(u => (u.DisplayName.Contains(term)) && (crpId == 0 ? true : u.CorporateId == crpId) && (u.UserTypeId == (int)En_CustomerTypes.CorporateTraveler)).Select(u => (u.DisplayName + "-" + SqlFunctions.StringConvert((double)u.UserId).Replace(" ", "").Trim())).ToList());
 
             }
         }
@@ -278,11 +278,11 @@ namespace VALDEDOR.Users
                 // not change the result.
                 if (GroupType == "TAC" || GroupType == "TAM")
                 {
-                    d = dc.vw_Users.Where(u => u.DisplayName.Contains(term) && u.UserTypeId == 5).Select(u => (u.DisplayName + "-" + Convert.ToString(u.UserId)));
+                    d = dc.vw_Users.Where(u => u.DisplayName.Contains(term) && u.UserTypeId == (int)En_CustomerTypes.TC).Select(u => (u.DisplayName + "-" + Convert.ToString(u.UserId)));
                 }
                 else
                 {
-                    d = dc.vw_Users.Where(u => u.DisplayName.Contains(term) && u.UserTypeId == 5).Select(u => (u.DisplayName + "-" + Convert.ToString(u.UserId)));
+                    d = dc.vw_Users.Where(u => u.DisplayName.Contains(term) && u.UserTypeId == (int)En_CustomerTypes.TC).Select(u => (u.DisplayName + "-" + Convert.ToString(u.UserId)));
                 }
                 return new JsonResult(d.ToList());
             }

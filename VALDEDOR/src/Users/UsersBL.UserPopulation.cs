@@ -23,10 +23,10 @@ namespace VALDEDOR.Users
             {
                 // Prefix matches on FirstName sort ahead of matches inside the name. For term
                 // "an", "Anna" sorts before "Joanne" because "Anna".IndexOf("an") is 0 under a
-                // case-insensitive database collation. Only user types 2 and 6 of this corporate
+                // case-insensitive database collation. Only corporate travellers and travellers of this corporate
                 // are returned, and only rows whose FamilyMemberid is null or not positive. At
                 // most 10 rows come back.
-                var data = dbContext.vw_Users.Where(c => (c.FirstName.Contains(term) || c.LastName.Contains(term)) && (c.UserTypeId == 2 || c.UserTypeId == 6) && c.CorporateId == CorporateId && (c.FamilyMemberid == null || c.FamilyMemberid <= 0)).OrderBy(o => o.FirstName.IndexOf(term) == 0 ? 1 : 2).ThenBy(o => o.FirstName).ThenBy(o => o.LastName).Take(10).ToList();
+                var data = dbContext.vw_Users.Where(c => (c.FirstName.Contains(term) || c.LastName.Contains(term)) && (c.UserTypeId == (int)TalviNex.En_CustomerTypes.CorporateTraveler || c.UserTypeId == (int)TalviNex.En_CustomerTypes.Traveler) && c.CorporateId == CorporateId && (c.FamilyMemberid == null || c.FamilyMemberid <= 0)).OrderBy(o => o.FirstName.IndexOf(term) == 0 ? 1 : 2).ThenBy(o => o.FirstName).ThenBy(o => o.LastName).Take(10).ToList();
                 return (new JsonResult((from n in data select n).ToList()));
             }
         }
@@ -219,7 +219,7 @@ namespace VALDEDOR.Users
                 // Only vw_Users rows with Email equal to EmailId pass the filter, so the ordering
                 // on a non-empty Email is always 1 and leaves the rows in database order;
                 // FirstOrDefault then picks whichever matching user comes first.
-                return (dbContext.vw_Users.Where(c => c.Email == EmailId && c.CorporateId == CorporateId && (c.UserTypeId == 2 || c.UserTypeId == 6) && (c.FamilyMemberid == null || c.FamilyMemberid <= 0)).OrderBy(o => !string.IsNullOrEmpty(o.Email) ? 1 : 2).ToList()).FirstOrDefault();
+                return (dbContext.vw_Users.Where(c => c.Email == EmailId && c.CorporateId == CorporateId && (c.UserTypeId == (int)TalviNex.En_CustomerTypes.CorporateTraveler || c.UserTypeId == (int)TalviNex.En_CustomerTypes.Traveler) && (c.FamilyMemberid == null || c.FamilyMemberid <= 0)).OrderBy(o => !string.IsNullOrEmpty(o.Email) ? 1 : 2).ToList()).FirstOrDefault();
             }
         }
         /// <summary>
