@@ -45,24 +45,24 @@ namespace ZendeFen.Areas.Admin.Controllers
         {
             List<string> supplierList = new List<string>();
 
-            // These are the suppliers this page allows, given by their enum values. The ToString
+            // These are the suppliers this page allows. The ToString
             // names must match the names that GetActiveSupplier returns, or the Contains filter
             // drops them.
-            supplierList.Add(((TalviNex.En_FlightSupplier)4).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)5).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)8).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)7).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)35).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)10).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)34).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)25).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)23).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)48).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)37).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)60).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)26).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)74).ToString());
-            supplierList.Add(((TalviNex.En_FlightSupplier)75).ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.FlyDubai.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Sabre.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Amadeus.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.TravelPort.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Spicejet.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.AirIndiaExpress.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Kplus.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Indigo.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Flynas.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.AkasaAir.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Emirates.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.TravelPortNDC.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Jazeera.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.SabreNDC.ToString());
+            supplierList.Add(TalviNex.En_FlightSupplier.Bookingagora.ToString());
 
             var SupplierlistAll = VALDEDOR.ConfigSettingBL.GetActiveSupplier("Flight");
 
@@ -211,15 +211,15 @@ namespace ZendeFen.Areas.Admin.Controllers
                 objdlc.DealcodeType = objdealcode.DealCodeType;
                 objdlc.ExcludeInSearch = objdealcode.ExcludeInSearch;
 
-                // For these providers, the deal code type is always overwritten with enum value 0,
+                // For these providers, the deal code type is always overwritten with AAA,
                 // whatever the form sent.
-                if (objdealcode.Supplier == ((TalviNex.En_Provider)76).ToString())
+                if (objdealcode.Supplier == TalviNex.En_Provider.Kplus.ToString())
                 {
-                    objdlc.DealcodeType = ((TalviNex.En_DealCodeType)0).ToString();
+                    objdlc.DealcodeType = TalviNex.En_DealCodeType.AAA.ToString();
                 }
-                if (objdealcode.Supplier == ((TalviNex.En_Provider)159).ToString())
+                if (objdealcode.Supplier == TalviNex.En_Provider.Bookingagora.ToString())
                 {
-                    objdlc.DealcodeType = ((TalviNex.En_DealCodeType)0).ToString();
+                    objdlc.DealcodeType = TalviNex.En_DealCodeType.AAA.ToString();
                 }
                 objdlc.Source = objdealcode.Source;
                 objdlc.Destination = objdealcode.Destination;
