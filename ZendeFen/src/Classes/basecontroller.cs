@@ -197,7 +197,7 @@ namespace ZendeFen.Classes
                         if (currentpagepath == "/OrderApprove/OrderApprove/OrderAppFront")
                         {
                             var queryString = filterContext.HttpContext.Request.Query.FirstOrDefault(); // full of Query
-                            RedirectToAction("~/" + (string)filterContext.HttpContext.Request.Path.ToString() + "/" + queryString.ToString()); //redirect your page
+                            RedirectToAction("~/" + filterContext.HttpContext.Request.Path.ToString() + "/" + queryString.ToString()); //redirect your page
                             return;
                         }
                         bool isUsergroup = CommonBL.IsUsergroup();
@@ -365,7 +365,7 @@ namespace ZendeFen.Classes
                             if (SessionHelper.GetObjectFromJson<VerificationViewModel>(En_Session.En_Session_VeifyAuth.ToString()) != null)
                             {
                                 VerificationViewModel model = SessionHelper.GetObjectFromJson<VerificationViewModel>(En_Session.En_Session_VeifyAuth.ToString());
-                                if (!model.IsVerify2FA && ((PathString)filterContext.HttpContext.Request.Path != "/Authentication"))
+                                if (!model.IsVerify2FA && (filterContext.HttpContext.Request.Path != "/Authentication"))
                                 {
                                     filterContext.Result = new RedirectResult("~/Authentication");
                                     base.OnActionExecuting(filterContext);

@@ -271,7 +271,7 @@ namespace ZendeFen.Controllers
                     objUsersModel.UserGroupId = wallkingUserGroup.Usergroupid;
                 }
 
-                VALDEDOR.Users.UsersBL.Add(objUsersModel, En_CustomerTypes.WLK, (List<string>)null, true);
+                VALDEDOR.Users.UsersBL.Add(objUsersModel, En_CustomerTypes.WLK, null, true);
 
                 MELTAFEN.Models.vw_PortalSettings objvw_PortalSettings = VALDEDOR.PortalSettingsBL.PortalSettings_User("");
 

@@ -951,7 +951,7 @@ namespace ZendeFen.Controllers
                                                             {
                                                                 CorportId = Convert.ToInt32(HttpContext.Session.GetString(En_Session.CorporateID.ToString()));
                                                                 STPEntities db = new STPEntities();
-                                                                List<TP_Version> tP_version = ((RENLERIXContext)db).TP_Version.Where(x => x.Corporateid == CorportId && x.IsActivate == true).ToList();
+                                                                List<TP_Version> tP_version = db.TP_Version.Where(x => x.Corporateid == CorportId && x.IsActivate == true).ToList();
                                                                 // The policy is marked active when the corporate has
                                                                 // at least one activated policy version. Without a
                                                                 // traveller id the policy is assumed active.

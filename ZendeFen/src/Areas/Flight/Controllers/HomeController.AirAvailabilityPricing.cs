@@ -179,7 +179,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     int PaxTypes = Result.Select(s => s.Airavail_PaxDetail).Distinct().Count();
                     // Results priced for different passenger mixes cannot be combined into one
                     // booking.
-                    if (PaxTypes > 1) throw new Exception((string)Resources.GetResourceString("Flights.Airavailability.Samepaxmessage"));
+                    if (PaxTypes > 1) throw new Exception(Resources.GetResourceString("Flights.Airavailability.Samepaxmessage"));
                     bool IsFirstIndex = true;
                     int Adults = 0, Childs = 0, Infants = 0;
                     // Parses the "2A1C1I" format back into counts. IndexOf(...) > 0 requires at

@@ -876,7 +876,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             // Agency 32 users, other than agent 58 and corporate 33, get payment plans by
             // corporate. Everyone else gets them by agency. Collection and payment currency are
             // BHD on both paths.
-            if (((INTLoginDetails)_iPlus.User).AgencyID == 32 && ((INTLoginDetails)_iPlus.User).AgentUniqueID != 58 && ((INTLoginDetails)_iPlus.User).CorporateID != 33)
+            if (_iPlus.User.AgencyID == 32 && _iPlus.User.AgentUniqueID != 58 && _iPlus.User.CorporateID != 33)
             {
                 cardinfo = CommonService.GetPGList(new GetPlanRQ()
                 {

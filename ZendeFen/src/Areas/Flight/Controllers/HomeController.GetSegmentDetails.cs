@@ -383,7 +383,7 @@ public partial class HomeController : ZendeFen.Classes.BaseController
                                 if (bookingMaster != null)
                                 {
 
-                                    date1 = Convert.ToDateTime(((MELTAFEN.Models.BookMaster)existingreservation).BookDate);
+                                    date1 = Convert.ToDateTime(existingreservation.BookDate);
                                 }
                             }
                             jsonTokenResponse = ObbeMex.Air.TravelPortNDC.TPV11Common.PostMethodGetAccessToken();

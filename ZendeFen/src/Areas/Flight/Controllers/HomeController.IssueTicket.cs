@@ -1823,9 +1823,9 @@ namespace ZendeFen.Areas.Flight.Controllers
                                 ItineraryCart objItineraryCart = SessionHelper.GetObjectFromJson<ItineraryCart>(En_Session.Itnerary_ItineraryCart.ToString());
                                 VALDEDOR.BookingBL.UpdateIsTRRequest(objItineraryCart.MasterPNRNo);
 
-                                SessionHelper.SetObjectAsJson(En_Session.TripPlanner_TripPlannerGoTo.ToString(), (object)null);
-                                SessionHelper.SetObjectAsJson(En_Session.Itnerary_ItineraryCart.ToString(), (object)null);
-                                SessionHelper.SetObjectAsJson(En_Session.MasterPNR_Cart.ToString(), (object)null);
+                                SessionHelper.SetObjectAsJson(En_Session.TripPlanner_TripPlannerGoTo.ToString(), null);
+                                SessionHelper.SetObjectAsJson(En_Session.Itnerary_ItineraryCart.ToString(), null);
+                                SessionHelper.SetObjectAsJson(En_Session.MasterPNR_Cart.ToString(), null);
                             }
 
                         }

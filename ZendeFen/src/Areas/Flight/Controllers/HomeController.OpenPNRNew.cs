@@ -249,7 +249,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                     string pcc = Shared.Value("Sabre_IPCC");
                     try
                     {
-                        sabreses = (SabreSession)SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), En_SessionPurpose.booking.ToString(), pcc);
+                        sabreses = SessionAllocateWS.GetSession(En_Provider.Sabre.ToString(), En_SessionPurpose.booking.ToString(), pcc);
                     }
                     catch (Exception)
                     { }

@@ -94,7 +94,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
             List<Sp_FlightDeals_Result> objFlightDeals = (new FlightDealsBL()).SelectActiveFlightDeals(Convert.ToInt32(HttpContext.Session.GetString("LanguageId")));
               foreach (Sp_FlightDeals_Result FD in objFlightDeals)
             {
-                if (FD.ServiceType == "Flight" && (bool)FD.IsActive && FD.FlightType == objAirSearch.FlightType)
+                if (FD.ServiceType == "Flight" && FD.IsActive && FD.FlightType == objAirSearch.FlightType)
                 {
                     FlightDealsResult TempFlightDealsResult = new FlightDealsResult();
                     TempFlightDealsResult.Title = FD.Title;
@@ -238,7 +238,7 @@ namespace ZendeFen.Areas.FlightDeals.Controllers
                     string[] SelectedMonth = objAirSearch.SelectedMonth.Split(',');
                     if ((Convert.ToInt32(SelectedMonth[0]) == Departuremonth && Convert.ToInt32(SelectedMonth[1]) == Departureyear) || (Convert.ToInt32(SelectedMonth[0]) == Returnmonth && Convert.ToInt32(SelectedMonth[1]) == Returnyear))
                     {
-                        if (FD.ServiceType == "Flight" && (bool)FD.IsActive && FD.FlightType == objAirSearch.FlightType && FD.Origin.ToLower() == SelectedOrigin.ToLower())
+                        if (FD.ServiceType == "Flight" && FD.IsActive && FD.FlightType == objAirSearch.FlightType && FD.Origin.ToLower() == SelectedOrigin.ToLower())
                         {
                             FlightDealsResult TempFlightDealsResult = new FlightDealsResult();
                             TempFlightDealsResult.Title = FD.Title;

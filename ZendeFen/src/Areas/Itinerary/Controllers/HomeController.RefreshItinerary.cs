@@ -56,7 +56,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                     // A Sabre session is allocated before the PNR is read. It is
                                     // handed back with its security token after the read, and that
                                     // hand-back runs whether the read succeeded or failed.
-                                    objSession = (TalviNex.SabreWebservices.SabreSession)ObbeMex.Air.SessionAllocateWS.GetSession("Sabre", En_SessionPurpose.ReadPNR.ToString(), sabreConfig);
+                                    objSession = ObbeMex.Air.SessionAllocateWS.GetSession("Sabre", En_SessionPurpose.ReadPNR.ToString(), sabreConfig);
                                     try
                                     {
                                         // ReadPNR leaves its result in session under m_oAirResult.
@@ -476,7 +476,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                             foreach (var book in bookMasterList)
                             {
                                 MELTAFEN.Models.BookMaster BookingMaster = VALDEDOR.BookingBL.Fetch_By_BookingId(book.BookingId);
-                                MELTAFEN.Models.vw_Users objAuthorizedUser = (MELTAFEN.Models.vw_Users)SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
+                                MELTAFEN.Models.vw_Users objAuthorizedUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
                                 // An order-only booking blanks this item's page. An anonymous user
                                 // ends the whole refresh with an error. A logged-in user only
                                 // moves to the next passenger row, since this continue belongs to
@@ -537,7 +537,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
 
                                 iii = iii + 1;
 
-                                TalviNex.Hotel.Hotel_Search_RQ objSearchCriteria = (TalviNex.Hotel.Hotel_Search_RQ)SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.m_objHotelSearchCriteria.ToString());
+                                TalviNex.Hotel.Hotel_Search_RQ objSearchCriteria = SessionHelper.GetObjectFromJson<TalviNex.Hotel.Hotel_Search_RQ>(En_Session.m_objHotelSearchCriteria.ToString());
 
                                 if (objSearchCriteria != null)
                                 {
@@ -570,7 +570,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                                 objSearchCriteria.NewBookingId = BookingMaster.BookingId;
                                 SessionHelper.SetObjectAsJson(En_Session.m_objHotelSearchCriteria.ToString(), objSearchCriteria);
 
-                                TalviNex.Hotel.PassengerDetailsRequest objPaxRequest = (TalviNex.Hotel.PassengerDetailsRequest)SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.m_objHotelPassengerDetailsRequest.ToString());
+                                TalviNex.Hotel.PassengerDetailsRequest objPaxRequest = SessionHelper.GetObjectFromJson<TalviNex.Hotel.PassengerDetailsRequest>(En_Session.m_objHotelPassengerDetailsRequest.ToString());
 
                                 // The stored special request replaces the session one only when
                                 // the booking has one.
@@ -606,7 +606,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                         try
                         {
                             MELTAFEN.Models.BookMaster objBookMaster = VALDEDOR.BookingBL.Fetch_By_BookingId(item.BookingId);
-                            MELTAFEN.Models.vw_Users objAuthorizedUser = (MELTAFEN.Models.vw_Users)SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
+                            MELTAFEN.Models.vw_Users objAuthorizedUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
                             if (objBookMaster.PaymentType.Trim() == En_PaymentType.OrderOnly.ToString())
                             {
                                 item.BookingDiv = "";
@@ -805,7 +805,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                         try
                         {
                             MELTAFEN.Models.BookMaster objBookMaster = VALDEDOR.BookingBL.Fetch_By_BookingId(item.BookingId);
-                            MELTAFEN.Models.vw_Users objAuthorizedUser = (MELTAFEN.Models.vw_Users)SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
+                            MELTAFEN.Models.vw_Users objAuthorizedUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
 
                             if (objBookMaster.PaymentType.Trim() == En_PaymentType.OrderOnly.ToString())
                             {
@@ -888,7 +888,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                         try
                         {
                             MELTAFEN.Models.BookMaster objBookMaster = VALDEDOR.BookingBL.Fetch_By_BookingId(item.BookingId);
-                            MELTAFEN.Models.vw_Users objAuthorizedUser = (MELTAFEN.Models.vw_Users)SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
+                            MELTAFEN.Models.vw_Users objAuthorizedUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
 
                             if (objBookMaster.PaymentType.Trim() == En_PaymentType.OrderOnly.ToString())
                             {
@@ -986,7 +986,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                         try
                         {
                             MELTAFEN.Models.BookMaster objBookMaster = VALDEDOR.BookingBL.Fetch_By_BookingId(item.BookingId);
-                            MELTAFEN.Models.vw_Users objAuthorizedUser = (MELTAFEN.Models.vw_Users)SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
+                            MELTAFEN.Models.vw_Users objAuthorizedUser = SessionHelper.GetObjectFromJson<MELTAFEN.Models.vw_Users>(En_Session.m_objAuthorisedUsersDetails.ToString());
 
                             if (objBookMaster.PaymentType.Trim() == En_PaymentType.OrderOnly.ToString())
                             {
