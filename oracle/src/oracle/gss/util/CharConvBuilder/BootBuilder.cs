@@ -39,8 +39,8 @@ namespace oracle.gss.util.CharConvBuilder {
             while ((token = this.m_tokenizer.nextToken()) != -1) {
                 if (token == -3) {
                     string word = "";
-                    word = new java.lang.StringBuffer(java.lang.String.valueOf((object)word)).append(this.m_tokenizer.sval).toString();
-                    if (java.lang.String.instancehelper_equals(word, (object)keyword)) {
+                    word = new java.lang.StringBuffer(java.lang.String.valueOf(word)).append(this.m_tokenizer.sval).toString();
+                    if (java.lang.String.instancehelper_equals(word, keyword)) {
                         return true;
                     }
                 }
@@ -65,7 +65,7 @@ namespace oracle.gss.util.CharConvBuilder {
             while (this.m_tokenizer.nextToken() != -1) {
                 // Entries end at the linguistic section, at end of stream, or at the first name
                 // not followed by a number.
-                if (java.lang.String.instancehelper_equals(this.m_tokenizer.sval, (object)"LINGUISTIC_DEFINITION")) {
+                if (java.lang.String.instancehelper_equals(this.m_tokenizer.sval, "LINGUISTIC_DEFINITION")) {
                     break;
                 }
 
@@ -82,16 +82,16 @@ namespace oracle.gss.util.CharConvBuilder {
                 string id = java.lang.String.valueOf(IKVM.Runtime.ByteCodeHelper.d2i(this.m_tokenizer.nval));
                 TokenParser.skipToEol(this.m_tokenizer);
                 // IDs are stored as decimal strings; a repeated name keeps the last ID.
-                table.put((object)name, (object)id);
+                table.put(name, id);
             }
 
             try {
                 if (writeToFile) {
                     // Writes a plain file in outputDir, else stores the table under the boot path
                     // inside the named archive.
-                    archive.insertObjtoFile(outputDir, BOOTFILE, (object)table);
+                    archive.insertObjtoFile(outputDir, BOOTFILE, table);
                 } else {
-                    archive.insertSingleObj(zipName, (object)table, BOOTDIR + BOOTFILE);
+                    archive.insertSingleObj(zipName, table, BOOTDIR + BOOTFILE);
                 }
             }
             catch (IOException ex) {
@@ -131,12 +131,12 @@ namespace oracle.gss.util.CharConvBuilder {
 
             // With no existing table a new one is started, so the first custom ID still gets
             // saved.
-            if ((object)table == null) {
+            if (table == null) {
                 table = new Hashtable();
             }
 
             // An existing entry with the same name is replaced.
-            table.put((object)str, (object)java.lang.String.valueOf(i));
+            table.put(str, java.lang.String.valueOf(i));
             try {
                 archive.insertSingleObj(CUSTOMZIPFILE, table, BOOTDIR + CUSTOMBOOTFILE);
             }

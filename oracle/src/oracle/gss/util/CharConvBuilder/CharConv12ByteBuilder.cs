@@ -75,7 +75,7 @@ namespace oracle.gss.util.CharConvBuilder
 			// The 1 is the converter kind passed to the setter, and the file's raw UCS replacement
 			// is passed along as well.
 			global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter multiByte12MapSetter = new global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter(cc, charConv12ByteObj, 1, ucsReplacement);
-			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)multiByte12MapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, multiByte12MapSetter);
 			// A failed parse returns silently. The stream is left open and no output is produced.
 			if (!mappingParser.parseMapping())
 			{
@@ -89,7 +89,7 @@ namespace oracle.gss.util.CharConvBuilder
 				fileInputStream = new global::java.io.FileInputStream(str3);
 				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConv12ByteObj, 1);
-				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;

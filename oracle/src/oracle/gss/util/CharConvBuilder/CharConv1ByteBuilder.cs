@@ -64,7 +64,7 @@ namespace oracle.gss.util.CharConvBuilder
 			// The tokenizer needs a new stream positioned at the start of the file.
 			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			global::oracle.gss.util.CharConvBuilder.SingleByteMapSetter singleByteMapSetter = new global::oracle.gss.util.CharConvBuilder.SingleByteMapSetter(cc, charConv1ByteObj, 0);
-			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)singleByteMapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, singleByteMapSetter);
 			// A parse failure ends the build with no output and no exception.
 			if (!mappingParser.parseMapping())
 			{
@@ -77,7 +77,7 @@ namespace oracle.gss.util.CharConvBuilder
 				fileInputStream = new global::java.io.FileInputStream(str3);
 				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConv1ByteObj, 0);
-				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;

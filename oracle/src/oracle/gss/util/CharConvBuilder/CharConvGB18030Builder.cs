@@ -65,8 +65,8 @@ namespace oracle.gss.util.CharConvBuilder
 			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			// The cast to CharacterConverter12Byte is required by the setter's parameter type.
 			// Kind 9 selects GB18030 handling.
-			global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter multiByte12MapSetter = new global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter(cc, (global::oracle.sql.converter.CharacterConverter12Byte)charConvGB18030Obj, 9, ucsReplacement);
-			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)multiByte12MapSetter);
+			global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter multiByte12MapSetter = new global::oracle.gss.util.CharConvBuilder.MultiByte12MapSetter(cc, charConvGB18030Obj, 9, ucsReplacement);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, multiByte12MapSetter);
 			// A parse failure returns without output or any error raised.
 			if (!mappingParser.parseMapping())
 			{
@@ -80,7 +80,7 @@ namespace oracle.gss.util.CharConvBuilder
 				fileInputStream = new global::java.io.FileInputStream(str3);
 				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConvGB18030Obj, 9);
-				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;

@@ -66,7 +66,7 @@ namespace oracle.gss.util.CharConvBuilder
 			fileInputStream = new global::java.io.FileInputStream(str3);
 			global::java.io.StreamTokenizer tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 			global::oracle.gss.util.CharConvBuilder.JAEUCMapSetter jAEUCMapSetter = new global::oracle.gss.util.CharConvBuilder.JAEUCMapSetter(cc, charConvJAEUCObj, 2, ucsReplacement);
-			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)jAEUCMapSetter);
+			global::oracle.gss.util.CharConvBuilder.MappingParser mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("character_data", tokenizer, jAEUCMapSetter);
 			// A failed parse returns silently with nothing written.
 			if (!mappingParser.parseMapping())
 			{
@@ -79,7 +79,7 @@ namespace oracle.gss.util.CharConvBuilder
 				fileInputStream = new global::java.io.FileInputStream(str3);
 				tokenizer = global::oracle.gss.util.CharConvBuilder.TokenParser.getTokenizer(fileInputStream);
 				global::oracle.gss.util.CharConvBuilder.ExtraMapSetter extraMapSetter = new global::oracle.gss.util.CharConvBuilder.ExtraMapSetter(cc, charConvJAEUCObj, 2);
-				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, (global::oracle.gss.util.CharConvBuilder.MappingSetter)extraMapSetter);
+				mappingParser = new global::oracle.gss.util.CharConvBuilder.MappingParser("replacement_chars", tokenizer, extraMapSetter);
 				if (!mappingParser.parseMapping())
 				{
 					return;

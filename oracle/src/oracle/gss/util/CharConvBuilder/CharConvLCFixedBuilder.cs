@@ -12,8 +12,8 @@ namespace oracle.gss.util.CharConvBuilder
     public class CharConvLCFixedBuilder : CharConvBuilder
     {
         internal const bool DEBUG = false;
-        internal const string CHARCONVSUPERSUPERCLASS = (string)"CharacterConverter";
-        internal const string CHARCONVSUPERCLASS = (string)"CharacterConverterLCFixed";
+        internal const string CHARCONVSUPERSUPERCLASS = "CharacterConverter";
+        internal const string CHARCONVSUPERCLASS = "CharacterConverterLCFixed";
         internal oracle.sql.converter.CharacterConverterLCFixed charConvLCFixedObj;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -35,7 +35,7 @@ namespace oracle.gss.util.CharConvBuilder
             if (charSetName == null || charSetId == 0)
             {
                 java.lang.System.err.println("Missing data in file " + str3);
-                java.lang.System.err.println((string)"No output file created");
+                java.lang.System.err.println("No output file created");
                 return;
             }
 
@@ -74,7 +74,7 @@ namespace oracle.gss.util.CharConvBuilder
             // The 3 is the converter type passed to the mapping setter, and ExtraMapSetter below
             // uses the same value.
             LCFixedMapSetter lCFixedMapSetter = new LCFixedMapSetter(cc, this.charConvLCFixedObj, 3, ucsReplacement);
-            if (!new BigMappingParser((string)"character_data", tokenizer, (MappingSetter)lCFixedMapSetter).parseMapping())
+            if (!new BigMappingParser("character_data", tokenizer, lCFixedMapSetter).parseMapping())
                 return;
 
             if (hasExtraMapping)
@@ -83,7 +83,7 @@ namespace oracle.gss.util.CharConvBuilder
                 fileInputStream = new java.io.FileInputStream(str3);
                 tokenizer = TokenParser.getTokenizer(fileInputStream);
                 ExtraMapSetter extraMapSetter = new ExtraMapSetter(cc, this.charConvLCFixedObj, 3);
-                if (!new BigMappingParser((string)"replacement_chars", tokenizer, (MappingSetter)extraMapSetter).parseMapping())
+                if (!new BigMappingParser("replacement_chars", tokenizer, extraMapSetter).parseMapping())
                     return;
             }
             else if ((object)cc != null && cc.hasExtraMappings())

@@ -11,8 +11,8 @@ namespace oracle.gss.util.CharConvBuilder
     public class CharConvSJISBuilder : CharConv12ByteBuilder
     {
         internal const bool DEBUG = false;
-        internal const string CHARCONVSUPERSUPERCLASS = (string)"CharacterConverter";
-        internal const string CHARCONVSUPERCLASS = (string)"CharacterConverterSJIS";
+        internal const string CHARCONVSUPERSUPERCLASS = "CharacterConverter";
+        internal const string CHARCONVSUPERCLASS = "CharacterConverterSJIS";
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CharConvSJISBuilder()

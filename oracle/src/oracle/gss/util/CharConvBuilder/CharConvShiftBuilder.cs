@@ -11,8 +11,8 @@ namespace oracle.gss.util.CharConvBuilder
     public class CharConvShiftBuilder : CharConv12ByteBuilder
     {
         internal const bool DEBUG = false;
-        internal const string CHARCONVSUPERSUPERCLASS = (string)"CharacterConverter";
-        internal const string CHARCONVSUPERCLASS = (string)"CharacterConverterShift";
+        internal const string CHARCONVSUPERSUPERCLASS = "CharacterConverter";
+        internal const string CHARCONVSUPERCLASS = "CharacterConverterShift";
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         public CharConvShiftBuilder()

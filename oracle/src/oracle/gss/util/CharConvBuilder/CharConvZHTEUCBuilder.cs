@@ -12,8 +12,8 @@ namespace oracle.gss.util.CharConvBuilder
     public class CharConvZHTEUCBuilder : CharConvBuilder
     {
         internal const bool DEBUG = false;
-        internal const string CHARCONVSUPERSUPERCLASS = (string)"CharacterConverter";
-        internal const string CHARCONVSUPERCLASS = (string)"CharacterConverterZHTEUC";
+        internal const string CHARCONVSUPERSUPERCLASS = "CharacterConverter";
+        internal const string CHARCONVSUPERCLASS = "CharacterConverterZHTEUC";
         internal oracle.sql.converter.CharacterConverterZHTEUC charConvZHTEUCObj;
         
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -35,7 +35,7 @@ namespace oracle.gss.util.CharConvBuilder
             if (charSetName == null || charSetId == 0)
             {
                 java.lang.System.err.println("Missing data in file " + str3);
-                java.lang.System.err.println((string)"No output file created");
+                java.lang.System.err.println("No output file created");
                 return;
             }
 
@@ -69,7 +69,7 @@ namespace oracle.gss.util.CharConvBuilder
             fileInputStream = new java.io.FileInputStream(str3);
             java.io.StreamTokenizer tokenizer = TokenParser.getTokenizer(fileInputStream);
             ZHTEUCMapSetter zHTEUCMapSetter = new ZHTEUCMapSetter(cc, this.charConvZHTEUCObj, 5, ucsReplacement);
-            if (!new BigMappingParser((string)"character_data", tokenizer, (MappingSetter)zHTEUCMapSetter).parseMapping())
+            if (!new BigMappingParser("character_data", tokenizer, zHTEUCMapSetter).parseMapping())
                 return;
 
             // When the file has its own replacement_chars section, that section is used. Otherwise
@@ -80,7 +80,7 @@ namespace oracle.gss.util.CharConvBuilder
                 fileInputStream = new java.io.FileInputStream(str3);
                 tokenizer = TokenParser.getTokenizer(fileInputStream);
                 ExtraMapSetter extraMapSetter = new ExtraMapSetter(cc, this.charConvZHTEUCObj, 5);
-                if (!new BigMappingParser((string)"replacement_chars", tokenizer, (MappingSetter)extraMapSetter).parseMapping())
+                if (!new BigMappingParser("replacement_chars", tokenizer, extraMapSetter).parseMapping())
                     return;
             }
             else if ((object)cc != null && cc.hasExtraMappings())

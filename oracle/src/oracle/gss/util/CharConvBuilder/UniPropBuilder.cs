@@ -235,9 +235,9 @@ namespace oracle.gss.util.CharConvBuilder
 					// With append the table goes into the existing archive under UNIPROPNAME;
 					// otherwise a new archive is written to outputName.
 					if (append_proxy != 0)
-						myConv.insertObjtoFile(inputFileName, UNIPROPNAME, (System.Object) uniProp);
+						myConv.insertObjtoFile(inputFileName, UNIPROPNAME, uniProp);
 					else
-						myConv.insertSingleObj(outputName, (System.Object) uniProp, "/oracle/gss/util/data/unicodeprop.glb");
+						myConv.insertSingleObj(outputName, uniProp, "/oracle/gss/util/data/unicodeprop.glb");
 				}
 				catch (java.io.IOException ignore)
 				{
