@@ -444,8 +444,7 @@ namespace VALDEDOR
                         myEntities.SaveChanges();
                     }
                 }
-                var r = BackOffice.BackOfficeBL.UpdateVCCAndAccount(VCC.VCCServiceBL.GetUpdateVCCAndAccountRQ(bookingid, VCCRequestMasterId), bookingid);
-                return r;
+                return BackOffice.BackOfficeBL.UpdateVCCAndAccount(VCC.VCCServiceBL.GetUpdateVCCAndAccountRQ(bookingid, VCCRequestMasterId), bookingid);
             }
             catch (Exception ex)
             {

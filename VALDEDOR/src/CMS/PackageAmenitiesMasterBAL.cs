@@ -174,8 +174,7 @@ namespace VALDEDOR.CMS
                          LargeIcon = host.LargeIcon
                      }).ToArray()
                 };
-                var s = new JsonResult(result);
-                return s;
+                return new JsonResult(result);
             }
         }
         public List<Cms_Package_Amenities_Master> FetchAllPages()
