@@ -242,8 +242,7 @@ namespace ZendeFen.Controllers
                     IssueTo = Convert.ToDateTime(IssueToDate);
                 }
             }
-            var obj = CommonBL.FetchGuarantorPaxBooking(grid, GuarantorId, IssueFromDate, IssueToDate, visaFiltration, searchText);
-            return obj;
+            return CommonBL.FetchGuarantorPaxBooking(grid, GuarantorId, IssueFromDate, IssueToDate, visaFiltration, searchText);
         }
     }
 }

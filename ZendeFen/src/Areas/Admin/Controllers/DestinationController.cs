@@ -25,8 +25,7 @@ namespace ZendeFen.Areas.Admin.Controllers
 
         public JsonResult FetchDestinationData(GridSettings grid)
         {
-            var destinationlist = new DestinationBAL().FetchDestinationData(grid);
-            return destinationlist;
+            return new DestinationBAL().FetchDestinationData(grid);
         }
 
         public ActionResult ManageDestination(int destinationid = 0)

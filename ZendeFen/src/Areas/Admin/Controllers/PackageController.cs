@@ -41,8 +41,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         public JsonResult FetchPackageData(GridSettings grid)
         {
             PackageBAL objPackageBAL = new PackageBAL();
-            JsonResult json = objPackageBAL.FetchPackageData(grid);
-            return json;
+            return objPackageBAL.FetchPackageData(grid);
         }
 
 

@@ -406,8 +406,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
             catch (Exception e)
             {
-                var err = e.Message.ToString();
-                return err;
+                return e.Message.ToString();
             }
         }
         public JsonResult Get_Customer_Usage(GridSettings grid, string FromDate, string ToDate)

@@ -63,8 +63,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             Dictionary<string, string> ddl = PNRInfoBL.Fetch_Pax_NameNumberList();
             ViewBag.NameNumberString = string.Join(", ", ddl.Select(x => x.Key));
             int countNamenumber = PnrInfo.Passenger_List.Count;
-            var PartialTktViewbag = RenderView("PartialTicketing", "Ticketing", null);
-            return PartialTktViewbag;
+            return RenderView("PartialTicketing", "Ticketing", null);
 
 
         }

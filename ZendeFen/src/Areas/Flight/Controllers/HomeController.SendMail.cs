@@ -254,8 +254,7 @@ namespace ZendeFen.Areas.Flight.Controllers
         /// <returns></returns>
         public string AuthenticateCaptchaV3(string responcehash, string requestaction)
         {
-            var isSuccess = CommonBL.AuthenticateCaptchaV3(responcehash, requestaction);
-            return isSuccess;
+            return CommonBL.AuthenticateCaptchaV3(responcehash, requestaction);
         }
         /// <summary>
         /// Send Email on post flyadel

@@ -168,8 +168,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         }
         public string AuthenticateCaptchaV3(string responcehash, string requestaction)
         {
-            string authResult = CommonBL.AuthenticateCaptchaV3(responcehash, requestaction);
-            return authResult;
+            return CommonBL.AuthenticateCaptchaV3(responcehash, requestaction);
         }
         #endregion
 

@@ -531,8 +531,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         public string FetchUserByBookingId(int BookingId)
         {
             var result = BookingBL.FetchBooking_PaxDetails(BookingId);
-            var json = JsonConvert.SerializeObject(result);
-            return json;
+            return JsonConvert.SerializeObject(result);
         }
 
         public List<SelectListItem> GetCountryIsd_Code()

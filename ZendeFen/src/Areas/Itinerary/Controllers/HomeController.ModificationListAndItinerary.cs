@@ -125,8 +125,7 @@ namespace ZendeFen.Areas.Itinerary.Controllers
                 flag = false;
             }
             SessionExtensions.SetString(HttpContextHelper.Current.Session, En_Session.ShowPriceInItinerary.ToString(), flag.ToString());
-            JsonResult rs = Json(new { msg = message });
-            return rs;
+            return Json(new { msg = message });
         }
 
 
