@@ -94,7 +94,7 @@ namespace VALDEDOR.Air
                     BookMaster book = new BookMaster
                     {
                         STP_BID = Get_New_BID(),
-                        BookingType = Enum.GetName(typeof(En_BookingType), 0),
+                        BookingType = Enum.GetName(typeof(En_BookingType), En_BookingType.Flight),
                         Supplier = objAirResult.Supplier,
                         PNRNo = objAirResult.PNRNo,
                         TP_ProviderCode = objAirResult.AirlinePNRNo,

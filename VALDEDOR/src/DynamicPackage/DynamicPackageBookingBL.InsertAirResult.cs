@@ -78,7 +78,7 @@ namespace VALDEDOR.DynamicPackage
                             liveBooking = CommonBL.Is_LiveBooking();
                             objBookMaster.IsLiveUrlBooking = liveBooking;
                             objBookMaster.STP_BID = Air.AirBookingsBL.Get_New_BID();
-                            objBookMaster.BookingType = Enum.GetName(typeof(En_BookingType), 0);
+                            objBookMaster.BookingType = Enum.GetName(typeof(En_BookingType), En_BookingType.Flight);
                             objBookMaster.PackagebookingId = packageDetail.NewBookingId;
 
                             // The null-forgiving operator only quiets the compiler. A null
@@ -88,11 +88,11 @@ namespace VALDEDOR.DynamicPackage
                                 objBookMaster.ApisoPublicToken = objAirResult.Vcn_PublicToken;
                             }
 
-                            // Provider 8 takes its PCC and branch from the session credentials, or
+                            // TravelPort takes its PCC and branch from the session credentials, or
                             // from shared settings when there are none. Explicit TP_BranchCode and
                             // TP_PCC session values then override both sources, so the order of
                             // these assignments matters.
-                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 8))
+                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.TravelPort))
                             {
                                 var TPCredentials = SessionHelper.GetObjectFromJson<TPCredentials>(En_Session.TPCredentials.ToString());
                                 objBookMaster.TP_PVCCode = objAirResult.TP_ProviderCode;
@@ -125,7 +125,7 @@ namespace VALDEDOR.DynamicPackage
                             objBookMaster.EmailApproveCode = Guid.NewGuid();
                             objBookMaster.CRRequest = objAirResult.CRRequestStatus;
 
-                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 37))
+                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.Manual))
                             {
                                 // Manual-provider bookings take their PNR from Manual_MasterPNRNo.
                                 // ToUpper throws if that value is null, and the throw is caught by
@@ -161,7 +161,7 @@ namespace VALDEDOR.DynamicPackage
                                 objBookMaster.SearchId = aSearch.SearchId;
                             }
 
-                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 8))
+                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.TravelPort))
                             {
                                 // The per-pax-type service fee fields keep the value from the last
                                 // matching PriceInfo entry, not a sum. Every money total is
@@ -207,7 +207,7 @@ namespace VALDEDOR.DynamicPackage
                             }
                             else
                             {
-                                // This branch differs from the provider 8 loop in two ways. It
+                                // This branch differs from the TravelPort loop in two ways. It
                                 // also totals the parent sub-agency fees into AgentFee and
                                 // AgentGrossFee, and its key filter compares against
                                 // TP_PriceInfoKEY instead of TP_FFkey.
@@ -385,15 +385,15 @@ namespace VALDEDOR.DynamicPackage
                                 objBookMaster.BrandId = HttpContextHelper.Current.Session.GetString(En_Session.BrandId.ToString()).ToString();
                             }
 
-                            // For providers 13, 14, 15, 16 and 87, paxs points at the session
+                            // For the Air Arabia providers and FlyJinnah, paxs points at the session
                             // passenger list. For everyone else paxs stays null and the session
                             // list is used directly, so both paths count the same travellers. The
                             // new list created just before is discarded at once.
-                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 13)
-                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 15)
-                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 16)
-                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 14)
-                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 87))
+                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.AirArabia)
+                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.AirArabia3L)
+                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.AirArabia3O)
+                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.AirArabiaE5)
+                            || objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.FlyJinnah))
                             {
                                 if (paxs == null)
                                 {
@@ -951,10 +951,10 @@ namespace VALDEDOR.DynamicPackage
                             foreach (PassengerDetails pax in p)
                             {
                                 int EconomyClass = 1;
-                                // Provider 6 with a return result stores each traveller twice,
+                                // TBO with a return result stores each traveller twice,
                                 // giving one row per direction. Only the very first row overall is
                                 // marked as the main person.
-                                if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 6)
+                                if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.TBO)
                                     && objAirResult.TBO_ReturnAirResult != null)
                                     EconomyClass = 2;
 
@@ -1009,7 +1009,7 @@ namespace VALDEDOR.DynamicPackage
                                     decimal PublishedFare = 0;
                                     TalviNex.SabreWebservices.PriceInfo PaxPriceInfo = null;
 
-                                    if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 12))
+                                    if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.FlyDubai))
                                     {
                                         // Resetting FF here has no effect on the lookups that
                                         // follow, because none of them filter by FF.
@@ -1038,14 +1038,14 @@ namespace VALDEDOR.DynamicPackage
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
-                                            || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3))));
+                                            || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH))));
 
                                             if (objAirResult.TBO_ReturnAirResult != null)
                                                 new TalviNex.SabreWebservices.PriceInfo(objAirResult.TBO_ReturnAirResult.PriceInfo.First(c => (c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Adult)
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
                                             || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
-                                            || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3))));
+                                            || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH))));
 
 
                                         }
@@ -1069,13 +1069,13 @@ namespace VALDEDOR.DynamicPackage
                                                     (c => (c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Adult) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
                                                 || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                                 || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
-                                                || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3))));
+                                                || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH))));
                                                 if (objAirResult.TBO_ReturnAirResult != null)
                                                     new TalviNex.SabreWebservices.PriceInfo(objAirResult.TBO_ReturnAirResult.PriceInfo.First
                                                       (c => (c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Adult) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
                                                   || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                                   || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
-                                                  || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3))));
+                                                  || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH))));
 
                                             }
                                         }
@@ -1096,13 +1096,13 @@ namespace VALDEDOR.DynamicPackage
                                                     (c => ((c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Adult) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
                                                 || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                                 || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
-                                                || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3)))));
+                                                || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH)))));
                                                 if (objAirResult.TBO_ReturnAirResult != null)
                                                     new TalviNex.SabreWebservices.PriceInfo(objAirResult.TBO_ReturnAirResult.PriceInfo.First
                                                       (c => ((c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Adult) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Alien)
                                                   || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Male) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Female)
                                                   || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Old) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.Passenger)
-                                                  || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 6) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), 3)))));
+                                                  || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.STU) || c.PaxType == Enum.GetName(typeof(En_ADTPaxType), En_ADTPaxType.YTH)))));
                                             }
                                         }
 
@@ -1157,7 +1157,7 @@ namespace VALDEDOR.DynamicPackage
 
                                             // Refund insurance and extra services are split evenly
                                             // across the distinct travellers, so a doubled
-                                            // provider 6 traveller receives the share twice. The
+                                            // TBO traveller receives the share twice. The
                                             // booking values are never set in this method.
                                             objBookPaxDetails.RefundInsurancePrice = (objBookMaster.RefundInsurancePrice / p.Count);
 
@@ -1262,7 +1262,7 @@ namespace VALDEDOR.DynamicPackage
                             // "PNR-BookingId-PaxId". These are saved through a separate context
                             // after the commit, so a failure leaves the booking without tickets
                             // and is ignored.
-                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), 37) && airMaualTicketNo == 1 && !objAirResult.DoNotPrintTicketNumber)
+                            if (objAirResult.Supplier == Enum.GetName(typeof(En_Provider), En_Provider.Manual) && airMaualTicketNo == 1 && !objAirResult.DoNotPrintTicketNumber)
                             {
 
 
