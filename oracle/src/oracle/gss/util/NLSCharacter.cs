@@ -33,11 +33,11 @@ namespace oracle.gss.util
 			while (low <= high)
 			{
 				mid = (low + high) / 2;
-				if (i1 < (int)NLSCharacter.m_maxCharWidth[mid][0])
+				if (i1 < NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					high = mid - 1;
 				}
-				else if (i1 > (int)NLSCharacter.m_maxCharWidth[mid][0])
+				else if (i1 > NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					low = mid + 1;
 				}
@@ -59,11 +59,11 @@ namespace oracle.gss.util
 			while (low <= high)
 			{
 				mid = (low + high) / 2;
-				if (i2 < (int)NLSCharacter.m_maxCharWidth[mid][0])
+				if (i2 < NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					high = mid - 1;
 				}
-				else if (i2 > (int)NLSCharacter.m_maxCharWidth[mid][0])
+				else if (i2 > NLSCharacter.m_maxCharWidth[mid][0])
 				{
 					low = mid + 1;
 				}
@@ -80,7 +80,7 @@ namespace oracle.gss.util
 			}
 			// Low byte (WIDTH_MASK) of the source entry is its widest character in bytes; 258
 			// masks to 2 and 260 to 4.
-			int sourceWidth = (int)(NLSCharacter.m_maxCharWidth[i3][1] & 255);
+			int sourceWidth = NLSCharacter.m_maxCharWidth[i3][1] & 255;
 			// A single-byte source never needs more than one unit per character, whatever the
 			// target is.
 			if (sourceWidth == 1)
@@ -90,14 +90,14 @@ namespace oracle.gss.util
 			// The high byte of the target's entry is the fixed-width flag (256): with it clear,
 			// the source's width is returned unchanged. Example: source width 3 into target entry
 			// 2 (variable width) gives 3.
-			if ((int)(NLSCharacter.m_maxCharWidth[targetIndex][1] >> 8) == 0)
+			if (NLSCharacter.m_maxCharWidth[targetIndex][1] >> 8 == 0)
 			{
 				return sourceWidth;
 			}
 			// For a fixed-width target the result is the source width divided by the target width,
 			// rounded up. Example: source 3 into target 258 (fixed, width 2) gives 3 / 2 = 1,
 			// remainder 1, so 2.
-			int targetWidth = (int)(NLSCharacter.m_maxCharWidth[targetIndex][1] & 255);
+			int targetWidth = NLSCharacter.m_maxCharWidth[targetIndex][1] & 255;
 			int dividend = sourceWidth;
 			int divisor = targetWidth;
 			int quotient;
@@ -431,7 +431,7 @@ namespace oracle.gss.util
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static string SqlToXmlName(string str, short s)
 		{
-			int j = (int)s;
+			int j = s;
 			if (NLSCharacter.xmlValidate == null)
 			{
 				NLSCharacter.xmlValidate = new XmlValidate();

@@ -91,7 +91,7 @@ namespace oracle.gss.util
             while (keys.hasMoreElements())
             {
                 java.lang.Integer key1 = (java.lang.Integer)keys.nextElement();
-                char[] range1 = (char[])this.htable1.get((object)key1);
+                char[] range1 = (char[])this.htable1.get(key1);
                 if (range1 != null)
                     level2Count++;
             }
@@ -100,7 +100,7 @@ namespace oracle.gss.util
             while (keys.hasMoreElements())
             {
                 java.lang.Integer key2 = (java.lang.Integer)keys.nextElement();
-                char[] range2 = (char[])this.htable2.get((object)key2);
+                char[] range2 = (char[])this.htable2.get(key2);
                 if (range2 != null)
                     level3Count++;
             }
@@ -109,7 +109,7 @@ namespace oracle.gss.util
             while (keys.hasMoreElements())
             {
                 java.lang.Integer key3 = (java.lang.Integer)keys.nextElement();
-                byte[] range3 = (byte[])this.htable3.get((object)key3);
+                byte[] range3 = (byte[])this.htable3.get(key3);
                 if (range3 != null)
                     level4Count++;
             }
@@ -132,7 +132,7 @@ namespace oracle.gss.util
             {
                 java.lang.Integer key = (java.lang.Integer)this.sortedVector.elementAt(position);
                 int code = key.intValue();
-                int[] data = (int[])this.unicodeData.get((object)key);
+                int[] data = (int[])this.unicodeData.get(key);
                 // Keys whose top six bits equal 54 (0xD8000000 to 0xDBFFFFFF) are the
                 // supplementary form: a high surrogate in the upper 16 bits and a low surrogate in
                 // the lower 16. They go through four levels. Every other key uses level1 and then
@@ -390,7 +390,7 @@ namespace oracle.gss.util
         {
             java.lang.Integer key = new java.lang.Integer(i);
             int[] value;
-            return (value = (int[])this.unicodeData.get((object)key)) != null ? value[0] : 0;
+            return (value = (int[])this.unicodeData.get(key)) != null ? value[0] : 0;
         }
 
         // Stores i2 as the packed properties of code i1. Only when b is true is the key queued for
@@ -404,10 +404,10 @@ namespace oracle.gss.util
             int[] value = new int[1];
             java.lang.Integer key = new java.lang.Integer(i1);
             value[0] = i2;
-            this.unicodeData.put((object)key, (object)value);
+            this.unicodeData.put(key, value);
             if (sorted != 0)
             {
-                this.sortedVector.addElement((object)key);
+                this.sortedVector.addElement(key);
                 this.storeMappingRange(i1, this.htable1, this.htable2, this.htable3);
             }
         }
@@ -479,39 +479,39 @@ namespace oracle.gss.util
                 // get distinct keys. For example, the same mid under two planes is counted twice.
                 java.lang.Integer midKey = new java.lang.Integer(code >> midShift & 1048575);
                 java.lang.Integer lowKey = new java.lang.Integer(code >> lowShift & 268435455);
-                range = (char[])planeRanges.get((object)planeKey);
+                range = (char[])planeRanges.get(planeKey);
                 if (range == null)
                     range = new char[]{unchecked((char)65535), '\0'};
-                if ((int)range[0] == 65535 && (int)range[1] == 0)
+                if (range[0] == 65535 && range[1] == 0)
                 {
                     range[0] = unchecked((char)mid);
                     range[1] = unchecked((char)mid);
                 }
                 else
                 {
-                    if (mid < ((int)range[0] & 65535))
+                    if (mid < (range[0] & 65535))
                         range[0] = unchecked((char)mid);
-                    if (mid > ((int)range[0] & 65535))
+                    if (mid > (range[0] & 65535))
                         range[1] = unchecked((char)mid);
                 }
-                planeRanges.put((object)planeKey, (object)range);
-                range = (char[])midRanges.get((object)midKey);
+                planeRanges.put(planeKey, range);
+                range = (char[])midRanges.get(midKey);
                 if (range == null)
                     range = new char[]{unchecked((char)65535), '\0'};
-                if ((int)range[0] == 65535 && (int)range[1] == 0)
+                if (range[0] == 65535 && range[1] == 0)
                 {
                     range[0] = unchecked((char)low);
                     range[1] = unchecked((char)low);
                 }
                 else
                 {
-                    if (low < ((int)range[0] & 65535))
+                    if (low < (range[0] & 65535))
                         range[0] = unchecked((char)low);
-                    if (low > ((int)range[0] & 65535))
+                    if (low > (range[0] & 65535))
                         range[1] = unchecked((char)low);
                 }
-                midRanges.put((object)midKey, (object)range);
-                byte[] cellRange = (byte[])cellRanges.get((object)lowKey);
+                midRanges.put(midKey, range);
+                byte[] cellRange = (byte[])cellRanges.get(lowKey);
                 if (cellRange == null)
                     cellRange = new byte[]{unchecked((byte)-1), 0};
                 if ((sbyte)cellRange[0] == 255 && (sbyte)cellRange[1] == 0)
@@ -526,7 +526,7 @@ namespace oracle.gss.util
                     if (cell > cellRange[0])
                         cellRange[1] = (byte)cell;
                 }
-                cellRanges.put((object)lowKey, (object)cellRange);
+                cellRanges.put(lowKey, cellRange);
             }
             else
             {
@@ -534,7 +534,7 @@ namespace oracle.gss.util
                 // supplementary keys share cellRanges, whose count sizes level4Indexer.
                 java.lang.Integer blockKey = new java.lang.Integer(code >> 4 & planeMask);
                 int cell = code & 15;
-                byte[] cellRange = (byte[])cellRanges.get((object)blockKey);
+                byte[] cellRange = (byte[])cellRanges.get(blockKey);
                 if (cellRange == null)
                     cellRange = new byte[]{unchecked((byte)-1), 0};
                 if ((sbyte)cellRange[0] == 255 && (sbyte)cellRange[1] == 0)
@@ -549,7 +549,7 @@ namespace oracle.gss.util
                     if (cell > cellRange[0])
                         cellRange[1] = (byte)cell;
                 }
-                cellRanges.put((object)blockKey, (object)cellRange);
+                cellRanges.put(blockKey, cellRange);
             }
         }
 
@@ -558,7 +558,7 @@ namespace oracle.gss.util
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual short getProperties(int i, short s)
         {
-            int kind = (int)s;
+            int kind = s;
             int properties = this.getProperties(i);
             switch (kind)
             {
@@ -597,7 +597,7 @@ namespace oracle.gss.util
                     {
                         int[] swap = (int[])vector.elementAt(outer);
                         vector.setElementAt(vector.elementAt(inner), outer);
-                        vector.setElementAt((object)swap, inner);
+                        vector.setElementAt(swap, inner);
                     }
                 }
             }

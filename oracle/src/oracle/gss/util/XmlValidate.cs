@@ -9,9 +9,9 @@ namespace oracle.gss.util
 	[global::System.Serializable]
 	public class XmlValidate : global::java.lang.Object, global::java.io.Serializable.__Interface, global::System.Runtime.Serialization.ISerializable
 	{
-		public const short PARTIAL_ESCAPE = (short)0;
+		public const short PARTIAL_ESCAPE = 0;
 
-		public const short FULL_ESCAPE = (short)1;
+		public const short FULL_ESCAPE = 1;
 
 		private global::oracle.gss.util.UnicodeProperty UnicodeProp;
 
@@ -313,7 +313,7 @@ namespace oracle.gss.util
 			int properties;
 			// Property code 7 is what isDigit tests for. Codes 8 and 9 are also treated as
 			// alphanumeric here.
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			int result;
 			if (!isLetter(i) && properties != 7 && properties != 8 && properties != 9)
 			{
@@ -326,7 +326,7 @@ namespace oracle.gss.util
 			return result != 0;
 		}
 
-		[LineNumberTable((ushort)514)]
+		[LineNumberTable(514)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isCompatibility(int i)
 		{
@@ -340,7 +340,7 @@ namespace oracle.gss.util
 		public virtual bool isDigit(int i)
 		{
 			int properties;
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			return properties == 7;
 		}
 
@@ -373,7 +373,7 @@ namespace oracle.gss.util
 					return false;
 				}
 				int properties;
-				properties = UnicodeProp.getProperties(i, (short)0);
+				properties = UnicodeProp.getProperties(i, 0);
 				switch (properties)
 				{
 				case 1:
@@ -411,7 +411,7 @@ namespace oracle.gss.util
 				return true;
 			}
 			int properties;
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			int result;
 			if (properties != 2 && properties != 1 && properties != 19 && properties != 3 && properties != 8)
 			{
@@ -452,7 +452,7 @@ namespace oracle.gss.util
 					return false;
 				}
 				int properties;
-				properties = UnicodeProp.getProperties(i, (short)0);
+				properties = UnicodeProp.getProperties(i, 0);
 				// This is the first-char set plus codes 4..7 and 18. The compatibility and
 				// 8413..8416 exclusions still apply.
 				switch (properties)
@@ -485,7 +485,7 @@ namespace oracle.gss.util
 		public virtual bool isPunctuation(int i)
 		{
 			int properties;
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			int result;
 			if (properties != 20 && properties != 21 && properties != 22 && properties != 23 && properties != 26)
 			{
@@ -506,7 +506,7 @@ namespace oracle.gss.util
 		public virtual bool isBaseChar(int i)
 		{
 			int properties;
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			int result;
 			if (!isLetter(i) && !isDigit(i) && properties != 4 && properties != 6 && properties != 5)
 			{
@@ -543,7 +543,7 @@ namespace oracle.gss.util
 		public virtual bool isCombiningChar(int i)
 		{
 			int properties;
-			properties = UnicodeProp.getProperties(i, (short)0);
+			properties = UnicodeProp.getProperties(i, 0);
 			int combining;
 			// Compatibility characters are never combining characters, even with property code 4,
 			// 5 or 6.
@@ -611,7 +611,7 @@ namespace oracle.gss.util
 			return result != 0;
 		}
 
-		[LineNumberTable((ushort)190)]
+		[LineNumberTable(190)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public virtual bool isIdeographic(int i)
 		{

@@ -37,7 +37,7 @@ namespace oracle.gss.util.CharConvBuilder {
                     // A_B are built from pieces.
                     case 2: {
                         if (token == -3 || token == 34) {
-                            key = new java.lang.StringBuffer(java.lang.String.valueOf((object)key)).append(tokenizer.sval).toString();
+                            key = new java.lang.StringBuffer(java.lang.String.valueOf(key)).append(tokenizer.sval).toString();
                             state = 1;
                             delimiter = 1;
                         } else {
@@ -57,7 +57,7 @@ namespace oracle.gss.util.CharConvBuilder {
                         } else if (token == 61) {
                             state = 3;
                         } else if (token == 95) {
-                            key = new java.lang.StringBuffer(java.lang.String.valueOf((object)key)).append((char)token).toString();
+                            key = new java.lang.StringBuffer(java.lang.String.valueOf(key)).append((char)token).toString();
                             state = 2;
                         } else {
                             state = TokenParser.processSyntaxError(tokenizer, delimiter);

@@ -53,7 +53,7 @@ namespace oracle.gss.util.CharConvBuilder
             this.charConvLCFixedObj.m_4ByteOraCharReplacement = b2UIntValue;
             // Values come from cc only when the file gives zero. A non-zero value from the file
             // always wins.
-            if ((object)cc != null)
+            if (cc != null)
             {
                 if (ucsReplacement == 0)
                     this.charConvLCFixedObj.m_ucsCharReplacement = cc.getUCS2CharRep();
@@ -86,13 +86,13 @@ namespace oracle.gss.util.CharConvBuilder
                 if (!new BigMappingParser("replacement_chars", tokenizer, extraMapSetter).parseMapping())
                     return;
             }
-            else if ((object)cc != null && cc.hasExtraMappings())
+            else if (cc != null && cc.hasExtraMappings())
             {
                 ExtraMapSetter extraMapSetter2 = new ExtraMapSetter(cc, this.charConvLCFixedObj, 3);
                 extraMapSetter2.finish();
             }
 
-            if ((object)this.charConvLCFixedObj != null)
+            if (this.charConvLCFixedObj != null)
             {
                 oracle.sql.ConverterArchive converterArchive = new oracle.sql.ConverterArchive();
                 try

@@ -51,7 +51,7 @@ namespace oracle.gss.util.CharConvBuilder
             this.charConvZHTEUCObj.m_1ByteOraCharReplacement = (char)oraCharReplacement;
             this.charConvZHTEUCObj.m_2ByteOraCharReplacement = (char)twoByteReplacement;
             // A value from cc replaces a header value only when that value is zero.
-            if ((object)cc != null)
+            if (cc != null)
             {
                 if (ucsReplacement == 0)
                     this.charConvZHTEUCObj.m_ucsCharReplacement = cc.getUCS2CharRep();
@@ -83,13 +83,13 @@ namespace oracle.gss.util.CharConvBuilder
                 if (!new BigMappingParser("replacement_chars", tokenizer, extraMapSetter).parseMapping())
                     return;
             }
-            else if ((object)cc != null && cc.hasExtraMappings())
+            else if (cc != null && cc.hasExtraMappings())
             {
                 ExtraMapSetter extraMapSetter2 = new ExtraMapSetter(cc, this.charConvZHTEUCObj, 5);
                 extraMapSetter2.finish();
             }
 
-            if ((object)this.charConvZHTEUCObj != null)
+            if (this.charConvZHTEUCObj != null)
             {
                 oracle.sql.ConverterArchive converterArchive = new oracle.sql.ConverterArchive();
                 try

@@ -20,7 +20,7 @@ namespace oracle.gss.util.CharConvBuilder
 		
 		internal override bool set(int ucsChar, int oraChar)
 		{
-			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(((long) ucsChar) & 0xFFFFFFFFL);
+			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(ucsChar & 0xFFFFFFFFL);
 			mapStore.addElement(new int[] { ucsChar, oraChar });
 			return true;
 		}

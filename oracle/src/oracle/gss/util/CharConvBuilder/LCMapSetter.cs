@@ -151,7 +151,7 @@ namespace oracle.gss.util.CharConvBuilder
             int index;
             for (index = 0; index < m_lcCount; index++)
             {
-                if (leadingCode == (int)m_leadingCode[index])
+                if (leadingCode == m_leadingCode[index])
                 {
                     found = index;
                     break;
@@ -162,7 +162,7 @@ namespace oracle.gss.util.CharConvBuilder
             // rejected.
             if (found == -1)
             {
-                if (index < (int)m_leadingCode.Length)
+                if (index < m_leadingCode.Length)
                 {
                     m_leadingCode[index] = (char)leadingCode;
                     m_lcCount = index + 1;
@@ -182,7 +182,7 @@ namespace oracle.gss.util.CharConvBuilder
             }
 
             // The UCS value is stored as UTF-16 and can be a surrogate pair packed into one int.
-            ucs = (int)oracle.sql.CharacterSet.convertUTF32toUTF16((long)ucs & 0xFFFFFFFFL);
+            ucs = (int)oracle.sql.CharacterSet.convertUTF32toUTF16(ucs & 0xFFFFFFFFL);
             int[] mapping = new int[2]
             {
                 code,

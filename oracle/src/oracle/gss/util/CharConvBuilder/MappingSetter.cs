@@ -188,7 +188,7 @@ namespace oracle.gss.util.CharConvBuilder
 					indexTable[index] = (char) (start - (gap >= low2?low2:gap));
 					// start is one past the previous row's 256-slot span, i.e. the level-2 length
 					// after this row.
-					start = (int) indexTable[index] + low;
+					start = indexTable[index] + low;
 					
 					gap = low - minMax[index][1] - 1;
 				}
@@ -247,7 +247,7 @@ namespace oracle.gss.util.CharConvBuilder
 			
 			// The Unicode value is stored in the form returned by convertUTF32toUTF16, with the
 			// input taken as unsigned 32 bits.
-			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(((System.Int64) (ucsChar)) & 0xFFFFFFFFL);
+			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(ucsChar & 0xFFFFFFFFL);
 			
 			int[] codepoint = new int[2];
 			codepoint[0] = oraChar;
@@ -410,7 +410,7 @@ namespace oracle.gss.util.CharConvBuilder
 				return false;
 			}
 			
-			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(((System.Int64) (ucsChar)) & 0xFFFFFFFFL);
+			ucsChar = (int) oracle.sql.CharacterSet.convertUTF32toUTF16(ucsChar & 0xFFFFFFFFL);
 			
 			// A later pair for the same byte overwrites the earlier one.
 			m_charConv.m_ucsChar[oraChar] = ucsChar;

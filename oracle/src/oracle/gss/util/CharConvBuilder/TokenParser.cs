@@ -159,7 +159,7 @@ namespace oracle.gss.util.CharConvBuilder
 					// therefore throws.
 					if (st.nval != 0.0)
 						return (int) (st.nval);
-					if ((int) st.nextToken() == StreamTokenizer.TT_WORD) // It's a hex string
+					if (st.nextToken() == StreamTokenizer.TT_WORD) // It's a hex string
 						return hexToInt(st.sval);
 					else
 						throw new System.FormatException();
@@ -182,7 +182,7 @@ namespace oracle.gss.util.CharConvBuilder
 				case StreamTokenizer.TT_NUMBER:  // It's supposed to be decimal string
 					if (st.nval != 0.0)
 						return (long) (st.nval);
-					if ((int) st.nextToken() == StreamTokenizer.TT_WORD)    // It's a hex string
+					if (st.nextToken() == StreamTokenizer.TT_WORD)    // It's a hex string
 						return hexToLong(st.sval);
 					else
 						throw new System.FormatException();
@@ -220,7 +220,7 @@ namespace oracle.gss.util.CharConvBuilder
 		internal static StreamTokenizer getTokenizer(FileInputStream ins)
 		{
 			StreamTokenizer st;
-			st = new StreamTokenizer((Reader) new BufferedReader(new InputStreamReader(ins)));
+			st = new StreamTokenizer(new BufferedReader(new InputStreamReader(ins)));
 			
 			// ignore all characters between the hash sign and the end of line
 			st.commentChar('#');
