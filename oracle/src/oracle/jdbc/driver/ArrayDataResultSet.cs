@@ -68,7 +68,7 @@ namespace oracle.jdbc.driver
 			m_idx = (int)l - 1;
 			// A null ARRAY counts as length 0, so the window holds no rows past the start
 			// position.
-			int length = (object)m_array != null ? array.length() : 0;
+			int length = m_array != null ? array.length() : 0;
 			// Derived window: one past the last readable row. Example: array length 10, l = 3, i =
 			// 4 gives m_idx 2 and m_lastIdx 2 + min(8, 4) = 6, so rows 3 to 6 are readable. When i
 			// is -1 the window runs to the end of the array: 2 + 8 = 10.
@@ -99,17 +99,17 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.ARRAY getARRAY(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				// Typed getters return null for a null element. An element of any other type is
 				// reported as a type mismatch and never converted.
-				if ((object)datum is oracle.sql.ARRAY)
+				if (datum is oracle.sql.ARRAY)
 				{
-					return (oracle.sql.ARRAY)(oracle.sql.ARRAY)datum;
+					return (oracle.sql.ARRAY)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getARRAY");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getARRAY");
 			}
-			return (oracle.sql.ARRAY)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -118,15 +118,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.BFILE getBFILE(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.BFILE)
+				if (datum is oracle.sql.BFILE)
 				{
-					return (oracle.sql.BFILE)(oracle.sql.BFILE)datum;
+					return (oracle.sql.BFILE)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getBFILE");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getBFILE");
 			}
-			return (oracle.sql.BFILE)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -135,15 +135,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.BLOB getBLOB(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.BLOB)
+				if (datum is oracle.sql.BLOB)
 				{
-					return (oracle.sql.BLOB)(oracle.sql.BLOB)datum;
+					return (oracle.sql.BLOB)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getBLOB");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getBLOB");
 			}
-			return (oracle.sql.BLOB)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -152,15 +152,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.CLOB getCLOB(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.CLOB)
+				if (datum is oracle.sql.CLOB)
 				{
-					return (oracle.sql.CLOB)(oracle.sql.CLOB)datum;
+					return (oracle.sql.CLOB)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getCLOB");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getCLOB");
 			}
-			return (oracle.sql.CLOB)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -169,7 +169,7 @@ namespace oracle.jdbc.driver
 		public override long getLong(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.longValue();
 			}
@@ -182,13 +182,13 @@ namespace oracle.jdbc.driver
 		public override object getObject(int i, java.util.Map m)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				// Only STRUCT values are converted with the caller's type map. Every other value
 				// uses its default mapping, and so the map has no effect on them.
-				if ((object)datum is oracle.sql.STRUCT)
+				if (datum is oracle.sql.STRUCT)
 				{
-					return ((oracle.sql.STRUCT)(oracle.sql.STRUCT)datum).toJdbc(m);
+					return ((oracle.sql.STRUCT)datum).toJdbc(m);
 				}
 				return datum.toJdbc();
 			}
@@ -205,7 +205,7 @@ namespace oracle.jdbc.driver
 			// false, column 2 indexes past the window.
 			if (m_idx <= 0)
 			{
-				oracle.jdbc.dbaccess.DBError.check_error(14, (object)null);
+				oracle.jdbc.dbaccess.DBError.check_error(14, null);
 			}
 			// Column 1 is the synthetic position column. It reports the cursor's row number, which
 			// counts from 1, and it is never null.
@@ -221,28 +221,28 @@ namespace oracle.jdbc.driver
 				{
 					// For a Datum[] source, row m_idx sits at array slot m_idx - 1. Example: row 1
 					// reads m_data[0].
-					m_wasNull = (object)m_data[m_idx - 1] != null ? BOOLEAN_FALSE : BOOLEAN_TRUE;
+					m_wasNull = m_data[m_idx - 1] != null ? BOOLEAN_FALSE : BOOLEAN_TRUE;
 					return m_data[m_idx - 1];
 				}
-				if ((object)m_array != null)
+				if (m_array != null)
 				{
 					// For an ARRAY source, one element is fetched per call at the 1-based position
 					// m_idx. Nothing is cached, so each read of column 2 fetches again.
-					oracle.sql.Datum[] elements = m_array.getOracleArray((long)m_idx, 1);
+					oracle.sql.Datum[] elements = m_array.getOracleArray(m_idx, 1);
 					if (elements != null && elements.Length >= 1)
 					{
-						m_wasNull = (object)elements[0] != null ? BOOLEAN_FALSE : BOOLEAN_TRUE;
+						m_wasNull = elements[0] != null ? BOOLEAN_FALSE : BOOLEAN_TRUE;
 						return elements[0];
 					}
 				}
 				// This is reached when neither source is present or when the fetch returned no
 				// element. With neither source present, length is 0 and the window is empty, so
 				// only a cursor driven past the window can get here.
-				oracle.jdbc.dbaccess.DBError.check_error(1, (object)"Out of sync");
+				oracle.jdbc.dbaccess.DBError.check_error(1, "Out of sync");
 			}
 			// Every other column index ends here, including 0, 3 and negative values. Column 2
 			// also falls through to this call if the check above returns instead of throwing.
-			oracle.jdbc.dbaccess.DBError.check_error(3, (object)null);
+			oracle.jdbc.dbaccess.DBError.check_error(3, null);
 			return null;
 		}
 
@@ -252,15 +252,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.REF getREF(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.REF)
+				if (datum is oracle.sql.REF)
 				{
-					return (oracle.sql.REF)(oracle.sql.REF)datum;
+					return (oracle.sql.REF)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getREF");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getREF");
 			}
-			return (oracle.sql.REF)(null);
+			return null;
 		}
 
 		[IKVM.Attributes.LineNumberTableAttribute(new byte[] { 159, 169, 107, 235, 52 })]
@@ -307,7 +307,7 @@ namespace oracle.jdbc.driver
 			{
 				return 2;
 			}
-			oracle.jdbc.dbaccess.DBError.check_error(6, (object) "get_column_index");
+			oracle.jdbc.dbaccess.DBError.check_error(6, "get_column_index");
 			return 0;
 		}
 
@@ -325,7 +325,7 @@ namespace oracle.jdbc.driver
 		public override java.io.InputStream getAsciiStream(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.asciiStreamValue();
 			}
@@ -346,7 +346,7 @@ namespace oracle.jdbc.driver
 		public override java.math.BigDecimal getBigDecimal(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.bigDecimalValue();
 			}
@@ -360,7 +360,7 @@ namespace oracle.jdbc.driver
 		{
 			// The scale argument i2 is ignored, and the value comes back with its own scale.
 			oracle.sql.Datum datum = getOracleObject(i1);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.bigDecimalValue();
 			}
@@ -373,7 +373,7 @@ namespace oracle.jdbc.driver
 		public override java.io.InputStream getBinaryStream(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.binaryStreamValue();
 			}
@@ -396,7 +396,7 @@ namespace oracle.jdbc.driver
 			oracle.sql.Datum datum = getOracleObject(i);
 			// A null element reads as false, in the same way that numeric getters return 0 for
 			// null.
-			return (object)datum != null && datum.booleanValue();
+			return datum != null && datum.booleanValue();
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -405,11 +405,11 @@ namespace oracle.jdbc.driver
 		public override byte getByte(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				return (byte)datum.byteValue();
+				return datum.byteValue();
 			}
-			return (byte)0;
+			return 0;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -418,17 +418,17 @@ namespace oracle.jdbc.driver
 		public override byte[] getBytes(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.RAW)
+				if (datum is oracle.sql.RAW)
 				{
 					// Returns the element's shared byte buffer, so changes made by the caller
 					// reach the element.
-					return ((oracle.sql.RAW)(oracle.sql.RAW)datum).shareBytes();
+					return ((oracle.sql.RAW)datum).shareBytes();
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getBytes");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getBytes");
 			}
-			return (byte[])(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -437,15 +437,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.CHAR getCHAR(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.CHAR)
+				if (datum is oracle.sql.CHAR)
 				{
-					return (oracle.sql.CHAR)(oracle.sql.CHAR)datum;
+					return (oracle.sql.CHAR)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getCHAR");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getCHAR");
 			}
-			return (oracle.sql.CHAR)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -454,7 +454,7 @@ namespace oracle.jdbc.driver
 		public override java.io.Reader getCharacterStream(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.characterStreamValue();
 			}
@@ -475,7 +475,7 @@ namespace oracle.jdbc.driver
 		public override java.sql.ResultSet getCursor(int i)
 		{
 			// Elements are never readable as cursors, whatever their type.
-			oracle.jdbc.dbaccess.DBError.check_error(4, (object) "getCursor");
+			oracle.jdbc.dbaccess.DBError.check_error(4, "getCursor");
 			return null;
 		}
 
@@ -497,15 +497,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.DATE getDATE(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.DATE)
+				if (datum is oracle.sql.DATE)
 				{
-					return (oracle.sql.DATE)(oracle.sql.DATE)datum;
+					return (oracle.sql.DATE)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getDATE");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getDATE");
 			}
-			return (oracle.sql.DATE)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -514,7 +514,7 @@ namespace oracle.jdbc.driver
 		public override java.sql.Date getDate(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.dateValue();
 			}
@@ -527,12 +527,12 @@ namespace oracle.jdbc.driver
 		public override java.sql.Date getDate(int i, java.util.Calendar c)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				oracle.sql.DATE date;
-				if ((object)datum is oracle.sql.DATE)
+				if (datum is oracle.sql.DATE)
 				{
-					date = (oracle.sql.DATE)(oracle.sql.DATE)datum;
+					date = (oracle.sql.DATE)datum;
 				}
 				else
 				{
@@ -540,7 +540,7 @@ namespace oracle.jdbc.driver
 					// parse fails for text that is not in a form DATE accepts.
 					date = new oracle.sql.DATE(datum.stringValue());
 				}
-				if ((object)date != null)
+				if (date != null)
 				{
 					return date.dateValue(c);
 				}
@@ -554,7 +554,7 @@ namespace oracle.jdbc.driver
 		public override double getDouble(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.doubleValue();
 			}
@@ -575,7 +575,7 @@ namespace oracle.jdbc.driver
 		public override float getFloat(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.floatValue();
 			}
@@ -588,7 +588,7 @@ namespace oracle.jdbc.driver
 		public override int getInt(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.intValue();
 			}
@@ -602,10 +602,10 @@ namespace oracle.jdbc.driver
 		{
 			if (m_closed)
 			{
-				oracle.jdbc.dbaccess.DBError.check_error(10, (object) "getMetaData");
+				oracle.jdbc.dbaccess.DBError.check_error(10, "getMetaData");
 			}
 			// No metadata exists for this result set. A closed set reports the closed error first.
-			oracle.jdbc.dbaccess.DBError.check_error(23, (object) "getMetaData");
+			oracle.jdbc.dbaccess.DBError.check_error(23, "getMetaData");
 			return null;
 		}
 
@@ -615,15 +615,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.NUMBER getNUMBER(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.NUMBER)
+				if (datum is oracle.sql.NUMBER)
 				{
-					return (oracle.sql.NUMBER)(oracle.sql.NUMBER)datum;
+					return (oracle.sql.NUMBER)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getNUMBER");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getNUMBER");
 			}
-			return (oracle.sql.NUMBER)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -632,15 +632,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.OPAQUE getOPAQUE(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.OPAQUE)
+				if (datum is oracle.sql.OPAQUE)
 				{
-					return (oracle.sql.OPAQUE)(oracle.sql.OPAQUE)datum;
+					return (oracle.sql.OPAQUE)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getOPAQUE");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getOPAQUE");
 			}
-			return (oracle.sql.OPAQUE)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -667,15 +667,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.RAW getRAW(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.RAW)
+				if (datum is oracle.sql.RAW)
 				{
-					return (oracle.sql.RAW)(oracle.sql.RAW)datum;
+					return (oracle.sql.RAW)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getRAW");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getRAW");
 			}
-			return (oracle.sql.RAW)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -684,15 +684,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.ROWID getROWID(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.ROWID)
+				if (datum is oracle.sql.ROWID)
 				{
-					return (oracle.sql.ROWID)(oracle.sql.ROWID)datum;
+					return (oracle.sql.ROWID)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getROWID");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getROWID");
 			}
-			return (oracle.sql.ROWID)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -717,15 +717,15 @@ namespace oracle.jdbc.driver
 		public override oracle.sql.STRUCT getSTRUCT(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
-				if ((object)datum is oracle.sql.STRUCT)
+				if (datum is oracle.sql.STRUCT)
 				{
-					return (oracle.sql.STRUCT)(oracle.sql.STRUCT)datum;
+					return (oracle.sql.STRUCT)datum;
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getSTRUCT");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getSTRUCT");
 			}
-			return (oracle.sql.STRUCT)(null);
+			return null;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized | System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -738,7 +738,7 @@ namespace oracle.jdbc.driver
 			long value = getLong(i);
 			if (value > 32767L || value < -32768L)
 			{
-				oracle.jdbc.dbaccess.DBError.check_error(26, (object) "getShort");
+				oracle.jdbc.dbaccess.DBError.check_error(26, "getShort");
 			}
 			return (short)value;
 		}
@@ -758,7 +758,7 @@ namespace oracle.jdbc.driver
 		public override string getString(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.stringValue();
 			}
@@ -771,7 +771,7 @@ namespace oracle.jdbc.driver
 		public override java.sql.Time getTime(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.timeValue();
 			}
@@ -784,12 +784,12 @@ namespace oracle.jdbc.driver
 		public override java.sql.Time getTime(int i, java.util.Calendar c)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				oracle.sql.DATE date;
-				if ((object)datum is oracle.sql.DATE)
+				if (datum is oracle.sql.DATE)
 				{
-					date = (oracle.sql.DATE)(oracle.sql.DATE)datum;
+					date = (oracle.sql.DATE)datum;
 				}
 				else
 				{
@@ -797,7 +797,7 @@ namespace oracle.jdbc.driver
 					// their string form.
 					date = new oracle.sql.DATE(datum.stringValue());
 				}
-				if ((object)date != null)
+				if (date != null)
 				{
 					return date.timeValue(c);
 				}
@@ -811,7 +811,7 @@ namespace oracle.jdbc.driver
 		public override java.sql.Timestamp getTimestamp(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				return datum.timestampValue();
 			}
@@ -824,12 +824,12 @@ namespace oracle.jdbc.driver
 		public override java.sql.Timestamp getTimestamp(int i, java.util.Calendar c)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				oracle.sql.DATE date;
-				if ((object)datum is oracle.sql.DATE)
+				if (datum is oracle.sql.DATE)
 				{
-					date = (oracle.sql.DATE)(oracle.sql.DATE)datum;
+					date = (oracle.sql.DATE)datum;
 				}
 				else
 				{
@@ -837,7 +837,7 @@ namespace oracle.jdbc.driver
 					// their string form.
 					date = new oracle.sql.DATE(datum.stringValue());
 				}
-				if ((object)date != null)
+				if (date != null)
 				{
 					return date.timestampValue(c);
 				}
@@ -851,7 +851,7 @@ namespace oracle.jdbc.driver
 		public override java.io.InputStream getUnicodeStream(int i)
 		{
 			oracle.sql.Datum datum = getOracleObject(i);
-			if ((object)datum != null)
+			if (datum != null)
 			{
 				// The connection supplies the character conversion, so this path needs a non-null
 				// m_conn.
@@ -859,15 +859,15 @@ namespace oracle.jdbc.driver
 				byte[] bytes = datum.shareBytes();
 				// Bytes from a RAW and bytes from a CHAR are converted with different source
 				// codes, and any other element type is rejected.
-				if ((object)datum is oracle.sql.RAW)
+				if (datum is oracle.sql.RAW)
 				{
-					return conversion.ConvertStream((java.io.InputStream)(new java.io.ByteArrayInputStream(bytes)), 3);
+					return conversion.ConvertStream(new java.io.ByteArrayInputStream(bytes), 3);
 				}
-				if ((object)datum is oracle.sql.CHAR)
+				if (datum is oracle.sql.CHAR)
 				{
-					return conversion.ConvertStream((java.io.InputStream)(new java.io.ByteArrayInputStream(bytes)), 1);
+					return conversion.ConvertStream(new java.io.ByteArrayInputStream(bytes), 1);
 				}
-				oracle.jdbc.dbaccess.DBError.check_error(4, (object)"getUnicodeStream");
+				oracle.jdbc.dbaccess.DBError.check_error(4, "getUnicodeStream");
 			}
 			return null;
 		}
@@ -907,7 +907,7 @@ namespace oracle.jdbc.driver
 		{
 			if (m_closed)
 			{
-				oracle.jdbc.dbaccess.DBError.check_error(10, (object)"next");
+				oracle.jdbc.dbaccess.DBError.check_error(10, "next");
 			}
 			// The cursor advances even when no row remains, so m_idx can keep climbing past
 			// m_lastIdx.
@@ -951,11 +951,11 @@ namespace oracle.jdbc.driver
 		public override bool wasNull()
 		{
 			// Asking before any column has been read is an error rather than a false answer.
-			if ((object)m_wasNull == null)
+			if (m_wasNull == null)
 			{
-				oracle.jdbc.dbaccess.DBError.check_error(24, (object)null);
+				oracle.jdbc.dbaccess.DBError.check_error(24, null);
 			}
-			return ((java.lang.Boolean)m_wasNull).booleanValue();
+			return m_wasNull.booleanValue();
 		}
 
 		[IKVM.Attributes.HideFromJava]

@@ -47,7 +47,7 @@ namespace oracle.jdbc.driver
             // Jumping to a row number would need scrolling, so this reports error 75 whatever i
             // holds, including 0 or negative values. The false return is what the caller gets if
             // the call ever returns.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"absolute");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "absolute");
             return false;
         }
         
@@ -57,7 +57,7 @@ namespace oracle.jdbc.driver
         public override void afterLast()
         {
             // No return value, so the error report is the only result the caller sees.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"afterLast");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "afterLast");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -67,7 +67,7 @@ namespace oracle.jdbc.driver
         {
             // Refused even before the first next call, when the cursor already sits before the
             // first row.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"beforeFirst");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "beforeFirst");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -77,7 +77,7 @@ namespace oracle.jdbc.driver
         {
             // Row-change calls share error 76 and pass their own name so the report shows which
             // call was made.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"cancelRowUpdates");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "cancelRowUpdates");
         }
         
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -99,7 +99,7 @@ namespace oracle.jdbc.driver
         public override void deleteRow()
         {
             // Refused because the concurrency is CONCUR_READ_ONLY.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"deleteRow");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "deleteRow");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -109,7 +109,7 @@ namespace oracle.jdbc.driver
         {
             // Refused even when the cursor has not yet moved, because the check is by method, not
             // by position.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"first");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "first");
             return false;
         }
         
@@ -139,7 +139,7 @@ namespace oracle.jdbc.driver
             // Unlike the movement and update methods, this goes through check_error with code 23
             // rather than throwSqlException. The null return is what the caller sees whenever that
             // call comes back normally.
-            global::oracle.jdbc.dbaccess.DBError.check_error(23, (object)"getCursorName");
+            global::oracle.jdbc.dbaccess.DBError.check_error(23, "getCursorName");
             return null;
         }
         
@@ -172,7 +172,7 @@ namespace oracle.jdbc.driver
         {
             // insertRow, moveToInsertRow and moveToCurrentRow are all refused, so the insert row
             // can never be reached.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"insertRow");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "insertRow");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -181,7 +181,7 @@ namespace oracle.jdbc.driver
         public override bool last()
         {
             // Reaching the last row requires next until it returns false.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"last");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "last");
             return false;
         }
         
@@ -190,7 +190,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 229, 98, 37, 7 })]
         public override void moveToCurrentRow()
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"moveToCurrentRow");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "moveToCurrentRow");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -198,7 +198,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 223, 98, 37, 7 })]
         public override void moveToInsertRow()
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"moveToInsertRow");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "moveToInsertRow");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -208,7 +208,7 @@ namespace oracle.jdbc.driver
         {
             // Moving backward is the clearest case of the forward-only rule, so it is refused
             // outright.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"previous");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "previous");
             return false;
         }
         
@@ -219,7 +219,7 @@ namespace oracle.jdbc.driver
         {
             // This uses the same check_error code 23 as getCursorName but passes no method name,
             // so the report does not say which call was made.
-            global::oracle.jdbc.dbaccess.DBError.check_error(23, (object)null);
+            global::oracle.jdbc.dbaccess.DBError.check_error(23, null);
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -229,7 +229,7 @@ namespace oracle.jdbc.driver
         {
             // Any offset is refused, even 0 or 1, which a forward-only cursor could in principle
             // serve. Callers must use next instead.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"relative");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "relative");
             return false;
         }
         
@@ -273,9 +273,9 @@ namespace oracle.jdbc.driver
             // share the navigation error code 75 with the other backward and jump calls. Any value
             // outside the three constants falls through to the separate code 68.
             if (i == FETCH_REVERSE || i == FETCH_UNKNOWN)
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, (object)"setFetchDirection(FETCH_REVERSE, FETCH_UNKNOWN)");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(75, "setFetchDirection(FETCH_REVERSE, FETCH_UNKNOWN)");
             else
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(68, (object)"setFetchDirection");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(68, "setFetchDirection");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -285,7 +285,7 @@ namespace oracle.jdbc.driver
         {
             // Every column update below reports error 76 before looking at its arguments. A bad
             // column index or a null value therefore gives the same error as a valid one.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateARRAY");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateARRAY");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -293,7 +293,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 187, 98, 37, 231, 61 })]
         public override void updateArray(int i, global::java.sql.Array a)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateArray");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateArray");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -302,7 +302,7 @@ namespace oracle.jdbc.driver
         public override void updateAsciiStream(int i1, global::java.io.InputStream @is, int i2)
         {
             // The stream is never read or closed here. The caller keeps ownership of it.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateAsciiStream");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateAsciiStream");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -310,7 +310,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 137, 98, 37, 231, 61 })]
         public override void updateBFILE(int i, global::oracle.sql.BFILE bfile)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBFILE");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBFILE");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -318,7 +318,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 123, 98, 37, 231, 61 })]
         public override void updateBLOB(int i, global::oracle.sql.BLOB blob)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBLOB");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBLOB");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -328,7 +328,7 @@ namespace oracle.jdbc.driver
         {
             // updateBFILE and updateBfile are separate overrides with their own names, and both
             // are refused.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBfile");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBfile");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -336,7 +336,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 233, 98, 37, 7 })]
         public override void updateBigDecimal(int i, global::java.math.BigDecimal bd)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBigDecimal");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBigDecimal");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -345,7 +345,7 @@ namespace oracle.jdbc.driver
         public override void updateBinaryStream(int i1, global::java.io.InputStream @is, int i2)
         {
             // As with the ASCII stream, the stream and the length are left untouched.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBinaryStream");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBinaryStream");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -353,7 +353,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 173, 98, 37, 231, 61 })]
         public override void updateBlob(int i, global::java.sql.Blob b)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBlob");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBlob");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -361,7 +361,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 191, 98, 37, 7 })]
         public override void updateBoolean(int i, bool b)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBoolean");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBoolean");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -369,7 +369,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 197, 98, 37, 7 })]
         public override void updateByte(int i, byte b)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateByte");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateByte");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -377,7 +377,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 245, 98, 37, 7 })]
         public override void updateBytes(int i, byte[] barr)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateBytes");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateBytes");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -385,7 +385,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 109, 98, 37, 231, 61 })]
         public override void updateCHAR(int i, global::oracle.sql.CHAR @char)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateCHAR");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateCHAR");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -393,7 +393,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 130, 98, 37, 231, 61 })]
         public override void updateCLOB(int i, global::oracle.sql.CLOB clob)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateCLOB");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateCLOB");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -402,7 +402,7 @@ namespace oracle.jdbc.driver
         public override void updateCharacterStream(int i1, global::java.io.Reader r, int i2)
         {
             // The reader is neither read nor closed, so the caller must close it.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateCharacterStream");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateCharacterStream");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -410,7 +410,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 180, 98, 37, 231, 61 })]
         public override void updateClob(int i, global::java.sql.Clob c)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateClob");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateClob");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -418,7 +418,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 152, 98, 37, 231, 60 })]
         public override void updateCustomDatum(int i, global::oracle.sql.CustomDatum cd)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateCustomDatum");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateCustomDatum");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -426,7 +426,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 74, 98, 37, 231, 61 })]
         public override void updateDATE(int i, global::oracle.sql.DATE date)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateDATE");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateDATE");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -434,7 +434,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 251, 98, 37, 7 })]
         public override void updateDate(int i, global::java.sql.Date d)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateDate");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateDate");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -442,7 +442,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 227, 98, 37, 7 })]
         public override void updateDouble(int i, double d)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateDouble");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateDouble");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -450,7 +450,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 221, 98, 37, 7 })]
         public override void updateFloat(int i, float f)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateFloat");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateFloat");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -458,7 +458,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 209, 98, 37, 7 })]
         public override void updateInt(int i1, int i2)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateInt");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateInt");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -466,7 +466,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 215, 98, 37, 7 })]
         public override void updateLong(int i, long l)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateLong");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateLong");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -474,7 +474,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 67, 98, 37, 231, 61 })]
         public override void updateNUMBER(int i, global::oracle.sql.NUMBER number)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateNUMBER");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateNUMBER");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -483,7 +483,7 @@ namespace oracle.jdbc.driver
         public override void updateNull(int i)
         {
             // Setting a column to null is refused like any other value.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateNull");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateNull");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -491,7 +491,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 95, 98, 37, 231, 61 })]
         public override void updateOPAQUE(int i, global::oracle.sql.OPAQUE opaque)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateOPAQUE");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateOPAQUE");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -499,7 +499,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 159, 98, 37, 231, 61 })]
         public override void updateORAData(int i, global::oracle.sql.ORAData orad)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateORAData");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateORAData");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -509,7 +509,7 @@ namespace oracle.jdbc.driver
         {
             // Both updateObject overloads pass the same name, so the report does not show which
             // overload was called.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateObject");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateObject");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -518,7 +518,7 @@ namespace oracle.jdbc.driver
         public override void updateObject(int i1, object obj, int i2)
         {
             // The scale argument i2 is never read, as the call is refused first.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateObject");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateObject");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -526,7 +526,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 53, 98, 37, 231, 61 })]
         public override void updateOracleObject(int i, global::oracle.sql.Datum d)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateOracleObject");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateOracleObject");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -534,7 +534,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 116, 98, 37, 231, 61 })]
         public override void updateRAW(int i, global::oracle.sql.RAW raw)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateRAW");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateRAW");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -542,7 +542,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 102, 98, 37, 231, 61 })]
         public override void updateREF(int i, global::oracle.sql.REF @ref)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateREF");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateREF");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -550,7 +550,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 60, 98, 37, 231, 61 })]
         public override void updateROWID(int i, global::oracle.sql.ROWID rowid)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateROWID");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateROWID");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -558,7 +558,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 166, 98, 37, 231, 61 })]
         public override void updateRef(int i, global::java.sql.Ref r)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateRef");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateRef");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -567,7 +567,7 @@ namespace oracle.jdbc.driver
         public override void updateRow()
         {
             // Since no update method accepts a value, there is never a pending change to write.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateRow");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateRow");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -575,7 +575,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 88, 98, 37, 231, 61 })]
         public override void updateSTRUCT(int i, global::oracle.sql.STRUCT @struct)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateSTRUCT");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateSTRUCT");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -583,7 +583,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 203, 98, 37, 7 })]
         public override void updateShort(int i, short s)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateShort");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateShort");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -591,7 +591,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 160, 239, 98, 37, 7 })]
         public override void updateString(int i, string str)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateString");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateString");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -599,7 +599,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 1, 98, 37, 7 })]
         public override void updateTime(int i, global::java.sql.Time t)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateTime");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateTime");
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -607,7 +607,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 161, 8, 98, 37, 231, 61 })]
         public override void updateTimestamp(int i, global::java.sql.Timestamp t)
         {
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, (object)"updateTimestamp");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(76, "updateTimestamp");
         }
     }
 }

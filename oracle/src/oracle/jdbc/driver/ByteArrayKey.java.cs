@@ -26,7 +26,7 @@ namespace oracle.jdbc.driver
         public override bool equals(object obj)
         {
             bool result;
-            if (obj == (object)this)
+            if (obj == this)
             {
                 result = true;
                 return result;
@@ -45,7 +45,7 @@ namespace oracle.jdbc.driver
             }
             for (int i = 0; i < this.theBytes.Length; i = checked(i + 1))
             {
-                if ((int)this.theBytes[i] != (int)otherBytes[i])
+                if (this.theBytes[i] != otherBytes[i])
                 {
                     result = false;
                     return result;
@@ -66,7 +66,7 @@ namespace oracle.jdbc.driver
             int sum = 0;
             for (int i = 0; i < this.theBytes.Length; i = checked(i + 1))
             {
-                sum += (int)this.theBytes[i];
+                sum += this.theBytes[i];
             }
             return sum;
         }

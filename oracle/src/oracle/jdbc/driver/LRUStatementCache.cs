@@ -82,7 +82,7 @@ namespace oracle.jdbc.driver
             {
                 if (debug)
                 {
-                    java.lang.System.@out.println(new java.lang.StringBuffer("addToImplicitCache: Not caching ").append((object)statement).toString());
+                    java.lang.System.@out.println(new java.lang.StringBuffer("addToImplicitCache: Not caching ").append(statement).toString());
                 }
                 return;
             }
@@ -140,7 +140,7 @@ namespace oracle.jdbc.driver
             {
                 if (debug)
                 {
-                    java.lang.System.@out.println(new java.lang.StringBuffer("addToImplicitCache: Not caching ").append((object)statement).toString());
+                    java.lang.System.@out.println(new java.lang.StringBuffer("addToImplicitCache: Not caching ").append(statement).toString());
                 }
                 return;
             }
@@ -316,7 +316,7 @@ namespace oracle.jdbc.driver
             for (; entry != null; entry = entry.explicitNext)
             {
                 // Keys are compared by value, and a null stored key does not match.
-                if (java.lang.String.instancehelper_equals(entry.key, (object)key))
+                if (java.lang.String.instancehelper_equals(entry.key, key))
                 {
                     break;
                 }
@@ -384,7 +384,7 @@ namespace oracle.jdbc.driver
             OracleStatementCacheEntry entry = implicitCacheStart;
             for (; entry != null; entry = entry.implicitNext)
             {
-                if (java.lang.String.instancehelper_equals(entry.key, (object)key))
+                if (java.lang.String.instancehelper_equals(entry.key, key))
                 {
                     break;
                 }
@@ -460,7 +460,7 @@ namespace oracle.jdbc.driver
         /// </summary>
         private string createImplicitKey(string sql, int type, int concurrency)
         {
-            return new java.lang.StringBuffer(java.lang.String.valueOf((object)sql)).append("$$").append(type).append("$$").append(concurrency).toString();
+            return new java.lang.StringBuffer(java.lang.String.valueOf(sql)).append("$$").append(type).append("$$").append(concurrency).toString();
         }
 
         [Throws(new string[] {"java.sql.SQLException"})]
@@ -468,19 +468,19 @@ namespace oracle.jdbc.driver
         {
             java.lang.System.@out.println(new java.lang.StringBuffer("*** Start of Statement Cache Dump (").append(title).append(") ***").toString());
             java.lang.System.@out.println(new java.lang.StringBuffer("cache size: ").append(cacheSize).append(" num elements: ").append(numElements).append(" implicit enabled: ").append(implicitCacheEnabled).append(" explicit enabled: ").append(explicitCacheEnabled).toString());
-            java.lang.System.@out.println(new java.lang.StringBuffer("applicationStart: ").append((object)applicationCacheStart).append("  applicationEnd: ").append((object)applicationCacheEnd).toString());
+            java.lang.System.@out.println(new java.lang.StringBuffer("applicationStart: ").append(applicationCacheStart).append("  applicationEnd: ").append(applicationCacheEnd).toString());
             OracleStatementCacheEntry entry = applicationCacheStart;
             for (; entry != null; entry = entry.applicationNext)
             {
                 entry.print();
             }
-            java.lang.System.@out.println(new java.lang.StringBuffer("implicitStart: ").append((object)implicitCacheStart).toString());
+            java.lang.System.@out.println(new java.lang.StringBuffer("implicitStart: ").append(implicitCacheStart).toString());
             entry = implicitCacheStart;
             for (; entry != null; entry = entry.implicitNext)
             {
                 entry.print();
             }
-            java.lang.System.@out.println(new java.lang.StringBuffer("explicitStart: ").append((object)explicitCacheStart).toString());
+            java.lang.System.@out.println(new java.lang.StringBuffer("explicitStart: ").append(explicitCacheStart).toString());
             entry = explicitCacheStart;
             for (; entry != null; entry = entry.explicitNext)
             {

@@ -23,7 +23,7 @@ namespace oracle.jdbc.driver
 			this.endOfStream = false;
 			// Positions are 1-based, so offset must be at least 1; size is both the buffer size
 			// and the chunk asked for on each fetch.
-			if (bfile == null || size <= 0 || offset < (long)1)
+			if (bfile == null || size <= 0 || offset < 1)
 			{
 				string str = "Illegal Arguments";
 				throw new IllegalArgumentException(str);
@@ -64,7 +64,7 @@ namespace oracle.jdbc.driver
 		public override void reset()
 		{
 			this.ensureOpen();
-			if (this.markedByte < (long)0)
+			if (this.markedByte < 0)
 			{
 				string str = "Mark invalid or stream not marked.";
 				throw new IOException(str);
@@ -85,7 +85,7 @@ namespace oracle.jdbc.driver
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 11, 236, 61 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleBlobInputStream(BLOB blob, int size) : this(blob, size, (long)1)
+		public OracleBlobInputStream(BLOB blob, int size) : this(blob, size, 1)
 		{
 		}
 
@@ -129,7 +129,7 @@ namespace oracle.jdbc.driver
 							this.pos = 0;
 							// Moves the offset past the chunk just fetched, so lob_offset always
 							// points at the first unbuffered byte.
-							this.lob_offset += (long)this.count;
+							this.lob_offset += this.count;
 							bool flag = true;
 							return flag;
 						}
@@ -161,7 +161,7 @@ namespace oracle.jdbc.driver
 		public OracleBlobInputStream(BLOB blob, int size, long offset) : base(size)
 		{
 			this.endOfStream = false;
-			if (blob == null || size <= 0 || offset < (long)1)
+			if (blob == null || size <= 0 || offset < 1)
 			{
 				string str = "Illegal Arguments";
 				throw new IllegalArgumentException(str);
@@ -178,21 +178,21 @@ namespace oracle.jdbc.driver
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 100, 236, 61 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleBlobInputStream(BFILE bfile, int size) : this(bfile, size, (long)1)
+		public OracleBlobInputStream(BFILE bfile, int size) : this(bfile, size, 1)
 		{
 		}
 
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 72, 98, 112, 2, 7 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleBlobInputStream(BFILE bfile) : this(bfile, bfile.getConnection().db_access.getDefaultStreamChunkSize(), (long)1)
+		public OracleBlobInputStream(BFILE bfile) : this(bfile, bfile.getConnection().db_access.getDefaultStreamChunkSize(), 1)
 		{
 		}
 
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 159, 175, 98, 112, 2, 7 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleBlobInputStream(BLOB blob) : this(blob, blob.getConnection().db_access.getDefaultStreamChunkSize(), (long)1)
+		public OracleBlobInputStream(BLOB blob) : this(blob, blob.getConnection().db_access.getDefaultStreamChunkSize(), 1)
 		{
 		}
 
@@ -210,7 +210,7 @@ namespace oracle.jdbc.driver
 				// Absolute 1-based position of the next unread byte: lob_offset already points
 				// past the buffered chunk, so subtract count and add pos. Example: lob_offset 101,
 				// count 50, pos 10 gives 61. readLimit is only range-checked.
-				this.markedByte = this.lob_offset - (long)this.count + (long)this.pos;
+				this.markedByte = this.lob_offset - this.count + this.pos;
 				return;
 			}
 		}
@@ -221,21 +221,21 @@ namespace oracle.jdbc.driver
 		public override long skip(long n)
 		{
 			this.ensureOpen();
-			long skipped = (long)0;
-			if ((long)(this.count - this.pos) >= n)
+			long skipped = 0;
+			if (this.count - this.pos >= n)
 			{
-				this.pos = (int)((long)this.pos + n);
+				this.pos = (int)(this.pos + n);
 				skipped += n;
 			}
 			else
 			{
-				skipped += (long)(this.count - this.pos);
+				skipped += this.count - this.pos;
 				this.pos = this.count;
 				try
 				{
 					// Bytes left in the object from lob_offset, counted 1-based. Example: length
 					// 100, lob_offset 91 gives 10.
-					long remaining = (!(this.lob is BLOB) ? ((BFILE)this.lob).length() : ((BLOB)this.lob).length()) - this.lob_offset + (long)1;
+					long remaining = (!(this.lob is BLOB) ? ((BFILE)this.lob).length() : ((BLOB)this.lob).length()) - this.lob_offset + 1;
 					if (remaining >= n - skipped)
 					{
 						// Only the offset moves; no bytes are fetched, and the buffer stays empty

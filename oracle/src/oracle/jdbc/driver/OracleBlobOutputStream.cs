@@ -102,7 +102,7 @@ namespace oracle.jdbc.driver
 			this.ensureOpen();
 			// Flushes only when full, before storing, so a full buffer stays in memory until the
 			// next write, flush or close.
-			if (this.count >= (int)this.buf.Length)
+			if (this.count >= this.buf.Length)
 			{
 				this.flushBuffer();
 			}
@@ -118,7 +118,7 @@ namespace oracle.jdbc.driver
 			int index = offset;
 			// Length is clipped to what data holds after offset, so an overlong length never reads
 			// past the array.
-			int end = index + global::java.lang.Math.min(length, (int)data.Length - offset);
+			int end = index + global::java.lang.Math.min(length, data.Length - offset);
 			while (index < end)
 			{
 				// Copies at most the free space in buf, flushing as soon as it fills, so one call
@@ -137,7 +137,7 @@ namespace oracle.jdbc.driver
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 9, 236, 61 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleBlobOutputStream(BLOB blob, int size) : this(blob, size, (long)1)
+		public OracleBlobOutputStream(BLOB blob, int size) : this(blob, size, 1)
 		{
 		}
 
@@ -146,7 +146,7 @@ namespace oracle.jdbc.driver
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public OracleBlobOutputStream(BLOB blob, int size, long offset)
 		{
-			if (blob == null || size <= 0 || offset < (long)1)
+			if (blob == null || size <= 0 || offset < 1)
 			{
 				string str = "Illegal Arguments";
 				throw new IllegalArgumentException(str);

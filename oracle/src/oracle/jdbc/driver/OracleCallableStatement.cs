@@ -407,16 +407,16 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 		switch (anyDataEmbTypeDesc.getTypeCode())
 		{
 		case 2002:
-			datumWithConnection = new oracle.sql.STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, connection);
 			break;
 		case 2003:
-			datumWithConnection = new ARRAY((oracle.sql.ArrayDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
+			datumWithConnection = new ARRAY((oracle.sql.ArrayDescriptor)anyDataEmbTypeDesc, data, connection);
 			break;
 		case 2007:
-			datumWithConnection = new oracle.sql.OPAQUE((oracle.sql.OpaqueDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.OPAQUE((oracle.sql.OpaqueDescriptor)anyDataEmbTypeDesc, data, connection);
 			break;
 		case 2008:
-			datumWithConnection = new oracle.sql.JAVA_STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, (global::java.sql.Connection)connection);
+			datumWithConnection = new oracle.sql.JAVA_STRUCT((oracle.sql.StructDescriptor)anyDataEmbTypeDesc, data, connection);
 			break;
 		default:
 			DBError.throwSqlException(4);
@@ -790,7 +790,7 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			double[] doubles = new double[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				doubles[j] = (double)((oraclePlsqlIndexTable[j] == null) ? 0.0 : oraclePlsqlIndexTable[j].doubleValue());
+				doubles[j] = (oraclePlsqlIndexTable[j] == null) ? 0.0 : oraclePlsqlIndexTable[j].doubleValue();
 			}
 			return doubles;
 		}
@@ -817,7 +817,7 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			long[] longs = new long[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				longs[j] = ((oraclePlsqlIndexTable[j] != null) ? ((long)oraclePlsqlIndexTable[j].longValue()) : 0);
+				longs[j] = ((oraclePlsqlIndexTable[j] != null) ? oraclePlsqlIndexTable[j].longValue() : 0);
 			}
 			return longs;
 		}

@@ -20,7 +20,7 @@ namespace oracle.jdbc.driver
 		public OracleClobInputStream(CLOB clob, int size, long offset) : base(size)
 		{
 			// Offset is 1-based; size sets both the byte buffer and the char buffer.
-			if (clob == null || size <= 0 || offset < (long)1)
+			if (clob == null || size <= 0 || offset < 1)
 			{
 				string str = "Illegal Arguments";
 				throw new IllegalArgumentException(str);
@@ -60,7 +60,7 @@ namespace oracle.jdbc.driver
 		public override void reset()
 		{
 			this.ensureOpen();
-			if (this.m_markedByte < (long)0)
+			if (this.m_markedByte < 0)
 			{
 				string str = "Mark invalid or stream not marked.";
 				throw new IOException(str);
@@ -80,7 +80,7 @@ namespace oracle.jdbc.driver
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 159, 170, 27 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleClobInputStream(CLOB clob) : this(clob, clob.getConnection().db_access.getDefaultStreamChunkSize(), (long)1)
+		public OracleClobInputStream(CLOB clob) : this(clob, clob.getConnection().db_access.getDefaultStreamChunkSize(), 1)
 		{
 		}
 
@@ -120,7 +120,7 @@ namespace oracle.jdbc.driver
 							this.pos = 0;
 							// Offsets count characters, and one char becomes one byte, so counts
 							// in both units match.
-							this.m_lobOffset += (long)this.count;
+							this.m_lobOffset += this.count;
 							bool flag = true;
 							return flag;
 						}
@@ -151,7 +151,7 @@ namespace oracle.jdbc.driver
 			{
 				// 1-based position of the next unread char: m_lobOffset, minus the buffered count,
 				// plus pos. Example: m_lobOffset 201, count 100, pos 30 gives 131.
-				this.m_markedByte = this.m_lobOffset - (long)this.count + (long)this.pos;
+				this.m_markedByte = this.m_lobOffset - this.count + this.pos;
 				return;
 			}
 		}
@@ -162,21 +162,21 @@ namespace oracle.jdbc.driver
 		public override long skip(long n)
 		{
 			this.ensureOpen();
-			long skipped = (long)0;
-			if ((long)(this.count - this.pos) >= n)
+			long skipped = 0;
+			if (this.count - this.pos >= n)
 			{
-				this.pos = (int)((long)this.pos + n);
+				this.pos = (int)(this.pos + n);
 				skipped += n;
 			}
 			else
 			{
-				skipped += (long)(this.count - this.pos);
+				skipped += this.count - this.pos;
 				this.pos = this.count;
 				try
 				{
 					// Characters left from m_lobOffset, 1-based. Example: length 50, m_lobOffset
 					// 41 gives 10.
-					long remaining = this.m_clob.length() - this.m_lobOffset + (long)1;
+					long remaining = this.m_clob.length() - this.m_lobOffset + 1;
 					if (remaining >= n - skipped)
 					{
 						this.m_lobOffset += n - skipped;
@@ -202,7 +202,7 @@ namespace oracle.jdbc.driver
 		[ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[LineNumberTableAttribute(new byte[] { 2, 12 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public OracleClobInputStream(CLOB clob, int size) : this(clob, size, (long)1)
+		public OracleClobInputStream(CLOB clob, int size) : this(clob, size, 1)
 		{
 		}
 

@@ -20,7 +20,7 @@ namespace oracle.jdbc.driver
 		{
 			// A zero or negative buffer size or an offset below 1 is rejected, because LOB
 			// positions start at 1.
-			if ((object)clob == null || i <= 0 || l < 1L)
+			if (clob == null || i <= 0 || l < 1L)
 			{
 				string b = "Illegal Arguments";
 				throw new global::java.lang.IllegalArgumentException(b);

@@ -18,7 +18,7 @@ namespace oracle.jdbc.driver
 		[IKVM.Attributes.Throws("java.sql.SQLException")]
 		public OracleClobReader(CLOB clob, int i, long l) 
 		{
-			if ((object)clob == null || i <= 0 || (object)clob.getConnection() == null || l < 1L)
+			if (clob == null || i <= 0 || clob.getConnection() == null || l < 1L)
 			{
 				string c = "Illegal Arguments";
 				throw new global::java.lang.IllegalArgumentException(c);
@@ -72,7 +72,7 @@ namespace oracle.jdbc.driver
 						if (this.@count > 0)
 						{
 							this.@pos = 0;
-							this.@lob_offset += (long)this.@count;
+							this.@lob_offset += this.@count;
 							return true;
 						}
 					}
@@ -114,7 +114,7 @@ namespace oracle.jdbc.driver
 			// Maps the buffer position back to a LOB offset: with lob_offset 101, count 50 and pos
 			// 20, the mark is 71. The read-ahead limit is not kept, because reset fetches again
 			// from the LOB.
-			this.@markedChar = this.@lob_offset - (long)this.@count + (long)this.@pos;
+			this.@markedChar = this.@lob_offset - this.@count + this.@pos;
 		}
 		public override bool markSupported()
 		{
@@ -164,14 +164,14 @@ namespace oracle.jdbc.driver
 			this.ensureOpen();
 			long skipped = 0L;
 			// The request is served from the buffer alone when enough characters remain there.
-			if ((long)(this.@count - this.@pos) >= l)
+			if (this.@count - this.@pos >= l)
 			{
-				this.@pos = (int)((long)this.@pos + l);
+				this.@pos = (int)(this.@pos + l);
 				skipped += l;
 			}
 			else
 			{
-				skipped += (long)(this.@count - this.@pos);
+				skipped += this.@count - this.@pos;
 				this.@pos = this.@count;
 				try
 				{

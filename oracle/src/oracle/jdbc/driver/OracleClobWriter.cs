@@ -18,7 +18,7 @@ namespace oracle.jdbc.driver
 		[IKVM.Attributes.Throws("java.sql.SQLException")]
 		public OracleClobWriter(CLOB clob, int i, long l) 
 		{
-			if ((object)clob == null || i <= 0 || (object)clob.getConnection() == null || l < 1L)
+			if (clob == null || i <= 0 || clob.getConnection() == null || l < 1L)
 			{
 				string c = "Illegal Arguments";
 				throw new global::java.lang.IllegalArgumentException(c);
@@ -66,7 +66,7 @@ namespace oracle.jdbc.driver
 						this.@clob.putString((int)this.@lob_offset, new string(this.@charBuf, 0, this.@count));
 						// The offset advances by the characters sent, not by any count from the
 						// database.
-						this.@lob_offset += (long)this.@count;
+						this.@lob_offset += this.@count;
 						this.@count = 0;
 					}
 				}

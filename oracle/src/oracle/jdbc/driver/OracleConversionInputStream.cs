@@ -112,7 +112,7 @@ namespace oracle.jdbc.driver
 		{
 			160, 67, 235, 81, 103, 104, 231, 40
 		})]
-		public OracleConversionInputStream(oracle.jdbc.dbaccess.DBConversion dbc, java.io.Reader r, int i1, int i2):this(dbc, (java.io.InputStream) null, i1)
+		public OracleConversionInputStream(oracle.jdbc.dbaccess.DBConversion dbc, java.io.Reader r, int i1, int i2):this(dbc, null, i1)
 		{
 			// istream stays null, so needBytes reads from this reader.
 			reader = r;

@@ -42,7 +42,7 @@ namespace oracle.jdbc.driver
                     {
                         // The connection line is released only if this stream heads the
                         // statement's stream chain.
-                        if ((object)this.statement.streams == (object)this)
+                        if (this.statement.streams == this)
                         {
                             this.statement.connection.releaseLine();
                         }

@@ -73,7 +73,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setBFILE(int i, global::oracle.sql.BFILE bfile)
         {
-            this.setDatum(i - 1, 114, (global::oracle.sql.Datum)bfile);
+            this.setDatum(i - 1, 114, bfile);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -81,7 +81,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setBLOB(int i, global::oracle.sql.BLOB blob)
         {
-            this.setDatum(i - 1, 113, (global::oracle.sql.Datum)blob);
+            this.setDatum(i - 1, 113, blob);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -95,7 +95,7 @@ namespace oracle.jdbc.driver
                 // The caller's array is copied so later changes to it cannot alter the value
                 // already bound.
                 byte[] barr2 = new byte[barr.Length];
-                global::System.Array.Copy((global::System.Array)barr, 0, (global::System.Array)barr2, 0, barr.Length);
+                global::System.Array.Copy(barr, 0, barr2, 0, barr.Length);
                 this.setItem(index, 23, barr2);
             }
             else
@@ -107,13 +107,13 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setCLOB(int i, global::oracle.sql.CLOB clob)
         {
-            this.setDatum(i - 1, 112, (global::oracle.sql.Datum)clob);
+            this.setDatum(i - 1, 112, clob);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public virtual void setFormOfUse(int i, short s)
         {
-            this.binds_in.setFormOfUse(i, (short)s);
+            this.binds_in.setFormOfUse(i, s);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -158,7 +158,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setOracleObject(int i, global::oracle.sql.Datum d)
         {
-            this.setObject(i, (object)d);
+            this.setObject(i, d);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
@@ -191,7 +191,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setNUMBER(int i, global::oracle.sql.NUMBER number)
         {
-            this.setDatum(i - 1, 6, (global::oracle.sql.Datum)number);
+            this.setDatum(i - 1, 6, number);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -215,7 +215,7 @@ namespace oracle.jdbc.driver
             this.sql_query = str;
             this.m_originalSql = str;
             this.clear_params = true;
-            this.m_binds = (global::oracle.jdbc.dbaccess.DBDataSet)null;
+            this.m_binds = null;
             this.m_scrollRsetTypeSolved = false;
             this.premature_batch_count = 0;
             this.binds_in = this.connection.db_access.createDBDataSet(oc, this, paramInt1, 1);
@@ -276,7 +276,7 @@ namespace oracle.jdbc.driver
         protected internal void checkIfJdbcBatchExists()
         {
             if (this.doesJdbcBatchExist())
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(81, (object)"batch must be either executed or cleared");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(81, "batch must be either executed or cleared");
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -413,7 +413,7 @@ namespace oracle.jdbc.driver
             }
             // Parameter indexes here are 1-based and stored 0-based. The form-of-use argument is
             // always 1.
-            this.binds_in.setType(paramInt1 - 1, paramInt2, paramInt3, (short)1);
+            this.binds_in.setType(paramInt1 - 1, paramInt2, paramInt3, 1);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -494,13 +494,13 @@ namespace oracle.jdbc.driver
                 }
             }
             if (this.current_result_set == null || !created)
-                global::oracle.jdbc.dbaccess.DBError.check_error(1, (object)"Unable to create result set");
+                global::oracle.jdbc.dbaccess.DBError.check_error(1, "Unable to create result set");
             else
             {
                 // A warning, not an error, is raised when the delivered result set type differs
                 // from the requested one, so execution still succeeds with the downgraded type.
                 if (this.m_userRsetType != this.m_realRsetType)
-                    this.m_warning = global::oracle.jdbc.dbaccess.DBError.addSqlWarning(this.m_warning, 91, (object)message);
+                    this.m_warning = global::oracle.jdbc.dbaccess.DBError.addSqlWarning(this.m_warning, 91, message);
                 this.m_scrollRset = global::oracle.jdbc.driver.ResultSetUtil.createScrollResultSet(this, this.current_result_set, this.m_realRsetType);
             }
             // Marks the result set type as settled so later executions take the fast path in
@@ -629,7 +629,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         internal override void scrollStmt_cleanup(bool flags)
         {
-            this.m_binds = (global::oracle.jdbc.dbaccess.DBDataSet)null;
+            this.m_binds = null;
             base.scrollStmt_cleanup(flags);
         }
 
@@ -727,7 +727,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setDATE(int i, global::oracle.sql.DATE date)
         {
-            this.setDatum(i - 1, 12, (global::oracle.sql.Datum)date);
+            this.setDatum(i - 1, 12, date);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -788,7 +788,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setINTERVALYM(int i, global::oracle.sql.INTERVALYM intervalym)
         {
-            this.setDatum(i - 1, 182, (global::oracle.sql.Datum)intervalym);
+            this.setDatum(i - 1, 182, intervalym);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -821,7 +821,7 @@ namespace oracle.jdbc.driver
             // Oracle-style and JDBC-style batching cannot be mixed. Once a style is chosen it
             // stays until the statement is gone.
             if (this.m_batchStyle == 1)
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, (object)"operation cannot be mixed with Oracle-style batching");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, "operation cannot be mixed with Oracle-style batching");
             this.m_batchStyle = 2;
         }
 
@@ -839,7 +839,7 @@ namespace oracle.jdbc.driver
                 case 2006:
                 case 2007:
                 case 2008:
-                    global::oracle.jdbc.dbaccess.DBError.throwSqlException(4, (object)new global::java.lang.StringBuffer().append("sqlType=").append(i2).toString());
+                    global::oracle.jdbc.dbaccess.DBError.throwSqlException(4, new global::java.lang.StringBuffer().append("sqlType=").append(i2).toString());
                     break;
             }
             int internalType = this.get_internal_type(i2);
@@ -1051,7 +1051,7 @@ namespace oracle.jdbc.driver
         protected internal void setOracleBatchStyle()
         {
             if (this.m_batchStyle == 2)
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, (object)"operation cannot be mixed with JDBC-2.0-style batching");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, "operation cannot be mixed with JDBC-2.0-style batching");
             this.m_batchStyle = 1;
         }
 
@@ -1060,7 +1060,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setRAW(int i, global::oracle.sql.RAW raw)
         {
-            this.setDatum(i - 1, 23, (global::oracle.sql.Datum)raw);
+            this.setDatum(i - 1, 23, raw);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -1085,7 +1085,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setROWID(int i, global::oracle.sql.ROWID rowid)
         {
-            this.setDatum(i - 1, 104, (global::oracle.sql.Datum)rowid);
+            this.setDatum(i - 1, 104, rowid);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -1133,7 +1133,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setTIMESTAMP(int i, global::oracle.sql.TIMESTAMP timestamp)
         {
-            this.setDatum(i - 1, 180, (global::oracle.sql.Datum)timestamp);
+            this.setDatum(i - 1, 180, timestamp);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -1144,7 +1144,7 @@ namespace oracle.jdbc.driver
             if (this.connection.getSessionTimeZone() == null)
                 global::oracle.jdbc.dbaccess.DBError.throwSqlException(105);
             // Binding this type requires a session time zone on the connection.
-            this.setDatum(i - 1, 231, (global::oracle.sql.Datum)timestampltz);
+            this.setDatum(i - 1, 231, timestampltz);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -1152,7 +1152,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         public virtual void setTIMESTAMPTZ(int i, global::oracle.sql.TIMESTAMPTZ timestamptz)
         {
-            this.setDatum(i - 1, 181, (global::oracle.sql.Datum)timestamptz);
+            this.setDatum(i - 1, 181, timestamptz);
         }
 
         /// <summary>throws java.sql.SQLException</summary>
@@ -1293,7 +1293,7 @@ namespace oracle.jdbc.driver
             // seen. Batched rows cannot carry streams.
             this.binds_in.rowCompleted(-1);
             if (this.binds_in.hasStreamType())
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, (object)"streams type cannot be used in batching");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(90, "streams type cannot be used in batching");
             this.checkBindsInAndOut();
             // The rank is advanced only after all checks pass, so a rejected row still occupies
             // the current rank and can be rebound.
@@ -1568,7 +1568,7 @@ namespace oracle.jdbc.driver
             if (total == length)
                 return barr;
             byte[] part = new byte[total];
-            global::System.Array.Copy((global::System.Array)barr, 0, (global::System.Array)part, 0, total);
+            global::System.Array.Copy(barr, 0, part, 0, total);
             return part;
         }
 
@@ -1750,7 +1750,7 @@ namespace oracle.jdbc.driver
             // Both lengths must be non-negative, and the current length cannot exceed the maximum
             // length.
             if (i2 < 0 || i3 < 0 || i2 < i3)
-                global::oracle.jdbc.dbaccess.DBError.throwSqlException(68, (object)"maxLen < 0, curLen < 0 or maxLen < curLen ");
+                global::oracle.jdbc.dbaccess.DBError.throwSqlException(68, "maxLen < 0, curLen < 0 or maxLen < curLen ");
             int internalType = this.get_internal_type(i4);
             this.checkPlsqlIndexTableBindTypes(true, i1 - 1, i2, internalType, i5);
             global::oracle.sql.Datum[] datumList;
@@ -1758,8 +1758,8 @@ namespace oracle.jdbc.driver
             {
                 case 1:
                 case 96:
-                    global::oracle.jdbc.oracore.OracleTypeCHAR oracleTypeChar = new global::oracle.jdbc.oracore.OracleTypeCHAR((global::oracle.jdbc.@internal.OracleConnection)this.connection);
-                    datumList = oracleTypeChar.toDatumArray(obj, (global::oracle.jdbc.@internal.OracleConnection)this.connection, 1L, i3);
+                    global::oracle.jdbc.oracore.OracleTypeCHAR oracleTypeChar = new global::oracle.jdbc.oracore.OracleTypeCHAR(this.connection);
+                    datumList = oracleTypeChar.toDatumArray(obj, this.connection, 1L, i3);
                     break;
                 case 2:
                 case 6:

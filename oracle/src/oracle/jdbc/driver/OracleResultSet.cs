@@ -731,7 +731,7 @@ namespace oracle.jdbc.driver
 		[LineNumberTable(1506)]
 		public virtual byte getByte(string str)
 		{
-			return (byte)getByte(findColumn(str));
+			return getByte(findColumn(str));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -430,7 +430,7 @@ namespace oracle.jdbc.driver
 			{
 				global::oracle.jdbc.dbaccess.DBError.check_error(9, "getMetaData");
 			}
-			return new OracleResultSetMetaData((global::oracle.jdbc.@internal.OracleConnection) connection, (global::oracle.jdbc.@internal.OracleStatement) statement);
+			return new OracleResultSetMetaData(connection, statement);
 		}
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

@@ -74,7 +74,7 @@ namespace oracle.jdbc.driver
                         oracle.jdbc.oracore.OracleNamedType namedType = (oracle.jdbc.oracore.OracleNamedType)(object)this.statement.getDBDescription()[columnIndex].otype;
                         // The standard code comes from the named type's descriptor looked up on
                         // the connection, so the answer depends on the type name resolving there.
-                        oracle.sql.TypeDescriptor descriptor = oracle.sql.TypeDescriptor.getTypeDescriptor(namedType.getFullName(), (oracle.jdbc.OracleConnection)(oracle.jdbc.driver.OracleConnection)(object)this.connection);
+                        oracle.sql.TypeDescriptor descriptor = oracle.sql.TypeDescriptor.getTypeDescriptor(namedType.getFullName(), (oracle.jdbc.driver.OracleConnection)(object)this.connection);
                         if (descriptor != null)
                         {
                             return descriptor.getTypeCode();
@@ -146,8 +146,8 @@ namespace oracle.jdbc.driver
                 55, 232, 76, 113, 118, 107, 236, 49})]
         public OracleResultSetMetaData(oracle.jdbc.@internal.OracleResultSet ors)
         {
-            this.statement = (oracle.jdbc.@internal.OracleStatement)(object)((java.sql.ResultSet)ors).getStatement();
-            this.connection = (oracle.jdbc.@internal.OracleConnection)(object)((java.sql.Statement)this.statement).getConnection();
+            this.statement = (oracle.jdbc.@internal.OracleStatement)(object)ors.getStatement();
+            this.connection = (oracle.jdbc.@internal.OracleConnection)(object)this.statement.getConnection();
             this.statement.describe();
             // Takes the offset from the result set so metadata numbering matches the result set's
             // own column numbering.
@@ -215,7 +215,7 @@ namespace oracle.jdbc.driver
                                         return mappedClass.getName();
                                     }
                                 }
-                                return oracle.sql.StructDescriptor.getJavaObjectClassName((java.sql.Connection)this.connection, namedType.getSchemaName(), namedType.getSimpleName());
+                                return oracle.sql.StructDescriptor.getJavaObjectClassName(this.connection, namedType.getSchemaName(), namedType.getSimpleName());
                             }
                         case 2002:
                             {

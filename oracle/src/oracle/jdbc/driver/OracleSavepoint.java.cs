@@ -40,11 +40,11 @@ namespace oracle.jdbc.driver
         internal OracleSavepoint()
         {
             this.m_id = -1;
-            this.m_name = (string)null;
+            this.m_name = null;
             this.m_type = 0;
             this.m_type = 1;
             this.m_id = this.getNextId();
-            this.m_name = (string)null;
+            this.m_name = null;
         }
 
         // Named savepoint: keeps the given name and leaves the id at -1; no id is drawn from the
@@ -57,7 +57,7 @@ namespace oracle.jdbc.driver
         internal OracleSavepoint(string savepointName)
         {
             this.m_id = -1;
-            this.m_name = (string)null;
+            this.m_name = null;
             this.m_type = 0;
             this.m_type = 2;
             this.m_name = savepointName;

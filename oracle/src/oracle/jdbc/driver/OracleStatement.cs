@@ -114,7 +114,7 @@ namespace oracle.jdbc.driver
             if (binds_in == null) return;
             int missing = binds_in.checkBindsInAndOut(binds_out, m_currentRank);
             if (missing != -1)
-                DBError.throwSqlException(41, (object)Integer.toString(missing + 1));
+                DBError.throwSqlException(41, Integer.toString(missing + 1));
         }
 
         internal virtual bool isRegularResultSet() => m_realRsetType == 1;
@@ -565,7 +565,7 @@ namespace oracle.jdbc.driver
             {
                 if (i1 < 1) DBError.throwSqlException(3);
                 if (defines == null) defines = connection.db_access.createDBDataSet(connection, this, row_prefetch, 0);
-                defines.setType(i1 - 1, get_internal_type(i2), i3, (short)1);
+                defines.setType(i1 - 1, get_internal_type(i2), i3, 1);
                 columns_defined_by_user = true;
                 need_to_parse = true;
             }

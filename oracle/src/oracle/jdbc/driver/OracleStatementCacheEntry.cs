@@ -44,13 +44,13 @@ namespace oracle.jdbc.driver
 		[IKVM.Attributes.Throws("java.sql.SQLException")]
 		public void print()
 		{
-			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("Cache entry ").append((object)this).toString());
+			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("Cache entry ").append(this).toString());
 			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  Key: ").append(this.key).toString());
-			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  Statement: ").append((object)this.statement).toString());
+			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  Statement: ").append(this.statement).toString());
 			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  onImplicit: ").append(this.onImplicit).toString());
-			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  applicationNext: ").append((object)this.applicationNext).append("  applicationPrev: ").append((object)this.applicationPrev).toString());
-			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  implicitNext: ").append((object)this.implicitNext).append("  implicitPrev: ").append((object)this.implicitPrev).toString());
-			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  explicitNext: ").append((object)this.explicitNext).append("  explicitPrev: ").append((object)this.explicitPrev).toString());
+			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  applicationNext: ").append(this.applicationNext).append("  applicationPrev: ").append(this.applicationPrev).toString());
+			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  implicitNext: ").append(this.implicitNext).append("  implicitPrev: ").append(this.implicitPrev).toString());
+			global::java.lang.System.@out.println(new global::java.lang.StringBuffer("  explicitNext: ").append(this.explicitNext).append("  explicitPrev: ").append(this.explicitPrev).toString());
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace oracle.jdbc.driver
       {
         this.m_conn = (OracleConnection) srs.getConnection();
         this.m_rset = orsi;
-        this.m_metadata = (global::java.sql.ResultSetMetaData) null;
+        this.m_metadata = null;
         this.m_scrollStmt = srs;
         this.m_type = i1;
         this.m_update = i2;
@@ -58,14 +58,14 @@ namespace oracle.jdbc.driver
           }
         }
         else
-          this.m_cache = (OracleResultSetCache) new OracleResultSetCacheImpl();
+          this.m_cache = new OracleResultSetCacheImpl();
         // Position 0 means before the first row. Row numbers in the cache start at 1.
         this.m_currentRow = 0;
         this.m_numRowsCached = 0;
         this.m_allRowsCached = false;
         this.m_lastRefetchSz = 0;
-        this.m_refetchRowids = (global::java.util.Vector) null;
-        this.m_refetchStmt = (OraclePreparedStatement) null;
+        this.m_refetchRowids = null;
+        this.m_refetchStmt = null;
         this.m_usrFetchDirection = ScrollableResultSet.FETCH_FORWARD;
       }
 
@@ -139,7 +139,7 @@ namespace oracle.jdbc.driver
         while (this.m_rset.next())
         {
           for (int columnIndex = 0; columnIndex < this.getColumnCount(); ++columnIndex)
-            this.putCachedValueAt(this.m_numRowsCached + 1, columnIndex + 1, (object) this.m_rset.getBytes(columnIndex + 1));
+            this.putCachedValueAt(this.m_numRowsCached + 1, columnIndex + 1, this.m_rset.getBytes(columnIndex + 1));
           ++this.m_numRowsCached;
         }
         // Reaching the end of the underlying rows marks the cache as complete, so getLastRow does
@@ -160,7 +160,7 @@ namespace oracle.jdbc.driver
           for (int index = 0; index < this.getColumnCount(); ++index)
           {
             byte[] data = this.m_rset.getBytes(index + 1);
-            this.putCachedValueAt(this.m_numRowsCached + 1, index + 1, (object) data);
+            this.putCachedValueAt(this.m_numRowsCached + 1, index + 1, data);
           }
           ++this.m_numRowsCached;
         }
@@ -188,9 +188,9 @@ namespace oracle.jdbc.driver
 
           // A non-null value of another type raises an error. A null value returns null without
           // one.
-          DBError.check_error(4, (object) "getARRAY");
+          DBError.check_error(4, "getARRAY");
         }
-        return (oracle.sql.ARRAY) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -204,9 +204,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.BFILE)
             return (oracle.sql.BFILE) datum;
 
-          DBError.check_error(4, (object) "getBFILE");
+          DBError.check_error(4, "getBFILE");
         }
-        return (oracle.sql.BFILE) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -220,9 +220,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.BLOB)
             return (oracle.sql.BLOB) datum;
 
-          DBError.check_error(4, (object) "getBLOB");
+          DBError.check_error(4, "getBLOB");
         }
-        return (oracle.sql.BLOB) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -234,7 +234,7 @@ namespace oracle.jdbc.driver
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
         // The scale argument is not used; the value keeps its own scale.
-        return datum == null ? (global::java.math.BigDecimal) null : datum.bigDecimalValue();
+        return datum == null ? null : datum.bigDecimalValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -248,16 +248,16 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.CLOB)
             return (oracle.sql.CLOB) datum;
 
-          DBError.check_error(4, (object) "getCLOB");
+          DBError.check_error(4, "getCLOB");
         }
-        return (oracle.sql.CLOB) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
       [global::IKVM.Attributes.LineNumberTableAttribute(new byte[] {169, 165, 98, 95, 1, 194, 135, 130, 134, 136, 7, 197, 141, 110, 174, 109, 101, 102, 100, 131, 105, 105, 105, 105, 105, 142, 169, 117, 101, 102, 101, 101, 105, 230, 69, 110, 38, 230, 54, 226, 79, 110, 36, 198, 95, 3, 194, 233, 60, 226, 72, 95, 3, 194, 233, 60, 226, 85})]
       private oracle.sql.Datum getCachedDatumValueAt(int rownum, int column)
       {
-        object cached = (object) null;
+        object cached = null;
         try
         {
           // A failure of the cache store surfaces to the caller as an SQL exception rather than an
@@ -269,7 +269,7 @@ namespace oracle.jdbc.driver
           global::java.io.IOException ioException = ex;
           global::oracle.jdbc.dbaccess.DBError.throwSqlException(ioException);
         }
-        oracle.sql.Datum datum = (oracle.sql.Datum) null;
+        oracle.sql.Datum datum = null;
         if (cached != null)
         {
           if (cached is oracle.sql.Datum)
@@ -294,7 +294,7 @@ namespace oracle.jdbc.driver
               // is used; a maximum of 0 leaves 4000.
               if (maxFieldSize > 0 && maxFieldSize < dispSize)
                 dispSize = maxFieldSize;
-              string ocitype = (string) null;
+              string ocitype = null;
               // Only these column types carry a type name. It is fetched for them alone and stays
               // null for all others.
               if (jdbcType == 2006 || jdbcType == 2002 || (jdbcType == 2008 || jdbcType == 2007) || jdbcType == 2003)
@@ -311,7 +311,7 @@ namespace oracle.jdbc.driver
                 datum = oracle.sql.SQLUtil.makeDatum(this.m_conn, binaryData, intJdbcType, ocitype, dispSize);
               try
               {
-                this.m_cache.put(rownum, column, (object) datum);
+                this.m_cache.put(rownum, column, datum);
               }
               catch (global::java.io.IOException ex)
               {
@@ -323,7 +323,7 @@ namespace oracle.jdbc.driver
             {
               try
               {
-                this.m_cache.put(rownum, column, (object) null);
+                this.m_cache.put(rownum, column, null);
               }
               catch (global::java.io.IOException ex)
               {
@@ -347,9 +347,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.DATE)
             return (oracle.sql.DATE) datum;
 
-          DBError.check_error(4, (object) "getDATE");
+          DBError.check_error(4, "getDATE");
         }
-        return (oracle.sql.DATE) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -414,7 +414,7 @@ namespace oracle.jdbc.driver
           return datum is oracle.sql.STRUCT ? ((oracle.sql.STRUCT) datum).toJdbc(typemap) : datum.toJdbc();
         }
         else
-          return (object) null;
+          return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -456,9 +456,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.REF)
             return (oracle.sql.REF) datum;
 
-          DBError.check_error(4, (object) "getREF");
+          DBError.check_error(4, "getREF");
         }
-        return (oracle.sql.REF) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -480,7 +480,7 @@ namespace oracle.jdbc.driver
         while (i < rowsToFetch && this.isValidRow(rownum + i * increment))
         {
           // Cache column 1 holds the row identifier of each row.
-          this.m_refetchRowids.addElement((object) this.getCachedDatumValueAt(rownum + i * increment, 1));
+          this.m_refetchRowids.addElement(this.getCachedDatumValueAt(rownum + i * increment, 1));
           ++i;
         }
         // The return value is the number of identifiers collected, which sizes the refetch
@@ -695,7 +695,7 @@ namespace oracle.jdbc.driver
           if (fetched != 0)
           {
             for (int k = 0; k < this.getColumnCount(); ++k)
-              this.putCachedValueAt(rownum, k + 1, (object) rs.getOracleObject(k + 1));
+              this.putCachedValueAt(rownum, k + 1, rs.getOracleObject(k + 1));
           }
         }
       }
@@ -721,7 +721,7 @@ namespace oracle.jdbc.driver
         // other character, or the string length if none remains.
         for (int sqlLen = sql.Length; preIndex < sqlLen; ++preIndex)
         {
-          int currentChar = (int) sql[preIndex];
+          int currentChar = sql[preIndex];
           if (currentChar != 32 && currentChar != 9 && currentChar != 10)
             return preIndex;
         }
@@ -736,7 +736,7 @@ namespace oracle.jdbc.driver
         // Row 0 is not a valid absolute position and is rejected with an error, not treated as
         // before the first row.
         if (row == 0)
-          DBError.throwSqlException(68, (object) "absolute (0)");
+          DBError.throwSqlException(68, "absolute (0)");
         // On an empty result every move reports false and leaves the position unchanged.
         if (this.isEmptyResultSet())
           return false;
@@ -794,12 +794,12 @@ namespace oracle.jdbc.driver
           this.m_scrollStmt.notify_close_rset();
         if (this.m_refetchRowids != null)
           this.m_refetchRowids.removeAllElements();
-        this.m_rset = (OracleResultSetImpl) null;
-        this.m_scrollStmt = (ScrollRsetStatement) null;
-        this.m_refetchStmt = (OraclePreparedStatement) null;
-        this.m_refetchRowids = (global::java.util.Vector) null;
-        this.m_metadata = (global::java.sql.ResultSetMetaData) null;
-        this.m_conn = (OracleConnection) null;
+        this.m_rset = null;
+        this.m_scrollStmt = null;
+        this.m_refetchStmt = null;
+        this.m_refetchRowids = null;
+        this.m_metadata = null;
+        this.m_conn = null;
         try
         {
           // The cache is emptied before it is closed so that no cached rows stay reachable.
@@ -817,7 +817,7 @@ namespace oracle.jdbc.driver
 
         // After close every reference is null, so any further use of this object fails rather than
         // reading stale rows.
-        this.m_cache = (OracleResultSetCache) null;
+        this.m_cache = null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -846,7 +846,7 @@ namespace oracle.jdbc.driver
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       public override global::java.sql.Array getArray(int columnIndex)
       {
-        return (global::java.sql.Array) this.getARRAY(columnIndex);
+        return this.getARRAY(columnIndex);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -855,7 +855,7 @@ namespace oracle.jdbc.driver
       public override global::java.io.InputStream getAsciiStream(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.io.InputStream) null : datum.asciiStreamValue();
+        return datum == null ? null : datum.asciiStreamValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -881,7 +881,7 @@ namespace oracle.jdbc.driver
       public override global::java.io.InputStream getBinaryStream(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.io.InputStream) null : datum.binaryStreamValue();
+        return datum == null ? null : datum.binaryStreamValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -889,7 +889,7 @@ namespace oracle.jdbc.driver
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       public override global::java.sql.Blob getBlob(int columnIndex)
       {
-        return (global::java.sql.Blob) this.getBLOB(columnIndex);
+        return this.getBLOB(columnIndex);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -908,7 +908,7 @@ namespace oracle.jdbc.driver
       public override byte getByte(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum != null ? (byte) datum.byteValue() : (byte) 0;
+        return datum != null ? datum.byteValue() : (byte) 0;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -922,9 +922,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.RAW)
             return ((oracle.sql.RAW) datum).shareBytes();
 
-          DBError.check_error(4, (object) "getBytes");
+          DBError.check_error(4, "getBytes");
         }
-        return (byte[]) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -938,9 +938,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.CHAR)
             return (oracle.sql.CHAR) datum;
 
-          DBError.check_error(4, (object) "getCHAR");
+          DBError.check_error(4, "getCHAR");
         }
-        return (oracle.sql.CHAR) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -956,7 +956,7 @@ namespace oracle.jdbc.driver
           global::java.io.IOException ioException = ex;
           global::oracle.jdbc.dbaccess.DBError.throwSqlException(ioException);
         }
-        return (object) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -965,7 +965,7 @@ namespace oracle.jdbc.driver
       public override global::java.io.Reader getCharacterStream(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.io.Reader) null : datum.characterStreamValue();
+        return datum == null ? null : datum.characterStreamValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -973,7 +973,7 @@ namespace oracle.jdbc.driver
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       public override global::java.sql.Clob getClob(int columnIndex)
       {
-        return (global::java.sql.Clob) this.getCLOB(columnIndex);
+        return this.getCLOB(columnIndex);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -987,8 +987,8 @@ namespace oracle.jdbc.driver
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       public override global::java.sql.ResultSet getCursor(int columnIndex)
       {
-        DBError.check_error(4, (object) "getCursor");
-        return (global::java.sql.ResultSet) null;
+        DBError.check_error(4, "getCursor");
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1009,7 +1009,7 @@ namespace oracle.jdbc.driver
       public override global::java.sql.Date getDate(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.sql.Date) null : datum.dateValue();
+        return datum == null ? null : datum.dateValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1020,7 +1020,7 @@ namespace oracle.jdbc.driver
         oracle.sql.DATE date = this.getDATE(columnIndex);
         // The calendar is applied only to DATE values; getDATE raises an error for other non-null
         // types.
-        return date == null ? (global::java.sql.Date) null : date.dateValue(cal);
+        return date == null ? null : date.dateValue(cal);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1062,7 +1062,7 @@ namespace oracle.jdbc.driver
       {
         // Metadata is built with the identifier offset so that the hidden column is not exposed to
         // callers.
-        return (global::java.sql.ResultSetMetaData) new OracleResultSetMetaData((global::oracle.jdbc.@internal.OracleConnection) this.m_conn, (global::oracle.jdbc.@internal.OracleStatement) this.m_scrollStmt, this.m_beginColumnIndex);
+        return new OracleResultSetMetaData(this.m_conn, (global::oracle.jdbc.@internal.OracleStatement) this.m_scrollStmt, this.m_beginColumnIndex);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1076,9 +1076,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.NUMBER)
             return (oracle.sql.NUMBER) datum;
 
-          DBError.check_error(4, (object) "getNUMBER");
+          DBError.check_error(4, "getNUMBER");
         }
-        return (oracle.sql.NUMBER) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1092,9 +1092,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.OPAQUE)
             return (oracle.sql.OPAQUE) datum;
 
-          DBError.check_error(4, (object) "getOPAQUE");
+          DBError.check_error(4, "getOPAQUE");
         }
-        return (oracle.sql.OPAQUE) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1128,9 +1128,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.RAW)
             return (oracle.sql.RAW) datum;
 
-          DBError.check_error(4, (object) "getRAW");
+          DBError.check_error(4, "getRAW");
         }
-        return (oracle.sql.RAW) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1144,9 +1144,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.ROWID)
             return (oracle.sql.ROWID) datum;
 
-          DBError.check_error(4, (object) "getROWID");
+          DBError.check_error(4, "getROWID");
         }
-        return (oracle.sql.ROWID) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1154,13 +1154,13 @@ namespace oracle.jdbc.driver
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
       public override global::java.sql.Ref getRef(int columnIndex)
       {
-        return (global::java.sql.Ref) this.getREF(columnIndex);
+        return this.getREF(columnIndex);
       }
 
       [global::System.Runtime.CompilerServices.MethodImpl(MethodImplOptions.Synchronized)]
       internal virtual global::java.sql.ResultSet getResultSet()
       {
-        return (global::java.sql.ResultSet) this.m_rset;
+        return this.m_rset;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1184,9 +1184,9 @@ namespace oracle.jdbc.driver
           if (datum is oracle.sql.STRUCT)
             return (oracle.sql.STRUCT) datum;
 
-          DBError.check_error(4, (object) "getSTRUCT");
+          DBError.check_error(4, "getSTRUCT");
         }
-        return (oracle.sql.STRUCT) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1197,7 +1197,7 @@ namespace oracle.jdbc.driver
         long val = this.getLong(columnIndex);
         if (val > 32767L || val < -32768L)
         {
-          DBError.check_error(26, (object) "getShort");
+          DBError.check_error(26, "getShort");
         }
         return (short) val;
       }
@@ -1216,7 +1216,7 @@ namespace oracle.jdbc.driver
       public override string getString(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (string) null : datum.stringValue();
+        return datum == null ? null : datum.stringValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1225,7 +1225,7 @@ namespace oracle.jdbc.driver
       public override global::java.sql.Time getTime(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.sql.Time) null : datum.timeValue();
+        return datum == null ? null : datum.timeValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1234,7 +1234,7 @@ namespace oracle.jdbc.driver
       public override global::java.sql.Time getTime(int columnIndex, global::java.util.Calendar cal)
       {
         oracle.sql.DATE date = this.getDATE(columnIndex);
-        return date == null ? (global::java.sql.Time) null : date.timeValue(cal);
+        return date == null ? null : date.timeValue(cal);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1243,7 +1243,7 @@ namespace oracle.jdbc.driver
       public override global::java.sql.Timestamp getTimestamp(int columnIndex)
       {
         oracle.sql.Datum datum = this.getOracleObject(columnIndex);
-        return datum == null ? (global::java.sql.Timestamp) null : datum.timestampValue();
+        return datum == null ? null : datum.timestampValue();
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1254,7 +1254,7 @@ namespace oracle.jdbc.driver
         global::java.util.Calendar cal)
       {
         oracle.sql.DATE date = this.getDATE(columnIndex);
-        return date == null ? (global::java.sql.Timestamp) null : date.timestampValue(cal);
+        return date == null ? null : date.timestampValue(cal);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1276,13 +1276,13 @@ namespace oracle.jdbc.driver
           // Binary and character values are converted to a stream through the connection's
           // conversion; other types raise an error.
           if (datum is oracle.sql.RAW)
-            return conversion.ConvertStream((global::java.io.InputStream) new global::java.io.ByteArrayInputStream(bytes), 3);
+            return conversion.ConvertStream(new global::java.io.ByteArrayInputStream(bytes), 3);
           if (datum is oracle.sql.CHAR)
-            return conversion.ConvertStream((global::java.io.InputStream) new global::java.io.ByteArrayInputStream(bytes), 1);
+            return conversion.ConvertStream(new global::java.io.ByteArrayInputStream(bytes), 1);
 
-          DBError.check_error(4, (object) "getUnicodeStream");
+          DBError.check_error(4, "getUnicodeStream");
         }
-        return (global::java.io.InputStream) null;
+        return null;
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1375,7 +1375,7 @@ namespace oracle.jdbc.driver
         // Refreshing needs the row identifier column, which only some type and concurrency pairs
         // include.
         if (!ScrollableResultSet.needIdentifier(this.m_type, this.m_update))
-          DBError.check_error(23, (object) "refreshRow");
+          DBError.check_error(23, "refreshRow");
         if (this.isValidRow(this.m_currentRow))
         {
           int fetchDirection = this.getFetchDirection();
@@ -1390,11 +1390,11 @@ namespace oracle.jdbc.driver
             global::java.sql.SQLException cause = ex;
             // Failures are reported as unsupported syntax, since the refresh runs a query built by
             // rewriting the user's SQL.
-            global::oracle.jdbc.dbaccess.DBError.throwSqlException(cause, 90, (object) "Unsupported syntax for refreshRow()");
+            global::oracle.jdbc.dbaccess.DBError.throwSqlException(cause, 90, "Unsupported syntax for refreshRow()");
           }
         }
         else
-          DBError.throwSqlException(82, (object) "refreshRow");
+          DBError.throwSqlException(82, "refreshRow");
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
@@ -1407,7 +1407,7 @@ namespace oracle.jdbc.driver
         // Relative moves need a current row to count from; calling this while before the first or
         // after the last row raises an error.
         if (!this.isValidRow(this.m_currentRow))
-          DBError.throwSqlException(82, (object) "relative");
+          DBError.throwSqlException(82, "relative");
         // The new position may fall outside the result; the call then reports false and the
         // position stays out of range.
         this.m_currentRow += rows;
@@ -1433,7 +1433,7 @@ namespace oracle.jdbc.driver
             this.m_warning = DBError.addSqlWarning(this.m_warning, 87);
           }
           else
-            DBError.throwSqlException(68, (object) "setFetchDirection");
+            DBError.throwSqlException(68, "setFetchDirection");
         }
       }
 

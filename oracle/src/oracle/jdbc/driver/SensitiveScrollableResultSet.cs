@@ -335,7 +335,7 @@ namespace oracle.jdbc.driver
 			// Row and column indexes are 1-based; an index past what was put throws from
 			// Vector.elementAt.
 			java.util.Vector vector = ((java.util.Vector) m_rows.elementAt(i1 - 1));
-			return (System.Object)vector.elementAt(i2 - 1);
+			return vector.elementAt(i2 - 1);
 		}
 		
 		// Always reports 0, whatever has been put.
@@ -356,7 +356,7 @@ namespace oracle.jdbc.driver
 			while (m_rows.size() < i1)
 			{
 				java.util.Vector vector = new java.util.Vector(m_width);
-				m_rows.addElement((System.Object) vector);
+				m_rows.addElement(vector);
 			}
 			java.util.Vector vector2 = ((java.util.Vector) m_rows.elementAt(i1 - 1));
 			// Unset columns are padded with null so setElementAt has a slot at i2 - 1.

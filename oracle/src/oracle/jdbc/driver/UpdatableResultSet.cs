@@ -314,12 +314,12 @@ namespace oracle.jdbc.driver
 
         public override void updateARRAY(int i, global::oracle.sql.ARRAY array)
         {
-            setRowBufferAt(i, (object)array);
+            setRowBufferAt(i, array);
         }
 
         public override void updateArray(int i, global::java.sql.Array a)
         {
-            setRowBufferAt(i, (object)a);
+            setRowBufferAt(i, a);
         }
 
         public override void updateAsciiStream(int i1, global::java.io.InputStream @is, int i2)
@@ -329,17 +329,17 @@ namespace oracle.jdbc.driver
 
         public override void updateBFILE(int i, global::oracle.sql.BFILE bfile)
         {
-            setRowBufferAt(i, (object)bfile);
+            setRowBufferAt(i, bfile);
         }
 
         public override void updateBLOB(int i, global::oracle.sql.BLOB blob)
         {
-            setRowBufferAt(i, (object)blob);
+            setRowBufferAt(i, blob);
         }
 
         public override void updateBfile(int i, global::oracle.sql.BFILE bfile)
         {
-            setRowBufferAt(i, (object)bfile);
+            setRowBufferAt(i, bfile);
         }
 
         public override void updateBigDecimal(int i, global::java.math.BigDecimal bd)
@@ -354,7 +354,7 @@ namespace oracle.jdbc.driver
 
         public override void updateBlob(int i, global::java.sql.Blob b)
         {
-            setRowBufferAt(i, (object)b);
+            setRowBufferAt(i, b);
         }
 
         public override void updateBoolean(int i, bool b)
@@ -364,22 +364,22 @@ namespace oracle.jdbc.driver
 
         public override void updateByte(int i, byte b)
         {
-            setRowBufferAt(i, new global::oracle.sql.NUMBER((int)b));
+            setRowBufferAt(i, new global::oracle.sql.NUMBER(b));
         }
 
         public override void updateBytes(int i, byte[] barr)
         {
-            setRowBufferAt(i, (object)barr);
+            setRowBufferAt(i, barr);
         }
 
         public override void updateCHAR(int i, global::oracle.sql.CHAR @char)
         {
-            setRowBufferAt(i, (object)@char);
+            setRowBufferAt(i, @char);
         }
 
         public override void updateCLOB(int i, global::oracle.sql.CLOB clob)
         {
-            setRowBufferAt(i, (object)clob);
+            setRowBufferAt(i, clob);
         }
 
         public override void updateCharacterStream(int i1, global::java.io.Reader r, int i2)
@@ -389,7 +389,7 @@ namespace oracle.jdbc.driver
 
         public override void updateClob(int i, global::java.sql.Clob c)
         {
-            setRowBufferAt(i, (object)c);
+            setRowBufferAt(i, c);
         }
 
         public override void updateCustomDatum(int i, global::oracle.sql.CustomDatum cd)
@@ -399,12 +399,12 @@ namespace oracle.jdbc.driver
 
         public override void updateDATE(int i, global::oracle.sql.DATE date)
         {
-            setRowBufferAt(i, (object)date);
+            setRowBufferAt(i, date);
         }
 
         public override void updateDate(int i, global::java.sql.Date d)
         {
-            setRowBufferAt(i, (object)d);
+            setRowBufferAt(i, d);
         }
 
         public override void updateDouble(int i, double d)
@@ -429,7 +429,7 @@ namespace oracle.jdbc.driver
 
         public override void updateNUMBER(int i, global::oracle.sql.NUMBER number)
         {
-            setRowBufferAt(i, (object)number);
+            setRowBufferAt(i, number);
         }
 
         public override void updateNull(int i)
@@ -439,7 +439,7 @@ namespace oracle.jdbc.driver
 
         public override void updateOPAQUE(int i, global::oracle.sql.OPAQUE opaque)
         {
-            setRowBufferAt(i, (object)opaque);
+            setRowBufferAt(i, opaque);
         }
 
         public override void updateORAData(int i, global::oracle.sql.ORAData orad)
@@ -449,62 +449,62 @@ namespace oracle.jdbc.driver
 
         public override void updateObject(int i, object obj)
         {
-            setRowBufferAt(i, (object)obj);
+            setRowBufferAt(i, obj);
         }
 
         public override void updateObject(int i1, object obj, int i2)
         {
-            setRowBufferAt(i1, (object)obj);
+            setRowBufferAt(i1, obj);
         }
 
         public override void updateOracleObject(int i, global::oracle.sql.Datum d)
         {
-            setRowBufferAt(i, (object)d);
+            setRowBufferAt(i, d);
         }
 
         public override void updateRAW(int i, global::oracle.sql.RAW raw)
         {
-            setRowBufferAt(i, (object)raw);
+            setRowBufferAt(i, raw);
         }
 
         public override void updateREF(int i, global::oracle.sql.REF @ref)
         {
-            setRowBufferAt(i, (object)@ref);
+            setRowBufferAt(i, @ref);
         }
 
         public override void updateROWID(int i, global::oracle.sql.ROWID rowid)
         {
-            setRowBufferAt(i, (object)rowid);
+            setRowBufferAt(i, rowid);
         }
 
         public override void updateRef(int i, global::java.sql.Ref r)
         {
-            setRowBufferAt(i, (object)r);
+            setRowBufferAt(i, r);
         }
 
         public override void updateSTRUCT(int i, global::oracle.sql.STRUCT @struct)
         {
-            setRowBufferAt(i, (object)@struct);
+            setRowBufferAt(i, @struct);
         }
 
         public override void updateShort(int i, short s)
         {
-            setRowBufferAt(i, new global::oracle.sql.NUMBER((int)s));
+            setRowBufferAt(i, new global::oracle.sql.NUMBER(s));
         }
 
         public override void updateString(int i, string str)
         {
-            setRowBufferAt(i, (object)str);
+            setRowBufferAt(i, str);
         }
 
         public override void updateTime(int i, global::java.sql.Time t)
         {
-            setRowBufferAt(i, (object)t);
+            setRowBufferAt(i, t);
         }
 
         public override void updateTimestamp(int i, global::java.sql.Timestamp t)
         {
-            setRowBufferAt(i, (object)t);
+            setRowBufferAt(i, t);
         }
 
         [global::IKVM.Attributes.HideFromJavaAttribute()]
