@@ -232,7 +232,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual int unmarshalUB2() {
-            long l = buffer2Value((byte)1);
+            long l = buffer2Value(1);
             return (int)l & 0xFFFF;
         }
 
@@ -567,7 +567,7 @@ namespace oracle.jdbc.ttc7 {
         /// </param>
         /// <exception cref="java.io.IOException"> </exception>
         protected internal virtual void  marshalSB2(short s) {
-            int i = (int)s;
+            int i = s;
             int j = (sbyte)value2Buffer(i, tmpBuffer2, 1);
             if (j != 0)
                 outStream.write(tmpBuffer2, 0, j);
@@ -614,7 +614,7 @@ namespace oracle.jdbc.ttc7 {
         protected internal static string toHex(byte b) {
             String s = "00";
             int i = (sbyte)b;
-            s = s + (String)java.lang.Integer.toHexString(i & TTCC_ERR);
+            s = s + java.lang.Integer.toHexString(i & TTCC_ERR);
             return "0x" + s.Substring(s.Length - 2);
         }
 
@@ -632,25 +632,25 @@ namespace oracle.jdbc.ttc7 {
 
             switch (i) {
             case 1:
-                s = "00" + (String)java.lang.Long.toString(l & 0x000000ff, 16);
+                s = "00" + java.lang.Long.toString(l & 0x000000ff, 16);
                 break;
             case 2:
-                s = "0000" + (String)java.lang.Long.toString(l & 0x0000ffff, 16);
+                s = "0000" + java.lang.Long.toString(l & 0x0000ffff, 16);
                 break;
             case 3:
-                s = "000000" + (String)java.lang.Long.toString(l & 0x00ffffff, 16);
+                s = "000000" + java.lang.Long.toString(l & 0x00ffffff, 16);
                 break;
             case 4:
-                s = "00000000" + (String)java.lang.Long.toString(l & 0xffffffffL, 16);
+                s = "00000000" + java.lang.Long.toString(l & 0xffffffffL, 16);
                 break;
             case 5:
-                s = "0000000000" + (String)java.lang.Long.toString(l & 0xffffffffffL, 16);
+                s = "0000000000" + java.lang.Long.toString(l & 0xffffffffffL, 16);
                 break;
             case 6:
-                s = "000000000000" + (String)java.lang.Long.toString(l & 0xffffffffffffL, 16);
+                s = "000000000000" + java.lang.Long.toString(l & 0xffffffffffffL, 16);
                 break;
             case 7:
-                s = "00000000000000" + (String)java.lang.Long.toString(l & 0xffffffffffffffL, 16);
+                s = "00000000000000" + java.lang.Long.toString(l & 0xffffffffffffffL, 16);
                 break;
             case 8:
                 return toHex(l >> 32, 4) + toHex(l, 4).Substring(2);
@@ -675,7 +675,7 @@ namespace oracle.jdbc.ttc7 {
             String s = "[";
             int j = java.lang.Math.min(TTCC_MXIN, i);
             for (int k = 0; k < j; k++)
-                s = s + (String)toHex(barr[k]) + " ";
+                s = s + toHex(barr[k]) + " ";
 
             if (j < i)
                 s = s + "...";
@@ -815,7 +815,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual int unmarshalSB4(byte[] barr) {
-            long l = buffer2Value((byte)2, new java.io.ByteArrayInputStream(barr));
+            long l = buffer2Value(2, new java.io.ByteArrayInputStream(barr));
             return (int)l;
         }
 
@@ -859,7 +859,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual long unmarshalUB4() {
-            long l = buffer2Value((byte)2);
+            long l = buffer2Value(2);
             return l;
         }
 
@@ -990,7 +990,7 @@ namespace oracle.jdbc.ttc7 {
         /// </summary>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual void  marshalNULLPTR() {
-            addPtr((byte)0);
+            addPtr(0);
         }
 
         /// <summary>
@@ -1003,10 +1003,10 @@ namespace oracle.jdbc.ttc7 {
         public virtual void  marshalO2U(bool b) {
             int i = b ? 1 : 0;
             if (i != 0) {
-                addPtr((byte)1);
+                addPtr(1);
             }
             else {
-                addPtr((byte)0);
+                addPtr(0);
             }
         }
 
@@ -1016,7 +1016,7 @@ namespace oracle.jdbc.ttc7 {
         /// </summary>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual void  marshalPTR() {
-            addPtr((byte)1);
+            addPtr(1);
         }
 
         /// <summary>
@@ -1072,7 +1072,7 @@ namespace oracle.jdbc.ttc7 {
         /// <returns> hex representation of the short
         /// </returns>
         protected internal static string toHex(int i) {
-            return toHex((long)i, 4);
+            return toHex(i, 4);
         }
 
         /// <summary>
@@ -1084,7 +1084,7 @@ namespace oracle.jdbc.ttc7 {
         /// </returns>
         protected internal static string toHex(short s) {
             int i = s;
-            return toHex((long)i, 2);
+            return toHex(i, 2);
         }
 
         /// <summary>

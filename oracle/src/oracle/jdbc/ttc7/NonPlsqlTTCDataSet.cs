@@ -31,29 +31,29 @@ namespace oracle.jdbc.ttc7
 			{
                 // Columns are sent in order, except the first one that is over its size limit,
                 // which is held back and sent last. Later oversized columns go in place.
-                if (!((NonPlsqlTTCColumn) columns[j]).sizeExceeded())
+                if (!columns[j].sizeExceeded())
                 {
-					if (((NonPlsqlTTCColumn) columns[j]).type.isStream())
-						((NonPlsqlTTCColumn) columns[j]).pushStream();
+					if (columns[j].type.isStream())
+						columns[j].pushStream();
 					else
-						((NonPlsqlTTCColumn) columns[j]).marshal();
+						columns[j].marshal();
                 }
 				else if (i != - 1)
 				{
-					if (((NonPlsqlTTCColumn) columns[j]).type.isStream())
-						((NonPlsqlTTCColumn) columns[j]).pushStream();
+					if (columns[j].type.isStream())
+						columns[j].pushStream();
 					else
-						((NonPlsqlTTCColumn) columns[j]).marshal();
+						columns[j].marshal();
 				}
 				else
 					i = j;
 			}
             if (i != - 1)
 			{
-				if (((NonPlsqlTTCColumn) columns[i]).type.isStream())
-					((NonPlsqlTTCColumn) columns[i]).pushStream();
+				if (columns[i].type.isStream())
+					columns[i].pushStream();
 				else
-					((NonPlsqlTTCColumn) columns[i]).marshal();
+					columns[i].marshal();
 			}
 			// Counts rows sent so far; unlike the procedure set, this grows across calls.
 			marshaledRows++;
@@ -63,7 +63,7 @@ namespace oracle.jdbc.ttc7
 		{
 			// The first column decides whether more rows remain; with no columns there is never a
 			// next row.
-			return (columns.Length > 0 && ((NonPlsqlTTCColumn) columns[0]).moreRows())?true:false;
+			return (columns.Length > 0 && columns[0].moreRows())?true:false;
 		}
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void  print(int i1, int i2, int i3)
@@ -82,7 +82,7 @@ namespace oracle.jdbc.ttc7
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override void  processIndicator()
 		{
-			((NonPlsqlTTCColumn) columns[unmarshaledCols]).setItemOriginalSize(unmarshaledRows);
+			columns[unmarshaledCols].setItemOriginalSize(unmarshaledRows);
 		}
 		
 		// throws SQLException, IOException;
@@ -94,10 +94,10 @@ namespace oracle.jdbc.ttc7
 			// Nulls are cleared on every column before any is read, so values from the previous
 			// row do not carry over.
 			for (int i = 0; i < columns.Length; i++)
-				((NonPlsqlTTCColumn) columns[i]).clearNull();
+				columns[i].clearNull();
 			for (int j = 0; j < columns.Length; j++)
 			{
-				bool b = ((NonPlsqlTTCColumn) columns[j]).unmarshal();
+				bool b = columns[j].unmarshal();
 				// Stops at a column that returns true (a stream), leaving the later columns unread
 				// and the row uncounted; the caller must resume.
 				streaming = b;
@@ -121,7 +121,7 @@ namespace oracle.jdbc.ttc7
             streaming = false;
 			for (int i = i1; i <= i2; i++)
 			{
-                if (((NonPlsqlTTCColumn) columns[i]).unmarshal() == true)
+                if (columns[i].unmarshal() == true)
                     DBError.check_error(401);
 				incrementUnmarshaledcols();
 			}

@@ -127,7 +127,7 @@ namespace oracle.jdbc.ttc7
 			RepConversion.bArray2nibbles(encryptedPassword, this.password);
 			// The last byte carries the pad count as one hex digit, so the receiver can strip the
 			// padding.
-			this.password[this.password.Length - 1] = (byte)RepConversion.nibbleToHex((byte)padLength);
+			this.password[this.password.Length - 1] = RepConversion.nibbleToHex((byte)padLength);
 			this.setSessionFields(p);
 		}
 		[LineNumberTable(new byte[]
@@ -312,7 +312,7 @@ namespace oracle.jdbc.ttc7
 			{
 				// The code byte is read as signed, so values above 127 come out negative and go to
 				// the error branch.
-				int code = (int)((sbyte)this.meg.unmarshalSB1());
+				int code = (sbyte)this.meg.unmarshalSB1();
 				switch (code)
 				{
 				case 8:
@@ -360,7 +360,7 @@ namespace oracle.jdbc.ttc7
 		{
 			while (true)
 			{
-				int code = (int)((sbyte)this.meg.unmarshalSB1());
+				int code = (sbyte)this.meg.unmarshalSB1();
 				if (code == 4 || code == 8)
 				{
 					// Code 8 is not allowed at this stage.

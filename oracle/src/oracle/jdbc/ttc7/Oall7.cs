@@ -39,7 +39,7 @@ namespace oracle.jdbc.ttc7 {
 
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
-        public Oall7(MAREngine mare) : base((byte)3, (int)0, (byte)71) 
+        public Oall7(MAREngine mare) : base(3, 0, 71) 
         {
             this.streamingOn = false;
             this.sqlStmt = new byte[0];
@@ -51,7 +51,7 @@ namespace oracle.jdbc.ttc7 {
             this.outVecRetO2U = false;
             this.plsql = false;
             this.setMarshalingEngine(mare);
-            this.rxh = (TTIrxh)this.meg.types.newTTCMsgObject((int)3, (MAREngine)this.meg);
+            this.rxh = (TTIrxh)this.meg.types.newTTCMsgObject(3, this.meg);
             this.rxd = new TTIrxd(this.meg);
             this.oer = new TTIoer(this.meg);
         }
@@ -94,8 +94,8 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(byte b1, byte b2, int i, byte[] barr, TTCDataSet ttcds1, TTCDataSet ttcds2)
         {
-            int statementType = (int)((sbyte)b2);
-            int operation = (int)((sbyte)b1);
+            int statementType = (sbyte)b2;
+            int operation = (sbyte)b1;
             this.rowsProcessed = 0;
             this.streamingOn = false;
             this.options = 0L;
@@ -111,7 +111,7 @@ namespace oracle.jdbc.ttc7 {
             // already happened by then.
             if (barr == null) 
             {
-                DBError.check_error((int)431);
+                DBError.check_error(431);
             }
             this.binds = ttcds1;
             this.defines = ttcds2;
@@ -119,7 +119,7 @@ namespace oracle.jdbc.ttc7 {
             // setOptions reads this.type, so the type must be stored before this call.
             this.options = this.setOptions((byte)operation, (byte)statementType, ttcds1, ttcds2);
 
-            if ((int)this.type == 1)
+            if (this.type == 1)
             {
                 this.plsql = true;
             }
@@ -133,9 +133,9 @@ namespace oracle.jdbc.ttc7 {
             if (this.plsql)
                 this.inVector[1] = 1;
             else if ((this.options & 32) > 0 && (this.options & 64) == 0)
-                this.inVector[1] = (long)((this.binds.depth != 0) ? this.binds.depth : 1);
+                this.inVector[1] = (this.binds.depth != 0) ? this.binds.depth : 1;
             else if ((this.options & 64) > 0)
-                this.inVector[1] = (long)this.defines.depth;
+                this.inVector[1] = this.defines.depth;
             this.outVecO2U = true;
             this.outVecRetO2U = false;
             this.outVector = new long[2];
@@ -204,7 +204,7 @@ namespace oracle.jdbc.ttc7 {
             int ioVectorSeen = 0;
             this.rowsProcessed = 0;
             while (true) {
-                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                int messageCode = (sbyte)this.meg.unmarshalSB1();
                 switch (messageCode) {
                     case 11: {
                             TTIiov tiiov = new TTIiov(this.meg);
@@ -228,7 +228,7 @@ namespace oracle.jdbc.ttc7 {
                         this.rxh.unmarshal();
                         // A header that reports a nonzero uacBufLength is rejected with error 405.
                         if (this.rxh.uacBufLength > 0)
-                            DBError.check_error((int)405);
+                            DBError.check_error(405);
                         rowHeaderSeen = 1;
                         continue;
                     case 4:
@@ -248,7 +248,7 @@ namespace oracle.jdbc.ttc7 {
                         // Row data is only valid after a row header (rowHeaderSeen) or an IO vector (ioVectorSeen).
                         // Data arriving first raises error 401.
                         if (rowHeaderSeen == 0 && ioVectorSeen == 0)
-                            DBError.check_error((int)401);
+                            DBError.check_error(401);
                         // When unmarshal returns false the row is complete and reading continues.
                         // When it returns true a streamed column was reached, so receive stops
                         // with streamingOn set and the caller resumes through
@@ -261,7 +261,7 @@ namespace oracle.jdbc.ttc7 {
                             // The out vector may appear only once per reply. A second one raises
                             // error 401.
                             if (outVectorSeen != 0)
-                                DBError.check_error((int)401);
+                                DBError.check_error(401);
                             this.outVecRet = this.meg.unmarshalUB2();
                             
                             for (int i = 0; i < this.outVecRet; i++)
@@ -277,7 +277,7 @@ namespace oracle.jdbc.ttc7 {
                             continue;
                         }
                     default:
-                        DBError.check_error((int)401);
+                        DBError.check_error(401);
                         continue;
                 }    break;
             }
@@ -286,8 +286,8 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         private long setOptions(byte b, byte b2, TTCDataSet ttcdataset, TTCDataSet ttcdataset2)
         {
-            int operation = (int)((sbyte)b);
-            int statementType = (int)((sbyte)b2);
+            int operation = (sbyte)b;
+            int statementType = (sbyte)b2;
             long optionBits = 0L;
             // The values follow the constants: 32800 is NOPLSQL|EXECUTE, 32864 is
             // NOPLSQL|FETCH|EXECUTE, 1064 is SNDIOV|BIND|EXECUTE and 32832 is NOPLSQL|FETCH. Case
@@ -319,7 +319,7 @@ namespace oracle.jdbc.ttc7 {
                             optionBits |= 32800L;
                             break;
                         default:
-                            DBError.check_error((int)432);
+                            DBError.check_error(432);
                             break;
                     }
                     break;
@@ -327,12 +327,12 @@ namespace oracle.jdbc.ttc7 {
                     optionBits = 32832L;
                     break;
                 default:
-                    DBError.check_error((int)432);
+                    DBError.check_error(432);
                     break;
             }
             // For non-PL/SQL statements, a nonzero bind depth adds BIND and a nonzero define depth
             // adds DEFINE.
-            if ((int)this.type != 1)
+            if (this.type != 1)
             {
                 if (ttcdataset.depth != 0)
                     optionBits |= 8;

@@ -10,7 +10,7 @@ namespace oracle.jdbc.ttc7 {
 
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
-        public Oclose(MAREngine mare) : base((byte)3, (int)0)
+        public Oclose(MAREngine mare) : base(3, 0)
         {
             this.cursor_id = 0;
             this.setMarshalingEngine(mare);
@@ -20,7 +20,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(TTCStatement ttcs, byte b) {
-            int functionCode = (int)((sbyte)b);
+            int functionCode = (sbyte)b;
             this.oer.init();
             this.funCode = (byte)functionCode;
             // The cursor id is taken when init runs, so a later change on the statement is not
@@ -39,7 +39,7 @@ namespace oracle.jdbc.ttc7 {
         public virtual void receive() {
             bool done = false;
             while (!done) {
-                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                int messageCode = (sbyte)this.meg.unmarshalSB1();
                 switch (messageCode) {
                     // Codes 4 and 9 end the loop. Every other code reaches check_error 401.
                     case 4:
@@ -52,7 +52,7 @@ namespace oracle.jdbc.ttc7 {
                         done = true;
                         continue;
                 }
-                DBError.check_error((int)401);
+                DBError.check_error(401);
             }
         }
     }

@@ -8,7 +8,7 @@ namespace oracle.jdbc.ttc7 {
     public class Ocommoncall : TTIfun {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
-        public Ocommoncall(MAREngine mare) : base((byte)3, (int)0)
+        public Ocommoncall(MAREngine mare) : base(3, 0)
         {
             this.setMarshalingEngine(mare);
             this.oer = new TTIoer(this.meg);
@@ -17,7 +17,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
         public virtual void init(byte b) {
-            int functionCode = (int)((sbyte)b);
+            int functionCode = (sbyte)b;
             this.oer.init();
             this.funCode = (byte)functionCode;
         }
@@ -29,7 +29,7 @@ namespace oracle.jdbc.ttc7 {
                 // Code 9 returns without an error. Code 4 hands the error record to processError
                 // and returns. Any other code calls check_error 401 and, if that returns, reading
                 // goes on.
-                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                int messageCode = (sbyte)this.meg.unmarshalSB1();
                 switch (messageCode) {
                     case 9:
                         return;
@@ -39,7 +39,7 @@ namespace oracle.jdbc.ttc7 {
                         this.oer.processError();
                         return;
                 }
-                DBError.check_error((int)401);
+                DBError.check_error(401);
             }
         }
     }

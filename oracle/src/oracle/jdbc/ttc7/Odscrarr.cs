@@ -24,7 +24,7 @@ namespace oracle.jdbc.ttc7
         private bool colnameO2U;
         private bool lencolsO2U;
 
-        public Odscrarr(MAREngine mare) : base((byte)3, 0, (byte)43) {
+        public Odscrarr(MAREngine mare) : base(3, 0, 43) {
             cursor_id = 0;
             startpos = 1;
             totalColumns = 0;
@@ -123,13 +123,13 @@ namespace oracle.jdbc.ttc7
 
         private int decodeColName(byte[] buf, int i, string[] colnms, int j, short descrLen) {
             StringBuffer sb = new StringBuffer();
-            int l = (int)descrLen;
+            int l = descrLen;
             if (l < 0 || i < 0 || i > buf.Length || l > buf.Length - i)
                 DBError.check_error(401);
             byte[] strbuf = new byte[l];
             ByteCodeHelper.arraycopy_primitive_1(buf, i, strbuf, 0, l);
             string stringvalue = meg.conv.CharBytesToString(strbuf, l);
-            int pos = java.lang.String.instancehelper_indexOf(stringvalue, (int)'"');
+            int pos = java.lang.String.instancehelper_indexOf(stringvalue, '"');
             char[] ch = java.lang.String.instancehelper_toCharArray(stringvalue);
             for (int k = 0; k < pos; k++) {
                 if (ch[k] != '\'')

@@ -9,7 +9,7 @@ namespace oracle.jdbc.ttc7
 	{
 		// throws IOException, SQLException;
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public Okod(MAREngine mare, DBItem dbi1, DBItem dbi2):base((byte) (3), 0, (byte) (92))
+		public Okod(MAREngine mare, DBItem dbi1, DBItem dbi2):base(3, 0, 92)
 		{
 			
 			setMarshalingEngine(mare);

@@ -9,7 +9,7 @@ namespace oracle.jdbc.ttc7 {
 
         /// <exception cref="T:java.io.IOException">Translated from Java</exception>
         /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
-        public Oopen(MAREngine mare) : base((byte)3, (int)0, (byte)2) 
+        public Oopen(MAREngine mare) : base(3, 0, 2) 
         {
             // These defaults ask the server to return a cursor id with no preset size. init
             // restores them so one instance can be reused.
@@ -45,7 +45,7 @@ namespace oracle.jdbc.ttc7 {
                 // The reply is read one code at a time. Code 8 carries the cursor id, 4 an error
                 // record and 9 the end of the reply. Any other code is skipped and the loop goes
                 // on reading.
-                int messageCode = (int)((sbyte)this.meg.unmarshalSB1());
+                int messageCode = (sbyte)this.meg.unmarshalSB1();
                 switch (messageCode) {
                     case 8:
                         this.cid = this.meg.unmarshalSWORD();

@@ -127,7 +127,7 @@ namespace oracle.jdbc.ttc7
 			int gotVersion = 0;
 			while (true)
 			{
-				int code = (int)((sbyte)this.meg.unmarshalSB1());
+				int code = (sbyte)this.meg.unmarshalSB1();
 				switch (code)
 				{
 				// Code 9 ends the reply with no error check, even if no version has been received.
@@ -140,7 +140,7 @@ namespace oracle.jdbc.ttc7
 					}
 					// The version text length comes from the server, and the number follows the
 					// text.
-					this.retVerLen = (int)this.meg.unmarshalUB2();
+					this.retVerLen = this.meg.unmarshalUB2();
 					this.rdbmsVersion = this.meg.unmarshalCHR(this.retVerLen);
 					if (this.rdbmsVersion == null)
 					{

@@ -59,7 +59,7 @@ namespace oracle.jdbc.ttc7
                 OracleLog.print(this, i1, i2, i3, new j.lang.StringBuffer().append("      userIOVector.length = ").append(userIOVector.Length).ToString());
 				for (int i = 0; i < userIOVector.Length; i++)
     				OracleLog.print(this, i1, i2, i3, new j.lang.StringBuffer().append("      userIOVector[")
-    					.append(i).append("] = ").append((int) (sbyte) userIOVector[i])
+    					.append(i).append("] = ").append((sbyte) userIOVector[i])
     					.ToString());
 			}
 			OracleLog.print(this, i1, i2, i3, "      +++ End of userIOVector Info +++++++");
@@ -71,7 +71,7 @@ namespace oracle.jdbc.ttc7
                 OracleLog.print(this, i1, i2, i3, new j.lang.StringBuffer().append("      realIOVector.length = ").append(realIOVector.Length).ToString());
 				for (int i = 0; i < realIOVector.Length; i++)
     				OracleLog.print(this, i1, i2, i3, new j.lang.StringBuffer().append("       realIOVector[").append(i)
-						.append("] = ").append((int) (sbyte) realIOVector[i]).ToString());
+						.append("] = ").append((sbyte) realIOVector[i]).ToString());
 			}
 			OracleLog.print(this, i1, i2, i3, "      +++ End of realIOVector Info +++++++ ");
 			OracleLog.print(this, i1, i2, i3, "    ---- Exit: PlsqlTTCDataSet.print --- \n");

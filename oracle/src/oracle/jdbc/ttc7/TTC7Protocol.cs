@@ -533,7 +533,7 @@ namespace oracle.jdbc.ttc7
 
 		private v8TTILob lobFor(int type)
 		{
-			return type == 2004 ? (v8TTILob)new v8TTIBlob(this.meg) : (type == 2005 ? (v8TTILob)new v8TTIClob(this.meg) : new v8TTIBfile(this.meg));
+			return type == 2004 ? new v8TTIBlob(this.meg) : (type == 2005 ? new v8TTIClob(this.meg) : new v8TTIBfile(this.meg));
 		}
 
 		/// <summary>One LOB or BFILE call; a transport fault ends in an SQLException.</summary>
@@ -608,12 +608,12 @@ namespace oracle.jdbc.ttc7
 
 		public override long lobWrite(Datum d, long l, byte[] barr, int i)
 		{
-			return this.lobCall(() => this.lobFor(d).write(d.shareBytes(), l, (long)i, barr));
+			return this.lobCall(() => this.lobFor(d).write(d.shareBytes(), l, i, barr));
 		}
 
 		public override long lobWrite(Datum d, long l, char[] charr, int i)
 		{
-			return this.lobCall(() => new v8TTIClob(this.meg).write(d.shareBytes(), l, (long)i, ((CLOB)d).isNCLOB(), charr));
+			return this.lobCall(() => new v8TTIClob(this.meg).write(d.shareBytes(), l, i, ((CLOB)d).isNCLOB(), charr));
 		}
 
 		public override long hasPattern(Datum d, byte[] barr, long l)

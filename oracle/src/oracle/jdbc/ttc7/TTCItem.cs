@@ -57,7 +57,7 @@ namespace oracle.jdbc.ttc7
 		})]
 		public override char[] getChars(short s)
 		{
-			int charsetForm = (int)s;
+			int charsetForm = s;
 			this.char_value = new char[this.data_size];
 			// s picks the charset like StringToBytes; char_size may be less than the array length.
 			if (charsetForm == 2)

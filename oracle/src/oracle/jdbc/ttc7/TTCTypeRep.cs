@@ -19,12 +19,12 @@ namespace oracle.jdbc.ttc7
 
 		public virtual void setRep(byte b1, byte b2)
 		{
-			this.rep[(int)b1] = b2;
+			this.rep[b1] = b2;
 		}
 
 		public virtual byte getRep(byte b)
 		{
-			return this.rep[(int)b];
+			return this.rep[b];
 		}
 
 		public virtual short getVersion()

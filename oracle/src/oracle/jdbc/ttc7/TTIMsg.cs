@@ -26,7 +26,7 @@ namespace oracle.jdbc.ttc7
 		/// <exception cref="T:java.io.IOException">Translated from Java</exception>
 		public virtual void marshalTTCcode()
 		{
-			this.meg.marshalUB1((short)this.ttcCode);
+			this.meg.marshalUB1(this.ttcCode);
 		}
 	}
 }

@@ -27,8 +27,8 @@ namespace oracle.jdbc.ttc7
 		public virtual void marshalFunHeader()
 		{
 			this.marshalTTCcode();
-			this.meg.marshalUB1((short)this.funCode);
-			this.meg.marshalUB1((short)this.seqNumber);
+			this.meg.marshalUB1(this.funCode);
+			this.meg.marshalUB1(this.seqNumber);
 		}
 
 		/// <summary>A call with no arguments sends the header alone.</summary>

@@ -27,7 +27,7 @@ protected internal int oacfl2;
 		{
 			
 			case 1: 
-				max_length = ((int) ((2000) / (i2)));
+				max_length = (2000) / (i2);
 				break;
 			
 			
@@ -154,7 +154,7 @@ internal int oactoidl;
 	/// <exception cref="java.sql.SQLException"></exception>
 	public virtual void  setFieldsForBinds(int i1, int i2, short s)
 	{
-		int i = (int) s;
+		int i = s;
 		
 		if (i2 <= 0)
             DBError.check_error(58, new java.lang.Integer(i2));
@@ -166,7 +166,7 @@ internal int oactoidl;
 					max_length = 4000;
 				else
 				{
-					max_length = ((int) ((4000) / (i2)));
+					max_length = (4000) / (i2);
 				}
 				break;
 			
@@ -174,7 +174,7 @@ internal int oactoidl;
 				if (i2 <= 2 || i == 2)
 					max_length = 2000;
                 else
-					max_length = ((int) ((4000) / (i2)));
+					max_length = (4000) / (i2);
 				break;
 			
 		}
@@ -196,7 +196,7 @@ internal int oactoidl;
 
 		oacvsn = meg.unmarshalUB2();
 		ncs = meg.unmarshalUB2();
-		FormOfUse = (short) meg.unmarshalUB1();
+		FormOfUse = meg.unmarshalUB1();
     }
 	
 	public override void  init(DBType dbt)
@@ -239,7 +239,7 @@ internal int oactoidl;
 	/// <exception cref="java.sql.SQLException"></exception>
 	public override void  setFieldsForBinds(int i1, int i2)
 	{
-		setFieldsForBinds(i1, i2, (short) 1);
+		setFieldsForBinds(i1, i2, 1);
     }
 }
 }
@@ -455,16 +455,16 @@ namespace oracle.jdbc.ttc7{public class TTIoer:TTIMsg{
 		arrayElemErrno = meg.unmarshalUB2();
 		currCursorID = meg.unmarshalUB2();
 		errorPosition = meg.unmarshalSB2();
-		sqlType = (short) meg.unmarshalUB1();
-		oerFatal = (byte) meg.unmarshalSB1();
-		flags = (short) meg.unmarshalSB2();
-		userCursorOpt = (short) meg.unmarshalSB2();
-		upiParam = (short) meg.unmarshalUB1();
-		warningFlag = (short) meg.unmarshalUB1();
+		sqlType = meg.unmarshalUB1();
+		oerFatal = meg.unmarshalSB1();
+		flags = meg.unmarshalSB2();
+		userCursorOpt = meg.unmarshalSB2();
+		upiParam = meg.unmarshalUB1();
+		warningFlag = meg.unmarshalUB1();
 		rid.unmarshal();
 		osError = meg.unmarshalSWORD();
-		stmtNumber = (short) meg.unmarshalUB1();
-		callNumber = (short) meg.unmarshalUB1();
+		stmtNumber = meg.unmarshalUB1();
+		callNumber = meg.unmarshalUB1();
 		pad1 = meg.unmarshalUB2();
 		successIters = meg.unmarshalUB4();
 

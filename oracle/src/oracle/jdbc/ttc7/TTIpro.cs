@@ -16,7 +16,7 @@ namespace oracle.jdbc.ttc7
         private byte[] proCliVerTTC7;
         private byte[] proCliStrTTC7;
 
-        public TTIpro(MAREngine mare) : base((byte)1) {
+        public TTIpro(MAREngine mare) : base(1) {
             oVersion = -1;
             svrInfoAvailable = false;
             proCliVerTTC7 = new byte[] { 4, 3, 2, 1, 0};
@@ -75,7 +75,7 @@ namespace oracle.jdbc.ttc7
             int i = (sbyte)meg.unmarshalSB1();
             if (i != 1)
                 DBError.check_error(401);
-            int i1 = (int)meg.unmarshalSB1() & 0xFF;
+            int i1 = meg.unmarshalSB1() & 0xFF;
             proSvrVer = (byte)i1;
             meg.proSvrVer = proSvrVer;
             switch (proSvrVer) {
@@ -92,7 +92,7 @@ namespace oracle.jdbc.ttc7
                     DBError.check_error(444);
                     break;
             }
-            int i2 = (int)meg.unmarshalSB1();
+            int i2 = meg.unmarshalSB1();
             proSvrStr = meg.unmarshalTEXT(50);
             oVersion = getOracleVersion();
             svrCharSet = (short)meg.unmarshalUB2();

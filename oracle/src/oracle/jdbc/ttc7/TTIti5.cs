@@ -26,7 +26,7 @@ namespace oracle.jdbc.ttc7
         {
             OracleLog.print(this, i1, i2, i3, new StringBuffer("          rba         :").append(this.rba).toString());
             OracleLog.print(this, i1, i2, i3, new StringBuffer("          partition ID:").append(this.partionID).toString());
-            OracleLog.print(this, i1, i2, i3, new StringBuffer("          table ID    :").append((int)this.tableID).toString());
+            OracleLog.print(this, i1, i2, i3, new StringBuffer("          table ID    :").append(this.tableID).toString());
         }
     }
 }

@@ -42,10 +42,10 @@ namespace oracle.jdbc.ttc7
 		public virtual void unmarshal()
 		{
 			this.udsoac.unmarshal();
-			int nullIndicator = (int)this.meg.unmarshalUB1();
+			int nullIndicator = this.meg.unmarshalUB1();
 			// Any nonzero indicator byte counts as nullable, not just 1.
 			this.udsnull = (nullIndicator > 0);
-			this.udscnl = (short)this.meg.unmarshalUB1();
+			this.udscnl = this.meg.unmarshalUB1();
 		}
 		/// <summary>
 		/// Leaves the marshaling engine and udsoac unset, so unmarshal and print need the other
@@ -67,7 +67,7 @@ namespace oracle.jdbc.ttc7
 			OracleLog.print(this, i1, i2, i3, "   ---- Enter: TTIuds.print --- ");
 			this.udsoac.print(i1, i2, i3);
 			OracleLog.print(this, i1, i2, i3, new java.lang.StringBuffer().append("   TTIuds.udsnull  = ").append(this.udsnull).toString());
-			OracleLog.print(this, i1, i2, i3, new java.lang.StringBuffer().append("   TTIuds.udscnl   = ").append((int)this.udscnl).toString());
+			OracleLog.print(this, i1, i2, i3, new java.lang.StringBuffer().append("   TTIuds.udscnl   = ").append(this.udscnl).toString());
 			OracleLog.print(this, i1, i2, i3, "   ---- Exit: TTIuds.print --- ");
 		}
 	}

@@ -28,7 +28,7 @@ namespace oracle.jdbc.ttc7
         }
 
         private string decodeColName(byte[] uds1, short descrLen) {
-            int l = (int)descrLen;
+            int l = descrLen;
             string stringvalue = meg.conv.CharBytesToString(uds1, l);
             char[] ch = java.lang.String.instancehelper_toCharArray(stringvalue);
             StringBuffer sb = new StringBuffer();
@@ -62,7 +62,7 @@ namespace oracle.jdbc.ttc7
                 dbcarr[j].setDBColumnForV8(uds[i].udsoac.oactoid, 
                     uds[i].udsoac.oacvsn, uds[i].udsoac.ncs, 
                     uds[i].udsoac.FormOfUse, 
-                    new StringBuffer(java.lang.String.valueOf((object)colSchemaName)).append(".").
+                    new StringBuffer(java.lang.String.valueOf(colSchemaName)).append(".").
                         append(colTypeName)
                         .toString());
             }

@@ -390,7 +390,7 @@ namespace oracle.jdbc.ttc7
 					71, 135, 140, 236, 57
 				})]
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public v8TTILob(MAREngine mare) : base((byte)3, 0, (byte)96)
+        public v8TTILob(MAREngine mare) : base(3, 0, 96)
         {
             sourceLobLocator = null;
             destinationLobLocator = null;
@@ -508,13 +508,13 @@ namespace oracle.jdbc.ttc7
                     byte[] numArray1 = barr;
                     int index1 = 7;
                     byte[] numArray2 = numArray1;
-                    numArray2[index1] = (byte)((int)numArray2[index1] | 8);
+                    numArray2[index1] = (byte)(numArray2[index1] | 8);
                     if (i1 == 2)
                     {
                         byte[] numArray3 = barr;
                         int index2 = 7;
                         byte[] numArray4 = numArray3;
-                        numArray4[index2] = (byte)((int)numArray4[index2] | 16);
+                        numArray4[index2] = (byte)(numArray4[index2] | 16);
                     }
                     opened = 1;
                 }

@@ -19,7 +19,7 @@ namespace oracle.jdbc.ttc7
         private const short LOBDATALENGTH  = 252;
         private static byte[] ucs2Char     = new byte[2];
         public v8TTILobd(MAREngine mare)
-            : base((byte)0xe)
+            : base(0xe)
         {
             setMarshalingEngine(mare);
         }
@@ -33,12 +33,12 @@ namespace oracle.jdbc.ttc7
             if (remaining > 0xfc)
             {
                 longForm = 1;
-                this.meg.marshalUB1((short)0xfe);
+                this.meg.marshalUB1(0xfe);
             }
             long index1 = 0;
             while (remaining > 0xfc)
             {
-                this.meg.marshalUB1((short)0xfc);
+                this.meg.marshalUB1(0xfc);
                 // Each full chunk starts 252 bytes past the previous one, e.g. the third chunk
                 // starts at offset 504.
                 this.meg.marshalB1Array(barr, (int)(index1 * 252), 0xfc);
@@ -187,12 +187,12 @@ namespace oracle.jdbc.ttc7
             if (remaining > 0x54)
             {
                 longForm = 1;
-                this.meg.marshalUB1((short)0xfe);
+                this.meg.marshalUB1(0xfe);
             }
             long index1 = 0;
             while (remaining > 0x54)
             {
-                this.meg.marshalUB1((short)0xfc);
+                this.meg.marshalUB1(0xfc);
                 for (int charIndex = 0; charIndex < 0x54; charIndex++)
                 {
                     this.meg.marshalUB1(2);

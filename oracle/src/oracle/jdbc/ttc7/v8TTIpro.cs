@@ -29,7 +29,7 @@ namespace oracle.jdbc.ttc7
             base.receive();
             if ((sbyte)proSvrVer < 5)
                 return;
-            int rep = (int)meg.types.getRep(1) & 0xFF;
+            int rep = meg.types.getRep(1) & 0xFF;
             meg.types.setRep(1, 0);
             int i = meg.unmarshalUB2();
             meg.types.setRep(1, (byte)rep);
@@ -39,7 +39,7 @@ namespace oracle.jdbc.ttc7
             int j = 6 + buf[5] + buf[6];
             if (j + 4 >= buf.Length)
                 DBError.check_error(401);
-            NCHAR_CHARSET = (short)buf[j + 3];
+            NCHAR_CHARSET = buf[j + 3];
             NCHAR_CHARSET = (short)(NCHAR_CHARSET << 8);
             NCHAR_CHARSET = (short)(NCHAR_CHARSET | buf[j + 4]);
             if ((sbyte)proSvrVer < 6)

@@ -30,13 +30,13 @@ namespace oracle.jdbc.ttc7
 		public override void unmarshal()
 		{
 			this.flags = this.meg.unmarshalUB1();
-			this.numRqsts = (int)this.meg.unmarshalUB2();
-			this.iterNum = (int)this.meg.unmarshalUB2();
+			this.numRqsts = this.meg.unmarshalUB2();
+			this.iterNum = this.meg.unmarshalUB2();
 			// Even with the wider first field, the iteration number still adds multiples of 256,
 			// so 300 with iterNum 1 gives 556.
 			this.numRqsts += this.iterNum * 256;
-			this.numItersThisTime = (int)this.meg.unmarshalUB2();
-			this.uacBufLength = (int)this.meg.unmarshalUB2();
+			this.numItersThisTime = this.meg.unmarshalUB2();
+			this.uacBufLength = this.meg.unmarshalUB2();
 		}
 	}
 }

@@ -82,9 +82,9 @@ namespace oracle.jdbc.ttc7
 		public override void unmarshal()
 		{
 			this.udsoac.unmarshal();
-			int nullIndicator = (int)this.meg.unmarshalUB1();
+			int nullIndicator = this.meg.unmarshalUB1();
 			this.udsnull = (nullIndicator > 0);
-			this.udscnl = (short)this.meg.unmarshalUB1();
+			this.udscnl = this.meg.unmarshalUB1();
 			// Each name gets a fresh one-element array that unmarshalDALC fills with a count; the
 			// getters return element 0 cast to short.
 			this.numBytes = new int[1];
@@ -93,10 +93,10 @@ namespace oracle.jdbc.ttc7
 			this.udscolnm = this.meg.unmarshalDALC(this.numBytes);
 			this.snnumchar = new int[1];
 			this.udssnm = this.meg.unmarshalDALC(this.snnumchar);
-			this.udssnl = (long)this.udssnm.Length;
+			this.udssnl = this.udssnm.Length;
 			this.tnnumchar = new int[1];
 			this.udstnm = this.meg.unmarshalDALC(this.tnnumchar);
-			this.udstnl = (long)this.udstnm.Length;
+			this.udstnl = this.udstnm.Length;
 		}
 		public override void print(int i1, int i2, int i3)
 		{
