@@ -24,7 +24,7 @@ namespace oracle.jdbc.oracore
 	public abstract class OracleType : Object, Serializable.__Interface, ISerializable
 	{
 		// SerializationUID 
-		internal const long serialVersionUID = (long) - 6719430495533003861L;
+		internal const long serialVersionUID = - 6719430495533003861L;
 
 		// types for style
 		internal const int STYLE_ARRAY_LENGTH = 0;

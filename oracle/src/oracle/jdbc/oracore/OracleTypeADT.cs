@@ -243,7 +243,7 @@ namespace oracle.jdbc.oracore
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public OracleTypeADT(byte[] barr, int i1, int i2, short s, string str)
-			: this(str, (java.sql.Connection)null)
+			: this(str, null)
 		{
 			m_toid = barr;
 			m_type_version = i1;
@@ -361,7 +361,7 @@ namespace oracle.jdbc.oracore
 				PickleContext pc = new PickleContext(barr, l);
 				return unpickle81(pc, (oracle.sql.STRUCT)d, 1, i, m);
 			}
-			UnpickleContext unpickleContext = new UnpickleContext(barr, (int)l, (bool[])null, (long[])null, big_endian);
+			UnpickleContext unpickleContext = new UnpickleContext(barr, (int)l, null, null, big_endian);
 			return unpickle80(unpickleContext, (oracle.sql.STRUCT)d, 1, i, m);
 		}
 
@@ -424,11 +424,11 @@ namespace oracle.jdbc.oracore
 						oracle.jdbc.oracore.OracleTypeADT oracleTypeADT;
 						if (owner.hasName())
 						{
-							oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(owner.getFullName(), (java.sql.Connection)m_conn, fdo);
+							oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(owner.getFullName(), m_conn, fdo);
 						}
 						else
 						{
-							oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(owner.getParent(), owner.getOrder(), (java.sql.Connection)m_conn, fdo);
+							oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(owner.getParent(), owner.getOrder(), m_conn, fdo);
 						}
 						// The nested ADT parses from the absolute offset of the shared buffer; its
 						// own stream offset then tells how many bytes to skip here.
@@ -471,9 +471,9 @@ namespace oracle.jdbc.oracore
 		{
 			if ((m_status & S_JAVA_OBJECT) != 0)
 			{
-				return new oracle.sql.JAVA_STRUCT(sd, bytes, (java.sql.Connection)m_conn);
+				return new oracle.sql.JAVA_STRUCT(sd, bytes, m_conn);
 			}
-			return new oracle.sql.STRUCT(sd, bytes, (java.sql.Connection)m_conn);
+			return new oracle.sql.STRUCT(sd, bytes, m_conn);
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -482,9 +482,9 @@ namespace oracle.jdbc.oracore
 		{
 			if ((m_status & S_JAVA_OBJECT) != 0)
 			{
-				return new oracle.sql.JAVA_STRUCT(sd, (java.sql.Connection)m_conn, attributes);
+				return new oracle.sql.JAVA_STRUCT(sd, m_conn, attributes);
 			}
-			return new oracle.sql.STRUCT(sd, (java.sql.Connection)m_conn, attributes);
+			return new oracle.sql.STRUCT(sd, m_conn, attributes);
 		}
 
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
@@ -497,8 +497,8 @@ namespace oracle.jdbc.oracore
 				// from a name lookup.
 				if (!m_hasName && getFullName(false) == null)
 				{
-					oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(getParent(), getOrder(), (java.sql.Connection)m_conn);
-					m_descriptor = new oracle.sql.StructDescriptor(oracleTypeADT, (java.sql.Connection)m_conn);
+					oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(getParent(), getOrder(), m_conn);
+					m_descriptor = new oracle.sql.StructDescriptor(oracleTypeADT, m_conn);
 				}
 				else
 				{
@@ -525,7 +525,7 @@ namespace oracle.jdbc.oracore
 		private string debugText()
 		{
 			java.io.StringWriter stringWriter = new java.io.StringWriter();
-			java.io.PrintWriter printWriter = new java.io.PrintWriter((java.io.Writer)stringWriter);
+			java.io.PrintWriter printWriter = new java.io.PrintWriter(stringWriter);
 			printWriter.println("OracleTypeADT = " + this);
 			printWriter.println("m_fullName = " + m_fullName);
 			printWriter.println("OracleType[] : ");
@@ -829,7 +829,7 @@ namespace oracle.jdbc.oracore
 				}
 				case 39:
 				{
-					oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(this, idx, (java.sql.Connection)m_conn, fdo);
+					oracle.jdbc.oracore.OracleTypeADT oracleTypeADT = new oracle.jdbc.oracore.OracleTypeADT(this, idx, m_conn, fdo);
 					oracleTypeADT.setEmbeddedADT();
 					oracleTypeADT.parseTDSrec(si);
 					idx++;
@@ -1002,14 +1002,14 @@ namespace oracle.jdbc.oracore
 						java.sql.PreparedStatement preparedStatement;
 						// A type owned by the current user is looked up in the user's own
 						// attribute view; any other owner needs the owner filter.
-						if (java.lang.String.instancehelper_equalsIgnoreCase(m_schemaName, ((OracleConnection)m_conn).getUserName()))
+						if (java.lang.String.instancehelper_equalsIgnoreCase(m_schemaName, m_conn.getUserName()))
 						{
-							preparedStatement = ((java.sql.Connection)m_conn).prepareStatement("SELECT ATTR_NO, ATTR_NAME, ATTR_TYPE_NAME, ATTR_TYPE_OWNER FROM USER_TYPE_ATTRS WHERE TYPE_NAME = ? ORDER BY ATTR_NO");
+							preparedStatement = m_conn.prepareStatement("SELECT ATTR_NO, ATTR_NAME, ATTR_TYPE_NAME, ATTR_TYPE_OWNER FROM USER_TYPE_ATTRS WHERE TYPE_NAME = ? ORDER BY ATTR_NO");
 							preparedStatement.setString(1, m_typeName);
 						}
 						else
 						{
-							preparedStatement = ((java.sql.Connection)m_conn).prepareStatement("SELECT ATTR_NO, ATTR_NAME, ATTR_TYPE_NAME, ATTR_TYPE_OWNER FROM ALL_TYPE_ATTRS WHERE OWNER = ? AND TYPE_NAME = ? ORDER BY ATTR_NO");
+							preparedStatement = m_conn.prepareStatement("SELECT ATTR_NO, ATTR_NAME, ATTR_TYPE_NAME, ATTR_TYPE_OWNER FROM ALL_TYPE_ATTRS WHERE OWNER = ? AND TYPE_NAME = ? ORDER BY ATTR_NO");
 							preparedStatement.setString(1, m_schemaName);
 							preparedStatement.setString(2, m_typeName);
 						}
@@ -1029,11 +1029,11 @@ namespace oracle.jdbc.oracore
 							attrNames[index] = resultSet.getString(2);
 							// Type names are built as owner.name; a null owner turns into the text
 							// "null".
-							typeNames[index] = new java.lang.StringBuffer(java.lang.String.valueOf((object)resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
+							typeNames[index] = new java.lang.StringBuffer(java.lang.String.valueOf(resultSet.getString(4))).append(".").append(resultSet.getString(3)).toString();
 							index++;
 						}
 						resultSet.close();
-						((java.sql.Statement)preparedStatement).close();
+						preparedStatement.close();
 						m_attrTypeNames = typeNames;
 						m_attrNames = attrNames;
 					}
@@ -1452,7 +1452,7 @@ namespace oracle.jdbc.oracore
 		[global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public OracleTypeADT(string str)
-			: this(str, (java.sql.Connection)null)
+			: this(str, null)
 		{
 		}
 
@@ -1654,7 +1654,7 @@ namespace oracle.jdbc.oracore
 				{
 					byte[] toid = pc.readBytes_pctx(16);
 					string typeName = toid2typename(m_conn, toid);
-					oracle.sql.StructDescriptor structDescriptor = (oracle.sql.StructDescriptor)oracle.sql.TypeDescriptor.getTypeDescriptor(typeName, (OracleConnection)m_conn);
+					oracle.sql.StructDescriptor structDescriptor = (oracle.sql.StructDescriptor)oracle.sql.TypeDescriptor.getTypeDescriptor(typeName, m_conn);
 					if (result == null)
 					{
 						result = createByteSTRUCT(structDescriptor, null);
@@ -1882,7 +1882,7 @@ namespace oracle.jdbc.oracore
 					object[] elements = (object[])obj;
 					// l is a 1-based start. For 10 elements, l = 3 and i = 20 give min(10 - 3 + 1,
 					// 20) = 8 values; i = -1 takes the rest of the array from l.
-					int count = (int)((i == -1) ? elements.Length - l + 1 : java.lang.Math.min(elements.Length - l + 1, (long)i));
+					int count = (int)((i == -1) ? elements.Length - l + 1 : java.lang.Math.min(elements.Length - l + 1, i));
 					datums = new oracle.sql.Datum[count];
 					for (int j = 0; j < count; j++)
 					{
@@ -1918,7 +1918,7 @@ namespace oracle.jdbc.oracore
 		[global::System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal override object unpickle80rec(UnpickleContext uc, int i1, int i2, java.util.Map m)
 		{
-			oracle.sql.STRUCT results = this.unpickle80rec(uc, (oracle.sql.STRUCT)null, 1, m);
+			oracle.sql.STRUCT results = this.unpickle80rec(uc, null, 1, m);
 			return this.toObject(results, i2, m);
 		}
 
@@ -2188,7 +2188,7 @@ namespace oracle.jdbc.oracore
 				name = resultSet.getString(1) + "." + resultSet.getString(2);
 			}
 			resultSet.close();
-			((java.sql.Statement)preparedStatement).close();
+			preparedStatement.close();
 			if (name == null)
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(1, "no type for the type id");

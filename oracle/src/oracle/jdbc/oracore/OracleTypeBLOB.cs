@@ -52,7 +52,7 @@ namespace oracle.jdbc.oracore
 			}
 			if (i == 1 || i == 2)
 			{
-				return new global::oracle.sql.BLOB((global::oracle.jdbc.OracleConnection)m_conn, barr);
+				return new global::oracle.sql.BLOB(m_conn, barr);
 			}
 			if (i == 3)
 			{

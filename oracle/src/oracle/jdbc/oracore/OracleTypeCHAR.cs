@@ -38,7 +38,7 @@ namespace oracle.jdbc.oracore
 			{
 				this.pickle_cs_id = -1;
 			}
-			this.pickle_cs = global::oracle.sql.CharacterSet.make((int)this.pickle_cs_id);
+			this.pickle_cs = global::oracle.sql.CharacterSet.make(this.pickle_cs_id);
 		}
 
 		[Throws(new[]{ "java.sql.SQLException" })]
@@ -94,7 +94,7 @@ namespace oracle.jdbc.oracore
 			{
 				this.pickle_cs_id = -1;
 			}
-			this.pickle_cs = global::oracle.sql.CharacterSet.make((int)this.pickle_cs_id);
+			this.pickle_cs = global::oracle.sql.CharacterSet.make(this.pickle_cs_id);
 		}
 
 		[Throws(new[]{ "java.sql.SQLException" })]
@@ -113,7 +113,7 @@ namespace oracle.jdbc.oracore
 				// The record is read in a fixed order: a short length, one form byte, then a short
 				// charset id. Reading in any other order would misalign the stream.
 				this.length = si.readShort();
-				this.form = (int)((sbyte)si.readByte());
+				this.form = (sbyte)si.readByte();
 				// The high bit of the form byte marks character-length semantics. It is kept in
 				// character_semantic, and form keeps only the low seven bits, so form compares
 				// cleanly with the SQLCS constants.
@@ -173,7 +173,7 @@ namespace oracle.jdbc.oracore
 					// whole array. For example, a length of 10, l = 3 and i = 5 gives min(10 - 3 +
 					// 1, 5) = 5 elements, read from indexes 2 to 6. When i is -1, every element from
 					// l to the end is used.
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)charArrays.Length - l + 1L, (long)i)) : (int)((long)charArrays.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(charArrays.Length - l + 1L, i)) : (int)(charArrays.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -188,7 +188,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is bool[])
 				{
 					bool[] booleans = (bool[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)booleans.Length - l + 1L, (long)i)) : (int)((long)booleans.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(booleans.Length - l + 1L, i)) : (int)(booleans.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -197,14 +197,14 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Boolean.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Boolean(booleans[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Boolean(booleans[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is short[])
 				{
 					short[] shorts = (short[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)shorts.Length - l + 1L, (long)i)) : (int)((long)shorts.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(shorts.Length - l + 1L, i)) : (int)(shorts.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -213,14 +213,14 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer((int)shorts[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Integer(shorts[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is int[])
 				{
 					int[] ints = (int[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)ints.Length - l + 1L, (long)i)) : (int)((long)ints.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(ints.Length - l + 1L, i)) : (int)(ints.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -229,14 +229,14 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Integer.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Integer(ints[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Integer(ints[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is long[])
 				{
 					long[] longs = (long[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)longs.Length - l + 1L, (long)i)) : (int)((long)longs.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(longs.Length - l + 1L, i)) : (int)(longs.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -245,14 +245,14 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Long.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Long(longs[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Long(longs[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is float[])
 				{
 					float[] floats = (float[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)floats.Length - l + 1L, (long)i)) : (int)((long)floats.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(floats.Length - l + 1L, i)) : (int)(floats.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -261,14 +261,14 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Float.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Float(floats[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Float(floats[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
 				else if (obj is double[])
 				{
 					double[] doubles = (double[])obj;
-					int count = (i != -1) ? ((int)java.lang.Math.min((long)doubles.Length - l + 1L, (long)i)) : (int)((long)doubles.Length - l + 1L);
+					int count = (i != -1) ? ((int)java.lang.Math.min(doubles.Length - l + 1L, i)) : (int)(doubles.Length - l + 1L);
 					result = new global::oracle.sql.Datum[count];
 					int j = 0;
 					while (j < count)
@@ -277,7 +277,7 @@ namespace oracle.jdbc.oracore
 						int slot = j;
 						global::oracle.sql.CHAR.__clinit();
 						global::java.lang.Double.__n3f1040d18b54b1c2cd1e4b5e();
-						target[slot] = new global::oracle.sql.CHAR((object)new global::java.lang.Double(doubles[(int)l + j - 1]), this.pickle_cs);
+						target[slot] = new global::oracle.sql.CHAR(new global::java.lang.Double(doubles[(int)l + j - 1]), this.pickle_cs);
 						j++;
 					}
 				}
@@ -357,7 +357,7 @@ namespace oracle.jdbc.oracore
 				case 3:
 				case 4:
 				case 5:
-					cHAR = new global::oracle.sql.CHAR(barr, (global::oracle.sql.CharacterSet)null);
+					cHAR = new global::oracle.sql.CHAR(barr, null);
 					break;
 				}
 				// i selects the result kind: 1 returns the CHAR itself, 2 returns its string, and

@@ -82,7 +82,7 @@ namespace oracle.jdbc.oracore
 			// any other mode raises error 59.
 			if (i == 1 || i == 2)
 			{
-				return new global::oracle.sql.CLOB((OracleConnection)m_conn, barr);
+				return new global::oracle.sql.CLOB(m_conn, barr);
 			}
 			if (i == 3)
 			{
@@ -117,7 +117,7 @@ namespace oracle.jdbc.oracore
 		public static implicit operator Serializable(OracleTypeCLOB value)
 		{
 			global::java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = (global::java.io.Serializable.__Interface)value;
+			result.__n419d09ce27d40ccf8a2fb2a7 = value;
 			return result;
 		}
 

@@ -207,7 +207,7 @@ namespace oracle.jdbc.oracore
 			{
 				return length - beginIndex + 1L;
 			}
-			return java.lang.Math.min(length - beginIndex + 1L, (long)count);
+			return java.lang.Math.min(length - beginIndex + 1L, count);
 		}
 
 		[Throws(new string[] { "java.sql.SQLException" })]
@@ -259,7 +259,7 @@ namespace oracle.jdbc.oracore
 		[Throws(new string[] { "java.sql.SQLException" })]
 		private void initCollElemTypeName()
 		{
-			PreparedStatement statement = ((java.sql.Connection)this.m_conn).prepareStatement("SELECT ELEM_TYPE_NAME, ELEM_TYPE_OWNER FROM ALL_COLL_TYPES WHERE TYPE_NAME=? AND OWNER=?");
+			PreparedStatement statement = this.m_conn.prepareStatement("SELECT ELEM_TYPE_NAME, ELEM_TYPE_OWNER FROM ALL_COLL_TYPES WHERE TYPE_NAME=? AND OWNER=?");
 			statement.setString(1, this.m_typeName);
 			statement.setString(2, this.m_schemaName);
 			ResultSet resultSet = statement.executeQuery();
@@ -269,7 +269,7 @@ namespace oracle.jdbc.oracore
 				{
 					this.m_attrTypeNames = new string[1];
 				}
-				this.m_attrTypeNames[0] = java.lang.String.valueOf((object)resultSet.getString(2)) + "." + java.lang.String.valueOf((object)resultSet.getString(1));
+				this.m_attrTypeNames[0] = java.lang.String.valueOf(resultSet.getString(2)) + "." + java.lang.String.valueOf(resultSet.getString(1));
 			}
 			else
 			{
@@ -335,7 +335,7 @@ namespace oracle.jdbc.oracore
 				if (collection == null)
 				{
 					ArrayDescriptor descriptor = this.createArrayDescriptor();
-					collection = new ARRAY(descriptor, (byte[])null, this.m_conn);
+					collection = new ARRAY(descriptor, null, this.m_conn);
 				}
 				collection.setImage(uc.image(), uc.absolute_offset(), 0L);
 			}
@@ -360,7 +360,7 @@ namespace oracle.jdbc.oracore
 			if (collection == null)
 			{
 				ArrayDescriptor descriptor = this.createArrayDescriptor();
-				collection = new ARRAY(descriptor, (byte[])null, this.m_conn);
+				collection = new ARRAY(descriptor, null, this.m_conn);
 			}
 			uc.skip_bytes(2);
 			long locatorLength = uc.read_long();
@@ -404,7 +404,7 @@ namespace oracle.jdbc.oracore
 			if (array == null)
 			{
 				ArrayDescriptor descriptor = this.createArrayDescriptor();
-				array = new ARRAY(descriptor, (byte[])null, this.m_conn);
+				array = new ARRAY(descriptor, null, this.m_conn);
 			}
 			int length = (int)context.read_long();
 			array.setLength(length);
@@ -446,7 +446,7 @@ namespace oracle.jdbc.oracore
 			if (array == null)
 			{
 				ArrayDescriptor descriptor = this.createArrayDescriptor();
-				array = new ARRAY(descriptor, (byte[])null, this.m_conn);
+				array = new ARRAY(descriptor, null, this.m_conn);
 			}
 			long length = context.read_long();
 			array.setLength((int)length);
@@ -506,7 +506,7 @@ namespace oracle.jdbc.oracore
 						{
 							for (long index = lastIndex; index < beginIndex; index += 1L)
 							{
-								array.setIndexOffset(index, (long)context.offset());
+								array.setIndexOffset(index, context.offset());
 								this.m_elemType.unpickle80rec(context, format, 9, null);
 							}
 						}
@@ -529,7 +529,7 @@ namespace oracle.jdbc.oracore
 						{
 							for (long index = 1L; index < beginIndex; index += 1L)
 							{
-								array.setIndexOffset(index, (long)context.offset());
+								array.setIndexOffset(index, context.offset());
 								this.m_elemType.unpickle80rec(context, format, 9, null);
 							}
 						}
@@ -548,7 +548,7 @@ namespace oracle.jdbc.oracore
 						context.skip_to(array.getLastOffset());
 					}
 					// Records the position reached so that a later slice read can resume from it.
-					array.setLastIndexOffset(beginIndex, (long)context.offset());
+					array.setLastIndexOffset(beginIndex, context.offset());
 				}
 			}
 			this.unpickle80rec_elems(context, array, (int)beginIndex, (int)accessLength, type, map, format);
@@ -609,7 +609,7 @@ namespace oracle.jdbc.oracore
 					{
 						for (index = 0; index < count; index++)
 						{
-							target.setIndexOffset((long)(startIndex + index), (long)context.offset());
+							target.setIndexOffset(startIndex + index, context.offset());
 							objects[index] = this.m_elemType.unpickle80rec(context, format, type, map);
 						}
 					}
@@ -631,7 +631,7 @@ namespace oracle.jdbc.oracore
 				{
 					for (index = 0; index < count; index++)
 					{
-						target.setIndexOffset((long)(startIndex + index), (long)context.offset());
+						target.setIndexOffset(startIndex + index, context.offset());
 						datums[index] = (Datum)this.m_elemType.unpickle80rec(context, format, type, map);
 					}
 				}
@@ -646,7 +646,7 @@ namespace oracle.jdbc.oracore
 			}
 			// The last cached index becomes startIndex + count, which is one past the last element
 			// decoded, so the next slice can continue from there.
-			target.setLastIndexOffset((long)(startIndex + count), (long)context.offset());
+			target.setLastIndexOffset(startIndex + count, context.offset());
 			return target;
 		}
 
@@ -665,7 +665,7 @@ namespace oracle.jdbc.oracore
 			if (array == null)
 			{
 				ArrayDescriptor descriptor = this.createArrayDescriptor();
-				array = new ARRAY(descriptor, (byte[])null, this.m_conn);
+				array = new ARRAY(descriptor, null, this.m_conn);
 			}
 			if (this.unpickle81_imgHeader(context, array, style, type))
 			{
@@ -725,7 +725,7 @@ namespace oracle.jdbc.oracore
 			{
 				return;
 			}
-			int accessLength = (int)this.getAccessLength((long)length, beginIndex, count);
+			int accessLength = (int)this.getAccessLength(length, beginIndex, count);
 			bool cacheOffsets = ArrayDescriptor.getCacheStyle(target) == 1;
 			if (beginIndex > 1L && accessLength > 0)
 			{
@@ -744,15 +744,15 @@ namespace oracle.jdbc.oracore
 					{
 						for (long index = lastIndex; index < beginIndex; index += 1L)
 						{
-							target.setIndexOffset(index, (long)context.offset());
-							this.m_elemType.unpickle81rec(context, 9, (Map)null);
+							target.setIndexOffset(index, context.offset());
+							this.m_elemType.unpickle81rec(context, 9, null);
 						}
 					}
 					else
 					{
 						for (long index = lastIndex; index < beginIndex; index += 1L)
 						{
-							this.m_elemType.unpickle81rec(context, 9, (Map)null);
+							this.m_elemType.unpickle81rec(context, 9, null);
 						}
 					}
 				}
@@ -767,15 +767,15 @@ namespace oracle.jdbc.oracore
 					{
 						for (int i = 1; i < beginIndex; i++)
 						{
-							target.setIndexOffset((long)i, (long)context.offset());
-							this.m_elemType.unpickle81rec(context, 9, (Map)null);
+							target.setIndexOffset(i, context.offset());
+							this.m_elemType.unpickle81rec(context, 9, null);
 						}
 					}
 					else
 					{
 						for (int i = 1; i < beginIndex; i++)
 						{
-							this.m_elemType.unpickle81rec(context, 9, (Map)null);
+							this.m_elemType.unpickle81rec(context, 9, null);
 						}
 					}
 				}
@@ -783,7 +783,7 @@ namespace oracle.jdbc.oracore
 				{
 					context.skip_to(target.getLastOffset());
 				}
-				target.setLastIndexOffset(beginIndex, (long)context.offset());
+				target.setLastIndexOffset(beginIndex, context.offset());
 			}
 			this.unpickle81_imgBody_elems(context, target, (int)beginIndex, accessLength, type, map);
 		}
@@ -841,7 +841,7 @@ namespace oracle.jdbc.oracore
 					{
 						for (index = 0; index < count; index++)
 						{
-							target.setIndexOffset((long)(startIndex + index), (long)context.offset());
+							target.setIndexOffset(startIndex + index, context.offset());
 							objects[index] = this.m_elemType.unpickle81rec(context, type, map);
 						}
 					}
@@ -863,7 +863,7 @@ namespace oracle.jdbc.oracore
 				{
 					for (index = 0; index < count; index++)
 					{
-						target.setIndexOffset((long)(startIndex + index), (long)context.offset());
+						target.setIndexOffset(startIndex + index, context.offset());
 						datums[index] = (Datum)this.m_elemType.unpickle81rec(context, type, map);
 					}
 				}
@@ -876,7 +876,7 @@ namespace oracle.jdbc.oracore
 				}
 				target.setDatumArray(datums);
 			}
-			target.setLastIndexOffset((long)(startIndex + count), (long)context.offset());
+			target.setLastIndexOffset(startIndex + count, context.offset());
 		}
 
 		// Checks the flag byte: the image must be in 8.1 format, must have a prefix segment, and
@@ -1046,7 +1046,7 @@ namespace oracle.jdbc.oracore
 			if (hasDataSeg)
 			{
 				Datum[] oracleArray = array.getOracleArray();
-				if (this.m_userCode == 3 && (long)oracleArray.Length > this.m_maxSize)
+				if (this.m_userCode == 3 && oracleArray.Length > this.m_maxSize)
 				{
 					DBError.check_error(71, null);
 				}
@@ -1120,7 +1120,7 @@ namespace oracle.jdbc.oracore
 				else
 				{
 					ArrayDescriptor descriptor = this.createArrayDescriptor();
-					result = new ARRAY(descriptor, (java.sql.Connection)this.m_conn, obj);
+					result = new ARRAY(descriptor, this.m_conn, obj);
 				}
 			}
 			else
@@ -1155,7 +1155,7 @@ namespace oracle.jdbc.oracore
 		[LineNumberTable(395)]
 		protected internal override object unpickle80rec(UnpickleContext uc, int i1, int i2, Map m)
 		{
-			return this.unpickle80rec(uc, (ARRAY)null, i2, m);
+			return this.unpickle80rec(uc, null, i2, m);
 		}
 
 		[LineNumberTable(716)]

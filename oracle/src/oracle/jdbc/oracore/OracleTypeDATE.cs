@@ -55,7 +55,7 @@ namespace oracle.jdbc.oracore
             // A null or empty image means a SQL NULL.
             if (barr is null || barr.Length is 0)
             {
-                result = (object)null;
+                result = null;
             }
             else {
                 // Format 1 gives an oracle.sql.DATE, 2 a Timestamp, 3 the raw bytes; any other
@@ -66,7 +66,7 @@ namespace oracle.jdbc.oracore
                     result = oracle.sql.DATE.toTimestamp(barr);
                 else if (i is 3)
                 {
-                    result = (object)barr;
+                    result = barr;
                 }
                 else
                 {
@@ -136,13 +136,13 @@ namespace oracle.jdbc.oracore
                         char[][] elements = (char[][])obj;
                         // l is a 1-based start index; i of -1 takes the rest of the array from l,
                         // otherwise at most i items, e.g. 10 items, l=3, i=5 gives 5.
-                        int count = (int)((i != -1) ? global::System.Math.Min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
+                        int count = (int)((i != -1) ? global::System.Math.Min(elements.Length - l + 1L, i) : (elements.Length - l + 1L));
                         datums = new oracle.sql.Datum[count];
                         for (int j = 0; j < count; j++)
                         {
                             // Each char array becomes a String and is converted like a single
                             // value.
-                            datums[j] = toDatum (java.lang.String.newhelper(elements[(int)(l + (long)j - 1L)]), oc);
+                            datums[j] = toDatum (java.lang.String.newhelper(elements[(int)(l + j - 1L)]), oc);
                         }
                     }
                     else {
@@ -179,12 +179,12 @@ namespace oracle.jdbc.oracore
                     }
                     // Format 1 locates the value through the per-field offset table instead of
                     // reading in sequence.
-                    uc.skip_to(uc.m_ldsOffsets[(int)this.lds_offset]);
+                    uc.skip_to(uc.m_ldsOffsets[this.lds_offset]);
                     break;
                 case 2:
                     // In format 2 a leading byte with bit 0 set marks a null value; its 8 data
                     // bytes are still skipped.
-                    if ((((int)uc.read_byte() & 1) == 1))
+                    if (((uc.read_byte() & 1) == 1))
                     {
                         uc.skip_bytes(8);
                         return null;
@@ -213,11 +213,11 @@ namespace oracle.jdbc.oracore
             {
                 // The first two bytes hold the year as a 16-bit value in the record's byte order,
                 // e.g. 2024 stored big-endian as 0x07 0xE8.
-                year = (int)image[offset] * 256 + (int)image[offset + 1];
+                year = image[offset] * 256 + image[offset + 1];
             }
             else
             {
-                year = (int)image[offset + 1] * 256 + (int)image[offset];
+                year = image[offset + 1] * 256 + image[offset];
             }
             if (year < 0)
             {
@@ -232,8 +232,8 @@ namespace oracle.jdbc.oracore
                 dateBytes[0] = (byte)(year / 100 + 100);
                 dateBytes[1] = (byte)(year % 100 + 100);
             }
-            dateBytes[2] = (byte)image[offset + 2];
-            dateBytes[3] = (byte)image[offset + 3];
+            dateBytes[2] = image[offset + 2];
+            dateBytes[3] = image[offset + 3];
             // Hour, minute and second are stored with 1 added, so midnight becomes 1,1,1; month
             // and day are copied unchanged.
             dateBytes[4] = (byte)(image[offset + 4] + 1);

@@ -153,7 +153,7 @@ namespace oracle.jdbc.oracore
 		public static implicit operator Serializable(OracleTypeFLOAT value)
 		{
 			global::java.io.Serializable result;
-			result.__n419d09ce27d40ccf8a2fb2a7 = (global::java.io.Serializable.__Interface)value;
+			result.__n419d09ce27d40ccf8a2fb2a7 = value;
 			return result;
 		}
 

@@ -56,7 +56,7 @@ namespace oracle.jdbc.oracore
 					// The start index l is 1-based, and i = -1 means "to the end". For example,
 					// with 10 elements, l = 3 and i = 5, count = min(10 - 3 + 1, 5) = 5, which
 					// covers source indexes 2 to 6. With i = -1 the count runs from l to the end.
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)elements.Length - l + 1L, (long)i) : ((long)elements.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(elements.Length - l + 1L, i) : (elements.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int j = 0; j < count; j++)
 					{
@@ -70,7 +70,7 @@ namespace oracle.jdbc.oracore
 			}
 			return datums;
 		}
-		[global::IKVM.Attributes.LineNumberTable((ushort)23)]
+		[global::IKVM.Attributes.LineNumberTable(23)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal OracleTypeNUMBER(int i) : base(i)
 		{
@@ -103,7 +103,7 @@ namespace oracle.jdbc.oracore
 			this.m_precision = si.readUnsignedByte();
 			// Scale is read as a signed byte, so it ranges from -128 to 127 and negative scales
 			// survive. Precision is read unsigned, from 0 to 255.
-			this.m_scale = (int)((sbyte)si.readByte());
+			this.m_scale = (sbyte)si.readByte();
 		}
 		[global::IKVM.Attributes.LineNumberTable(new byte[]
 		{
@@ -239,9 +239,9 @@ namespace oracle.jdbc.oracore
 						// Low bit 1 in the flag byte marks a null element. That element is left at
 						// the array default of 0, so a null cannot be told apart from a real zero.
 						// The length byte is read as signed.
-						if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
+						if (i3 == 3 || (image[offset++] & 1) == 0)
 						{
-							byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+							byte[] bytes = new byte[((sbyte)image[offset++])];
 							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
 							array[i] = global::oracle.sql.NUMBER.toDouble(bytes);
 						}
@@ -262,9 +262,9 @@ namespace oracle.jdbc.oracore
 						for (int k = 0; k < i1; k++)
 						{
 							int offset = absoluteOffset + k * elementSize;
-							if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
+							if (i3 == 3 || (image[offset++] & 1) == 0)
 							{
-								byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+								byte[] bytes = new byte[((sbyte)image[offset++])];
 								global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
 								shorts[k] = global::oracle.sql.NUMBER.toShort(bytes);
 							}
@@ -276,9 +276,9 @@ namespace oracle.jdbc.oracore
 					for (int j = 0; j < i1; j++)
 					{
 						int offset = absoluteOffset + j * elementSize;
-						if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
+						if (i3 == 3 || (image[offset++] & 1) == 0)
 						{
-							byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+							byte[] bytes = new byte[((sbyte)image[offset++])];
 							global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
 							floats[j] = global::oracle.sql.NUMBER.toFloat(bytes);
 						}
@@ -290,9 +290,9 @@ namespace oracle.jdbc.oracore
 				for (int n = 0; n < i1; n++)
 				{
 					int offset = absoluteOffset + n * elementSize;
-					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
+					if (i3 == 3 || (image[offset++] & 1) == 0)
 					{
-						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+						byte[] bytes = new byte[((sbyte)image[offset++])];
 						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
 						longs[n] = global::oracle.sql.NUMBER.toLong(bytes);
 					}
@@ -306,9 +306,9 @@ namespace oracle.jdbc.oracore
 				for (int m = 0; m < i1; m++)
 				{
 					int offset = absoluteOffset + m * elementSize;
-					if (i3 == 3 || ((byte)image[offset++] & 1) == 0)
+					if (i3 == 3 || (image[offset++] & 1) == 0)
 					{
-						byte[] bytes = new byte[(int)((sbyte)image[offset++])];
+						byte[] bytes = new byte[((sbyte)image[offset++])];
 						global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(image, offset, bytes, 0, bytes.Length);
 						ints[m] = global::oracle.sql.NUMBER.toInt(bytes);
 					}
@@ -586,7 +586,7 @@ namespace oracle.jdbc.oracore
 				if (obj is short[])
 				{
 					short[] shorts = (short[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)shorts.Length - l + 1L, (long)i) : ((long)shorts.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(shorts.Length - l + 1L, i) : (shorts.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int j = 0; j < count; j++)
 					{
@@ -596,7 +596,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is int[])
 				{
 					int[] ints = (int[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)ints.Length - l + 1L, (long)i) : ((long)ints.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(ints.Length - l + 1L, i) : (ints.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int k = 0; k < count; k++)
 					{
@@ -606,7 +606,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is long[])
 				{
 					long[] longs = (long[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)longs.Length - l + 1L, (long)i) : ((long)longs.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(longs.Length - l + 1L, i) : (longs.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int m = 0; m < count; m++)
 					{
@@ -616,7 +616,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is float[])
 				{
 					float[] floats = (float[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)floats.Length - l + 1L, (long)i) : ((long)floats.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(floats.Length - l + 1L, i) : (floats.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int n = 0; n < count; n++)
 					{
@@ -626,7 +626,7 @@ namespace oracle.jdbc.oracore
 				else if (obj is double[])
 				{
 					double[] doubles = (double[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)doubles.Length - l + 1L, (long)i) : ((long)doubles.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(doubles.Length - l + 1L, i) : (doubles.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
@@ -636,21 +636,21 @@ namespace oracle.jdbc.oracore
 				else if (obj is bool[])
 				{
 					bool[] booleans = (bool[])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)booleans.Length - l + 1L, (long)i) : ((long)booleans.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(booleans.Length - l + 1L, i) : (booleans.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
-						datums[index] = new global::oracle.sql.NUMBER((object)new global::java.lang.Boolean(booleans[(int)l + index - 1]));
+						datums[index] = new global::oracle.sql.NUMBER(new global::java.lang.Boolean(booleans[(int)l + index - 1]));
 					}
 				}
 				else if (obj is char[][])
 				{
 					char[][] charArrays = (char[][])obj;
-					int count = (int)((i != -1) ? global::java.lang.Math.min((long)charArrays.Length - l + 1L, (long)i) : ((long)charArrays.Length - l + 1L));
+					int count = (int)((i != -1) ? global::java.lang.Math.min(charArrays.Length - l + 1L, i) : (charArrays.Length - l + 1L));
 					datums = new global::oracle.sql.Datum[count];
 					for (int index = 0; index < count; index++)
 					{
-						datums[index] = new global::oracle.sql.NUMBER((object)new string(charArrays[(int)l + index - 1]));
+						datums[index] = new global::oracle.sql.NUMBER(new string(charArrays[(int)l + index - 1]));
 					}
 				}
 				else
@@ -711,7 +711,7 @@ namespace oracle.jdbc.oracore
 				{
 					return null;
 				}
-				uc.skip_to((long)uc.m_ldsOffsets[i1]);
+				uc.skip_to(uc.m_ldsOffsets[i1]);
 			}
 			// Type code 9 still consumes the 22-byte value so the stream stays aligned, but it
 			// returns null.
@@ -811,7 +811,7 @@ namespace oracle.jdbc.oracore
 			}
 			return barr;
 		}
-		[global::IKVM.Attributes.LineNumberTable((ushort)22)]
+		[global::IKVM.Attributes.LineNumberTable(22)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected internal OracleTypeNUMBER()
 		{
@@ -905,7 +905,7 @@ namespace oracle.jdbc.oracore
 		{
 			return global::oracle.jdbc.oracore.OracleTypeNUMBER.toNUMBERArray(obj, oc, l, i);
 		}
-		[global::IKVM.Attributes.LineNumberTable((ushort)461)]
+		[global::IKVM.Attributes.LineNumberTable(461)]
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[]
 		{

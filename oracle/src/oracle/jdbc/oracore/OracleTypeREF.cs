@@ -24,7 +24,7 @@ namespace oracle.jdbc.oracore
 	public class OracleTypeREF : OracleNamedType
 	{
 		// SerializationUID 
-		internal const long serialVersionUID = (long) 3186448715463064573L;
+		internal const long serialVersionUID = 3186448715463064573L;
 
 		[HideFromJava]
 		internal virtual StructDescriptor createStructDescriptor()
@@ -41,8 +41,8 @@ namespace oracle.jdbc.oracore
 				}
 				else
 				{
-					OracleTypeADT otadt = new OracleTypeADT(getParent(), getOrder(), (Connection) m_conn);
-					m_descriptor = new StructDescriptor(otadt, (Connection) m_conn);
+					OracleTypeADT otadt = new OracleTypeADT(getParent(), getOrder(), m_conn);
+					m_descriptor = new StructDescriptor(otadt, m_conn);
 				}
 			}
 
@@ -62,7 +62,7 @@ namespace oracle.jdbc.oracore
 			if (i == OracleType.STYLE_DATUM || i == OracleType.STYLE_JAVA)
 			{
 				StructDescriptor sdRef = createStructDescriptor();
-				return new REF(sdRef, (Connection) m_conn, barr);
+				return new REF(sdRef, m_conn, barr);
 			}
 			else if (i == OracleType.STYLE_RAWBYTE)
 			{

@@ -41,20 +41,20 @@ namespace oracle.jdbc.oracore
 
         protected internal OracleTypeUPT()
         {
-            m_uptCode = (byte) 0;
+            m_uptCode = 0;
             m_realType = null;
         }
 
         public OracleTypeUPT(OracleTypeADT otadt, int i, oracle.jdbc.@internal.OracleConnection oc) : base(otadt, i, oc)
 
         {
-            m_uptCode = (byte) 0;
+            m_uptCode = 0;
             m_realType = null;
         }
 
         public OracleTypeUPT(string str, oracle.jdbc.@internal.OracleConnection oc) : base(str, oc)
         {
-            m_uptCode = (byte) 0;
+            m_uptCode = 0;
             m_realType = null;
         }
 
@@ -68,11 +68,11 @@ namespace oracle.jdbc.oracore
 
 
             long l = si.readLong();
-            m_uptCode = (byte) si.readByte();
+            m_uptCode = si.readByte();
 
             // The real type is filled in later by the patch, so m_realType stays null until
             // patches run.
-            si.addNormalPatch(l, (byte) m_uptCode, this);
+            si.addNormalPatch(l, m_uptCode, this);
         }
 
         public virtual OracleType getRealType()
@@ -217,7 +217,7 @@ namespace oracle.jdbc.oracore
                         case 2:
                             oracle.sql.STRUCT @struct = ((OracleTypeADT) m_realType).unpickle81(pc, null, 1, i, m);
                             // A null STRUCT is returned as is, without conversion.
-                            return @struct != null ? @struct.toJdbc(m) : (object) @struct;
+                            return @struct != null ? @struct.toJdbc(m) : @struct;
 
                         case 1:
                             return ((OracleTypeADT) m_realType).unpickle81(pc, null, 3, i, m);
@@ -231,7 +231,7 @@ namespace oracle.jdbc.oracore
 
                 case - 5:
                     // Any mode other than 9 is passed to the collection as 3.
-                    return ((OracleTypeCOLLECTION) m_realType).unpickle81(pc, (oracle.sql.ARRAY) null, i != 9 ? 3 : i, i, m);
+                    return ((OracleTypeCOLLECTION) m_realType).unpickle81(pc, null, i != 9 ? 3 : i, i, m);
 
 
                 case 58:
@@ -324,7 +324,7 @@ namespace oracle.jdbc.oracore
                                     return ((OracleTypeADT) m_realType).unpickle80(uc, null, 3, i2, m);
                                 case 2:
                                     @struct = ((OracleTypeADT) m_realType).unpickle80(uc, null, 1, i2, m);
-                                    return @struct != null ? @struct.toJdbc(m) : (object) @struct;
+                                    return @struct != null ? @struct.toJdbc(m) : @struct;
 
                                 case 9:
                                     return ((OracleTypeADT) m_realType).unpickle80(uc, null, 9, 1, m);
@@ -342,7 +342,7 @@ namespace oracle.jdbc.oracore
                                 uc.skip_bytes(2);
                                 return null;
                             }
-                            return ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, (oracle.sql.ARRAY) null, i2 != 9 ? 3 : i2,
+                            return ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, null, i2 != 9 ? 3 : i2,
                                 i2, m);
 
                         default:
@@ -363,7 +363,7 @@ namespace oracle.jdbc.oracore
                                     return ((OracleTypeADT) m_realType).unpickle80(uc, null, 3, i2, m);
                                 case 2:
                                     @struct = ((OracleTypeADT) m_realType).unpickle80(uc, null, 1, i2, m);
-                                    return @struct != null ? @struct.toJdbc(m) : (object) @struct;
+                                    return @struct != null ? @struct.toJdbc(m) : @struct;
 
                                 case 9:
                                     return ((OracleTypeADT) m_realType).unpickle80(uc, null, 9, 1, m);
@@ -375,7 +375,7 @@ namespace oracle.jdbc.oracore
                             break;
 
                         case - 5:
-                            return ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, (oracle.sql.ARRAY) null, i2 != 9 ? 3 : i2,
+                            return ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, null, i2 != 9 ? 3 : i2,
                                 i2, m);
 
                         default:
@@ -410,7 +410,7 @@ namespace oracle.jdbc.oracore
                                 // Follows the pointer to the collection data; reset then returns
                                 // to just past the pointer so the next attribute reads in place.
                                 uc.markAndSkip();
-                                oracle.sql.ARRAY array = ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, (oracle.sql.ARRAY) null, 3
+                                oracle.sql.ARRAY array = ((OracleTypeCOLLECTION) m_realType).unpickle80(uc, null, 3
                                     , i2, m);
                                 uc.reset();
                                 return array;
@@ -443,15 +443,15 @@ namespace oracle.jdbc.oracore
         private void  readObject(java.io.ObjectInputStream objectinputstream)
         {
 
-            m_uptCode = (byte) objectinputstream.readByte();
+            m_uptCode = objectinputstream.readByte();
             m_realType = (OracleNamedType) objectinputstream.readObject();
         }
 
         internal const long serialVersionUID = - 1994358478872378695L;
-        internal const byte KOPU_UPT_ADT = (byte) 250;
-        internal const byte KOPU_UPT_COLL = (byte) 251;
-        internal const byte KOPU_UPT_REFCUR = (byte) 102;
-        internal const byte KOTTCOPQ = (byte) 58;
+        internal const byte KOPU_UPT_ADT = 250;
+        internal const byte KOPU_UPT_COLL = 251;
+        internal const byte KOPU_UPT_REFCUR = 102;
+        internal const byte KOTTCOPQ = 58;
         internal byte m_uptCode;
         internal OracleNamedType m_realType;
     }

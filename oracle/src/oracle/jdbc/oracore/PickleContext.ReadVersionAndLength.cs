@@ -13,7 +13,7 @@ namespace oracle.jdbc.oracore
 		/// <summary>Reads the image's version byte; true when it is the version this code writes.</summary>
 		public bool readAndCheckVersion_pctx()
 		{
-			return (int)this.readByte_pctx() == (int)PickleContext.KOPI20_VERSION;
+			return this.readByte_pctx() == PickleContext.KOPI20_VERSION;
 		}
 
 		/// <summary>
@@ -23,14 +23,14 @@ namespace oracle.jdbc.oracore
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public int readRestOfLength_pctx(byte b)
 		{
-			int length = (int)b;
-			if (length > (int)PickleContext.KOPI20_LN_MAXV)
+			int length = b;
+			if (length > PickleContext.KOPI20_LN_MAXV)
 			{
-				if (length != (int)PickleContext.KOPI20_LN_5BLN)
+				if (length != PickleContext.KOPI20_LN_5BLN)
 				{
 					DBError.throwSqlException(1, "Invalid first length byte");
 				}
-				length = (((int)this.m_image[this.m_offset] * 256 + (int)this.m_image[this.m_offset + 1]) * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3];
+				length = ((this.m_image[this.m_offset] * 256 + this.m_image[this.m_offset + 1]) * 256 + this.m_image[this.m_offset + 2]) * 256 + this.m_image[this.m_offset + 3];
 				this.m_offset += 4;
 			}
 			return length;

@@ -101,18 +101,18 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readDataValue_pctx()
 		{
-			int length = (int)this.m_image[this.m_offset];
+			int length = this.m_image[this.m_offset];
 			byte[] result;
-			if (length == (int)PickleContext.KOPI20_LN_ELNL)
+			if (length == PickleContext.KOPI20_LN_ELNL)
 			{
 				this.m_offset++;
 				result = null;
 			}
 			else
 			{
-				if (length > (int)PickleContext.KOPI20_LN_MAXV)
+				if (length > PickleContext.KOPI20_LN_MAXV)
 				{
-					length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+					length = (((this.m_image[this.m_offset + 1] * 256 + this.m_image[this.m_offset + 2]) * 256 + this.m_image[this.m_offset + 3]) * 256 + this.m_image[this.m_offset + 4]);
 					this.m_offset += 5;
 				}
 				else
@@ -144,7 +144,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public byte[] readDataValue_pctx(byte b)
 		{
-			int firstByte = (int)((sbyte)b);
+			int firstByte = (sbyte)b;
 			byte[] value = new byte[this.readRestOfLength_pctx((byte)firstByte)];
 			ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset, value, 0, value.Length);
 			this.m_offset += value.Length;
@@ -166,7 +166,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipDataValue_pctx()
 		{
-			if ((int)this.m_image[this.m_offset] == (int)PickleContext.KOPI20_LN_ELNL)
+			if (this.m_image[this.m_offset] == PickleContext.KOPI20_LN_ELNL)
 			{
 				this.m_offset++;
 			}
@@ -192,8 +192,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipLength_pctx()
 		{
-			int firstByte = (int)this.m_image[this.m_offset];
-			if (firstByte > (int)PickleContext.KOPI20_LN_MAXV)
+			int firstByte = this.m_image[this.m_offset];
+			if (firstByte > PickleContext.KOPI20_LN_MAXV)
 			{
 				this.m_offset += 5;
 			}
@@ -256,14 +256,14 @@ namespace oracle.jdbc.oracore
 		})]
 		public int readLength_pctx()
 		{
-			int length = (int)this.m_image[this.m_offset];
-			if (length > (int)PickleContext.KOPI20_LN_MAXV)
+			int length = this.m_image[this.m_offset];
+			if (length > PickleContext.KOPI20_LN_MAXV)
 			{
-				if (length == (int)PickleContext.KOPI20_LN_ELNL)
+				if (length == PickleContext.KOPI20_LN_ELNL)
 				{
 					DBError.throwSqlException(1, "Invalid null flag read");
 				}
-				length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+				length = (((this.m_image[this.m_offset + 1] * 256 + this.m_image[this.m_offset + 2]) * 256 + this.m_image[this.m_offset + 3]) * 256 + this.m_image[this.m_offset + 4]);
 				this.m_offset += 5;
 			}
 			else
@@ -307,11 +307,11 @@ namespace oracle.jdbc.oracore
 		public int readLength_pctx(bool b)
 		{
 			int excludeLengthBytes = b ? 1 : 0;
-			int length = (int)this.m_image[this.m_offset];
+			int length = this.m_image[this.m_offset];
 			int result;
-			if (length > (int)PickleContext.KOPI20_LN_MAXV)
+			if (length > PickleContext.KOPI20_LN_MAXV)
 			{
-				length = ((((int)this.m_image[this.m_offset + 1] * 256 + (int)this.m_image[this.m_offset + 2]) * 256 + (int)this.m_image[this.m_offset + 3]) * 256 + (int)this.m_image[this.m_offset + 4]);
+				length = (((this.m_image[this.m_offset + 1] * 256 + this.m_image[this.m_offset + 2]) * 256 + this.m_image[this.m_offset + 3]) * 256 + this.m_image[this.m_offset + 4]);
 				if (excludeLengthBytes != 0)
 				{
 					length += -5;
@@ -320,7 +320,7 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				length += -(int)((sbyte)((excludeLengthBytes != 0) ? 1 : 0));
+				length += -(sbyte)((excludeLengthBytes != 0) ? 1 : 0);
 				this.m_offset++;
 			}
 			result = length;
@@ -370,8 +370,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool hasPrefix_pctx(byte b)
 		{
-			int flags = (int)((sbyte)b);
-			return (flags & 255 & (int)PickleContext.KOPI20_IF_NOPS) == 0;
+			int flags = (sbyte)b;
+			return (flags & 255 & PickleContext.KOPI20_IF_NOPS) == 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -399,8 +399,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool is81format_pctx(byte b)
 		{
-			int flags = (int)((sbyte)b);
-			return (flags & 255 & (int)PickleContext.KOPI20_IF_IS81) != 0;
+			int flags = (sbyte)b;
+			return (flags & 255 & PickleContext.KOPI20_IF_IS81) != 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -409,8 +409,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isAtomicNull_pctx(byte b)
 		{
-			int lengthByte = (int)((sbyte)b);
-			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_ATMN;
+			int lengthByte = (sbyte)b;
+			return (lengthByte & 255) == PickleContext.KOPI20_LN_ATMN;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -419,8 +419,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isCollectionImage_pctx(byte b)
 		{
-			int flags = (int)((sbyte)b);
-			return (flags & 255 & (int)PickleContext.KOPI20_IF_COLL) != 0;
+			int flags = (sbyte)b;
+			return (flags & 255 & PickleContext.KOPI20_IF_COLL) != 0;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -429,8 +429,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isElementNull_pctx(byte b)
 		{
-			int lengthByte = (int)((sbyte)b);
-			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_ELNL;
+			int lengthByte = (sbyte)b;
+			return (lengthByte & 255) == PickleContext.KOPI20_LN_ELNL;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -439,8 +439,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isImmEmbNull_pctx(byte b)
 		{
-			int lengthByte = (int)((sbyte)b);
-			return (lengthByte & 255) == (int)PickleContext.KOPI20_LN_IEMN;
+			int lengthByte = (sbyte)b;
+			return (lengthByte & 255) == PickleContext.KOPI20_LN_IEMN;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -546,7 +546,7 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				byte[] value = new byte[(int)this.m_image[this.m_offset]];
+				byte[] value = new byte[this.m_image[this.m_offset]];
 				ByteCodeHelper.arraycopy_primitive_1(this.m_image, this.m_offset + 1, value, 0, value.Length);
 				this.m_offset += value.Length + 1;
 				result = value;
@@ -603,9 +603,9 @@ namespace oracle.jdbc.oracore
 		public int writeLength_pctx(int i)
 		{
 			int result;
-			if (i <= (int)PickleContext.KOPI20_LN_MAXV)
+			if (i <= PickleContext.KOPI20_LN_MAXV)
 			{
-				this.stream_pctx.write((int)((sbyte)i));
+				this.stream_pctx.write((sbyte)i);
 				result = 1;
 			}
 			else
@@ -620,7 +620,7 @@ namespace oracle.jdbc.oracore
 				this.lenbuf_pctx[4] = (byte)((sbyte)i);
 				try
 				{
-					((OutputStream)this.stream_pctx).write(this.lenbuf_pctx);
+					this.stream_pctx.write(this.lenbuf_pctx);
 				}
 				catch (IOException ex)
 				{
@@ -651,10 +651,10 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipRestOfLength_pctx(byte b)
 		{
-			int firstByte = (int)((sbyte)b);
-			if ((firstByte & 255) > (int)PickleContext.KOPI20_LN_MAXV)
+			int firstByte = (sbyte)b;
+			if ((firstByte & 255) > PickleContext.KOPI20_LN_MAXV)
 			{
-				if ((firstByte & 255) == (int)PickleContext.KOPI20_LN_5BLN)
+				if ((firstByte & 255) == PickleContext.KOPI20_LN_5BLN)
 				{
 					this.m_offset += 4;
 				}
@@ -671,13 +671,13 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skip_to(long l)
 		{
-			if (l > (long)this.m_offset)
+			if (l > this.m_offset)
 			{
 				this.m_offset = (int)l;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable((ushort)511), ThrowsAttribute(new string[]
+		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(511), ThrowsAttribute(new string[]
 		{
 			"java.sql.SQLException"
 		})]
@@ -721,14 +721,14 @@ namespace oracle.jdbc.oracore
 			return written;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable((ushort)384), ThrowsAttribute(new string[]
+		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(384), ThrowsAttribute(new string[]
 		{
 			"java.sql.SQLException"
 		})]
 		public int writeImageHeader_pctx(bool b)
 		{
 			int hasPrefix = b ? 1 : 0;
-			return this.writeImageHeader_pctx((int)(PickleContext.KOPI20_LN_MAXV + 1), hasPrefix != 0);
+			return this.writeImageHeader_pctx(PickleContext.KOPI20_LN_MAXV + 1, hasPrefix != 0);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
@@ -748,7 +748,7 @@ namespace oracle.jdbc.oracore
 		{
 			try
 			{
-				((OutputStream)this.stream_pctx).write(barr);
+				this.stream_pctx.write(barr);
 			}
 			catch (IOException ex)
 			{
@@ -786,7 +786,7 @@ namespace oracle.jdbc.oracore
 
 		public int lenbytes_pctx(int i)
 		{
-			return (i > (int)PickleContext.KOPI20_LN_MAXV) ? 5 : 1;
+			return (i > PickleContext.KOPI20_LN_MAXV) ? 5 : 1;
 		}
 
 		[ThrowsAttribute(new string[]
@@ -795,8 +795,8 @@ namespace oracle.jdbc.oracore
 		})]
 		public static bool isDegenerateImage_pctx(byte b)
 		{
-			int flags = (int)((sbyte)b);
-			return (flags & 255 & (int)PickleContext.KOPI20_IF_DEGN) != 0;
+			int flags = (sbyte)b;
+			return (flags & 255 & PickleContext.KOPI20_IF_DEGN) != 0;
 		}
 
 		[LineNumberTable(new byte[]
@@ -809,7 +809,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeAtomicNull_pctx()
 		{
-			this.stream_pctx.write((int)PickleContext.KOPI20_LN_ATMN);
+			this.stream_pctx.write(PickleContext.KOPI20_LN_ATMN);
 			return 1;
 		}
 
@@ -823,7 +823,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeEltNull_pctx()
 		{
-			this.stream_pctx.write((int)PickleContext.KOPI20_LN_ELNL);
+			this.stream_pctx.write(PickleContext.KOPI20_LN_ELNL);
 			return 1;
 		}
 
@@ -841,7 +841,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeIEmbNull_pctx(byte b)
 		{
-			int num = (int)((sbyte)b);
+			int num = (sbyte)b;
 			this.lenbuf_pctx[0] = (byte)((sbyte)PickleContext.KOPI20_LN_IEMN);
 			this.lenbuf_pctx[1] = (byte)((sbyte)num);
 			this.stream_pctx.write(this.lenbuf_pctx, 0, 2);
@@ -860,27 +860,27 @@ namespace oracle.jdbc.oracore
 		})]
 		public int write_data_pctx(byte b)
 		{
-			int data = (int)((sbyte)b);
+			int data = (sbyte)b;
 			this.stream_pctx.write(data);
 			return 1;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable((ushort)434), ThrowsAttribute(new string[]
+		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(434), ThrowsAttribute(new string[]
 		{
 			"java.sql.SQLException"
 		})]
 		public int writeCollImageHeader_pctx(int i)
 		{
-			return this.writeCollImageHeader_pctx((int)(PickleContext.KOPI20_LN_MAXV + 1), i);
+			return this.writeCollImageHeader_pctx(PickleContext.KOPI20_LN_MAXV + 1, i);
 		}
 
-		[LineNumberTable((ushort)473), MethodImpl(MethodImplOptions.NoInlining), ThrowsAttribute(new string[]
+		[LineNumberTable(473), MethodImpl(MethodImplOptions.NoInlining), ThrowsAttribute(new string[]
 		{
 			"java.sql.SQLException"
 		})]
 		public int writeCollImageHeader_pctx(byte[] barr)
 		{
-			return this.writeCollImageHeader_pctx((int)(PickleContext.KOPI20_LN_MAXV + 1), barr);
+			return this.writeCollImageHeader_pctx(PickleContext.KOPI20_LN_MAXV + 1, barr);
 		}
 
 		[LineNumberTable(new byte[]
@@ -1045,9 +1045,9 @@ namespace oracle.jdbc.oracore
 			}
 			else
 			{
-				if (i <= (int)(PickleContext.KOPI20_LN_MAXV - 1))
+				if (i <= PickleContext.KOPI20_LN_MAXV - 1)
 				{
-					this.stream_pctx.write((int)((sbyte)i) + 1);
+					this.stream_pctx.write((sbyte)i + 1);
 					result = 1;
 				}
 				else
@@ -1063,7 +1063,7 @@ namespace oracle.jdbc.oracore
 					this.lenbuf_pctx[4] = (byte)((sbyte)i);
 					try
 					{
-						((OutputStream)this.stream_pctx).write(this.lenbuf_pctx);
+						this.stream_pctx.write(this.lenbuf_pctx);
 					}
 					catch (IOException ex)
 					{
@@ -1088,7 +1088,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public void skipDataValue_pctx(byte b)
 		{
-			int firstByte = (int)((sbyte)b);
+			int firstByte = (sbyte)b;
 			this.skip_bytes(this.readRestOfLength_pctx((byte)firstByte));
 		}
 	}

@@ -29,7 +29,7 @@ namespace oracle.jdbc.oracore
 		})]
 		internal virtual long absolute_offset()
 		{
-			return (long)m_index;
+			return m_index;
 		}
 
 		[Throws(new string[] {
@@ -82,9 +82,9 @@ namespace oracle.jdbc.oracore
 		internal virtual long moveToPatchPos(TDSPatch _patch)
 		{
 			long position = _patch.getPosition();
-			if ((long)(m_index - m_beginIndex) < position) {
+			if (m_index - m_beginIndex < position) {
 				skip_to(position);
-			} else if ((long)(m_index - m_beginIndex) > position) {
+			} else if (m_index - m_beginIndex > position) {
 				oracle.jdbc.dbaccess.DBError.throwSqlException(47, "parseTDS");
 			}
 			return position;
@@ -95,7 +95,7 @@ namespace oracle.jdbc.oracore
 		})]
 		internal virtual long offset()
 		{
-			return (long)(m_index - m_beginIndex);
+			return m_index - m_beginIndex;
 		}
 
 		[Throws(new string[] {
@@ -194,7 +194,7 @@ namespace oracle.jdbc.oracore
 
 		internal virtual int readUnsignedByte()
 		{
-			return (int)readByte() & 255;
+			return readByte() & 255;
 		}
 
 		internal virtual int readShort()
@@ -204,7 +204,7 @@ namespace oracle.jdbc.oracore
 
 		internal virtual long readLong()
 		{
-			return (long)readShort() * 65536L + (long)readShort();
+			return readShort() * 65536L + readShort();
 		}
 
 		/// <summary>The next byte must be b, else the descriptor is malformed (error 47).</summary>

@@ -98,7 +98,7 @@ namespace oracle.jdbc.oracore
 
         public int offset()
         {
-            return (int) (m_offset - m_beginOffset);
+            return m_offset - m_beginOffset;
         }
 
         public bool is_null(int i)

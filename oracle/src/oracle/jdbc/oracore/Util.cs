@@ -64,7 +64,7 @@ namespace oracle.jdbc.oracore {
 		[LineNumberTable(new byte[] { 160, 102, 105, 104 })]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static byte FDO_get_entry(byte[] array, int i) {
-			int num = getUnsignedByte((byte)array[5]);
+			int num = getUnsignedByte(array[5]);
 			num = (sbyte)array[6 + num + i];
 			return (byte)num;
 		}
