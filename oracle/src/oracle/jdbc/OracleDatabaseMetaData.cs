@@ -192,7 +192,7 @@ namespace oracle.jdbc
         {
             connection.trace("getUserName");
             // The name comes from the physical connection held in connection, not from a query.
-            return ((OracleConnection)connection).getUserName();
+            return connection.getUserName();
         }
 
         // Doubles single quotes so the value can sit inside a '...' SQL literal. Example: O'Brien
@@ -278,7 +278,7 @@ namespace oracle.jdbc
             {
                 foreignSchemaIndex = 0;
             }
-            PreparedStatement statement = ((Connection)connection).prepareStatement(new StringBuffer().append("SELECT NULL AS pktable_cat,\n       p.owner as pktable_schem,\n       p.table_name ").append("as pktable_name,\n       pc.column_name as pkcolumn_name,\n       NULL as fktable_cat,\n       f.owner as fktable_schem,\n       f.").append("table_name as fktable_name,\n       fc.column_name as fkcolumn_name,\n       fc.position as key_seq,\n       NULL as update_rule,\n       decode (f.").append("delete_rule, 'CASCADE', 0, 'SET NULL', 2, 1) as delete_rule,\n       f.constraint_name as fk_name,\n       p.constraint_name as pk_name,\n       decode(f.").append("deferrable,       'DEFERRABLE',5      ,'NOT DEFERRABLE',7      , 'DEFERRED', 6      ) deferrability \n      FROM all_cons_columns pc, all_constraints ").append("p,\n      all_cons_columns fc, all_constraints f\nWHERE 1 = 1\n").append((primaryTableIndex == 0) ? "" : "  AND p.table_name = ?\n").append((foreignTableIndex == 0) ? "" : "  AND f.table_name = ?\n").append((primarySchemaIndex == 0) ? "" : "  AND p.owner = ?\n").append((foreignSchemaIndex == 0) ? "" : "  AND f.owner = ?\n").append("  AND f.constraint_type = 'R'\n").append("  AND p.owner = f.r_owner\n")
+            PreparedStatement statement = connection.prepareStatement(new StringBuffer().append("SELECT NULL AS pktable_cat,\n       p.owner as pktable_schem,\n       p.table_name ").append("as pktable_name,\n       pc.column_name as pkcolumn_name,\n       NULL as fktable_cat,\n       f.owner as fktable_schem,\n       f.").append("table_name as fktable_name,\n       fc.column_name as fkcolumn_name,\n       fc.position as key_seq,\n       NULL as update_rule,\n       decode (f.").append("delete_rule, 'CASCADE', 0, 'SET NULL', 2, 1) as delete_rule,\n       f.constraint_name as fk_name,\n       p.constraint_name as pk_name,\n       decode(f.").append("deferrable,       'DEFERRABLE',5      ,'NOT DEFERRABLE',7      , 'DEFERRED', 6      ) deferrability \n      FROM all_cons_columns pc, all_constraints ").append("p,\n      all_cons_columns fc, all_constraints f\nWHERE 1 = 1\n").append((primaryTableIndex == 0) ? "" : "  AND p.table_name = ?\n").append((foreignTableIndex == 0) ? "" : "  AND f.table_name = ?\n").append((primarySchemaIndex == 0) ? "" : "  AND p.owner = ?\n").append((foreignSchemaIndex == 0) ? "" : "  AND f.owner = ?\n").append("  AND f.constraint_type = 'R'\n").append("  AND p.owner = f.r_owner\n")
         .append("  AND p.constraint_name = f.r_constraint_name\n").append("  AND p.constraint_type = 'P'\n").append("  AND pc.owner = p.owner\n").append("  AND pc.constraint_name = p.constraint_name\n").append("  AND pc.table_name = p.table_name\n").append("  AND fc.owner = f.owner\n").append("  AND fc.constraint_name = f.constraint_name\n").append("  AND fc.table_name = f.table_name\n").append("  AND fc.position = pc.position\n")
         .append(orderBy).toString());
             if (primaryTableIndex != 0)
@@ -460,7 +460,7 @@ namespace oracle.jdbc
             connection.trace("getBestRowIdentifier");
             // The ROWID row is reported with scope 1 and pseudo_column 2 (bestRowPseudo). Index
             // columns are reported with scope 2 and pseudo_column 1.
-            PreparedStatement statement = ((Connection)connection).prepareStatement("SELECT 1 AS scope, 'ROWID' AS column_name, -8 AS data_type,\n       'ROWID' AS type_name, 0 AS column_size, 0 AS buffer_length,\n       0 AS decimal_digits, 2 AS pseudo_column\nFROM DUAL\nWHERE ? = 1\nUNION\nSELECT 2 AS scope,\n       t.column_name,\n       DECODE (t.data_type, 'CHAR', 1, 'VARCHAR2', 12, 'NUMBER', 3,\n               'LONG', -1, 'DATE', 93, 'RAW', -3, 'LONG RAW', -4, 1111)\n              AS data_type,\n       t.data_type AS type_name,\n       DECODE (t.data_precision, null, t.data_length, t.data_precision)\n              AS column_size,\n       0 AS buffer_length,\n       t.data_scale AS decimal_digits,\n       1 AS pseudo_column\nFROM all_tab_columns t, all_ind_columns i\nWHERE ? = 1\n  AND t.table_name = ?\n  AND t.owner like ? escape '/'\n  AND t.nullable != ?\n  AND t.owner = i.table_owner\n  AND t.table_name = i.table_name\n  AND t.column_name = i.column_name\n");
+            PreparedStatement statement = connection.prepareStatement("SELECT 1 AS scope, 'ROWID' AS column_name, -8 AS data_type,\n       'ROWID' AS type_name, 0 AS column_size, 0 AS buffer_length,\n       0 AS decimal_digits, 2 AS pseudo_column\nFROM DUAL\nWHERE ? = 1\nUNION\nSELECT 2 AS scope,\n       t.column_name,\n       DECODE (t.data_type, 'CHAR', 1, 'VARCHAR2', 12, 'NUMBER', 3,\n               'LONG', -1, 'DATE', 93, 'RAW', -3, 'LONG RAW', -4, 1111)\n              AS data_type,\n       t.data_type AS type_name,\n       DECODE (t.data_precision, null, t.data_length, t.data_precision)\n              AS column_size,\n       0 AS buffer_length,\n       t.data_scale AS decimal_digits,\n       1 AS pseudo_column\nFROM all_tab_columns t, all_ind_columns i\nWHERE ? = 1\n  AND t.table_name = ?\n  AND t.owner like ? escape '/'\n  AND t.nullable != ?\n  AND t.owner = i.table_owner\n  AND t.table_name = i.table_name\n  AND t.column_name = i.column_name\n");
             // The two "? = 1" placeholders switch the ROWID branch and the index-column branch on
             // or off. Scope 0 binds (0,0) and returns no rows. Scope 1 binds (1,1) and returns
             // both. Scope 2 binds (0,1) and returns index columns only. Any other scope leaves
@@ -518,7 +518,7 @@ namespace oracle.jdbc
         public virtual ResultSet getCatalogs()
         {
             connection.trace("getCatalogs");
-            Statement statement = ((Connection)connection).createStatement();
+            Statement statement = connection.createStatement();
             // "1 = 2" makes the result always empty but still gives it a table_cat column, so
             // callers can read its metadata.
             string sql = "select 'nothing' as table_cat from dual where 1 = 2";
@@ -536,7 +536,7 @@ namespace oracle.jdbc
         {
             // Each null pattern becomes "%". "/" is the LIKE escape character in all three
             // filters.
-            PreparedStatement statement = ((Connection)connection).prepareStatement("SELECT NULL AS table_cat,\n       table_schema AS table_schem,\n       table_name,\n       column_name,\n       grantor,\n       grantee,\n       privilege,\n       grantable AS is_grantable\nFROM all_col_privs\nWHERE table_schema LIKE ? ESCAPE '/'\n  AND table_name LIKE ? ESCAPE '/'\n  AND column_name LIKE ? ESCAPE '/'\nORDER BY column_name, privilege\n");
+            PreparedStatement statement = connection.prepareStatement("SELECT NULL AS table_cat,\n       table_schema AS table_schem,\n       table_name,\n       column_name,\n       grantor,\n       grantee,\n       privilege,\n       grantable AS is_grantable\nFROM all_col_privs\nWHERE table_schema LIKE ? ESCAPE '/'\n  AND table_name LIKE ? ESCAPE '/'\n  AND column_name LIKE ? ESCAPE '/'\nORDER BY column_name, privilege\n");
             statement.setString(1, (schema != null) ? schema : "%");
             statement.setString(2, (table != null) ? table : "%");
             statement.setString(3, (columnNamePattern != null) ? columnNamePattern : "%");
@@ -650,7 +650,7 @@ namespace oracle.jdbc
             // synonym-or-table names shown.
             sql = new StringBuffer(String.valueOf(sql)).append("\n").append(orderByClause).toString();
             connection.trace(new StringBuffer().append("getColumns final SQL statement is:\n").append(sql).toString());
-            PreparedStatement statement = ((Connection)connection).prepareStatement(sql);
+            PreparedStatement statement = connection.prepareStatement(sql);
             // The number and order of placeholders depend on getIncludeSynonyms. With synonyms
             // there are six: owner, synonym owner, table, synonym name and column in
             // synonymWhereClause, then the synonym owner in synonymsJoin. Without synonyms there
@@ -854,7 +854,7 @@ namespace oracle.jdbc
             // The analyze statement runs before the query so that num_rows, blocks, distinct_keys
             // and leaf_blocks reflect the table now. It needs the right to analyze the table and
             // can take time on large tables.
-            Statement statement = ((Connection)connection).createStatement();
+            Statement statement = connection.createStatement();
             // Example: schema "HR", table "EMP", approximate true gives "analyze table HR.EMP
             // estimate statistics". An empty or null schema leaves out the prefix and the owner is
             // left to the session.
@@ -1122,7 +1122,7 @@ namespace oracle.jdbc
         {
             // The table name is compared with "=" and must be exact. Rows are ordered by
             // column_name, as the JDBC contract asks, not by key_seq.
-            PreparedStatement statement = ((Connection)connection).prepareStatement("SELECT NULL AS table_cat,\n       c.owner AS table_schem,\n       c.table_name,\n       c.column_name,\n       c.position AS key_seq,\n       c.constraint_name AS pk_name\nFROM all_cons_columns c, all_constraints k\nWHERE k.constraint_type = 'P'\n  AND k.table_name = ?\n  AND k.owner like ? escape '/'\n  AND k.constraint_name = c.constraint_name \n  AND k.table_name = c.table_name \n  AND k.owner = c.owner \nORDER BY column_name\n");
+            PreparedStatement statement = connection.prepareStatement("SELECT NULL AS table_cat,\n       c.owner AS table_schem,\n       c.table_name,\n       c.column_name,\n       c.position AS key_seq,\n       c.constraint_name AS pk_name\nFROM all_cons_columns c, all_constraints k\nWHERE k.constraint_type = 'P'\n  AND k.table_name = ?\n  AND k.owner like ? escape '/'\n  AND k.constraint_name = c.constraint_name \n  AND k.table_name = c.table_name \n  AND k.owner = c.owner \nORDER BY column_name\n");
             statement.setString(1, table);
             // A null schema becomes "%", so a table of the same name in several schemas returns
             // keys from all of them.
@@ -1205,7 +1205,7 @@ namespace oracle.jdbc
                 // column.
                 sql = new StringBuffer(String.valueOf(selectClause)).append(columnFilter).append(orderByClause).toString();
                 connection.trace(new StringBuffer().append("getProcedureColumns Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, schema);
                 statement.setString(2, procedureName);
                 statement.setString(3, columnName);
@@ -1217,7 +1217,7 @@ namespace oracle.jdbc
                 // case.
                 sql = new StringBuffer(String.valueOf(selectClause)).append(noPackageFilter).append(columnFilter).append(orderByClause).toString();
                 connection.trace(new StringBuffer().append("getProcedureColumns Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, schema);
                 statement.setString(2, procedureName);
                 statement.setString(3, columnName);
@@ -1227,7 +1227,7 @@ namespace oracle.jdbc
                 StringBuffer.__n3f1040d18b54b1c2cd1e4b5e();
                 sql = new StringBuffer(String.valueOf(selectClause)).append(packageFilter).append(columnFilter).append(orderByClause).toString();
                 connection.trace(new StringBuffer().append("getProcedureColumns Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, schema);
                 statement.setString(2, procedureName);
                 // The package filter comes before the column filter in the SQL, so the catalog is
@@ -1309,7 +1309,7 @@ namespace oracle.jdbc
                 // conditions on argument_name keep them apart.
                 sql = new StringBuffer(String.valueOf(standaloneSelect)).append("UNION ALL ").append(packagedNoArgsSelect).append(anyPackageFilter).append("UNION ALL ").append(packagedWithArgsSelect).append(anyPackageFilter).append("UNION ALL ").append(packagedFunctionsSelect).append(anyPackageFilter).append(orderByClause).toString();
                 connection.trace(new StringBuffer().append("getProcedures Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, schema);
                 statement.setString(2, procedureName);
                 statement.setString(3, schema);
@@ -1325,7 +1325,7 @@ namespace oracle.jdbc
                 // name.
                 sql = standaloneSelect;
                 connection.trace(new StringBuffer().append("getProcedures Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, schema);
                 statement.setString(2, procedureName);
             }
@@ -1336,7 +1336,7 @@ namespace oracle.jdbc
                 // placeholders in that repeated order.
                 sql = new StringBuffer(String.valueOf(packagedNoArgsSelect)).append(packageFilter).append("UNION ALL ").append(packagedWithArgsSelect).append(packageFilter).append("UNION ALL ").append(packagedFunctionsSelect).append(packageFilter).append(orderByClause).toString();
                 connection.trace(new StringBuffer().append("getProcedures Final SQL statement:\n").append(sql).toString());
-                statement = ((Connection)connection).prepareStatement(sql);
+                statement = connection.prepareStatement(sql);
                 statement.setString(1, catalog);
                 statement.setString(2, schema);
                 statement.setString(3, procedureName);
@@ -1397,7 +1397,7 @@ namespace oracle.jdbc
         [LineNumberTable(new byte[] { 168, 149, 140, 37, 129, 109, 102 })]
         public virtual ResultSet getSchemas()
         {
-            Statement statement = ((Connection)connection).createStatement();
+            Statement statement = connection.createStatement();
             // Every user listed in all_users is reported as a schema, sorted by name.
             string sql = "SELECT username AS table_schem FROM all_users ORDER BY table_schem";
             oracle.jdbc.@internal.OracleResultSet set = (oracle.jdbc.@internal.OracleResultSet)statement.executeQuery(sql);
@@ -1459,7 +1459,7 @@ namespace oracle.jdbc
         public virtual ResultSet getTablePrivileges(string catalog, string schemaPattern, string tableNamePattern)
         {
             // A null pattern becomes "%". "/" is the LIKE escape character.
-            PreparedStatement statement = ((Connection)connection).prepareStatement("SELECT NULL AS table_cat,\n       table_schema AS table_schem,\n       table_name,\n       grantor,\n       grantee,\n       privilege,\n       grantable AS is_grantable\nFROM all_tab_privs\nWHERE table_schema LIKE ? ESCAPE '/'\n  AND table_name LIKE ? ESCAPE '/'\nORDER BY table_schem, table_name, privilege\n");
+            PreparedStatement statement = connection.prepareStatement("SELECT NULL AS table_cat,\n       table_schema AS table_schem,\n       table_name,\n       grantor,\n       grantee,\n       privilege,\n       grantable AS is_grantable\nFROM all_tab_privs\nWHERE table_schema LIKE ? ESCAPE '/'\n  AND table_name LIKE ? ESCAPE '/'\nORDER BY table_schem, table_name, privilege\n");
             statement.setString(1, (schemaPattern != null) ? schemaPattern : "%");
             statement.setString(2, (tableNamePattern != null) ? tableNamePattern : "%");
             oracle.jdbc.@internal.OracleResultSet set = (oracle.jdbc.@internal.OracleResultSet)statement.executeQuery();
@@ -1472,7 +1472,7 @@ namespace oracle.jdbc
         [LineNumberTable(new byte[] { 168, 197, 172, 5, 225, 69, 109, 102 })]
         public virtual ResultSet getTableTypes()
         {
-            Statement statement = ((Connection)connection).createStatement();
+            Statement statement = connection.createStatement();
             // UNION sorts and removes duplicates, so the three types come back in alphabetical
             // order.
             string sql = "select 'TABLE' as table_type from dual\nunion select 'VIEW' as table_type from dual\nunion select 'SYNONYM' as table_type from dual\n";
@@ -1623,7 +1623,7 @@ namespace oracle.jdbc
             // One ORDER BY at the end sorts the combined UNION result by type, schema and name.
             sql = new StringBuffer(String.valueOf(sql)).append(orderByClause).toString();
             connection.trace(new StringBuffer().append("getTables final SQL statement is:\n").append(sql).toString());
-            PreparedStatement statement = ((Connection)connection).prepareStatement(sql);
+            PreparedStatement statement = connection.prepareStatement(sql);
             // Positions 1 and 2 are the owner and name patterns of the main query. A null pattern
             // becomes "%", which matches everything.
             statement.setString(1, (schemaPattern != null) ? schemaPattern : "%");
@@ -1671,7 +1671,7 @@ namespace oracle.jdbc
         public virtual ResultSet getTypeInfo()
         {
             connection.trace("getTypeInfo");
-            Statement statement = ((Connection)connection).createStatement();
+            Statement statement = connection.createStatement();
             // Server versions below 8100 get smaller CHAR, VARCHAR2 and RAW precisions
             // (255/2000/255 instead of 2000/4000/2000) and no BLOB, CLOB, REF, ARRAY or STRUCT
             // rows.
@@ -1780,7 +1780,7 @@ namespace oracle.jdbc
             {
                 buffer.append("WHERE 1 = 2");
             }
-            PreparedStatement statement = ((Connection)connection).prepareStatement(buffer.toString());
+            PreparedStatement statement = connection.prepareStatement(buffer.toString());
             if (includeStructs)
             {
                 // One-element arrays act as out parameters for SQLName.parse.
@@ -1830,7 +1830,7 @@ namespace oracle.jdbc
         {
             // Reports columns listed in all_trigger_cols. The table name must match exactly; the
             // owner is a LIKE pattern with "/" as escape, null meaning any.
-            PreparedStatement statement = ((Connection)connection).prepareStatement("SELECT 0 AS scope,\n       t.column_name,\n       DECODE (c.data_type, 'CHAR', 1, 'VARCHAR2', 12, 'NUMBER', 3,\n               'LONG', -1, 'DATE', 93, 'RAW', -3, 'LONG RAW', -4, 1111)\n              AS data_type,\n       c.data_type AS type_name,\n       DECODE (c.data_precision, null, c.data_length, c.data_precision)\n              AS column_size,\n       0 as buffer_length,\n       c.data_scale as decimal_digits,\n       0 as pseudo_column\nFROM all_trigger_cols t, all_tab_columns c\nWHERE t.table_name = ?\n  AND c.owner like ? escape '/'\n  AND t.table_owner = c.owner\n  AND t.table_name = c.table_name\n  AND t.column_name = c.column_name\n");
+            PreparedStatement statement = connection.prepareStatement("SELECT 0 AS scope,\n       t.column_name,\n       DECODE (c.data_type, 'CHAR', 1, 'VARCHAR2', 12, 'NUMBER', 3,\n               'LONG', -1, 'DATE', 93, 'RAW', -3, 'LONG RAW', -4, 1111)\n              AS data_type,\n       c.data_type AS type_name,\n       DECODE (c.data_precision, null, c.data_length, c.data_precision)\n              AS column_size,\n       0 as buffer_length,\n       c.data_scale as decimal_digits,\n       0 as pseudo_column\nFROM all_trigger_cols t, all_tab_columns c\nWHERE t.table_name = ?\n  AND c.owner like ? escape '/'\n  AND t.table_owner = c.owner\n  AND t.table_name = c.table_name\n  AND t.column_name = c.column_name\n");
             statement.setString(1, tableName);
             statement.setString(2, (ownerPattern != null) ? ownerPattern : "%");
             oracle.jdbc.@internal.OracleResultSet set = (oracle.jdbc.@internal.OracleResultSet)statement.executeQuery();

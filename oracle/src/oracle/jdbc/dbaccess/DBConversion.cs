@@ -111,8 +111,8 @@ namespace oracle.jdbc.dbaccess
 			int k = 0;
 			for (; j < i; j++)
 			{
-				charr[k++] = (char) (System.Char) oracle.jdbc.util.RepConversion.nibbleToHex((byte) (((sbyte) barr[j] >> 4) & 0xf));
-				charr[k++] = (char) (System.Char) oracle.jdbc.util.RepConversion.nibbleToHex((byte) (((sbyte) barr[j]) & 0xf));
+				charr[k++] = (System.Char) oracle.jdbc.util.RepConversion.nibbleToHex((byte) (((sbyte) barr[j] >> 4) & 0xf));
+				charr[k++] = (System.Char) oracle.jdbc.util.RepConversion.nibbleToHex((byte) (((sbyte) barr[j]) & 0xf));
 			}
 			return k;
 		}
@@ -774,7 +774,7 @@ namespace oracle.jdbc.dbaccess
 			{
 			}
 			byte[] barr2 = new byte[bytes_real_i];
-			System.Array.Copy((System.Array) barr1, 0, (System.Array) barr2, 0, bytes_real_i);
+			System.Array.Copy(barr1, 0, barr2, 0, bytes_real_i);
 			return barr2;
 		}
 		
@@ -1285,7 +1285,7 @@ namespace oracle.jdbc.dbaccess
 		[Throws(new System.String[]{"java.sql.SQLException"})]
 		public static byte NumberBytesToByte(byte[] barr, int i)
 		{
-			return (byte) oracle.sql.NUMBER.toByte(barr);
+			return oracle.sql.NUMBER.toByte(barr);
 		}
 		
 		public static double NumberBytesToDouble(byte[] barr, int i)

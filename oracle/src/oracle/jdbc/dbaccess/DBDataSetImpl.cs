@@ -117,7 +117,7 @@ public class DBDataSetImpl : DBDataSet {
       int var3;
       // A row index of -1 switches the set to dynamic storage, where items are appended instead of
       // placed at a fixed row.
-      if (a == -1 && !(bool) m_dynamic) {
+      if (a == -1 && !m_dynamic) {
         _transformToDynamic ();
       }
 
@@ -216,14 +216,14 @@ public class DBDataSetImpl : DBDataSet {
       if (var3 == null || var3.type != i2) {
         newDBType = true;
         // The statement's SQL kind is read once and cached for the life of this set.
-        if (!(bool) m_sql_kind_cached) {
+        if (!m_sql_kind_cached) {
           m_sql_kind = (sbyte) m_statement.getSqlKind ();
           m_sql_kind_cached = true;
         }
 
         if (m_sql_kind == 1) {
-          var3 = this.m_connection.db_access.createDBType (i2, (bool) (
-                m_dataSetType == 1 ? true : false),
+          var3 = this.m_connection.db_access.createDBType (i2,
+                m_dataSetType == 1 ? true : false,
               true);
         } else {
           var3 = this.m_connection.db_access.createDBType (i2, true,
@@ -257,7 +257,7 @@ public class DBDataSetImpl : DBDataSet {
         // previous row (or, for row 0, the last row), because reinitializing a shared item would
         // also overwrite the earlier row's value.
         if (var4 == null || var5 != null &&
-            ((DBItem) var5).Equals (var4)) {
+            var5.Equals (var4)) {
           var4 = this.m_connection.db_access.createDBItem (dbt);
         } else {
           var4.reinitialize (dbt.max_length);
@@ -274,7 +274,7 @@ public class DBDataSetImpl : DBDataSet {
       // Every column then gets a DBData of the array depth, and each row shares the first item's
       // setup through clones.
       m_first_row = false;
-      if (!(bool) m_dynamic) {
+      if (!m_dynamic) {
         if (types == null) {
           DBError.throwSqlException (21);
         }
@@ -523,7 +523,7 @@ public class DBDataSetImpl : DBDataSet {
     public override void setNoOfDefineCol (int i) {
       // Only non-dynamic define sets (type 0) are resized; existing types are kept up to the
       // smaller of the old and new lengths.
-      if (!(bool) m_dynamic && this.m_dataSetType == 0) {
+      if (!m_dynamic && this.m_dataSetType == 0) {
         m_noOfArgs = i;
         DBType[] var2 = this.types;
         this.types = new DBType [this.m_noOfArgs];
@@ -540,7 +540,7 @@ public class DBDataSetImpl : DBDataSet {
     }
 
     public override void setType (int i1, int i2, int i3, int i4, short s) {
-      int a = (int) s;
+      int a = s;
       DBType var6;
       if (m_dataSetType == 0) {
         if (i1 + 1 > m_noOfArgs) {
@@ -574,7 +574,7 @@ public class DBDataSetImpl : DBDataSet {
         _setBindDBType (i1, var6);
         // Type 2 sets past their first row allocate items immediately for the argument.
         if (this.m_dataSetType == 2 &&
-            !(bool) this.m_first_row) {
+            !this.m_first_row) {
           _allocDataAndItems (i1);
         }
       }
@@ -843,7 +843,7 @@ public class DBDataSetImpl : DBDataSet {
     public sealed override char[] getCharsItem (int i1, int i2,
 						int[] iarr, short s) // throws SQLException
       {
-	int var4 = (int) s;
+	int var4 = s;
 	char[] var5 = null;
 
 	if (data != null && data[i1] != null)
@@ -1183,7 +1183,7 @@ public class DBDataSetImpl : DBDataSet {
       var5.max_length = 0;
       var5.otype = ot;
       this._setBindDBType (i1, var5);
-      this._setBindDBItem (i1, (DBItem) null);
+      this._setBindDBItem (i1, null);
     }
 
     public override bool setADTBindItem (int i1, int i2, int i3,
@@ -1197,7 +1197,7 @@ public class DBDataSetImpl : DBDataSet {
       var7.max_length = barr.Length;
       // Returns true when the object type had to be replaced because the new value lies outside
       // the stored type's hierarchy.
-      if (!(bool) ot.isInHierarchyOf (var7.otype)) {
+      if (!ot.isInHierarchyOf (var7.otype)) {
         var6 = 1;
         var7.otype = ot;
       }
@@ -1215,7 +1215,7 @@ public class DBDataSetImpl : DBDataSet {
       if (str == null) {
         var6.setNull ();
       } else {
-        var6.setArrayData (false, str, (int) this.getFormOfUse (i1));
+        var6.setArrayData (false, str, this.getFormOfUse (i1));
         // The stored max length only grows, and growth makes the method report true, the same as a
         // newly created type.
         if (var5.max_length < var6.byte_value.Length) {
@@ -1305,7 +1305,7 @@ public class DBDataSetImpl : DBDataSet {
 
     public override void setFormOfUse (int i, short s)
       {
-	int var3 = (int) s;
+	int var3 = s;
 	// The index passed in is one-based while the stored array is zero-based. Growth doubles the
 	// needed size as in _alloc_tmp_binds.
 	int var4 = i - 1;
@@ -1354,7 +1354,7 @@ public class DBDataSetImpl : DBDataSet {
       DBType var6 = _createOrGetBindDBType (i1, i3);
       DBItem var7 = this._createOrGetDBItem (i1, var6, i2);
       ((oracle.jdbc.oracore.OracleTypeADT) ot).getTOID ();
-      if (!(bool) ot.isInHierarchyOf (var6.otype)) {
+      if (!ot.isInHierarchyOf (var6.otype)) {
         var5 = 1;
         var6.otype = ot;
       }
@@ -1399,7 +1399,7 @@ public class DBDataSetImpl : DBDataSet {
     public sealed override void setType (int i1, int i2, int i3, short s)
       // throws SQLException
       {
-	int var4 = (int) s;
+	int var4 = s;
 	this.setType (i1, i2, 0, i3,
 	    (short) var4);
       }

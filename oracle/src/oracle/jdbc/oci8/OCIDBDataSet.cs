@@ -16,7 +16,7 @@ namespace oracle.jdbc.oci8
 		})]
 		public OCIDBDataSet(oracle.jdbc.driver.OracleConnection oc, oracle.jdbc.driver.OracleStatement os, int i1, int i2, short s) : base(oc, os, i1, i2)
 		{
-			int version = (int)s;
+			int version = s;
 			this._versionNum = 0;
 			this._versionNum = (short)version;
 		}

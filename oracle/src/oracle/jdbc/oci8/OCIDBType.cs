@@ -39,7 +39,7 @@ namespace oracle.jdbc.oci8
 		{
 			// Sets index-table bounds; a positive element length is used as is, otherwise the
 			// element type's own size rules decide it.
-			int dbVersion = (int)s;
+			int dbVersion = s;
 			this.element_type_plsqlindextable = i3;
 			this.max_length_plsqlindextable = i1;
 			if (i2 > 0)

@@ -99,7 +99,7 @@ namespace oracle.jdbc.pool
 			this.m_cpds = cpds;
 			// This listener is attached to each connection handed out and removed when it comes
 			// back.
-			this.m_ocel = new global::oracle.jdbc.pool.OracleConnectionEventListener((global::javax.sql.DataSource) this);
+			this.m_ocel = new global::oracle.jdbc.pool.OracleConnectionEventListener(this);
 			this.m_dataSourceName = "OracleConnectionCacheImpl";
 		}
 		
@@ -325,7 +325,7 @@ namespace oracle.jdbc.pool
 			// when it re-checks.
 			this.m_cache.push(pc);
 			global::java.util.Stack cache;
-			global::System.Threading.Monitor.Enter((object) (cache = this.m_cache));
+			global::System.Threading.Monitor.Enter(cache = this.m_cache);
 			bool notified = default(bool);
 			try
 			{
@@ -337,10 +337,10 @@ namespace oracle.jdbc.pool
 			{
 				if (!notified)
 				{
-					global::System.Threading.Monitor.Exit((object) cache);
+					global::System.Threading.Monitor.Exit(cache);
 				}
 			}
-			global::System.Threading.Monitor.Exit((object) cache);
+			global::System.Threading.Monitor.Exit(cache);
 		}
 		
 		[global::IKVM.Attributes.Throws(new string[] {
@@ -356,7 +356,7 @@ namespace oracle.jdbc.pool
 		})]
 		private void removeConnectionFromCache(global::javax.sql.PooledConnection pc)
 		{
-			((global::java.util.Vector) this.m_cache).removeElement(pc);
+			this.m_cache.removeElement(pc);
 		}
 		
 		[global::IKVM.Attributes.Throws(new string[] {
@@ -396,7 +396,7 @@ namespace oracle.jdbc.pool
 		[global::IKVM.Attributes.Throws(new string[] {
 			"java.sql.SQLException"
 		})]
-		public OracleConnectionCacheImpl() : this((global::javax.sql.ConnectionPoolDataSource) null)
+		public OracleConnectionCacheImpl() : this(null)
 		{
 		}
 		
@@ -520,7 +520,7 @@ namespace oracle.jdbc.pool
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		public override global::javax.naming.Reference getReference()
 		{
-			global::javax.naming.Reference reference = new global::javax.naming.Reference(global::java.lang.Object.instancehelper_getClass(this).getName(), "oracle.jdbc.pool.OracleDataSourceFactory", (string) null);
+			global::javax.naming.Reference reference = new global::javax.naming.Reference(global::java.lang.Object.instancehelper_getClass(this).getName(), "oracle.jdbc.pool.OracleDataSourceFactory", null);
 			base.addRefProperties(reference);
 			// Only non-default values are written, so a reference built from defaults carries none
 			// of these entries.

@@ -40,7 +40,7 @@ namespace oracle.jdbc.pool
 				// with the no-argument constructor does nothing until setDataSource is called.
 				if (this.m_ds != null && this.m_ds is oracle.jdbc.pool.OracleConnectionCache)
 				{
-					((oracle.jdbc.pool.OracleConnectionCache) this.m_ds).reusePooledConnection((javax.sql.PooledConnection) ((java.util.EventObject) ce).getSource());
+					((oracle.jdbc.pool.OracleConnectionCache) this.m_ds).reusePooledConnection((javax.sql.PooledConnection) ce.getSource());
 				}
 			}
 			catch (java.sql.SQLException)
@@ -58,7 +58,7 @@ namespace oracle.jdbc.pool
 				// nor removed.
 				if (this.m_ds != null && this.m_ds is oracle.jdbc.pool.OracleConnectionCache)
 				{
-					((oracle.jdbc.pool.OracleConnectionCache) this.m_ds).closePooledConnection((javax.sql.PooledConnection) ((java.util.EventObject) ce).getSource());
+					((oracle.jdbc.pool.OracleConnectionCache) this.m_ds).closePooledConnection((javax.sql.PooledConnection) ce.getSource());
 				}
 			}
 			catch (java.sql.SQLException)

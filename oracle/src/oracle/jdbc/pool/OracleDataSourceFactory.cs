@@ -114,20 +114,20 @@ namespace oracle.jdbc.pool
 				{
 					distributed = (string)stringRefAddr.getContent();
 				}
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_MIN_LIMIT, minLimit);
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_MAX_LIMIT, maxLimit);
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_INCREMENT, increment);
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_ACTIVE_SIZE, activeSize);
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_POOL_SIZE, poolSize);
-				((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_TIMEOUT, timeout);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_MIN_LIMIT, minLimit);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_MAX_LIMIT, maxLimit);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_INCREMENT, increment);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_ACTIVE_SIZE, activeSize);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_POOL_SIZE, poolSize);
+				properties.put(OracleOCIConnectionPool.CONNPOOL_TIMEOUT, timeout);
 				// Only the exact value "true" adds the flag; any other value leaves it out.
 				if (noWait == "true")
 				{
-					((Hashtable)properties).put(OracleOCIConnectionPool.CONNPOOL_NOWAIT, noWait);
+					properties.put(OracleOCIConnectionPool.CONNPOOL_NOWAIT, noWait);
 				}
 				if (distributed == "true")
 				{
-					((Hashtable)properties).put("transactions_distributed", distributed);
+					properties.put("transactions_distributed", distributed);
 				}
 			}
 			// This is always true here, since unknown class names already returned null.

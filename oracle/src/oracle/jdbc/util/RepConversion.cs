@@ -67,7 +67,7 @@ namespace oracle.jdbc.util
 			byte[] result = new byte[len];
 			for (int arrayIndex = len - 1; arrayIndex >= 0; arrayIndex--)
 			{
-				result[arrayIndex] = (byte)(sbyte)nibbleToHex((byte)(sbyte)(int)(l & (long)15));
+				result[arrayIndex] = (byte)(sbyte)nibbleToHex((byte)(sbyte)(int)(l & 15));
 				l = l >> 4;
 			}
 			return result;

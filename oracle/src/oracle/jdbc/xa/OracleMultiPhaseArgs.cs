@@ -47,7 +47,7 @@ namespace oracle.jdbc.xa
 			for (int i = 0; i < a.Length; i++)
 			{
 				StringBuffer obj = stringBuffer;
-				obj.append(new StringBuffer(java.lang.String.valueOf((int)(sbyte)a[i])).append(" ").toString());
+				obj.append(new StringBuffer(java.lang.String.valueOf((sbyte)a[i])).append(" ").toString());
 			}
 			OracleLog.print(this, 256, 16, 64, new StringBuffer("         ").append(stringBuffer.toString()).toString());
 		}
