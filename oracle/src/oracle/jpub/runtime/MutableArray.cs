@@ -172,13 +172,13 @@ namespace oracle.jpub.runtime{
                 case 8:
                     double[] array = new double[j];
                     for (int n = 0; (n < j); n++) {
-                        array[n] = ((double)(((global::java.lang.Double)(this.getObjectElement(k++))).doubleValue()));
+                        array[n] = ((global::java.lang.Double)(this.getObjectElement(k++))).doubleValue();
                     }
                     return array;
                 case 4:
                     int[] ints = new int[j];
                     for (int n = 0; (n < j); n++) {
-                        ints[n] = ((int)(((global::java.lang.Integer)(this.getObjectElement(k++))).intValue()));
+                        ints[n] = ((global::java.lang.Integer)(this.getObjectElement(k++))).intValue();
                     }
                     return ints;
                 case 5:
@@ -193,7 +193,7 @@ namespace oracle.jpub.runtime{
                 case 7:
                     float[] floats = new float[j];
                     for (int n = 0; (n < j); n++) {
-                        floats[n] = ((float)(((global::java.lang.Float)(this.getObjectElement(k++))).floatValue()));
+                        floats[n] = ((global::java.lang.Float)(this.getObjectElement(k++))).floatValue();
                     }
                     return floats;
                 default:
@@ -212,7 +212,7 @@ namespace oracle.jpub.runtime{
             int i = this.sliceLength(l, darr.Length);
             int k = ((int)(l));
             for (int j = 0; (j < i); j++) {
-                this.setObjectElement(new global::java.lang.Double(((double)(darr[j]))), k++);
+                this.setObjectElement(new global::java.lang.Double(darr[j]), k++);
             }
         }
         
@@ -271,7 +271,7 @@ namespace oracle.jpub.runtime{
             // pickledCorrect is reset, so the slot is converted from the object later.
             if ((this.datums == null)) {
                 if ((this.pickled != null)) {
-                    this.datums = ((global::oracle.sql.Datum[])(this.pickled.getOracleArray()));
+                    this.datums = this.pickled.getOracleArray();
                     this.arrayLength = this.datums.Length;
                     this.pickledCorrect = true;
                     if ((this.elements != null)) {
@@ -559,7 +559,7 @@ namespace oracle.jpub.runtime{
                 this.setArrayGeneric(darr.Length);
                 this.elements = new object[this.arrayLength];
                 for (int n = 0; (n < this.arrayLength); n++) {
-                    this.elements[n] = new global::java.lang.Double(((double)(darr[n])));
+                    this.elements[n] = new global::java.lang.Double(darr[n]);
                 }
             }
         }
@@ -645,7 +645,7 @@ namespace oracle.jpub.runtime{
                 this.setArrayGeneric(farr.Length);
                 this.elements = new object[this.arrayLength];
                 for (int n = 0; (n < this.arrayLength); n++) {
-                    this.elements[n] = new global::java.lang.Float(((float)(farr[n])));
+                    this.elements[n] = new global::java.lang.Float(farr[n]);
                 }
             }
         }
@@ -659,7 +659,7 @@ namespace oracle.jpub.runtime{
             int i = this.sliceLength(l, farr.Length);
             int k = ((int)(l));
             for (int j = 0; (j < i); j++) {
-                this.setObjectElement(new global::java.lang.Float(((float)(farr[j]))), k++);
+                this.setObjectElement(new global::java.lang.Float(farr[j]), k++);
             }
         }
         
@@ -672,7 +672,7 @@ namespace oracle.jpub.runtime{
                 this.setArrayGeneric(iarr.Length);
                 this.elements = new object[this.arrayLength];
                 for (int n = 0; (n < this.arrayLength); n++) {
-                    this.elements[n] = new global::java.lang.Integer(((int)(iarr[n])));
+                    this.elements[n] = new global::java.lang.Integer(iarr[n]);
                 }
             }
         }
@@ -686,7 +686,7 @@ namespace oracle.jpub.runtime{
             int i = this.sliceLength(l, iarr.Length);
             int k = ((int)(l));
             for (int j = 0; (j < i); j++) {
-                this.setObjectElement(new global::java.lang.Integer(((int)(iarr[j]))), k++);
+                this.setObjectElement(new global::java.lang.Integer(iarr[j]), k++);
             }
         }
         
@@ -699,7 +699,7 @@ namespace oracle.jpub.runtime{
                 this.setArrayGeneric(sarr.Length);
                 this.elements = new object[this.arrayLength];
                 for (int n = 0; (n < this.arrayLength); n++) {
-                    this.elements[n] = new global::java.lang.Integer(((int)(sarr[n])));
+                    this.elements[n] = new global::java.lang.Integer(sarr[n]);
                 }
             }
         }
@@ -713,7 +713,7 @@ namespace oracle.jpub.runtime{
             int i = this.sliceLength(l, sarr.Length);
             int k = ((int)(l));
             for (int j = 0; (j < i); j++) {
-                this.setObjectElement(new global::java.lang.Integer(((int)(sarr[j]))), k++);
+                this.setObjectElement(new global::java.lang.Integer(sarr[j]), k++);
             }
         }
         
@@ -805,7 +805,7 @@ namespace oracle.jpub.runtime{
             if (!this.pickledCorrect) {
                 // The datum array is built before the ARRAY, and every null slot is converted from
                 // its cached object at this point.
-                this.pickled = new oracle.sql.ARRAY(oracle.sql.ArrayDescriptor.createDescriptor(str, c), c, ((object)(this.getDatumArray(c))));
+                this.pickled = new oracle.sql.ARRAY(oracle.sql.ArrayDescriptor.createDescriptor(str, c), c, this.getDatumArray(c));
                 this.pickledCorrect = true;
             }
             return this.pickled;
@@ -880,7 +880,7 @@ namespace oracle.jpub.runtime{
             if ((this.arrayLength < 0)) {
                 this.getLazyOracleArray();
             }
-            if ((l < ((long)(0)))) {
+            if ((l < 0)) {
                 return ((int)(l));
             }
             // The offset is cast to int before subtracting, so offsets are expected to fit in an

@@ -219,7 +219,7 @@ namespace oracle.jpub.runtime
 						// character set differs from the last one used, so consecutive strings for the
 						// same database reuse one instance; the cache is static and shared across all
 						// connections.
-						lastCS = oracle.sql.CharacterSet.make((int)lastCsId);
+						lastCS = oracle.sql.CharacterSet.make(lastCsId);
 					}
 					characterSet = lastCS;
 				}

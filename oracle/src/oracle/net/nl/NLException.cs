@@ -102,7 +102,7 @@ namespace oracle.net.nl
 				msgTypeMessage = "NLNV";
 			}
 
-			string result = new StringBuffer("Error: ").append((int) errno).append(" -- ").append(msgTypeMessage).append("-").append(msgs[index])
+			string result = new StringBuffer("Error: ").append(errno).append(" -- ").append(msgTypeMessage).append("-").append(msgs[index])
 				.toString();
 			
 			return result;

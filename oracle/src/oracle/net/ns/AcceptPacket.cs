@@ -43,8 +43,8 @@ namespace oracle.net.ns
 			this.dataOff |= this.buffer[21];
 			// The flag bytes are sign-extended through sbyte, so values of 128 and above become
 			// negative.
-			flag0 = (int)((sbyte)this.buffer[22]);
-			flag1 = (int)((sbyte)this.buffer[23]);
+			flag0 = (sbyte)this.buffer[22];
+			flag1 = (sbyte)this.buffer[23];
 			// Data offset and length must be read before extraction.
 			extractData();
 			this.sAtts.setSDU(sduSize);

@@ -88,7 +88,7 @@ namespace oracle.net.ns
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ClientProfile(java.util.Properties p)
 		{
-			if (((java.util.Hashtable)p).containsKey("oracle.net.profile"))
+			if (p.containsKey("oracle.net.profile"))
 			{
 				this.put("oracle.net.profile", p.getProperty("oracle.net.profile"));
 			}
@@ -105,13 +105,13 @@ namespace oracle.net.ns
 		public ClientProfile(java.util.Properties p, oracle.net.jndi.JndiAttrs ja) : this(p)
 		{
 			// This repeats the copy already done by this(p), so it has no further effect.
-			if (((java.util.Hashtable)p).containsKey("oracle.net.profile"))
+			if (p.containsKey("oracle.net.profile"))
 			{
 				this.put("oracle.net.profile", p.getProperty("oracle.net.profile"));
 			}
 			// Without a provider URL, the LDAP context factory class name is stored in the factory
 			// key as a default.
-			if (((java.util.Hashtable)p).containsKey("java.naming.provider.url"))
+			if (p.containsKey("java.naming.provider.url"))
 			{
 				this.put("java.naming.provider.url", p.getProperty("java.naming.provider.url"));
 			}
@@ -119,7 +119,7 @@ namespace oracle.net.ns
 			{
 				this.put("java.naming.factory.initial", "com.sun.jndi.ldap.LdapCtxFactory");
 			}
-			if (((java.util.Hashtable)p).containsKey("java.naming.factory.initial"))
+			if (p.containsKey("java.naming.factory.initial"))
 			{
 				this.put("java.naming.factory.initial", p.getProperty("java.naming.factory.initial"));
 			}

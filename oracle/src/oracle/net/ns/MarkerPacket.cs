@@ -19,8 +19,8 @@ namespace oracle.net.ns
 		})]
 		public MarkerPacket(Packet p) : base(p)
 		{
-			this.type = (int)((sbyte)this.buffer[8]);
-			this.oldDataType = (int)((sbyte)this.buffer[9]);
+			this.type = (sbyte)this.buffer[8];
+			this.oldDataType = (sbyte)this.buffer[9];
 			switch (this.type)
 			{
 			case 0:
@@ -28,7 +28,7 @@ namespace oracle.net.ns
 				this.isBreak = true;
 				return;
 			case 1:
-				this.data = (int)((sbyte)this.buffer[10]);
+				this.data = (sbyte)this.buffer[10];
 				if (this.data == 2)
 				{
 					this.isReset = true;

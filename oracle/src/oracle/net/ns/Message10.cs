@@ -4,7 +4,7 @@ namespace oracle.net.ns {
     /// optional detail text.
     /// </summary>
     [IKVM.Attributes.ImplementsAttribute(new string[] { "oracle.net.ns.Message" })]
-    [IKVM.Attributes.SourceFileAttribute((string)null)]
+    [IKVM.Attributes.SourceFileAttribute(null)]
     public class Message10 : java.lang.Object, Message {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string number2string(int errorNumber, string detail) {

@@ -54,7 +54,7 @@ namespace oracle.net.ns
 				j++) 
 				{
 					bLen = i + j;
-					oracle.net.nl.RepConversion.printInHex((byte)barr[bLen]);
+					oracle.net.nl.RepConversion.printInHex(barr[bLen]);
 					java.lang.System.@out.print(" ");
 				}
 				java.lang.System.@out.println("|");

@@ -303,11 +303,11 @@ namespace oracle.net.resolver
             string[] attrNames = new string[1];
             up = p;
             this.TNSAddress = str;
-            if (((java.util.Hashtable) up).containsKey("java.naming.provider.url") || java.lang.String.instancehelper_startsWith(str, "ldap:"))
+            if (up.containsKey("java.naming.provider.url") || java.lang.String.instancehelper_startsWith(str, "ldap:"))
             {
                 if (java.lang.String.instancehelper_startsWith(str, "ldap:"))
                 {
-                    ((java.util.Hashtable) up).put("java.naming.provider.url", java.lang.String.instancehelper_substring(str, java.lang.String.instancehelper_indexOf(str, "ldap:"), java.lang.String.instancehelper_lastIndexOf(str, 47)));
+                    up.put("java.naming.provider.url", java.lang.String.instancehelper_substring(str, java.lang.String.instancehelper_indexOf(str, "ldap:"), java.lang.String.instancehelper_lastIndexOf(str, 47)));
                     this.TNSAddress = java.lang.String.instancehelper_substring(str, java.lang.String.instancehelper_lastIndexOf(str, 47) + 1, java.lang.String.instancehelper_length(str));
                 }
 
