@@ -38,7 +38,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)768)]
+        [IKVM.Attributes.LineNumberTableAttribute(768)]
         public virtual Map getMap()
         {
             // The type map is fetched from the connection on every call, not cached.
@@ -65,7 +65,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)479)]
+        [IKVM.Attributes.LineNumberTableAttribute(479)]
         public virtual ResultSet getResultSet(Map m)
         {
             // The whole-collection form is start 1 with count -1, and it honours the buffering
@@ -87,7 +87,7 @@ namespace oracle.sql
             m_enableIndexing = false;
             m_accessDirection = ACCESS_UNKNOWN;
             // The cast selects the TypeDescriptor overload of assertNotNull.
-            assertNotNull((TypeDescriptor)ad);
+            assertNotNull(ad);
             m_descriptor = ad;
             assertNotNull(c);
             // The physical connection inside c is stored, not c itself.
@@ -118,7 +118,7 @@ namespace oracle.sql
             m_accessDirection = ACCESS_UNKNOWN;
             assertNotNull(c);
             setPhysicalConnectionOf(c);
-            assertNotNull((TypeDescriptor)ad);
+            assertNotNull(ad);
             m_descriptor = ad;
             // No datum elements are held; only setDatumArray assigns them afterwards.
             m_datumArray = null;
@@ -132,7 +132,7 @@ namespace oracle.sql
             return m_accessDirection;
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)249)]
+        [IKVM.Attributes.LineNumberTableAttribute(249)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
@@ -153,7 +153,7 @@ namespace oracle.sql
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)1690)]
+        [IKVM.Attributes.LineNumberTableAttribute(1690)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
         public override global::oracle.jdbc.driver.OracleConnection getConnection()
@@ -210,7 +210,7 @@ namespace oracle.sql
             return m_descriptor.toJavaArray(this, l, i, m, false);
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)303)]
+        [IKVM.Attributes.LineNumberTableAttribute(303)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
@@ -264,7 +264,7 @@ namespace oracle.sql
             return m_descriptor.toOracleArray(this, l, i, false);
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)621)]
+        [IKVM.Attributes.LineNumberTableAttribute(621)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
@@ -273,7 +273,7 @@ namespace oracle.sql
             return m_descriptor.toOracleArray(this, 1L, -1, m_enableBuffering);
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)439)]
+        [IKVM.Attributes.LineNumberTableAttribute(439)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
@@ -283,7 +283,7 @@ namespace oracle.sql
             return getResultSet(getInternalConnection().getTypeMap());
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)526)]
+        [IKVM.Attributes.LineNumberTableAttribute(526)]
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
@@ -414,7 +414,7 @@ namespace oracle.sql
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)1687)]
+        [IKVM.Attributes.LineNumberTableAttribute(1687)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
         public override java.sql.Connection getJavaSqlConnection()
@@ -497,14 +497,14 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)644)]
+        [IKVM.Attributes.LineNumberTableAttribute(644)]
         public virtual int length()
         {
             // The length comes from the descriptor, not from m_numElems.
             return m_descriptor.toLength(this);
         }
 
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)1047)]
+        [IKVM.Attributes.LineNumberTableAttribute(1047)]
         public override object makeJdbcArray(int i)
         {
             // Returns an array of i null entries, each typed as object[].
@@ -610,7 +610,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining | global::System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)813)]
+        [IKVM.Attributes.LineNumberTableAttribute(813)]
         public virtual byte[] toBytes()
         {
             // Serialising honours the buffering flag, the same as the whole-collection reads.

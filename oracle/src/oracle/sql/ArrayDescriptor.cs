@@ -125,7 +125,7 @@ namespace oracle.sql
                     if (array.m_imgOffset != 0L || array.m_imgLength != dbytes.Length)
                     {
                         var newDbytes = new byte[(int)array.m_imgLength];
-                        ByteCodeHelper.arraycopy_primitive_1((System.Array)dbytes, (int)array.m_imgOffset, (System.Array)newDbytes, 0, (int)array.m_imgLength);
+                        ByteCodeHelper.arraycopy_primitive_1(dbytes, (int)array.m_imgOffset, newDbytes, 0, (int)array.m_imgLength);
                         array.setImage(newDbytes, 0L, 0L);
                         return newDbytes;
                     }
@@ -138,7 +138,7 @@ namespace oracle.sql
                 // holding only the form it already had.
                 if (anOne == 0)
                 {
-                    array.setShareBytes((byte[])null);
+                    array.setShareBytes(null);
                 }
             }
             else if (array.m_objArray != null)
@@ -151,8 +151,8 @@ namespace oracle.sql
                 {
                     // The temporary database values exist only to build the image; outside share
                     // mode they are dropped again, so the array keeps just its object form.
-                    array.m_datumArray = (Datum[])null;
-                    array.setShareBytes((byte[])null);
+                    array.m_datumArray = null;
+                    array.setShareBytes(null);
                 }
             }
             else
@@ -191,7 +191,7 @@ namespace oracle.sql
                     // Unpacking the image either fills the array's object form or, when the
                     // elements are held out of line, sets a locator that has to be read through a
                     // query instead.
-                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, (Datum)array, l, i, 2, map);
+                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, array, l, i, 2, map);
                     if (array.m_locator != null)
                     {
                         objs = toArrayFromLocator(array.m_locator, l, i, map);
@@ -256,7 +256,7 @@ namespace oracle.sql
             {
                 if (array.m_datumArray != null)
                 {
-                    array.m_numElems = ((Datum[])array.m_datumArray).Length;
+                    array.m_numElems = array.m_datumArray.Length;
                 }
                 else if (array.m_objArray != null)
                 {
@@ -308,7 +308,7 @@ namespace oracle.sql
                     // Unpacking with a zero start and count reads the element count from the image
                     // into the array; it stays -1 when the elements are held out of line behind a
                     // locator.
-                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, (Datum)array, 0, null);
+                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, array, 0, null);
                     if (array.m_numElems == -1)
                     {
                         if (array.m_locator != null)
@@ -361,7 +361,7 @@ namespace oracle.sql
                 }
                 else if (array.shareBytes() != null)
                 {
-                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, (Datum)array, l, i, type, null);
+                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, array, l, i, type, null);
                     if (array.m_locator != null)
                     {
                         x = toNumericArrayFromLocator(array.m_locator, l, i, type);
@@ -481,7 +481,7 @@ namespace oracle.sql
                 }
                 else if (array.shareBytes() != null)
                 {
-                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, (Datum)array, l, i, 1, null);
+                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, array, l, i, 1, null);
                     if (array.m_locator != null)
                     {
                         wds = toOracleArrayFromLocator(array.m_locator, l, i, null);
@@ -512,7 +512,7 @@ namespace oracle.sql
                 }
                 var count = (int)((i != -1) ? java.lang.Math.min(wds.Length - l + 1L, i) : (wds.Length - l + 1L));
                 wds = new Datum[count];
-                ByteCodeHelper.arraycopy((object)array.m_datumArray, (int)l - 1, (object)wds, 0, count);
+                ByteCodeHelper.arraycopy(array.m_datumArray, (int)l - 1, wds, 0, count);
             }
             Datum[] result;
             // In share mode the array keeps the values and the caller gets a clone, so changes the
@@ -561,7 +561,7 @@ namespace oracle.sql
                 }
                 else
                 {
-                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, (Datum)array, 1, null);
+                    m_pickler.unlinearize(array.shareBytes(), array.m_imgOffset, array, 1, null);
                     if (array.m_locator != null)
                     {
                         resultSet = toResultSetFromLocator(array.m_locator, l, i, m);
@@ -583,7 +583,7 @@ namespace oracle.sql
         [LineNumberTable(new byte[] {
             160, 111, 235, 59})]
         public ArrayDescriptor(SQLName sqln, OracleTypeCOLLECTION otcollection, java.sql.Connection c)
-            : base(sqln, (OracleTypeADT)otcollection, c)
+            : base(sqln, otcollection, c)
         {
         }
 
@@ -926,15 +926,15 @@ namespace oracle.sql
                     (oracle.jdbc.OraclePreparedStatement)m_conn.prepareStatement("SELECT count(*) FROM TABLE( CAST(? AS " + getName() + ") )");
             prepStmt.setArray(1, array);
             oracle.jdbc.OracleResultSet rs = (oracle.jdbc.OracleResultSet)prepStmt.executeQuery();
-            if (((ResultSet)rs).next())
+            if (rs.next())
             {
-                i = ((ResultSet)rs).getInt(1);
+                i = rs.getInt(1);
             }
             else
             {
                 DBError.check_error(1, "Fail to access array storage table");
             }
-            ((ResultSet)rs).close();
+            rs.close();
             prepStmt.close();
             return i;
         }
@@ -1192,7 +1192,7 @@ namespace oracle.sql
         [LineNumberTable(new byte[] {
             160, 138, 234, 60})]
         public ArrayDescriptor(oracle.jdbc.oracore.OracleTypeCOLLECTION otcollection, java.sql.Connection c)
-            : base((OracleTypeADT)otcollection, c)
+            : base(otcollection, c)
         {
         }
 

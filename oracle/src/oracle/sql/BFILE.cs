@@ -289,7 +289,7 @@ namespace oracle.sql
 					return buffer;
 				}
 				byte[] trimmed = new byte[(int)bytesRead];
-				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)buffer, 0, (global::System.Array)trimmed, 0, (int)bytesRead);
+				global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(buffer, 0, trimmed, 0, (int)bytesRead);
 				return trimmed;
 			}
 			// Zero or negative counts, such as reading past the end or an empty file, give an

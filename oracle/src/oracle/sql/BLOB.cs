@@ -282,14 +282,14 @@ namespace oracle.sql
 			int i2 = (!b) ? 0 : 1;
 			// Only a non-null connection with duration DURATION_SESSION or DURATION_CALL is
 			// accepted; anything else raises error 68.
-			if ((object)c == null || (i != 1 && i != 2))
+			if (c == null || (i != 1 && i != 2))
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(68);
 			}
 			// The temporary BLOB is created against the physical connection inside the one passed
 			// in.
 			oracle.jdbc.@internal.OracleConnection physicalConnection = oracle.jdbc.driver.OracleConnection.physicalConnectionWithin(c);
-			return BLOB.getDBAccess((java.sql.Connection)physicalConnection).createTemporaryBlob(physicalConnection, i2 != 0, i);
+			return BLOB.getDBAccess(physicalConnection).createTemporaryBlob(physicalConnection, i2 != 0, i);
 		}
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
 		{
@@ -330,7 +330,7 @@ namespace oracle.sql
 		public static void freeTemporary(BLOB blob)
 		{
 			// A null argument is ignored, so callers may pass a BLOB that was never created.
-			if ((object)blob != null)
+			if (blob != null)
 			{
 				blob.freeTemporary();
 			}
@@ -407,7 +407,7 @@ namespace oracle.sql
 				// If no bytes come back, the result stays null rather than an empty array.
 				if (bytes > 0L)
 				{
-					if (bytes == (long)i)
+					if (bytes == i)
 					{
 						result = buffer;
 					}
@@ -478,7 +478,7 @@ namespace oracle.sql
 		public static bool isTemporary(BLOB blob)
 		{
 			// A null BLOB counts as not temporary.
-			return !((object)blob == null) && blob.isTemporary();
+			return !(blob == null) && blob.isTemporary();
 		}
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(147), Throws(new string[]
 		{

@@ -63,7 +63,7 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override long longValue()
 		{
-			long result = (long)0;
+			long result = 0;
 			try
 			{
 				// Long.valueOf accepts only an optionally signed integer, so text such as "12.5"
@@ -146,7 +146,7 @@ namespace oracle.sql
 			// Copies i2 bytes starting at barr[i1] into a new array, so this value does not share
 			// barr. A slice that runs past the end of barr fails in the copy.
 			byte[] copy = new byte[i2];
-			IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((System.Array)barr, i1, (System.Array)copy, 0, i2);
+			IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(barr, i1, copy, 0, i2);
 			setValue(copy, cs);
 		}
 
@@ -178,7 +178,7 @@ namespace oracle.sql
 			{
 				// Reported as error 12 with the method name, unlike the other numeric parsers,
 				// which use 59.
-				oracle.jdbc.dbaccess.DBError.check_error(12, (object)"bigDecimalValue");
+				oracle.jdbc.dbaccess.DBError.check_error(12, "bigDecimalValue");
 			}
 			return result;
 		}
@@ -251,7 +251,7 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override double doubleValue()
 		{
-			double result = (double)0;
+			double result = 0;
 			try
 			{
 				result = java.lang.Double.valueOf(stringValue()).doubleValue();
@@ -268,7 +268,7 @@ namespace oracle.sql
 		{
 			int result;
 			// Equal bytes are not enough: both values must also have the same character set.
-			if (!(obj is CHAR) || !getCharacterSet().equals((object)((CHAR)obj).getCharacterSet()) || !base.equals(obj))
+			if (!(obj is CHAR) || !getCharacterSet().equals(((CHAR)obj).getCharacterSet()) || !base.equals(obj))
 			{
 				result = 0;
 			}

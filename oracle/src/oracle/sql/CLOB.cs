@@ -49,7 +49,7 @@ namespace oracle.sql
 			}
 			// The connection is checked only after the locator bytes are inspected. The cast below
 			// requires oc to be the driver's internal connection type.
-			DatumWithConnection.assertNotNull((Connection)oc);
+			DatumWithConnection.assertNotNull(oc);
 			setPhysicalConnectionOf(oc);
 			this.m_dbaccess = ((global::oracle.jdbc.@internal.OracleConnection)oc).createClobDBAccess();
 			this.m_dbChunkSize = -1;
@@ -182,7 +182,7 @@ namespace oracle.sql
 		[global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 42, 10 })]
 		public CLOB(oracle.jdbc.OracleConnection oc)
-			: this(oc, (byte[])null)
+			: this(oc, null)
 		{
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -238,7 +238,7 @@ namespace oracle.sql
 			// The temporary LOB is created on the physical connection inside any wrapper, not on
 			// the wrapper itself.
 			oracle.jdbc.@internal.OracleConnection physicalConnectionWithin = oracle.jdbc.driver.OracleConnection.physicalConnectionWithin(c);
-			return CLOB.getDBAccess((Connection)physicalConnectionWithin).createTemporaryClob(physicalConnectionWithin, cache != 0, i);
+			return CLOB.getDBAccess(physicalConnectionWithin).createTemporaryClob(physicalConnectionWithin, cache != 0, i);
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
@@ -340,7 +340,7 @@ namespace oracle.sql
 			// Positions are 1-based, so a position of 0 is rejected, and so is a negative length.
 			if (i < 0 || l < 1L)
 			{
-				DBError.check_error(68, (object)"getSubString");
+				DBError.check_error(68, "getSubString");
 			}
 			string result;
 			// A zero length returns an empty string without a database round trip.
@@ -458,7 +458,7 @@ namespace oracle.sql
 			// The write position is 1-based.
 			if (l < 1L)
 			{
-				DBError.check_error(68, (object)"putString()");
+				DBError.check_error(68, "putString()");
 			}
 			int written = 0;
 			// A null or empty string writes nothing and returns 0 without reaching the database.

@@ -514,7 +514,7 @@ namespace oracle.sql
 	    
 	        for (i = begin; i < end; i++ )
 	        {
-		        int c = (int)charr[i];
+		        int c = charr[i];
 		        if (c >=0 && c <= 0x7F)
 		            // ASCII
 		            nBytes++;
@@ -546,7 +546,7 @@ namespace oracle.sql
 	    //we need to handle surrogate pairs properly
 		    for (i = begin; i < end; i++) 
 		    {
-		        int l = (int)charr[i];
+		        int l = charr[i];
 
 		        if (l >= 0 && l<=0x7F) 
 			        barr[j++] = (byte)l;
@@ -621,7 +621,7 @@ namespace oracle.sql
 
             for (i = begin; i < end; i++)
             {
-                int c = (int)charr[i];
+                int c = charr[i];
                 if (c >= 0 && c <= 0x7F)
                     // ASCII
                     nBytes++;
@@ -646,7 +646,7 @@ namespace oracle.sql
 
             for (i = begin; i < end; i++)
             {
-                int l = (int)charr[i];
+                int l = charr[i];
 
                 if (l >= 0 && l <= 0x7F)
                     barr[j++] = (byte)l;

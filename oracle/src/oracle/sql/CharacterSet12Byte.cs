@@ -46,13 +46,13 @@ namespace oracle.sql
 		{
 			// C# bytes are unsigned, so code is 0..255 here and a lead byte above MAX_7BIT is seen
 			// as high, not negative.
-			int code = (int)src.bytes[src.next++];
+			int code = src.bytes[src.next++];
 			if (code > 127)
 			{
 				if (src.bytes.Length > src.next)
 				{
 					// Joins lead and trail byte big-endian, e.g. 0x81 then 0x40 gives 0x8140.
-					code = (code << 8 | (int)src.bytes[src.next++]);
+					code = (code << 8 | src.bytes[src.next++]);
 				}
 				else
 				{
@@ -81,8 +81,8 @@ namespace oracle.sql
 			// reserve. For 0 the loop never runs and one byte is written.
 			while (uChar >> (shift + 8) != 0)
 			{
-				shift = (int)((short)(shift + 8));
-				byteCount = (int)((short)(byteCount + 1));
+				shift = (short)(shift + 8);
+				byteCount = (short)(byteCount + 1);
 			}
 			CharacterSet.need(dst, byteCount);
 			// Writes the most significant byte first, stepping the shift down by 8 until it passes
@@ -90,7 +90,7 @@ namespace oracle.sql
 			while (shift >= 0)
 			{
 				dst.bytes[dst.next++] = (byte)(uChar >> shift & 255);
-				shift = (int)((short)(shift - 8));
+				shift = (short)(shift - 8);
 			}
 		}
 

@@ -41,7 +41,7 @@ namespace oracle.sql
 		{
 			// Every byte is one whole character. C# bytes are unsigned, so the result is 0..255
 			// and never sign-extended.
-			return (int)src.bytes[src.next++];
+			return src.bytes[src.next++];
 		}
 
 		[Throws(new string[] { "java.sql.SQLException" })]

@@ -41,13 +41,13 @@ namespace oracle.sql
 		{
 			// Every character is exactly two bytes, high byte first, regardless of the lead byte's
 			// value.
-			int code = (int)src.bytes[src.next++];
+			int code = src.bytes[src.next++];
 			// A lone final byte cannot form a character, so it raises an SQLException instead of
 			// reading past the array.
 			if (src.bytes.Length > src.next)
 			{
 				// E.g. 0x30 then 0x42 decodes to 0x3042.
-				code = (code << 8 | (int)src.bytes[src.next++]);
+				code = (code << 8 | src.bytes[src.next++]);
 			}
 			else
 			{

@@ -96,10 +96,10 @@ namespace oracle.sql
 			}
 			byte[] array = bytes;
 			int firstAt = position++;
-			int first = (int)array[firstAt];
+			int first = array[firstAt];
 			byte[] array2 = bytes;
 			int secondAt = position++;
-			int second = (int)array2[secondAt];
+			int second = array2[secondAt];
 			// The mask keeps the high byte within 0xFF00, so the result stays in 0..65535. E.g.
 			// 0x00 then 0x41 gives 0x0041.
 			int unit = first << 8 & 65280 | second;

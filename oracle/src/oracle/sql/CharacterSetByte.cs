@@ -162,7 +162,7 @@ namespace oracle.sql
         {
             try
             {
-                return toString(bytes, start, len, (char) '?');
+                return toString(bytes, start, len, '?');
             }
             catch (SQLException)
             {

@@ -66,7 +66,7 @@ namespace oracle.sql
 			int leadingCode = walker.bytes[walker.next] << 8 | walker.bytes[walker.next + 1];
 			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (leadingCode == (int)this.m_leadingCodes[codeIndex])
+				if (leadingCode == this.m_leadingCodes[codeIndex])
 				{
 					int value = 0;
 					// On a match, all four bytes are consumed and packed with the first byte
@@ -80,7 +80,7 @@ namespace oracle.sql
 						CharacterWalker current = characterWalker;
 						int readAt = position;
 						current.next = position + 1;
-						value = (int)((uint)shifted | (uint)bytes[readAt]);
+						value = (int)((uint)shifted | bytes[readAt]);
 					}
 					return value;
 				}
@@ -106,7 +106,7 @@ namespace oracle.sql
 			int leadingCode = ch >> 16 & 0xFFFF;
 			for (int codeIndex = 0; codeIndex < this.m_leadingCodes.Length; codeIndex++)
 			{
-				if (leadingCode == (int)this.m_leadingCodes[codeIndex])
+				if (leadingCode == this.m_leadingCodes[codeIndex])
 				{
 					// Space for all four bytes is reserved before anything is written, so a
 					// rejected character leaves the buffer untouched.

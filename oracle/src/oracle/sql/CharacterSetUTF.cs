@@ -31,7 +31,7 @@ namespace oracle.sql
       return java.lang.String.newhelper(chars);
     }
 
-    [LineNumberTable((ushort) 76)]
+    [LineNumberTable(76)]
     [Throws(new string[] {"java.sql.SQLException"})]
     public override byte[] convert(string str)
     {
@@ -57,14 +57,14 @@ namespace oracle.sql
       return source;
     }
 
-    [LineNumberTable((ushort) 80)]
+    [LineNumberTable(80)]
     public override byte[] convertWithReplacement(string str)
     {
       return CharacterSet.stringToUTF(str);
     }
 
     [Throws(new string[] {"java.sql.SQLException"})]
-    [LineNumberTable(new byte[] {56, 103, 103, 167, 100, 133, 104, 137, (byte) 223, 44, 99, (byte) 197, 100, 133, 105, 111, 133, 111, (byte) 197, 102, 133, 105, 105, 126, 101, 103, 39, 129, 37, 33, (byte) 163, (byte) 194, 101, (byte) 131, 103})]
+    [LineNumberTable(new byte[] {56, 103, 103, 167, 100, 133, 104, 137, 223, 44, 99, 197, 100, 133, 105, 111, 133, 111, 197, 102, 133, 105, 105, 126, 101, 103, 39, 129, 37, 33, 163, 194, 101, 131, 103})]
     internal override int decode(CharacterWalker walker)
     {
       byte[] bytes = walker.bytes;
@@ -75,7 +75,7 @@ namespace oracle.sql
       // The sbyte cast sign-extends, but the high nibble is taken from first & 240, so bytes
       // 0x80-0xFF still give 8-15. Only case 0-7 returns first unmasked, and there it is never
       // negative.
-      int first = (int) (sbyte) bytes[next++];
+      int first = (sbyte) bytes[next++];
       int highNibble = first & 240;
       int result;
       switch (highNibble / 16)
@@ -94,23 +94,23 @@ namespace oracle.sql
         case 13:
           if (next >= end)
             CharacterSet.failUTFConversion();
-          int second = (int) (sbyte) bytes[next++];
+          int second = (sbyte) bytes[next++];
           if ((second & 192) != 128)
             CharacterSet.failUTFConversion();
           // Two-byte form: 5 payload bits from the lead byte and 6 from the continuation. Example:
           // 0xC3 0xA9 gives (3 << 6) | 0x29 = 0xE9.
-          result = (int) (ushort) ((first & 31) << 6 | second & 63);
+          result = (ushort) ((first & 31) << 6 | second & 63);
           break;
         case 14:
           // Both continuation bytes must lie before end, so next + 1 has to be below end.
           if (next + 1 >= end)
             CharacterSet.failUTFConversion();
-          int middle = (int) (sbyte) bytes[next++];
-          int last = (int) (sbyte) bytes[next++];
+          int middle = (sbyte) bytes[next++];
+          int last = (sbyte) bytes[next++];
           if ((middle & 192) != 128 || (last & 192) != 128)
             CharacterSet.failUTFConversion();
           // The ushort cast keeps the result within 16 bits. Example: 0xE2 0x82 0xAC gives 0x20AC.
-          result = (int) (ushort) ((first & 15) << 12 | (middle & 63) << 6 | last & 63);
+          result = (ushort) ((first & 15) << 12 | (middle & 63) << 6 | last & 63);
           break;
         // Lead bytes 0x80-0xBF and 0xF0-0xFF are rejected, so no four-byte sequences are accepted.
         default:
@@ -128,7 +128,7 @@ namespace oracle.sql
     internal override void encode(CharacterBuffer buffer, int character)
     {
       // Values above 0xFFFF cannot fit in one char, so they are rejected rather than truncated.
-      if (character > (int) ushort.MaxValue)
+      if (character > ushort.MaxValue)
       {
         CharacterSet.failUTFConversion();
       }
@@ -156,7 +156,7 @@ namespace oracle.sql
       return num != 0;
     }
 
-    [LineNumberTable((ushort) 42)]
+    [LineNumberTable(42)]
     public override bool isLossyFrom(CharacterSet characterSet)
     {
       bool flag = true;
@@ -169,7 +169,7 @@ namespace oracle.sql
       return true;
     }
 
-    [LineNumberTable((ushort) 70)]
+    [LineNumberTable(70)]
     [Throws(new string[] {"java.sql.SQLException"})]
     public override string toString(byte[] bytes, int offset, int length)
     {

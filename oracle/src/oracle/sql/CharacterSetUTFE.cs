@@ -41,7 +41,7 @@ namespace oracle.sql
 			int length = text.Length;
 			for (int i = 0; i < length; i++)
 			{
-				int ch = (int)text[i];
+				int ch = text[i];
 				// Control characters 0-31 are first moved to 0x80-0x9F before the table lookup.
 				// This keeps them apart from the 0x20-0x7F range, and the decoder maps them back
 				// through its 8/9 nibble case.
@@ -134,7 +134,7 @@ namespace oracle.sql
 			{
 				while (i < end)
 				{
-					int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])];
+					int lead = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])];
 					// The lead byte is mapped back through utfe2utf8m, and the high nibble of the
 					// mapped value picks the form. 0-7 is a single ASCII unit, 8-9 is a control
 					// character 0-31, 12-13 starts a two-byte form, 14 a three-byte form and 15 a
@@ -160,11 +160,11 @@ namespace oracle.sql
 					case 13:
 					{
 						// A two-byte lead carries the upper 5 bits of a value up to 1023.
-						lead = (int)((sbyte)(lead & 31));
+						lead = (sbyte)(lead & 31);
 						int second;
 						// Every continuation byte must map back to 0xA0-0xBF (bits 7-5 equal 101).
 						// Its low 5 bits are the payload.
-						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -174,14 +174,14 @@ namespace oracle.sql
 					}
 					case 14:
 					{
-						lead = (int)((sbyte)(lead & 15));
+						lead = (sbyte)(lead & 15);
 						int second;
-						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int third;
-						if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((third = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -192,19 +192,19 @@ namespace oracle.sql
 					{
 						// Only one payload bit sits in a four-byte lead. It becomes bit 15, so the
 						// result still fits in one char.
-						lead = (int)((sbyte)(lead & 1));
+						lead = (sbyte)(lead & 1);
 						int second;
-						if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int third;
-						if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((third = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
 						int fourth;
-						if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[i])][this.low((int)bytes[i++])]) >> 5) & 7) != 5)
+						if ((((fourth = CharacterSetUTFE.utfe2utf8m[this.high(bytes[i])][this.low(bytes[i++])]) >> 5) & 7) != 5)
 						{
 							CharacterSet.failCharacterConversion(this);
 						}
@@ -759,7 +759,7 @@ namespace oracle.sql
 			{
 				CharacterSet.failUTFConversion();
 			}
-			int lead = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])];
+			int lead = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])];
 			// This uses the same classification and bit layout as toStringWithReplacement, but
 			// conversion failures are not caught here.
 			switch (lead >> 4 & 15)
@@ -781,9 +781,9 @@ namespace oracle.sql
 			case 12:
 			case 13:
 			{
-				lead = (int)((sbyte)(lead & 31));
+				lead = (sbyte)(lead & 31);
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -792,14 +792,14 @@ namespace oracle.sql
 			}
 			case 14:
 			{
-				lead = (int)((sbyte)(lead & 15));
+				lead = (sbyte)(lead & 15);
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int third;
-				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((third = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -808,19 +808,19 @@ namespace oracle.sql
 			}
 			case 15:
 			{
-				lead = (int)((sbyte)(lead & 1));
+				lead = (sbyte)(lead & 1);
 				int second;
-				if ((((second = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((second = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int third;
-				if ((((third = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((third = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
 				int fourth;
-				if ((((fourth = (int)CharacterSetUTFE.utfe2utf8m[this.high((int)bytes[position])][this.low((int)bytes[position++])]) >> 5) & 7) != 5)
+				if ((((fourth = CharacterSetUTFE.utfe2utf8m[this.high(bytes[position])][this.low(bytes[position++])]) >> 5) & 7) != 5)
 				{
 					CharacterSet.failCharacterConversion(this);
 				}
@@ -938,7 +938,7 @@ namespace oracle.sql
 			bytes2[characterBuffer2.next++] = (byte)CharacterSetUTFE.utf8m2utfe[this.high(utf8Byte)][this.low(utf8Byte)];
 		}
 
-		[LineNumberTable((ushort)166)]
+		[LineNumberTable(166)]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public override bool isLossyFrom(CharacterSet from)
 		{
@@ -952,7 +952,7 @@ namespace oracle.sql
 			return true;
 		}
 
-		[LineNumberTable((ushort)256)]
+		[LineNumberTable(256)]
 		[Throws(new string[]
 		{
 			"java.sql.SQLException"

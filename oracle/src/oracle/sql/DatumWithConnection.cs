@@ -85,7 +85,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)160)]
+        [IKVM.Attributes.LineNumberTableAttribute(160)]
         public virtual global::oracle.jdbc.@internal.OracleConnection getInternalConnection()
         {
             return getPhysicalConnection();
@@ -94,7 +94,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)107)]
+        [IKVM.Attributes.LineNumberTableAttribute(107)]
         public virtual java.sql.Connection getJavaSqlConnection()
         {
             // Returns the wrapper of the physical connection, which need not be the Connection
@@ -105,7 +105,7 @@ namespace oracle.sql
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         [IKVM.Attributes.ThrowsAttribute(new string[] {
         "java.sql.SQLException"})]
-        [IKVM.Attributes.LineNumberTableAttribute((ushort)132)]
+        [IKVM.Attributes.LineNumberTableAttribute(132)]
         public virtual global::oracle.jdbc.OracleConnection getOracleConnection()
         {
             return getPhysicalConnection().getWrapper();

@@ -1010,7 +1010,7 @@ namespace oracle.sql
 		{
 			int length = number.Length;
 			byte[] work = new byte[LNXM_NUM];
-			ByteCodeHelper.arraycopy_primitive_1((Array)number, 0, (Array)work, 0, length);
+			ByteCodeHelper.arraycopy_primitive_1(number, 0, work, 0, length);
 			int first = 0;
 			// Masks off the sign bit and removes the bias of 65 to get the base-100 exponent of
 			// the first mantissa byte. For example, byte 193 gives 193 & 127 = 65, and 65 - 65 =
@@ -1072,7 +1072,7 @@ namespace oracle.sql
 					// each gap byte down to the old last byte is filled with 1 (digit value 0).
 					work[index] = 2;
 					index -= 1;
-					while ((int)index > (int)lastIndex)
+					while (index > lastIndex)
 					{
 						work[index] = 1;
 						index -= 1;
@@ -1080,11 +1080,11 @@ namespace oracle.sql
 					// The result holds the exponent byte plus exponent + 1 mantissa bytes. For
 					// exponent 1 that gives 3 bytes, such as 100 + 1 = 101 as the bytes 2 and 2
 					// after the exponent byte.
-					length = (int)(exponent + 2);
+					length = exponent + 2;
 				}
 			}
 			byte[] result = new byte[length];
-			ByteCodeHelper.arraycopy_primitive_1((Array)work, 0, (Array)result, 0, length);
+			ByteCodeHelper.arraycopy_primitive_1(work, 0, result, 0, length);
 			return result;
 		}
 

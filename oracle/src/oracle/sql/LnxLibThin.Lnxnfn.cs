@@ -27,11 +27,11 @@ namespace oracle.sql
 			{
 				if (fmt.LNXNFFRN)
 				{
-					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage((byte)1));
+					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(1));
 				}
 				else
 				{
-					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage((byte)1));
+					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(1));
 				}
 			}
 			int idx;
@@ -126,7 +126,7 @@ namespace oracle.sql
 				scaled = lnxsca(number, leftDigits, rightDigits, overflow);
 				if (overflow[0])
 				{
-					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage((byte)4));
+					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(4));
 				}
 			}
 			char[] buf = new char[64];
@@ -173,7 +173,7 @@ namespace oracle.sql
 			{
 				if (NUMBER._isNegInf(scaled) || NUMBER._isPosInf(scaled))
 				{
-					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage((byte)4));
+					throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(4));
 				}
 				mantLen = scaled.Length - 1;
 				positive = ((((sbyte)scaled[0] & LNXSGNBT) == 0)?0:1);
@@ -292,7 +292,7 @@ namespace oracle.sql
 								intDigits = ((exponent - ((loDigit == 0?0:1))));
 								if (intDigits > leftDigits)
 								{
-									throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage((byte)4));
+									throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(4));
 								}
 							}
 						}

@@ -566,7 +566,7 @@ namespace oracle.sql {
 			{
 				if (lnxcmp(x, lnxqone) > 0)
 				{
-					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte) 11));
+					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(11));
 				}
 				// Very small arguments return directly: asin x = x, acos x = pi/2 - x.
 				if (x[0] <= 183)
@@ -649,7 +649,7 @@ namespace oracle.sql {
 				}
 				return lnxneg(angle);
 			default:
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte) 11));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(11));
 			}
 		}
 	}

@@ -379,7 +379,7 @@ namespace oracle.sql
 			pos = digitStart;
 			if (leadingHalf)
 			{
-				result[index] = (byte)digitPtr(0, lnxqctn(chars[pos]), negative);
+				result[index] = digitPtr(0, lnxqctn(chars[pos]), negative);
 				index++;
 				pos++;
 			}
@@ -389,7 +389,7 @@ namespace oracle.sql
 				end = pos + leadDigits;
 				for (; pos < end; pos += 2)
 				{
-					result[index] = (byte)digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 1]), negative);
+					result[index] = digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 1]), negative);
 					index++;
 				}
 			}
@@ -399,7 +399,7 @@ namespace oracle.sql
 				{
 					// A pair that straddles the point takes the digits on either side and skips
 					// the separator between them, which moves the position by 3.
-					result[index] = (byte)digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 2]), negative);
+					result[index] = digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 2]), negative);
 					index++;
 					pos += 3;
 				}
@@ -413,13 +413,13 @@ namespace oracle.sql
 				end = pos + fractionDigits;
 				for (; pos < end; pos += 2)
 				{
-					result[index] = (byte)digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 1]), negative);
+					result[index] = digitPtr(lnxqctn(chars[pos]), lnxqctn(chars[pos + 1]), negative);
 					index++;
 				}
 			}
 			if (trailingHalf)
 			{
-				result[index] = (byte)digitPtr(lnxqctn(chars[pos]), 0, negative);
+				result[index] = digitPtr(lnxqctn(chars[pos]), 0, negative);
 				index++;
 				pos++;
 			}
@@ -657,8 +657,8 @@ namespace oracle.sql
 			{
 				int start = 0;
 				int stop = divisorLast;
-				double remainder = (double)(dividendDigits[start] * LNXDIV_LNXBASE_SQUARED) + (double)dividendDigits[start + 1];
-				double divisorValue = (double)(divisorDigits[0] * LNXDIV_LNXBASE_SQUARED) + (double)divisorDigits[1];
+				double remainder = dividendDigits[start] * LNXDIV_LNXBASE_SQUARED + (double)dividendDigits[start + 1];
+				double divisorValue = divisorDigits[0] * LNXDIV_LNXBASE_SQUARED + (double)divisorDigits[1];
 				do
 				{
 					int digit = ByteCodeHelper.d2i(remainder / divisorValue);

@@ -100,15 +100,15 @@ namespace oracle.sql
             long result;
             if (code >= 97 && code <= 102)
 			{
-				result = value + (long)((int)(code - 97 + 10) << shift);
+				result = value + ((code - 97 + 10) << shift);
 			}
             else if (code >= 65 && code <= 70)
 			{
-				result = value + (long)((int)(code - 65 + 10) << shift);
+				result = value + ((code - 65 + 10) << shift);
 			}
 			else
 			{
-				result = value + (long)((int)(code - 48) << shift);
+				result = value + ((code - 48) << shift);
 			}
 			return result;
 		}
@@ -178,7 +178,7 @@ namespace oracle.sql
 			// sign/exponent byte. The terminator is not handled here.
 			for (int i = digits.Length - 1; i > 0; i += -1)
 			{
-				digits[i] = LnxqNegate[(int)digits[i]];
+				digits[i] = LnxqNegate[digits[i]];
 			}
 			digits[0] ^= 255;
 		}
@@ -230,7 +230,7 @@ namespace oracle.sql
 		private static byte digitPtr(int row, int col, bool negative)
 		{
 			int neg = negative ? 1 : 0;
-            return (byte)((neg == 0) ? LnxqDigit_P[row][col] : LnxqDigit_N[row][col]);
+            return (neg == 0) ? LnxqDigit_P[row][col] : LnxqDigit_N[row][col];
 		}
 
 		[Throws(new string[]

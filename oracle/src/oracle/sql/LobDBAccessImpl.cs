@@ -132,7 +132,7 @@ namespace oracle.sql
 			{
 				// The count read is narrowed to int. It fits because the request is at most i,
 				// which is an int, so it cannot exceed what the caller asked for.
-				actual = (int)m_dbaccess.lobRead(bfile, l, (long)i, barr);
+				actual = (int)m_dbaccess.lobRead(bfile, l, i, barr);
 			}
 			return actual;
 		}
@@ -149,7 +149,7 @@ namespace oracle.sql
 			int actual = 0;
 			if (i != 0)
 			{
-				actual = (int)m_dbaccess.lobRead(blob, l, (long)i, barr);
+				actual = (int)m_dbaccess.lobRead(blob, l, i, barr);
 			}
 			return actual;
 		}
@@ -166,7 +166,7 @@ namespace oracle.sql
 			int actual = 0;
 			if (i != 0)
 			{
-				actual = (int)m_dbaccess.lobRead(clob, l, (long)i, charr);
+				actual = (int)m_dbaccess.lobRead(clob, l, i, charr);
 			}
 			return actual;
 		}

@@ -96,76 +96,76 @@ namespace oracle.sql {
 			MAX_LONG = toBytes(long.MaxValue);
 			MIN_LONG = toBytes(long.MinValue);
 			BIGDEC_NEGZERO = new java.math.BigDecimal("-0");
-			BIGDEC_ZERO = java.math.BigDecimal.valueOf(((long)(0)));
-			BIGDEC_ONE = java.math.BigDecimal.valueOf(((long)(1)));
-			BIGINT_ZERO = java.math.BigInteger.valueOf(((long)(0)));
-			BIGINT_HUND = java.math.BigInteger.valueOf(((long)(100)));
+			BIGDEC_ZERO = java.math.BigDecimal.valueOf(0);
+			BIGDEC_ONE = java.math.BigDecimal.valueOf(1);
+			BIGINT_ZERO = java.math.BigInteger.valueOf(0);
+			BIGINT_HUND = java.math.BigInteger.valueOf(100);
 			PI = new byte[] {
-					((byte)193),
-					((byte)4),
-					((byte)15),
-					((byte)16),
-					((byte)93),
-					((byte)66),
-					((byte)36),
-					((byte)90),
-					((byte)80),
-					((byte)33),
-					((byte)39),
-					((byte)47),
-					((byte)27),
-					((byte)44),
-					((byte)39),
-					((byte)33),
-					((byte)80),
-					((byte)51),
-					((byte)29),
-					((byte)85),
-					((byte)21)};
+					193,
+					4,
+					15,
+					16,
+					93,
+					66,
+					36,
+					90,
+					80,
+					33,
+					39,
+					47,
+					27,
+					44,
+					39,
+					33,
+					80,
+					51,
+					29,
+					85,
+					21};
 			E = new byte[] {
-					((byte)193),
-					((byte)3),
-					((byte)72),
-					((byte)83),
-					((byte)82),
-					((byte)83),
-					((byte)85),
-					((byte)60),
-					((byte)5),
-					((byte)53),
-					((byte)36),
-					((byte)37),
-					((byte)3),
-					((byte)88),
-					((byte)48),
-					((byte)14),
-					((byte)53),
-					((byte)67),
-					((byte)25),
-					((byte)98),
-					((byte)77)};
+					193,
+					3,
+					72,
+					83,
+					82,
+					83,
+					85,
+					60,
+					5,
+					53,
+					36,
+					37,
+					3,
+					88,
+					48,
+					14,
+					53,
+					67,
+					25,
+					98,
+					77};
 			LN10 = new byte[] {
-					((byte)193),
-					((byte)3),
-					((byte)31),
-					((byte)26),
-					((byte)86),
-					((byte)10),
-					((byte)30),
-					((byte)95),
-					((byte)5),
-					((byte)57),
-					((byte)85),
-					((byte)2),
-					((byte)80),
-					((byte)92),
-					((byte)46),
-					((byte)47),
-					((byte)85),
-					((byte)37),
-					((byte)43),
-					((byte)8),
-					((byte)61)};
+					193,
+					3,
+					31,
+					26,
+					86,
+					10,
+					30,
+					95,
+					5,
+					57,
+					85,
+					2,
+					80,
+					92,
+					46,
+					47,
+					85,
+					37,
+					43,
+					8,
+					61};
 			_thinlib = null;
 			DBL_MAX = LNXMXOUT;
 			INT_MAX = IEEE_DBL_DIG;
@@ -514,7 +514,7 @@ namespace oracle.sql {
 				return BIGDEC_ZERO;
 			}
 			if (_isInf(barr)) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			bool positive = _isPositive(barr);
 			byte[] digits = _fromLnxFmt(barr);
@@ -601,7 +601,7 @@ namespace oracle.sql {
 				return BIGINT_ZERO;
 			}
 			if (_isInf(barr)) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			bool positive = _isPositive(barr);
 			byte[] digits = _fromLnxFmt(barr);
@@ -681,7 +681,7 @@ namespace oracle.sql {
 		public static byte toByte(byte[] barr) {
 			long l = toLong(barr);
 			if (l > 127L || l < -128L) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			return unchecked((byte)(sbyte)l);
 		}
@@ -723,7 +723,7 @@ namespace oracle.sql {
 		/// </summary>
 		public static int toInt(byte[] barr) {
 			if (_isInf(barr)) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			string numberText;
 			if (drvType == null) {
@@ -737,13 +737,13 @@ namespace oracle.sql {
 			// below reject the values between 2^31 - 1 and 2^31 + 1 (and the mirror range for
 			// negatives) that the first test lets through.
 			if (value > DOUBLE_MAX_INT_2 || value < DOUBLE_MIN_INT_2) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			if (value > DOUBLE_MAX_INT && value <= DOUBLE_MAX_INT_2) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			if (value < DOUBLE_MIN_INT && value >= DOUBLE_MIN_INT_2) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			return (int)value;
 		}
@@ -755,7 +755,7 @@ namespace oracle.sql {
 			// Comparing raw bytes against the encodings of long.MaxValue and long.MinValue works
 			// because the stored form sorts the same way as the values it holds.
 			if (_isInf(barr) || Datum.compareBytes(barr, MAX_LONG) > 0 || Datum.compareBytes(barr, MIN_LONG) < 0) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			return _getLnxLib().lnxsni(barr);
 		}
@@ -763,7 +763,7 @@ namespace oracle.sql {
 		public static short toShort(byte[] barr) {
 			long value = toLong(barr);
 			if (value > 32767L || value < -32768L) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			return unchecked((short)value);
 		}
@@ -870,7 +870,7 @@ namespace oracle.sql {
 		/// </summary>
 		public static byte[] toBytes(double d) {
 			if (java.lang.Double.isNaN(d)) {
-				throw new java.lang.IllegalArgumentException(oracle.core.lmx.CoreException.getMessage((byte)11));
+				throw new java.lang.IllegalArgumentException(oracle.core.lmx.CoreException.getMessage(11));
 			}
 			if (d == 0d || d == -0d) {
 				return _makeZero();
@@ -886,7 +886,7 @@ namespace oracle.sql {
 
 		public static byte[] toBytes(float f) {
 			if (java.lang.Float.isNaN(f)) {
-				throw new java.lang.IllegalArgumentException(oracle.core.lmx.CoreException.getMessage((byte)11));
+				throw new java.lang.IllegalArgumentException(oracle.core.lmx.CoreException.getMessage(11));
 			}
 			if (f == 0f || f == -0f) {
 				return _makeZero();
@@ -991,7 +991,7 @@ namespace oracle.sql {
 				}
 				// Exponents at or below -65 cannot be stored.
 				if (exponent <= -65) {
-					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)2));
+					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(2));
 				}
 				if (end - pos > maxDigits) {
 					int limit = 2 + maxDigits;
@@ -1041,7 +1041,7 @@ namespace oracle.sql {
 				}
 				// Exponents above 62 cannot be stored.
 				if (exponent > 62) {
-					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+					throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 				}
 				for (int k = 0; k < length; k++) {
 					if (chars[k] == '.') {
@@ -1195,7 +1195,7 @@ namespace oracle.sql {
 			// used, so the sign bit is never set. More than 54 bytes is out of range.
 			byte[] raw = absValue.movePointRight(scale).toBigInteger().toByteArray();
 			if (raw.Length > BIGINTARRAYMAX) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			for (int n = 0; n < raw.Length; n++) {
 				if (((sbyte)raw[n]) < 0) {
@@ -1365,10 +1365,10 @@ namespace oracle.sql {
 				exponent = (magnitude - 1) / 2;
 			}
 			if (exponent > 62) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			if (exponent <= -65) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)2));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(2));
 			}
 			byte[] result = new byte[length + 1];
 			result[0] = unchecked((byte)exponent);
@@ -1413,7 +1413,7 @@ namespace oracle.sql {
 				exponent--;
 			}
 			if (raw.Length > BIGINTARRAYMAX) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			for (int n = 0; n < raw.Length; n++) {
 				if (((sbyte)raw[n]) < 0) {
@@ -1530,7 +1530,7 @@ namespace oracle.sql {
 				}
 			}
 			if (exponent > 62) {
-				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage((byte)3));
+				throw new java.sql.SQLException(oracle.core.lmx.CoreException.getMessage(3));
 			}
 			byte[] result = new byte[length + 1];
 			result[0] = unchecked((byte)exponent);

@@ -14,7 +14,7 @@ namespace oracle.sql
 
         public OPAQUE(OpaqueDescriptor od, Connection c, object obj)
         {
-            assertNotNull((TypeDescriptor)od);
+            assertNotNull(od);
             descriptor = od;
             assertNotNull(c);
             setPhysicalConnectionOf(c);
@@ -24,7 +24,7 @@ namespace oracle.sql
 
         public OPAQUE(OpaqueDescriptor od, byte[] barr, Connection c) : base(barr)
         {
-            assertNotNull((TypeDescriptor)od);
+            assertNotNull(od);
             descriptor = od;
             assertNotNull(c);
             setPhysicalConnectionOf(c);

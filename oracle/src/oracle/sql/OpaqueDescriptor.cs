@@ -27,7 +27,7 @@ namespace oracle.sql
 		/// <param name="otopaque">: OracleTypeOPAQUE pickler</param>
 		/// <param name="c">: A valid connection object</param>
 		/// <exception cref="global::java.sql.SQLException">: get thrown is a descriptor could not be created</exception>
-		public OpaqueDescriptor(SQLName sqln, global::oracle.jdbc.oracore.OracleTypeOPAQUE otopaque, global::java.sql.Connection c) : base(sqln, (global::oracle.jdbc.oracore.OracleTypeADT)otopaque, c)
+		public OpaqueDescriptor(SQLName sqln, global::oracle.jdbc.oracore.OracleTypeOPAQUE otopaque, global::java.sql.Connection c) : base(sqln, otopaque, c)
 		{
 		}
 
@@ -72,7 +72,7 @@ namespace oracle.sql
 			string indent = "";
 			for (int i = 0; i < depth; i++)
 			{
-				indent = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)indent)).append("  ").ToString();
+				indent = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(indent)).append("  ").ToString();
 			}
 			buf.append(indent);
 			buf.append(getTypeName());
@@ -139,7 +139,7 @@ namespace oracle.sql
 			{
 				// The type is first resolved as a generic ADT because the kind of the type is only
 				// known after init reads its metadata from the database.
-				m_pickler = new global::oracle.jdbc.oracore.OracleTypeADT(getName(), (global::java.sql.Connection)m_conn);
+				m_pickler = new global::oracle.jdbc.oracore.OracleTypeADT(getName(), m_conn);
 				((global::oracle.jdbc.oracore.OracleTypeADT)m_pickler).init((global::oracle.jdbc.driver.OracleConnection)m_conn);
 				// cleanup() yields the concrete pickler; the cast requires the resolved type to be
 				// opaque, and any other kind ends up as the "Unable to resolve type" error below.
@@ -230,7 +230,7 @@ namespace oracle.sql
 			global::java.lang.Class result = (global::java.lang.Class)m.@get(name);
 			string schemaName = getSchemaName();
 			string typeName = getTypeName();
-			if (result == null && global::java.lang.String.instancehelper_equals(((global::oracle.jdbc.OracleConnection)m_conn).getUserName(), schemaName))
+			if (result == null && global::java.lang.String.instancehelper_equals(m_conn.getUserName(), schemaName))
 			{
 				result = (global::java.lang.Class)m.@get(typeName);
 			}
@@ -240,7 +240,7 @@ namespace oracle.sql
 			{
 				return result;
 			}
-			if (result == null && global::java.lang.String.instancehelper_equals(((global::oracle.jdbc.OracleConnection)m_conn).getUserName(), schemaName))
+			if (result == null && global::java.lang.String.instancehelper_equals(m_conn.getUserName(), schemaName))
 			{
 				// The quoted forms cover map keys registered with double quotes. With schema S and
 				// type T the keys tried are "T" (own schema only), "S"."T", "S".T and S."T".
@@ -256,7 +256,7 @@ namespace oracle.sql
 			}
 			if (result == null)
 			{
-				result = (global::java.lang.Class)m.@get(new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)schemaName)).append(".").append("\"").append(typeName).append("\"").ToString());
+				result = (global::java.lang.Class)m.@get(new global::java.lang.StringBuffer(global::java.lang.String.valueOf(schemaName)).append(".").append("\"").append(typeName).append("\"").ToString());
 			}
 			return result;
 		}

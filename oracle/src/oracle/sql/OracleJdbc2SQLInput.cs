@@ -103,7 +103,7 @@ namespace oracle.sql
             {
                 DBError.check_error(26, "readShort");
             }
-            int result = (int)((short)value);
+            int result = (short)value;
             return (short)result;
         }
 

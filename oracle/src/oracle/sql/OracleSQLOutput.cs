@@ -108,7 +108,7 @@ namespace oracle.sql
         {
             STRUCT structValue = null;
 
-            if ((object)sqld != null)
+            if (sqld != null)
             {
                 // A nested SQLData value gets a descriptor found by its SQL type name. It is then
                 // written through its own fresh output, so its attributes fill a separate array.
@@ -461,7 +461,7 @@ namespace oracle.sql
         {
             // Shorts are widened and stored as Integer rather than Short. Bytes are handled the
             // same way.
-            int value = (int)s;
+            int value = s;
             this.attributes[this.index++] = new java.lang.Integer(value);
         }
 

@@ -33,7 +33,7 @@ namespace oracle.sql
 				}
 				catch (java.io.UnsupportedEncodingException)
 				{
-					oracle.jdbc.dbaccess.DBError.throwSqlException(109, (object)("ISO8859_1 character encoding not found"));
+					oracle.jdbc.dbaccess.DBError.throwSqlException(109, "ISO8859_1 character encoding not found");
 				}
 				setShareBytes(value);
 			}
@@ -54,10 +54,10 @@ namespace oracle.sql
 		{
 			// Character.digit accepts both upper- and lowercase hex digits. It returns -1 for
 			// anything else, and that case is reported with the offending character.
-			int k = java.lang.Character.digit(ch, (int)16);
+			int k = java.lang.Character.digit(ch, 16);
 			if (k == -1)
 			{
-				string message = new java.lang.StringBuffer("Invalid hex digit: ").append((char)ch).toString();
+				string message = new java.lang.StringBuffer("Invalid hex digit: ").append(ch).toString();
 
 				throw new java.sql.SQLException(message);
 			}
@@ -181,7 +181,7 @@ namespace oracle.sql
 				}
 				catch (java.io.UnsupportedEncodingException)
 				{
-					oracle.jdbc.dbaccess.DBError.throwSqlException(109, (object)("ISO8859_1 character encoding not found"));
+					oracle.jdbc.dbaccess.DBError.throwSqlException(109, "ISO8859_1 character encoding not found");
 				}
 				RAW result = new RAW(value);
 				return result;

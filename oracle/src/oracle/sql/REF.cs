@@ -17,7 +17,7 @@ namespace oracle.sql
         {
             assertNotNull(c);
             setPhysicalConnectionOf(c);
-            assertNotNull((TypeDescriptor)sd);
+            assertNotNull(sd);
             descriptor = sd;
         }
 

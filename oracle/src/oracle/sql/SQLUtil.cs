@@ -41,7 +41,7 @@ namespace oracle.sql
         /// <summary>The value of a column of the database character set (or not character data) from its bytes.</summary>
         public static Datum makeDatum(global::oracle.jdbc.driver.OracleConnection conn, byte[] bytes, int internalType, string typeName, int maxSize)
         {
-            return makeNDatum(conn, bytes, internalType, typeName, (short)1, maxSize);
+            return makeNDatum(conn, bytes, internalType, typeName, 1, maxSize);
         }
 
         /// <summary>

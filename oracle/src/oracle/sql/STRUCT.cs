@@ -20,7 +20,7 @@ namespace oracle.sql
         /// <summary>A value whose attributes come from Java objects or Oracle values, converted by the descriptor.</summary>
         public STRUCT(StructDescriptor sd, Connection c, object[] attributes)
         {
-            assertNotNull((TypeDescriptor)sd);
+            assertNotNull(sd);
             descriptor = sd;
             assertNotNull(c);
             setPhysicalConnectionOf(c);
@@ -30,7 +30,7 @@ namespace oracle.sql
         /// <summary>A value read from the server as pickled bytes; attributes are unpickled when first asked for.</summary>
         public STRUCT(StructDescriptor sd, byte[] barr, Connection c) : base(barr)
         {
-            assertNotNull((TypeDescriptor)sd);
+            assertNotNull(sd);
             descriptor = sd;
             assertNotNull(c);
             setPhysicalConnectionOf(c);

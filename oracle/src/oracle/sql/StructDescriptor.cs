@@ -363,7 +363,7 @@ namespace oracle.sql
         {
             try
             {
-                this.m_pickler = new OracleTypeADT(this.getName(), (Connection)this.m_conn);
+                this.m_pickler = new OracleTypeADT(this.getName(), this.m_conn);
                 ((OracleTypeADT)this.m_pickler).init((oracle.jdbc.driver.OracleConnection)this.m_conn);
                 // The pickler is linked back to this descriptor so it can reach the descriptor
                 // while packing and unpacking.
@@ -412,9 +412,9 @@ namespace oracle.sql
         public virtual byte[] toBytes(Datum[] darr)
         {
             // The struct is built with no image, so linearize works from the given datums alone.
-            STRUCT struct1 = new STRUCT(this, (byte[])null, (Connection)this.m_conn);
+            STRUCT struct1 = new STRUCT(this, null, this.m_conn);
             struct1.setDatumArray(darr);
-            return this.m_pickler.linearize((Datum)struct1);
+            return this.m_pickler.linearize(struct1);
         }
         [LineNumberTable(new byte[] 
         { 159,  23,  98, 103, 130, 134, 136,  13, 197, 136, 
@@ -437,7 +437,7 @@ namespace oracle.sql
                     // A leading byte below 128 with an embedded ADT pickler makes the descriptor
                     // swap in a shallow clone before unpacking, so the shared pickler is not
                     // driven by this image.
-                    if ((int)struct1.shareBytes()[0] < 128 && ((OracleTypeADT)this.m_pickler).isEmbeddedADT())
+                    if (struct1.shareBytes()[0] < 128 && ((OracleTypeADT)this.m_pickler).isEmbeddedADT())
                     {
                         this.m_pickler = OracleTypeADT.shallow_clone((OracleTypeADT)this.m_pickler);
                     }
@@ -574,11 +574,11 @@ namespace oracle.sql
             Class @class = (Class)m.get(name);
             string schemaName1 = this.getSchemaName();
             string typeName = this.getTypeName();
-            if (@class == null && java.lang.String.instancehelper_equals(((oracle.jdbc.OracleConnection)this.m_conn).getUserName(), schemaName1))
+            if (@class == null && java.lang.String.instancehelper_equals(this.m_conn.getUserName(), schemaName1))
                 @class = (Class)m.get(typeName);
             if (SQLName.s_parseAllFormat)
             {
-                if (@class == null && java.lang.String.instancehelper_equals(((oracle.jdbc.OracleConnection)this.m_conn).getUserName(), schemaName1))
+                if (@class == null && java.lang.String.instancehelper_equals(this.m_conn.getUserName(), schemaName1))
                     @class = (Class)m.get(new StringBuffer().append("\"").append(typeName).append("\"").toString());
                 if (@class == null)
                     @class = (Class)m.get(new StringBuffer().append("\"").append(schemaName1).append("\"").append(".").append("\"").append(typeName).append("\"").toString());
@@ -600,7 +600,7 @@ namespace oracle.sql
         {
             string str = null;
             if (this.isJavaObject())
-                str = StructDescriptor.getJavaObjectClassName((Connection)this.m_conn, this);
+                str = StructDescriptor.getJavaObjectClassName(this.m_conn, this);
             return str;
         }
 
@@ -750,7 +750,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual object[] toArray(STRUCT struct1, Map map, bool flag)
         {
-            object[] objArray = (object[])null;
+            object[] objArray = null;
             if (struct1.m_objArray == null)
             {
                 if (struct1.m_datumArray != null)
@@ -774,7 +774,7 @@ namespace oracle.sql
                 {
                     // Same shallow-clone guard as in toOracleArray, for a leading byte below 128
                     // on an embedded ADT, applied before unpacking into objects.
-                    if ((int)struct1.shareBytes()[0] < 128 && ((OracleTypeADT)this.m_pickler).isEmbeddedADT())
+                    if (struct1.shareBytes()[0] < 128 && ((OracleTypeADT)this.m_pickler).isEmbeddedADT())
                     {
                         this.m_pickler = OracleTypeADT.shallow_clone((OracleTypeADT)this.m_pickler);
                     }
@@ -798,7 +798,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual Datum[] toArray(byte[] barr)
         {
-            STRUCT struct1 = new STRUCT(this, barr, (Connection)this.m_conn);
+            STRUCT struct1 = new STRUCT(this, barr, this.m_conn);
             // Without the keep flag, unpacking from bytes leaves no cached datums on the temporary
             // struct.
             return this.toOracleArray(struct1, false);
@@ -825,7 +825,7 @@ namespace oracle.sql
             {
                 if (struct1.m_datumArray != null)
                 {
-                    barr = this.m_pickler.linearize((Datum)struct1);
+                    barr = this.m_pickler.linearize(struct1);
                     // Without the keep flag the struct's shared bytes are reset to null after
                     // linearizing, so the struct keeps its datum form and is not switched over to
                     // the byte form.
@@ -838,7 +838,7 @@ namespace oracle.sql
                     // struct's datum array; both are discarded afterwards unless the flag asks to
                     // keep them.
                     struct1.m_datumArray = this.toOracleArray(struct1.m_objArray);
-                    barr = this.m_pickler.linearize((Datum)struct1);
+                    barr = this.m_pickler.linearize(struct1);
                     if (i == 0)
                     {
                         struct1.m_datumArray = null;
@@ -848,10 +848,10 @@ namespace oracle.sql
                 else
                     DBError.throwSqlException(1);
             }
-            else if (struct1.m_imgLength != 0L && (struct1.m_imgOffset != 0L || struct1.m_imgLength != (long)barr.Length))
+            else if (struct1.m_imgLength != 0L && (struct1.m_imgOffset != 0L || struct1.m_imgLength != barr.Length))
             {
                 byte[] numArray = new byte[(int)struct1.m_imgLength];
-                ByteCodeHelper.arraycopy_primitive_1((System.Array)barr, (int)struct1.m_imgOffset, (System.Array)numArray, 0, (int)struct1.m_imgLength);
+                ByteCodeHelper.arraycopy_primitive_1(barr, (int)struct1.m_imgOffset, numArray, 0, (int)struct1.m_imgLength);
                 struct1.setImage(numArray, 0L, 0L);
                 barr = numArray;
             }
@@ -874,7 +874,7 @@ namespace oracle.sql
         public virtual java.sql.SQLInput toJdbc2SQLInput(STRUCT @struct, Map m)
         {
             OracleJdbc2SQLInput jdbc2sqlInput = new OracleJdbc2SQLInput(this.toOracleArray(@struct, false), m, this.m_conn);
-            return (java.sql.SQLInput)jdbc2sqlInput;
+            return jdbc2sqlInput;
         }
 
         [LineNumberTable(new byte[] { 162, 139, 237, 76})]
@@ -883,7 +883,7 @@ namespace oracle.sql
         public virtual java.sql.SQLOutput toJdbc2SQLOutput()
         {
             OracleSQLOutput oracleSqlOutput = new OracleSQLOutput(this, this.m_conn);
-            return (java.sql.SQLOutput)oracleSqlOutput;
+            return oracleSqlOutput;
         }
 
         [Throws(new string[] { "java.io.IOException" })]

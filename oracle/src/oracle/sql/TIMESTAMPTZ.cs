@@ -150,7 +150,7 @@ namespace oracle.sql
 			calendar.set(12, 0);
 			calendar.set(13, 0);
 			int offset;
-			if ((object)calendar.getTimeZone().getID() == (object)"Custom")
+			if (calendar.getTimeZone().getID() == (object)"Custom")
 			{
 				// For a fixed-offset zone, only the raw offset is stored, with no region. Example:
 				// +5:30 = 19800000 ms gives byte 11 = 5 + 20 = 25 and byte 12 = 30 + 60 = 90.
@@ -233,7 +233,7 @@ namespace oracle.sql
 			calendar.set(12, 0);
 			calendar.set(13, 0);
 			int offset;
-			if ((object)c2.getTimeZone().getID() == (object)"Custom")
+			if (c2.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = c2.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);
@@ -321,7 +321,7 @@ namespace oracle.sql
 			calendar.set(2, MONTH_DEFAULT - 1);
 			calendar.set(5, DAY_DEFAULT);
 			int offset;
-			if ((object)calendar.getTimeZone().getID() == (object)"Custom")
+			if (calendar.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = calendar.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);
@@ -380,7 +380,7 @@ namespace oracle.sql
 			calendar.set(2, MONTH_DEFAULT - 1);
 			calendar.set(5, DAY_DEFAULT);
 			int offset;
-			if ((object)c2.getTimeZone().getID() == (object)"Custom")
+			if (c2.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = c2.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);
@@ -465,7 +465,7 @@ namespace oracle.sql
 				firer = 0;
 			}
 			int offset;
-			if ((object)calendar.getTimeZone().getID() == (object)"Custom")
+			if (calendar.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = calendar.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);
@@ -533,7 +533,7 @@ namespace oracle.sql
 			calendar.setTime(t);
 			int firer = (c2.getTimeZone().inDaylightTime(t) ? 1 : 0);
 			int offset;
-			if ((object)c2.getTimeZone().getID() == (object)"Custom")
+			if (c2.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = c2.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);
@@ -609,7 +609,7 @@ namespace oracle.sql
 				firer = 0;
 			}
 			int offset;
-			if ((object)calendar.getTimeZone().getID() == (object)"Custom")
+			if (calendar.getTimeZone().getID() == (object)"Custom")
 			{
 				offset = calendar.getTimeZone().getRawOffset();
 				bytes[11] = (byte)(offset / HOUR_MILLISECOND + OFFSET_HOUR);

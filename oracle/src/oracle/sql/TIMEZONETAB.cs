@@ -41,7 +41,7 @@ namespace oracle.sql
 				this.v.setSize(o.intValue() + 1);
 			if (this.v.elementAt(o.intValue()) != null)
 			{
-				return (System.Object) base.get(key);
+				return base.get(key);
 			}
 			else
 			{
@@ -68,7 +68,7 @@ namespace oracle.sql
 			ostmt.registerOutParameter(2, -2);
 			ostmt.execute(); // Raises java.sql.SQLException
 			
-			byte[] transitions = (byte[]) ostmt.getBytes(2);
+			byte[] transitions = ostmt.getBytes(2);
 			
 			ostmt.close(); // Raises java.sql.SQLException
 			

@@ -75,7 +75,7 @@ namespace oracle.sql
 			this.setPhysicalConnectionOf(connection);
 			// The name is parsed against the physical connection, so an unqualified name takes
 			// that connection's user name as its schema.
-			this.m_sqlName = new global::oracle.sql.SQLName(typeName, (global::oracle.jdbc.OracleConnection)this.getInternalConnection());
+			this.m_sqlName = new global::oracle.sql.SQLName(typeName, this.getInternalConnection());
 		}
 
 
@@ -267,7 +267,7 @@ namespace oracle.sql
 			{
 				DBError.throwSqlException(1);
 			}
-			this.m_sqlName = new global::oracle.sql.SQLName(this.m_pickler.getFullName(), (global::oracle.jdbc.OracleConnection)this.getInternalConnection());
+			this.m_sqlName = new global::oracle.sql.SQLName(this.m_pickler.getFullName(), this.getInternalConnection());
 		}
 
 
@@ -548,8 +548,8 @@ namespace oracle.sql
 		{
 			// Reads fields in the same order writeObject wrote them; the connection stays null
 			// until setConnection.
-			this.m_sqlName = (global::oracle.sql.SQLName)(object)input.readObject();
-			this.m_pickler = (global::oracle.jdbc.oracore.OracleNamedType)(object)input.readObject();
+			this.m_sqlName = (global::oracle.sql.SQLName)input.readObject();
+			this.m_pickler = (global::oracle.jdbc.oracore.OracleNamedType)input.readObject();
 		}
 
 

@@ -79,29 +79,29 @@ namespace oracle.sql.converter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal virtual char toOracleCharacter(char ch, char lowSurrogate)
         {
-            int low = (int)lowSurrogate;
-            int high = (int)ch;
+            int low = lowSurrogate;
+            int high = ch;
             int result = 65535;
             // A zero low surrogate means a single UTF-16 unit. Otherwise the pair is walked byte
             // by byte through two surrogate levels before reaching the leaf.
             if (low == 0)
             {
-                int hiByte = (int)((high >> 8 & 255));
-                int loByte = (int)((high & 255));
-                if (this.m_oraCharLevel1[hiByte] != -1 && (int)this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte] != 65535)
+                int hiByte = (high >> 8 & 255);
+                int loByte = (high & 255);
+                if (this.m_oraCharLevel1[hiByte] != -1 && this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte] != 65535)
                 {
-                    result = (int)this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte];
+                    result = this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte];
                 }
             }
             else
             {
-                int highHi = (int)((high >> 8) & 255);
-                int highLo = (int)((high & 255));
-                int lowHi = (int)((low >> 8) & 255);
-                int lowLo = (int)((low & 255));
-                if (this.m_oraCharLevel1[highHi] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] != -1 && (int)this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo] != 65535)
+                int highHi = (high >> 8) & 255;
+                int highLo = (high & 255);
+                int lowHi = (low >> 8) & 255;
+                int lowLo = (low & 255);
+                if (this.m_oraCharLevel1[highHi] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] != -1 && this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo] != 65535)
                 {
-                    result = (int)this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo];
+                    result = this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo];
                 }
             }
             // 0xFFFF is the unmapped marker in m_oraCharLevel2, so it is never returned as a
@@ -118,27 +118,27 @@ namespace oracle.sql.converter
         /// </summary>
         internal virtual char toOracleCharacterWithReplacement(char ch, char lowSurrogate)
         {
-            int low = (int)lowSurrogate;
-            int high = (int)ch;
+            int low = lowSurrogate;
+            int high = ch;
             int result = 65535;
             if (low == 0)
             {
-                int hiByte = (int)((high >> 8 & 255));
-                int loByte = (int)((high & 255));
-                if (this.m_oraCharLevel1[hiByte] != -1 && (int)this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte] != 65535)
+                int hiByte = (high >> 8 & 255);
+                int loByte = (high & 255);
+                if (this.m_oraCharLevel1[hiByte] != -1 && this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte] != 65535)
                 {
-                    result = (int)this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte];
+                    result = this.m_oraCharLevel2[this.m_oraCharLevel1[hiByte] + loByte];
                 }
             }
             else
             {
-                int highHi = (int)((high >> 8) & 255);
-                int highLo = (int)((high & 255));
-                int lowHi = (int)((low >> 8) & 255);
-                int lowLo = (int)((low & 255));
-                if (this.m_oraCharLevel1[highHi] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] != -1 && (int)this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo] != 65535)
+                int highHi = (high >> 8) & 255;
+                int highLo = (high & 255);
+                int lowHi = (low >> 8) & 255;
+                int lowLo = (low & 255);
+                if (this.m_oraCharLevel1[highHi] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] != -1 && this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] != -1 && this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo] != 65535)
                 {
-                    result = (int)this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo];
+                    result = this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[highHi] + highLo] + lowHi] + lowLo];
                 }
             }
             if (result == 65535)
@@ -164,9 +164,9 @@ namespace oracle.sql.converter
             int loByte = code & 255;
             // 0xFFFF in m_ucsCharLevel1 means no code with this high byte maps. -1 in
             // m_ucsCharLevel2 means this particular code is unmapped.
-            if ((int)this.m_ucsCharLevel1[hiByte] != 65535 && this.m_ucsCharLevel2[(int)this.m_ucsCharLevel1[hiByte] + loByte] != -1)
+            if (this.m_ucsCharLevel1[hiByte] != 65535 && this.m_ucsCharLevel2[this.m_ucsCharLevel1[hiByte] + loByte] != -1)
             {
-                return this.m_ucsCharLevel2[(int)this.m_ucsCharLevel1[hiByte] + loByte];
+                return this.m_ucsCharLevel2[this.m_ucsCharLevel1[hiByte] + loByte];
             }
             throw new SQLException(CharacterConverter12Byte.EX_MAP_ORACLE_TO_UCS);
         }
@@ -175,9 +175,9 @@ namespace oracle.sql.converter
         {
             int hiByte = code >> 8 & 255;
             int loByte = code & 255;
-            if ((int)this.m_ucsCharLevel1[hiByte] != 65535 && this.m_ucsCharLevel2[(int)this.m_ucsCharLevel1[hiByte] + loByte] != -1)
+            if (this.m_ucsCharLevel1[hiByte] != 65535 && this.m_ucsCharLevel2[this.m_ucsCharLevel1[hiByte] + loByte] != -1)
             {
-                return this.m_ucsCharLevel2[(int)this.m_ucsCharLevel1[hiByte] + loByte];
+                return this.m_ucsCharLevel2[this.m_ucsCharLevel1[hiByte] + loByte];
             }
             return this.m_ucsCharReplacement;
         }
@@ -328,7 +328,7 @@ namespace oracle.sql.converter
                     }
                     // Only the first mapping stored for a Unicode value is kept. Codes are scanned
                     // upward, so the lowest database code wins.
-                    if ((int)this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] == 65535)
+                    if (this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] == 65535)
                     {
                         this.m_oraCharLevel2[this.m_oraCharSurrogateLevel[this.m_oraCharSurrogateLevel[this.m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = (char)(mapping[1] & 65535);
                     }
@@ -340,7 +340,7 @@ namespace oracle.sql.converter
                         this.m_oraCharLevel1[byte3] = level2Offset;
                         level2Offset += 256;
                     }
-                    if ((int)this.m_oraCharLevel2[this.m_oraCharLevel1[byte3] + byte4] == 65535)
+                    if (this.m_oraCharLevel2[this.m_oraCharLevel1[byte3] + byte4] == 65535)
                     {
                         this.m_oraCharLevel2[this.m_oraCharLevel1[byte3] + byte4] = (char)(mapping[1] & 65535);
                     }
@@ -479,18 +479,18 @@ namespace oracle.sql.converter
                 int code;
                 // A high surrogate (0xD800..0xDBFF) must be followed by a low one
                 // (0xDC00..0xDFFF). The pair is converted together and both units are consumed.
-                if ((int)chars[i] >= 55296 && (int)chars[i] < 56320)
+                if (chars[i] >= 55296 && chars[i] < 56320)
                 {
-                    if (i + 1 >= length || (int)chars[i + 1] < 56320 || (int)chars[i + 1] > 57343)
+                    if (i + 1 >= length || chars[i + 1] < 56320 || chars[i + 1] > 57343)
                     {
                         throw new SQLException(CharacterConverter12Byte.EX_MAP_UCS_TO_ORACLE);
                     }
-                    code = (int)this.toOracleCharacter(chars[i], chars[i + 1]);
+                    code = this.toOracleCharacter(chars[i], chars[i + 1]);
                     i++;
                 }
                 else
                 {
-                    code = (int)this.toOracleCharacter(chars[i], '\0');
+                    code = this.toOracleCharacter(chars[i], '\0');
                 }
                 // Codes with a nonzero high byte are written as two bytes, high byte first. For
                 // example, 0x8140 gives 0x81, 0x40, while 0x41 gives a single byte.
@@ -528,11 +528,11 @@ namespace oracle.sql.converter
             for (int i = 0; i < length; i++)
             {
                 int code;
-                if ((int)chars[i] >= 55296 && (int)chars[i] < 56320)
+                if (chars[i] >= 55296 && chars[i] < 56320)
                 {
-                    if (i + 1 < length && (int)chars[i + 1] >= 56320 && (int)chars[i + 1] <= 57343)
+                    if (i + 1 < length && chars[i + 1] >= 56320 && chars[i + 1] <= 57343)
                     {
-                        code = (int)this.toOracleCharacterWithReplacement(chars[i], chars[i + 1]);
+                        code = this.toOracleCharacterWithReplacement(chars[i], chars[i + 1]);
                         i++;
                     }
                     else
@@ -546,7 +546,7 @@ namespace oracle.sql.converter
                 }
                 else
                 {
-                    code = (int)this.toOracleCharacterWithReplacement(chars[i], '\0');
+                    code = this.toOracleCharacterWithReplacement(chars[i], '\0');
                 }
                 if (code >> 8 != 0)
                 {
@@ -578,7 +578,7 @@ namespace oracle.sql.converter
             string result = "";
             for (int i = i1; i < end; i++)
             {
-                int code = (int)barr[i];
+                int code = barr[i];
                 // A byte above 127 is the lead of a two-byte code, and its trail byte must lie
                 // inside the range. A lead byte in the last position throws.
                 if (code > 127)
@@ -587,7 +587,7 @@ namespace oracle.sql.converter
                     {
                         throw new SQLException(CharacterConverter12Byte.EX_MAP_ORACLE_TO_UCS);
                     }
-                    code = (((int)barr[i] << 8 & (int)CharacterConverter12Byte.HIBYTEMASK) | (int)barr[i + 1]);
+                    code = ((barr[i] << 8 & CharacterConverter12Byte.HIBYTEMASK) | barr[i + 1]);
                     i++;
                 }
                 int unicode = this.toUnicode(code);
@@ -617,7 +617,7 @@ namespace oracle.sql.converter
             string result = "";
             for (int i = i1; i < end; i++)
             {
-                int code = (int)barr[i];
+                int code = barr[i];
                 if (code > 127)
                 {
                     // A lead byte with no trail byte ends the conversion, and that byte is dropped
@@ -626,7 +626,7 @@ namespace oracle.sql.converter
                     {
                         break;
                     }
-                    code = (((int)barr[i] << 8 & (int)CharacterConverter12Byte.HIBYTEMASK) | (int)barr[i + 1]);
+                    code = ((barr[i] << 8 & CharacterConverter12Byte.HIBYTEMASK) | barr[i + 1]);
                     i++;
                 }
                 int unicode = this.toUnicodeWithReplacement(code);

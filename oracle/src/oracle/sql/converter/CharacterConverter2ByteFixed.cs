@@ -139,7 +139,7 @@ namespace oracle.sql.converter
 				{
 					// The sbyte cast sign-extends the high byte before the shift, so HIBYTEMASK
 					// decides which upper bits survive. The low byte is unsigned.
-					oracleCode = ((sbyte)barr[pos] << 8 & CharacterConverter.HIBYTEMASK | (int)barr[pos + 1]);
+					oracleCode = ((sbyte)barr[pos] << 8 & CharacterConverter.HIBYTEMASK | barr[pos + 1]);
 					pos++;
 				}
 				else
@@ -152,12 +152,12 @@ namespace oracle.sql.converter
 				// bits.
 				if ((code & 4294967295L) > 65535L)
 				{
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)((uint)code >> 16)).toString();
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(code & 65535)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)((uint)code >> 16)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)(code & 65535)).toString();
 				}
 				else
 				{
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)code).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)code).toString();
 				}
 				pos++;
 			}
@@ -172,21 +172,21 @@ namespace oracle.sql.converter
 			while (pos < end)
 			{
 				// A lone trailing byte is passed on as the whole code.
-				int oracleCode = (int)barr[pos];
+				int oracleCode = barr[pos];
 				if (pos < end - 1)
 				{
-					oracleCode = ((sbyte)barr[pos] << 8 & CharacterConverter.HIBYTEMASK | (int)barr[pos + 1]);
+					oracleCode = ((sbyte)barr[pos] << 8 & CharacterConverter.HIBYTEMASK | barr[pos + 1]);
 					pos++;
 				}
 				int code = this.toUnicodeWithReplacement(oracleCode);
 				if ((code & 4294967295L) > 65535L)
 				{
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)((uint)code >> 16)).toString();
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(code & 65535)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)((uint)code >> 16)).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)(code & 65535)).toString();
 				}
 				else
 				{
-					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)code).toString();
+					result = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(result)).append((char)code).toString();
 				}
 				pos++;
 			}

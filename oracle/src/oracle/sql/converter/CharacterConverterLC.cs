@@ -61,8 +61,8 @@ namespace oracle.sql.converter {
                 int j;
                 i = firstCode >>> 8 & 255;
                 j = firstCode & 255;
-                if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[(int) m_oraCharLevel1[i] + j] != -1)
-                    oracleChar = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
+                if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[m_oraCharLevel1[i] + j] != -1)
+                    oracleChar = m_oraCharLevel2[m_oraCharLevel1[i] + j];
             } else {
                 int i;
                 int j;
@@ -72,8 +72,8 @@ namespace oracle.sql.converter {
                 j = firstCode & 255;
                 k = lastCode >>> 8 & 255;
                 l = lastCode & 255;
-                if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l] != -1)
-                    oracleChar = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
+                if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] + l] != -1)
+                    oracleChar = m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] + l];
             }
             if (oracleChar == -1)
                 throw new SQLException(EX_MAP_UCS_TO_ORACLE);
@@ -93,8 +93,8 @@ namespace oracle.sql.converter {
                 int j;
                 i = firstCode >>> 8 & 255;
                 j = firstCode & 255;
-                if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[(int) m_oraCharLevel1[i] + j] != -1)
-                    oracleChar = m_oraCharLevel2[(int) m_oraCharLevel1[i] + j];
+                if (m_oraCharLevel1[i] != 65535 && m_oraCharLevel2[m_oraCharLevel1[i] + j] != -1)
+                    oracleChar = m_oraCharLevel2[m_oraCharLevel1[i] + j];
             } else {
                 int i;
                 int j;
@@ -104,8 +104,8 @@ namespace oracle.sql.converter {
                 j = firstCode & 255;
                 k = lastCode >>> 8 & 255;
                 l = lastCode & 255;
-                if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l] != -1)
-                    oracleChar = m_oraCharLevel2[(int) m_oraCharSurrogateLevel[(int) m_oraCharSurrogateLevel[(int) m_oraCharLevel1[i] + j] + k] + l];
+                if (m_oraCharLevel1[i] != 65535 && m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] != 65535 && m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] != 65535 && m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] + l] != -1)
+                    oracleChar = m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[i] + j] + k] + l];
             }
             if (oracleChar == -1) {
                 if (firstCode > 12287)
@@ -135,8 +135,8 @@ namespace oracle.sql.converter {
                 throw new SQLException(EX_MAP_ORACLE_TO_UCS);
             int level1Index = (numericalValue >> 8 & 255) + codeOffset;
             int lowByte = numericalValue & 255;
-            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte] != -1)
-                return m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte];
+            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte] != -1)
+                return m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte];
             throw new SQLException(EX_MAP_ORACLE_TO_UCS);
         }
 
@@ -231,23 +231,23 @@ namespace oracle.sql.converter {
                         m_oraCharLevel1[byte1] = (char) surrogateOffset;
                         surrogateOffset = (ushort) (surrogateOffset + 256);
                     }
-                    if (chArray1[(int) m_oraCharLevel1[byte1] + byte2] == 65535) {
-                        chArray1[(int) m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
+                    if (chArray1[m_oraCharLevel1[byte1] + byte2] == 65535) {
+                        chArray1[m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
                         surrogateOffset = (ushort) (surrogateOffset + 256);
                     }
-                    if (chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
-                        chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
+                    if (chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
+                        chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
                         level2Offset = (ushort) (level2Offset + 256);
                     }
-                    if (numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] == -1)
-                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = pair[1];
+                    if (numArray1[chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] == -1)
+                        numArray1[chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = pair[1];
                 } else {
                     if (m_oraCharLevel1[byte3] == 65535) {
                         m_oraCharLevel1[byte3] = (char) level2Offset;
                         level2Offset = (ushort) (level2Offset + 256);
                     }
-                    if (numArray1[(int) m_oraCharLevel1[byte3] + byte4] == -1)
-                        numArray1[(int) m_oraCharLevel1[byte3] + byte4] = pair[1];
+                    if (numArray1[m_oraCharLevel1[byte3] + byte4] == -1)
+                        numArray1[m_oraCharLevel1[byte3] + byte4] = pair[1];
                 }
             }
             if (extraUnicodeToOracleMapping != null) {
@@ -263,21 +263,21 @@ namespace oracle.sql.converter {
                             m_oraCharLevel1[byte1] = (char) surrogateOffset;
                             surrogateOffset = (ushort) (surrogateOffset + 256);
                         }
-                        if (chArray1[(int) m_oraCharLevel1[byte1] + byte2] == 65535) {
-                            chArray1[(int) m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
+                        if (chArray1[m_oraCharLevel1[byte1] + byte2] == 65535) {
+                            chArray1[m_oraCharLevel1[byte1] + byte2] = (char) surrogateOffset;
                             surrogateOffset = (ushort) (surrogateOffset + 256);
                         }
-                        if (chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
-                            chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
+                        if (chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] == 65535) {
+                            chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] = (char) level2Offset;
                             level2Offset = (ushort) (level2Offset + 256);
                         }
-                        numArray1[(int) chArray1[(int) chArray1[(int) m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
+                        numArray1[chArray1[chArray1[m_oraCharLevel1[byte1] + byte2] + byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
                     } else {
                         if (m_oraCharLevel1[byte3] == 65535) {
                             m_oraCharLevel1[byte3] = (char) level2Offset;
                             level2Offset = (ushort) (level2Offset + 256);
                         }
-                        numArray1[(int) m_oraCharLevel1[byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
+                        numArray1[m_oraCharLevel1[byte3] + byte4] = extraUnicodeToOracleMapping[length][1];
                     }
                 }
             }
@@ -473,8 +473,8 @@ namespace oracle.sql.converter {
                 return m_ucsCharReplacement;
             int level1Index = (numericalValue >> 8 & 255) + codeOffset;
             int lowByte = numericalValue & 255;
-            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte] != -1)
-                return m_ucsCharLevel2[(int) m_ucsCharLevel1[level1Index] + lowByte];
+            if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte] != -1)
+                return m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte];
             return m_ucsCharReplacement;
         }
 

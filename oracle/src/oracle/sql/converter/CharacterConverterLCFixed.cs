@@ -34,31 +34,31 @@ namespace oracle.sql.converter
         [global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
         internal override int toOracleCharacter(char highChar, char lowChar)
         {
-            int low = (int)lowChar;
-            int high = (int)highChar;
+            int low = lowChar;
+            int high = highChar;
             int result = -1;
             int highIndex;
             int lowIndex;
-            if (low != (int)'\0')
+            if (low != '\0')
             {
                 // For the pair 0xD840 0xDC00 the four indexes are 0xD8, 0x40, 0xDC and 0x00. Each
                 // level's entry is a base offset, and the next byte is added to it to index the
                 // following level.
                 highIndex = high >> 8 & 0xFF;
-                lowIndex = high & (int)byte.MaxValue;
+                lowIndex = high & byte.MaxValue;
                 int surrogateHighIndex = low >> 8 & 0xFF;
-                int surrogateLowIndex = low & (int)byte.MaxValue;
-                if ((int)m_oraCharLevel1[highIndex] != (int)ushort.MaxValue && (int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] != (int)ushort.MaxValue && (int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] != (int)ushort.MaxValue && (int)m_oraCharLevel2[(int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex] != -1)
-                    result = (int)m_oraCharLevel2[(int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex];
+                int surrogateLowIndex = low & byte.MaxValue;
+                if (m_oraCharLevel1[highIndex] != ushort.MaxValue && m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] != ushort.MaxValue && m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] != ushort.MaxValue && m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex] != -1)
+                    result = m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex];
             }
             else
             {
                 // Without a low surrogate only two levels are walked: the high byte picks a block
                 // and the low byte picks the slot in it.
                 highIndex = high >> 8 & 0xFF;
-                lowIndex = high & (int)byte.MaxValue;
-                if ((int)m_oraCharLevel1[highIndex] != (int)ushort.MaxValue && (int)m_oraCharLevel2[(int)m_oraCharLevel1[highIndex] + lowIndex] != -1)
-                    result = (int)m_oraCharLevel2[(int)m_oraCharLevel1[highIndex] + lowIndex];
+                lowIndex = high & byte.MaxValue;
+                if (m_oraCharLevel1[highIndex] != ushort.MaxValue && m_oraCharLevel2[m_oraCharLevel1[highIndex] + lowIndex] != -1)
+                    result = m_oraCharLevel2[m_oraCharLevel1[highIndex] + lowIndex];
             }
             if (result == -1)
             {
@@ -76,26 +76,26 @@ namespace oracle.sql.converter
         226, 77, 106, 105, 111, 117, 211, 100, 135 })]
         internal override int toOracleCharacterWithReplacement(char highChar, char lowChar)
         {
-            int low = (int)lowChar;
-            int high = (int)highChar;
+            int low = lowChar;
+            int high = highChar;
             int result = -1;
             int highIndex;
             int lowIndex;
-            if (low != (int)'\0')
+            if (low != '\0')
             {
                 highIndex = high >> 8 & 0xFF;
-                lowIndex = high & (int)byte.MaxValue;
+                lowIndex = high & byte.MaxValue;
                 int surrogateHighIndex = low >> 8 & 0xFF;
-                int surrogateLowIndex = low & (int)byte.MaxValue;
-                if ((int)m_oraCharLevel1[highIndex] != (int)ushort.MaxValue && (int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] != (int)ushort.MaxValue && (int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] != (int)ushort.MaxValue && (int)m_oraCharLevel2[(int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex] != -1)
-                    result = (int)m_oraCharLevel2[(int)m_oraCharSurrogateLevel[(int)m_oraCharSurrogateLevel[(int)m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex];
+                int surrogateLowIndex = low & byte.MaxValue;
+                if (m_oraCharLevel1[highIndex] != ushort.MaxValue && m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] != ushort.MaxValue && m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] != ushort.MaxValue && m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex] != -1)
+                    result = m_oraCharLevel2[m_oraCharSurrogateLevel[m_oraCharSurrogateLevel[m_oraCharLevel1[highIndex] + lowIndex] + surrogateHighIndex] + surrogateLowIndex];
             }
             else
             {
                 highIndex = high >> 8 & 0xFF;
-                lowIndex = high & (int)byte.MaxValue;
-                if ((int)m_oraCharLevel1[highIndex] != (int)ushort.MaxValue && (int)m_oraCharLevel2[(int)m_oraCharLevel1[highIndex] + lowIndex] != -1)
-                    result = (int)m_oraCharLevel2[(int)m_oraCharLevel1[highIndex] + lowIndex];
+                lowIndex = high & byte.MaxValue;
+                if (m_oraCharLevel1[highIndex] != ushort.MaxValue && m_oraCharLevel2[m_oraCharLevel1[highIndex] + lowIndex] != -1)
+                    result = m_oraCharLevel2[m_oraCharLevel1[highIndex] + lowIndex];
             }
             if (result == -1)
                 return this.m_4ByteOraCharReplacement;
@@ -119,20 +119,20 @@ namespace oracle.sql.converter
             {
                 // The sbyte cast sign-extends, so the mask keeps only the high byte: bytes 0x81
                 // 0x30 give 0x8130, not 0xFFFF8130.
-                int leadingCode = (sbyte)barr[i1] << 8 & 65280 | (int)barr[i1 + 1];
+                int leadingCode = (sbyte)barr[i1] << 8 & 65280 | barr[i1 + 1];
                 bool matched = false;
                 for (int index = 0; index < m_ucsCharLeadingCode.Length; ++index)
                 {
                     if (leadingCode == m_ucsCharLeadingCode[index][0])
                     {
                         int offset = m_ucsCharLeadingCode[index][1];
-                        int code = (sbyte)barr[i1 + 2] << 8 & 65280 | (int)barr[i1 + 3];
-                        int level1Index = (code >> 8 & (int)byte.MaxValue) + offset;
-                        int level2Index = code & (int)byte.MaxValue;
+                        int code = (sbyte)barr[i1 + 2] << 8 & 65280 | barr[i1 + 3];
+                        int level1Index = (code >> 8 & byte.MaxValue) + offset;
+                        int level2Index = code & byte.MaxValue;
                         int ucsChar;
-                        if ((int)m_ucsCharLevel1[level1Index] != (int)ushort.MaxValue && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + level2Index] != -1)
+                        if (m_ucsCharLevel1[level1Index] != ushort.MaxValue && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + level2Index] != -1)
                         {
-                            ucsChar = (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + level2Index];
+                            ucsChar = m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + level2Index];
                         }
                         else
                         {
@@ -144,12 +144,12 @@ namespace oracle.sql.converter
                         // set positive, so they also take this branch.
                         if ((ucsChar & 4294967295L) > 65535L)
                         {
-                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                         }
                         else
                         {
-                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                            str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                         }
                         i2 += -4;
                         i1 += 4;
@@ -186,19 +186,19 @@ namespace oracle.sql.converter
             string str = global::java.lang.String.newhelper();
             while (i2 >= 4)
             {
-                int leadingCode = (sbyte)barr[i1] << 8 & 65280 | (int)barr[i1 + 1];
+                int leadingCode = (sbyte)barr[i1] << 8 & 65280 | barr[i1 + 1];
                 int ucsChar = m_ucsCharReplacement;
                 for (int index = 0; index < m_ucsCharLeadingCode.Length; ++index)
                 {
                     if (leadingCode == m_ucsCharLeadingCode[index][0])
                     {
                         int offset = m_ucsCharLeadingCode[index][1];
-                        int code = (sbyte)barr[i1 + 2] << 8 & 65280 | (int)barr[i1 + 3];
-                        int level1Index = (code >> 8 & (int)byte.MaxValue) + offset;
-                        int level2Index = code & (int)byte.MaxValue;
-                        if ((int)m_ucsCharLevel1[level1Index] != (int)ushort.MaxValue && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + level2Index] != -1)
+                        int code = (sbyte)barr[i1 + 2] << 8 & 65280 | barr[i1 + 3];
+                        int level1Index = (code >> 8 & byte.MaxValue) + offset;
+                        int level2Index = code & byte.MaxValue;
+                        if (m_ucsCharLevel1[level1Index] != ushort.MaxValue && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + level2Index] != -1)
                         {
-                            ucsChar = (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + level2Index];
+                            ucsChar = m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + level2Index];
                             break;
                         }
                         ucsChar = m_ucsCharReplacement;
@@ -207,12 +207,12 @@ namespace oracle.sql.converter
                 }
                 if ((ucsChar & 4294967295L) > 65535L)
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                 }
                 else
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                 }
                 i2 += -4;
                 i1 += 4;

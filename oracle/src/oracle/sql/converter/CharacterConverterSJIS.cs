@@ -37,14 +37,14 @@ namespace oracle.sql.converter
             string str = global::java.lang.String.newhelper();
             for (int index = i1; index < end; ++index)
             {
-                int code = (int)barr[index];
+                int code = barr[index];
                 // Lead-byte test: above 223, or 128 to 160. A lead 0x88 followed by 0x9F gives the
                 // code 0x889F.
                 if (code > 223 || code > 127 && code < 161)
                 {
                     if (index < end - 1)
                     {
-                        code = (sbyte)barr[index] << 8 & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | (int)barr[index + 1];
+                        code = (sbyte)barr[index] << 8 & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | barr[index + 1];
                         ++index;
                     }
                     else
@@ -58,12 +58,12 @@ namespace oracle.sql.converter
                 // bits. The long mask keeps values with bit 31 set from reading as negative.
                 if ((ucsChar & 4294967295L) > 65535L)
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                 }
                 else
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                 }
             }
             return str;
@@ -82,24 +82,24 @@ namespace oracle.sql.converter
             string str = global::java.lang.String.newhelper();
             for (int index = i1; index < end; ++index)
             {
-                int code = (int)barr[index];
+                int code = barr[index];
                 if (code > 223 || code > 127 && code < 161)
                 {
                     if (index < end - 1)
                     {
-                        code = (sbyte)barr[index] << 8 & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | (int)barr[index + 1];
+                        code = (sbyte)barr[index] << 8 & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | barr[index + 1];
                         ++index;
                     }
                 }
                 int ucsChar = this.toUnicodeWithReplacement(code);
                 if ((ucsChar & 4294967295L) > 65535L)
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                 }
                 else
                 {
-                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                    str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                 }
             }
             return str;

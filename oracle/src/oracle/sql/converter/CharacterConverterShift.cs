@@ -53,8 +53,8 @@ namespace oracle.sql.converter
         {
             // ASCII shift-out and shift-in. The conversion methods below use the literals 14 and
             // 15 directly, not these fields.
-            this.ShiftOutCode = (byte)14;
-            this.ShiftInCode = (byte)15;
+            this.ShiftOutCode = 14;
+            this.ShiftInCode = 15;
             this.m_groupId = 7;
         }
 
@@ -78,15 +78,15 @@ namespace oracle.sql.converter
             // always suffices. The result is trimmed to count before returning.
             byte[] dest = new byte[length * 4];
             int count = 0;
-            byte mode = (byte)15;
+            byte mode = 15;
             for (int index = 0; index < length; ++index)
             {
                 int oraChar;
                 // 0xD800-0xDBFF is a high surrogate. It must be followed by a low surrogate
                 // (0xDC00-0xDFFF), or the string is rejected.
-                if ((int)chars[index] >= 55296 && (int)chars[index] < 56320)
+                if (chars[index] >= 55296 && chars[index] < 56320)
                 {
-                    if (index + 1 < length && (int)chars[index + 1] >= 56320 && (int)chars[index + 1] <= 57343)
+                    if (index + 1 < length && chars[index + 1] >= 56320 && chars[index + 1] <= 57343)
                     {
                         oraChar = this.toOracleCharacter(chars[index], chars[index + 1]);
                         ++index;
@@ -101,22 +101,22 @@ namespace oracle.sql.converter
                     oraChar = this.toOracleCharacter(chars[index], char.MinValue);
                 int highByte;
                 // Any non-zero high byte makes the code double-byte.
-                if ((highByte = oraChar & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK) != 0)
+                if ((highByte = oraChar & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK) != 0)
                 {
-                    if ((int)mode == 15)
+                    if (mode == 15)
                     {
-                        mode = (byte)14;
-                        dest[count++] = (byte)14;
+                        mode = 14;
+                        dest[count++] = 14;
                     }
                     dest[count++] = (byte)(highByte >> 8);
                     dest[count++] = (byte)oraChar;
                 }
                 else
                 {
-                    if ((int)mode == 14)
+                    if (mode == 14)
                     {
-                        mode = (byte)15;
-                        dest[count++] = (byte)15;
+                        mode = 15;
+                        dest[count++] = 15;
                     }
                     dest[count++] = (byte)oraChar;
                 }
@@ -124,7 +124,7 @@ namespace oracle.sql.converter
             if (count < dest.Length)
             {
                 byte[] result = new byte[count];
-                global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)dest, 0, (global::System.Array)result, 0, count);
+                global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(dest, 0, result, 0, count);
                 return result;
             }
             return dest;
@@ -146,55 +146,55 @@ namespace oracle.sql.converter
             char[] chars = new char[length];
             global::java.lang.String.instancehelper_getChars(str, 0, length, chars, 0);
             byte[] dest = new byte[length * 4];
-            int oraChar = (int)ushort.MaxValue;
+            int oraChar = ushort.MaxValue;
             int count = 0;
-            byte mode = (byte)15;
+            byte mode = 15;
             for (int index = 0; index < length; ++index)
             {
-                if ((int)chars[index] >= 55296 && (int)chars[index] < 56320)
+                if (chars[index] >= 55296 && chars[index] < 56320)
                 {
-                    if (index + 1 < length && (int)chars[index + 1] >= 56320 && (int)chars[index + 1] <= 57343)
+                    if (index + 1 < length && chars[index + 1] >= 56320 && chars[index + 1] <= 57343)
                     {
                         oraChar = this.toOracleCharacterWithReplacement(chars[index], chars[index + 1]);
                         ++index;
                     }
                     else
                     {
-                        oraChar = (int)this.m_2ByteOraCharReplacement;
+                        oraChar = this.m_2ByteOraCharReplacement;
                     }
                 }
                 else
                     oraChar = this.toOracleCharacterWithReplacement(chars[index], char.MinValue);
                 int highByte;
-                if ((highByte = oraChar & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK) != 0)
+                if ((highByte = oraChar & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK) != 0)
                 {
-                    if ((int)mode == 15)
+                    if (mode == 15)
                     {
-                        mode = (byte)14;
-                        dest[count++] = (byte)14;
+                        mode = 14;
+                        dest[count++] = 14;
                     }
                     dest[count++] = (byte)(highByte >> 8);
                     dest[count++] = (byte)oraChar;
                 }
                 else
                 {
-                    if ((int)mode == 14)
+                    if (mode == 14)
                     {
-                        mode = (byte)15;
-                        dest[count++] = (byte)15;
+                        mode = 15;
+                        dest[count++] = 15;
                     }
                     dest[count++] = (byte)oraChar;
                 }
             }
             // Closes a trailing double-byte run so the output ends in single-byte mode.
-            if ((int)mode == 14)
+            if (mode == 14)
             {
-                dest[count++] = (byte)15;
+                dest[count++] = 15;
             }
             if (count < dest.Length)
             {
                 byte[] result = new byte[count];
-                global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1((global::System.Array)dest, 0, (global::System.Array)result, 0, count);
+                global::IKVM.Runtime.ByteCodeHelper.arraycopy_primitive_1(dest, 0, result, 0, count);
                 return result;
             }
             return dest;
@@ -218,28 +218,28 @@ namespace oracle.sql.converter
             int mode = 15;
             while (index < end)
             {
-                if ((int)(sbyte)barr[index] == 15)
+                if ((sbyte)barr[index] == 15)
                 {
                     mode = 15;
                     ++index;
                 }
-                else if ((int)(sbyte)barr[index] == 14)
+                else if ((sbyte)barr[index] == 14)
                 {
                     mode = 14;
                     ++index;
                 }
                 else if (mode == 15)
                 {
-                    int code = (int)barr[index];
+                    int code = barr[index];
                     int ucsChar = this.toUnicode(code);
                     if ((ucsChar & 4294967295L) > 65535L)
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                     }
                     else
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                     }
                     ++index;
                 }
@@ -251,16 +251,16 @@ namespace oracle.sql.converter
                         string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
                         throw new global::java.sql.SQLException(msg);
                     }
-                    int code = (sbyte)barr[index] << 8 & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | (int)barr[index + 1];
+                    int code = (sbyte)barr[index] << 8 & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | barr[index + 1];
                     int ucsChar = this.toUnicode(code);
                     if ((ucsChar & 4294967295L) > 65535L)
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                     }
                     else
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                     }
                     index += 2;
                 }
@@ -284,28 +284,28 @@ namespace oracle.sql.converter
             int mode = 15;
             while (index < end)
             {
-                if ((int)(sbyte)barr[index] == 15)
+                if ((sbyte)barr[index] == 15)
                 {
                     mode = 15;
                     ++index;
                 }
-                else if ((int)(sbyte)barr[index] == 14)
+                else if ((sbyte)barr[index] == 14)
                 {
                     mode = 14;
                     ++index;
                 }
                 else if (mode == 15)
                 {
-                    int code = (int)barr[index];
+                    int code = barr[index];
                     int ucsChar = this.toUnicodeWithReplacement(code);
                     if ((ucsChar & 4294967295L) > 65535L)
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                     }
                     else
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                     }
                     ++index;
                 }
@@ -313,16 +313,16 @@ namespace oracle.sql.converter
                 {
                     if (index >= end - 1)
                         break;
-                    int code = (sbyte)barr[index] << 8 & (int)global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | (int)barr[index + 1];
+                    int code = (sbyte)barr[index] << 8 & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | barr[index + 1];
                     int ucsChar = this.toUnicodeWithReplacement(code);
                     if ((ucsChar & 4294967295L) > 65535L)
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar >> 16)).toString();
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)(ucsChar & (int)ushort.MaxValue)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar >> 16)).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)(ucsChar & ushort.MaxValue)).toString();
                     }
                     else
                     {
-                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf((object)str)).append((char)ucsChar).toString();
+                        str = new global::java.lang.StringBuffer(global::java.lang.String.valueOf(str)).append((char)ucsChar).toString();
                     }
                     index += 2;
                 }

@@ -46,7 +46,7 @@ namespace oracle.sql.converter
 			string result = global::java.lang.String.newhelper();
 			while (i2 > 0)
 			{
-				int leadByte = (int)barr[i1];
+				int leadByte = barr[i1];
 				int charLength = 1;
 				int rowOffset = 0;
 				if (leadByte > 127)
@@ -58,7 +58,7 @@ namespace oracle.sql.converter
 					}
 					// The row is the lead byte and the column the next byte, e.g. A4 40 gives row
 					// 0xA4, column 0x40.
-					leadByte = (leadByte << 8 | (int)barr[i1 + 1]);
+					leadByte = (leadByte << 8 | barr[i1 + 1]);
 					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
@@ -69,10 +69,10 @@ namespace oracle.sql.converter
 								string message2 = EX_MAP_ORACLE_TO_UCS;
 								throw new global::java.sql.SQLException(message2);
 							}
-							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
+							rowOffset = m_ucsCharLeadingCode[i3][1];
 							// Only bytes 3 and 4 are kept in the low 16 bits. The matched prefix
 							// adds only rowOffset, a row offset.
-							leadByte = (int)((leadByte << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
+							leadByte = (int)((leadByte << 16 | (long)((barr[i1 + 2] << 24 >> 16 | barr[i1 + 3]) & 65535)));
 							charLength = 4;
 							break;
 						}
@@ -82,9 +82,9 @@ namespace oracle.sql.converter
 				int lowByte = leadByte & 255;
 				int unicode;
 				// A level-one entry of 65535 means no row, and -1 in level two means unmapped.
-				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
+				if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte] != -1)
 				{
-					unicode = m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte];
+					unicode = m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte];
 				}
 				else
 				{
@@ -95,12 +95,12 @@ namespace oracle.sql.converter
 				// first.
 				if ((unicode & 4294967295L) > 65535L)
 				{
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode >> 16)).toString();
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode & 65535)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)(unicode >> 16)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)unicode).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)unicode).toString();
 				}
 				i2 -= charLength;
 				i1 += charLength;
@@ -124,7 +124,7 @@ namespace oracle.sql.converter
 			string result = global::java.lang.String.newhelper();
 			while (i2 > 0)
 			{
-				int leadByte = (int)barr[i1];
+				int leadByte = barr[i1];
 				int charLength = 1;
 				int rowOffset = 0;
 				if (leadByte > 127)
@@ -135,18 +135,18 @@ namespace oracle.sql.converter
 						// returned.
 						break;
 					}
-					leadByte = (leadByte << 8 | (int)barr[i1 + 1]);
+					leadByte = (leadByte << 8 | barr[i1 + 1]);
 					charLength = 2;
 					for (int i3 = 0; i3 < m_ucsCharLeadingCode.Length; i3++)
 					{
 						if (leadByte == m_ucsCharLeadingCode[i3][0])
 						{
-							rowOffset = (int)m_ucsCharLeadingCode[i3][1];
+							rowOffset = m_ucsCharLeadingCode[i3][1];
 							if (i2 < 4)
 							{
 								return result;
 							}
-							leadByte = (int)((leadByte << 16 | (long)(((int)barr[i1 + 2] << 24 >> 16 | (int)barr[i1 + 3]) & 65535)));
+							leadByte = (int)((leadByte << 16 | (long)((barr[i1 + 2] << 24 >> 16 | barr[i1 + 3]) & 65535)));
 							charLength = 4;
 							break;
 						}
@@ -155,9 +155,9 @@ namespace oracle.sql.converter
 				int level1Index = (leadByte >> 8 & 255) + rowOffset;
 				int lowByte = leadByte & 255;
 				int unicode;
-				if ((int)m_ucsCharLevel1[level1Index] != 65535 && (int)m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte] != -1)
+				if (m_ucsCharLevel1[level1Index] != 65535 && m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte] != -1)
 				{
-					unicode = m_ucsCharLevel2[(int)m_ucsCharLevel1[level1Index] + lowByte];
+					unicode = m_ucsCharLevel2[m_ucsCharLevel1[level1Index] + lowByte];
 				}
 				else
 				{
@@ -165,12 +165,12 @@ namespace oracle.sql.converter
 				}
 				if ((unicode & 4294967295L) > 65535L)
 				{
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode >> 16)).toString();
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)(unicode & 65535)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)(unicode >> 16)).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)(unicode & 65535)).toString();
 				}
 				else
 				{
-					result = new StringBuffer(global::java.lang.String.valueOf((object)result)).append((char)unicode).toString();
+					result = new StringBuffer(global::java.lang.String.valueOf(result)).append((char)unicode).toString();
 				}
 				i2 -= charLength;
 				i1 += charLength;
