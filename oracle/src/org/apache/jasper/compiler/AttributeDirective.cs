@@ -15,7 +15,7 @@ namespace org.apache.jasper.compiler{
 		
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[] { 162, 87, 146 })]
-		public AttributeDirective(global::org.xml.sax.Attributes attrs, org.apache.jasper.compiler.Mark start, org.apache.jasper.compiler.Node parent) : this("jsp:directive.attribute", attrs, (global::org.xml.sax.Attributes) null, (global::org.xml.sax.Attributes) null, start, parent)
+		public AttributeDirective(global::org.xml.sax.Attributes attrs, org.apache.jasper.compiler.Mark start, org.apache.jasper.compiler.Node parent) : this("jsp:directive.attribute", attrs, null, null, start, parent)
 		{
 		}
 		

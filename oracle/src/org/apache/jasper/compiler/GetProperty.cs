@@ -28,7 +28,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 219, 150 })]
-		public GetProperty(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "getProperty", (global::org.xml.sax.Attributes) attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+		public GetProperty(string qName, global::org.xml.sax.Attributes attrs, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(qName, "getProperty", attrs, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
 		{
 		}
 		
@@ -39,7 +39,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 213, 114 })]
-		public GetProperty(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : this("jsp:getProperty", (global::org.xml.sax.Attributes) attrs, (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), (global::org.xml.sax.Attributes) ((global::org.xml.sax.Attributes) null), start, parent)
+		public GetProperty(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : this("jsp:getProperty", attrs, null, null, start, parent)
 		{
 		}
 		

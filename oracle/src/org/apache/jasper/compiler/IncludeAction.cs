@@ -45,7 +45,7 @@ namespace org.apache.jasper.compiler
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 163, 153, 114 })]
 		public IncludeAction(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent)
-			: this("jsp:include", attrs, (global::org.xml.sax.Attributes) null, (global::org.xml.sax.Attributes) null, start, parent)
+			: this("jsp:include", attrs, null, null, start, parent)
 		{
 		}
 		
@@ -349,7 +349,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[HideFromJava, NameSig("<init>", "(Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;L" + "org.apache.jasper.compiler.Node;)V")]
 		public IncludeAction(global::org.xml.sax.Attributes a, object b, object c)
-			:this((global::org.xml.sax.Attributes) a, (global::org.apache.jasper.compiler.Mark) b, (global::org.apache.jasper.compiler.Node) c)
+			:this(a, (global::org.apache.jasper.compiler.Mark) b, (global::org.apache.jasper.compiler.Node) c)
 		{
 		}
 		
@@ -359,7 +359,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[HideFromJava, NameSig("<init>", "(Ljava.lang.String;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;L" + "org.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.ap" + "ache.jasper.compiler.Node;)V")]
 		public IncludeAction(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, object e, object f)
-			:this((string) a, (global::org.xml.sax.Attributes) b, (global::org.xml.sax.Attributes) c, (global::org.xml.sax.Attributes) d, (global::org.apache.jasper.compiler.Mark) e, (global::org.apache.jasper.compiler.Node) f)
+			:this(a, b, c, d, (global::org.apache.jasper.compiler.Mark) e, (global::org.apache.jasper.compiler.Node) f)
 		{
 		}
 		

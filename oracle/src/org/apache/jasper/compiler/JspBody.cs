@@ -34,7 +34,7 @@ namespace org.apache.jasper.compiler
 		[LineNumberTable(new byte[]{167, 64, 149, 107})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public JspBody(String qName, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, Mark start, Node parent) : 
-				base(qName, "body", (global::org.xml.sax.Attributes) null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+				base(qName, "body", null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
 		{
 			// Each instance gets its own ChildInfo, so getChildInfo never returns null once
 			// construction finishes.
@@ -44,7 +44,7 @@ namespace org.apache.jasper.compiler
 		[LineNumberTable(new byte[]{167, 59, 113})]
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public JspBody(Mark start, Node parent) : 
-				this("jsp:body", (global::org.xml.sax.Attributes) null, (global::org.xml.sax.Attributes) null, start, parent)
+				this("jsp:body", null, null, start, parent)
 		{
 		}
 		

@@ -116,7 +116,7 @@ namespace org.apache.jasper.compiler
       {
         // The Mark is handed out typed as object, so callers must cast it back to use it as a
         // Mark.
-        return (object) base.startMark;
+        return base.startMark;
       }
       [HideFromJava] set
       {
@@ -163,7 +163,7 @@ namespace org.apache.jasper.compiler
       {
         // The parent is handed out typed as object, so callers must cast it back to use it as a
         // Node.
-        return (object) base.parent;
+        return base.parent;
       }
       [HideFromJava] set
       {
@@ -417,7 +417,7 @@ namespace org.apache.jasper.compiler
     [HideFromJava]
     protected internal object dsw()
     {
-      return (object) base.getStart();
+      return base.getStart();
     }
 
     [HideFromReflection]
@@ -426,7 +426,7 @@ namespace org.apache.jasper.compiler
     {
       // Returns the same Mark as the base getStart, typed as object. Callers must cast it back to
       // Mark.
-      return (object) ((Node) this).getStart();
+      return ((Node) this).getStart();
     }
 
     [HideFromJava]

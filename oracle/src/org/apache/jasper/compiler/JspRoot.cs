@@ -91,7 +91,7 @@ namespace org.apache.jasper.compiler
 			org.apache.jasper.compiler.Node current = parentNode;
 			while (true)
 			{
-				if ((object)current == null || current is global::org.apache.jasper.compiler.JspRoot)
+				if (current == null || current is global::org.apache.jasper.compiler.JspRoot)
 				{
 					break;
 				}

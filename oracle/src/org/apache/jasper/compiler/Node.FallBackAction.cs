@@ -23,7 +23,7 @@ namespace org.apache.jasper.compiler {
         [LineNumberTable(new byte[] {
         163, 136, 149})]
         public FallBackAction(string qName, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : 
-                base(qName, "fallback", (global::org.xml.sax.Attributes)null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent) {
+                base(qName, "fallback", null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent) {
         }
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace org.apache.jasper.compiler {
         [LineNumberTable(new byte[] {
         163, 131, 113})]
         public FallBackAction(global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : 
-                this("jsp:fallback", (global::org.xml.sax.Attributes)null, (global::org.xml.sax.Attributes)null, start, 
+                this("jsp:fallback", null, null, start, 
                      parent) {
         }
 

@@ -40,7 +40,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 164, 11, 114 })]
 		public UseBean(global::org.xml.sax.Attributes attrs, Mark start, Node parent)
-			: this("jsp:useBean", attrs, (global::org.xml.sax.Attributes)null, (global::org.xml.sax.Attributes)null, start, parent)
+			: this("jsp:useBean", attrs, null, null, start, parent)
 		{
 		}
 		

@@ -28,7 +28,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[]{163, 116, 149})]
 		public Node_ParamsAction(string qName, global::org.xml.sax.Attributes nonTaglibXmlnsAttrs, global::org.xml.sax.Attributes taglibAttrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent)
-			: base(qName, "params", (global::org.xml.sax.Attributes)null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
+			: base(qName, "params", null, nonTaglibXmlnsAttrs, taglibAttrs, start, parent)
 		{
 		}
 
@@ -39,7 +39,7 @@ namespace org.apache.jasper.compiler
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTable(new byte[]{163, 111, 113})]
 		public Node_ParamsAction(global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent)
-			: this("jsp:params", (global::org.xml.sax.Attributes)null, (global::org.xml.sax.Attributes)null, start, parent)
+			: this("jsp:params", null, null, start, parent)
 		{
 		}
 

@@ -32,7 +32,7 @@ namespace org.apache.jasper.compiler
 			// "java.util.*" inside the loop and "java.io.File" after it.
 			while ((commaIndex = global::java.lang.String.instancehelper_indexOf(value, 44, start)) != -1)
 			{
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start, commaIndex)));
+				this.imports.add(global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start, commaIndex)));
 				// Resuming one past the comma means consecutive commas give empty entries rather
 				// than being skipped: "a,,b" adds "a", "", "b".
 				start = commaIndex + 1;
@@ -42,13 +42,13 @@ namespace org.apache.jasper.compiler
 			{
 				// With no comma the whole trimmed value is one entry, so an empty or blank value
 				// still adds "".
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(value));
+				this.imports.add(global::java.lang.String.instancehelper_trim(value));
 			}
 			else
 			{
 				// The tail after the last comma is always added, so a trailing comma adds an empty
 				// entry: "a," gives "a" and "".
-				this.imports.add((object)global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start)));
+				this.imports.add(global::java.lang.String.instancehelper_trim(global::java.lang.String.instancehelper_substring(value, start)));
 			}
 		}
 

@@ -35,7 +35,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 164, 44, 114 })]
 		public PlugIn(global::org.xml.sax.Attributes attrs, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent)
- : this("jsp:plugin", attrs, (global::org.xml.sax.Attributes)null, (global::org.xml.sax.Attributes)null, start, parent)
+ : this("jsp:plugin", attrs, null, null, start, parent)
 		{
 		}
 

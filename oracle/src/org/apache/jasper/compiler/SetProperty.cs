@@ -293,7 +293,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::IKVM.Attributes.NameSig("<init>", "(Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
-		public SetProperty(global::org.xml.sax.Attributes a, global::System.Object b, global::System.Object c) : this((global::org.xml.sax.Attributes)a, (global::org.apache.jasper.compiler.Mark)b, (global::org.apache.jasper.compiler.Node)c)
+		public SetProperty(global::org.xml.sax.Attributes a, global::System.Object b, global::System.Object c) : this(a, (global::org.apache.jasper.compiler.Mark)b, (global::org.apache.jasper.compiler.Node)c)
 		{
 		}
 		
@@ -303,7 +303,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJava]
 		[global::IKVM.Attributes.NameSig("<init>", "(Ljava.lang.String;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.xml.sax.Attributes;Lorg.apache.jasper.compiler.Mark;Lorg.apache.jasper.compiler.Node;)V")]
-		public SetProperty(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, global::System.Object e, global::System.Object f) : this((string)a, (global::org.xml.sax.Attributes)b, (global::org.xml.sax.Attributes)c, (global::org.xml.sax.Attributes)d, (global::org.apache.jasper.compiler.Mark)e, (global::org.apache.jasper.compiler.Node)f)
+		public SetProperty(string a, global::org.xml.sax.Attributes b, global::org.xml.sax.Attributes c, global::org.xml.sax.Attributes d, global::System.Object e, global::System.Object f) : this(a, b, c, d, (global::org.apache.jasper.compiler.Mark)e, (global::org.apache.jasper.compiler.Node)f)
 		{
 		}
 		

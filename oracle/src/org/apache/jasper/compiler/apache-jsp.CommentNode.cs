@@ -26,7 +26,7 @@ namespace org.apache.jasper.compiler
 		/// </summary>
 		[global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.LineNumberTableAttribute(new byte[] { 162, 173, 109 })]
-		public CommentNode(string text, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base((string)null, (string)null, text, start, parent)
+		public CommentNode(string text, global::org.apache.jasper.compiler.Mark start, global::org.apache.jasper.compiler.Node parent) : base(null, null, text, start, parent)
 		{
 		}
 		
