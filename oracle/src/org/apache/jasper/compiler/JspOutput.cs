@@ -237,10 +237,10 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dsi()
+    protected internal string baseGetQName()
     {
-      // This dsX-style member calls the base implementation directly. It returns the same value as
-      // getQName, under a name hidden from Java. The other dsX members pair with their stubs the
+      // This base* member calls the base implementation directly. It returns the same value as
+      // getQName, under a name hidden from Java. The other base* members pair with their stubs the
       // same way.
       return base.getQName();
     }
@@ -256,7 +256,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dsj()
+    protected internal string baseGetLocalName()
     {
       return base.getLocalName();
     }
@@ -269,7 +269,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.xml.sax.Attributes dsk()
+    protected internal global::org.xml.sax.Attributes baseGetAttributes()
     {
       return base.getAttributes();
     }
@@ -282,7 +282,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.xml.sax.Attributes dsl()
+    protected internal global::org.xml.sax.Attributes baseGetTaglibAttributes()
     {
       return base.getTaglibAttributes();
     }
@@ -295,7 +295,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.xml.sax.Attributes dsm()
+    protected internal global::org.xml.sax.Attributes baseGetNonTaglibXmlnsAttributes()
     {
       return base.getNonTaglibXmlnsAttributes();
     }
@@ -308,7 +308,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal void dsn(global::org.xml.sax.Attributes a)
+    protected internal void baseSetAttributes(global::org.xml.sax.Attributes a)
     {
       // The given Attributes object is passed on as is. A later change to that object by the
       // caller can show through getAttributes.
@@ -323,7 +323,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dso(string a)
+    protected internal string baseGetAttributeValue(string a)
     {
       return base.getAttributeValue(a);
     }
@@ -336,7 +336,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dsp(string a)
+    protected internal string baseGetTextAttribute(string a)
     {
       return base.getTextAttribute(a);
     }
@@ -349,7 +349,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.apache.jasper.compiler.Node.NamedAttribute dsq(string a)
+    protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string a)
     {
       return base.getNamedAttributeNode(a);
     }
@@ -362,7 +362,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.apache.jasper.compiler.Node.Nodes dsr()
+    protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
     {
       return base.getNamedAttributeNodes();
     }
@@ -375,7 +375,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.apache.jasper.compiler.Node.Nodes dss()
+    protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
     {
       return base.getBody();
     }
@@ -388,7 +388,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal void dsu(global::org.apache.jasper.compiler.Node.Nodes a)
+    protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes a)
     {
       // The given global::org.apache.jasper.compiler.Node.Nodes is passed on as is and is not copied, so the caller and this node share it.
       base.setBody(a);
@@ -402,7 +402,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dsv()
+    protected internal string baseGetText()
     {
       return base.getText();
     }
@@ -415,7 +415,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal object dsw()
+    protected internal object baseGetStart()
     {
       return base.getStart();
     }
@@ -430,7 +430,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal object dsx()
+    protected internal object baseGetParent()
     {
       return base.getParent();
     }
@@ -444,7 +444,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal int dsy()
+    protected internal int baseGetBeginJavaLine()
     {
       return base.getBeginJavaLine();
     }
@@ -457,7 +457,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal void dsz(int a)
+    protected internal void baseSetBeginJavaLine(int a)
     {
       // Writes straight through to the base setter with no check on the value.
       base.setBeginJavaLine(a);
@@ -471,7 +471,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal int dta()
+    protected internal int baseGetEndJavaLine()
     {
       return base.getEndJavaLine();
     }
@@ -484,7 +484,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal void dtb(int a)
+    protected internal void baseSetEndJavaLine(int a)
     {
       // Writes straight through to the base setter with no check on the value.
       base.setEndJavaLine(a);
@@ -498,7 +498,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal bool dtc()
+    protected internal bool baseIsDummy()
     {
       return base.isDummy();
     }
@@ -511,7 +511,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal global::org.apache.jasper.compiler.JspRoot dtd()
+    protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
     {
       return base.getRoot();
     }
@@ -524,7 +524,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal string dte()
+    protected internal string baseGetInnerClassName()
     {
       return base.getInnerClassName();
     }
@@ -537,7 +537,7 @@ namespace org.apache.jasper.compiler
     }
 
     [HideFromJava]
-    protected internal void dtf(string a)
+    protected internal void baseSetInnerClassName(string a)
     {
       base.setInnerClassName(a);
     }

@@ -277,10 +277,10 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dth()
+		protected internal string baseGetQName()
 		{
 			// This goes through base, so the call always reaches Node's implementation directly,
-			// with no virtual dispatch. The Java-hidden forwarders below (dti through due) follow
+			// with no virtual dispatch. The Java-hidden forwarders below (baseGetLocalName through baseSetInnerClassName) follow
 			// the same pattern.
 			return base.getQName();
 		}
@@ -293,7 +293,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dti()
+		protected internal string baseGetLocalName()
 		{
 			return base.getLocalName();
 		}
@@ -306,7 +306,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.xml.sax.Attributes dtj()
+		protected internal global::org.xml.sax.Attributes baseGetAttributes()
 		{
 			return base.getAttributes();
 		}
@@ -319,7 +319,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.xml.sax.Attributes dtk()
+		protected internal global::org.xml.sax.Attributes baseGetTaglibAttributes()
 		{
 			return base.getTaglibAttributes();
 		}
@@ -332,7 +332,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.xml.sax.Attributes dtl()
+		protected internal global::org.xml.sax.Attributes baseGetNonTaglibXmlnsAttributes()
 		{
 			return base.getNonTaglibXmlnsAttributes();
 		}
@@ -349,7 +349,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void dtm(global::org.xml.sax.Attributes attributes)
+		protected internal void baseSetAttributes(global::org.xml.sax.Attributes attributes)
 		{
 			base.setAttributes(attributes);
 		}
@@ -362,7 +362,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dtn(string name)
+		protected internal string baseGetAttributeValue(string name)
 		{
 			return base.getAttributeValue(name);
 		}
@@ -375,7 +375,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dto(string name)
+		protected internal string baseGetTextAttribute(string name)
 		{
 			return base.getTextAttribute(name);
 		}
@@ -388,7 +388,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute dtp(string name)
+		protected internal global::org.apache.jasper.compiler.Node.NamedAttribute baseGetNamedAttributeNode(string name)
 		{
 			return base.getNamedAttributeNode(name);
 		}
@@ -401,7 +401,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node.Nodes dtq()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetNamedAttributeNodes()
 		{
 			return base.getNamedAttributeNodes();
 		}
@@ -414,7 +414,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.Node.Nodes dtr()
+		protected internal global::org.apache.jasper.compiler.Node.Nodes baseGetBody()
 		{
 			return base.getBody();
 		}
@@ -431,7 +431,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void dts(global::org.apache.jasper.compiler.Node.Nodes body)
+		protected internal void baseSetBody(global::org.apache.jasper.compiler.Node.Nodes body)
 		{
 			base.setBody(body);
 		}
@@ -444,7 +444,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dtt()
+		protected internal string baseGetText()
 		{
 			return base.getText();
 		}
@@ -461,7 +461,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal object dtu()
+		protected internal object baseGetStart()
 		{
 			return base.getStart();
 		}
@@ -477,7 +477,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal object dtv()
+		protected internal object baseGetParent()
 		{
 			return base.getParent();
 		}
@@ -494,7 +494,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal int dtw()
+		protected internal int baseGetBeginJavaLine()
 		{
 			return base.getBeginJavaLine();
 		}
@@ -510,7 +510,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void dtx(int line)
+		protected internal void baseSetBeginJavaLine(int line)
 		{
 			base.setBeginJavaLine(line);
 		}
@@ -523,7 +523,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal int dtz()
+		protected internal int baseGetEndJavaLine()
 		{
 			return base.getEndJavaLine();
 		}
@@ -539,7 +539,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void dua(int line)
+		protected internal void baseSetEndJavaLine(int line)
 		{
 			base.setEndJavaLine(line);
 		}
@@ -552,7 +552,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal bool dub()
+		protected internal bool baseIsDummy()
 		{
 			return base.isDummy();
 		}
@@ -568,7 +568,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal global::org.apache.jasper.compiler.JspRoot duc()
+		protected internal global::org.apache.jasper.compiler.JspRoot baseGetRoot()
 		{
 			return base.getRoot();
 		}
@@ -581,7 +581,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal string dud()
+		protected internal string baseGetInnerClassName()
 		{
 			return base.getInnerClassName();
 		}
@@ -594,7 +594,7 @@ namespace org.apache.jasper.compiler
 		}
 		
 		[global::IKVM.Attributes.HideFromJava]
-		protected internal void due(string className)
+		protected internal void baseSetInnerClassName(string className)
 		{
 			base.setInnerClassName(className);
 		}
