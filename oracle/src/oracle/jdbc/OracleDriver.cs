@@ -24,7 +24,7 @@ namespace oracle.jdbc
 	{
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
-		public new static void bzv()
+		public new static void initializeClass()
 		{
 		}
 
@@ -39,7 +39,7 @@ namespace oracle.jdbc
 		static OracleDriver()
 		{
 			// Runs the internal driver's static setup the first time this class is initialised.
-			oracle.jdbc.driver.OracleDriver.bvf();
+			oracle.jdbc.driver.OracleDriver.__clinit();
 		}
 
 		[HideFromJava]

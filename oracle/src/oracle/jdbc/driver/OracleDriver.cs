@@ -14,11 +14,11 @@ namespace oracle.jdbc.driver
         private const string URL_PREFIX = "jdbc:oracle:";
 
         /// <summary>Class-init hook; the driver needs no static setup beyond its fields.</summary>
-        public static void bvf()
+        public static void __clinit()
         {
         }
 
-        public static void bzv()
+        public static void initializeClass()
         {
         }
 
