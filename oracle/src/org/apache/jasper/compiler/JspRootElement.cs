@@ -600,8 +600,8 @@ namespace org.apache.jasper.compiler
 		}
 		
 		/// <summary>
-		/// Runs once, before the first use of JspRootElement, and calls Node.dea first. Any static state that
-		/// dea sets up is therefore in place before a node of this type is created or visited.
+		/// Runs once, before the first use of JspRootElement, and calls Node.initializeClass first. Any static state that
+		/// initializeClass sets up is therefore in place before a node of this type is created or visited.
 		/// </summary>
 		[global::IKVM.Attributes.HideFromJava]
 		static JspRootElement()

@@ -14,7 +14,7 @@ namespace org.apache.jasper.compiler
         private global::java.util.Vector imports;
 
         /// <summary>
-        /// Runs Node.dea before any static member or instance of this type is used.
+        /// Runs Node.initializeClass before any static member or instance of this type is used.
         /// </summary>
         [HideFromJava]
         static TagDirective() { global::org.apache.jasper.compiler.Node.initializeClass(); }
