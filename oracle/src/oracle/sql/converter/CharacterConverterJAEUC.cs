@@ -23,8 +23,7 @@ namespace oracle.sql.converter
 		{
 			return (m_ucsCharLevel2[m_ucsCharLevel1[high] + low]);
 		}
-		string message = EX_MAP_ORACLE_TO_UCS;
-		throw (new global::java.sql.SQLException(message));
+		throw (new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS));
 	}
 	
 	public CharacterConverterJAEUC()
@@ -82,8 +81,7 @@ namespace oracle.sql.converter
 				// A 143 lead byte needs two more bytes, so a truncated sequence throws.
 				if (i2 < 3)
 				{
-					string message = EX_MAP_ORACLE_TO_UCS;
-					throw (new global::java.sql.SQLException(message));
+					throw (new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS));
 				}
 				code = (((sbyte) barr[i1 + 1] << 8) & 65280) | barr[i1 + 2];
 				length = 3;
@@ -93,8 +91,7 @@ namespace oracle.sql.converter
 			{
 				if (i2 < 2)
 				{
-					string message = EX_MAP_ORACLE_TO_UCS;
-					throw (new global::java.sql.SQLException(message));
+					throw (new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS));
 				}
 				code = (((sbyte) barr[i1] << 8) & 65280) | barr[i1 + 1];
 				length = 2;
@@ -113,8 +110,7 @@ namespace oracle.sql.converter
 			}
 			else
 			{
-				string message = EX_MAP_ORACLE_TO_UCS;
-				throw (new global::java.sql.SQLException(message));
+				throw (new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS));
 			}
 			// The mask reads ucs as unsigned. Values above 65535 hold two UTF-16 units, high unit
 			// first.

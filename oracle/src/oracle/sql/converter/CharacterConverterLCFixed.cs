@@ -62,8 +62,7 @@ namespace oracle.sql.converter
             }
             if (result == -1)
             {
-                string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_UCS_TO_ORACLE;
-                throw new global::java.sql.SQLException(msg);
+                throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_UCS_TO_ORACLE);
             }
             return result;
         }
@@ -136,8 +135,7 @@ namespace oracle.sql.converter
                         }
                         else
                         {
-                            string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
-                            throw new global::java.sql.SQLException(msg);
+                            throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS);
                         }
                         // A table value above 0xFFFF packs a surrogate pair, with the high unit in
                         // the upper 16 bits. Widening with the mask keeps values that have bit 31
@@ -160,15 +158,13 @@ namespace oracle.sql.converter
                 // No leading code matched, so these four bytes have no mapping.
                 if (!matched)
                 {
-                    string msg1 = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
-                    throw new global::java.sql.SQLException(msg1);
+                    throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS);
                 }
             }
             // One to three leftover bytes cannot form a character.
             if (i2 != 0)
             {
-                string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
-                throw new global::java.sql.SQLException(msg);
+                throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS);
             }
             return str;
         }

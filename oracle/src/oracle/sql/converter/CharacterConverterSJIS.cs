@@ -49,8 +49,7 @@ namespace oracle.sql.converter
                     }
                     else
                     {
-                        string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
-                        throw new global::java.sql.SQLException(msg);
+                        throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS);
                     }
                 }
                 int ucsChar = this.toUnicode(code);

@@ -93,8 +93,7 @@ namespace oracle.sql.converter
                     }
                     else
                     {
-                        string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_UCS_TO_ORACLE;
-                        throw new global::java.sql.SQLException(msg);
+                        throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_UCS_TO_ORACLE);
                     }
                 }
                 else
@@ -248,8 +247,7 @@ namespace oracle.sql.converter
                     // In double-byte mode a lone last byte has no partner and raises SQLException.
                     if (index >= end - 1)
                     {
-                        string msg = global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS;
-                        throw new global::java.sql.SQLException(msg);
+                        throw new global::java.sql.SQLException(global::oracle.sql.converter.CharacterConverter.EX_MAP_ORACLE_TO_UCS);
                     }
                     int code = (sbyte)barr[index] << 8 & global::oracle.sql.converter.CharacterConverter.HIBYTEMASK | barr[index + 1];
                     int ucsChar = this.toUnicode(code);

@@ -53,8 +53,7 @@ namespace oracle.sql.converter
 				{
 					if (i2 < 2)
 					{
-						string message = EX_MAP_ORACLE_TO_UCS;
-						throw new global::java.sql.SQLException(message);
+						throw new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS);
 					}
 					// The row is the lead byte and the column the next byte, e.g. A4 40 gives row
 					// 0xA4, column 0x40.
@@ -66,8 +65,7 @@ namespace oracle.sql.converter
 						{
 							if (i2 < 4)
 							{
-								string message2 = EX_MAP_ORACLE_TO_UCS;
-								throw new global::java.sql.SQLException(message2);
+								throw new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS);
 							}
 							rowOffset = m_ucsCharLeadingCode[i3][1];
 							// Only bytes 3 and 4 are kept in the low 16 bits. The matched prefix
@@ -88,8 +86,7 @@ namespace oracle.sql.converter
 				}
 				else
 				{
-					string message3 = EX_MAP_ORACLE_TO_UCS;
-					throw new global::java.sql.SQLException(message3);
+					throw new global::java.sql.SQLException(EX_MAP_ORACLE_TO_UCS);
 				}
 				// Read as unsigned, any value above 0xFFFF holds two UTF-16 units, high half
 				// first.
