@@ -148,8 +148,7 @@ namespace oracle.sql
         "java.sql.SQLException"})]
         public virtual string getBaseTypeName()
         {
-            string baseName = m_descriptor.getBaseName();
-            return baseName;
+            return m_descriptor.getBaseName();
         }
 
         [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

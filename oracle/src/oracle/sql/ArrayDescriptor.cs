@@ -232,8 +232,7 @@ namespace oracle.sql
                 // of the base element type comes back instead of an invalid copy.
                 if (length2 <= 0)
                 {
-                    object[] emptyArray = makeJavaArray(length2, getBaseType());
-                    return emptyArray;
+                    return makeJavaArray(length2, getBaseType());
                 }
                 objs = makeJavaArray(length2, getBaseType());
                 java.lang.System.arraycopy(array.m_objArray, (int)l - 1, objs, 0, length2);
@@ -326,8 +325,7 @@ namespace oracle.sql
                     DBError.check_error(1, "Array is in inconsistent status");
                 }
             }
-            int numElems = array.m_numElems;
-            return numElems;
+            return array.m_numElems;
         }
 
         [LineNumberTable(new byte[] {
@@ -659,22 +657,19 @@ namespace oracle.sql
                 result.append(getBaseName());
                 result.append("\n");
             }
-            string description = result.ToString();
-            return description;
+            return result.ToString();
         }
 
         public virtual int getArrayType()
         {
-            int userCode = ((OracleTypeCOLLECTION)m_pickler).getUserCode();
-            return userCode;
+            return ((OracleTypeCOLLECTION)m_pickler).getUserCode();
         }
 
         [LineNumberTable(new byte[] {
             167, 104, 241, 76})]
         private oracle.jdbc.oracore.OracleType getElementType()
         {
-            OracleType elementType = ((OracleTypeCOLLECTION)m_pickler).getElementType();
-            return elementType;
+            return ((OracleTypeCOLLECTION)m_pickler).getElementType();
         }
 
         [LineNumberTable(new byte[] {
@@ -831,8 +826,7 @@ namespace oracle.sql
             168, 62, 235, 76})]
         public virtual Datum[] toArray(object obj)
         {
-            Datum[] wds = toOracleArray(obj, 1L, -1);
-            return wds;
+            return toOracleArray(obj, 1L, -1);
         }
 
         [LineNumberTable(new byte[] {
@@ -1171,15 +1165,13 @@ namespace oracle.sql
         [LineNumberTable(new byte[] { 164, 171, 101, 48, 230, 77 })]
         public virtual ResultSet toResultSetFromImage(ARRAY array, long l, int i, Map m)
         {
-            ArrayDataResultSet arrayDataResultSet = new ArrayDataResultSet((oracle.jdbc.driver.OracleConnection)m_conn, array, l, i, m);
-            return arrayDataResultSet;
+            return new ArrayDataResultSet((oracle.jdbc.driver.OracleConnection)m_conn, array, l, i, m);
         }
 
         [LineNumberTable(new byte[] { 164, 138, 49, 230, 77 })]
         public virtual ResultSet toResultSetFromLocator(byte[] barr, long l, int i, Map m)
         {
-            ArrayLocatorResultSet arrayLocatorResultSet = new ArrayLocatorResultSet((oracle.jdbc.driver.OracleConnection)m_conn, this, barr, l, i, m);
-            return arrayLocatorResultSet;
+            return new ArrayLocatorResultSet((oracle.jdbc.driver.OracleConnection)m_conn, this, barr, l, i, m);
         }
 
         [LineNumberTable(new byte[] { 97, 234, 77, 232, 48 })]
@@ -1201,8 +1193,7 @@ namespace oracle.sql
         public virtual string descType()
         {
             var stringBuffer = new StringBuffer();
-            string description = descType(stringBuffer, 0);
-            return description;
+            return descType(stringBuffer, 0);
         }
 
         [LineNumberTable(new byte[] {
@@ -1227,8 +1218,7 @@ namespace oracle.sql
         public virtual long getMaxLength()
         {
             // Only a varray (TYPE_VARRAY, 3) has a maximum length; a nested table gives 0.
-            long l = (getArrayType() != 3) ? 0L : ((OracleTypeCOLLECTION)m_pickler).getMaxLength();
-            return l;
+            return (getArrayType() != 3) ? 0L : ((OracleTypeCOLLECTION)m_pickler).getMaxLength();
         }
 
         [LineNumberTable(410)]
@@ -1242,8 +1232,7 @@ namespace oracle.sql
         public override int getTypeCode()
         {
             // A collection always reports the SQL ARRAY type code, 2003.
-            var i = 2003;
-            return i;
+            return 2003;
         }
 
         [LineNumberTable(new byte[] {
@@ -1251,8 +1240,7 @@ namespace oracle.sql
         public virtual int length(byte[] barr)
         {
             ARRAY array = new ARRAY(this, m_conn, barr);
-            int i = toLength(array);
-            return i;
+            return toLength(array);
         }
 
         [IKVM.Attributes.Throws(new string[] {
@@ -1281,8 +1269,7 @@ namespace oracle.sql
         public virtual byte[] toBytes(object[] objarr)
         {
             Datum[] wds = toArray(objarr);
-            byte[] barr = toBytes(wds);
-            return barr;
+            return toBytes(wds);
         }
 
         [LineNumberTable(new byte[] {

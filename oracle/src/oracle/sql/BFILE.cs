@@ -226,9 +226,7 @@ namespace oracle.sql
 		/// <exception cref="global::java.sql.SQLException">throws if there's anything wrong with the file access</exception>
 		public virtual bool fileExists()
 		{
-			// The 1/0 round trip is equivalent to returning fileExists directly.
-			int result = (getDBAccess().fileExists(this)) ? 1 : 0;
-			return result != 0;
+			return getDBAccess().fileExists(this);
 		}
 
 		/// <summary>
@@ -358,13 +356,11 @@ namespace oracle.sql
 			// accessors; the comparison is on the exact class name, so subclasses do not match.
 			if (global::java.lang.String.instancehelper_compareTo(name, "java.io.InputStream") != 0 && global::java.lang.String.instancehelper_compareTo(name, "java.io.Reader") != 0)
 			{
-				int num = 0;
-				result = (num != 0);
+				result = false;
 			}
 			else
 			{
-				int num = 1;
-				result = (num != 0);
+				result = true;
 			}
 			return result;
 		}
@@ -376,8 +372,7 @@ namespace oracle.sql
 		/// is not available or the directory alias was wrongly set.</exception>
 		public virtual bool isFileOpen()
 		{
-			int result = (getDBAccess().isFileOpen(this)) ? 1 : 0;
-			return result != 0;
+			return getDBAccess().isFileOpen(this);
 		}
 
 		/// <summary>

@@ -55,8 +55,7 @@ namespace oracle.sql
 		{
 			// Decodes only the first getLength() bytes of the shared array.
 			// getStringWithReplacement decodes the whole array instead.
-			string result = getCharacterSet().toString(shareBytes(), 0, (int)getLength());
-			return result;
+			return getCharacterSet().toString(shareBytes(), 0, (int)getLength());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -232,8 +231,7 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override java.io.Reader characterStreamValue()
 		{
-			java.io.StringReader reader = new java.io.StringReader(getString());
-			return reader;
+			return new java.io.StringReader(getString());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -243,8 +241,7 @@ namespace oracle.sql
 			// Date.valueOf expects yyyy-[m]m-[d]d and throws IllegalArgumentException on other
 			// text. That exception is not turned into an SQLException here, and timeValue and
 			// timestampValue behave the same way.
-			java.sql.Date result = java.sql.Date.valueOf(stringValue());
-			return result;
+			return java.sql.Date.valueOf(stringValue());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -300,8 +297,7 @@ namespace oracle.sql
 		{
 			byte[] bytes = shareBytes();
 			// Bytes that cannot be decoded are replaced rather than raising an error.
-			string result = getCharacterSet().toStringWithReplacement(bytes, 0, bytes.Length);
-			return result;
+			return getCharacterSet().toStringWithReplacement(bytes, 0, bytes.Length);
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -314,8 +310,7 @@ namespace oracle.sql
 			{
 				oracle.jdbc.dbaccess.DBError.throwSqlException(26);
 			}
-			int result = (int)value;
-			return result;
+			return (int)value;
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -334,32 +329,28 @@ namespace oracle.sql
 		public override object makeJdbcArray(int i)
 		{
 			// String elements, matching the String that toJdbc returns.
-			string[] result = new string[i];
-			return result;
+			return new string[i];
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override java.sql.Time timeValue()
 		{
-			java.sql.Time result = java.sql.Time.valueOf(stringValue());
-			return result;
+			return java.sql.Time.valueOf(stringValue());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override java.sql.Timestamp timestampValue()
 		{
-			java.sql.Timestamp result = java.sql.Timestamp.valueOf(stringValue());
-			return result;
+			return java.sql.Timestamp.valueOf(stringValue());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override object toJdbc()
 		{
-			object result = stringValue();
-			return result;
+			return stringValue();
 		}
 	}
 

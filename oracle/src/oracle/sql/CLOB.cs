@@ -175,8 +175,7 @@ namespace oracle.sql
 		public virtual int putChars(long l, char[] charr)
 		{
 			// A null array is passed on with length 0 rather than failing on Length.
-			int written = this.getDBAccess().putChars(this, l, charr, charr == null ? 0 : charr.Length);
-			return written;
+			return this.getDBAccess().putChars(this, l, charr, charr == null ? 0 : charr.Length);
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]
@@ -386,8 +385,7 @@ namespace oracle.sql
 		}
 		public virtual bool isNCLOB()
 		{
-			int national = csform == 2 ? 1 : 0;
-			return national != 0;
+			return csform == 2;
 		}
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		[global::IKVM.Attributes.Throws(new string[] { "java.sql.SQLException" })]

@@ -335,8 +335,7 @@ namespace oracle.sql
 			    if (transBytes[i] != barr[i1+i]) 
 				    failCharacterConversion(this);
 
-            System.String result = str;
-            return result;
+            return str;
         }
         [MethodImplAttribute(MethodImplOptions.NoInlining)]
         internal virtual void  encode(CharacterBuffer buffer, int count)

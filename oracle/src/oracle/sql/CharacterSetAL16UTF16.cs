@@ -94,12 +94,10 @@ namespace oracle.sql
 			{
 				CharacterSet.failUTFConversion();
 			}
-			byte[] array = bytes;
 			int firstAt = position++;
-			int first = array[firstAt];
-			byte[] array2 = bytes;
+			int first = bytes[firstAt];
 			int secondAt = position++;
-			int second = array2[secondAt];
+			int second = bytes[secondAt];
 			// The mask keeps the high byte within 0xFF00, so the result stays in 0..65535. E.g.
 			// 0x00 then 0x41 gives 0x0041.
 			int unit = first << 8 & 65280 | second;

@@ -94,12 +94,10 @@ namespace oracle.sql
 			{
 				CharacterSet.failUTFConversion();
 			}
-			byte[] array = bytes;
 			int firstAt = position++;
-			int first = array[firstAt];
-			byte[] array2 = bytes;
+			int first = bytes[firstAt];
 			int secondAt = position++;
-			int second = array2[secondAt];
+			int second = bytes[secondAt];
 			// Combines the first byte as low and the second as high, masked to 0..65535. E.g. 0x41
 			// then 0x00 gives 0x0041.
 			int unit = second << 8 & 65280 | first;

@@ -87,8 +87,7 @@ namespace oracle.sql
 						}
 						else
 						{
-							string message = "destination too small";
-							throw new SQLException(message);
+							throw new SQLException("destination too small");
 						}
 					}
 					else
@@ -99,8 +98,7 @@ namespace oracle.sql
 				}
 				else
 				{
-					string message = "destination too small";
-					throw new SQLException(message);
+					throw new SQLException("destination too small");
 				}
 			}
 			else

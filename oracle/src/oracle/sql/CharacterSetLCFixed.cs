@@ -58,8 +58,7 @@ namespace oracle.sql
 			// an exception is thrown.
 			if (walker.bytes.Length - walker.next < 4)
 			{
-				string errorText = "destination too small";
-				throw new SQLException(errorText);
+				throw new SQLException("destination too small");
 			}
 			// The first two bytes form the leading code that is checked against the list. The
 			// walker is not advanced until a match is found.
@@ -87,8 +86,7 @@ namespace oracle.sql
 			}
 			// If no leading code matches, the input is rejected and the walker position is left
 			// unchanged.
-			string message = "Leading code invalid";
-			throw new SQLException(message);
+			throw new SQLException("Leading code invalid");
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -124,8 +122,7 @@ namespace oracle.sql
 					return;
 				}
 			}
-			string message = "Leading code invalid";
-			throw new SQLException(message);
+			throw new SQLException("Leading code invalid");
 		}
 
 		[HideFromJavaAttribute]

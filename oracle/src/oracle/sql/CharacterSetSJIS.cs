@@ -67,8 +67,7 @@ namespace oracle.sql
 				}
 				else
 				{
-					string message = "destination too small";
-					throw new SQLException(message);
+					throw new SQLException("destination too small");
 				}
 			}
 			return i;

@@ -66,8 +66,7 @@ namespace oracle.sql
 				}
 				else
 				{
-					string message = "destination too small";
-					throw new SQLException(message);
+					throw new SQLException("destination too small");
 				}
 			}
 			return i;
@@ -116,8 +115,7 @@ namespace oracle.sql
 			// rejected before anything is written.
 			if (byteCount > 2)
 			{
-				string message = "Character invalid, too many bytes";
-				throw new SQLException(message);
+				throw new SQLException("Character invalid, too many bytes");
 			}
 			int needsShiftIn = 0;
 			int needsShiftOut = 0;

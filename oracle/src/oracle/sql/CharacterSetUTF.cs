@@ -152,16 +152,14 @@ namespace oracle.sql
         convertible = 0;
       else
         convertible = 1;
-      int num = convertible;
-      return num != 0;
+      return convertible != 0;
     }
 
     [LineNumberTable(42)]
     public override bool isLossyFrom(CharacterSet characterSet)
     {
-      bool flag = true;
       // Converting is lossy exactly when the source is not Unicode.
-      return characterSet.isUnicode() ^ flag;
+      return !characterSet.isUnicode();
     }
 
     public override bool isUnicode()

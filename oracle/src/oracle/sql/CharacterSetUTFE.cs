@@ -943,8 +943,7 @@ namespace oracle.sql
 		public override bool isLossyFrom(CharacterSet from)
 		{
 			// A conversion is lossy exactly when the source character set is not Unicode.
-			bool arg_3_0 = true;
-			return from.isUnicode() ^ arg_3_0;
+			return !from.isUnicode();
 		}
 
 		public override bool isUnicode()
@@ -972,8 +971,7 @@ namespace oracle.sql
 		public override bool isConvertibleFrom(CharacterSet from)
 		{
 			// Any source whose rep is at most 1024 counts as convertible into this set.
-			int result = (from.rep <= 1024) ? 1 : 0;
-			return result != 0;
+			return from.rep <= 1024;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -52,8 +52,7 @@ namespace oracle.sql
 			{
 				// Read failures and unknown classes also return null, so callers cannot tell a
 				// missing resource from a damaged one.
-				object archived = new java.io.ObjectInputStream(resource.openStream()).readObject();
-				return archived;
+				return new java.io.ObjectInputStream(resource.openStream()).readObject();
 			}
 			catch (java.io.IOException)
 			{
@@ -149,8 +148,7 @@ namespace oracle.sql
 			java.io.File file2 = new java.io.File(new java.lang.StringBuffer(java.lang.String.valueOf(str1)).append(str2).toString());
 			if (!file.isDirectory())
 			{
-				string message = new java.lang.StringBuffer("directory ").append(str1).append(" doesn't exist").toString();
-				throw new java.io.IOException(message);
+				throw new java.io.IOException(new java.lang.StringBuffer("directory ").append(str1).append(" doesn't exist").toString());
 			}
 			if (file2.exists())
 			{
@@ -162,8 +160,7 @@ namespace oracle.sql
 				}
 				catch (java.lang.SecurityException)
 				{
-					string message = "file exist, can't overwrite file.";
-					throw new java.io.IOException(message);
+					throw new java.io.IOException("file exist, can't overwrite file.");
 				}
 			}
 			try
@@ -175,8 +172,7 @@ namespace oracle.sql
 			}
 			catch (java.io.FileNotFoundException)
 			{
-				string message = "file can't be created.";
-				throw new java.io.IOException(message);
+				throw new java.io.IOException("file can't be created.");
 			}
 			java.io.PrintStream printStream = java.lang.System.@out;
 			string notice = new java.lang.StringBuffer().append(str2).append(" has been successfully stored in ").toString();
@@ -250,13 +246,11 @@ namespace oracle.sql
 				}
 				catch (java.io.FileNotFoundException ex)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex));
 				}
 				catch (java.io.StreamCorruptedException ex2)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex2);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex2));
 				}
 				catch (java.io.IOException)
 				{
@@ -264,8 +258,7 @@ namespace oracle.sql
 				}
 				catch (java.lang.ClassNotFoundException ex4)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex4);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex4));
 				}
 				java.io.File file2 = new java.io.File("gsstemp.zip");
 				// The original archive is deleted before the rename; if the rename then fails, the
@@ -275,19 +268,16 @@ namespace oracle.sql
 				{
 					if (!file2.renameTo(file))
 					{
-						string message = new java.lang.StringBuffer("can't write to target file ").append(str1).toString();
-						throw new java.io.IOException(message);
+						throw new java.io.IOException(new java.lang.StringBuffer("can't write to target file ").append(str1).toString());
 					}
 				}
 				catch (java.lang.SecurityException ex5)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex5);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex5));
 				}
 				catch (NullReferenceException ex6)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex6);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex6));
 				}
 			}
 			else
@@ -306,13 +296,11 @@ namespace oracle.sql
 				}
 				catch (java.io.FileNotFoundException ex8)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex8);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex8));
 				}
 				catch (java.io.StreamCorruptedException ex9)
 				{
-					string message = java.lang.Throwable.instancehelper_getMessage(ex9);
-					throw new java.io.IOException(message);
+					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex9));
 				}
 				catch (java.io.IOException)
 				{

@@ -57,8 +57,7 @@ namespace oracle.sql
 			}
 			else
 			{
-				string info = "Initialization failed";
-				throw new java.sql.SQLException(info);
+				throw new java.sql.SQLException("Initialization failed");
 			}
 		}
 
@@ -560,8 +559,7 @@ namespace oracle.sql
 			}
 			else
 			{
-				string info = "Initialization failed";
-				throw new java.sql.SQLException(info);
+				throw new java.sql.SQLException("Initialization failed");
 			}
 		}
 

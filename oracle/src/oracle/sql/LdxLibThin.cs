@@ -279,8 +279,7 @@ namespace oracle.sql
 			int leap = ldxisl(year) ? 1 : 0;
 			if (dayOfYear == 366 && leap == 0)
 			{
-				string message = CoreException.getMessage(9);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(9));
 			}
 			int days = dayOfYear;
 			// After February the day is moved as if February had 30 days, so each month follows a
@@ -322,8 +321,7 @@ namespace oracle.sql
 		{
 			if (julian < 1)
 			{
-				string message = CoreException.getMessage(10);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(10));
 			}
 			if (julian < 366)
 			{
@@ -409,8 +407,7 @@ namespace oracle.sql
 					// A token may appear only once, except FM (39) and FX (42), which may repeat.
 					if (code != 42 && code != 39 && counts[code] != 0)
 					{
-						string message = CoreException.getMessage(7);
-						throw new SQLException(message);
+						throw new SQLException(CoreException.getMessage(7));
 					}
 					counts[code]++;
 					// These tokens are rejected when text is parsed into a date.
@@ -429,8 +426,7 @@ namespace oracle.sql
 					case 19:
 					case 20:
 					{
-						string message = CoreException.getMessage(7);
-						throw new SQLException(message);
+						throw new SQLException(CoreException.getMessage(7));
 					}
 					}
 				}
@@ -450,8 +446,7 @@ namespace oracle.sql
 				}
 				if (total > 1)
 				{
-					string message = CoreException.getMessage(7);
-					throw new SQLException(message);
+					throw new SQLException(CoreException.getMessage(7));
 				}
 			}
 		}
@@ -515,8 +510,7 @@ namespace oracle.sql
 						// plus the length stays within one signed byte.
 						if (literalLength > 210)
 						{
-							string message = CoreException.getMessage(7);
-							throw new SQLException(message);
+							throw new SQLException(CoreException.getMessage(7));
 						}
 						// Leading whitespace is written as its own literal of kind 2, apart from
 						// the rest of the text.
@@ -561,8 +555,7 @@ namespace oracle.sql
 					{
 						if (!char.IsLetterOrDigit(format[position]))
 						{
-							string message = CoreException.getMessage(7);
-							throw new SQLException(message);
+							throw new SQLException(CoreException.getMessage(7));
 						}
 						int upper = char.ToUpperInvariant(format[position]);
 						int letter = upper - 65;
@@ -570,8 +563,7 @@ namespace oracle.sql
 						// and int.MinValue marks a letter that starts no token.
 						if (letter > 25 || LdxLibThin.ldxfdi[letter] == int.MinValue)
 						{
-							string message = CoreException.getMessage(7);
-							throw new SQLException(message);
+							throw new SQLException(CoreException.getMessage(7));
 						}
 						int best = LDXFDLSZ;
 						// Entries with the same first letter are sorted by length, so the last
@@ -597,8 +589,7 @@ namespace oracle.sql
 						}
 						if (best >= LdxLibThin.ldxfda.Length)
 						{
-							string message = CoreException.getMessage(7);
-							throw new SQLException(message);
+							throw new SQLException(CoreException.getMessage(7));
 						}
 						// An upper-case first letter followed by a lower-case letter marks the
 						// token as capitalised (flag 4); otherwise it is upper case (flag 8).
@@ -644,8 +635,7 @@ namespace oracle.sql
 						}
 						if (512 - outLength < 2)
 						{
-							string message = CoreException.getMessage(7);
-							throw new SQLException(message);
+							throw new SQLException(CoreException.getMessage(7));
 						}
 						output[outLength++] = (byte)code;
 						output[outLength++] = (byte)flags;
@@ -699,8 +689,7 @@ namespace oracle.sql
 			// Fails when the number is wider than the field or than the given minimum digit count.
 			if (digits > width || minDigits > width || (minDigits != 0 && digits > minDigits))
 			{
-				string message = CoreException.getMessage(3);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(3));
 			}
 			if (useGrouping != 0)
 			{
@@ -862,8 +851,7 @@ namespace oracle.sql
 				newYear = months / 12;
 				if (newYear > 9999)
 				{
-					string message = CoreException.getMessage(8);
-					throw new SQLException(message);
+					throw new SQLException(CoreException.getMessage(8));
 				}
 				months = months % 12;
 				// A remainder of 0 means December of the year before, since months here run 1 to
@@ -882,8 +870,7 @@ namespace oracle.sql
 				newYear = months / 12 - 1;
 				if (newYear < -4712)
 				{
-					string message = CoreException.getMessage(8);
-					throw new SQLException(message);
+					throw new SQLException(CoreException.getMessage(8));
 				}
 				months = months % 12 + 12;
 			}
@@ -930,36 +917,31 @@ namespace oracle.sql
 				days += this.ldxctj(year, date[2], date[3]);
 				if (days < 1)
 				{
-					string message = CoreException.getMessage(8);
-					throw new SQLException(message);
+					throw new SQLException(CoreException.getMessage(8));
 				}
 				date = this.ldxjtc(days, date);
 			}
 			year = (date[0] - 100) * 100 + (date[1] - 100);
 			if (year > 9999)
 			{
-				string message = CoreException.getMessage(8);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(8));
 			}
 			return date;
 		}
 
 		public int ldxchk(byte[] date)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxdfd(int days, int seconds)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public void ldxdtd(byte[] date, int[] days, int[] seconds)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public string ldxdts(byte[] date, string format, string nlsLanguage)
@@ -969,44 +951,37 @@ namespace oracle.sql
 
 		public byte[] ldxdyf(byte[] date)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public void ldxftd(byte[] date, int[] days, int[] seconds)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxgdt()
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxldd(byte[] date)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxnxd(byte[] date, int weekday)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxrnd(byte[] date, string format)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxsbm(byte[] first, byte[] second)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		/// <summary>
@@ -1157,20 +1132,17 @@ namespace oracle.sql
 			{
 				return DATE.toBytes(new Timestamp(parsed.getTime()));
 			}
-			string message = CoreException.getMessage(6);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(6));
 		}
 
 		public void ldxsub(byte[] first, byte[] second, int[] days, int[] seconds)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 
 		public byte[] ldxtrn(byte[] date, string format)
 		{
-			string message = CoreException.getMessage(1);
-			throw new SQLException(message);
+			throw new SQLException(CoreException.getMessage(1));
 		}
 	}
 }

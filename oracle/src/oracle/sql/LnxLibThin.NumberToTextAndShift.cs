@@ -22,8 +22,7 @@ namespace oracle.sql
 			// Any non-null format is rejected. Only the default layout is produced.
 			if (format != null)
 			{
-				string message = CoreException.getMessage(12);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(12));
 			}
 			char[] chars = this.lnx_chars;
 			int decimalPoint = 46;
@@ -31,8 +30,7 @@ namespace oracle.sql
 			// absolute value is the field width.
 			if (width == 0)
 			{
-				string message2 = CoreException.getMessage(13);
-				throw new SQLException(message2);
+				throw new SQLException(CoreException.getMessage(13));
 			}
 			bool allowFixed = width >= 0;
 			if (!allowFixed)
@@ -89,8 +87,7 @@ namespace oracle.sql
 						{
 							if (width < 5)
 							{
-								string message3 = CoreException.getMessage(13);
-								throw new SQLException(message3);
+								throw new SQLException(CoreException.getMessage(13));
 							}
 							padding = width - 5;
 							result[padding] = chars[0];
@@ -109,8 +106,7 @@ namespace oracle.sql
 					// of at least 2.
 					if (width < 2)
 					{
-						string message4 = CoreException.getMessage(13);
-						throw new SQLException(message4);
+						throw new SQLException(CoreException.getMessage(13));
 					}
 					padding = width - 2;
 					result[padding] = chars[11];
@@ -280,8 +276,7 @@ namespace oracle.sql
 					// At least two mantissa digits must fit, or the width is an error.
 					if (maxDigits < 2)
 					{
-						string message5 = CoreException.getMessage(13);
-						throw new SQLException(message5);
+						throw new SQLException(CoreException.getMessage(13));
 					}
 					if (maxDigits < digitCount)
 					{
@@ -465,13 +460,11 @@ namespace oracle.sql
 			// and underflow.
 			if (exponent > 62)
 			{
-				string message = CoreException.getMessage(3);
-				throw new SQLException(message);
+				throw new SQLException(CoreException.getMessage(3));
 			}
 			if (exponent < -65)
 			{
-				string message2 = CoreException.getMessage(2);
-				throw new SQLException(message2);
+				throw new SQLException(CoreException.getMessage(2));
 			}
 			// A single-digit first pair leaves room for the precision in the ninth pair, so
 			// rounding looks at that next pair. Otherwise the last pair is rounded to tens.

@@ -33,8 +33,7 @@ namespace oracle.sql {
 		public byte[] lnxatan2(byte[] a, byte[] b) {
 			// Both arguments zero leave the angle undefined, so this is rejected before dividing.
 			if (NUMBER._isZero(a) && NUMBER._isZero(b)) {
-				string e = global::oracle.core.lmx.CoreException.getMessage(11);
-				throw new global::java.sql.SQLException(e);
+				throw new global::java.sql.SQLException(global::oracle.core.lmx.CoreException.getMessage(11));
 			}
 			byte[] c = this.lnxdiv(a, b);
 			c = this.lnxatan(c);

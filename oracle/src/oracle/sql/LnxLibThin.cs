@@ -229,8 +229,7 @@ namespace oracle.sql
 		[LineNumberTable(4300)]
 		private static byte digitPtr(int row, int col, bool negative)
 		{
-			int neg = negative ? 1 : 0;
-            return (neg == 0) ? LnxqDigit_P[row][col] : LnxqDigit_N[row][col];
+            return (!negative) ? LnxqDigit_P[row][col] : LnxqDigit_N[row][col];
 		}
 
 		[Throws(new string[]
@@ -711,15 +710,13 @@ namespace oracle.sql
             {
                 sa = new byte[len2];
                 Array.Copy(right, 0, sa, 0, len2);
-                int hl = len2;
-                return _setLength(sa, hl);
+                return _setLength(sa, len2);
             }
             if (exp2 == 128 && digits2 == 0)
             {
                 sa = new byte[len1];
                 Array.Copy(left, 0, sa, 0, len1);
-                int hl = len1;
-                return _setLength(sa, hl);
+                return _setLength(sa, len1);
             }
             int expDiff = exp1 - exp2;
             byte[][] components_P;

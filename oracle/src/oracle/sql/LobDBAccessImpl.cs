@@ -75,8 +75,7 @@ namespace oracle.sql
 		[LineNumberTable(new byte[] { 159, 53, 162, 105, 37 })]
 		public virtual BLOB createTemporaryBlob(java.sql.Connection c, bool b, int i)
 		{
-			int cache = (b ? 1 : 0);
-			return (BLOB)m_dbaccess.createTemporaryLob(c, cache != 0, i, 2004);
+			return (BLOB)m_dbaccess.createTemporaryLob(c, b, i, 2004);
 		}
 
 		[LineNumberTable(new byte[] { 158, 218, 162, 105, 37 })]
@@ -84,8 +83,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual CLOB createTemporaryClob(java.sql.Connection c, bool b, int i)
 		{
-			int cache = (b ? 1 : 0);
-			return (CLOB)m_dbaccess.createTemporaryLob(c, cache != 0, i, 2005);
+			return (CLOB)m_dbaccess.createTemporaryLob(c, b, i, 2005);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.Synchronized)]
@@ -284,8 +282,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual java.io.InputStream newConversionInputStream(BFILE bfile, int i)
 		{
-			oracle.jdbc.driver.OracleConversionInputStream stream = new oracle.jdbc.driver.OracleConversionInputStream(bfile.getConnection().conversion, bfile.getBinaryStream(), i);
-			return stream;
+			return new oracle.jdbc.driver.OracleConversionInputStream(bfile.getConnection().conversion, bfile.getBinaryStream(), i);
 		}
 
 		[LineNumberTable(new byte[] { 164, 205, 107, 102, 225, 61, 230, 79 })]
@@ -293,8 +290,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual java.io.InputStream newConversionInputStream(BLOB blob, int i)
 		{
-			oracle.jdbc.driver.OracleConversionInputStream stream = new oracle.jdbc.driver.OracleConversionInputStream(blob.getConnection().conversion, blob.getBinaryStream(), i);
-			return stream;
+			return new oracle.jdbc.driver.OracleConversionInputStream(blob.getConnection().conversion, blob.getBinaryStream(), i);
 		}
 
 		[LineNumberTable(new byte[] { 164, 95, 107, 102, 225, 61, 230, 79 })]
@@ -302,8 +298,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual java.io.Reader newConversionReader(BFILE bfile, int i)
 		{
-			oracle.jdbc.driver.OracleConversionReader ir = new oracle.jdbc.driver.OracleConversionReader(bfile.getConnection().conversion, bfile.getBinaryStream(), i);
-			return ir;
+			return new oracle.jdbc.driver.OracleConversionReader(bfile.getConnection().conversion, bfile.getBinaryStream(), i);
 		}
 
 		[LineNumberTable(new byte[] { 164, 247, 107, 102, 225, 61, 230, 79 })]
@@ -311,8 +306,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public virtual java.io.Reader newConversionReader(BLOB blob, int i)
 		{
-			oracle.jdbc.driver.OracleConversionReader ir = new oracle.jdbc.driver.OracleConversionReader(blob.getConnection().conversion, blob.getBinaryStream(), i);
-			return ir;
+			return new oracle.jdbc.driver.OracleConversionReader(blob.getConnection().conversion, blob.getBinaryStream(), i);
 		}
 
 		// A length of 0 selects the constructor without a length. Any other l is passed on to the

@@ -709,8 +709,7 @@ namespace oracle.sql {
 			}
 			catch (java.lang.Exception) {
 			}
-			double value = java.lang.Double.parseDouble(numberText);
-			return value;
+			return java.lang.Double.parseDouble(numberText);
 		}
 
 		public static float toFloat(byte[] barr) {
@@ -1697,8 +1696,7 @@ namespace oracle.sql {
 		/// The array has length i and holds only nulls.
 		/// </summary>
 		public override object makeJdbcArray(int i) {
-			java.math.BigDecimal[] decimals = new java.math.BigDecimal[i];
-			return decimals;
+			return new java.math.BigDecimal[i];
 		}
 
 		public override bool isConvertibleTo(java.lang.Class c) {
@@ -1912,13 +1910,11 @@ namespace oracle.sql {
 		}
 
 		/// <summary>
-		/// The bools are passed on as given; the int conversion does not change their values.
+		/// The bools are passed on as given.
 		/// </summary>
 		public static NUMBER textToPrecisionNumber(string str1, bool b1, int i1, bool b2, int i2, string str2)
 		{
-			int num = b1 ? 1 : 0;
-			int num2 = b2 ? 1 : 0;
-			return new NUMBER(_getLnxLib().lnxcpn(str1, num != 0, i1, num2 != 0, i2, str2));
+			return new NUMBER(_getLnxLib().lnxcpn(str1, b1, i1, b2, i2, str2));
 		}
 
 		public virtual string toFormattedText(string str1, string str2) {

@@ -107,8 +107,7 @@ namespace oracle.sql
 		{
 			// An unbounded type (CLOB, BLOB and the like) has no meaningful maximum, so 0 is
 			// returned rather than asking the pickler.
-			long result = (!hasUnboundedSize()) ? ((global::oracle.jdbc.oracore.OracleTypeOPAQUE)m_pickler).getMaxLength() : 0L;
-			return result;
+			return (!hasUnboundedSize()) ? ((global::oracle.jdbc.oracore.OracleTypeOPAQUE)m_pickler).getMaxLength() : 0L;
 		}
 
 		/// <summary>

@@ -36,8 +36,7 @@ namespace oracle.sql
             // Each read takes the next attribute and advances the cursor by one. Reads must follow
             // the type's attribute order. Reading past the last attribute fails with an array
             // index error.
-            Datum datum = this.attributes[this.index++];
-            return datum;
+            return this.attributes[this.index++];
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

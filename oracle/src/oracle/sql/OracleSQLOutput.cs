@@ -218,8 +218,7 @@ namespace oracle.sql
         {
             // Stored as a java.lang.Boolean object, because every slot in the array holds a Java
             // object.
-            int flag = b ? 1 : 0;
-            this.attributes[this.index++] = new java.lang.Boolean(flag != 0);
+            this.attributes[this.index++] = new java.lang.Boolean(b);
         }
 
         [ThrowsAttribute(new string[]

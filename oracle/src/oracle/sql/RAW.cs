@@ -104,8 +104,7 @@ namespace oracle.sql
 			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(rawBytes, length, hexChars);
 			byte[] asciiBytes = new byte[length * 2];
 			oracle.jdbc.dbaccess.DBConversion.javaCharsToAsciiBytes(hexChars, length * 2, asciiBytes);
-			java.io.ByteArrayInputStream result = new java.io.ByteArrayInputStream(asciiBytes);
-			return result;
+			return new java.io.ByteArrayInputStream(asciiBytes);
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
@@ -124,8 +123,7 @@ namespace oracle.sql
 			char[] buffer = new char[length * 2];
 			byte[] bytes = shareBytes();
 			oracle.jdbc.dbaccess.DBConversion.RAWBytesToHexChars(bytes, length, buffer);
-			java.io.CharArrayReader result = new java.io.CharArrayReader(buffer);
-			return result;
+			return new java.io.CharArrayReader(buffer);
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -183,8 +181,7 @@ namespace oracle.sql
 				{
 					oracle.jdbc.dbaccess.DBError.throwSqlException(109, "ISO8859_1 character encoding not found");
 				}
-				RAW result = new RAW(value);
-				return result;
+				return new RAW(value);
 			}
 			// Non-string arguments go through the obsolete object constructor, so anything other
 			// than byte[] raises error 59.
@@ -194,16 +191,14 @@ namespace oracle.sql
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override string stringValue()
 		{
-			string str = oracle.jdbc.util.RepConversion.bArray2String(getBytes());
-			return str;
+			return oracle.jdbc.util.RepConversion.bArray2String(getBytes());
 		}
 
 		/// <exception cref="java.sql.SQLException"></exception>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public override object toJdbc()
 		{
-			object result = getBytes();
-			return result;
+			return getBytes();
 		}
 	}
 }

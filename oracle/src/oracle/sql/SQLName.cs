@@ -342,8 +342,7 @@ namespace oracle.sql
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public static void setHandleDoubleQuote(bool handle)
 		{
-			int flag = handle ? 1 : 0;
-			global::oracle.sql.SQLName.s_parseAllFormat = (flag != 0);
+			global::oracle.sql.SQLName.s_parseAllFormat = handle;
 		}
 
 

@@ -129,8 +129,7 @@ namespace oracle.sql
             }
             // The whole shared buffer is returned, so a nested call yields everything written so
             // far, not only its own part.
-            string str3 = stringBuffer.toString();
-            return str3;
+            return stringBuffer.toString();
         }
         [LineNumberTable(new byte[] 
         { 160,  77, 234, 159, 148, 103, 103, 103, 
@@ -156,8 +155,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         private OracleType[] getFieldTypes()
         {
-            OracleType[] oracleTypes = ((OracleTypeADT)this.m_pickler).getAttrTypes();
-            return oracleTypes;
+            return ((OracleTypeADT)this.m_pickler).getAttrTypes();
         }
 
         [LineNumberTable(new byte[] { 165, 50, 243, 76 })]
@@ -165,8 +163,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string getJavaObjectClassName(Connection c, StructDescriptor sd)
         {
-            string javaObjectClassName = StructDescriptor.getJavaObjectClassName(c, sd.getSchemaName(), sd.getTypeName());
-            return javaObjectClassName;
+            return StructDescriptor.getJavaObjectClassName(c, sd.getSchemaName(), sd.getTypeName());
         }
 
         [LineNumberTable(new byte[] { 162, 243, 231, 76 })]
@@ -174,15 +171,13 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual ResultSetMetaData getMetaData()
         {
-            StructMetaData structMetaData = new StructMetaData(this);
-            return structMetaData;
+            return new StructMetaData(this);
         }
 
         [LineNumberTable(new byte[] { 162, 46, 108 })]
         public virtual OracleTypeADT getOracleTypeADT()
         {
-            OracleTypeADT oracleTypeADT = (OracleTypeADT)this.m_pickler;
-            return oracleTypeADT;
+            return (OracleTypeADT)this.m_pickler;
         }
 
         [LineNumberTable(new byte[] { 163, 215, 98, 136, 110, 231, 78})]
@@ -392,8 +387,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool isJavaObject()
         {
-            int index = this.getOracleTypeADT().isJavaObject() ? 1 : 0;
-            return index != 0;
+            return this.getOracleTypeADT().isJavaObject();
         }
 
         [LineNumberTable(new byte[] { 163, 53, 236, 76})]
@@ -401,8 +395,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool isSubtype()
         {
-            int index = this.getOracleTypeADT().isSubType() ? 1 : 0;
-            return index != 0;
+            return this.getOracleTypeADT().isSubType();
         }
 
         [LineNumberTable(new byte[] { 166,  57, 110, 103})]
@@ -586,8 +579,7 @@ namespace oracle.sql
                     @class = (Class)m.get(new StringBuffer().append("\"").append(schemaName1).append("\"").append(".").append(typeName).toString());
                 if (@class == null)
                 {
-                    Map map = m;
-                    @class = (Class)map.get(new StringBuffer().append(schemaName1).append(".").append("\"").append(typeName).append("\"").toString());
+                    @class = (Class)m.get(new StringBuffer().append(schemaName1).append(".").append("\"").append(typeName).append("\"").toString());
                 }
             }
             return @class;
@@ -622,8 +614,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int getLength()
         {
-            int length = this.getFieldTypes().Length;
-            return length;
+            return this.getFieldTypes().Length;
         }
 
         [LineNumberTable(new byte[] { 164,   0, 104,  45, 194, 111, 231, 78})]
@@ -662,8 +653,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int getTypeCode()
         {
-            int typeCode = this.m_pickler.getTypeCode();
-            return typeCode;
+            return this.m_pickler.getTypeCode();
         }
 
         [LineNumberTable(new byte[] { 160, 241, 236, 76})]
@@ -671,8 +661,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual int getTypeVersion()
         {
-            int typeVersion = this.m_pickler.getTypeVersion();
-            return typeVersion;
+            return this.m_pickler.getTypeVersion();
         }
 
         [LineNumberTable(new byte[] { 163,  20, 236, 76})]
@@ -680,8 +669,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual bool isFinalType()
         {
-            int index = this.getOracleTypeADT().isFinalType() ? 1 : 0;
-            return index != 0;
+            return this.getOracleTypeADT().isFinalType();
         }
 
         [LineNumberTable(new byte[] 
@@ -731,8 +719,7 @@ namespace oracle.sql
             {
                 this.initMetaData1();
             }
-            int index = this.m_isInstanciable.booleanValue() ? 1 : 0;
-            return index != 0;
+            return this.m_isInstanciable.booleanValue();
         }
 
         // Custom serialization hooks with empty bodies; the NonSerialized fields are refilled
@@ -873,8 +860,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual java.sql.SQLInput toJdbc2SQLInput(STRUCT @struct, Map m)
         {
-            OracleJdbc2SQLInput jdbc2sqlInput = new OracleJdbc2SQLInput(this.toOracleArray(@struct, false), m, this.m_conn);
-            return jdbc2sqlInput;
+            return new OracleJdbc2SQLInput(this.toOracleArray(@struct, false), m, this.m_conn);
         }
 
         [LineNumberTable(new byte[] { 162, 139, 237, 76})]
@@ -882,8 +868,7 @@ namespace oracle.sql
         [MethodImpl(MethodImplOptions.NoInlining)]
         public virtual java.sql.SQLOutput toJdbc2SQLOutput()
         {
-            OracleSQLOutput oracleSqlOutput = new OracleSQLOutput(this, this.m_conn);
-            return oracleSqlOutput;
+            return new OracleSQLOutput(this, this.m_conn);
         }
 
         [Throws(new string[] { "java.io.IOException" })]

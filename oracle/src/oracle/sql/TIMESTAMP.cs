@@ -413,8 +413,7 @@ namespace oracle.sql
 		public override object makeJdbcArray(int i)
 		{
 			// The array is returned empty. Each element is null until a caller fills it.
-			Timestamp[] result = new Timestamp[i];
-			return result;
+			return new Timestamp[i];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

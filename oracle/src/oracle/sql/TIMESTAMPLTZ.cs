@@ -144,8 +144,7 @@ namespace oracle.sql
                     // SQLException. No fallback to the platform's own offset is attempted.
                     if (id2 == ZONEIDMAP.INV_ZONEID)
                     {
-                        string message = "Timezone not supported";
-                        throw new SQLException(message);
+                        throw new SQLException("Timezone not supported");
                     }
 
                     // When checkID returns true, the table for this zone ID is refreshed from the
@@ -378,8 +377,7 @@ namespace oracle.sql
                 // throw here too.
                 if (id == ZONEIDMAP.INV_ZONEID)
                 {
-                    string message = "Timezone not supported";
-                    throw new SQLException(message);
+                    throw new SQLException("Timezone not supported");
                 }
 
                 if (TIMEZONETAB.checkID(id))

@@ -165,8 +165,7 @@ namespace oracle.sql
 				// Zones with no region id cannot be encoded and are rejected.
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				// The region's rules are loaded through the connection before getLocalOffset reads
 				// them.
@@ -245,8 +244,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -333,8 +331,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -392,8 +389,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -477,8 +473,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -545,8 +540,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -621,8 +615,7 @@ namespace oracle.sql
 				int zoneId = ZONEIDMAP.getID(id);
 				if (zoneId == ZONEIDMAP.INV_ZONEID)
 				{
-					string message = "Timezone not supported";
-					throw new SQLException(message);
+					throw new SQLException("Timezone not supported");
 				}
 				if (TIMEZONETAB.checkID(zoneId))
 				{
@@ -823,8 +816,7 @@ namespace oracle.sql
 		public override object makeJdbcArray(int i)
 		{
 			// The array is only sized here. Every element starts as null.
-			Timestamp[] result = new Timestamp[i];
-			return result;
+			return new Timestamp[i];
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

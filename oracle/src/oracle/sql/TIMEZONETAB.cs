@@ -24,8 +24,7 @@ namespace oracle.sql
 		
 		public System.Object getKey(int index)
 		{
-			System.Object o = this.v.elementAt(index);
-			return o;
+			return this.v.elementAt(index);
 		}
 		
 		/// <summary>

@@ -191,8 +191,7 @@ namespace oracle.sql
 			{
 				this.initSQLName();
 			}
-			string result = this.m_sqlName.getName();
-			return result;
+			return this.m_sqlName.getName();
 		}
 
 
@@ -242,8 +241,7 @@ namespace oracle.sql
 			{
 				DBError.throwSqlException(68);
 			}
-			string result = OracleTypeADT.getSubtypeName((global::java.sql.Connection)(object)connection, image, offset);
-			return result;
+			return OracleTypeADT.getSubtypeName((global::java.sql.Connection)(object)connection, image, offset);
 		}
 
 
@@ -303,8 +301,7 @@ namespace oracle.sql
 		})]
 		public virtual string getSchemaName()
 		{
-			string result = this.getSQLName().getSchema();
-			return result;
+			return this.getSQLName().getSchema();
 		}
 
 
@@ -520,8 +517,7 @@ namespace oracle.sql
 		})]
 		public virtual string getTypeName()
 		{
-			string result = this.getSQLName().getSimpleName();
-			return result;
+			return this.getSQLName().getSimpleName();
 		}
 
 
