@@ -41,8 +41,7 @@ namespace oracle.gss.util.CharConvBuilder
 		{
 			string hexDigits = global::java.lang.Integer.toHexString(charSetId);
 			string value = global::java.lang.String.instancehelper_substring(HEXPREFIX, 0, global::java.lang.String.instancehelper_length(HEXPREFIX) - global::java.lang.String.instancehelper_length(hexDigits));
-			string result = new global::java.lang.StringBuffer().append(value).append(hexDigits).toString();
-			return result;
+			return new global::java.lang.StringBuffer().append(value).append(hexDigits).toString();
 		}
 	}
 }

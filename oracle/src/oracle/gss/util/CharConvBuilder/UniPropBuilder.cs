@@ -257,8 +257,7 @@ namespace oracle.gss.util.CharConvBuilder
 			
 			// lineno is the tokenizer's current line, which can be past the offending token when
 			// the check ran after further reads.
-			System.String err = "Error in file at line: " + m_tokenizer.lineno();
-			throw new java.io.IOException(err);
+			throw new java.io.IOException("Error in file at line: " + m_tokenizer.lineno());
 		}
 	}
 }
