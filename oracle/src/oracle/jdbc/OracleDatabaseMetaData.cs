@@ -433,8 +433,7 @@ namespace oracle.jdbc
         {
             // Builds and returns the exception without throwing it. The caller decides whether to
             // throw.
-            SQLException exception = new SQLException("Not implemented yet");
-            return exception;
+            return new SQLException("Not implemented yet");
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
