@@ -66,8 +66,7 @@ namespace oracle.jdbc.dbaccess
 		[Throws(new string[] { "java.sql.SQLException" })]
 		public static void throwSqlException(java.io.IOException ex)
 		{
-			java.sql.SQLException sqlException = DBError.newSqlException(ERR_IO_EXCEPTION, ex.getMessage());
-			throw sqlException;
+			throw DBError.newSqlException(ERR_IO_EXCEPTION, ex.getMessage());
 		}
 
 		/// <summary>A caught SQLException rethrown, or (when null) error errNum raised.</summary>
