@@ -254,9 +254,7 @@ namespace oracle.jdbc.driver
         [global::IKVM.Attributes.ThrowsAttribute(new string[] { "java.sql.SQLException" })]
         public override void setAutoRefetch(bool b)
         {
-            // Round-trips the flag through an int. The stored value always equals b.
-            int a = (b) ? 1 : 0;
-            m_autoRefetch = a != 0;
+            m_autoRefetch = b;
         }
         
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

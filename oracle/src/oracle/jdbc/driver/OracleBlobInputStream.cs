@@ -25,8 +25,7 @@ namespace oracle.jdbc.driver
 			// and the chunk asked for on each fetch.
 			if (bfile == null || size <= 0 || offset < 1)
 			{
-				string str = "Illegal Arguments";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Illegal Arguments");
 			}
 			else
 			{
@@ -66,8 +65,7 @@ namespace oracle.jdbc.driver
 			this.ensureOpen();
 			if (this.markedByte < 0)
 			{
-				string str = "Mark invalid or stream not marked.";
-				throw new IOException(str);
+				throw new IOException("Mark invalid or stream not marked.");
 			}
 			else
 			{
@@ -130,8 +128,7 @@ namespace oracle.jdbc.driver
 							// Moves the offset past the chunk just fetched, so lob_offset always
 							// points at the first unbuffered byte.
 							this.lob_offset += this.count;
-							bool flag = true;
-							return flag;
+							return true;
 						}
 					}
 					catch (SQLException sqlException)
@@ -163,8 +160,7 @@ namespace oracle.jdbc.driver
 			this.endOfStream = false;
 			if (blob == null || size <= 0 || offset < 1)
 			{
-				string str = "Illegal Arguments";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Illegal Arguments");
 			}
 			else
 			{
@@ -202,8 +198,7 @@ namespace oracle.jdbc.driver
 		{
 			if (readLimit < 0)
 			{
-				string str = "Read-ahead limit < 0";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Read-ahead limit < 0");
 			}
 			else
 			{

@@ -148,8 +148,7 @@ namespace oracle.jdbc.driver
 		{
 			if (blob == null || size <= 0 || offset < 1)
 			{
-				string str = "Illegal Arguments";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Illegal Arguments");
 			}
 			else
 			{

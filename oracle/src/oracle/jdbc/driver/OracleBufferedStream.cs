@@ -27,8 +27,7 @@ namespace oracle.jdbc.driver
 		})]
 		public virtual bool needBytes()
 		{
-			System.String message = "You should not call this method";
-			throw new java.io.IOException(message);
+			throw new java.io.IOException("You should not call this method");
 		}
 		
 		[LineNumberTable(new byte[]
@@ -106,8 +105,7 @@ namespace oracle.jdbc.driver
 		})]
 		public override void  reset()
 		{
-			System.String message = "mark/reset not supported";
-			throw new java.io.IOException(message);
+			throw new java.io.IOException("mark/reset not supported");
 		}
 		
 		

@@ -779,9 +779,8 @@ public class OracleCallableStatement : OraclePreparedStatement, oracle.jdbc.@int
 			char[] chars = new char[oraclePlsqlIndexTable.Length];
 			for (int j = 0; j < oraclePlsqlIndexTable.Length; j++)
 			{
-				char[] target = chars;
 				char c2 = (char)((oraclePlsqlIndexTable[j] != null) ? ((ushort)oraclePlsqlIndexTable[j].intValue()) : 0);
-				target[j] = c2;
+				chars[j] = c2;
 			}
 			return chars;
 		}

@@ -22,8 +22,7 @@ namespace oracle.jdbc.driver
 			// Offset is 1-based; size sets both the byte buffer and the char buffer.
 			if (clob == null || size <= 0 || offset < 1)
 			{
-				string str = "Illegal Arguments";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Illegal Arguments");
 			}
 			else
 			{
@@ -62,8 +61,7 @@ namespace oracle.jdbc.driver
 			this.ensureOpen();
 			if (this.m_markedByte < 0)
 			{
-				string str = "Mark invalid or stream not marked.";
-				throw new IOException(str);
+				throw new IOException("Mark invalid or stream not marked.");
 			}
 			else
 			{
@@ -121,8 +119,7 @@ namespace oracle.jdbc.driver
 							// Offsets count characters, and one char becomes one byte, so counts
 							// in both units match.
 							this.m_lobOffset += this.count;
-							bool flag = true;
-							return flag;
+							return true;
 						}
 					}
 					catch (SQLException sqlException)
@@ -144,8 +141,7 @@ namespace oracle.jdbc.driver
 		{
 			if (readLimit < 0)
 			{
-				string str = "Read-ahead limit < 0";
-				throw new IllegalArgumentException(str);
+				throw new IllegalArgumentException("Read-ahead limit < 0");
 			}
 			else
 			{

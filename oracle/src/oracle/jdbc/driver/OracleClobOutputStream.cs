@@ -22,8 +22,7 @@ namespace oracle.jdbc.driver
 			// positions start at 1.
 			if (clob == null || i <= 0 || l < 1L)
 			{
-				string b = "Illegal Arguments";
-				throw new global::java.lang.IllegalArgumentException(b);
+				throw new global::java.lang.IllegalArgumentException("Illegal Arguments");
 			}
 			this.@m_clob = clob;
 			this.@m_lobOffset = l;

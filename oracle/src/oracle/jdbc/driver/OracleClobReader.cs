@@ -20,8 +20,7 @@ namespace oracle.jdbc.driver
 		{
 			if (clob == null || i <= 0 || clob.getConnection() == null || l < 1L)
 			{
-				string c = "Illegal Arguments";
-				throw new global::java.lang.IllegalArgumentException(c);
+				throw new global::java.lang.IllegalArgumentException("Illegal Arguments");
 			}
 			this.@db_access = clob.getConnection().db_access;
 			this.@db_conversion = clob.getConnection().conversion;
@@ -30,10 +29,8 @@ namespace oracle.jdbc.driver
 			// -1 means no mark; reset refuses while it is negative.
 			this.@markedChar = -1L;
 			this.@buf = new char[i];
-			int i2 = 0;
-			int i3 = i2;
-			@count = i2;
-			this.@pos = i3;
+			@count = 0;
+			this.@pos = 0;
 			this.@chunkSize = i;
 			this.@isClosed = false;
 		}
@@ -108,8 +105,7 @@ namespace oracle.jdbc.driver
 		{
 			if (i < 0)
 			{
-				string b = "Read-ahead limit < 0";
-				throw new global::java.lang.IllegalArgumentException(b);
+				throw new global::java.lang.IllegalArgumentException("Read-ahead limit < 0");
 			}
 			// Maps the buffer position back to a LOB offset: with lob_offset 101, count 50 and pos
 			// 20, the mark is 71. The read-ahead limit is not kept, because reset fetches again
@@ -149,8 +145,7 @@ namespace oracle.jdbc.driver
 			this.ensureOpen();
 			if (this.@markedChar < 0L)
 			{
-				string b = "Mark invalid or stream not marked.";
-				throw new global::java.io.IOException(b);
+				throw new global::java.io.IOException("Mark invalid or stream not marked.");
 			}
 			this.@lob_offset = this.@markedChar;
 			// Setting pos to count empties the buffer, and clearing endOfStream lets the next read

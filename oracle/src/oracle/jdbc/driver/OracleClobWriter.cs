@@ -20,8 +20,7 @@ namespace oracle.jdbc.driver
 		{
 			if (clob == null || i <= 0 || clob.getConnection() == null || l < 1L)
 			{
-				string c = "Illegal Arguments";
-				throw new global::java.lang.IllegalArgumentException(c);
+				throw new global::java.lang.IllegalArgumentException("Illegal Arguments");
 			}
 			this.@db_access = clob.getConnection().db_access;
 			this.@db_conversion = clob.getConnection().conversion;
@@ -30,10 +29,8 @@ namespace oracle.jdbc.driver
 			this.@charBuf = new char[i];
 			// The byte buffer allows up to 3 bytes per character of a chunk.
 			this.@nativeBuf = new byte[i * 3];
-			int i2 = 0;
-			int i3 = i2;
-			@count = i2;
-			this.@pos = i3;
+			@count = 0;
+			this.@pos = 0;
 			this.@chunkSize = i;
 			this.@isClosed = false;
 		}

@@ -1142,10 +1142,7 @@ namespace oracle.jdbc.driver
 		[LineNumberTable(new byte[] { 156, 233, 162, 240, 61 })]
 		public virtual void updateBoolean(string str, bool b)
 		{
-			// The bool goes through 0/1 and back, so true stays true and false stays false. The
-			// value reaching updateBoolean(int, bool) always equals b.
-			int a = (b ? 1 : 0);
-			updateBoolean(findColumn(str), a != 0);
+			updateBoolean(findColumn(str), b);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -503,13 +503,12 @@ namespace oracle.jdbc.driver
       {
         // Checks emptiness without reading the whole result: any cached row means not empty, a
         // complete cache with no rows means empty, and otherwise it tries to fetch row 1.
-        bool f = true;
         if (this.m_numRowsCached != 0)
           return false;
         if (this.m_numRowsCached == 0 && this.m_allRowsCached)
           return true;
-        // XOR with true negates the result, so this is true exactly when row 1 cannot be fetched.
-        return this.isValidRow(1) ^ f;
+        // True exactly when row 1 cannot be fetched.
+        return !this.isValidRow(1);
       }
 
       [global::IKVM.Attributes.ThrowsAttribute(new string[] {"java.sql.SQLException"})]
