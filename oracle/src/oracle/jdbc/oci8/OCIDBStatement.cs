@@ -30,8 +30,7 @@ namespace oracle.jdbc.oci8
 		public override void setDefinesInitialized(bool b)
 		{
 			bool initialized = b;
-			int num = initialized ? 1 : 0;
-			this.defines_initialized = (num != 0);
+			this.defines_initialized = initialized;
 		}
 
 		internal long c_state;
