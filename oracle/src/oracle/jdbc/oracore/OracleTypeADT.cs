@@ -1364,8 +1364,7 @@ namespace oracle.jdbc.oracore
 			ps.println();
 			for (int i = 0; i < length; i++)
 			{
-				java.io.PrintWriter printWriter = ps;
-				printWriter.print(new java.lang.StringBuffer(java.lang.String.valueOf(unsignedBytes[i])).append(" ").toString());
+				ps.print(new java.lang.StringBuffer(java.lang.String.valueOf(unsignedBytes[i])).append(" ").toString());
 			}
 			ps.println();
 		}
@@ -1473,8 +1472,7 @@ namespace oracle.jdbc.oracore
 				if (obj is object[])
 				{
 					oracle.sql.StructDescriptor structDescriptor = createStructDescriptor();
-					oracle.sql.STRUCT sTRUCT = createObjSTRUCT(structDescriptor, (object[])obj);
-					return sTRUCT;
+					return createObjSTRUCT(structDescriptor, (object[])obj);
 				}
 				oracle.jdbc.dbaccess.DBError.check_error(59, obj);
 			}

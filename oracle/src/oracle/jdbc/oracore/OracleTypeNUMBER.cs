@@ -688,8 +688,7 @@ namespace oracle.jdbc.oracore
 			// Format 1 tests the null bitmap at i2 and then jumps to the value's LDS offset.
 			// Format 2 reads a flag byte, and on null it skips the remaining 22 bytes so the
 			// cursor ends past the slot. Format 3 has no null marker.
-			int num = i3;
-			int format = num;
+			int format = i3;
 			if (format != 1)
 			{
 				if (format != 2)

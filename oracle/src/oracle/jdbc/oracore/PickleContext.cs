@@ -727,8 +727,7 @@ namespace oracle.jdbc.oracore
 		})]
 		public int writeImageHeader_pctx(bool b)
 		{
-			int hasPrefix = b ? 1 : 0;
-			return this.writeImageHeader_pctx(PickleContext.KOPI20_LN_MAXV + 1, hasPrefix != 0);
+			return this.writeImageHeader_pctx(PickleContext.KOPI20_LN_MAXV + 1, b);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining), LineNumberTable(new byte[]
