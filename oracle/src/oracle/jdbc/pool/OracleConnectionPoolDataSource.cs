@@ -51,8 +51,7 @@ namespace oracle.jdbc.pool
 		{
 			Connection physicalConnection = this.getPhysicalConnection(this.m_url, str1, str2);
 			// Every call opens a new physical connection and wraps it. Nothing is reused here.
-			OraclePooledConnection oraclePooledConnection = new OraclePooledConnection(physicalConnection);
-			return oraclePooledConnection;
+			return new OraclePooledConnection(physicalConnection);
 		}
 
 		[ThrowsAttribute(new string[]
