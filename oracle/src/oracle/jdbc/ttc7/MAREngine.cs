@@ -859,8 +859,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual long unmarshalUB4() {
-            long l = buffer2Value(2);
-            return l;
+            return buffer2Value(2);
         }
 
 
@@ -1001,8 +1000,7 @@ namespace oracle.jdbc.ttc7 {
         /// </param>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual void  marshalO2U(bool b) {
-            int i = b ? 1 : 0;
-            if (i != 0) {
+            if (b) {
                 addPtr(1);
             }
             else {
@@ -1332,8 +1330,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual int unmarshalRefCursor(byte[] barr) {
-            int i = unmarshalSB4(barr);
-            return i;
+            return unmarshalSB4(barr);
         }
 
         /// <summary>
@@ -1356,8 +1353,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual int unmarshalSB4() {
-            int i = (int)unmarshalUB4();
-            return i;
+            return (int)unmarshalUB4();
         }
 
         /// <summary>
@@ -1368,8 +1364,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual int unmarshalSWORD() {
-            int i = (int)unmarshalUB4();
-            return i;
+            return (int)unmarshalUB4();
         }
 
         /// <summary>
@@ -1517,8 +1512,7 @@ namespace oracle.jdbc.ttc7 {
         /// <exception cref="java.sql.SQLException"> </exception>
         /// <exception cref="java.io.IOException"> </exception>
         public virtual long unmarshalUWORD() {
-            long l = unmarshalUB4();
-            return l;
+            return unmarshalUB4();
         }
     }
 }

@@ -414,8 +414,7 @@ namespace oracle.jdbc.ttc7
 					break;
 				}
 			}
-			string result = java.lang.String.instancehelper_substring(str, beginIndex, endIndex + 1);
-			return result;
+			return java.lang.String.instancehelper_substring(str, beginIndex, endIndex + 1);
 		}
 		[Throws(new string[]
 		{

@@ -46,8 +46,7 @@ namespace oracle.jdbc.ttc7
 			// Per-column direction flags: 16 marks an out value, 32 an in value; both may be set.
 			byte[] barr = new byte[i];
 			PlsqlTTCColumn[] ttccarr = createBindColumns(dbtarr1_Renamed, dbdarr1_Renamed, dbtarr2_Renamed, dbdarr2_Renamed, barr);
-			PlsqlTTCDataSet ttccds = new PlsqlTTCDataSet(ttccarr, barr);
-			return ttccds;
+			return new PlsqlTTCDataSet(ttccarr, barr);
 		}
 		
 		// throws SQLException, IOException;

@@ -150,10 +150,9 @@ namespace oracle.jdbc.ttc7
 		public override void setArrayData(bool b, string str, int i)
 		{
 			bool isNull = b;
-			int num = isNull ? 1 : 0;
 			// Nulls are flagged but a string still sets the bytes; no string stores an empty array
 			// of size 0.
-			this.is_null = (num != 0);
+			this.is_null = isNull;
 			if (str != null)
 			{
 				this.byte_value = this.StringToBytes(str, i);
@@ -184,8 +183,7 @@ namespace oracle.jdbc.ttc7
 		public override void setArrayData(bool b, byte[] barr)
 		{
 			bool isNull = b;
-			int num = isNull ? 1 : 0;
-			this.is_null = (num != 0);
+			this.is_null = isNull;
 			if (barr != null)
 			{
 				// Size limits are checked only when the array exceeds the bind array maximum, and

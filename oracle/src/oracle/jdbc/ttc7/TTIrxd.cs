@@ -77,8 +77,7 @@ namespace oracle.jdbc.ttc7
 		{
 			// Defines take priority. Binds are read back only when no defines were given.
 			this.rxdDataSet = ((this.defines != null) ? this.defines : this.binds);
-			bool result = this.rxdDataSet.unmarshalRow();
-			return result;
+			return this.rxdDataSet.unmarshalRow();
 		}
 	}
 }

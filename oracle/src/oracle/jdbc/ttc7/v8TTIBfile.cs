@@ -11,8 +11,7 @@ namespace oracle.jdbc.ttc7 {
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
 	    public override bool close(byte[] barr) {
-	        int  num = (_close(barr, KPLOB_FILE_CLOSE) ? 1 : 0);
-	        return num != 0;
+	        return _close(barr, KPLOB_FILE_CLOSE);
 	    }
 
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
@@ -38,23 +37,20 @@ namespace oracle.jdbc.ttc7 {
 	        this.marshalFunHeader();
 	        this.marshalOlobops();
 	        this.receiveReply();
-	        int exists = (this.lobnull ? 1 : 0);
-	        return exists != 0;
+	        return this.lobnull;
 	    }
 
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
 	    public override bool isOpen(byte[] barr) {
-	        int opened = (_isOpen(barr, KPLOB_FILE_ISOPEN) ? 1 : 0);
-	        return opened != 0;
+	        return _isOpen(barr, KPLOB_FILE_ISOPEN);
 	    }
 
 	    /// <exception cref="T:java.sql.SQLException">Translated from Java</exception>
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>
 	    public override bool open(byte[] barr, int i) {
 	        // The mode argument i is not used here. Mode 11 is always sent.
-	        int opened = (_open(barr, 11, KPLOB_FILE_OPEN) ? 1 : 0);
-	        return opened != 0;
+	        return _open(barr, 11, KPLOB_FILE_OPEN);
 	    }
 
 	    /// <exception cref="T:java.io.IOException">Translated from Java</exception>

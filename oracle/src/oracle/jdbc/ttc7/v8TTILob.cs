@@ -99,8 +99,7 @@ namespace oracle.jdbc.ttc7
             sendLobamt = true;
             marshalOlobops();
             receiveReply();
-            long result = lobamt;
-            return result;
+            return lobamt;
         }
 
         [LineNumberTable(new byte[] 
@@ -120,8 +119,7 @@ namespace oracle.jdbc.ttc7
             marshalFunHeader();
             marshalOlobops();
             receiveReply();
-            long result = lobamt;
-            return result;
+            return lobamt;
         }
 
         [LineNumberTable(new byte[] 
@@ -142,8 +140,7 @@ namespace oracle.jdbc.ttc7
             marshalFunHeader();
             marshalOlobops();
             receiveReply();
-            long result = lobamt;
-            return result;
+            return lobamt;
         }
 
         [LineNumberTable(new byte[] 
@@ -191,8 +188,7 @@ namespace oracle.jdbc.ttc7
             // The raw data goes after the parameter block and before any reply is read.
             lobd.marshalLobData(barr2, l2);
             receiveReply();
-            long result = lobamt;
-            return result;
+            return lobamt;
         }
 
         /// <summary>
@@ -505,16 +501,10 @@ namespace oracle.jdbc.ttc7
                 }
                 else
                 {
-                    byte[] numArray1 = barr;
-                    int index1 = 7;
-                    byte[] numArray2 = numArray1;
-                    numArray2[index1] = (byte)(numArray2[index1] | 8);
+                    barr[7] = (byte)(barr[7] | 8);
                     if (i1 == 2)
                     {
-                        byte[] numArray3 = barr;
-                        int index2 = 7;
-                        byte[] numArray4 = numArray3;
-                        numArray4[index2] = (byte)(numArray4[index2] | 16);
+                        barr[7] = (byte)(barr[7] | 16);
                     }
                     opened = 1;
                 }
@@ -557,8 +547,7 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool close(byte[] barr)
         {
-            int closed = _close(barr, 65536) ? 1 : 0;
-            return closed != 0;
+            return _close(barr, 65536);
         }
 
         [LineNumberTable(new byte[] 
@@ -600,8 +589,7 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isOpen(byte[] barr)
         {
-            int opened = _isOpen(barr, 69632) ? 1 : 0;
-            return opened != 0;
+            return _isOpen(barr, 69632);
         }
 
         [LineNumberTable(new byte[] 
@@ -617,8 +605,7 @@ namespace oracle.jdbc.ttc7
             int i1 = 2;
             if (i == 0)
                 i1 = 1;
-            int opened = _open(barr, i1, 32768) ? 1 : 0;
-            return opened != 0;
+            return _open(barr, i1, 32768);
         }
     }
 
@@ -642,8 +629,7 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool close(byte[] barr)
         {
-            int closed = _close(barr, 65536) ? 1 : 0;
-            return closed != 0;
+            return _close(barr, 65536);
         }
 
         [LineNumberTable(new byte[] 
@@ -688,8 +674,7 @@ namespace oracle.jdbc.ttc7
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool isOpen(byte[] barr)
         {
-            int opened = _isOpen(barr, 69632) ? 1 : 0;
-            return opened != 0;
+            return _isOpen(barr, 69632);
         }
 
         [LineNumberTable(new byte[] 
@@ -704,8 +689,7 @@ namespace oracle.jdbc.ttc7
             int i1 = 2;
             if (i == 0)
                 i1 = 1;
-            int opened = _open(barr, i1, 32768) ? 1 : 0;
-            return opened != 0;
+            return _open(barr, i1, 32768);
         }
 
         [LineNumberTable(new byte[] 
@@ -816,8 +800,7 @@ namespace oracle.jdbc.ttc7
             else
                 lobd.marshalLobData(numArray, byteCount);
             receiveReply();
-            long result = lobamt;
-            return result;
+            return lobamt;
         }
     }
 
