@@ -114,12 +114,9 @@ namespace oracle.jdbc.util
 			for (int i = 0; i < result.Length; i++)
 			{
 				result[i] = (byte)(sbyte)((sbyte)asciiHexToNibble((byte)(sbyte)barr[i * 2]) << 4);
-				byte[] arr = result;
-				int index = i;
-				byte[] target = arr;
 				// Combines the low nibble with the high nibble stored in the previous step; "7f"
 				// gives 0x7F.
-				target[index] = (byte)(sbyte)((sbyte)target[index] | (sbyte)asciiHexToNibble((byte)(sbyte)barr[i * 2 + 1]));
+				result[i] = (byte)(sbyte)((sbyte)result[i] | (sbyte)asciiHexToNibble((byte)(sbyte)barr[i * 2 + 1]));
 			}
 			return result;
 		}
