@@ -46,8 +46,7 @@ namespace oracle.jdbc.xa
 			StringBuffer stringBuffer = new StringBuffer();
 			for (int i = 0; i < a.Length; i++)
 			{
-				StringBuffer obj = stringBuffer;
-				obj.append(new StringBuffer(java.lang.String.valueOf((sbyte)a[i])).append(" ").toString());
+				stringBuffer.append(new StringBuffer(java.lang.String.valueOf((sbyte)a[i])).append(" ").toString());
 			}
 			OracleLog.print(this, 256, 16, 64, new StringBuffer("         ").append(stringBuffer.toString()).toString());
 		}

@@ -242,8 +242,7 @@ namespace oracle.jdbc.xa
 			}
 			else
 			{
-				bool result = false;
-				return result;
+				return false;
 			}
 			string url = ((oracle.jdbc.driver.OracleConnection)m_conn).getURL();
 			string protocolType = ((oracle.jdbc.driver.OracleConnection)m_conn).getProtocolType();
