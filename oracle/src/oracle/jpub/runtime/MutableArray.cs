@@ -481,8 +481,7 @@ namespace oracle.jpub.runtime{
                 default:
                     // An unknown type code fails here, rather than producing an array whose
                     // element type cannot be chosen.
-                    string s = new global::java.lang.StringBuffer().append("Unexpected OracleTypes type code: ").append(this.sqlType).toString();
-                    throw new java.sql.SQLException(s);
+                    throw new java.sql.SQLException(new global::java.lang.StringBuffer().append("Unexpected OracleTypes type code: ").append(this.sqlType).toString());
             }
             return this.getOracleArray(l, objarr);
         }

@@ -27,15 +27,13 @@ namespace oracle.jpub.runtime
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static object convertToObject(Datum datum, int sqlType, object factory)
 		{
-			object result = _convertToObject(datum, sqlType, factory);
-			return result;
+			return _convertToObject(datum, sqlType, factory);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static Datum convertToOracle(object value, java.sql.Connection connection)
 		{
-			Datum result = _convertToOracle(value, connection);
-			return result;
+			return _convertToOracle(value, connection);
 		}
 
 		/// <summary>
@@ -170,8 +168,7 @@ namespace oracle.jpub.runtime
 				{
 					return new java.lang.Float(((NUMBER)datum).floatValue());
 				}
-				java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer().append("Unexpected java.sql.OracleTypes type: ");
-				throw new java.sql.SQLException(stringBuffer.append(sqlType).toString());
+				throw new java.sql.SQLException(new java.lang.StringBuffer().append("Unexpected java.sql.OracleTypes type: ").append(sqlType).toString());
 			}
 			// Datums other than NUMBER, with no factory, use their own JDBC conversion.
 			return datum.toJdbc();
@@ -255,8 +252,7 @@ namespace oracle.jpub.runtime
 			{
 				return (oracle.sql.Datum)value;
 			}
-			java.lang.StringBuffer stringBuffer = new java.lang.StringBuffer().append("Unable to convert object to oracle.sql.Datum: ");
-			throw new java.sql.SQLException(stringBuffer.append(value).toString());
+			throw new java.sql.SQLException(new java.lang.StringBuffer().append("Unable to convert object to oracle.sql.Datum: ").append(value).toString());
 		}
 	}
 }
