@@ -127,8 +127,7 @@ namespace oracle.net.ns
 			int count = (this.buffer.Length - this.pktOffset > i2) ? i2 : (this.buffer.Length - this.pktOffset);
 			if (count < 0 || this.pktOffset > this.buffer.Length)
 			{
-				string exception = "Assertion Failed";
-				throw new java.io.IOException(exception);
+				throw new java.io.IOException("Assertion Failed");
 			}
 			if (count > 0)
 			{
