@@ -48,14 +48,12 @@ namespace org.apache.jasper.compiler
 
 		public virtual void setIsBomPresent(bool isBom)
 		{
-			int flag = isBom ? 1 : 0;
-			bomPresent = flag != 0;
+			bomPresent = isBom;
 		}
 
 		public virtual void setIsEncodingSpecifiedInProlog(bool isSpecified)
 		{
-			int flag = isSpecified ? 1 : 0;
-			encodingSpecifiedInProlog = flag != 0;
+			encodingSpecifiedInProlog = isSpecified;
 		}
 
 		/// <summary>
@@ -79,8 +77,7 @@ namespace org.apache.jasper.compiler
 		105, 108 })]
 		internal JspRoot(org.apache.jasper.compiler.Mark start, org.apache.jasper.compiler.Node parentNode, bool isXmlSyntax) : base(start, parentNode)
 		{
-			int flag = isXmlSyntax ? 1 : 0;
-			xmlSyntax = flag != 0;
+			xmlSyntax = isXmlSyntax;
 			// Both names are set no matter what isXmlSyntax is, so standard-syntax pages also
 			// report "jsp:root" and "root".
 			qName = "jsp:root";
@@ -130,8 +127,7 @@ namespace org.apache.jasper.compiler
 
 		public virtual void setIsDefaultPageEncoding(bool isDefault)
 		{
-			int flag = isDefault ? 1 : 0;
-			defaultPageEncoding = flag != 0;
+			defaultPageEncoding = isDefault;
 		}
 
 		public virtual bool isDefaultPageEncoding()
