@@ -23,9 +23,9 @@ namespace MELTAFEN.Data
                 SqlDbType = System.Data.SqlDbType.Int,
             };
 
-            // The returned int32 is the affected-row count reported by ExecuteSqlRawAsync, not the
+            // The returned rowsAffected is the affected-row count reported by ExecuteSqlRawAsync, not the
             // procedure's return code; that code reaches the caller only through returnValue.
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_CreateRole] @ApplicationName, @RoleName", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_CreateRole] @ApplicationName, @RoleName", new[] { new SqlParameter
             {
                 // Size 512 gives the NVarChar parameter its maximum length; null is sent as DBNull
                 // rather than an empty string, and the same holds for every nullable argument in
@@ -46,7 +46,7 @@ namespace MELTAFEN.Data
             // is read only after the await completes.
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace MELTAFEN.Data
                 SqlDbType = System.Data.SqlDbType.Int,
             };
 
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_DeleteRole] @ApplicationName, @RoleName, @DeleteOnlyIfRoleIsEmpty", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_DeleteRole] @ApplicationName, @RoleName, @DeleteOnlyIfRoleIsEmpty", new[] { new SqlParameter
             {
                 ParameterName = "ApplicationName",
                 Size = 512,
@@ -83,7 +83,7 @@ namespace MELTAFEN.Data
 
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace MELTAFEN.Data
                 SqlDbType = System.Data.SqlDbType.Int,
             };
 
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_RoleExists] @ApplicationName, @RoleName", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Roles_RoleExists] @ApplicationName, @RoleName", new[] { new SqlParameter
             {
                 ParameterName = "ApplicationName",
                 Size = 512,
@@ -145,7 +145,7 @@ namespace MELTAFEN.Data
 
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -208,7 +208,7 @@ namespace MELTAFEN.Data
                 SqlDbType = System.Data.SqlDbType.Int,
             };
 
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_UnRegisterSchemaVersion] @Feature, @CompatibleSchemaVersion", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_UnRegisterSchemaVersion] @Feature, @CompatibleSchemaVersion", new[] { new SqlParameter
             {
                 ParameterName = "Feature",
                 Size = 256,
@@ -224,7 +224,7 @@ namespace MELTAFEN.Data
 
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace MELTAFEN.Data
 
             // The OUTPUT keyword on @UserId is needed, otherwise the procedure's assignment would
             // not reach parameterUserId.
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Users_CreateUser] @ApplicationId, @UserName, @IsUserAnonymous, @LastActivityDate, @UserId OUTPUT", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Users_CreateUser] @ApplicationId, @UserName, @IsUserAnonymous, @LastActivityDate, @UserId OUTPUT", new[] { new SqlParameter
             {
                 ParameterName = "ApplicationId",
                 Value = ApplicationId ?? Convert.DBNull,
@@ -280,7 +280,7 @@ namespace MELTAFEN.Data
             UserId.SetValue(parameterUserId.Value);
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         public virtual async Task<int> aspnet_Users_DeleteUserAsync(string ApplicationName, string UserName, int? TablesToDeleteFrom, OutputParameter<int?> NumTablesDeletedFrom, OutputParameter<int> returnValue = null, CancellationToken cancellationToken = default)
@@ -303,7 +303,7 @@ namespace MELTAFEN.Data
 
             // The OUTPUT keyword on @NumTablesDeletedFrom is needed for the count to come back to
             // the caller.
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Users_DeleteUser] @ApplicationName, @UserName, @TablesToDeleteFrom, @NumTablesDeletedFrom OUTPUT", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_Users_DeleteUser] @ApplicationName, @UserName, @TablesToDeleteFrom, @NumTablesDeletedFrom OUTPUT", new[] { new SqlParameter
             {
                 ParameterName = "ApplicationName",
                 Size = 512,
@@ -327,7 +327,7 @@ namespace MELTAFEN.Data
             NumTablesDeletedFrom.SetValue(parameterNumTablesDeletedFrom.Value);
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>
@@ -487,7 +487,7 @@ namespace MELTAFEN.Data
                 SqlDbType = System.Data.SqlDbType.Int,
             };
 
-            var int32 = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_UsersInRoles_IsUserInRole] @ApplicationName, @UserName, @RoleName", new[] { new SqlParameter
+            var rowsAffected = await _context.Database.ExecuteSqlRawAsync("EXEC @returnValue = [dbo].[aspnet_UsersInRoles_IsUserInRole] @ApplicationName, @UserName, @RoleName", new[] { new SqlParameter
             {
                 ParameterName = "ApplicationName",
                 Size = 512,
@@ -509,7 +509,7 @@ namespace MELTAFEN.Data
 
             returnValue?.SetValue(parameterreturnValue.Value);
 
-            return int32;
+            return rowsAffected;
         }
 
         /// <summary>

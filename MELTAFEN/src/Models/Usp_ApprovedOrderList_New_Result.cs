@@ -99,10 +99,10 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             long? orderNo = _orderNo;
-            long? num = value;
+            long? newValue = value;
             // The HasValue test keeps null and 0 apart. GetValueOrDefault gives 0 for both, so
             // without it, setting 0 over null or null over 0 would be skipped.
-            if (!(orderNo.GetValueOrDefault() == num.GetValueOrDefault() && orderNo.HasValue == num.HasValue))
+            if (!(orderNo.GetValueOrDefault() == newValue.GetValueOrDefault() && orderNo.HasValue == newValue.HasValue))
             {
                 _orderNo = value;
             }
@@ -135,8 +135,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? transNo = _transNo;
-            int? num = value;
-            if (!(transNo.GetValueOrDefault() == num.GetValueOrDefault() && transNo.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(transNo.GetValueOrDefault() == newValue.GetValueOrDefault() && transNo.HasValue == newValue.HasValue))
             {
                 _transNo = value;
             }
@@ -190,8 +190,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? handlingConSultand = _handlingConSultand;
-            int? num = value;
-            if (!(handlingConSultand.GetValueOrDefault() == num.GetValueOrDefault() && handlingConSultand.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(handlingConSultand.GetValueOrDefault() == newValue.GetValueOrDefault() && handlingConSultand.HasValue == newValue.HasValue))
             {
                 _handlingConSultand = value;
             }
@@ -392,11 +392,11 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             decimal? total = _total;
-            decimal? num = value;
+            decimal? newValue = value;
             // Decimal equality ignores scale: 1.0m == 1.00m. Setting 1.00 over a stored 1.0 is
             // therefore skipped, and the value keeps one decimal place when it is formatted or
             // serialized.
-            if (!(total.GetValueOrDefault() == num.GetValueOrDefault() && total.HasValue == num.HasValue))
+            if (!(total.GetValueOrDefault() == newValue.GetValueOrDefault() && total.HasValue == newValue.HasValue))
             {
                 _total = value;
             }
@@ -413,8 +413,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? corporateId = _corporateId;
-            int? num = value;
-            if (!(corporateId.GetValueOrDefault() == num.GetValueOrDefault() && corporateId.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(corporateId.GetValueOrDefault() == newValue.GetValueOrDefault() && corporateId.HasValue == newValue.HasValue))
             {
                 _corporateId = value;
             }
@@ -431,8 +431,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? userId = _userId;
-            int? num = value;
-            if (!(userId.GetValueOrDefault() == num.GetValueOrDefault() && userId.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(userId.GetValueOrDefault() == newValue.GetValueOrDefault() && userId.HasValue == newValue.HasValue))
             {
                 _userId = value;
             }
@@ -449,8 +449,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? travellerid = _travellerid;
-            int? num = value;
-            if (!(travellerid.GetValueOrDefault() == num.GetValueOrDefault() && travellerid.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(travellerid.GetValueOrDefault() == newValue.GetValueOrDefault() && travellerid.HasValue == newValue.HasValue))
             {
                 _travellerid = value;
             }
@@ -467,8 +467,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? approveuserid = _approveuserid;
-            int? num = value;
-            if (!(approveuserid.GetValueOrDefault() == num.GetValueOrDefault() && approveuserid.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(approveuserid.GetValueOrDefault() == newValue.GetValueOrDefault() && approveuserid.HasValue == newValue.HasValue))
             {
                 _approveuserid = value;
             }
@@ -501,8 +501,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? reportingTouserid = _reportingTouserid;
-            int? num = value;
-            if (!(reportingTouserid.GetValueOrDefault() == num.GetValueOrDefault() && reportingTouserid.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(reportingTouserid.GetValueOrDefault() == newValue.GetValueOrDefault() && reportingTouserid.HasValue == newValue.HasValue))
             {
                 _reportingTouserid = value;
             }
@@ -519,8 +519,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             long? masterPNRNo = _masterPNRNo;
-            long? num = value;
-            if (!(masterPNRNo.GetValueOrDefault() == num.GetValueOrDefault() && masterPNRNo.HasValue == num.HasValue))
+            long? newValue = value;
+            if (!(masterPNRNo.GetValueOrDefault() == newValue.GetValueOrDefault() && masterPNRNo.HasValue == newValue.HasValue))
             {
                 _masterPNRNo = value;
             }
@@ -537,8 +537,8 @@ public class Usp_ApprovedOrderList_New_Result : Usp_ApprovedOrderList_NewResult
         set
         {
             int? branchId = _branchId;
-            int? num = value;
-            if (!(branchId.GetValueOrDefault() == num.GetValueOrDefault() && branchId.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(branchId.GetValueOrDefault() == newValue.GetValueOrDefault() && branchId.HasValue == newValue.HasValue))
             {
                 _branchId = value;
             }

@@ -179,8 +179,8 @@ public class usp_B2CTripHistory_Result : usp_B2CTripHistoryResult
         set
         {
             int? userId = _userId;
-            int? num = value;
-            if (!(userId.GetValueOrDefault() == num.GetValueOrDefault() && userId.HasValue == num.HasValue))
+            int? newValue = value;
+            if (!(userId.GetValueOrDefault() == newValue.GetValueOrDefault() && userId.HasValue == newValue.HasValue))
             {
                 _userId = value;
             }
@@ -213,10 +213,10 @@ public class usp_B2CTripHistory_Result : usp_B2CTripHistoryResult
         set
         {
             bool? displayinDSR = _displayinDSR;
-            bool? flag = value;
+            bool? newValue = value;
             // Null and false both give false from GetValueOrDefault. The HasValue comparison is
             // what lets false replace null, and null replace false.
-            if (!(displayinDSR.GetValueOrDefault() == flag.GetValueOrDefault() && displayinDSR.HasValue == flag.HasValue))
+            if (!(displayinDSR.GetValueOrDefault() == newValue.GetValueOrDefault() && displayinDSR.HasValue == newValue.HasValue))
             {
                 _displayinDSR = value;
             }
