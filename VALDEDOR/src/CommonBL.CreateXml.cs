@@ -1444,16 +1444,16 @@ namespace VALDEDOR
                         {
 
                             strBackOffice = FatchBackOfficeDetailFromSupplier(objbookmasterdata.ManualSupplier);
-                            string[] str1 = strBackOffice.Split('_');
-                            if (str1 != null)
+                            string[] backOfficeParts = strBackOffice.Split('_');
+                            if (backOfficeParts != null)
                             {
-                                if (str1[0] != null)
+                                if (backOfficeParts[0] != null)
                                 {
-                                    pccsupplierID = str1[0];
+                                    pccsupplierID = backOfficeParts[0];
                                 }
-                                if (str1.Length > 1 && str1[1] != null)
+                                if (backOfficeParts.Length > 1 && backOfficeParts[1] != null)
                                 {
-                                    pccsupplierType = str1[1];
+                                    pccsupplierType = backOfficeParts[1];
                                 }
                             }
                         }

@@ -101,12 +101,12 @@ namespace VALDEDOR
         {
             if (string.IsNullOrEmpty(Text))
                 return Text;
-            string text = Text.ToLowerInvariant();
+            string lowered = Text.ToLowerInvariant();
             var result = new System.Text.StringBuilder();
             int i = 0;
-            while (i < text.Length)
+            while (i < lowered.Length)
             {
-                var match = arabicLetters.FirstOrDefault(l => string.CompareOrdinal(text, i, l.Latin, 0, l.Latin.Length) == 0);
+                var match = arabicLetters.FirstOrDefault(l => string.CompareOrdinal(lowered, i, l.Latin, 0, l.Latin.Length) == 0);
                 if (match.Latin != null)
                 {
                     result.Append(match.Arabic);
@@ -114,7 +114,7 @@ namespace VALDEDOR
                 }
                 else
                 {
-                    result.Append(text[i]);
+                    result.Append(lowered[i]);
                     i++;
                 }
             }

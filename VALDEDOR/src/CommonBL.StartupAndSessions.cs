@@ -356,8 +356,8 @@ namespace VALDEDOR
         /// <summary>The value as text; the default when it is null or empty.</summary>
         public static string CheckIsNullOrEmpty(object value, string defaultValue = "")
         {
-            string text = value?.ToString();
-            return string.IsNullOrEmpty(text) ? defaultValue : text;
+            string valueText = value?.ToString();
+            return string.IsNullOrEmpty(valueText) ? defaultValue : valueText;
         }
 
         /// <summary>The browser's User-Agent of the current request (or the one given).</summary>

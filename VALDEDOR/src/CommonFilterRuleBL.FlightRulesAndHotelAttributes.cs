@@ -16,7 +16,7 @@ namespace VALDEDOR
         /// </summary>
         public static bool IsStrictFilterRule(int UserId, TalviNex.SabreWebservices.AirResult Airresult, TalviNex.SabreWebservices.AirSearch objAirSearch)
         {
-            bool flag = false;
+            bool rejected = false;
             try
             {
                 bool matched = false;
@@ -39,8 +39,8 @@ namespace VALDEDOR
                             ApprovalRule approvalRule = ApprovalDetails.ApprovalRuleBL.FetchById(Convert.ToInt32(ApprovalRuleId));
                             if (approvalRule != null)
                             {
-                                bool? nullable1 = approvalRule.StrictFilter;
-                                if (nullable1.GetValueOrDefault())
+                                bool? strictFilter = approvalRule.StrictFilter;
+                                if (strictFilter.GetValueOrDefault())
                                 {
                                     for (int index1 = 0; index1 < Airresult.AirResultFromTo.Count; ++index1)
                                     {
@@ -67,19 +67,19 @@ namespace VALDEDOR
                                                 // matched flag stops the outer loop after the
                                                 // current leg, but it stays set for every later
                                                 // rule.
-                                                flag = false;
+                                                rejected = false;
                                                 matched = true;
                                                 continue;
                                             }
                                             // A failed match sets the flag to the rule's
                                             // StrictFilter value, which is true here. A later
                                             // match in the same pass can still reset it.
-                                            flag = approvalRule.StrictFilter.Value;
+                                            rejected = approvalRule.StrictFilter.Value;
                                         }
                                         if (matched)
                                             break;
                                     }
-                                    if (flag)
+                                    if (rejected)
                                         break;
                                 }
                             }
@@ -90,7 +90,7 @@ namespace VALDEDOR
             catch (Exception ex)
             {
             }
-            return flag;
+            return rejected;
         }
         public static void StrictFilterForMinMaxFare(int UserId, TalviNex.SabreWebservices.AirResult Airresult)
         {
@@ -111,8 +111,8 @@ namespace VALDEDOR
                             ApprovalRule approvalRule = ApprovalDetails.ApprovalRuleBL.FetchById(Convert.ToInt32(ApprovalRuleId));
                             if (approvalRule != null)
                             {
-                                bool? nullable = approvalRule.StrictFilter;
-                                if (nullable.GetValueOrDefault())
+                                bool? strictFilter = approvalRule.StrictFilter;
+                                if (strictFilter.GetValueOrDefault())
                                 {
                                     for (int airResultFromToIndex = 0; airResultFromToIndex < objectFromJson.OrderBy<TalviNex.SabreWebservices.AirResult, decimal>(c => c.NetPrice).First<TalviNex.SabreWebservices.AirResult>().AirResultFromTo.Count; ++airResultFromToIndex)
                                     {
@@ -137,7 +137,7 @@ namespace VALDEDOR
 	  int UserId,
 	  TalviNex.SabreWebservices.AirResult Airresult, TalviNex.SabreWebservices.AirSearch objAirSearch)
 		{
-			bool flag = false;
+			bool ruleMatches = false;
 			try
 			{
 				User user = VALDEDOR.Users.UsersBL.FetchUserById(UserId);
@@ -154,8 +154,8 @@ namespace VALDEDOR
 							ApprovalRule approvalRule = ApprovalDetails.ApprovalRuleBL.FetchById(Convert.ToInt32(ApprovalRuleId));
 							if (approvalRule != null)
 							{
-								bool? nullable1 = approvalRule.DirectBooking;
-								if (nullable1.GetValueOrDefault())
+								bool? directBooking = approvalRule.DirectBooking;
+								if (directBooking.GetValueOrDefault())
 								{
 									for (int index1 = 0; index1 < Airresult.AirResultFromTo.Count; ++index1)
 									{
@@ -173,18 +173,18 @@ namespace VALDEDOR
 												// which is true here. Any later non-matching segment
 												// in the same leg clears it again, because the break
 												// check runs only after the inner loop ends.
-												flag = approvalRule.DirectBooking.Value;
+												ruleMatches = approvalRule.DirectBooking.Value;
 												continue;
 											}
-											flag = false;
+											ruleMatches = false;
 										}
 										// Leaving once the flag is set keeps an earlier leg's
 										// match from being overwritten by later legs. Later rules
 										// are then skipped.
-										if (flag)
+										if (ruleMatches)
 											break;
 									}
-									if (flag)
+									if (ruleMatches)
 										break;
 								}
 							}
@@ -195,7 +195,7 @@ namespace VALDEDOR
 			catch (Exception ex)
 			{
 			}
-			return flag;
+			return ruleMatches;
 		}
 
 		/// <summary>

@@ -193,10 +193,10 @@ namespace VALDEDOR
                 // search returned them.
                 if (user != null && user.GroupType == En_UserType.CRT.ToString())
                 {
-                    var list1 = values.Where(x => x.IsMyTrip == 1).Take(10).ToList();
-                    var list2 = values.Where(x => x.IsMyTrip == 0).Take(10).ToList();
-                    list1.AddRange(list2);
-                    return list1.Select(p => p).Take(20).ToList();
+                    var ownTrips = values.Where(x => x.IsMyTrip == 1).Take(10).ToList();
+                    var otherTrips = values.Where(x => x.IsMyTrip == 0).Take(10).ToList();
+                    ownTrips.AddRange(otherTrips);
+                    return ownTrips.Select(p => p).Take(20).ToList();
                 }
                 else
                 {

@@ -24,11 +24,11 @@ namespace VALDEDOR.Air
         {
             try
             {
-                List<AirResult> obj1;
+                List<AirResult> airResults;
                 // The results come from the flight search held in session. Changes are made to
                 // this deserialized copy, so the caller has to use the returned list or store it
                 // back for them to persist.
-                obj1 = SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FlightSearch.ToString());
+                airResults = SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FlightSearch.ToString());
                 PortalSettingsBL.PortalSettings_User("");
                 decimal SubTotal = 0;
                 VATDetail objVAT = new VATDetail();
@@ -41,7 +41,7 @@ namespace VALDEDOR.Air
                 int QTY = 0;
                 if (Opration == "+")
                 {
-                    foreach (AirResult objItenary in obj1)
+                    foreach (AirResult objItenary in airResults)
                     {
                         decimal NetPrice = 0;
                         foreach (PriceInfo objprice in objItenary.PriceInfo)
@@ -140,7 +140,7 @@ namespace VALDEDOR.Air
                 }
                 else if (Opration == "-")
                 {
-                    foreach (AirResult objItenary in obj1)
+                    foreach (AirResult objItenary in airResults)
                     {
                         decimal NetPrice = 0;
                         foreach (PriceInfo objprice in objItenary.PriceInfo)
@@ -209,7 +209,7 @@ namespace VALDEDOR.Air
                 }
                 else if (Opration == "%")
                 {
-                    foreach (AirResult objItenary in obj1)
+                    foreach (AirResult objItenary in airResults)
                     {
                         decimal NetPrice = 0;
                         foreach (PriceInfo objprice in objItenary.PriceInfo)
@@ -324,7 +324,7 @@ namespace VALDEDOR.Air
                 }
                 else if (Opration == "-%")
                 {
-                    foreach (AirResult objItenary in obj1)
+                    foreach (AirResult objItenary in airResults)
                     {
                         decimal NetPrice = 0;
                         foreach (PriceInfo objprice in objItenary.PriceInfo)
@@ -422,7 +422,7 @@ namespace VALDEDOR.Air
                     }
 
                 }
-                return obj1;
+                return airResults;
             }
             catch (Exception ex)
             {

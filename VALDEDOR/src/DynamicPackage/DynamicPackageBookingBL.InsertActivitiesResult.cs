@@ -52,9 +52,9 @@ namespace VALDEDOR.DynamicPackage
                 }
                 // Total passengers, then adults and children, summed over all rooms.
                 // Convert.ToInt16 below throws if a count exceeds 32767.
-                int num = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfAdult + a.NumberOfChild);
-                int num1 = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfAdult);
-                int num2 = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfChild);
+                int paxCount = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfAdult + a.NumberOfChild);
+                int adultCount = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfAdult);
+                int childCount = searchPackageModel.PackageRoom.Sum<PackageRoomDetails>((PackageRoomDetails a) => a.NumberOfChild);
 
                 PassengerDetailsRequest passengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.PassengerDetails.ToString());
                 using (STPEntities talviNex = new STPEntities())
@@ -76,9 +76,9 @@ namespace VALDEDOR.DynamicPackage
                         objBookMaster.PackagebookingId = new int?(searchPackageModel.NewBookingId);
                         objBookMaster.EmailAddress = passengerDetailsRequest.Email;
                         objBookMaster.PaymentType = passengerDetailsRequest.PaymentType.ToString();
-                        objBookMaster.PaxCount = Convert.ToInt16(num);
-                        objBookMaster.AdultCount = Convert.ToInt16(num1);
-                        objBookMaster.ChildCount = Convert.ToInt16(num2);
+                        objBookMaster.PaxCount = Convert.ToInt16(paxCount);
+                        objBookMaster.AdultCount = Convert.ToInt16(adultCount);
+                        objBookMaster.ChildCount = Convert.ToInt16(childCount);
                         objBookMaster.InfantCount = 0;
                         objBookMaster.TotalAmount = totalPrice;
                         objBookMaster.InvoiceAmount = new decimal?(default(decimal));

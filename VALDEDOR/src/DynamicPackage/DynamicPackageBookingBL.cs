@@ -452,7 +452,7 @@ namespace VALDEDOR.DynamicPackage
                         // GetValueOrDefault above.
                         MasterPNRNo = (long)objBookMaster.MasterPNRNo;
 
-                        int flag = 0;
+                        int travellersAdded = 0;
                         // The package price is split evenly among the travellers (900 for 3
                         // travellers gives 300 each). With no travellers, the main person name
                         // above has already thrown. Quantity holds the total head count from the
@@ -487,13 +487,13 @@ namespace VALDEDOR.DynamicPackage
                             };
                             // Only the first traveller in the list is marked as the main person,
                             // matching MainPersonName on the master record.
-                            if (flag == 0)
+                            if (travellersAdded == 0)
                             {
                                 objBookPaxDetails.IsMainPerson = true;
                             }
                             PackageSearch.NewBookingId = BookingId;
                             _context.BookPaxDetails.Add(objBookPaxDetails);
-                            flag++;
+                            travellersAdded++;
                         }
                         _context.SaveChanges();
 

@@ -28,9 +28,9 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var obj = new STPEntities())
+                using (var db = new STPEntities())
                 {
-                    return obj.Hotel_Master.ToList();
+                    return db.Hotel_Master.ToList();
                 }
             }
             catch (Exception)
@@ -43,24 +43,24 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_Master FetchById(int hotelId)
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return obj.Hotel_Master.Where(c => c.HotelId == hotelId).SingleOrDefault();
+                return db.Hotel_Master.Where(c => c.HotelId == hotelId).SingleOrDefault();
             }
         }
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRule()
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return obj.Hotel_ServiceRuleTypes.ToList();
+                return db.Hotel_ServiceRuleTypes.ToList();
             }
         }
 
         public static List<Hotel_ServiceRuleTypes> FetchAllServiceRuleType()
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return obj.Hotel_ServiceRuleTypes.ToList();
+                return db.Hotel_ServiceRuleTypes.ToList();
             }
         }
         /// <summary>
@@ -158,10 +158,10 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                using (var obj = new STPEntities())
+                using (var db = new STPEntities())
                 {
-                    obj.Hotel_Master.Add(objHotel_Master);
-                    obj.SaveChanges();
+                    db.Hotel_Master.Add(objHotel_Master);
+                    db.SaveChanges();
                 }
             }
             catch (Exception ex)
@@ -174,13 +174,13 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static void Update(Hotel_Master objHotelMaster)
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
                 // The hotel is loaded in a separate context and then attached here, so only the
                 // fields copied below change. Other stored columns keep their current values. A
                 // missing HotelId gives null, and Attach then throws.
                 var hotel_Master = HotelMasterBL.FetchById(objHotelMaster.HotelId);
-                obj.Hotel_Master.Attach(hotel_Master);
+                db.Hotel_Master.Attach(hotel_Master);
                 hotel_Master.HotelName = objHotelMaster.HotelName;
                 hotel_Master.SubagencyId = objHotelMaster.SubagencyId;
                 hotel_Master.CountryCode = objHotelMaster.CountryCode;
@@ -209,8 +209,8 @@ namespace VALDEDOR.Hotel
                 hotel_Master.SupplierList = objHotelMaster.SupplierList;
                 hotel_Master.ManualSupplier = objHotelMaster.ManualSupplier;
                 hotel_Master.IsVisibleForPackage = objHotelMaster.IsVisibleForPackage;
-                obj.Hotel_Master.Update(hotel_Master);
-                obj.SaveChanges();
+                db.Hotel_Master.Update(hotel_Master);
+                db.SaveChanges();
             }
         }
         /// <summary>
@@ -223,11 +223,11 @@ namespace VALDEDOR.Hotel
             var hotel_Master = HotelMasterBL.FetchById(HotelId);
             if (hotel_Master != null)
             {
-                using (var obj = new STPEntities())
+                using (var db = new STPEntities())
                 {
-                    obj.Hotel_Master.Attach(hotel_Master);
-                    obj.Hotel_Master.Remove(hotel_Master);
-                    obj.SaveChanges();
+                    db.Hotel_Master.Attach(hotel_Master);
+                    db.Hotel_Master.Remove(hotel_Master);
+                    db.SaveChanges();
                 }
             }
         }
@@ -365,11 +365,11 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static string FetchHotelNameById(int? HotelId)
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
                 if (HotelId != null && HotelId > 0)
                 {
-                    return obj.Hotel_Master.Where(c => c.HotelId == HotelId).FirstOrDefault().HotelName;
+                    return db.Hotel_Master.Where(c => c.HotelId == HotelId).FirstOrDefault().HotelName;
                 }
                 return "";
             }
@@ -379,20 +379,20 @@ namespace VALDEDOR.Hotel
         /// </summary>
         public static Hotel_Master FetchHotel_MasterById(int? HotelId)
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
                 if (HotelId != null && HotelId > 0)
                 {
-                    return obj.Hotel_Master.Where(c => c.HotelId == HotelId).FirstOrDefault();
+                    return db.Hotel_Master.Where(c => c.HotelId == HotelId).FirstOrDefault();
                 }
                 return null;
             }
         }
         public static List<Hotel_Master> GetAllHotelNamelst()
         {
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
-                return obj.Hotel_Master.ToList();
+                return db.Hotel_Master.ToList();
             }
         }
         /// <summary>
@@ -401,9 +401,9 @@ namespace VALDEDOR.Hotel
         public static bool CheckHotelExists(string hotelname)
         {
             Hotel_Master objHotels = new Hotel_Master();
-            using (var obj = new STPEntities())
+            using (var db = new STPEntities())
             {
-                objHotels = obj.Hotel_Master.Where(x => x.HotelName.ToLower() == hotelname.ToLower()).FirstOrDefault();
+                objHotels = db.Hotel_Master.Where(x => x.HotelName.ToLower() == hotelname.ToLower()).FirstOrDefault();
             }
             if (objHotels != null)
             {

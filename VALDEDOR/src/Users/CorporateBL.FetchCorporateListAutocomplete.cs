@@ -13,10 +13,10 @@ namespace VALDEDOR.Users
         public static JsonResult FetchCorporateListAutocomplete(string term)
         {
             int languageid = CommonBL.GetLanguageId();
-            string text = (term ?? "").ToLower();
+            string lowerTerm = (term ?? "").ToLower();
             using (var db = new STPEntities())
             {
-                return new JsonResult(db.vw_Corporate.Where(c => c.LanguageId == languageid && c.CompanyName.ToLower().Contains(text)).ToList());
+                return new JsonResult(db.vw_Corporate.Where(c => c.LanguageId == languageid && c.CompanyName.ToLower().Contains(lowerTerm)).ToList());
             }
         }
     }

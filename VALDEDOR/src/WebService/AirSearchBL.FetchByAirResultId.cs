@@ -279,9 +279,9 @@ namespace VALDEDOR.WebService
                                     }
                                     foreach (var prefixkey in strjourneySellKey)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             // Codes go only to flights whose KplusSegmentRef
@@ -298,9 +298,9 @@ namespace VALDEDOR.WebService
                                     string[] strClassCode = bundleFareDetails.ClassCode_Key.TrimEnd('+').Split('+');
                                     foreach (var prefixkey in strClassCode)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.KplusSegmentRef == segmentKey)
@@ -338,9 +338,9 @@ namespace VALDEDOR.WebService
                                     }
                                     foreach (var prefixkey in strjourneySellKey)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.KplusSegmentRef == segmentKey)
@@ -352,9 +352,9 @@ namespace VALDEDOR.WebService
                                     string[] strClassCode = bundleFareDetails.ClassCode_Key.TrimEnd('+').Split('+');
                                     foreach (var prefixkey in strClassCode)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.KplusSegmentRef == segmentKey)
@@ -851,9 +851,9 @@ namespace VALDEDOR.WebService
                                     }
                                     foreach (var prefixkey in strjourneySellKey)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.BookingagoraSegmentRef == segmentKey)
@@ -865,9 +865,9 @@ namespace VALDEDOR.WebService
                                     string[] strClassCode = bundleFareDetails.ClassCode_Key.TrimEnd('+').Split('+');
                                     foreach (var prefixkey in strClassCode)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.BookingagoraSegmentRef == segmentKey)
@@ -902,9 +902,9 @@ namespace VALDEDOR.WebService
                                     }
                                     foreach (var prefixkey in strjourneySellKey)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.BookingagoraSegmentRef == segmentKey)
@@ -916,9 +916,9 @@ namespace VALDEDOR.WebService
                                     string[] strClassCode = bundleFareDetails.ClassCode_Key.TrimEnd('+').Split('+');
                                     foreach (var prefixkey in strClassCode)
                                     {
-                                        string[] strArray = prefixkey.Split('$');
-                                        string prefix = strArray[0];
-                                        string segmentKey = strArray[1];
+                                        string[] prefixKeyParts = prefixkey.Split('$');
+                                        string prefix = prefixKeyParts[0];
+                                        string segmentKey = prefixKeyParts[1];
                                         foreach (var flight in itemm.FlightDetails)
                                         {
                                             if (flight.BookingagoraSegmentRef == segmentKey)

@@ -53,7 +53,7 @@ namespace VALDEDOR.WebService
                // This records that the BilletBank rate has already been fetched. apcon can't serve
                // as that marker because zero is a valid BilletBank result that selects the
                // fallback path.
-               bool flag = false;
+               bool billetBankRateFetched = false;
                for (int i = 0; i < objAirResult.Count; i++)
                {
                    bool checkFZsupplier = false;
@@ -312,9 +312,9 @@ namespace VALDEDOR.WebService
                    {
                        // The flag limits the BilletBank web-service lookup to the first BilletBank
                        // result, using its first PriceInfo currency.
-                       if (!flag)
+                       if (!billetBankRateFetched)
                        {
-                           flag = true;
+                           billetBankRateFetched = true;
                            apcon = Convert.ToDecimal(CurrencyMasterBL.FetchConversionRateFromWebServices(objAirResult[i].PriceInfo[0].Currency, objAirResult[i].Supplier));
                        }
 
