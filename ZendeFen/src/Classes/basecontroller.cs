@@ -41,15 +41,15 @@ namespace ZendeFen.Classes
         /// </summary>
         public override void OnActionExecuting(ActionExecutingContext filterContext)
         {
-            string str = string.Empty;
-            string str2 = string.Empty;
+            string userType = string.Empty;
+            string groupType = string.Empty;
             if (HttpContextHelper.Current.Session.GetString(En_Session.En_Session_UserType.ToString()) != null)
-                str = HttpContextHelper.Current.Session.GetString(En_Session.En_Session_UserType.ToString()).ToString();
+                userType = HttpContextHelper.Current.Session.GetString(En_Session.En_Session_UserType.ToString()).ToString();
 
             // An empty or missing user type gives "", so only a session marked "admin" is bounced
             // to Login here. This check comes before the session refresh and before every other
             // check.
-            if (str.ToLower() == "admin")
+            if (userType.ToLower() == "admin")
             {
                 filterContext.Result = new RedirectResult("~/Login");
                 base.OnActionExecuting(filterContext);
@@ -102,7 +102,7 @@ namespace ZendeFen.Classes
                     if (CommonBL.IsUsergroup())
                     {
                         UserGroup group = SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString());
-                        str2 = group.GroupType;
+                        groupType = group.GroupType;
                     }
 
                     // A group user needs an authenticated identity, a user object in session and a
@@ -112,7 +112,7 @@ namespace ZendeFen.Classes
                         (SessionHelper.GetObjectFromJson<UserGroup>(En_Session.UserGroup.ToString()) != null)
                         &&
                         (
-                            (str2 == null) || (str2 != "WLK")
+                            (groupType == null) || (groupType != "WLK")
                         )
                        );
                     #endregion

@@ -410,7 +410,7 @@ namespace ZendeFen.Areas.Admin.Controllers
         /// </summary>
         public JsonResult CopyManualFlight(ManualCopyDetail manualCopyDetail)
         {
-            bool flag = false;
+            bool copied = false;
             string msg = "";
             int lastcopyid = 0;
             try
@@ -424,12 +424,12 @@ namespace ZendeFen.Areas.Admin.Controllers
                         lastcopyid = CommonSearchDetailsBL.CopyA2AFlight(manualCopyDetail);
                         if (lastcopyid != 0)
                         {
-                            flag = true;
+                            copied = true;
                             msg = "Success";
                         }
                         else
                         {
-                            flag = false;
+                            copied = false;
                             msg = "Something wrong in copy!";
                         }
                     }
@@ -497,23 +497,23 @@ namespace ZendeFen.Areas.Admin.Controllers
                         // Success is reported once the call returns, even when no dates were
                         // selected.
                         CommonSearchDetailsBL.CopyManualFlight(dates, manualCopyDetail.TemplateId);
-                        flag = true;
+                        copied = true;
                         msg = "Success";
                     }
                 }
                 else
                 {
                     // A TemplateId of zero means nothing was chosen to copy.
-                    flag = false;
+                    copied = false;
                     msg = "Error";
                 }
             }
             catch (Exception ex)
             {
-                flag = false;
+                copied = false;
                 msg = ex.Message;
             }
-            return Json(new { flag = flag, Message = msg, CopiedId = lastcopyid });
+            return Json(new { flag = copied, Message = msg, CopiedId = lastcopyid });
         }
         public JsonResult GetManualFlight(GridSettings grid, String TemplateType, String DepartureOn)
         {

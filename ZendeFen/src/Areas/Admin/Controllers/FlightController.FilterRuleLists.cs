@@ -66,59 +66,59 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
                 ViewBag.SelectedList = SelectedList;
                 // Convert.ToInt32 on a null int? gives 0, so a null filterid looks up rule 0 here.
-                Air_FilterRule obj1 = VALDEDOR.Air.AirFilterRuleBL.FetchAirFilterRuleById(Convert.ToInt32(filterid));
+                Air_FilterRule filterRule = VALDEDOR.Air.AirFilterRuleBL.FetchAirFilterRuleById(Convert.ToInt32(filterid));
                 TalviNex.AdminModel.AirFilterRule model = new TalviNex.AdminModel.AirFilterRule();
-                model.FilterRuleId = obj1.FilterRuleId;
-                model.FilterRuleTypeId = Convert.ToInt16(obj1.FilterRuleTypeId);
-                model.CountryList = obj1.CountryList;
-                model.CityList = obj1.CityList;
-                model.AirportList = obj1.AirportList;
-                model.AirlineList = obj1.AirlineList;
-                model.Supplier = obj1.Supplier;
-                model.CustomerGroupID = obj1.CustomerGroupID;
-                model.AppliedTo_Type = obj1.AppliedTo_Type;
-                model.Remark = obj1.Remark;
-                model.MandatoryAirportList = obj1.MandatoryAirportList;
-                model.MandatoryCityList = obj1.MandatoryCityList;
-                model.MandatoryFromCityList = obj1.MandatoryFromCityList;
+                model.FilterRuleId = filterRule.FilterRuleId;
+                model.FilterRuleTypeId = Convert.ToInt16(filterRule.FilterRuleTypeId);
+                model.CountryList = filterRule.CountryList;
+                model.CityList = filterRule.CityList;
+                model.AirportList = filterRule.AirportList;
+                model.AirlineList = filterRule.AirlineList;
+                model.Supplier = filterRule.Supplier;
+                model.CustomerGroupID = filterRule.CustomerGroupID;
+                model.AppliedTo_Type = filterRule.AppliedTo_Type;
+                model.Remark = filterRule.Remark;
+                model.MandatoryAirportList = filterRule.MandatoryAirportList;
+                model.MandatoryCityList = filterRule.MandatoryCityList;
+                model.MandatoryFromCityList = filterRule.MandatoryFromCityList;
                 // Stored lists are comma-separated codes. An empty or null column leaves the
                 // matching Selected/Activated/Available list untouched rather than holding one
                 // empty entry. For example, "AI,EK" becomes ["AI", "EK"].
-                if (!string.IsNullOrEmpty(obj1.AirlineList))
+                if (!string.IsNullOrEmpty(filterRule.AirlineList))
                 {
-                    model.SelectedAirlineList = obj1.AirlineList.Split(',').ToList();
+                    model.SelectedAirlineList = filterRule.AirlineList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.CountryList))
+                if (!string.IsNullOrEmpty(filterRule.CountryList))
                 {
-                    model.ActivatedCountryList = obj1.CountryList.Split(',').ToList();
+                    model.ActivatedCountryList = filterRule.CountryList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.AirportList))
+                if (!string.IsNullOrEmpty(filterRule.AirportList))
                 {
-                    model.AvailableAirportList = obj1.AirportList.Split(',').ToList();
+                    model.AvailableAirportList = filterRule.AirportList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.MandatoryAirportList))
+                if (!string.IsNullOrEmpty(filterRule.MandatoryAirportList))
                 {
                     // When both AirportList and MandatoryAirportList hold values, this assignment
                     // runs second, so the mandatory list is what ends up in AvailableAirportList.
-                    model.AvailableAirportList = obj1.MandatoryAirportList.Split(',').ToList();
+                    model.AvailableAirportList = filterRule.MandatoryAirportList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.CityList))
+                if (!string.IsNullOrEmpty(filterRule.CityList))
                 {
-                    model.AvailableCityList = obj1.CityList.Split(',').ToList();
+                    model.AvailableCityList = filterRule.CityList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.MandatoryCityList))
+                if (!string.IsNullOrEmpty(filterRule.MandatoryCityList))
                 {
-                    model.AvailableCityList = obj1.MandatoryCityList.Split(',').ToList();
+                    model.AvailableCityList = filterRule.MandatoryCityList.Split(',').ToList();
                 }
-                if (!string.IsNullOrEmpty(obj1.MandatoryFromCityList))
+                if (!string.IsNullOrEmpty(filterRule.MandatoryFromCityList))
                 {
                     // The three city lists share AvailableCityList and are applied in the order
                     // CityList, MandatoryCityList, MandatoryFromCityList. The last non-empty one
                     // is what the view receives.
-                    model.AvailableCityList = obj1.MandatoryFromCityList.Split(',').ToList();
+                    model.AvailableCityList = filterRule.MandatoryFromCityList.Split(',').ToList();
                 }
-                model.IsActive = obj1.IsActive;
-                model.IsRuleInclude = obj1.IsRuleInclude;
+                model.IsActive = filterRule.IsActive;
+                model.IsRuleInclude = filterRule.IsRuleInclude;
                 return PartialView("AirFilterRule/_SelectAirFilterRule", model);
             }
 
@@ -150,23 +150,23 @@ namespace ZendeFen.Areas.Admin.Controllers
                     ViewBag.Country = VALDEDOR.CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
                 }
                 ViewBag.SelectedList = SelectedList;
-                Air_FilterRule obj1 = VALDEDOR.Air.AirFilterRuleBL.FetchAirFilterRuleById(Convert.ToInt32(filterid));
+                Air_FilterRule filterRule = VALDEDOR.Air.AirFilterRuleBL.FetchAirFilterRuleById(Convert.ToInt32(filterid));
                 TalviNex.AdminModel.AirFilterRule model = new TalviNex.AdminModel.AirFilterRule();
-                model.FilterRuleId = obj1.FilterRuleId;
-                model.FilterRuleTypeId = Convert.ToInt16(obj1.FilterRuleTypeId);
-                model.CountryList = obj1.CountryList;
-                model.CityList = obj1.CityList;
-                model.AirportList = obj1.AirportList;
-                model.AirlineList = obj1.AirlineList;
-                model.Supplier = obj1.Supplier;
-                model.CustomerGroupID = obj1.CustomerGroupID;
-                model.AppliedTo_Type = obj1.AppliedTo_Type;
-                model.Remark = obj1.Remark;
-                model.MandatoryAirportList = obj1.MandatoryAirportList;
-                model.MandatoryCityList = obj1.MandatoryCityList;
-                model.MandatoryFromCityList = obj1.MandatoryFromCityList;
-                model.IsActive = obj1.IsActive;
-                model.IsRuleInclude = obj1.IsRuleInclude;
+                model.FilterRuleId = filterRule.FilterRuleId;
+                model.FilterRuleTypeId = Convert.ToInt16(filterRule.FilterRuleTypeId);
+                model.CountryList = filterRule.CountryList;
+                model.CityList = filterRule.CityList;
+                model.AirportList = filterRule.AirportList;
+                model.AirlineList = filterRule.AirlineList;
+                model.Supplier = filterRule.Supplier;
+                model.CustomerGroupID = filterRule.CustomerGroupID;
+                model.AppliedTo_Type = filterRule.AppliedTo_Type;
+                model.Remark = filterRule.Remark;
+                model.MandatoryAirportList = filterRule.MandatoryAirportList;
+                model.MandatoryCityList = filterRule.MandatoryCityList;
+                model.MandatoryFromCityList = filterRule.MandatoryFromCityList;
+                model.IsActive = filterRule.IsActive;
+                model.IsRuleInclude = filterRule.IsRuleInclude;
                 return PartialView("AirFilterRule/_SelectAirFilterRule", model);
             }
 

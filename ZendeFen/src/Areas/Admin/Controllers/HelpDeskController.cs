@@ -43,9 +43,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                 try
                 {
                     HelpDeskDetail details = new HelpDeskDetail();
-                    string str1 = userManager.FindByNameAsync(UserName).Result.Id.ToString();
-                    Guid guid1 = Guid.Parse(str1);
-                    vw_Users objUser = UsersBL.FetchUserByGuid(guid1);
+                    string identityUserId = userManager.FindByNameAsync(UserName).Result.Id.ToString();
+                    Guid userGuid = Guid.Parse(identityUserId);
+                    vw_Users objUser = UsersBL.FetchUserByGuid(userGuid);
                     DateTime dt = DateTime.Now;
                     dt = dt.AddHours(4);
                     details.ExpieryAccess = (DateTime?)dt;
@@ -79,9 +79,9 @@ namespace ZendeFen.Areas.Admin.Controllers
                 if (objLoggedMarketUser == null || !string.Equals(objLoggedMarketUser.UserName, UserName, StringComparison.OrdinalIgnoreCase))
                     return RedirectToAction("Index", "Login");
                 HelpDeskDetail details = new HelpDeskDetail();
-                string str1 = userManager.FindByNameAsync(UserName).Result.Id.ToString();
-                Guid guid1 = Guid.Parse(str1);
-                vw_Users objUser = UsersBL.FetchUserByGuid(guid1);
+                string identityUserId = userManager.FindByNameAsync(UserName).Result.Id.ToString();
+                Guid userGuid = Guid.Parse(identityUserId);
+                vw_Users objUser = UsersBL.FetchUserByGuid(userGuid);
 
                 DateTime dt = DateTime.Now;
                 dt = dt.AddHours(4);

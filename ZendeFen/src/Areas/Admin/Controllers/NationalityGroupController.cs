@@ -37,22 +37,22 @@ namespace ZendeFen.Areas.Admin.Controllers
             }
 
             NationalityGroup item = NationalityGroupBL.FetchById(Convert.ToInt32(GroupId));
-            NationalityGroupModel obj1 = new NationalityGroupModel();
+            NationalityGroupModel groupModel = new NationalityGroupModel();
 
             if (!string.IsNullOrEmpty(item.Nationality))
             {
                 // Stored nationalities look like "$IN$,$PK$". Splitting on commas and removing
                 // every "$" gives back ["IN","PK"] for the multi-select.
                 string[] narray = item.Nationality.Split(new Char[] { ',' });
-                obj1.Nationality = narray.Select(s => s.Replace("$", "")).ToArray();
+                groupModel.Nationality = narray.Select(s => s.Replace("$", "")).ToArray();
             }
-            obj1.GroupID = item.GroupID;
-            obj1.GroupName = item.GroupName;
+            groupModel.GroupID = item.GroupID;
+            groupModel.GroupName = item.GroupName;
             ViewBag.GroupId = item.GroupID;
             // The raw stored string, still wrapped in "$", is passed to the view next to the
             // cleaned array.
             ViewBag.SelectedSourceCountryValues = item.Nationality;
-            return View("ManageNationalityGroupMaster", obj1);
+            return View("ManageNationalityGroupMaster", groupModel);
         }
 
         [HttpPost]

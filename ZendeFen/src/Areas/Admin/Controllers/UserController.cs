@@ -225,10 +225,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 if (objUsersModel.UserId > 0)
                 {
                     UsersModel obj = new UsersModel();
-                    MELTAFEN.Models.User obj1 = UsersBL.FetchUserById(objUsersModel.UserId);
-                    if (obj1 != null)
+                    MELTAFEN.Models.User existingUser = UsersBL.FetchUserById(objUsersModel.UserId);
+                    if (existingUser != null)
                     {
-                        Guid employeeId = Guid.Parse(obj1.UserUniqueId.ToString());
+                        Guid employeeId = Guid.Parse(existingUser.UserUniqueId.ToString());
                         objUsersModel.UserUniqueId = employeeId;
 
                     }

@@ -328,18 +328,18 @@ namespace ZendeFen.Areas.Flight.Controllers
 
                 if (!string.IsNullOrEmpty(fc["CCType1"]))
                 {
-                    string[] array = fc["CCType1"].ToString().Split("|");
-                    objPassengerDetails.CCCharge = System.Convert.ToDecimal(array[2]);
-                    objPassengerDetails.CCType = array[1].ToString();
+                    string[] ccTypeParts = fc["CCType1"].ToString().Split("|");
+                    objPassengerDetails.CCCharge = System.Convert.ToDecimal(ccTypeParts[2]);
+                    objPassengerDetails.CCType = ccTypeParts[1].ToString();
                     if (!string.IsNullOrEmpty(fc["CCNo1"]))
                         objPassengerDetails.CCNo = fc["CCNo1"].ToString();
                 }
 
                 if (!string.IsNullOrEmpty(fc["CCType2"]))
                 {
-                    string[] array = fc["CCType2"].ToString().Split("|");
-                    objPassengerDetails.CCCharge = System.Convert.ToDecimal(array[2]);
-                    objPassengerDetails.CCType = array[1].ToString();
+                    string[] ccTypeParts = fc["CCType2"].ToString().Split("|");
+                    objPassengerDetails.CCCharge = System.Convert.ToDecimal(ccTypeParts[2]);
+                    objPassengerDetails.CCType = ccTypeParts[1].ToString();
                     if (!string.IsNullOrEmpty(fc["CCNo2"]))
                         objPassengerDetails.CCNo = fc["CCNo2"].ToString();
                 }

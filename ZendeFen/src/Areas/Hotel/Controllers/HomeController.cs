@@ -406,11 +406,11 @@ namespace ZendeFen.Areas.Hotel.Controllers
                 if (userDetail != null)
                 {
                     objPassengerDetailsRequest.StaffID = userDetail.StaffID;
-                    var obj1 = VALDEDOR.LavelApproval.ApprovalLavelBL.FetchById(Convert.ToInt32(userDetail.LevelId));
-                    if (obj1 != null)
+                    var approvalLevel = VALDEDOR.LavelApproval.ApprovalLavelBL.FetchById(Convert.ToInt32(userDetail.LevelId));
+                    if (approvalLevel != null)
                     {
                         {
-                            objPassengerDetailsRequest.levelNo = Convert.ToInt32(obj1.LevelNo);
+                            objPassengerDetailsRequest.levelNo = Convert.ToInt32(approvalLevel.LevelNo);
                         }
                     }
                     if (string.IsNullOrEmpty(objPassengerDetailsRequest.PassengerDetails[0].CostCenterName))
@@ -431,11 +431,11 @@ namespace ZendeFen.Areas.Hotel.Controllers
 
                 if (STPSessionHelper.SessionHelper.GetObjectFromJson<TRRequestCart>(En_Session.TRRequestCart.ToString()) != null)
                 {
-                    var obj2 = STPSessionHelper.SessionHelper.GetObjectFromJson<TRRequestCart>(En_Session.TRRequestCart.ToString());
-                    if (obj2.OrderNo.ToString() != null && obj2.OrderNo != 0)
+                    var trRequestCart = STPSessionHelper.SessionHelper.GetObjectFromJson<TRRequestCart>(En_Session.TRRequestCart.ToString());
+                    if (trRequestCart.OrderNo.ToString() != null && trRequestCart.OrderNo != 0)
                     {
 
-                        var orderBooking = OrderApproveBL.FetchListBookingByTRId(obj2.OrderNo);
+                        var orderBooking = OrderApproveBL.FetchListBookingByTRId(trRequestCart.OrderNo);
 
 
                         if (orderBooking != null && orderBooking.Count > 0)
@@ -458,7 +458,7 @@ namespace ZendeFen.Areas.Hotel.Controllers
                             }
                         }
 
-                        var orderApproveList = OrderApproveBL.GetOrderApproveHistoryByTRId(obj2.OrderNo);
+                        var orderApproveList = OrderApproveBL.GetOrderApproveHistoryByTRId(trRequestCart.OrderNo);
 
                         STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.OrderApproveList.ToString(), orderApproveList);
                     }

@@ -175,7 +175,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
         #region Boubayn Tekaful
         public bool IxdalinGenratePolicy_Pdf(string bookingid)
         {
-            bool flag = false;
+            bool generated = false;
             try
             {
                 int refid = int.Parse(bookingid.Substring(bookingid.LastIndexOf('_') + 1));
@@ -192,26 +192,26 @@ namespace ZendeFen.Areas.Insurance.Controllers
                 if (!System.IO.File.Exists(Filepath))
                 {
                     SavePrintHtmlPdf.SaveToHtml(pcontent, "~/InsurancePDF".ToString(), bookingid, false, En_DocumentName.NLS_Confirmation_Request);
-                    flag = true;
+                    generated = true;
                 }
 
                 int NLS_SSRS = 1;
                 if (NLS_SSRS == 1)
                 {
                     SavePrintHtmlPdf.HtmlToPdf_Dll(domain + Url, "~/InsurancePDF", bookingid, 0);
-                    flag = true;
+                    generated = true;
                 }
                 else
                 {
                     SavePrintHtmlPdf.HtmlToPdf(domain + Url, "~/InsurancePDF", bookingid);
-                    flag = true;
+                    generated = true;
                 }
             }
             catch (Exception ex)
             {
-                flag = false;
+                generated = false;
             }
-            return flag;
+            return generated;
         }
 
         public void FillItineraryCartWithHtml(string Domain, bool isWhatsapp = false)

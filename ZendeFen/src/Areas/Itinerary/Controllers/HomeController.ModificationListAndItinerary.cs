@@ -109,22 +109,22 @@ namespace ZendeFen.Areas.Itinerary.Controllers
         {
             string message = "success";
             HttpContextHelper.Current.Session.Remove(En_Session.ShowPriceInItinerary.ToString());
-            bool flag = false;
+            bool withoutPrice = false;
 
             if (opt == "WithPrice")
             {
 
-                flag = false;
+                withoutPrice = false;
             }
             else if (opt == "WithoutPrice")
             {
-                flag = true;
+                withoutPrice = true;
             }
             else
             {
-                flag = false;
+                withoutPrice = false;
             }
-            SessionExtensions.SetString(HttpContextHelper.Current.Session, En_Session.ShowPriceInItinerary.ToString(), flag.ToString());
+            SessionExtensions.SetString(HttpContextHelper.Current.Session, En_Session.ShowPriceInItinerary.ToString(), withoutPrice.ToString());
             return Json(new { msg = message });
         }
 

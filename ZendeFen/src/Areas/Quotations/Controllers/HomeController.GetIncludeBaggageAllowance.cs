@@ -13,16 +13,16 @@ namespace ZendeFen.Areas.Quotations.Controllers
         /// </summary>
         private string GetIncludeBaggageAllowance(List<AirResultFromTo> legs, string baggageDetails)
         {
-            string text = "";
+            string baggageLines = "";
             foreach (var leg in legs ?? new List<AirResultFromTo>())
             {
                 string allowance = leg.FlightDetails?.Select(f => f.BaggageAllowance).FirstOrDefault(b => !string.IsNullOrEmpty(b));
                 if (!string.IsNullOrEmpty(allowance))
-                    text += " \n Baggage " + leg.DepartureLocation + "-" + leg.ArrivalLocation + " : " + allowance;
+                    baggageLines += " \n Baggage " + leg.DepartureLocation + "-" + leg.ArrivalLocation + " : " + allowance;
             }
-            if (text == "" && !string.IsNullOrEmpty(baggageDetails))
-                text = " \n Baggage : " + baggageDetails;
-            return text;
+            if (baggageLines == "" && !string.IsNullOrEmpty(baggageDetails))
+                baggageLines = " \n Baggage : " + baggageDetails;
+            return baggageLines;
         }
     }
 }
