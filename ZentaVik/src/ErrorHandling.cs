@@ -44,10 +44,10 @@ namespace ZentaVik
                 string[] ErrorMessageArray = ErrorMessage.Split('~');
                 if (ErrorMessageArray != null && ErrorMessageArray.Length > 0)
                 {
-                    En_ExceptionType flag;
+                    En_ExceptionType exceptionType;
                     // Enum.TryParse also accepts numeric text, so a message whose first field is
                     // "3" is treated as already formatted too.
-                    IsUserDefinedError = Enum.TryParse(ErrorMessageArray[0].Trim(), out flag);
+                    IsUserDefinedError = Enum.TryParse(ErrorMessageArray[0].Trim(), out exceptionType);
                 }
             }
 
