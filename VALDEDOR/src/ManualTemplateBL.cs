@@ -37,7 +37,7 @@ namespace VALDEDOR
                 // wrapped with AsQueryable, so GridCommonSettings sorts and pages in memory over
                 // every row the procedure returned. totalRecordCount is the row count before
                 // paging.
-                B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[] gv = 
+                B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[] rows = 
                     (from ManualTemp in context.Procedures.sp_B2B_GetManualTemplateAsync(FromDate, ToDate, Supplier, Customer, StatusMode, TemplateType).Result.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
                      select new 
                      B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>
@@ -67,11 +67,11 @@ namespace VALDEDOR
                 // The page count rounds up. For example, 45 records with a PageSize of 20 give
                 // Ceiling(2.25) = 3 pages. A PageSize of zero makes the division produce infinity,
                 // and the cast to int does not give a usable count.
-                GridPageReply<int, int, int, B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> w =
+                GridPageReply<int, int, int, B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]> reply =
                     new GridPageReply<int, int, int, B2BManualTemplateRow<int, int, int?, int, bool, string, string, string, string, DateTime?, string, string, string, string, string, string, int?, string, int>[]>
-                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
+                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, rows);
 
-                return new JsonResult(w);
+                return new JsonResult(reply);
             }
         }
         public static JsonResult FetchManualTemplate(GridSettings grid, string TemplateType = "", DateTime? DepartureOn = null)
@@ -82,7 +82,7 @@ namespace VALDEDOR
             {
 
                 Int32 totalRecordCount;
-                ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[] gv = 
+                ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[] rows = 
                     (from ManualTemp in context.Procedures.sp_GetManualTemplateAsync(DepartureOn, DepartureOn, null, null, null, TemplateType).Result.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
                      select new ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>
                      (
@@ -117,11 +117,11 @@ namespace VALDEDOR
                         ManualTemp.IsPublish
                         )).ToArray();
 
-                GridPageReply<int, int, int, ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> w =
+                GridPageReply<int, int, int, ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]> reply =
                     new GridPageReply<int, int, int, ManualTemplateRow<int, int, int?, int, bool, string, string, string, DateTime?, string, string, string, string, string, string, string, DateTime?, string, DateTime?, string, string, string, int, string, decimal?, decimal?, bool?, bool?, bool?>[]>
-                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
+                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, rows);
 
-                return new JsonResult(w);
+                return new JsonResult(reply);
             }
         }
 
@@ -276,7 +276,7 @@ namespace VALDEDOR
                 Int32 totalRecordCount;
                 // The whole ManualFlightGroup table is loaded before GridCommonSettings pages it
                 // in memory.
-                ManualFlightGroupRow<int, int?, int?, bool?, string, string>[] gv = (from ManualTemp in context.ManualFlightGroup.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
+                ManualFlightGroupRow<int, int?, int?, bool?, string, string>[] rows = (from ManualTemp in context.ManualFlightGroup.ToList().AsQueryable().GridCommonSettings(grid, out totalRecordCount)
                                                                          select new ManualFlightGroupRow<int, int?, int?, bool?, string, string>
                                                                          (
                                                                                 ManualTemp.ManualFlightGroupId,
@@ -287,11 +287,11 @@ namespace VALDEDOR
                                                                                 ManualTemp.InBoundTemplate 
                                                                          )).ToArray();
 
-                GridPageReply<int, int, int, ManualFlightGroupRow<int, int?, int?, bool?, string, string>[]> w =
+                GridPageReply<int, int, int, ManualFlightGroupRow<int, int?, int?, bool?, string, string>[]> reply =
                     new GridPageReply<int, int, int, ManualFlightGroupRow<int, int?, int?, bool?, string, string>[]>
-                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, gv);
+                    ((int)Math.Ceiling((double)totalRecordCount / (double)grid.PageSize), grid.PageIndex, totalRecordCount, rows);
 
-                return new JsonResult(w);
+                return new JsonResult(reply);
             }
         }
         /// <summary>
