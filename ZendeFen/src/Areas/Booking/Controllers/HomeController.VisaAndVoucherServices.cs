@@ -496,8 +496,8 @@ namespace ZendeFen.Areas.Booking.Controllers
                 GUID = "Invalid Backoffice Provider or CustomerstatmentURL";
             }
 
-            CustomerStatementReply<int, string> ck = new CustomerStatementReply<int, string>(IsSuccess, GUID);
-            return Json(ck);
+            CustomerStatementReply<int, string> reply = new CustomerStatementReply<int, string>(IsSuccess, GUID);
+            return Json(reply);
         }
 
         public ActionResult LoadVisaRatePopup(int bookingId)
