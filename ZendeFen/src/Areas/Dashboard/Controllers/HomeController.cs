@@ -286,6 +286,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -350,6 +354,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -422,6 +430,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -488,6 +500,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -554,6 +570,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
             if (UserId > 0)
             {
@@ -616,6 +636,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
             int UserIdcurrentlog = 0;
 
             if (UserId > 0)
@@ -688,6 +712,10 @@ namespace ZendeFen.Areas.Dashboard.Controllers
                 int.TryParse(Request.Query["ManagerId"], out ManagerId);
             }
             vw_Users user = SessionHelper.GetObjectFromJson<vw_Users>(En_Session.UserSession.ToString());
+            if (UserId > 0 && UserId != user.UserId && !UsersBL.FetchUsersByRole().Any(u => u.UserId == UserId))
+            {
+                UserId = 0;
+            }
 
             int langId = CommonBL.GetLanguageId();
 
