@@ -16,10 +16,11 @@ using ZendeFen.Areas.Admin.Controllers;
 using ZendeFen.Data;
 using ZendeFen.Models;
 using ActivitiesHome = ZendeFen.Areas.Activities.Controllers.HomeController;
+using DashboardHome = ZendeFen.Areas.Dashboard.Controllers.HomeController;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>Back-office and booking actions on a request of the started site (a session; the portal database, where needed, at a SQL Server listener).</summary>
+    /// <summary>Back-office, dashboard and booking actions on a request of the started site (a session; the portal database, where needed, at a SQL Server listener).</summary>
     [Collection("ZentaVik static state")]
     public class AdminControllersTests : HostedSiteTests
     {
@@ -81,6 +82,25 @@ namespace EnterpriseApplications.Tests.ZendeFen
             users.CreateNewUser(new global::TalviNex.Users.UsersModel { UserName = "ann", Email = "ann@example.com", Password = "N3w-pass!" }, En_CustomerTypes.Traveler);
 
             Assert.Contains(sql.Calls, c => c.Sql.Contains("INSERT INTO [AspNetUserRoles]"));
+        }
+
+        [Theory]
+        [InlineData("TAC", 7, 7)]
+        [InlineData("TAM", 9, 9)]
+        public void TheDashboardChartsShowAUserTheFilterOffersAndOtherwiseTheSignedInUsersOwn(string groupType, int offered, long shown)
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0.00" } };
+            // the users the dashboard filter offers: a consultant only himself, a manager his consultants
+            using var sql = new SqlServerListener(new User { UserId = offered, FirstName = "Ann" }, new UserGroup { Usergroupid = 3, GroupType = "TAC" }).ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            var http = SessionContext.Start(scope.ServiceProvider);
+            http.Session.SetString(En_Session.UserSession.ToString(), JsonConvert.SerializeObject(new vw_Users { UserId = 7, GroupType = groupType }));
+            var dashboard = SessionContext.Controller<DashboardHome>(http, "Dashboard");
+            dashboard.Request.QueryString = new QueryString("?UserId=9");
+
+            dashboard.QuotationSummary();
+
+            Assert.Equal(shown, Convert.ToInt64(Assert.Single(sql.Calls, c => c.Sql.Contains("[spDashquotecount]")).Values["UserId"]));
         }
     }
 }
