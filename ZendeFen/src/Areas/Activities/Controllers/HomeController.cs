@@ -49,7 +49,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                 {
                     if (SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryItem>(En_Session.ItineraryItem.ToString()) != null)
                     {
-                        SavePrintHtmlPdf.SaveToHtml(pcontent2, "~/Itinerary/MasterPNRTransections", objAS.SearchId.ToString() + "_" + objHotel.NewBookingId.ToString(), false, En_DocumentName.ItineraryMasterConfirmation_Html);
+                        SavePrintHtmlPdf.SaveToHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent2), "~/Itinerary/MasterPNRTransections", objAS.SearchId.ToString() + "_" + objHotel.NewBookingId.ToString(), false, En_DocumentName.ItineraryMasterConfirmation_Html);
                         if (objAS.SendMailForItinerary)
                         {
                             TalviNex.ItineraryCart.ItineraryCart ItiCart = SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryCart>(En_Session.ItineraryCart.ToString());
@@ -103,7 +103,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                         }
                     }
                 }
-                SavePrintHtmlPdf.SaveToHtml(pcontent, "~/PDF", objAS.SearchId.ToString() + "_" + objHotel.NewBookingId.ToString(), true, en_DocumentName);
+                SavePrintHtmlPdf.SaveToHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent), "~/PDF", objAS.SearchId.ToString() + "_" + objHotel.NewBookingId.ToString(), true, en_DocumentName);
                 string Domain = Request.Scheme + Uri.SchemeDelimiter + Request.Host;
                 string HTMLFilename = "/PDF/" + objAS.SearchId.ToString() + "_" + objHotel.NewBookingId.ToString() + ".html";
                 string AWSS3_OptionalUrl = string.IsNullOrEmpty(Shared.Value("AWSS3_OptionalUrl")) ? "" : Shared.Value("AWSS3_OptionalUrl");
