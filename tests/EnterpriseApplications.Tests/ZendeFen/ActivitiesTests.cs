@@ -54,6 +54,28 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void TheConfirmationPageIsSavedForItsPdfWithItsStylesAndWithoutItsScripts()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            Settings();
+            using var scope = factory.Services.CreateScope();
+            var home = SessionContext.Controller<ActivitiesHome>(SessionContext.Start(scope.ServiceProvider), "Activities");
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ActivitiesSearch.ToString(), new ActivitiesSearch { SearchId = 5 });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.ActivitySelectedResult.ToString(), new ActivityServiceResult { NewBookingId = 12 });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.TravellerDetails.ToString(), new PassengerDetails { FirstName = "Omar", LastName = "Haddad" });
+            InNewContentRoot(root =>
+            {
+                home.ConfirmationToPdf("<html><head><link href=\"/Content/Site/site.css\" rel=\"stylesheet\" /><script src=\"/Scripts/Site/jquery.min.js\"></script></head>"
+                    + "<body><div id=\"divPrint\"><p>Desert safari</p></div><script>window.print();</script></body></html>", null);
+
+                string saved = File.ReadAllText(Path.Combine(root, "wwwroot", "PDF", "5_12.html"));
+                Assert.Contains("<link href=\"../../Content/Site/site.css\"", saved);
+                Assert.Contains("<p>Desert safari</p>", saved);
+                Assert.DoesNotContain("<script", saved);
+            });
+        }
+
+        [Fact]
         public async Task ThePagesCarryAPickedOptionForTwoAdultsToTheCardPaymentOfItsTotalAndThePaidReturnBooksItWithTheTraveller()
         {
             using var listener = new TestListener();
