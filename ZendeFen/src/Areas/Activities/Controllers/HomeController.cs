@@ -56,7 +56,7 @@ namespace ZendeFen.Areas.Activities.Controllers
                             TalviNex.ItineraryCart.ItineraryItem objItineraryItem = new TalviNex.ItineraryCart.ItineraryItem();
                             objItineraryItem = SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryItem>(En_Session.ItineraryItem.ToString());
                             HtmlDocument docHtml = new HtmlDocument();
-                            docHtml.LoadHtml(pcontent2);
+                            docHtml.LoadHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent2));
                             HtmlNodeCollection nodes = docHtml.DocumentNode.SelectNodes("//div[starts-with(@id, 'segment_Activities_')]");
                             objItineraryItem.BookingDiv = nodes[0].OuterHtml;
                             objItineraryItem.TicketingDiv = "";

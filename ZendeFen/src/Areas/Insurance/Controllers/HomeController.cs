@@ -120,7 +120,7 @@ namespace ZendeFen.Areas.Insurance.Controllers
                             TalviNex.ItineraryCart.ItineraryItem objItineraryItem = STPSessionHelper.SessionHelper.GetObjectFromJson<TalviNex.ItineraryCart.ItineraryItem>(TalviNex.En_Session.BQ_MiddleCartPax.ToString());
 
                             HtmlAgilityPack.HtmlDocument htmlDocument = new HtmlAgilityPack.HtmlDocument();
-                            htmlDocument.LoadHtml(pcontent2);
+                            htmlDocument.LoadHtml(ZendeFen.Areas.Flight.Controllers.HomeController.RemoveActiveContent(pcontent2));
                             HtmlAgilityPack.HtmlNodeCollection segmentNodes = htmlDocument.DocumentNode.SelectNodes("//div[starts-with(@id, 'segment_Insurance_')]");
                             objItineraryItem.BookingDiv = segmentNodes[0].OuterHtml;
                             objItineraryItem.TicketingDiv = "";
