@@ -146,6 +146,25 @@ namespace EnterpriseApplications.Tests.ObbeMex
         }
 
         [Fact]
+        public async Task FlybaghdadBookingSendsANameWithAnAmpersandAsText()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer(ReadReply, "text/xml");
+            Settings(("Flybaghdad_URL", listener.Url), ("Flybaghdad_AgentID", "AG1"), ("Flybaghdad_Target", "Test"));
+            using var sql = new SqlServerListener(new global::MELTAFEN.Models.SearchDetails { SearchId = 7 }).ForDataLayer();
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Flybaghdad_ItinTotalFare = "<ItinTotalFare><TotalFare Amount='250'/></ItinTotalFare>", AirResultFromTo = new List<AirResultFromTo>() });
+            SessionHelper.SetObjectAsJson(En_Session.AirSearch.ToString(), new AirSearch { SearchId = 7, FlightType = En_FlightType.OneWay.ToString() });
+            var request = new PassengerDetailsRequest { Email = "a@example.com", Phone_PhoneNumber = "7701234567", PassengerDetails = new List<PassengerDetails> {
+                new PassengerDetails { Type = En_PaxType.ADT, Title = "MR", FirstName = "JOHN", SurName = "SMITH & CO", Gender = "Male", DateOfBirth = new DateTime(1980, 1, 1), DocumentNumber = "A123", DocumentNationalityCountry = "GB", DocumentIssueCountry = "GB" } } };
+
+            Assert.True(global::ObbeMex.Air.Flybaghdad.OTA_AirBookWS.OTA_AirBookRQ(request));
+
+            var sent = System.Xml.Linq.XDocument.Parse((await served).Body);
+            Assert.Equal(new[] { "SMITH & CO", "SMITH & CO" }, sent.Descendants().Where(e => e.Name.LocalName == "Surname").Select(e => e.Value));
+        }
+
+        [Fact]
         public async Task FitsAirBookingRefersEachInfantToItsAdultAndFailsWithoutALocator()
         {
             using var listener = new TestListener();
