@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Security;
 using MELTAFEN.Data;
 using MELTAFEN.Models;
 using System.Xml.Linq;
@@ -1030,23 +1031,23 @@ namespace VALDEDOR
                 RQ = @"<?xml version=""1.0"" standalone=""yes""?> 
                             <PassengerMasters> 
                             <PassengerImportID>" + objUser.UserId.ToString() + @"</PassengerImportID> 
-                            <PassengerName>" + strfullname + @"</PassengerName>
-                            <PersonalID>" + strIdnoorForiegnno + @"</PersonalID> 
-                            <PassportNo>" + strPassportno + @"</PassportNo>
+                            <PassengerName>" + SecurityElement.Escape(strfullname) + @"</PassengerName>
+                            <PersonalID>" + SecurityElement.Escape(strIdnoorForiegnno) + @"</PersonalID> 
+                            <PassportNo>" + SecurityElement.Escape(strPassportno) + @"</PassportNo>
                             <PassengerUpdate>" + strIsUpdate + @"</PassengerUpdate>
-                            <RefundMethodType>" + objUser.RefundMethod + @"</RefundMethodType>
-                            <BankName>" + objUser.BankName + @"</BankName>
-                            <BankAccountNo>" + objUser.BankAccountNo + @"</BankAccountNo>
-                            <IBANNumber>" + objUser.IBANNumber + @"</IBANNumber>
-                            <AccountName>" + objUser.BankAccountName + @"</AccountName>
-                            <PassengerAddress>" + objUser.Address1 + @"</PassengerAddress>
-                            <PassengerConsultant>" + ConsultantID + @"</PassengerConsultant>
-                            <PassengerEmail>" + objUser.Email + @"</PassengerEmail>
-                            <PassengerContactno>" + objUser.Mobile + @"</PassengerContactno>
-                            <CountryCode>" + objUser.Country_Dial_Code + @"</CountryCode>
-                            <PassengerStatus>" + objUser.Status + @"</PassengerStatus>
-                            <City>" + objUser.CityCode + @"</City>
-                            <Country>" + objUser.CountryCode + @"</Country>
+                            <RefundMethodType>" + SecurityElement.Escape(objUser.RefundMethod) + @"</RefundMethodType>
+                            <BankName>" + SecurityElement.Escape(objUser.BankName) + @"</BankName>
+                            <BankAccountNo>" + SecurityElement.Escape(objUser.BankAccountNo) + @"</BankAccountNo>
+                            <IBANNumber>" + SecurityElement.Escape(objUser.IBANNumber) + @"</IBANNumber>
+                            <AccountName>" + SecurityElement.Escape(objUser.BankAccountName) + @"</AccountName>
+                            <PassengerAddress>" + SecurityElement.Escape(objUser.Address1) + @"</PassengerAddress>
+                            <PassengerConsultant>" + SecurityElement.Escape(ConsultantID) + @"</PassengerConsultant>
+                            <PassengerEmail>" + SecurityElement.Escape(objUser.Email) + @"</PassengerEmail>
+                            <PassengerContactno>" + SecurityElement.Escape(objUser.Mobile) + @"</PassengerContactno>
+                            <CountryCode>" + SecurityElement.Escape(objUser.Country_Dial_Code) + @"</CountryCode>
+                            <PassengerStatus>" + SecurityElement.Escape(objUser.Status) + @"</PassengerStatus>
+                            <City>" + SecurityElement.Escape(objUser.CityCode) + @"</City>
+                            <Country>" + SecurityElement.Escape(objUser.CountryCode) + @"</Country>
                             </PassengerMasters>";
             }
             catch (Exception)
