@@ -48,5 +48,16 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal("Blue Travel", Assert.Single(SubAgencyBL.FetchSubAgencyList()).AgencyName);
         }
+
+        [Fact]
+        public void A_back_office_profile_carries_a_name_and_an_address_with_an_apostrophe_and_an_ampersand_as_text()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            SessionContext.Start();
+
+            var profile = System.Xml.Linq.XDocument.Parse(global::VALDEDOR.ProfileBL.GetRQ(new User { UserId = 5, FirstName = "Ann", LastName = "O'Neil", Address1 = "Smith & Co, 4 High Street" }, "", false)).Root;
+
+            Assert.Equal(("ANN O'NEIL", "Smith & Co, 4 High Street"), ((string)profile.Element("PassengerName"), (string)profile.Element("PassengerAddress")));
+        }
     }
 }
