@@ -310,7 +310,6 @@ namespace VALDEDOR.Visa
                                 RobotType = host.RobotType == null ? "" : host.RobotType,
                                 RobotName = host.RobotName == null ? "" : host.RobotName,
                                 UserID = host.UserID == null ? "" : host.UserID,
-                                Password = host.Password == null ? "" : host.Password,
                                 GDRFA_Status = host.GDRFA_Status == null ? "" : host.GDRFA_Status,
                                 AgencyName = host.AgencyName == null ? "" : host.AgencyName,
                                 LastDigit = host.LastDigit == null ? "" : host.LastDigit,
