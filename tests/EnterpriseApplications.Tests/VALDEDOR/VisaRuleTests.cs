@@ -6,7 +6,8 @@ using Xunit;
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
     /// <summary>
-    /// The visa-status update the webhooks and VMS push to the back office, built from a passenger row.
+    /// The visa-status update the webhooks and VMS push to the back office, built from a passenger row,
+    /// and the visa robots' grid.
     /// </summary>
     [Collection("ZentaVik static state")]
     public class VisaRuleTests
@@ -23,6 +24,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal("BookingReferenceNo=VR-77&BookingID=5&VisaIssueDate=2026-01-02&Enterdate=03-01-2026&ExitDate=&VisaStatus=&VisaNumber=F9&Application=&ImmegrationRVNo=&AccessCode=K1",
                 VisaServiceBL.GetVisaDetailsUpdateRQ(pax));
+        }
+
+        [Fact]
+        public void Robot_grid_lists_a_robots_login_name_without_its_password()
+        {
+            using var sql = new SqlServerListener(new RobotMaster { RId = 1, RobotName = "Bot 1", UserID = "agent1", Password = "Secret9" }).ForDataLayer();
+
+            string json = Newtonsoft.Json.JsonConvert.SerializeObject(VisaServiceBL.FetchVisaRobotGridData(new GridSettings { PageIndex = 1, PageSize = 10 }, "", "").Value);
+
+            Assert.Contains("\"UserID\":\"agent1\"", json);
+            Assert.DoesNotContain("Secret9", json);
         }
     }
 }
