@@ -5,12 +5,14 @@ namespace MELTAFEN
 {
     /// <summary>
     /// Turns "ENC:"-prefixed Base64 AES-CBC ciphertext back into plain text; any other string is
-    /// returned unchanged.
+    /// returned unchanged. The key and IV, as hex, are the settings AppSettings:ConnectionString_AES_Key
+    /// and AppSettings:ConnectionString_AES_IV. The IV stays one fixed value: the stored ENC: values
+    /// were made with it.
     /// </summary>
     public class DecryptConnectionString
     {
-        public const string Key = "REPLACE_WITH_64_HEX_CHAR_AES_KEY";
-        public const string IV = "REPLACE_WITH_32_HEX_CHAR_AES_IV";
+        public static string Key => STPConfigurationAccessor.Configurations?["AppSettings:ConnectionString_AES_Key"];
+        public static string IV => STPConfigurationAccessor.Configurations?["AppSettings:ConnectionString_AES_IV"];
         private const string EncryptionPrefix = "ENC:";
         /// <summary>
         /// The prefix match is case-sensitive, so "enc:" is not decrypted. A null argument throws
@@ -25,7 +27,7 @@ namespace MELTAFEN
             }
             // Implementation of AES decryption
             using Aes aesAlg = Aes.Create();
-            // Key must decode to 16, 24 or 32 bytes and IV to 16 bytes, or these setters throw.
+            // Key must decode to 16, 24 or 32 bytes and IV to 16 bytes, or these setters throw; an unset one throws too.
             aesAlg.Key = HexStringToByteArray(Key);
             aesAlg.IV = HexStringToByteArray(IV);
             aesAlg.Mode = CipherMode.CBC;
