@@ -39,6 +39,17 @@ namespace EnterpriseApplications.Tests.MELTAFEN
         }
 
         [Fact]
+        public void AnEncryptedConnectionStringOpensUnderTheKeyAndIVTheSettingsGive()
+        {
+            const string plain = "Data Source=127.0.0.1;Initial Catalog=STP";
+            Configure(("ConnectionStrings:OBVATOEntities", "ENC:" + global::ZentaVik.ConnectionStringProtector.Encrypt(plain)),
+                ("AppSettings:ConnectionString_AES_Key", global::ZentaVik.ConnectionStringProtector.Key), ("AppSettings:ConnectionString_AES_IV", global::ZentaVik.ConnectionStringProtector.IV));
+            using var db = new RENLERIXContext();
+
+            Assert.StartsWith(plain + ";", db.Database.GetConnectionString());
+        }
+
+        [Fact]
         public void SaveChangesAuditsAnAddedAndAModifiedRow()
         {
             Configure(("AppSettings:IsEFCoreAuditEnable", "true"), ("AppSettings:IsAuditStoreInDB", "true"));
