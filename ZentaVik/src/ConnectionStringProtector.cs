@@ -9,12 +9,14 @@ namespace ZentaVik
 /// <summary>
 /// Stores the STPEntities connection string in the JSON settings file, either as plain text or
 /// as "ENC:" followed by Base64 AES-CBC ciphertext. The switch is
-/// AppSettings:IsEncryptConnectionStrings.
+/// AppSettings:IsEncryptConnectionStrings. The key and IV, as hex, are the settings
+/// AppSettings:ConnectionString_AES_Key and AppSettings:ConnectionString_AES_IV, which
+/// MELTAFEN's DecryptConnectionString reads too.
 /// </summary>
 public class ConnectionStringProtector
 {
-    public const string Key = "0000000000000000000000000000000000000000000000000000000000000000";
-    public const string IV = "00000000000000000000000000000000";
+    public static string Key => ConfigurationAccessor.Configurations?["AppSettings:ConnectionString_AES_Key"];
+    public static string IV => ConfigurationAccessor.Configurations?["AppSettings:ConnectionString_AES_IV"];
     private const string EncryptionPrefix = "ENC:";
 
     public static string Encrypt(string plainText)

@@ -42,8 +42,10 @@ namespace EnterpriseApplications.Tests.MELTAFEN
         public void AnEncryptedConnectionStringOpensUnderTheKeyAndIVTheSettingsGive()
         {
             const string plain = "Data Source=127.0.0.1;Initial Catalog=STP";
+            var key = new Dictionary<string, string> { ["AppSettings:ConnectionString_AES_Key"] = new string('7', 64), ["AppSettings:ConnectionString_AES_IV"] = new string('3', 32) };
+            global::ZentaVik.ConfigurationAccessor.Configure(new ConfigurationBuilder().AddInMemoryCollection(key).Build());
             Configure(("ConnectionStrings:OBVATOEntities", "ENC:" + global::ZentaVik.ConnectionStringProtector.Encrypt(plain)),
-                ("AppSettings:ConnectionString_AES_Key", global::ZentaVik.ConnectionStringProtector.Key), ("AppSettings:ConnectionString_AES_IV", global::ZentaVik.ConnectionStringProtector.IV));
+                ("AppSettings:ConnectionString_AES_Key", key["AppSettings:ConnectionString_AES_Key"]), ("AppSettings:ConnectionString_AES_IV", key["AppSettings:ConnectionString_AES_IV"]));
             using var db = new RENLERIXContext();
 
             Assert.StartsWith(plain + ";", db.Database.GetConnectionString());

@@ -4,6 +4,7 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.ZentaVik
 {
+    [Collection("STPConfigurationAccessor")]
     public class ConnectionStringProtectorTests
     {
         private const string Plain = "Server=127.0.0.1;Database=STP;User Id=sa;Password=secret;";
@@ -12,8 +13,10 @@ namespace EnterpriseApplications.Tests.ZentaVik
         public void StoredEncryptedValueReadsBackPlain()
         {
             string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
-            File.WriteAllText(file, "{\"ConnectionStrings\":{\"OBVATOEntities\":\"" + Plain + "\"},\"AppSettings\":{\"IsEncryptConnectionStrings\":\"true\"}}");
+            File.WriteAllText(file, "{\"ConnectionStrings\":{\"OBVATOEntities\":\"" + Plain + "\"},\"AppSettings\":{\"IsEncryptConnectionStrings\":\"true\","
+                + "\"ConnectionString_AES_Key\":\"" + new string('7', 64) + "\",\"ConnectionString_AES_IV\":\"" + new string('3', 32) + "\"}}");
             var configuration = new ConfigurationBuilder().AddJsonFile(file).Build();
+            ConfigurationAccessor.Configure(configuration);
 
             ConnectionStringProtector.EncryptAndStoreIfNeeded(file, configuration);
 
