@@ -68,6 +68,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 string oldImageFile = null;
                 if (imgslider != null)
                 {
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(System.IO.Path.GetExtension(imgslider.FileName).ToLowerInvariant()))
+                    {
+                        throw new InvalidOperationException("Invalid image file type.");
+                    }
                     // When editing, the old files are named from the ImageFile posted with the
                     // form. They are removed after the update, since the new upload gets a
                     // different, tick-based name.
@@ -297,6 +301,10 @@ namespace ZendeFen.Areas.Admin.Controllers
                 string oldImage = null;
                 if (categoryimage != null)
                 {
+                    if (!new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" }.Contains(System.IO.Path.GetExtension(categoryimage.FileName).ToLowerInvariant()))
+                    {
+                        throw new InvalidOperationException("Invalid image file type.");
+                    }
                     // When editing, the Origin_ and Small_ files of the previous image are
                     // removed after the update; the Exists checks make a missing file harmless.
                     if (objcategory.CategoryId != 0)
