@@ -69,6 +69,30 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void ASliderImageIsKeptOnlyUnderAnImageExtension()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            var png = new MemoryStream();
+            using (var image = new Bitmap(40, 30))
+            {
+                image.Save(png, ImageFormat.Png);
+            }
+            InNewContentRoot(root =>
+            {
+                foreach (string name in new[] { "slide.html", "slide.png" })
+                {
+                    var website = SessionContext.Controller<WebsiteController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Admin");
+                    website.SaveSliderImage(new Cms_Slider { LanguageId = 1 }, new FormFile(new MemoryStream(png.ToArray()), 0, png.Length, "imgslider", name));
+                }
+
+                // the slider folder is written with Windows separators, so its files lie in the root itself
+                Assert.NotEmpty(Directory.GetFiles(root));
+                Assert.All(Directory.GetFiles(root), file => Assert.EndsWith(".png", file));
+            });
+        }
+
+        [Fact]
         public void ANewBranchLogoIsSavedToTheBranch()
         {
             using var sql = new SqlServerListener(new BranchMaster { BranchId = 5, BranchName = "Dubai", Logo = "old.png" }).ForDataLayer();
