@@ -511,6 +511,10 @@ namespace ZendeFen.Areas.Admin.Controllers
             try
             {
                 FileInfo fiImg = new FileInfo(upload.FileName);
+                if (!IsAllowedImageExtension(fiImg.Extension))
+                {
+                    throw new InvalidOperationException("Invalid image file type.");
+                }
                 FileNameUrl = DateTime.Now.Ticks.ToString() + fiImg.Extension;
 
                 string PathUrl = HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + FilePathUrl.Replace("~", "").Replace("/", "\\");
