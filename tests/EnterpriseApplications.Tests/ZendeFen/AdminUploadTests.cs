@@ -93,6 +93,29 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void AnEditorUploadIsKeptOnlyUnderAnImageExtension()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            var png = new MemoryStream();
+            using (var image = new Bitmap(40, 30))
+            {
+                image.Save(png, ImageFormat.Png);
+            }
+            InNewContentRoot(root =>
+            {
+                foreach (string name in new[] { "notes.html", "photo.png" })
+                {
+                    var settings = SessionContext.Controller<SettingsController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Admin");
+                    settings.CKEditorUpload(new FormFile(new MemoryStream(png.ToArray()), 0, png.Length, "upload", name), "1", "editor", "en");
+                }
+
+                // the editor's folder is written with Windows separators, so its files lie in the root itself
+                Assert.Contains(Directory.GetFiles(root), file => file.EndsWith(".png"));
+                Assert.DoesNotContain(Directory.GetFiles(root), file => file.EndsWith(".html"));
+            });
+        }
+
+        [Fact]
         public void ANewBranchLogoIsSavedToTheBranch()
         {
             using var sql = new SqlServerListener(new BranchMaster { BranchId = 5, BranchName = "Dubai", Logo = "old.png" }).ForDataLayer();
