@@ -213,6 +213,9 @@ namespace ZendeFen.Areas.Booking.Controllers
             return PartialView("_AddVoucherService", objList);
         }
 
+        // Document types a voucher or visa attachment may have; the file keeps its extension under wwwroot.
+        private static readonly string[] AttachmentExtensions = { ".pdf", ".doc", ".docx", ".jpg", ".jpeg", ".png" };
+
         public JsonResult UploadDocumentAttachment(int VourcherAttachmentBookingId, string VourcherAttachmentName, IFormCollection fc)
         {
             if (VourcherAttachmentBookingId > 0)
@@ -233,6 +236,10 @@ namespace ZendeFen.Areas.Booking.Controllers
                     var VourcherAttachment = fc.Files.FirstOrDefault(a => a.Name == "VourcherAttachment");
                     if (VourcherAttachment != null)
                     {
+                        if (!AttachmentExtensions.Contains(Path.GetExtension(VourcherAttachment.FileName).ToLowerInvariant()))
+                        {
+                            return Json("Invalid file type.");
+                        }
                         var fileName = string.Empty;
                         fileName = "VourcherAttachment_" + VourcherAttachmentBookingId.ToString() + "_" + RandomNumber.ToString();
                         fileName += Path.GetExtension(VourcherAttachment.FileName);
