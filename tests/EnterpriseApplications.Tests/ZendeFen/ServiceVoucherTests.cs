@@ -1,7 +1,9 @@
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Primitives;
 using Xunit;
 using static EnterpriseApplications.Tests.ObbeMex.ObbeMexTestContext;
 
@@ -30,6 +32,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 booking.DeleteVourcherAttachment(3);
 
                 Assert.False(File.Exists(file));
+            });
+        }
+
+        [Fact]
+        public void AnAttachmentIsKeptOnlyUnderADocumentExtension()
+        {
+            Settings();
+            InNewContentRoot(root =>
+            {
+                using var sql = new SqlServerListener().ForDataLayer();
+                foreach (string name in new[] { "voucher.html", "voucher.pdf" })
+                {
+                    var booking = SessionContext.Controller<global::ZendeFen.Areas.Booking.Controllers.HomeController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Booking");
+                    var files = new FormFileCollection { new FormFile(new MemoryStream(new byte[] { 1, 2, 3 }), 0, 3, "VourcherAttachment", name) };
+
+                    booking.UploadDocumentAttachment(12, "Hotel voucher", new FormCollection(new Dictionary<string, StringValues>(), files));
+                }
+
+                // the voucher folder is written with Windows separators, so its files lie in the root itself
+                Assert.Contains(Directory.GetFiles(root), file => file.EndsWith(".pdf"));
+                Assert.DoesNotContain(Directory.GetFiles(root), file => file.EndsWith(".html"));
             });
         }
     }
