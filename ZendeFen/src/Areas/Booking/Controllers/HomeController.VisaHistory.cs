@@ -118,6 +118,10 @@ namespace ZendeFen.Areas.Booking.Controllers
             {
                 if (Visa_AttchmentFromAgency != null)
                 {
+                    if (!AttachmentExtensions.Contains(Path.GetExtension(Visa_AttchmentFromAgency.FileName).ToLowerInvariant()))
+                    {
+                        return new JsonResult(new { Message = "Invalid file type.", Status = false });
+                    }
                     visa_AttchmentFromAgency = DateTime.Now.ToString().Replace("/", "").Replace(" ", "").Replace(":", "");
                     visa_AttchmentFromAgency = (visa_AttchmentFromAgency) + "_" + (Path.GetFileName(Visa_AttchmentFromAgency.FileName).Replace(" ", ""));
                     if (Visa_AttchmentFromAgency.Length > 0)
@@ -257,7 +261,7 @@ namespace ZendeFen.Areas.Booking.Controllers
                 BookMaster bookingObj = BookingBL.BookMastersByID(bookpaxdetails.BookingId);
                 if (HttpContextHelper.Current.Request.Form.Files.Count > 0)
                 {
-                    if (HttpContextHelper.Current.Request.Form.Files[0].Length > 0)
+                    if (HttpContextHelper.Current.Request.Form.Files[0].Length > 0 && AttachmentExtensions.Contains(Path.GetExtension(HttpContextHelper.Current.Request.Form.Files[0].FileName).ToLowerInvariant()))
                     {
                         message = (bookingObj.MasterPNRNo.ToString() + "-" + _paxid) + "_" + Path.GetFileName(HttpContextHelper.Current.Request.Form.Files[0].FileName);
                         string visaPath = "~/VisaDownload/";
