@@ -1,5 +1,6 @@
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.DependencyInjection;
@@ -30,6 +31,27 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             Assert.True((bool)JObject.FromObject(saved.Value)["Status"]);
             Assert.Contains(sql.Calls, c => c.Sql.Contains("spAddVisaHistory"));
+        }
+
+        [Fact]
+        public void AnAgencyAttachmentIsKeptOnlyUnderADocumentExtension()
+        {
+            Settings(("Visa_AssignToTravelAgencyStatus", "Approved"), ("Visa_AssignToSubagencyStatus", "Rejected"), ("Visa_AssignToMonitorStatus", "Posted"));
+            InNewContentRoot(root =>
+            {
+                using var sql = new SqlServerListener(new VisaHistory { VisaHistoryId = 1, PaxID = 5, Visa_Status = "Open", Remark = "Passport received", Owner = "Monitor" }).ForDataLayer();
+                foreach (string name in new[] { "letter.html", "letter.pdf" })
+                {
+                    var booking = SessionContext.Controller<global::ZendeFen.Areas.Booking.Controllers.HomeController>(SessionContext.Start(factory.Services.CreateScope().ServiceProvider), "Booking");
+                    STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.user.ToString(), new vw_Users { UserId = 7, UserName = "ann", GroupType = "SA" });
+
+                    booking.SaveVisaHistory(new global::TalviNex.Visa.VisaHistoryModel { PaxID = 5, Visa_Status = "Open", Visa_remark = "Agency letter" }, new FormFile(new MemoryStream(new byte[] { 1, 2, 3 }), 0, 3, "Visa_AttchmentFromAgency", name));
+                }
+
+                // the visa documents' folder is written with Windows separators, so its files lie in the root itself
+                Assert.Contains(Directory.GetFiles(root), file => file.EndsWith(".pdf"));
+                Assert.DoesNotContain(Directory.GetFiles(root), file => file.EndsWith(".html"));
+            });
         }
     }
 }
