@@ -226,7 +226,7 @@ namespace ZendeFen.Controllers
               }
             }
           }
-          else if (SSO_IsSSOEnable == 1 || EnableSOtoBOBackWithoutredirect == 1)
+          else if ((SSO_IsSSOEnable == 1 || EnableSOtoBOBackWithoutredirect == 1) && string.Equals(this.HttpContext.Session.GetString("SSOUserName"), objUserLogin.UserName, StringComparison.OrdinalIgnoreCase))
           {
             SSOFlow = this.HttpContext.Session.GetString("IsSSOSuccess") != null ? Convert.ToBoolean(this.HttpContext.Session.GetString("IsSSOSuccess")) : false;
 
