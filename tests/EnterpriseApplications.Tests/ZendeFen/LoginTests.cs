@@ -90,6 +90,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task ALoginCarriedOnWithoutAPasswordAfterTheSignOnIsOnlyForTheUserWhoSignedOn()
+        {
+            var client = Site("CRT", new Corporate { CorporateId = 5 });
+            user.CorporateId = 5;
+            Settings(("Currency_Default", "AED"), ("TC_IsActive", "1"), ("BackOffice_EnableMultiSSO", "1"));
+            FormUrlEncodedContent CarryOn(string userName) => new FormUrlEncodedContent(new Dictionary<string, string> { ["UserName"] = userName, ["Password"] = "", ["SSORedirectType"] = "WorkSpace" });
+
+            // the password sign-on of a corporate user comes back to the login page for where to go on to
+            Assert.Equal("/Login", (await SignIn(client)).Headers.Location.OriginalString);
+            var other = await client.PostAsync("/Login", CarryOn("bob"));
+            var same = await client.PostAsync("/Login", CarryOn("ann"));
+
+            Assert.Contains("Invalid username Or password", await other.Content.ReadAsStringAsync());
+            Assert.Equal("/", same.Headers.Location.OriginalString);
+        }
+
+        [Fact]
         public async Task ThePasswordFormSendsTheSignedOutToLoginAndShowsItsMessages()
         {
             var client = Site("SA");
