@@ -283,6 +283,12 @@ namespace ZendeFen.Controllers
               this.HttpContext.Session.SetString(En_Session.is2FactorAuthenticatorEnable.ToString(), "true");
             }
 
+            // The password alone does not finish a sign-in that asks for the second factor: with the site's two-factor on, its pages hold the session at the authenticator until the code is verified.
+            if (isfa)
+            {
+              SessionHelper.SetObjectAsJson(En_Session.En_Session_VeifyAuth.ToString(), new VerificationViewModel());
+            }
+
             String userid = userManager.FindByNameAsync(objUserLogin.UserName).Result.Id;
             Guid userId = Guid.Parse(userid);
             idd = userId;
