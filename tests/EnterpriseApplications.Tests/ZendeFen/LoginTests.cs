@@ -1,4 +1,6 @@
+using System.Buffers.Binary;
 using System.Net.WebSockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using MELTAFEN;
@@ -76,6 +78,29 @@ namespace EnterpriseApplications.Tests.ZendeFen
                 Assert.Contains("Invalid username Or password", await login.Content.ReadAsStringAsync());
                 Assert.Equal("/Login", backOffice.Headers.Location.OriginalString);
             }
+        }
+
+        [Fact]
+        public async Task AUserWithTwoFactorOnIsHeldAtTheAuthenticatorAfterThePasswordUntilTheCodeOfTheAppIsGiven()
+        {
+            // the user's authenticator app holds the key JBSWY3DPEHPK3PXP
+            var key = new IdentityUserToken<string> { LoginProvider = "[AspNetUserStore]", Name = "AuthenticatorKey", Value = "JBSWY3DPEHPK3PXP" };
+            var client = Site("SA", key);
+            (key.UserId, identity.TwoFactorEnabled) = (identity.Id, true);
+            var appSettings = site.Services.GetRequiredService<IConfiguration>();
+            (appSettings["AppSettings:Is2FactorAuthenticator"], appSettings["AppSettings:Is2FactorAuthenticator_User"]) = ("true", "B2B");
+            // the app's code now: the key's bytes, HMAC-SHA1 of the 30-second step
+            byte[] step = new byte[8];
+            BinaryPrimitives.WriteInt64BigEndian(step, DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 30);
+            byte[] hash = new HMACSHA1(Encoding.ASCII.GetBytes("Hello!").Concat(new byte[] { 0xDE, 0xAD, 0xBE, 0xEF }).ToArray()).ComputeHash(step);
+            string code = ((BinaryPrimitives.ReadInt32BigEndian(hash.AsSpan(hash[^1] & 0xf)) & 0x7fffffff) % 1000000).ToString("D6");
+
+            await SignIn(client);
+            var held = await client.GetAsync("/Admin/Home/Index");
+            var verified = await client.PostAsync("/Authentication", new FormUrlEncodedContent(new Dictionary<string, string> { ["Code"] = code }));
+
+            Assert.Equal("/Authentication", held.Headers.Location?.OriginalString);
+            Assert.Contains("<h2>Dashboard</h2>", await (await client.GetAsync(verified.Headers.Location)).Content.ReadAsStringAsync());
         }
 
         [Fact]
@@ -389,8 +414,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
         {
             site?.Dispose();
             sql?.Dispose();
-            // the program's start pointed the data layer at the listener
+            // the program's start pointed the data layer and the settings at the site's own
             STPConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
+            global::ZentaVik.ConfigurationAccessor.Configure(factory.Services.GetRequiredService<IConfiguration>());
         }
 
         [Fact]
