@@ -105,14 +105,12 @@ namespace ZendeFen.Controllers
                 {
                     ApiOperation = "RETRIEVE_ORDER",
                     OrderId = orderId,
-                    ApiMethod = "POST"
+                    ApiMethod = "GET"
                 };
                 request.buildOrderUrl();
                 GatewayApiClient client = new GatewayApiClient(GatewayApiConfig);
 
                 mresult = client.SendTransaction(request);
-                mstatus = true;
-                TempData["successmsg"] = Resources.GetResourceString("Common.PaymentSuccess");
 
                 ErrorLogBL.MyLog("Receipt", mresult, myLog, "Log");
 
@@ -127,6 +125,15 @@ namespace ZendeFen.Controllers
                     mresult = Ex.Message.ToString() + "," + mresult;
                     ErrorLogBL.MyLog("Receipt", mresult, myLog, "Log", Ex);
                 }
+
+                // Paid is what the gateway's order says, not the result the return names.
+                if (transactionresponse.Result != "SUCCESS")
+                {
+                    TempData["errormsg"] = Resources.GetResourceString("Common.Error.Payment") + "(" + transactionresponse.Result + ")";
+                    return View("Error");
+                }
+                mstatus = true;
+                TempData["successmsg"] = Resources.GetResourceString("Common.PaymentSuccess");
 
                 MELTAFEN.Models.PG_Receipt paymentreceipt = new MELTAFEN.Models.PG_Receipt();
                 paymentreceipt.PG_Amount = Decimal.Parse(!string.IsNullOrEmpty(transactionresponse.OrderAmount) ? transactionresponse.OrderAmount : "0");
