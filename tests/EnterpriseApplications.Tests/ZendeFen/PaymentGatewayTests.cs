@@ -109,5 +109,24 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             Assert.Equal((action, "Home", "Hotel"), (redirect.ActionName, redirect.ControllerName, (string)redirect.RouteValues["area"]));
         }
+
+        [Theory]
+        [InlineData("SUCCESS", "CAPTURED", "Receipt")]
+        [InlineData("FAILURE", "FAILED", "Error")]
+        public async Task CredimaxsReceiptShowsThePaymentAsTheOrderTheGatewayGivesBack(string orderResult, string orderStatus, string page)
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            using var gateway = new TestListener();
+            var call = gateway.Answer($"{{\"id\":\"A1\",\"amount\":12.5,\"result\":\"{orderResult}\",\"status\":\"{orderStatus}\",\"transaction\":[{{\"transaction\":{{\"id\":\"1\",\"receipt\":\"R1\"}}}}]}}");
+            OBVATOStaticData.IsInitialized = true;
+            Settings(("Credimax_GatewayUrl", gateway.Url), ("Credimax_Version", "61"), ("Credimax_MerchantId", "M1"));
+
+            // the checkout page's return names the payment a success either way
+            var receipt = await factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false }).GetAsync("/Credimax/Receipt?orderId=A1&result=SUCCESS&sessionId=S1");
+
+            Assert.Contains($"<h2>{page}</h2>", await receipt.Content.ReadAsStringAsync());
+            var asked = await call;
+            Assert.Equal(("GET", "/api/rest/version/61/merchant/M1/order/A1"), (asked.Request.HttpMethod, asked.Path));
+        }
     }
 }
