@@ -142,6 +142,8 @@ namespace ZendeFen.Areas.Admin.Controllers
             return RedirectToAction("Index");
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public string DeleteBlogCategory(int blogCategoryid)
         {
             try

@@ -221,6 +221,8 @@ namespace ZendeFen.Areas.Admin.Controllers
            
         }
 
+        [HttpPost]
+        [ValidateAntiForgeryToken]
         public string DeleteUDIDMaster(int id)
         {
             try
