@@ -1,5 +1,6 @@
 using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
+using Microsoft.AspNetCore.Antiforgery;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Mvc.Controllers;
@@ -9,6 +10,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using TalviNex;
 using Xunit;
@@ -101,6 +103,28 @@ namespace EnterpriseApplications.Tests.ZendeFen
             dashboard.QuotationSummary();
 
             Assert.Equal(shown, Convert.ToInt64(Assert.Single(sql.Calls, c => c.Sql.Contains("[spDashquotecount]")).Values["UserId"]));
+        }
+
+        [Fact]
+        public async Task ABlogCategoryOrUDIDIsDeletedByAPostWithTheFormTokenAndNotByALink()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            OBVATOStaticData.IsInitialized = true;
+            using var sql = new SqlServerListener(new DynamicUDIDMaster { RuleId = 4 }).ForDataLayer();
+            var client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
+            foreach (string delete in new[] { "/Admin/BlogCategory/DeleteBlogCategory?blogCategoryid=4", "/Admin/UDIDMaster/DeleteUDIDMaster?id=4" })
+            {
+                Assert.Equal(405, (int)(await client.GetAsync(delete)).StatusCode);
+                Assert.Equal(400, (int)(await client.PostAsync(delete, null)).StatusCode);
+            }
+
+            // the page's post carries the token that the site hands out beside its cookie
+            var tokens = factory.Services.GetRequiredService<IAntiforgery>().GetTokens(new DefaultHttpContext { RequestServices = factory.Services });
+            var post = new HttpRequestMessage(HttpMethod.Post, "/Admin/UDIDMaster/DeleteUDIDMaster?id=4");
+            post.Headers.Add("Cookie", factory.Services.GetRequiredService<IOptions<AntiforgeryOptions>>().Value.Cookie.Name + "=" + tokens.CookieToken);
+            post.Headers.Add(tokens.HeaderName, tokens.RequestToken);
+            Assert.Equal("true", await (await client.SendAsync(post)).Content.ReadAsStringAsync());
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("DELETE FROM [DynamicUDIDMaster]"));
         }
     }
 }
