@@ -284,7 +284,7 @@ namespace ZendeFen.Controllers
                 mailbody = mailbody.Replace("#Portalname#", objvw_PortalSettings.Website);
                 mailbody = mailbody.Replace("#FullName#", objUsersModel.FirstName);
                 mailbody = mailbody.Replace("#UserName#", objUsersModel.UserName);
-                mailbody = mailbody.Replace("#Password#", objUsersModel.Password);
+                mailbody = mailbody.Replace("#Password#", "*****");
                 mailbody = mailbody.Replace("#CompanyName#", objvw_PortalSettings.CompanyName);
                 mailbody = mailbody.Replace("#Link#", objvw_PortalSettings.SiteUrl);
                 mailbody = mailbody.Replace("#Click#", objvw_PortalSettings.SiteUrl);
