@@ -14,7 +14,7 @@ using ZendeFen.Models;
 
 namespace EnterpriseApplications.Tests.ZendeFen
 {
-    /// <summary>The new password that a mailed reset link's page posts, on a request of the started site (a session, no database).</summary>
+    /// <summary>The mails of a new account and the new password that a mailed reset link's page posts, on a request of the started site (a session; the database and mail server, where needed, at listeners).</summary>
     [Collection("ZentaVik static state")]
     public class PasswordResetTests : HostedSiteTests
     {
@@ -42,6 +42,23 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Null(context.Result);
             // The action goes on to the database: the user's row is read first.
             Assert.Contains("SQL Server", users.SaveChangePassword(reset));
+        }
+
+        [Fact]
+        public void TheRegistrationMailLeavesOutThePasswordTheUserChose()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Acme", Air_FlightBookingsEmail = "desk@example.com" } };
+            using var smtp = new SmtpListener().ForSite();
+            using var sql = new SqlServerListener(new spCheckEmailResult { Status = "SUCCESS" }, new UserTypes { UserTypeId = 3, UserTypeName = "WLK" },
+                new EmailTemplates { EmailType = "UserRegistration", Subject = "Welcome", Body = "#UserName# / #Password#" }).ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            var home = ActivatorUtilities.CreateInstance<global::ZendeFen.Controllers.HomeController>(scope.ServiceProvider);
+            home.ControllerContext = new ControllerContext(new ActionContext(SessionContext.Start(scope.ServiceProvider), new RouteData(), new ControllerActionDescriptor()));
+
+            Assert.Equal("Success", home.RegisterUser(new global::TalviNex.Users.UsersModel { UserName = "ann@example.com", FirstName = "Ann", Email = "ann@example.com", Password = "N3w-pass!" }));
+
+            Assert.Equal(new[] { "ann@example.com / *****", "ann@example.com / *****" }, smtp.Mails.Select(m => m.HtmlBody.Trim()));
         }
     }
 }
