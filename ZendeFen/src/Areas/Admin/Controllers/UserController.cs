@@ -442,7 +442,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                         body12 = body12.Replace("#Portalname#", MailSettings.Website);
                         body12 = body12.Replace("#FullName#", objUsersModel.FirstName);
                         body12 = body12.Replace("#UserName#", objUsersModel.UserName);
-                        body12 = body12.Replace("#Password#", objUsersModel.Password);
+                        body12 = body12.Replace("#Password#", "*****");
                         body12 = body12.Replace("#CompanyName#", MailSettings.CompanyName);
                         if (GroupType == "DA" || GroupType == "SA" || GroupType == "CMS")
                         {
@@ -457,6 +457,8 @@ namespace ZendeFen.Areas.Admin.Controllers
                         body12 = body12.Replace("#ContactNumberOfCompany#", MailSettings.Phone);
                         MailUser1.Subject = MailSettings.CompanyName + " " + MailUser1.Subject;
                         Utility.SendMail(body12, rere12, MailUser1.Subject);
+                        // the user sets the password by the reset link rather than reading it in the mail
+                        ResetPasswordLinkSentByUser(VALDEDOR.Users.UsersBL.FetchUserByGuid(Guid.Parse(UserId)).UserId);
 
                         var MailUser2 = VALDEDOR.EmailTemplatesBL.FetchByEmailType("ImportedUser");
                         rere12[0] = MailSettings.Air_FlightBookingsEmail;
