@@ -25,6 +25,9 @@ namespace EnterpriseApplications.Tests
         /// <summary>The mails received, in order.</summary>
         public List<MimeMessage> Mails { get; } = new List<MimeMessage>();
 
+        /// <summary>Called with each mail as it arrives, before the sender hears it was taken.</summary>
+        public Action<MimeMessage> Received { get; set; }
+
         /// <summary>Points the site's mail (OBVATOStaticData.EmailConfiguration) at this listener, until disposed.</summary>
         public SmtpListener ForSite()
         {
@@ -66,7 +69,9 @@ namespace EnterpriseApplications.Tests
                             {
                                 text.Append(line.StartsWith("..") ? line.Substring(1) : line).Append("\r\n");
                             }
-                            lock (Mails) Mails.Add(MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(text.ToString()))));
+                            var mail = MimeMessage.Load(new MemoryStream(Encoding.UTF8.GetBytes(text.ToString())));
+                            lock (Mails) Mails.Add(mail);
+                            Received?.Invoke(mail);
                             await writer.WriteLineAsync("250 queued");
                         }
                         else if (command == "QUIT")

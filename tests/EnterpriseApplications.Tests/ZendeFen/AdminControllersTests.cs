@@ -126,5 +126,35 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal("true", await (await client.SendAsync(post)).Content.ReadAsStringAsync());
             Assert.Contains(sql.Calls, c => c.Sql.Contains("DELETE FROM [DynamicUDIDMaster]"));
         }
+
+        [Fact]
+        public void AUserThatAnAdministratorCreatesIsMailedAResetLinkAndNoPassword()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1, CompanyName = "Acme", Air_FlightBookingsEmail = "desk@example.com" } };
+            var ann = Guid.NewGuid();
+            var identityRows = new object[] { new Microsoft.AspNetCore.Identity.IdentityRole { Id = "r1", Name = "SA", NormalizedName = "SA" }, new object() };
+            using var identity = new SqlServerListener(identityRows);
+            using var sql = new SqlServerListener(new UserGroup { Usergroupid = 2, GroupType = "SA", UserGroupName = "Admins" }, new spCheckEmailResult { Status = "SUCCESS" }, new UserTypes { UserTypeId = 3, UserTypeName = "SA" },
+                new vw_Users { UserId = 7, UserUniqueId = ann, UserName = "ann", PassengerEmail = "ann@example.com" }, new User { UserId = 7, UserUniqueId = ann },
+                new EmailTemplates { EmailType = "ImportedUser", Subject = "Welcome", Body = "#UserName# / #Password# #Link#" }).ForDataLayer();
+            using var smtp = new SmtpListener().ForSite();
+            // the listener answers a SELECT from its given rows: once the welcome mail is out, the identity store holds the new user
+            smtp.Received = mail => identityRows[1] = new CoreIdentityUser { Id = ann.ToString(), UserName = "ann", NormalizedUserName = "ANN", Email = "ann@example.com", SecurityStamp = "s", IsApproved = true };
+            using var scope = factory.Services.CreateScope();
+            var identityStore = scope.ServiceProvider.GetRequiredService<ApplicationDbContext>();
+            identityStore.Database.SetConnectionString(identity.ConnectionString);
+            identity.Models.Add(identityStore.GetService<IDesignTimeModel>().Model);
+            var http = SessionContext.Start(scope.ServiceProvider);
+            http.Session.SetString(En_Session.GroupType.ToString(), "SA");
+            var users = ActivatorUtilities.CreateInstance<UserController>(scope.ServiceProvider);
+            users.ControllerContext = new ControllerContext(new ActionContext(http, new RouteData(new RouteValueDictionary { ["area"] = "Admin" }), new ControllerActionDescriptor()));
+
+            users.ManageUser(new global::TalviNex.Users.UsersModel { UserName = "ann", FirstName = "Ann", LastName = "Lee", Email = "ann@example.com", Password = "N3w-pass!", UserGroupId = 2 });
+
+            Assert.Equal("User Created Successfully.", users.TempData["successmsg"]);
+            Assert.DoesNotContain(smtp.Mails, m => m.HtmlBody.Contains("N3w-pass!"));
+            Assert.Contains(smtp.Mails, m => m.To.ToString() == "ann@example.com" && m.HtmlBody.Contains("/Login/OneTimeForgetPasswordLink?Email=ann@example.com&Key="));
+        }
     }
 }
