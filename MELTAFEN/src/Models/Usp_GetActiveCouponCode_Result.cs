@@ -6,8 +6,8 @@ using System.Xml.Serialization;
 namespace MELTAFEN.Models
 {
     /// <summary>
-    /// One row of the active coupon listing. Each property keeps its value in a private field, and
-    /// the setter writes the field only when the new value differs.
+    /// One row of the active coupon listing. Each property reads the base row's value, and the
+    /// setter writes its private field and the base row only when the new value differs.
     /// </summary>
     public class Usp_GetActiveCouponCode_Result : Usp_GetActiveCouponCodeResult
     {
@@ -16,7 +16,7 @@ namespace MELTAFEN.Models
         [DataMember]
         public int CouponCodeId
         {
-            get { return _couponCodeId; }
+            get { return base.CouponCodeId; }
             set
             {
                 // The guard only skips writing an identical value. Nothing else runs when the
@@ -24,6 +24,7 @@ namespace MELTAFEN.Models
                 if (_couponCodeId != value)
                 {
                     _couponCodeId = value;
+                    base.CouponCodeId = value;
     
                 }
             }
@@ -33,7 +34,7 @@ namespace MELTAFEN.Models
         [DataMember]
         public string CouponCodeName
         {
-            get { return _couponCodeName; }
+            get { return base.CouponCodeName; }
             set
             {
                 // String inequality in C# compares contents ordinally and is case-sensitive, so
@@ -41,6 +42,7 @@ namespace MELTAFEN.Models
                 if (_couponCodeName != value)
                 {
                     _couponCodeName = value;
+                    base.CouponCodeName = value;
     
                 }
             }
@@ -50,12 +52,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string CouponCodeDescription
         {
-            get { return _couponCodeDescription; }
+            get { return base.CouponCodeDescription; }
             set
             {
                 if (_couponCodeDescription != value)
                 {
                     _couponCodeDescription = value;
+                    base.CouponCodeDescription = value;
     
                 }
             }
@@ -65,12 +68,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string CouponCodeDescription_Arabic
         {
-            get { return _couponCodeDescription_Arabic; }
+            get { return base.CouponCodeDescription_Arabic; }
             set
             {
                 if (_couponCodeDescription_Arabic != value)
                 {
                     _couponCodeDescription_Arabic = value;
+                    base.CouponCodeDescription_Arabic = value;
     
                 }
             }
@@ -80,12 +84,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string AppliedTo_Type
         {
-            get { return _appliedTo_Type; }
+            get { return base.AppliedTo_Type; }
             set
             {
                 if (_appliedTo_Type != value)
                 {
                     _appliedTo_Type = value;
+                    base.AppliedTo_Type = value;
     
                 }
             }
@@ -95,12 +100,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string AppliedTo_List
         {
-            get { return _appliedTo_List; }
+            get { return base.AppliedTo_List; }
             set
             {
                 if (_appliedTo_List != value)
                 {
                     _appliedTo_List = value;
+                    base.AppliedTo_List = value;
     
                 }
             }
@@ -110,12 +116,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string Services
         {
-            get { return _services; }
+            get { return base.Services; }
             set
             {
                 if (_services != value)
                 {
                     _services = value;
+                    base.Services = value;
     
                 }
             }
@@ -125,12 +132,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string AfterServices
         {
-            get { return _afterServices; }
+            get { return base.AfterServices; }
             set
             {
                 if (_afterServices != value)
                 {
                     _afterServices = value;
+                    base.AfterServices = value;
     
                 }
             }
@@ -140,7 +148,7 @@ namespace MELTAFEN.Models
         [DataMember]
         public Nullable<int> Sequence
         {
-            get { return _sequence; }
+            get { return base.Sequence; }
             set
             {
                 // The lifted comparison treats null as a value of its own: null to 5 is stored,
@@ -149,6 +157,7 @@ namespace MELTAFEN.Models
                 if (_sequence != value)
                 {
                     _sequence = value;
+                    base.Sequence = value;
     
                 }
             }
@@ -162,12 +171,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public Nullable<bool> Visible
         {
-            get { return _visible; }
+            get { return base.Visible; }
             set
             {
                 if (_visible != value)
                 {
                     _visible = value;
+                    base.Visible = value;
     
                 }
             }
@@ -177,12 +187,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public Nullable<bool> Active
         {
-            get { return _active; }
+            get { return base.Active; }
             set
             {
                 if (_active != value)
                 {
                     _active = value;
+                    base.Active = value;
     
                 }
             }
@@ -196,12 +207,13 @@ namespace MELTAFEN.Models
         [DataMember]
         public string BrandId
         {
-            get { return _brandId; }
+            get { return base.BrandId; }
             set
             {
                 if (_brandId != value)
                 {
                     _brandId = value;
+                    base.BrandId = value;
     
                 }
             }
