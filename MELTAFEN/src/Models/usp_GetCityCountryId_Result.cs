@@ -15,14 +15,17 @@ namespace MELTAFEN.Models
         /// </summary>
         public int CityId
         {
-            get;
-            set;
+            get { return base.CityId; }
+            set { base.CityId = value; }
         }
 
+        /// <summary>
+        /// Reads 0 where the row's country id is NULL.
+        /// </summary>
         public int CountryId
         {
-            get;
-            set;
+            get { return base.CountryId ?? 0; }
+            set { base.CountryId = value; }
         }
 
     }
