@@ -11,7 +11,7 @@ namespace TalviNex.AdminModel
 
 
         public int HotelId { get; set; }
-        public int RoomName { get; set; }
+        public string RoomName { get; set; }
         public string RoomDescription { get; set; }
 
 
