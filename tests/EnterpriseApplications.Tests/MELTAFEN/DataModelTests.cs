@@ -39,6 +39,20 @@ namespace EnterpriseApplications.Tests.MELTAFEN
         }
 
         [Fact]
+        public void ProcedureRowsReadTheSameThroughTheirBaseType()
+        {
+            using var sql = new SqlServerListener(new Usp_GetActiveCouponCodeResult { CouponCodeId = 7, CouponCodeName = "SAVE10", Visible = true },
+                new usp_GetCityCountryIdResult { CityId = 5 }).ForDataLayer();
+            using var db = new STPEntities();
+
+            Usp_GetActiveCouponCodeResult coupon = Assert.Single(db.Usp_GetActiveCouponCode("Customer", 1, "Flight", 0, true, ""));
+            usp_GetCityCountryId_Result city = Assert.Single(db.usp_GetCityCountryId("Dubai", "Atlantis"));
+
+            Assert.Equal((7, "SAVE10", (bool?)true), (coupon.CouponCodeId, coupon.CouponCodeName, coupon.Visible));
+            Assert.Equal((5, 0), (((usp_GetCityCountryIdResult)city).CityId, city.CountryId));
+        }
+
+        [Fact]
         public void AnEncryptedConnectionStringOpensUnderTheKeyAndIVTheSettingsGive()
         {
             const string plain = "Data Source=127.0.0.1;Initial Catalog=STP";
