@@ -406,19 +406,18 @@ namespace VALDEDOR.Air
                             // Exempt ITF passengers add their Total to the sum but are not counted
                             // as passengers.
                             PaxCount = PaxCount;
-                            TotalPrice += PQ.Total;
+                            TotalPrice += PQ.Total * PQ.PaxQty;
                         }
                         else
                         {
                             PaxCount += PQ.PaxQty;
-                            TotalPrice += PQ.Total;
+                            TotalPrice += PQ.Total * PQ.PaxQty;
                         }
 
                     }
-                    // This difference is not divided by PaxCount, whereas the price info pass
-                    // below does divide. PQ.Total is also summed here without being multiplied by
-                    // PaxQty.
-                    AgentFeeperhead = AgentFee - TotalPrice;
+                    // As in the price info pass below, the gap is spread over the counted
+                    // passengers.
+                    AgentFeeperhead = (AgentFee - TotalPrice) / PaxCount;
                     TotalPrice = 0;
                     foreach (var PQ in PriceQuoteResult_p.PQ_List.Where(x => x.PaxType != En_PaxType.INF.ToString() && x.PaxType != En_PaxType.CHD.ToString() && x.PaxType != En_PaxType.PFA.ToString() &&
                         x.PaxType != En_PaxType.PFT.ToString() && x.PaxType != En_PaxType.PFC.ToString()))
@@ -427,14 +426,12 @@ namespace VALDEDOR.Air
                         {
 
                             TotalPrice += PQ.Total;
-                            // NetTotal is multiplied by the accumulated PaxCount of all non-exempt
-                            // rows, not by this row's PaxQty.
-                            PQ.NetTotal = PQ.Total * PaxCount;
+                            PQ.NetTotal = PQ.Total * PQ.PaxQty;
                         }
                         else
                         {
                             TotalPrice += PQ.Total;
-                            PQ.NetTotal = (PQ.Total + AgentFeeperhead) * PaxCount;
+                            PQ.NetTotal = (PQ.Total + AgentFeeperhead) * PQ.PaxQty;
                         }
                         if (CommonBL.Is_Subagenct() || CommonBL.Is_SubagencyAdmin())
                         {
