@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EnterpriseApplications.Tests.VALDEDOR
 {
-    /// <summary>The agent fee a consultant adds on the hotel, insurance and meet-and-greet search kept in session.</summary>
+    /// <summary>The agent fee a consultant adds on the hotel, insurance and meet-and-greet search and on the PNR kept in session.</summary>
     [Collection("ZentaVik static state")]
     public class HotelAgentFeeTests
     {
@@ -76,6 +76,27 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal((50m, 0m, 600m), (insurance.AgencyFee, insurance.ManualDiscount, insurance.Price));
             Assert.Equal((30m, 0m, 150m), (meetGreet.AgencyFee, meetGreet.ManualDiscount, meetGreet.TotalBasePrice));
+        }
+
+        [Fact]
+        public void Sub_agent_fixed_total_on_a_pnr_spreads_the_difference_over_every_passenger()
+        {
+            StartRequest(En_UserGroupType.SAC.ToString());
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.CommomInfo.ToString(), new global::TalviNex.SabreWebservices.AirResult { PriceInfo = new[]
+            {
+                new global::TalviNex.SabreWebservices.PriceInfo { PaxType = "ADT", PaxQty = 2, TotalPrice = 500m },
+                new global::TalviNex.SabreWebservices.PriceInfo { PaxType = "CNN", PaxQty = 1, TotalPrice = 400m },
+            } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.PriceQuoteResult_NT.ToString(), new global::TalviNex.SabreWebservices.Air.PNR_info { PQ_List = new List<global::TalviNex.SabreWebservices.Air.PQ>
+            {
+                new global::TalviNex.SabreWebservices.Air.PQ { PaxType = "ADT", PaxQty = 2, Total = 500m },
+                new global::TalviNex.SabreWebservices.Air.PQ { PaxType = "CNN", PaxQty = 1, Total = 400m },
+            } });
+
+            var rows = global::VALDEDOR.Air.AirSubAgentFeeBL.CalculateAgentFeeLevelPNRATM(1700m, "F").PQ_List;
+
+            Assert.Equal((100m, 1200m), (rows[0].SubAgentFee, rows[0].NetTotal));
+            Assert.Equal((100m, 500m), (rows[1].SubAgentFee, rows[1].NetTotal));
         }
     }
 }
