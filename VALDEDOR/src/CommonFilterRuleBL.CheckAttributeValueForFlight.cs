@@ -586,9 +586,9 @@ namespace VALDEDOR
                     }
                     else if (attribute == En_CommonAttributes.OverNightAnyOnRecommondedOutbound.ToString())
                     {
-                        // This assigns the same list object, so RemoveAt(0) removes the first leg
-                        // from airResult itself. An empty list throws here.
-                        _checkOnwardJourney = airResult.AirResultFromTo;
+                        // A copy of the legs, so RemoveAt(0) leaves airResult as it is. An empty
+                        // list throws here.
+                        _checkOnwardJourney = airResult.AirResultFromTo.ToList();
                         _checkOnwardJourney.RemoveAt(0);
                     }
 
