@@ -55,6 +55,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void Overnight_rule_on_the_recommended_outbound_leaves_the_itinerarys_legs_in_place()
+        {
+            StartRequest(("TravelPolicy_OverNightFromTime", "22:00:00"), ("TravelPolicy_OverNightToTime", "06:00:00"));
+            var itinerary = new AirResult { AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo(), new AirResultFromTo() } };
+
+            Rule(En_CommonAttributes.OverNightAnyOnRecommondedOutbound.ToString(), "=", "#true").CheckAttributeValueForFlight(itinerary);
+
+            Assert.Equal(2, itinerary.AirResultFromTo.Count);
+        }
+
+        [Fact]
         public void Fixed_agent_fee_is_added_per_passenger_on_top_of_the_rebuilt_service_fee()
         {
             StartRequest();
