@@ -98,14 +98,13 @@ namespace VALDEDOR
 										}
 										if (!string.IsNullOrEmpty(objApprolRule.Hotel_Country))
 										{
-											// Hotel_Country is looked up and then compared against
-											// the country's name, so the rule stores a country
-											// name.
+											// Hotel_Country holds the country's id; its name is
+											// compared with the booking's country.
 											RuleCountry = VALDEDOR.Hotel.HotelCommonBL.FetchHotelCountryById(objApprolRule.Hotel_Country);
 										}
 
 										// A city is fetched only when a country is also set. A
-										// city-only rule keeps the default City, so its CityId
+										// city-only rule keeps the default City, so its city
 										// check fails.
 										if (!string.IsNullOrEmpty(objApprolRule.Hotel_Country) && !string.IsNullOrEmpty(objApprolRule.Hotel_City))
 										{
@@ -113,9 +112,9 @@ namespace VALDEDOR
 										}
 										if ((objApprolRule.Hotel_Amount > 00 && objBooking.NetAmount <= objApprolRule.Hotel_Amount) || objApprolRule.Hotel_Amount == 00)
 										{
-											if ((!string.IsNullOrEmpty(objApprolRule.Hotel_Country) && RuleCountry.CountryName == objApprolRule.Hotel_Country) || string.IsNullOrEmpty(objApprolRule.Hotel_Country))
+											if ((!string.IsNullOrEmpty(objApprolRule.Hotel_Country) && RuleCountry.CountryName == objBooking.HotelCountry.Trim()) || string.IsNullOrEmpty(objApprolRule.Hotel_Country))
 											{
-												if ((!string.IsNullOrEmpty(objApprolRule.Hotel_City) && RuleCity.CityId == Convert.ToInt32(objApprolRule.Hotel_City)) || string.IsNullOrEmpty(objApprolRule.Hotel_City))
+												if ((!string.IsNullOrEmpty(objApprolRule.Hotel_City) && RuleCity.CityName == objBooking.HotelCity.Trim()) || string.IsNullOrEmpty(objApprolRule.Hotel_City))
 												{
 													if ((objApprolRule.Hotel_days > 0 && objBooking.NoOfNight <= objApprolRule.Hotel_days) || objApprolRule.Hotel_days == 0)
 													{
