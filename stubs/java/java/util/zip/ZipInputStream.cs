@@ -29,6 +29,9 @@ namespace java.util.zip
       return new ZipEntry(entries.Current.FullName);
     }
 
+    // 1 until getNextEntry has found no further entry, then 0.
+    public override int available() => entries != null && current == null ? 0 : 1;
+
     public override int read() => current == null ? -1 : current.ReadByte();
 
     public override int read(byte[] b, int off, int len)
