@@ -17,7 +17,8 @@ namespace java.io
       buffer.Write(new byte[] { 0xAC, 0xED, 0, 5 });
     }
 
-    public virtual void writeObject(object obj) => WriteValue(obj);
+    // Each object goes on to the underlying stream as soon as it is written, as in Java.
+    public virtual void writeObject(object obj) { WriteValue(obj); flush(); }
 
     public virtual void defaultWriteObject() { }
 
