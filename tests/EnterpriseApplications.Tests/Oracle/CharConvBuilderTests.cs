@@ -23,5 +23,18 @@ namespace EnterpriseApplications.Tests.Oracle
             Assert.Equal(new byte[] { 0xc4, 0x3f }, conv.toOracleStringWithReplacement("\u00c4\u00e9"));
             Assert.Throws<java.sql.SQLException>(() => conv.toUnicodeString(new byte[] { 0x42 }, 0, 1));
         }
+
+        [Fact]
+        public void ReplacingAnArchiveEntryKeepsTheOtherEntries()
+        {
+            string zip = Directory.CreateTempSubdirectory().FullName + "/custom.zip";
+            var archive = new oracle.sql.ConverterArchive();
+            archive.insertSingleObj(zip, "first", "a.glb");
+            archive.insertSingleObj(zip, "second", "b.glb");
+            archive.insertSingleObj(zip, "third", "a.glb");
+
+            Assert.Equal("second", archive.readObj(zip, "b.glb"));
+            Assert.Equal("third", archive.readObj(zip, "a.glb"));
+        }
     }
 }
