@@ -261,15 +261,17 @@ namespace oracle.sql
 					throw new java.io.IOException(java.lang.Throwable.instancehelper_getMessage(ex4));
 				}
 				java.io.File file2 = new java.io.File("gsstemp.zip");
-				// The original archive is deleted before the rename; if the rename then fails, the
-				// target file is already gone and only the temporary archive holds the data.
-				file.delete();
+				// The original archive is moved aside before the rename and put back if the rename
+				// fails, so the target keeps its data until the new archive is in place.
+				java.io.File backup = new java.io.File(new java.lang.StringBuffer(str1).append(".bak").toString());
 				try
 				{
-					if (!file2.renameTo(file))
+					if (!file.renameTo(backup) || !file2.renameTo(file))
 					{
+						backup.renameTo(file);
 						throw new java.io.IOException(new java.lang.StringBuffer("can't write to target file ").append(str1).toString());
 					}
+					backup.delete();
 				}
 				catch (java.lang.SecurityException ex5)
 				{
