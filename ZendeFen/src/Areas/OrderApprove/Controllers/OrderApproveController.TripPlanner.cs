@@ -203,6 +203,13 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                 BookMaster objB = BookingBL.
                        FethBy_bookingId(BookingId);
 
+                int.TryParse(HttpContext.Session.GetString(En_Session.UserSubAgencyIdSession.ToString()), out int subAgencyId);
+                int.TryParse(HttpContext.Session.GetString(En_Session.UserCorporateIdSession.ToString()), out int corporateId);
+                if (!CommonBL.IsCorporateOrSubAgencyExist() || (subAgencyId > 0 ? objB.SubAgencyId != subAgencyId : corporateId > 0 && objB.CorporateId != corporateId))
+                {
+                    throw new Exception("Such booking doesn't exists or Not accessible for logged in user");
+                }
+
                 if (objB.Supplier == En_Provider.Sabre.ToString() || objB.Supplier.Contains("Sabre") || objB.Supplier == En_Provider.TMC.ToString())
                 {
                     string cancelResult = string.Empty;
