@@ -233,6 +233,22 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(new object[] { 41L, 0, 7 }, new[] { steps[1]["Bookingid"], steps[1]["isApprove"], steps[1]["UserId"] });
         }
 
+        [Theory]
+        [InlineData(5, true)]
+        [InlineData(9, false)]
+        public async Task ACorporateTravellerTakesAServiceOutOfATripOfTheirOwnCorporateOnly(int bookingCorporate, bool removed)
+        {
+            var client = Site("CRT", new Corporate { CorporateId = 5 }, new BookMaster { BookingId = 41, BookingType = "HOTEL", Supplier = "Amadeus", CorporateId = bookingCorporate, OrderNo = 3 });
+            user.CorporateId = 5;
+            Settings(("Currency_Default", "AED"), ("TC_IsActive", "1"));
+            await SignIn(client);
+
+            var answer = JObject.Parse(await (await client.PostAsync("/OrderApprove/OrderApprove/RemoveServiceFromTripPlanner?BookingId=41", null)).Content.ReadAsStringAsync());
+
+            Assert.Equal(removed, (bool)answer["IsSucceeded"]);
+            Assert.Equal(removed, sql.Calls.Any(c => c.Sql.Contains("UPDATE [BookMaster]")));
+        }
+
         [Fact]
         public async Task TheAirTabsFormSavesItsTypedValuesThroughItsOwnActionAndKeepsTheStoredBankDetails()
         {
