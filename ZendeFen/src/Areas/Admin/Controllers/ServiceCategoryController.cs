@@ -66,6 +66,7 @@ namespace ZendeFen.Areas.Admin.Controllers
             if (!ModelState.IsValid)
             {
                 ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
+                ViewBag.VisaSupplierlist = VALDEDOR.Supplier.SupplierBL.FetchSupplier();
                 return View(model);
             }
 
@@ -74,10 +75,9 @@ namespace ZendeFen.Areas.Admin.Controllers
             bool isDuplicate = ServiceCategoryBL.IsDuplicate(model.ServiceCategoryId, model.ServiceType, model.Country?.Trim(), model.City?.Trim(), model.ServiceCategory?.Trim());
             if (isDuplicate)
             {
-                // Only the country list is refilled here, so the redisplayed form has no supplier
-                // list in ViewBag.
                 TempData["errormsg"] = Resources.GetResourceString("Admin.Error.ServiceCategoryalreadyexist", true, "B2B");
                 ViewBag.Country = CommonBL.FetchCountry(OBVATOStaticData.ST_Language_English_Id);
+                ViewBag.VisaSupplierlist = VALDEDOR.Supplier.SupplierBL.FetchSupplier();
                 return View(model);
             }
             else
