@@ -522,7 +522,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                     }
                     else
                     {
-                        if (objTopDestination.SearchUrl != null || objTopDestination.SearchUrl != "")
+                        if (objTopDestination.SearchUrl == null || objTopDestination.SearchUrl == "")
                         {
                             StringBuilder strURL = new StringBuilder();
                             string concatDepDate = "";
