@@ -155,6 +155,18 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void AServiceCategoryFormThatFailsValidationOrNamesAStoredCategoryComesBackWithTheSupplierList()
+        {
+            using var sql = new SqlServerListener(new ServiceCategoryMaster { ServiceCategoryId = 1, ServiceCategory = "Lounge", ServiceType = "MeetGreet", Country = "AE", City = "Dubai" }).ForDataLayer();
+            var model = new ServiceCategoryModel { ServiceCategory = "Lounge", ServiceType = "MeetGreet", Country = "AE", City = "Dubai" };
+            var invalid = Admin<ServiceCategoryController>();
+            invalid.ModelState.AddModelError("VATRate", "The value 'five' is not valid for VATRate.");
+
+            Assert.NotNull(Assert.IsType<ViewResult>(invalid.ManaageServiceCategory(model)).ViewData["VisaSupplierlist"]);
+            Assert.NotNull(Assert.IsType<ViewResult>(Admin<ServiceCategoryController>().ManaageServiceCategory(model)).ViewData["VisaSupplierlist"]);
+        }
+
+        [Fact]
         public void TheServiceFeeReportIsWrittenWithAHeaderAndOneLinePerRow()
         {
             using var sql = new SqlServerListener(
