@@ -167,6 +167,19 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void ATopDestinationEditKeepsTheSearchUrlItIsGiven()
+        {
+            using var sql = new SqlServerListener(new TopDestinations { SrNo = 3, DestinationFor = "Deals", ServiceType = "Hotel", Destination = "DXB" }).ForDataLayer();
+
+            var destination = new TopDestinations { SrNo = 3, DestinationFor = "Deals", ServiceType = "Hotel", Destination = "Dubai (DXB)", SearchUrl = "Hotel/Search?city=DXB&ADT=2" };
+
+            Admin<SettingsController>().ManageTopDestination(destination, null);
+
+            // the record as it is handed on to the save
+            Assert.Equal("Hotel/Search?city=DXB&ADT=2", destination.SearchUrl);
+        }
+
+        [Fact]
         public void TheServiceFeeReportIsWrittenWithAHeaderAndOneLinePerRow()
         {
             using var sql = new SqlServerListener(
