@@ -1913,7 +1913,7 @@ public partial class RENLERIXContext : DbContext
 
         modelBuilder.Entity<TopDestinations>(entity =>
         {
-            entity.HasNoKey();
+            entity.HasKey(e => e.SrNo);
         });
 
         modelBuilder.Entity<TP_Op>(entity =>
