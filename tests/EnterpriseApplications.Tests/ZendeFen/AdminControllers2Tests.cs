@@ -173,10 +173,9 @@ namespace EnterpriseApplications.Tests.ZendeFen
 
             var destination = new TopDestinations { SrNo = 3, DestinationFor = "Deals", ServiceType = "Hotel", Destination = "Dubai (DXB)", SearchUrl = "Hotel/Search?city=DXB&ADT=2" };
 
-            Admin<SettingsController>().ManageTopDestination(destination, null);
+            Assert.Equal("success", Assert.IsType<JsonResult>(Admin<SettingsController>().ManageTopDestination(destination, null)).Value);
 
-            // the record as it is handed on to the save
-            Assert.Equal("Hotel/Search?city=DXB&ADT=2", destination.SearchUrl);
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("UPDATE [TopDestinations]") && c.Values.ContainsValue("Hotel/Search?city=DXB&ADT=2"));
         }
 
         [Fact]
