@@ -44,7 +44,7 @@ namespace VALDEDOR.MeetGreet
                 
 
                 // Service Charges apply here
-                lstMeetGreet_Search_Result = MeetGreetServiceRuleBL.ApplyServiceFee(lstMeetGreet_Search_Result);
+                lstMeetGreet_Search_Result = MeetGreetServiceRuleBL.ApplyServiceFee(lstMeetGreet_Search_Result, objMeetGreet_Search_RQ);
                 // End Service Charges
 
                 bool TP_flag = false;
@@ -126,8 +126,6 @@ namespace VALDEDOR.MeetGreet
 
                 SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_RQ.ToString(), objMeetGreet_Search_RQ);
                 // The request is saved together with its min/max and coupon amount.
-                // ApplyServiceFee reads this same session key, so during the next search it sees
-                // the request stored by this one.
                 SessionHelper.SetObjectAsJson(En_Session.MeetGreet_Search_Result.ToString(), lstMeetGreet_Search_Result.ToList());
             }
             catch (Exception ex)

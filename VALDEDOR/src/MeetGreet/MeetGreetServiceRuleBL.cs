@@ -24,12 +24,10 @@ namespace VALDEDOR.MeetGreet
         /// ApplyServiceFee
         /// </summary>
         /// <param name="lstMeetGreet_Search_Result"></param>
+        /// <param name="objMeetGreet_Search_RQ">The request of the search being priced.</param>
         /// <returns></returns>
-        public static List<MeetGreet_Search_Result> ApplyServiceFee(List<MeetGreet_Search_Result> lstMeetGreet_Search_Result)
+        public static List<MeetGreet_Search_Result> ApplyServiceFee(List<MeetGreet_Search_Result> lstMeetGreet_Search_Result, MeetGreet_Search_RQ objMeetGreet_Search_RQ)
         {
-            // This is the request saved by the previous search, not the one being priced now, and
-            // it may be null on a first search.
-            MeetGreet_Search_RQ objMeetGreet_Search_RQ = SessionHelper.GetObjectFromJson<MeetGreet_Search_RQ>(En_Session.MeetGreet_Search_RQ.ToString());
             List<INS_MNG_ServiceRule> getServiceFees = InsMngServiceRuleBL.FetchAllActive();
             List<INS_MNG_ServiceRule> serviceFees = new List<INS_MNG_ServiceRule>();
             serviceFees = getServiceFees.Where(c => c.ServiceType == En_STP_Module.MeetGreet.ToString()).OrderBy(c => c.ExecutionSequence).ToList();
@@ -249,7 +247,7 @@ namespace VALDEDOR.MeetGreet
                                     else if (!string.IsNullOrEmpty(serviceFees[i].CouponCode) && !string.IsNullOrEmpty(r.CouponCode))
                                     {
                                         // Coupon rules only count when the coupon code is valid
-                                        // for this rule. The code is always taken from the stored
+                                        // for this rule. The code is always taken from the search
                                         // request, even in the branch entered because the result
                                         // already has a coupon code.
                                         if (IsValidCouponCode(objMeetGreet_Search_RQ.CouponCode, serviceFees[i].CouponCode))
