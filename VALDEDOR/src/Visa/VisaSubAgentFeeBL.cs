@@ -248,12 +248,10 @@ namespace VALDEDOR.Visa
                                 bFareInfo.Pax_GrossServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.OfflinePaxBankCharge;
                                 bFareInfo.Pax_OrginalServiceFee = bFareInfo.Pax_OrginalGrossServiceFee + bFareInfo.Pax_MarkupFee + bFareInfo.OfflinePaxBankCharge - bFareInfo.Pax_AutoDiscount - bFareInfo.Pax_ManualDiscount;
                                 bFareInfo.Pax_ServiceFee = bFareInfo.Pax_OrginalServiceFee;
-                                // The percentage here is taken on the Pax_TotalAmount the
-                                // passenger held before this call, minus the bank charge, because
-                                // the new total is only assigned on the next line. For example, an
-                                // old total of 500.00, a bank charge of 20.00 and a rate of 5 give
-                                // a Fee of 24.00.
-                                Fee = Math.Round((bFareInfo.Pax_TotalAmount - bFareInfo.OfflinePaxBankCharge) * AgentFee / 100, 2);
+                                // The percentage here is taken on the passenger's total before
+                                // any agent fee, minus the bank charge. For example, a total of
+                                // 500.00, a bank charge of 20.00 and a rate of 5 give a Fee of 24.00.
+                                Fee = Math.Round((bFareInfo.Pax_BaseFare + bFareInfo.Pax_ServiceFee + bFareInfo.Deposit - bFareInfo.OfflinePaxBankCharge) * AgentFee / 100, 2);
                                 bFareInfo.Pax_TotalAmount = bFareInfo.Pax_BaseFare + bFareInfo.Pax_ServiceFee + bFareInfo.Deposit + Fee;
                                 TotalPrice += bFareInfo.Pax_TotalAmount * bFareInfo.PaxQty;
                             }
