@@ -121,7 +121,7 @@ namespace VALDEDOR.Visa
                 }
                 else
                 {
-                    LocationName = BranchMasterBL.FetchById(Convert.ToInt32(SubAgencyBL.FetchById(Convert.ToInt32(master.CorporateId))?.BranchId))?.BranchName;
+                    LocationName = BranchMasterBL.FetchById(Convert.ToInt32(CorporateBL.FetchById(Convert.ToInt32(master.CorporateId))?.BranchId))?.BranchName;
                 }
             }
 
