@@ -187,7 +187,7 @@ namespace VALDEDOR.Visa
             {
                 FieldMaster = DB.VisaDynamicFieldMaster.Where(x => x.IsActive == true && x.FieldName == FieldName).FirstOrDefault();
             }
-            return FieldMaster.AttachmentCaption;
+            return FieldMaster?.AttachmentCaption;
         }
 
         public static string FetchSampleAttachmentByFieldName(string FieldName)
