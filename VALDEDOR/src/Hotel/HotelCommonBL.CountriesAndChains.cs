@@ -337,10 +337,9 @@ namespace VALDEDOR.Hotel
             using (STPEntities context = new STPEntities())
             {
                 int langaugeId = CommonBL.GetLanguageId();
-                // This matches CountryCode against the passed value rather than CountryName, so
-                // the result is the same code that was passed in, trimmed, or an exception when no
-                // single row matches.
-                return context.Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.CountryCode == CountryName.Trim()).SingleOrDefault().CountryCode;
+                // Lookup is by country name in the current language; no match gives null and
+                // reading CountryCode throws, as does a name shared by two rows.
+                return context.Country.Where(c => c.LanguageId == langaugeId && c.CountryCode != null && c.CountryName == CountryName.Trim()).SingleOrDefault().CountryCode;
             }
 
         }
