@@ -48,6 +48,30 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void ACouponDiscountRuleTakesItsShareOffOnlyTheSearchThatGivesTheCoupon()
+        {
+            using var listener = new TestListener();
+            listener.Answer(2, (call, body) => @"[{""ProductCode"":""A1"",""ProductName"":""Arrival VIP"",""TotalBasePrice"":40.0,""OriginalTotalBasePrise"":40.0}]", "application/json");
+            Settings(("MeetGreet_URL", listener.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new() { LanguageId = 1, CityLangId = 1 } };
+            // A public 10% discount for the coupon SAVE5 (id 4).
+            using var sql = new SqlServerListener(new global::MELTAFEN.Models.CouponCodeMaster { CouponCodeId = 4, CouponCodeName = "SAVE5", Active = true },
+                new global::MELTAFEN.Models.INS_MNG_ServiceRule { FilterRuleId = 1, ServiceType = "MeetGreet", ApplyTo = "Public", ApplyType = "ServiceFee", ApplyWay = "Percentage", ApplyOn = "Cost",
+                    Amount = 10m, SFType = "AutoDiscount", CouponCode = "#4#", IsActive = true }).ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            var home = SessionContext.Controller<MeetGreetHome>(SessionContext.Start(scope.ServiceProvider), null);
+            decimal Searched(string coupon)
+            {
+                Assert.Equal("Success", home.Search(new MeetGreet_Search_RQ { Airport = "DXB", Service = "IN", Origin = "London (LHR)", NumberOfAdult = 1, CouponCode = coupon }));
+                return STPSessionHelper.SessionHelper.GetObjectFromJson<List<MeetGreet_Search_Result>>(En_Session.MeetGreet_Search_Result.ToString())[0].TotalBasePrice;
+            }
+
+            // The session's first search, by a visitor, gives the coupon; the next one does not.
+            Assert.Equal(36m, Searched("SAVE5"));
+            Assert.Equal(40m, Searched(null));
+        }
+
+        [Fact]
         public void TravellersPostKeepsTheTravellersAndHandsACardPaymentToTheGateway()
         {
             Settings(("PaymentGateway_Provider", "telr:2"));
