@@ -42,6 +42,24 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_percentage_fee_given_again_on_the_kept_search_replaces_the_first()
+        {
+            SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings>();
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Visa_Search_RQ.ToString(), new Visa_Search_RQ
+            {
+                VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADT, PaxQty = 1, Pax_BaseFare = 100m, Pax_TotalAmount = 100m } }
+            });
+
+            // 10% of 100, kept with the search, then given again.
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Visa_Search_RQ.ToString(), VisaSubAgentFeeBL.CalculateAgentFeelevel1(10m, "%"));
+
+            Assert.Equal(110m, VisaSubAgentFeeBL.CalculateAgentFeelevel1(10m, "%").NetPrice);
+        }
+
+        [Fact]
         public void The_price_is_read_from_the_end_of_the_visa_type_text()
         {
             // The text the visa type list shows: "description - currency amount".
