@@ -27,6 +27,20 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_corporate_booking_without_a_branch_is_sent_at_its_corporates_branch()
+        {
+            EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
+            using var sql = new SqlServerListener(new BookMaster { BookingId = 7, CorporateId = 5 }, new BookPaxDetails { PaxId = 1, BookingId = 7, Type = "ADT" },
+                new Corporate { CorporateId = 5, BranchId = 2 }, new BranchMaster { BranchId = 2, BranchName = "Riyadh" }).ForDataLayer();
+
+            Assert.Contains("\"LocationName\": \"Riyadh\"", VisaSaveInVMSBL.SaveVisaDetailsRQ(7));
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("FROM [BranchMaster]") && c.Values.ContainsValue(2));
+        }
+
+        [Fact]
         public void Robot_grid_lists_a_robots_login_name_without_its_password()
         {
             using var sql = new SqlServerListener(new RobotMaster { RId = 1, RobotName = "Bot 1", UserID = "agent1", Password = "Secret9" }).ForDataLayer();
