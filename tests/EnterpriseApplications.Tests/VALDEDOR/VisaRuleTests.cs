@@ -41,6 +41,14 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_field_without_an_active_row_has_no_attachment_caption()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+
+            Assert.Null(VisaServiceBL.FetchAttachmentCaption("Passport"));
+        }
+
+        [Fact]
         public void Robot_grid_lists_a_robots_login_name_without_its_password()
         {
             using var sql = new SqlServerListener(new RobotMaster { RId = 1, RobotName = "Bot 1", UserID = "agent1", Password = "Secret9" }).ForDataLayer();
