@@ -73,6 +73,19 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void CountryCodeIsLookedUpByTheCountrysName()
+        {
+            using var sql = new SqlServerListener(new Country { CountryId = 1, LanguageId = 1, CountryName = "India", CountryCode = "IN" }).ForDataLayer();
+            NewSession();
+            // CommonBL prepares its upload folders under the content root once, when first used.
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-hotel") + Path.DirectorySeparatorChar });
+
+            Assert.Equal("IN", HotelCommonBL.Fetch_CountryCode(" India"));
+            // The listener answers with every row, so the lookup's column is read from its statement.
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("[CountryName] = @") && c.Values.ContainsValue("India"));
+        }
+
+        [Fact]
         public void FilterMinPriceIsTheCheapestMatchingHotelRoundedToWholeUnits()
         {
             var hotels = new List<Hotel_Search_Result>
