@@ -101,7 +101,7 @@ namespace VALDEDOR
                             }
 
 
-                            return functionReturnValue;
+                            return ex.Message;
                         }
                     }
 
