@@ -81,6 +81,28 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public async Task A_basket_flight_whose_ticketing_fails_is_not_confirmed_as_a_success()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer((context, body) => { context.Response.StatusCode = 500; return "{}"; }, "application/json");
+            Settings(("Cockpit_URL", listener.Url));
+            using var sql = new SqlServerListener().ForDataLayer();
+            global::ZentaVik.ConfigurationAccessor.Configure(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build());
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new global::MELTAFEN.Models.vw_PortalSettings() };
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.TripBasket.ToString(), new global::TalviNex.TripBasket.TripBasket
+            {
+                ListTripBasketService = new List<global::TalviNex.TripBasket.TripBasketServiceList> { new global::TalviNex.TripBasket.TripBasketServiceList { ServiceType = En_BookingType.Flight.ToString() } }
+            });
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult { Supplier = En_Provider.Cockpit.ToString(), PNRNo = "CP1" });
+
+            string confirmed = global::VALDEDOR.TripBasketBL.ConfirmationProcessing(true);
+
+            Assert.Equal("/BookTicket", (await served).Path);
+            Assert.NotEqual("Success", confirmed);
+        }
+
+        [Fact]
         public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
         {
             using var listener = new TestListener();
