@@ -66,7 +66,10 @@ namespace VALDEDOR
                             if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Flight.ToString()))
                             {
 
-                                VALDEDOR.Air.AirBookingsBL.Book_Ticket();
+                                if (!VALDEDOR.Air.AirBookingsBL.Book_Ticket())
+                                {
+                                    throw new Exception("Ticketing failed");
+                                }
                                 WhatsappBL.WhatsappNotify(En_STP_Module.Flight.ToString());
                             }
                         }
