@@ -80,11 +80,13 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(new[] { "ANN", "1761234567", "BOB", "1761234568" }, saved.Values.Values.Where(v => v is "ANN" or "BOB" or "1761234567" or "1761234568"));
         }
 
-        [Fact]
-        public async Task A_basket_flight_whose_ticketing_fails_is_not_confirmed_as_a_success()
+        [Theory]
+        [InlineData(500, "{}")]
+        [InlineData(200, "{\"Error\":\"No seats\"}")]
+        public async Task A_basket_flight_whose_ticketing_fails_is_not_confirmed_as_a_success(int status, string reply)
         {
             using var listener = new TestListener();
-            var served = listener.Answer((context, body) => { context.Response.StatusCode = 500; return "{}"; }, "application/json");
+            var served = listener.Answer((context, body) => { context.Response.StatusCode = status; return reply; }, "application/json");
             Settings(("Cockpit_URL", listener.Url));
             using var sql = new SqlServerListener().ForDataLayer();
             global::ZentaVik.ConfigurationAccessor.Configure(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build());
