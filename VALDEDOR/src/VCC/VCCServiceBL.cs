@@ -267,7 +267,7 @@ namespace VALDEDOR.VCC
                         && v.AppliedTo == ApplyToType
                         && v.IsActive == true
                         && v.PaymentVia == En_PaymentVia.VCC.ToString().ToLower()
-                        && v.AppliedToList.Contains(ApplyToId)
+                        && ("," + v.AppliedToList + ",").Contains("," + ApplyToId + ",")
                         );
 
                 return isVCCApplied;
@@ -315,7 +315,7 @@ namespace VALDEDOR.VCC
                         && v.AppliedTo == ApplyToType
                         && v.IsActive == true
                         && v.PaymentVia == En_PaymentVia.CreditCard.GetEnumDescription().ToLower()
-                        && v.AppliedToList.Contains(ApplyToId)
+                        && ("," + v.AppliedToList + ",").Contains("," + ApplyToId + ",")
                         ).OrderByDescending(x => x.VCCCustomerId).FirstOrDefault();
 
                 if (selSetUp != null)
