@@ -199,5 +199,22 @@ namespace EnterpriseApplications.Tests.ObbeMex
             await served;
             Assert.False(booked);
         }
+
+        [Fact]
+        public void GoldMedalTicketingSignsInAgainOnceWhenTheSessionStaysInvalid()
+        {
+            using var listener = new TestListener();
+            int signIns = 0;
+            string Reply(string inner) => "<soapenv:Envelope xmlns:soapenv=\"http://schemas.xmlsoap.org/soap/envelope/\"><soapenv:Body><prod:makeRequestResponse xmlns:prod=\"http://product.webservices.vtech.com\"><prod:responseXml>"
+                + System.Security.SecurityElement.Escape(inner) + "</prod:responseXml></prod:makeRequestResponse></soapenv:Body></soapenv:Envelope>";
+            listener.Answer(4, (call, body) => !body.Contains(">signin<") ? Reply("<Error><ErrorMessage>Invalid Session</ErrorMessage></Error>")
+                : ++signIns == 1 ? Reply("<SignInRS><Session_ID>S2</Session_ID></SignInRS>") : Reply("<SignInRS/>"), "text/xml");
+            Settings(("Goldmedal_URL", listener.Url), ("Goldmedal_SessionID", "S1"));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.Airresult.ToString(), new AirResult());
+
+            Assert.ThrowsAny<Exception>(() => global::ObbeMex.Air.GoldMedal.ReintiateWS.reinitiateticketing());
+            Assert.Equal(1, signIns);
+        }
     }
 }
