@@ -673,9 +673,8 @@ namespace VALDEDOR
             {
                 return "Failed";
             }
-            // Returns "Success" whenever the table is non-null, even if some rows failed. Those
-            // failures appear only in the log.
-            return "Success";
+            // A row that failed makes the upload "Failed", though the other rows stay saved.
+            return status.All(s => s == "Success") ? "Success" : "Failed";
         }
 
         public static List<SpGetWebServiceSupplierWiseLocationResult> SpGetWebServiceSupplierWiseLocation()
