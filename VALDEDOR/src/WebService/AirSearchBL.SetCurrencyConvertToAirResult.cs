@@ -378,6 +378,7 @@ namespace VALDEDOR.WebService
            }
            catch (Exception ex)
            {
+               throw;
            }
        }
 
