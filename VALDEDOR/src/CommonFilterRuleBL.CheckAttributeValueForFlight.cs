@@ -757,7 +757,7 @@ namespace VALDEDOR
                         #endregion
 
                         #region Travel/Flight Time
-                        else if (_groupName.Contains("TravelTime"))
+                        else if (_groupName == En_CommonAttributes.FlightTime.ToString() || _groupName == En_CommonAttributes.OutBoundFlightTime.ToString() || _groupName == En_CommonAttributes.InboundFlightTime.ToString())
                         {
                             // The group value is in minutes, the same unit as TimeInMins.
                             int AttVal = Convert.ToInt16(_groupValueName.Replace("#", ""));
@@ -867,9 +867,9 @@ namespace VALDEDOR
                         #region Elapsed Time
                         else
                         {
-                            // Only ElapsedTime reaches the filters below. Any other group name
-                            // leaves minFl at the overall minprice.
-                            if (_groupName == En_CommonAttributes.ElapsedTime.ToString())
+                            // Only the elapsed-time names reach the filters below. Any other
+                            // group name leaves minFl at the overall minprice.
+                            if (_groupName == En_CommonAttributes.ElapsedTime.ToString() || _groupName == En_CommonAttributes.OutBoundElapsedTime.ToString() || _groupName == En_CommonAttributes.InboundElapsedTime.ToString())
                             {
                                 int AttVal = Convert.ToInt16(_groupValueName.Replace("#", ""));
 
