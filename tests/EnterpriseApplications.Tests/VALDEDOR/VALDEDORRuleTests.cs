@@ -249,6 +249,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal(("A", true), (summary.lstHotelComparisonDetails[0].HotelName, summary.lstHotelComparisonDetails[0].InPolicy));
         }
 
+        [Fact]
+        public void A_supplier_location_upload_with_a_row_that_fails_is_not_reported_as_a_success()
+        {
+            var rows = new DataTable();
+            rows.Columns.Add("Route");
+            // The row lacks its airline and status fields.
+            rows.Rows.Add("DXB;KWI");
+
+            Assert.Equal("Failed", SupplierLocationBL.FillSupplierLocationModel(rows, "locations.csv"));
+        }
+
         private const string KnetKey = "0123456789ABCDEF";
 
         // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
