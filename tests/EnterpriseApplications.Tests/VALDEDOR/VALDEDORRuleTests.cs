@@ -260,6 +260,27 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal("Failed", SupplierLocationBL.FillSupplierLocationModel(rows, "locations.csv"));
         }
 
+        [Theory]
+        [InlineData("FlightTime")]
+        [InlineData("OutBoundElapsedTime")]
+        public void Group_fare_saving_over_a_time_group_is_measured_from_the_groups_cheapest_fare(string groupAttribute)
+        {
+            StartRequest();
+            var group = Rule(groupAttribute, "LessThan", "#200");
+            group.StId = 7;
+            CommonFilterRuleBL.GroupStId = 7;
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.STPAirPolicyCheckList.ToString(), new List<usp_GetTravelPolicyCheckList_ByCorporate_Result> { group });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.STPSearchCriteria.ToString(), new AirSearch { minprice = 400m });
+            // The cheapest fare (400) takes 300 minutes; the cheapest under 200 minutes costs 500.
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.STPAirItems.ToString(), new List<AirResult>
+            {
+                new AirResult { NetPrice = 400m, AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { TimeInMins = 300, FlightDetails = new List<FlightDetails> { new FlightDetails { ElapsedTime = 300 } } } } },
+                new AirResult { NetPrice = 500m, AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { TimeInMins = 120, FlightDetails = new List<FlightDetails> { new FlightDetails { ElapsedTime = 120 } } } } },
+            });
+
+            Assert.True(Rule(En_CommonAttributes.GroupWiseFareSaving.ToString(), "=", "#50").CheckAttributeValueForFlight(new AirResult { NetPrice = 550m }));
+        }
+
         private const string KnetKey = "0123456789ABCDEF";
 
         // What the gateway sends back: AES-128-CBC (key and IV both the terminal key), as hex.
