@@ -81,5 +81,16 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal(new[] { 1, 4 }, kept.Select(r => r.AirResultId).OrderBy(id => id));
         }
+
+        [Fact]
+        public void A_penalty_amount_that_cannot_be_read_stops_the_conversion_with_an_error()
+        {
+            SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "Currency_Default", Val = "KWD" } };
+            OBVATOStaticData.ObvatoCurrencyMaster = new List<CurrencyMaster> { new CurrencyMaster { FromCurrency = "GBP", ToCurrency = "KWD", Rate = 0.3m } };
+            var result = new AirResult { Supplier = En_Provider.UAPI_PassAnger.ToString(), RefundRules = "Refundable", CancelPenaltyAmount = "GBP120.00", PriceInfo = new[] { new PriceInfo { Currency = "GBP", TotalPrice = 100m } } };
+
+            Assert.Throws<FormatException>(() => AirSearchBL.SetCurrencyConvertToAirResult(new List<AirResult> { result }));
+        }
     }
 }
