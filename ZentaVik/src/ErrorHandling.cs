@@ -175,8 +175,8 @@ namespace ZentaVik
                             else
                             {
                                 // An unparseable type joins every field from index 2 onward, for
-                                // example "a~b~c~d" becomes "c : d".
-                                msg_error = string.Join(" : ", msg_splitteds.GetRange(2, msg_splitteds.Count - 2));
+                                // example "a~b~c~d" becomes "c : d"; a message of fewer fields is shown as it is.
+                                msg_error = msg_splitteds.Count > 2 ? string.Join(" : ", msg_splitteds.GetRange(2, msg_splitteds.Count - 2)) : msg;
                             }
                         }
                         else
