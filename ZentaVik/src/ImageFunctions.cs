@@ -120,7 +120,7 @@ namespace ZentaVik
 		/// <param name="inputFilePath"></param>
 		/// <param name="inputFileName"></param>
 		/// <param name="isReplaceExtension"></param>
-		/// <returns></returns>
+		/// <returns>The WebP file's name, or "" when it could not be written.</returns>
 		public static string ConvertToWebpImage(string inputFilePath, string inputFileName, bool isReplaceExtension = false)
 		{
 			string filePath = "";
@@ -165,6 +165,7 @@ namespace ZentaVik
 			catch (Exception ex)
 			{
 				Log.Error($"ConvertToWebImage File Path {inputFilePath} Name {inputFileName} exctention {extension}", ex);
+				actualFileName = "";
 			}
 			return actualFileName;
 		}
