@@ -47,5 +47,16 @@ namespace EnterpriseApplications.Tests.ZentaVik
             Assert.Equal("WEBP", System.Text.Encoding.ASCII.GetString(bytes, 8, 4));
             Directory.Delete(folder, true);
         }
+
+        [Fact]
+        public void AnUnreadableImageGivesNoWebpName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "logo.png"), "not an image");
+
+            Assert.Equal("", ImageFunctions.ConvertToWebpImage(folder, "logo.png", true));
+            Directory.Delete(folder, true);
+        }
     }
 }
