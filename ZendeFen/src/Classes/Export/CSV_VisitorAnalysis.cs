@@ -23,9 +23,7 @@ namespace ZendeFen.Classes.Export
                  Map(s => s.ClassName).Name("ClassName");
                  // SearchFrom appears under the "Source" header.
                  Map(s => s.SearchFrom).Name("Source");
-                 // BookingStatus is written under the header "BookingId", so the column carries
-                 // the status value despite its name.
-                 Map(s => s.BookingStatus).Name("BookingId");
+                 Map(s => s.BookingStatus).Name("BookingStatus");
                  Map(s => s.Supplier).Name("Supplier");
                  Map(s => s.Device).Name("Device");
                  Map(s => s.Browser).Name("Browser");
