@@ -93,6 +93,17 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public void TheVisitorAnalysisExportHeadsTheBookingStatusAsSuch()
+        {
+            using var sql = new SqlServerListener(new sp_VisitorAnalysisResult { SearchId = 7, BookingStatus = "Confirmed", SearchFrom = "Web" }).ForDataLayer();
+
+            var file = Assert.IsType<FileContentResult>(Admin<ReportsController>().ExportAllVisitorAnalysisToCSV("2026-01-01", "2026-01-31"));
+
+            string[] lines = System.Text.Encoding.UTF8.GetString(file.FileContents).Split("\r\n");
+            Assert.Equal("Confirmed", lines[1].Split(',')[Array.IndexOf(lines[0].Split(','), "BookingStatus")]);
+        }
+
+        [Fact]
         public void APackageGroupWithoutANameAndAnInvalidBackOfficeFormAreNotReportedSaved()
         {
             Assert.Equal("", Admin<PackageGroupMasterController>().SavePackageGroup(new Cms_PackageGroup { PackageType = "1" }));
