@@ -531,7 +531,7 @@ namespace VALDEDOR
                                         || u.Email.ToLower().Contains(term.ToLower()) || u.Mobile.ToLower().Contains(term.ToLower()) || u.Phone.ToLower().Contains(term.ToLower()))
                                         && usertypes.Contains(u.UserTypeId)
                                         && (u.UserId == CurrentUser.UserId
-                                        || (CurrentUser.FamilyMemberid ?? 0) == CurrentUser.UserId
+                                        || (u.FamilyMemberid ?? 0) == CurrentUser.UserId
                                         || u.CreatedBy.Contains(CurrentUser.UserName)));
 
                         return listquery.ToList();
