@@ -50,6 +50,19 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_CRT_users_profile_search_reaches_the_family_members_the_user_hosts()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            SessionContext.Start();
+            SessionHelper.SetObjectAsJson(En_Session.Session_User.ToString(), new vw_Users { UserId = 5, GroupType = "CRT", UserName = "ann" });
+
+            global::VALDEDOR.ProfileBL.FetchProfileBySearchKey("lee");
+
+            var search = Assert.Single(sql.Calls, c => c.Sql.Contains("FROM [User]"));
+            Assert.Contains("[FamilyMemberid]", search.Sql.Substring(search.Sql.IndexOf("WHERE")));
+        }
+
+        [Fact]
         public void A_back_office_profile_carries_a_name_and_an_address_with_an_apostrophe_and_an_ampersand_as_text()
         {
             using var sql = new SqlServerListener().ForDataLayer();
