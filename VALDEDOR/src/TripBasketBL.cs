@@ -84,9 +84,6 @@ namespace VALDEDOR
                                 // Handle the case where IsCorporateTravelerRequest is not null.
                                 if (Convert.ToBoolean(HttpContextHelper.Current.Session.GetString(En_Session.IsCorporateTravelerRequest.ToString())))
                                 {
-                                    // OrderOnlyProcessing runs its blocks only when its argument
-                                    // is empty. Passing a service name here makes that call do
-                                    // nothing for every service.
                                     OrderOnlyProcessing(En_BookingType.Flight.ToString());
 
                                 }
@@ -258,9 +255,8 @@ namespace VALDEDOR
         }
 
         /// <summary>
-        /// This fills order-only records for the basket's services after a confirmation failure.
-        /// Every block also requires ServiceToOrderOnly to be empty, so only a call with no
-        /// argument does any work. With a service name, nothing runs and "Success" is returned.
+        /// This fills order-only records for the basket's services after a confirmation failure:
+        /// the named service's only, or every service's when ServiceToOrderOnly is empty.
         /// </summary>
         public static string OrderOnlyProcessing(string ServiceToOrderOnly = "")
         {
@@ -274,7 +270,7 @@ namespace VALDEDOR
                 {
                     try
                     {
-                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Flight.ToString() && (ServiceToOrderOnly != En_BookingType.Flight.ToString() && ServiceToOrderOnly == "")))
+                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Flight.ToString() && (ServiceToOrderOnly == En_BookingType.Flight.ToString() || ServiceToOrderOnly == "")))
                         {
                             var objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<TalviNex.SabreWebservices.PassengerDetailsRequest>(En_Session.Passengers.ToString());
                             // The flight record is inserted from the passengers currently in
@@ -294,7 +290,7 @@ namespace VALDEDOR
                 {
                     try
                     {
-                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Hotel.ToString() && ((ServiceToOrderOnly != En_BookingType.Hotel.ToString()) && ServiceToOrderOnly == "")))
+                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Hotel.ToString() && ((ServiceToOrderOnly == En_BookingType.Hotel.ToString()) || ServiceToOrderOnly == "")))
                         {
                             FillHotelPassengerDetails();
                             Hotel.HotelBookingBL.ConfirmOrdering();
@@ -311,7 +307,7 @@ namespace VALDEDOR
                 {
                     try
                     {
-                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Insurance.ToString() && ((ServiceToOrderOnly != En_BookingType.Insurance.ToString()) && ServiceToOrderOnly == "")))
+                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.Insurance.ToString() && ((ServiceToOrderOnly == En_BookingType.Insurance.ToString()) || ServiceToOrderOnly == "")))
                         {
                             FillInsurancePassengerDetails();
 
@@ -330,7 +326,7 @@ namespace VALDEDOR
                 {
                     try
                     {
-                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.MEETGREET.ToString() && ((ServiceToOrderOnly != En_BookingType.MEETGREET.ToString()) && ServiceToOrderOnly == "")))
+                        if (objTripBasket.ListTripBasketService.Any(c => c.ServiceType == En_BookingType.MEETGREET.ToString() && ((ServiceToOrderOnly == En_BookingType.MEETGREET.ToString()) || ServiceToOrderOnly == "")))
                         {
                             FillMeetGreetPassengerDetails();
 
