@@ -105,6 +105,35 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_corporate_travellers_basket_flight_whose_ticketing_fails_is_kept_as_an_order()
+        {
+            using var listener = new TestListener();
+            _ = listener.Answer((context, body) => { context.Response.StatusCode = 500; return "{}"; }, "application/json");
+            Settings(("Cockpit_URL", listener.Url));
+            using var sql = new SqlServerListener().ForDataLayer();
+            global::ZentaVik.ConfigurationAccessor.Configure(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build());
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<global::MELTAFEN.Models.vw_PortalSettings> { new global::MELTAFEN.Models.vw_PortalSettings() };
+            NewSession();
+            HttpContextHelper.Current.Session.SetString(En_Session.IsCorporateTravelerRequest.ToString(), "true");
+            SessionHelper.SetObjectAsJson(En_Session.TripBasket.ToString(), new global::TalviNex.TripBasket.TripBasket
+            {
+                ListTripBasketService = new List<global::TalviNex.TripBasket.TripBasketServiceList> { new global::TalviNex.TripBasket.TripBasketServiceList { ServiceType = En_BookingType.Flight.ToString() } }
+            });
+            SessionHelper.SetObjectAsJson(En_Session.AirResult.ToString(), new AirResult
+            {
+                Supplier = En_Provider.Cockpit.ToString(), PNRNo = "CP1", PriceInfo = new PriceInfo[0],
+                AirResultFromTo = new List<AirResultFromTo> { new AirResultFromTo { DepartureLocation = "DXB", ArrivalLocation = "KHI", FlightDetails = new List<FlightDetails> { new FlightDetails { AirlineCode = "FZ" } } } }
+            });
+            var travellers = new PassengerDetailsRequest { PassengerDetails = new List<PassengerDetails> { new PassengerDetails { FirstName = "ANN", SurName = "LEE", Type = En_PaxType.ADT } } };
+            SessionHelper.SetObjectAsJson(En_Session.PassengerDetailsRequest.ToString(), travellers);
+            SessionHelper.SetObjectAsJson(En_Session.Passengers.ToString(), travellers);
+
+            global::VALDEDOR.TripBasketBL.ConfirmationProcessing(true);
+
+            Assert.Contains("CP1", Assert.Single(sql.Calls, s => s.Sql.Contains("INSERT INTO [BookMaster]")).Values.Values);
+        }
+
+        [Fact]
         public async Task Booking_a_FlyDubai_result_sends_the_passengers_to_its_ConnectPoint_reservation_service()
         {
             using var listener = new TestListener();
