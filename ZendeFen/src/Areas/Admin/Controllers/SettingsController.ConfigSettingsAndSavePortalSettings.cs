@@ -190,8 +190,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 }
 
 
-                // A LanguageId of 0 falls back to the English row. Note that LanguageId is still
-                // set to the posted value further down, which may be 0.
+                // A LanguageId of 0 falls back to the English row, which keeps its own LanguageId.
                 MELTAFEN.Models.PortalSettings_Lang responceResult = VALDEDOR.PortalSettingsBL.FetchPortalSetting_LangByLanguageId((objPortalSettings.LanguageId == 0 ? TalviNex.OBVATOStaticData.ST_Language_English_Id : objPortalSettings.LanguageId));
 
 
@@ -202,7 +201,7 @@ namespace ZendeFen.Areas.Admin.Controllers
                 responceResult.Address2 = objPortalSettings.Address2;
                 responceResult.CompanyName = objPortalSettings.CompanyName;
                 responceResult.Copyright = objPortalSettings.Copyright;
-                responceResult.LanguageId = objPortalSettings.LanguageId;
+                responceResult.LanguageId = (objPortalSettings.LanguageId == 0 ? TalviNex.OBVATOStaticData.ST_Language_English_Id : objPortalSettings.LanguageId);
 
                 // This runs before the logo checks, so whatever it changes stays in place even
                 // when one of the later logos is rejected.
