@@ -221,5 +221,16 @@ namespace EnterpriseApplications.Tests.ZendeFen
             string[] lines = new StreamReader(new MemoryStream(file.FileContents)).ReadToEnd().TrimEnd().Split("\r\n");
             Assert.Equal(new[] { "Document Name", "Passport", "Photo" }, lines.Select(l => l.Split(',')[0]));
         }
+
+        [Fact]
+        public void PortalSettingsPostedWithoutALanguageKeepTheEnglishRowsLanguage()
+        {
+            using var sql = new SqlServerListener(new global::MELTAFEN.Models.PortalSettings { CompanyId = 1 }, new PortalSettings_Lang { PortalSettingsLangId = 1, LanguageId = 1 }).ForDataLayer();
+
+            Admin<SettingsController>().SavePortalSettings(new global::TalviNex.AdminModel.PortalSettings { CompanyId = 1, LanguageId = 0, PortalSettingsLangId = 1, CompanyName = "Acme" }, null, null, null, null);
+
+            var update = Assert.Single(sql.Calls, c => c.Sql.Contains("UPDATE [PortalSettings_Lang] SET"));
+            Assert.Equal(1, update.Values[Regex.Match(update.Sql, @"\[LanguageId\] = @(\w+)").Groups[1].Value]);
+        }
     }
 }
