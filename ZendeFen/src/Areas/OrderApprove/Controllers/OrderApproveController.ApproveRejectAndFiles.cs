@@ -113,6 +113,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                             {
                                 objOrderApproveDetailViewModel.BookPaxDetails[iCnt].TicketNo = (string)Flightselect.Where(s =>
                       s.Key.Split('-')[1] == objOrderApproveDetailViewModel.BookPaxDetails[iCnt].PaxId.ToString()).Select(s => s.Value).FirstOrDefault();
+                                BookingBL.UpdatePaxDetails(objOrderApproveDetailViewModel.BookPaxDetails[iCnt]);
                             }
                             iCnt++;
                         }
@@ -128,6 +129,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                             if (HotelCodePaxId == objOrderApproveDetailViewModel.BookPaxDetails[iCnt].PaxId)
                             {
                                 objOrderApproveDetailViewModel.BookPaxDetails[iCnt].Hotel_BookingCode = (string)Hotelselect.Where(s => s.Key.Split('-')[1] == objOrderApproveDetailViewModel.BookPaxDetails[iCnt].PaxId.ToString()).Select(s => s.Value).FirstOrDefault();
+                                BookingBL.UpdatePaxDetails(objOrderApproveDetailViewModel.BookPaxDetails[iCnt]);
                             }
 
                             iCnt++;
@@ -141,6 +143,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         objOrderApproveDetailViewModel.BookMasterDetail.Ins_PolicyNumber = (string)fc["Ins_PolicyNumber"];
                         string lpo_number = (string)fc["BookMasterDetail.LPO_Number"];
                         objOrderApproveDetailViewModel.BookMasterDetail.LPO_Number = lpo_number;
+                        BookingBL.UpdateBookingMaster(objOrderApproveDetailViewModel.BookMasterDetail);
                     }
 
                     if (fc["btype"] == En_BookingType.FastTrack.ToString())
@@ -149,6 +152,7 @@ namespace ZendeFen.Areas.OrderApprove.Controllers
                         objOrderApproveDetailViewModel.BookMasterDetail.MeetGreet_BookingRefrenceNo = (string)fc["MeetGreet_BookingRefrenceNo"];
                         string lpo_number = (string)fc["BookMasterDetail.LPO_Number"];
                         objOrderApproveDetailViewModel.BookMasterDetail.LPO_Number = lpo_number;
+                        BookingBL.UpdateBookingMaster(objOrderApproveDetailViewModel.BookMasterDetail);
                     }
                     MELTAFEN.Models.OrderApprove objOrderApprove = new MELTAFEN.Models.OrderApprove();
                     if (!string.IsNullOrEmpty(fc["Password"]))
