@@ -233,6 +233,20 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Equal(new object[] { 41L, 0, 7 }, new[] { steps[1]["Bookingid"], steps[1]["isApprove"], steps[1]["UserId"] });
         }
 
+        [Fact]
+        public async Task AnApprovalSavesTheTicketNumbersAndThePolicyNumberEntered()
+        {
+            var client = Site("SA", new BookMaster { BookingId = 41, BookingType = "FlightBooking", BookDate = DateTime.Today, CreatedOn = DateTime.Today }, new BookPaxDetails { PaxId = 1, BookingId = 41, FirstName = "Bea" });
+            await SignIn(client);
+
+            var flight = await client.PostAsync("/OrderApprove/OrderApprove/SaveOrderApprove", new FormUrlEncodedContent(new Dictionary<string, string> { ["BookingId"] = "41", ["IsApproved"] = "1", ["btype"] = "Flight", ["PaxId-1"] = "176-1234567890" }));
+            var insurance = await client.PostAsync("/OrderApprove/OrderApprove/SaveOrderApprove", new FormUrlEncodedContent(new Dictionary<string, string> { ["BookingId"] = "41", ["IsApproved"] = "1", ["btype"] = "Insurance", ["Ins_PolicyNumber"] = "POL-77" }));
+
+            Assert.Equal(("Success", "Success"), (await flight.Content.ReadAsStringAsync(), await insurance.Content.ReadAsStringAsync()));
+            Assert.Contains("176-1234567890", sql.Calls.Single(c => c.Sql.Contains("UPDATE [BookPaxDetails] SET")).Values.Values);
+            Assert.Contains("POL-77", sql.Calls.Single(c => c.Sql.Contains("UPDATE [BookMaster] SET")).Values.Values);
+        }
+
         [Theory]
         [InlineData(5, true)]
         [InlineData(9, false)]
