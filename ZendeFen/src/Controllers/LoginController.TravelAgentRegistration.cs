@@ -100,7 +100,7 @@ namespace ZendeFen.Controllers
                 b2BRegistration.GDSCode = travelAgentRegistration.GDSCode;
                 b2BRegistration.BranchesNo = travelAgentRegistration.BranchesNo;
                 b2BRegistration.CountryID = travelAgentRegistration.CountryCode;
-                b2BRegistration.CityID = travelAgentRegistration.CountryCode;
+                b2BRegistration.CityID = travelAgentRegistration.CityCode;
                 b2BRegistration.CompanyRegNo = travelAgentRegistration.CompanyRegNo;
                 b2BRegistration.CompanyRegNoExpiryDate = travelAgentRegistration.CompanyRegNoExpiryDate;
                 b2BRegistration.Datetime = DateTime.Now;
