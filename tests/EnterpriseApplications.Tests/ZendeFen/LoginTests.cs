@@ -48,6 +48,16 @@ namespace EnterpriseApplications.Tests.ZendeFen
         }
 
         [Fact]
+        public async Task AnAgentRegistrationIsSavedWithTheChosenCity()
+        {
+            var client = Site("SA");
+
+            await client.PostAsync("/Login/TravelAgentRegistration", new FormUrlEncodedContent(new Dictionary<string, string> { ["RequestFor"] = "SubAgent", ["AgencyName"] = "Acme Travel", ["Email"] = "acme@example.com", ["CountryCode"] = "AE", ["CityCode"] = "DXB" }));
+
+            Assert.Contains("DXB", Assert.Single(sql.Calls, c => c.Sql.Contains("INSERT INTO [B2BRegistration]")).Values.Values);
+        }
+
+        [Fact]
         public async Task LogOffSignsOutAndReturnsToTheLoginPage()
         {
             var client = factory.CreateClient(new WebApplicationFactoryClientOptions { AllowAutoRedirect = false });
