@@ -70,8 +70,7 @@ namespace ZendeFen.Areas.Cms.Controllers
                 Vw_Blog fetchByCKey = BlogBAL.FetchByCKey(id);
                 if (fetchByCKey != null)
                 {
-                    // blogId stays 0 here, so the gallery is always fetched for id 0.
-                    int blogId = 0;
+                    int blogId = fetchByCKey.BlogId;
                     ViewBag.gallary = BlogBAL.FetchBlogGallery(blogId);
                     // Stores the blog's own language in session, so later pages follow the
                     // language of the viewed post.
