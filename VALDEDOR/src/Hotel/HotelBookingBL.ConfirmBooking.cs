@@ -26,7 +26,8 @@ namespace VALDEDOR.Hotel
         /// supplier whose code matches CurrentServiceCode. It then writes any supplier confirmation
         /// number to SearchDetails, saves the booking, sends a WhatsApp notice and, for corporate
         /// bookings under approval, updates the trip-planner order. It returns the string "true"
-        /// once the save stage has been reached, even if that stage logged an error. If anything
+        /// once the save stage has been reached, even if that stage logged an error, and "false"
+        /// when InsertHotelBooking reports the booking not saved. If anything
         /// before the save stage throws past the inner handlers (a non-numeric supplier flag, for
         /// example), it returns the message built by CustomErrorMessage instead.
         /// </summary>
@@ -690,10 +691,13 @@ namespace VALDEDOR.Hotel
 
                     }
                     // The booking is saved before the notification and the trip-planner update,
-                    // because the trip-planner step looks the booking up by NewBookingId. Any
-                    // exception from here to the end is only logged, and the method still returns
-                    // "true".
-                    InsertHotelBooking(true);
+                    // because the trip-planner step looks the booking up by NewBookingId. A booking
+                    // that is not saved returns "false"; any other exception from here to the end is
+                    // only logged, and the method still returns "true".
+                    if (!InsertHotelBooking(true))
+                    {
+                        return "false";
+                    }
                     WhatsappBL.WhatsappNotify(En_STP_Module.HOTEL.ToString());
 
 

@@ -31,10 +31,13 @@ namespace VALDEDOR.Hotel
         {
             try
             {
-                InsertHotelBooking(true);
+                if (!InsertHotelBooking(true))
+                {
+                    return false;
+                }
 
-                // The notification is sent only after InsertHotelBooking returns without throwing;
-                // if saving fails, no message goes out.
+                // The notification is sent only after InsertHotelBooking reports the booking saved;
+                // if saving fails, no message goes out and false is returned.
                 WhatsappBL.WhatsappNotify(En_STP_Module.Hotels.ToString());
                 return true;
             }

@@ -27,8 +27,8 @@ namespace VALDEDOR.Hotel
     {
         /// <summary>
         /// Stores the confirmed hotel booking described by the session objects. It returns true
-        /// both after success and after an exception has been logged in the outer catch, so the
-        /// return value never signals failure.
+        /// once the booking is committed, even when a later step throws and the outer catch logs
+        /// it; an exception before the commit is logged and returns false.
         /// </summary>
         public static bool InsertHotelBooking(bool PaymentSuccess)
         {
@@ -59,8 +59,9 @@ namespace VALDEDOR.Hotel
                 }
             }
 
-            // Everything inside this try that throws is logged by the catch at the end, and the
-            // method still returns true.
+            // Everything inside this try that throws is logged by the catch at the end, which
+            // returns whether the booking had been committed.
+            bool IsCommitted = false;
             try
             {
                 PassengerDetailsRequest objPassengerDetailsRequest = SessionHelper.GetObjectFromJson<PassengerDetailsRequest>(En_Session.guestBookingModel.ToString());
@@ -1406,6 +1407,7 @@ namespace VALDEDOR.Hotel
                         // it makes the master and pax rows persist together.
                         STPEntities.SaveChanges();
                         transaction.Commit();
+                        IsCommitted = true;
                         #endregion
 
                         #region Insert Booking QC
@@ -1729,9 +1731,9 @@ namespace VALDEDOR.Hotel
                 string traceNo = string.IsNullOrEmpty(objHSrh.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode) ? "" : objHSrh.RoomDetail[0].Room_BookingDetail.Confirm_BookingCode;
                 strMessage = strMessage + " [" + string.Format(Resources.GetResourceString("Error.TicketIssueMessage"), objHSrh.CurrentServiceCode, traceNo) + "]";
                 ErrorLogBL.LogError(En_STP_Module.Hotel, En_ErrorType.Error, strMessage, true, e);
-                // The method returns true here as well, so callers continue as if the booking had
-                // been stored.
-                return true;
+                // Only a committed booking returns true, so callers do not continue as if a booking
+                // that failed to save had been stored.
+                return IsCommitted;
             }
         }
 
