@@ -51,6 +51,22 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void AHotelBookingThatFailsToSaveIsNotReportedAsOrdered()
+        {
+            Settings(("BackOffice_Provider", ""));
+            using var sql = new SqlServerListener().ForDataLayer();
+            NewSession();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings() };
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-hotel") + Path.DirectorySeparatorChar });
+            // A destination without its country (no comma) fails the save before the commit.
+            SessionHelper.SetObjectAsJson(En_Session.Hotel_Search_RQ.ToString(), new Hotel_Search_RQ { Destination = "Dubai", RoomDetail = new() { new Room { Room_BookingDetail = new Room_BookingDetail { Confirm_Status = true, Confirm_BookingCode = "HB1" } } } });
+            SessionHelper.SetObjectAsJson(En_Session.RoomDetail.ToString(), new Hotel_RoomDetail_Result { HotelDetail = new Hotel_Search_Result(), RoomList = new() });
+            SessionHelper.SetObjectAsJson(En_Session.guestBookingModel.ToString(), new PassengerDetailsRequest { PaymentType = En_PaymentType.PrePaid, PassengerDetails = new() { new PassengerDetails { FirstName = "Omar", SurName = "Haddad" } } });
+
+            Assert.False(HotelBookingBL.ConfirmOrdering());
+        }
+
+        [Fact]
         public async Task VoidOfTwoGuestsTakesEachGuestsVatOnItsOwnFareAndCountsItOnce()
         {
             using var listener = new TestListener();
