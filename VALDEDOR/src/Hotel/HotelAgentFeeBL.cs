@@ -127,10 +127,10 @@ namespace VALDEDOR.Hotel
                         if (CommonBL.Is_Subagenct())
                         {
                             item.SubAgentFee = Convert.ToDecimal(AgentFee);
-                            // For a sub-agent, the price is the original price plus the flat fee,
-                            // and the original service fee is not included. For example,
-                            // OrignalPrice 100 with fee 10 gives 110 before VAT.
-                            item.PriceFrom = item.OrignalPrice + Convert.ToDecimal(AgentFee);
+                            // For a sub-agent, the price is the original price and original
+                            // service fee plus the flat fee. For example, OrignalPrice 100 with
+                            // service fee 20 and fee 10 gives 130 before VAT.
+                            item.PriceFrom = item.OrignalPrice + item.OrignalSereviceFee + Convert.ToDecimal(AgentFee);
                             // VAT applies when no supplier is selected, or when the selected
                             // supplier text contains the VAT supplier.
                             if (objVATDetail.IsVatActive && (Hotel_Search_RQ.SelectedSupplier == null || (Hotel_Search_RQ.SelectedSupplier != null && Hotel_Search_RQ.SelectedSupplier.Contains(PortalSettings.VAT_Supplier))))
@@ -168,7 +168,7 @@ namespace VALDEDOR.Hotel
                         {
                             // SubAgentFee is stored as a negative number for discounts.
                             item.SubAgentFee = (0 - Convert.ToDecimal(AgentFee));
-                            item.PriceFrom = (item.OrignalPrice - Convert.ToDecimal(AgentFee));
+                            item.PriceFrom = (item.OrignalPrice + item.OrignalSereviceFee - Convert.ToDecimal(AgentFee));
                             if (objVATDetail.IsVatActive)
                             {
                                 VatPrice = (item.PriceFrom * objVATDetail.VatRate) / 100;
@@ -201,8 +201,8 @@ namespace VALDEDOR.Hotel
                         {
                             item.SubAgentFee = (Priceup);
                             // For sub-agents, the original service fee is part of the percentage
-                            // base but is not added to the price itself.
-                            item.PriceFrom = (item.OrignalPrice + (Priceup));
+                            // base and of the price itself.
+                            item.PriceFrom = (item.OrignalPrice + item.OrignalSereviceFee + (Priceup));
                             if (objVATDetail.IsVatActive)
                             {
                                 VatPrice = (item.PriceFrom * objVATDetail.VatRate) / 100;
@@ -232,7 +232,7 @@ namespace VALDEDOR.Hotel
                         if (CommonBL.Is_Subagenct())
                         {
                             item.SubAgentFee = (0 - Priceup);
-                            item.PriceFrom = (item.OrignalPrice - Priceup);
+                            item.PriceFrom = (item.OrignalPrice + item.OrignalSereviceFee - Priceup);
                             if (objVATDetail.IsVatActive)
                             {
                                 VatPrice = (item.PriceFrom * objVATDetail.VatRate) / 100;
@@ -292,7 +292,7 @@ namespace VALDEDOR.Hotel
                         if (CommonBL.Is_Subagenct())
                         {
                             item.SubAgentFee = Convert.ToDecimal(AgentFee);
-                            // Unlike AddAgentfeeInResultlist, sub-agent prices here include the
+                            // As in AddAgentfeeInResultlist, sub-agent prices here include the
                             // original service fee. For example, 100 + 20 + 10 gives 130 before
                             // VAT.
                             item.PriceFrom = item.OrignalPrice + item.OrignalSereviceFee + Convert.ToDecimal(AgentFee);
