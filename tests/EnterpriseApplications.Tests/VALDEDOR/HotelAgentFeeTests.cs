@@ -23,7 +23,7 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), new UserGroup { GroupType = groupType });
             STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.HotelSearchResult.ToString(), new List<Hotel_Search_Result>
             {
-                new Hotel_Search_Result { OrignalPrice = 100m, GrossServiceFee = 5m, MarkupFee = 2m, AutoDiscount = 1m, ManualDiscount = 3m },
+                new Hotel_Search_Result { OrignalPrice = 100m, OrignalSereviceFee = 20m, GrossServiceFee = 5m, MarkupFee = 2m, AutoDiscount = 1m, ManualDiscount = 3m },
             });
         }
 
@@ -41,14 +41,14 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
-        public void Sub_agent_fee_is_added_to_the_original_price_without_the_service_fee()
+        public void Sub_agent_fee_is_added_to_the_original_price_and_service_fee()
         {
             StartRequest(En_UserGroupType.SAC.ToString());
 
             Hotel_Search_Result hotel = HotelAgentFeeBL.AddAgentfeeInResultlist(10m, "+")[0];
 
             Assert.Equal(10m, hotel.SubAgentFee);
-            Assert.Equal(110m, hotel.PriceFrom);
+            Assert.Equal(130m, hotel.PriceFrom);
         }
 
         [Fact]
