@@ -251,19 +251,19 @@ namespace VALDEDOR.Hotel
             {
                 var bookingData = reportMonitorEntities.sp_GetAllManualHotelRecord(agencyid).ToList().AsQueryable();
 
-                if (BookingFromDate.ToString()!= "01/01/0001 00:00:00" && BookingToDate.ToString() != "01/01/0001 00:00:00")
+                if (BookingFromDate != DateTime.MinValue && BookingToDate != DateTime.MinValue)
                 {
                     bookingData= bookingData.Where(c=>c.BookDate>BookingFromDate && c.BookDate < BookingToDate);
                 }
-                if (check_inFromDate.ToString() != "01/01/0001 00:00:00" && check_intoDate.ToString() != "01/01/0001 00:00:00")
+                if (check_inFromDate != DateTime.MinValue && check_intoDate != DateTime.MinValue)
                 {
                     bookingData = bookingData.Where(c => c.FromDate > check_inFromDate && c.FromDate < check_intoDate);
                 }
-                if (check_outFromDate.ToString() != "01/01/0001 00:00:00" && check_outtoDate.ToString() != "01/01/0001 00:00:00")
+                if (check_outFromDate != DateTime.MinValue && check_outtoDate != DateTime.MinValue)
                 {
                     bookingData = bookingData.Where(c => c.ToDate>check_outFromDate && c.ToDate < check_outtoDate);
                 }
-                if (Night_FromDate.ToString()!= "01/01/0001 00:00:00" && Night_ToDate.ToString() != "01/01/0001 00:00:00")
+                if (Night_FromDate != DateTime.MinValue && Night_ToDate != DateTime.MinValue)
                 {
                     bookingData= bookingData.Where(c=>c.FromDate <Night_FromDate && c.ToDate > Night_ToDate);
                 }
