@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using MELTAFEN.Models;
@@ -99,6 +100,26 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal("IN", HotelCommonBL.Fetch_CountryCode(" India"));
             // The listener answers with every row, so the lookup's column is read from its statement.
             Assert.Contains(sql.Calls, c => c.Sql.Contains("[CountryName] = @") && c.Values.ContainsValue("India"));
+        }
+
+        [Fact]
+        public void TheManualBookingGridWithoutDateFiltersListsEveryBookingUnderAnyCulture()
+        {
+            using var sql = new SqlServerListener(new sp_GetAllManualHotelRecordResult { BookingId = 4, HotelName = "Palm", BookDate = DateTime.Today }).ForDataLayer();
+            NewSession();
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-hotel") + Path.DirectorySeparatorChar });
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                var grid = HotelMasterBL.FetchManualHotelBookingRecordData(new GridSettings { PageIndex = 1, PageSize = 10 }, default, default, default, default, default, default, default, default);
+
+                Assert.Contains("\"records\":1", Newtonsoft.Json.JsonConvert.SerializeObject(grid.Value));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
