@@ -166,8 +166,8 @@ namespace VALDEDOR.Hotel
 
         public static List<HotelChain> FetchChainsByCodes(List<string> Codes)
         {
-            // Codes become one comma-joined string because the overload matches by substring
-            // against it; results are always in English.
+            // Codes become one comma-joined string, which the overload splits again; results are
+            // always in English.
             var commaSeperated = string.Join(",", Codes);
             var languageid = OBVATOStaticData.ST_Language_English_Id;
             return FetchChainsByCodes(commaSeperated, languageid);
@@ -253,17 +253,16 @@ namespace VALDEDOR.Hotel
         public static List<HotelChain> FetchChainsByCodes(string ChainCodeCommaSeperated, int langaugeId)
         {
             List<HotelChain> Chains = new List<HotelChain>();
+            string[] Codes = ChainCodeCommaSeperated.Split(',');
 
             using (STPEntities context = new STPEntities())
             {
                 if (langaugeId == OBVATOStaticData.ST_Language_English_Id)
                 {
-                    // String.Contains on the joined list is a substring test, not a list
-                    // membership test, so a short code that occurs inside a longer code in the
-                    // list also matches. Rows with a null code on one side can still match through
-                    // the other side.
-                    Chains = context.HotelChain.Where(c => ChainCodeCommaSeperated.Contains(c.DotwChainCode)
-                    || ChainCodeCommaSeperated.Contains(c.SabreChainCode))
+                    // A chain matches when either of its codes is one of the listed codes. Rows
+                    // with a null code on one side can still match through the other side.
+                    Chains = context.HotelChain.Where(c => Codes.Contains(c.DotwChainCode)
+                    || Codes.Contains(c.SabreChainCode))
                         .Select(c => new HotelChain()
                         {
                             ChainId = c.ChainId,
@@ -274,7 +273,7 @@ namespace VALDEDOR.Hotel
                 }
                 else if (langaugeId == OBVATOStaticData.ST_Language_Arabic_Id)
                 {
-                    Chains = context.HotelChain.Where(c => ChainCodeCommaSeperated.Contains(c.DotwChainCode) || ChainCodeCommaSeperated.Contains(c.SabreChainCode))
+                    Chains = context.HotelChain.Where(c => Codes.Contains(c.DotwChainCode) || Codes.Contains(c.SabreChainCode))
                         .Select(c => new HotelChain()
                         {
                             ChainId = c.ChainId,
