@@ -123,6 +123,18 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void ChainsAreLookedUpByEachWholeCodeOfTheList()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            NewSession();
+
+            HotelCommonBL.FetchChainsByCodes(new List<string> { "HIL", "MAR" });
+
+            // The listener answers with every row, so the codes the lookup matches are read from its statement.
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("FROM [HotelChain]") && c.Values.ContainsValue("HIL") && c.Values.ContainsValue("MAR"));
+        }
+
+        [Fact]
         public void FilterMinPriceIsTheCheapestMatchingHotelRoundedToWholeUnits()
         {
             var hotels = new List<Hotel_Search_Result>
