@@ -448,10 +448,7 @@ namespace VALDEDOR.Air
                         {
                             if (PQ.PaxType == En_PaxType.ITF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                // Setting AgentFeeperhead to zero for an exempt row changes the
-                                // value that every later row in this loop reads.
-                                AgentFeeperhead = 0;
-                                Assign_SubAgency_ManualDiscount_PQ(PQ, AgentFeeperhead, Opration.ToUpper());
+                                Assign_SubAgency_ManualDiscount_PQ(PQ, 0, Opration.ToUpper());
                                 // In the "F" mode the service fee is built from the stored
                                 // GrossServiceFee, not recomputed from OrginalGrossServiceFee as
                                 // in the other modes.
@@ -494,11 +491,8 @@ namespace VALDEDOR.Air
                     {
                         if (PI.PaxType == En_PaxType.ITF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                         {
-                            // This zeroes the shared per-head value, so any later row in this loop
-                            // gets no fee. The result therefore depends on the order of PriceInfo.
-                            AgentFeeperhead = 0;
                             TotalPrice += (PI.TotalPrice * PI.PaxQty);
-                            PI.NetPrice = (PI.TotalPrice + AgentFeeperhead) * PI.PaxQty;
+                            PI.NetPrice = PI.TotalPrice * PI.PaxQty;
                         }
                         else
                         {
@@ -520,8 +514,7 @@ namespace VALDEDOR.Air
                         {
                             if (PI.PaxType == En_PaxType.ITF.ToString() && Shared.Value("MISC_DisableSFforInfant") == "1")
                             {
-                                AgentFeeperhead = 0;
-                                Assign_SubAgency_ManualDiscount(PI, AgentFeeperhead, Opration);
+                                Assign_SubAgency_ManualDiscount(PI, 0, Opration);
                                 PI.ServiceFee = PI.GrossServiceFee + PI.MarkupFee + PI.AgencyFee - PI.AutoDiscount - PI.ManualDiscount;
                                 // For TC users, NetPrice is recomputed from EquivPrice, ServiceFee
                                 // and TaxFee, which replaces the value set earlier in this
