@@ -1745,10 +1745,10 @@ namespace VALDEDOR.Air
                             {
                                 bool IsAllowComm = false;
                                 OutputVATLoop = 0;
-                                // Bundle rows are skipped when AE or PQR appears anywhere in
-                                // TP_PriceInfoKEY, not only at the start, and TP_FFkey is not
-                                // checked for any supplier.
-                                if ((objPriceLoop.TP_PriceInfoKEY == null) || (!(objPriceLoop.TP_PriceInfoKEY.Contains("AE")) && !(objPriceLoop.TP_PriceInfoKEY.Contains("PQR"))))
+                                // Bundle rows are skipped when TP_PriceInfoKEY starts with AE or
+                                // PQR, as for the main fares, and TP_FFkey is not checked for any
+                                // supplier.
+                                if ((objPriceLoop.TP_PriceInfoKEY == null) || (!(objPriceLoop.TP_PriceInfoKEY.StartsWith("AE")) && !(objPriceLoop.TP_PriceInfoKEY.StartsWith("PQR"))))
                                 {
 
 
