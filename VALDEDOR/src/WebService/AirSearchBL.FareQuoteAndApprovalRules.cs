@@ -14,13 +14,13 @@ namespace VALDEDOR.WebService
             AirResult airResult;
 
             // SingleOrDefault throws when the session list holds more than one result with this
-            // id, and yields null when none matches.
+            // id, and yields null when none matches; that null is returned as it is.
             airResult = STPSessionHelper.SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FareQuoteSessionAirResult.ToString()).Where(w => w.AirResultId == AirResultId).SingleOrDefault();
 
             // && binds tighter than ||, so NRSA needs IsLCC to be true, while AirDubai, AirSial
             // and AirArabia are requoted whatever IsLCC says. Any other supplier skips the requote
             // and comes back as stored in session.
-            if (airResult.Supplier == En_Provider.NRSA.ToString() && airResult.IsLCC == true || airResult.Supplier == En_Provider.AirDubai.ToString() || airResult.Supplier == En_Provider.AirSial.ToString() || airResult.Supplier == En_Provider.AirArabia.ToString())
+            if (airResult != null && (airResult.Supplier == En_Provider.NRSA.ToString() && airResult.IsLCC == true || airResult.Supplier == En_Provider.AirDubai.ToString() || airResult.Supplier == En_Provider.AirSial.ToString() || airResult.Supplier == En_Provider.AirArabia.ToString()))
             {
                 airResult = ObbeMex.AirServiceWS.GetFareQuote(airResult);
                 // The conversion helpers take a list, so the requoted result is wrapped in a
