@@ -98,5 +98,29 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal((100m, 1200m), (rows[0].SubAgentFee, rows[0].NetTotal));
             Assert.Equal((100m, 500m), (rows[1].SubAgentFee, rows[1].NetTotal));
         }
+
+        [Fact]
+        public void Consultant_fixed_total_on_a_pnr_still_charges_the_adult_listed_after_a_fee_free_infant()
+        {
+            StartRequest(En_UserGroupType.TAC.ToString());
+            ObbeMex.ObbeMexTestContext.Settings(("MISC_DisableSFforInfant", "1"));
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.CommomInfo.ToString(), new global::TalviNex.SabreWebservices.AirResult { PriceInfo = new[]
+            {
+                new global::TalviNex.SabreWebservices.PriceInfo { PaxType = "ITF", PaxQty = 1, TotalPrice = 100m },
+                new global::TalviNex.SabreWebservices.PriceInfo { PaxType = "ADT", PaxQty = 2, TotalPrice = 500m },
+            } });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.PriceQuoteResult_NT.ToString(), new global::TalviNex.SabreWebservices.Air.PNR_info { PQ_List = new List<global::TalviNex.SabreWebservices.Air.PQ>
+            {
+                new global::TalviNex.SabreWebservices.Air.PQ { PaxType = "ITF", PaxQty = 1, Total = 100m },
+                new global::TalviNex.SabreWebservices.Air.PQ { PaxType = "ADT", PaxQty = 2, Total = 500m },
+            } });
+
+            // 1300 wanted against 1100: 100 for each adult, none for the infant.
+            var adult = global::VALDEDOR.Air.AirSubAgentFeeBL.CalculateAgentFeeLevelPNRATM(1300m, "F").PQ_List[1];
+            var adultFare = STPSessionHelper.SessionHelper.GetObjectFromJson<global::TalviNex.SabreWebservices.AirResult>(En_Session.CommomInfo.ToString()).PriceInfo[1];
+
+            Assert.Equal((100m, 1200m), (adult.AgencyFee, adult.NetTotal));
+            Assert.Equal(100m, adultFare.AgencyFee);
+        }
     }
 }
