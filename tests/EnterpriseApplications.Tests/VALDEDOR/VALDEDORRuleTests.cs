@@ -183,6 +183,20 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_bundle_row_whose_key_holds_AE_past_its_start_counts_in_the_bundle_total()
+        {
+            StartRequest();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Air_Search.ToString(), new AirSearch { FareLocations = new List<FareLocation> { new FareLocation { DepartureOn = DateTime.Now.AddDays(10) } } });
+            var bundle = new BundleFareDetails { PriceInfo = new[] { new PriceInfo { PaxType = "ADT", PaxQty = 1, EquivPrice = 300m, TP_PriceInfoKEY = "kQAE2w" } } };
+
+            AirResult result = AirServiceRuleBL.ApplyServiceFee(new List<AirResult> { new AirResult { Supplier = "Sabre", PriceInfo = new[] { new PriceInfo { PaxType = "ADT", PaxQty = 1, EquivPrice = 300m } },
+                BundleFareDetailsList = new List<BundleFareDetails> { bundle }, AirResultFromTo = new List<AirResultFromTo>() } })[0];
+
+            Assert.Equal(300m, result.BundleFareDetailsList[0].NetPrice);
+        }
+
+        [Fact]
         public void A_passenger_type_service_rule_gives_the_searchs_child_its_child_fee()
         {
             StartRequest(("Sabre_IsAirAvailability", "0"));
