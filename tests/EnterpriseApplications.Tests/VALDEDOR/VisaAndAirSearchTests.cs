@@ -83,6 +83,15 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_fare_quote_for_an_id_missing_from_the_session_list_finds_no_result()
+        {
+            SessionContext.Start();
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FareQuoteSessionAirResult.ToString(), new List<AirResult> { new AirResult { AirResultId = 1, Supplier = En_Provider.Sabre.ToString() } });
+
+            Assert.Null(AirSearchBL.AirResultIdForRule(2));
+        }
+
+        [Fact]
         public void A_penalty_amount_that_cannot_be_read_stops_the_conversion_with_an_error()
         {
             SessionContext.Start();
