@@ -298,7 +298,7 @@ namespace VALDEDOR
                 if (string.IsNullOrEmpty(Currency))
                     Currency = TalviNex.OBVATOStaticData.Currency_Default;
                 // Returns the rate as a string. Same currency gives "1"; an Aljazeera call that
-                // yields no rate leaves an empty string; a BiletBank call that yields no rate
+                // yields no rate leaves an empty string; a BilletBank call that yields no rate
                 // gives "0"; any error outside the inner try gives "1". Callers must handle all
                 // three.
                 if (Supplier == TalviNex.En_Provider.Aljazeera.ToString())
@@ -327,11 +327,11 @@ namespace VALDEDOR
                         crate = "1";
                     }
                 }
-                else if (Supplier == TalviNex.En_Provider.BiletBank.ToString())
+                else if (Supplier == TalviNex.En_Provider.BilletBank.ToString())
                 {
                     if (FromCurrency != Currency)
                     {
-                        // Starts at "0" so a BiletBank response without a matching item is told
+                        // Starts at "0" so a BilletBank response without a matching item is told
                         // apart from a same-currency "1".
                         crate = "0";
                         try
@@ -374,7 +374,7 @@ namespace VALDEDOR
             catch (Exception ex)
             {
                 ZentaVik.Log.Error($"Error in FetchConversionRateFromWebServices FromCurrency: {FromCurrency} Supplier: {Supplier} CurrencyMasterBL", ex);
-                // Any failure outside the inner BiletBank block yields "1", which prices at face
+                // Any failure outside the inner BilletBank block yields "1", which prices at face
                 // value rather than stopping the booking.
                 return "1";
             }
