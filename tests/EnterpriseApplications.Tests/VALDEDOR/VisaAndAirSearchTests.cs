@@ -101,5 +101,17 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Throws<FormatException>(() => AirSearchBL.SetCurrencyConvertToAirResult(new List<AirResult> { result }));
         }
+
+        [Fact]
+        public void A_BilletBank_result_in_the_default_currency_is_converted_at_a_rate_of_one()
+        {
+            SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "Currency_Default", Val = "KWD" } };
+            var result = new AirResult { Supplier = En_Provider.BilletBank.ToString(), PriceInfo = new[] { new PriceInfo { Currency = "KWD", TotalPrice = 100m } } };
+
+            AirSearchBL.SetCurrencyConvertToAirResult(new List<AirResult> { result });
+
+            Assert.Equal(1m, result.CurrencyRate);
+        }
     }
 }
