@@ -124,8 +124,8 @@ namespace ZentaVik
             string ErrorNo = "";
             En_ExceptionType exType;
             bool showCusRole = false;
-            // A message with no '~' gives a one-item list; any branch below that reads fields 1 to
-            // 3 then throws ArgumentOutOfRangeException.
+            // A message with no '~' gives a one-item list; fields 1 to 3 are read only from a
+            // message of four fields or more.
             List<string> msg_splitteds = msg.Split('~').ToList();
             UserGroup UserPermission = SessionHelper.GetObjectFromJson<UserGroup>(Convert.ToString(En_Session.UserGrp));
             // With no user group in session the caller is handled as the "WLK" group, which takes
@@ -154,7 +154,7 @@ namespace ZentaVik
                     {
                         if (msg_splitteds != null && msg_splitteds.Count > 0)
                         {
-                            if (Enum.TryParse(msg_splitteds[0], out exType))
+                            if (msg_splitteds.Count > 3 && Enum.TryParse(msg_splitteds[0], out exType))
                             {
                                 if (exType != En_ExceptionType.CustomizeError)
                                 {
@@ -199,7 +199,7 @@ namespace ZentaVik
                     if (msg_splitteds != null && msg_splitteds.Count > 0)
                     {
 
-                        if (Enum.TryParse(msg_splitteds[0], out exType))
+                        if (msg_splitteds.Count > 3 && Enum.TryParse(msg_splitteds[0], out exType))
                         {
                             if (exType != En_ExceptionType.CustomizeError)
                             {
@@ -236,7 +236,7 @@ namespace ZentaVik
                 {
                     if (msg_splitteds != null && msg_splitteds.Count > 0)
                     {
-                        if (Enum.TryParse(msg_splitteds[0], out exType))
+                        if (msg_splitteds.Count > 3 && Enum.TryParse(msg_splitteds[0], out exType))
                         {
                             if (exType != En_ExceptionType.CustomizeError)
                             {
