@@ -216,5 +216,18 @@ namespace EnterpriseApplications.Tests.ObbeMex
             Assert.ThrowsAny<Exception>(() => global::ObbeMex.Air.GoldMedal.ReintiateWS.reinitiateticketing());
             Assert.Equal(1, signIns);
         }
+
+        [Fact]
+        public async Task GoldMedalTicketingSendsASurnameWithAnApostropheAsItIs()
+        {
+            using var listener = new TestListener();
+            var served = listener.Answer("<Fault/>", "text/xml");
+            Settings(("Goldmedal_URL", listener.Url), ("Goldmedal_SessionID", "S1"));
+            NewSession();
+            SessionHelper.SetObjectAsJson(En_Session.Airresult.ToString(), new AirResult { GM_ForReqBook = "<TravelerInfo><Surname>O'BRIEN</Surname></TravelerInfo>" });
+
+            Assert.ThrowsAny<Exception>(() => global::ObbeMex.Air.GoldMedal.ReintiateWS.reinitiateticketing());
+            Assert.Contains("<Surname>O'BRIEN</Surname>", (await served).Body);
+        }
     }
 }
