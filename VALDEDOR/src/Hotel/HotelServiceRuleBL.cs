@@ -1928,15 +1928,14 @@ namespace VALDEDOR.Hotel
                             BookingDetail.Selected_RateBasis_ServiceFee = Rate.ServiceFee;
                             BookingDetail.Selected_RateBasis_NetPrice = Rate.NetPrice;
                         }
-                        // The rounding gap is taken as a positive amount and added to markup, so
-                        // rounding never lowers the markup. It is applied before the minimum-price
+                        // The signed rounding gap is added to markup, so the net price becomes the
+                        // rounded value even when it rounds down. It is applied before the minimum-price
                         // floor. Any failure in rounding leaves the unrounded price as it was.
                         if (round == 1)
                         {
                             try
                             {
                                 decimal roundDifference = CommonBL.RoundOffTotalByDecimalPlace(Rate.NetPrice) - Rate.NetPrice;
-                                roundDifference = Math.Abs(roundDifference);
                                 Ser_Markup = Ser_Markup + roundDifference;
                                 Total_USD_ServiceFee = Ser_Markup + Ser_GrossServiceFee - Ser_AutoDiscount;
                                 Rate.ServiceFee = Total_USD_ServiceFee;
