@@ -795,7 +795,7 @@ namespace VALDEDOR.Hotel
                                                     item13.DatePrice = Math.Round(item13.DatePrice + s, 2);
 
                                                     //VAT 
-                                                    if (vatDetail.IsVatActive)
+                                                    if (vatDetail.IsVatActive && !string.IsNullOrEmpty(VatSupplier) && VatSupplier.Contains(objgiataHotel_RoomDetail_Result.HotelDetail.ServiceType))
                                                     {
                                                         //PriceLevel
                                                         if (objHotel_Search_RQ.SelectedSupplier == null || (objHotel_Search_RQ.SelectedSupplier != null && objHotel_Search_RQ.SelectedSupplier.Contains(VatSupplier)))
@@ -803,9 +803,8 @@ namespace VALDEDOR.Hotel
                                                             // VAT is added after the per-night fee, so the fee
                                                             // is taxed too. Continuing the example: 100 + 10 =
                                                             // 110, VAT 110 * 18 / 100 = 19.8, and the night
-                                                            // shows 129.80. This step does not check VatSupplier
-                                                            // against ServiceType, so it can run on nights whose
-                                                            // VAT was never stripped above.
+                                                            // shows 129.80. The tests match the strip step's, so
+                                                            // only nights whose VAT was stripped above are taxed.
                                                             decimal vatVal = (item13.DatePrice * vatDetail.VatRate) / 100;
                                                             item13.DatePrice = Math.Round(item13.DatePrice + vatVal, 2);
                                                         }
