@@ -189,10 +189,9 @@ namespace VALDEDOR.Hotel
 
         }
         /// <summary>
-        /// Returns NetPrice rounded to the configured decimal format, then passed through
-        /// setMyCurrency. (CCharge * NetPrice) / CCharge reduces to NetPrice, so CCharge only
-        /// controls whether any value is produced. For example, NetPrice 120.456, CCharge 10 and
-        /// format "0.00" give 120.46 before conversion. A zero or negative value for either
+        /// Returns the cancellation charge CCharge rounded to the configured decimal format, then
+        /// passed through setMyCurrency. For example, NetPrice 120.456, CCharge 10.456 and
+        /// format "0.00" give 10.46 before conversion. A zero or negative value for either
         /// argument gives 0 before conversion.
         /// </summary>
         public static decimal  CancellationPrice(decimal NetPrice,decimal CCharge)
@@ -208,7 +207,7 @@ namespace VALDEDOR.Hotel
             TotalValue = 0;
             if (NetPrice > 0 && CCharge>0)
             {
-                TotalValue = Convert.ToDecimal(((CCharge * NetPrice) / CCharge).ToString(DecimalDigitFormat));
+                TotalValue = Convert.ToDecimal(CCharge.ToString(DecimalDigitFormat));
             }
             TotalValue = Convert.ToDecimal(ObbeMex.Shared.setMyCurrency(TotalValue));
             return TotalValue;
