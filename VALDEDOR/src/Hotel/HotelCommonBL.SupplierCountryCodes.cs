@@ -58,8 +58,7 @@ namespace VALDEDOR.Hotel
 
         /// <summary>
         /// Maps a DOTW country code to the HooJooZat country name stored on the matching country
-        /// row. No match in the current language throws on the property access rather than
-        /// returning an empty string.
+        /// row. No match in the current language gives null.
         /// </summary>
         public static string FetchHoojooZatNationality(string CountryCode)
         {
@@ -68,13 +67,13 @@ namespace VALDEDOR.Hotel
 
             if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                HoojooZatNationality = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().HooJooZat_CountryName;
+                HoojooZatNationality = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.HooJooZat_CountryName;
             }
             else
             {
                 using (STPEntities Entity = new STPEntities())
                 {
-                    HoojooZatNationality = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().HooJooZat_CountryName;
+                    HoojooZatNationality = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.HooJooZat_CountryName;
                 }
             }
 
@@ -171,9 +170,8 @@ namespace VALDEDOR.Hotel
 
         /// <summary>
         /// Looks up the internal country name for a DOTW country code, then passes that name to the
-        /// DWT procedure. The cached list and the database table must match on LanguageId and
-        /// DOTW_CountryCode, or FirstOrDefault returns null and reading CountryName throws a
-        /// NullReferenceException.
+        /// DWT procedure. With no country row for the code in the current language, the name
+        /// passed is null.
         /// </summary>
         public static string FetchDWTCountryOfResidencyCode(string CountryCode)
         {
@@ -185,13 +183,13 @@ namespace VALDEDOR.Hotel
             // must keep the same predicate.
             if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.CountryName;
             }
             else
             {
                 using (STPEntities Entity = new STPEntities())
                 {
-                    CountryName = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                    CountryName = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.CountryName;
                 }
             }
 
@@ -214,13 +212,13 @@ namespace VALDEDOR.Hotel
 
             if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                DWTCountryCode = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().DWT_Nationality;
+                DWTCountryCode = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.DWT_Nationality;
             }
             else
             {
                 using (STPEntities Entity = new STPEntities())
                 {
-                    DWTCountryCode = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().DWT_Nationality;
+                    DWTCountryCode = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.DWT_Nationality;
                 }
             }
 
@@ -252,13 +250,13 @@ namespace VALDEDOR.Hotel
 
             if (OBVATOStaticData.ST_Country != null && OBVATOStaticData.ST_Country.Count > 0)
             {
-                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                CountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.CountryName;
             }
             else
             {
                 using (STPEntities Entity = new STPEntities())
                 {
-                    CountryName = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault().CountryName;
+                    CountryName = Entity.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryCode.Trim()).FirstOrDefault()?.CountryName;
                 }
             }
 
@@ -428,9 +426,9 @@ namespace VALDEDOR.Hotel
                 Int32 LanguageId = CommonBL.GetLanguageId();
 
                 // SingleOrDefault throws when more than one cached row shares this DOTW code and
-                // language, and returns null when none do. Reading CountryName then throws. The
+                // language, and returns null when none do, which leaves the name null. The
                 // parameter holds a DOTW code despite its name.
-                RequestCountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
+                RequestCountryName = OBVATOStaticData.ST_Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault()?.CountryName;
 
             }
             else
@@ -439,7 +437,7 @@ namespace VALDEDOR.Hotel
                 {
                     Int32 LanguageId = CommonBL.GetLanguageId();
 
-                    RequestCountryName = DBContext.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault().CountryName;
+                    RequestCountryName = DBContext.Country.Where(c => c.LanguageId == LanguageId && c.CountryCode != null && c.DOTW_CountryCode == CountryName.Trim()).SingleOrDefault()?.CountryName;
                 }
             }
             using (STPEntities db = new STPEntities())
