@@ -135,6 +135,32 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void TheCancellationPriceIsTheChargeNotTheBookedTotal()
+        {
+            Settings(("Currency_DecimalDigit_Format", "0.00"));
+            NewSession();
+
+            Assert.Equal(25.50m, HotelBookingBL.CancellationPrice(400m, 25.5m));
+        }
+
+        [Fact]
+        public void ADotwCodeWithoutACountryRowInTheLanguageGivesNoSupplierName()
+        {
+            NewSession();
+            List<Country> countries = OBVATOStaticData.ST_Country;
+            // The only row for AE is in language 2; the session's language is 1.
+            OBVATOStaticData.ST_Country = new List<Country> { new Country { LanguageId = 2, CountryCode = "AE", DOTW_CountryCode = "AE", HooJooZat_CountryName = "Emirates" } };
+            try
+            {
+                Assert.Null(HotelCommonBL.FetchHoojooZatNationality("AE"));
+            }
+            finally
+            {
+                OBVATOStaticData.ST_Country = countries;
+            }
+        }
+
+        [Fact]
         public void FilterMinPriceIsTheCheapestMatchingHotelRoundedToWholeUnits()
         {
             var hotels = new List<Hotel_Search_Result>
