@@ -66,5 +66,44 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Assert.Equal((100m, 10m, 110m), (chosen.Selected_RateBasis_OrginalPrice, chosen.Selected_RateBasis_ServiceFee, chosen.Selected_RateBasis_NetPrice));
             Assert.Equal(110m, search.Selected_NetTotal);
         }
+
+        [Fact]
+        public void A_rate_that_rounds_down_ends_at_the_rounded_price()
+        {
+            StartRequest(("Currency_RoundOffDecimalDigit_IsActive", "1"), ("Currency_DecimalDigit_Format", "0"));
+            using var sql = new SqlServerListener(new Hotel_ServiceRule { ServiceRuleId = 1, IsActive = true, SFType = "GrossServiceFee", AppliedTo_Type = "General", Amount = 10m, IsRetain = true }).ForDataLayer();
+            SessionHelper.SetObjectAsJson(En_Session.SearchParams.ToString(), new Hotel_Search_RQ { CheckInDate = DateTime.Today.AddDays(30), RoomDetail = new() { new Room() } });
+            SessionHelper.SetObjectAsJson(En_Session.HotelRoomDetail.ToString(), new Hotel_RoomDetail_Result { HotelDetail = new Hotel_Search_Result { ServiceType = "ViaCom" },
+                RoomList = new List<RoomDetail> { new RoomDetail { RoomTypeList = new List<RoomType> { new RoomType { RateBasisList = new List<RateBasis> { new RateBasis { Price = 100.3m } } } } } } });
+
+            HotelServiceRuleBL.ApplyServiceFee2();
+
+            // 100.3 + 10 = 110.3 rounds to 110: the fee gives up the 0.3.
+            RateBasis rate = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.HotelRoomDetail.ToString()).RoomList[0].RoomTypeList[0].RateBasisList[0];
+            Assert.Equal((110m, 9.7m), (rate.NetPrice, rate.ServiceFee));
+        }
+
+        [Fact]
+        public async Task Multi_supplier_rooms_get_vat_per_night_only_from_the_vat_supplier()
+        {
+            using var dotw = new TestListener();
+            using var rack = new TestListener();
+            // Each supplier sells one night at 110; only DOTW is a VAT supplier, so only its night has VAT (10%) in it.
+            string Rooms(string supplier) => Newtonsoft.Json.JsonConvert.SerializeObject(new Hotel_RoomDetail_Result { HotelDetail = new Hotel_Search_Result { ServiceType = supplier },
+                RoomList = new List<RoomDetail> { new RoomDetail { RoomTypeList = new List<RoomType> { new RoomType { RateBasisList = new List<RateBasis> { new RateBasis { Price = 110m, DayPrice_List = new List<DayPrice> { new DayPrice { DatePrice = 110m } } } } } } } } });
+            var served = Task.WhenAll(dotw.Answer(Rooms("DOTW"), "application/json"), rack.Answer(Rooms("HotelRack"), "application/json"));
+            StartRequest(("Giata_IsActive", "1"), ("DOTW_URL", dotw.Url), ("HotelRack_URL", rack.Url));
+            OBVATOStaticData.ST_PORTAL_SETTINGS[0].Hotel_Is_Apply_SF_From_ResultPage = true;
+            OBVATOStaticData.ST_PORTAL_SETTINGS[0].VAT_Supplier = "DOTW";
+            using var sql = new SqlServerListener().ForDataLayer();
+            SessionHelper.SetObjectAsJson(En_Session.UserGroup.ToString(), new UserGroup { GroupType = "TAC" });
+            SessionHelper.SetObjectAsJson(En_Session.SaveVATDetail.ToString(), new VATDetail { IsVatActive = true, VatRate = 10m });
+
+            HotelSearchBL.GetHotelDetails(new Hotel_Search_RQ { RoomDetail = new() { new Room() } }, new List<Hotel_Search_Result> { new Hotel_Search_Result { ServiceType = "DOTW" }, new Hotel_Search_Result { ServiceType = "HotelRack" } });
+
+            await served;
+            var results = SessionHelper.GetObjectFromJson<Hotel_RoomDetail_Result>(En_Session.Rooms_Hotel.ToString()).hotel_RoomDetail_Results;
+            Assert.Equal(new[] { 110m, 110m }, results.Select(r => r.RoomList[0].RoomTypeList[0].RateBasisList[0].DayPrice_List[0].DatePrice));
+        }
     }
 }
