@@ -643,11 +643,11 @@ namespace ZendeFen.Areas.Flight.Controllers
                 string issuingAirl = p.PriceQuote?.FareInfo?.IssuingAirl;
 
                 string markUpType = Session.HasValue(Constatnts.Markup_New) ? Session.Get<CustomerMarkup>(Constatnts.Markup_New).MasterMarkupType : null;
-                var attr = Session.Get<object>(Constatnts.Active_QCAttributes);
+                var attr = Session.Get<List<TalviNex.QCAttributeModel.QCAttributeViewModel>>(Constatnts.Active_QCAttributes);
                 var info_n = attr as List<TalviNex.QCAttributeModel.QCAttributeViewModel>;
-                // Only service-1 attributes are used, in execution order. This assumes the session
-                // list is present, because Where on a null list throws.
-                var markup = info_n.Where(x => x.Service == "1")?.OrderBy(x => x.ExecutionSequence)?.ToList();
+                // Only service-1 attributes are used, in execution order. Without a session list
+                // no QC markup applies.
+                var markup = info_n?.Where(x => x.Service == "1")?.OrderBy(x => x.ExecutionSequence)?.ToList() ?? new List<TalviNex.QCAttributeModel.QCAttributeViewModel>();
 
                 var addCoId = _iPlus.Customers.FirstOrDefault().CorporateID.Value;
 
