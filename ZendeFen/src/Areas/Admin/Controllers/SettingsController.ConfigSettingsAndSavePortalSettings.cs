@@ -163,31 +163,6 @@ namespace ZendeFen.Areas.Admin.Controllers
                         return RedirectToAction("PortalSettingsDetails", new { id = objPortalSettings.LanguageId, DeleteLogo = "1" });
                     }
                 }
-                // The company-level row is saved here, before the language row is handled. If a
-                // later logo is rejected or an exception is thrown, these changes are kept while
-                // the language texts and logos below are not.
-                VALDEDOR.PortalSettingsBL.Edit(existingDetails);
-                if (oldAdminLogo != null)
-                {
-                    var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
-                    var filePath = oldFilePath + "\\" + oldAdminLogo;
-                    if (System.IO.File.Exists(filePath))
-                    {
-                        System.IO.File.Delete(filePath);
-                    }
-                    var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
-                    var filePathMedium = oldFilePathMedium + "\\" + oldAdminLogo;
-                    if (System.IO.File.Exists(filePathMedium))
-                    {
-                        System.IO.File.Delete(filePathMedium);
-                    }
-                    var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
-                    var filePathSmall = oldFilePathSmall + "\\" + oldAdminLogo;
-                    if (System.IO.File.Exists(filePathSmall))
-                    {
-                        System.IO.File.Delete(filePathSmall);
-                    }
-                }
 
 
                 // A LanguageId of 0 falls back to the English row, which keeps its own LanguageId.
@@ -202,10 +177,6 @@ namespace ZendeFen.Areas.Admin.Controllers
                 responceResult.CompanyName = objPortalSettings.CompanyName;
                 responceResult.Copyright = objPortalSettings.Copyright;
                 responceResult.LanguageId = (objPortalSettings.LanguageId == 0 ? TalviNex.OBVATOStaticData.ST_Language_English_Id : objPortalSettings.LanguageId);
-
-                // This runs before the logo checks, so whatever it changes stays in place even
-                // when one of the later logos is rejected.
-                OrganizationStructure(objPortalSettings);
 
 
 
@@ -267,8 +238,31 @@ namespace ZendeFen.Areas.Admin.Controllers
                     }
                 }
 
-                // The language row is saved only after all three logos pass, so its new texts and
-                // logo paths are written together.
+                // The company row, its organization structure and the language row are saved only
+                // after all logos pass, so the form's new texts and logo paths are written together.
+                VALDEDOR.PortalSettingsBL.Edit(existingDetails);
+                if (oldAdminLogo != null)
+                {
+                    var oldFilePath = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Large".Replace("~", "").Replace("/", "\\");
+                    var filePath = oldFilePath + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePath))
+                    {
+                        System.IO.File.Delete(filePath);
+                    }
+                    var oldFilePathMedium = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Medium".Replace("~", "").Replace("/", "\\");
+                    var filePathMedium = oldFilePathMedium + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePathMedium))
+                    {
+                        System.IO.File.Delete(filePathMedium);
+                    }
+                    var oldFilePathSmall = ZentaVik.HostEnvironmentAccessor.AppHostEnvironment.ContentRootPath + "wwwroot" + "/Uploads/CompanyLogo/Small".Replace("~", "").Replace("/", "\\");
+                    var filePathSmall = oldFilePathSmall + "\\" + oldAdminLogo;
+                    if (System.IO.File.Exists(filePathSmall))
+                    {
+                        System.IO.File.Delete(filePathSmall);
+                    }
+                }
+                OrganizationStructure(objPortalSettings);
                 VALDEDOR.PortalSettingsBL.EditPortalSettings_Lang(responceResult);
                 foreach (string oldLogo in oldLogos)
                 {
