@@ -649,7 +649,7 @@ namespace ZendeFen.Areas.Flight.Controllers
                 // no QC markup applies.
                 var markup = info_n?.Where(x => x.Service == "1")?.OrderBy(x => x.ExecutionSequence)?.ToList() ?? new List<TalviNex.QCAttributeModel.QCAttributeViewModel>();
 
-                var addCoId = _iPlus.Customers.FirstOrDefault().CorporateID.Value;
+                var addCoId = tcustomer == null ? _iPlus.User.CorporateID : tcustomer.CorporateID.Value;
 
                 List<MELTAFEN.Models.MasterMarkup> masterMarkups = new List<MasterMarkup>();
 
@@ -880,7 +880,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             {
                 cardinfo = CommonService.GetPGList(new GetPlanRQ()
                 {
-                    CorporateId = tcustomer.CorporateID,
+                    CorporateId = tcustomer == null ? _iPlus.User.CorporateID : tcustomer.CorporateID,
                     Items = new Items()
                     {
                         Item = aPax.Select(x => new Item()
@@ -897,7 +897,7 @@ namespace ZendeFen.Areas.Flight.Controllers
             {
                 cardinfo = CommonService.GetPGList(new GetPlanRQ()
                 {
-                    AgencyId = tcustomer.AgencyID,
+                    AgencyId = tcustomer == null ? _iPlus.User.AgencyID : tcustomer.AgencyID,
                     Items = new Items()
                     {
                         Item = aPax.Select(x => new Item()
