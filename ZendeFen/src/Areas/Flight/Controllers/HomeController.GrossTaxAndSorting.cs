@@ -443,9 +443,9 @@ namespace ZendeFen.Areas.Flight.Controllers
 
 		public ActionResult loadAirlines()
 		{
-			List<AirResult> AirResultList = SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FlightResult.ToString());
-			decimal minprice = AirResultList.Min(i => i.NetPrice);
-			decimal maxprice = AirResultList.Max(i => i.NetPrice);
+			List<AirResult> AirResultList = SessionHelper.GetObjectFromJson<List<AirResult>>(En_Session.FlightResult.ToString()) ?? new List<AirResult>();
+			decimal minprice = AirResultList.Select(i => i.NetPrice).DefaultIfEmpty().Min();
+			decimal maxprice = AirResultList.Select(i => i.NetPrice).DefaultIfEmpty().Max();
 
 			ViewBag.MinPrice = minprice;
 			ViewBag.MaxPrice = maxprice;
