@@ -232,5 +232,16 @@ namespace EnterpriseApplications.Tests.ZendeFen
             var update = Assert.Single(sql.Calls, c => c.Sql.Contains("UPDATE [PortalSettings_Lang] SET"));
             Assert.Equal(1, update.Values[Regex.Match(update.Sql, @"\[LanguageId\] = @(\w+)").Groups[1].Value]);
         }
+
+        [Fact]
+        public void PortalSettingsWithARejectedB2BLogoLeaveTheCompanyRowAsItWas()
+        {
+            using var sql = new SqlServerListener(new global::MELTAFEN.Models.PortalSettings { CompanyId = 1 }, new PortalSettings_Lang { PortalSettingsLangId = 1, LanguageId = 1 }).ForDataLayer();
+            var logo = new FormFile(new MemoryStream(new byte[] { 1 }), 0, 1, "B2BLogo", "logo.txt") { Headers = new HeaderDictionary(), ContentType = "text/plain" };
+
+            Admin<SettingsController>().SavePortalSettings(new global::TalviNex.AdminModel.PortalSettings { CompanyId = 1, LanguageId = 1, PortalSettingsLangId = 1, OrganizationStructure = "Flat" }, null, logo, null, null);
+
+            Assert.DoesNotContain(sql.Calls, c => c.Sql.Contains("UPDATE [PortalSettings]"));
+        }
     }
 }
