@@ -122,5 +122,42 @@ namespace EnterpriseApplications.Tests.ZendeFen
             Assert.Null(home.ViewBag.PNRNo);
             Assert.NotNull(home.ViewBag.Title);
         }
+
+        [Fact]
+        public void TheAirlineListOfASearchWithoutFlightsShowsNoPrices()
+        {
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            using var scope = factory.Services.CreateScope();
+            FlightHome home = Controller(scope);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.FlightResult.ToString(), new List<AirResult>());
+
+            Assert.Empty((Dictionary<string, string>)((PartialViewResult)home.loadAirlines()).Model);
+            Assert.Equal((0m, 0m), ((decimal)home.ViewBag.MinPrice, (decimal)home.ViewBag.MaxPrice));
+        }
+
+        [Theory]
+        [InlineData(true, 9)]
+        [InlineData(false, 7)]
+        public async Task TheBookingPageAsksPaymentPlansForTheCustomersAgencyOrWithoutOneTheAgentsOwn(bool customer, int agency)
+        {
+            using var listener = new TestListener();
+            var call = listener.Answer("{}");
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "PaymentPlan_URL", Val = listener.Url } };
+            using var sql = new SqlServerListener().ForDataLayer();
+            using var scope = factory.Services.CreateScope();
+            FlightHome home = Controller(scope);
+            STPSessionHelper.SessionHelper.SetObjectAsJson(Constatnts.SEARCH_REQUEST, new SearchReq { token = "t1", IsMultipleSupplier = true });
+            STPSessionHelper.SessionHelper.SetObjectAsJson(Constatnts.LOGIN_RESPONSE, new LoginRS { User = new INTLoginDetails { AgencyID = 7, CorporateID = 3 }, Customers = customer ? new List<LoginRS.LoginCustomer> { new() { CorporateID = 4, AgencyID = 9 } } : new List<LoginRS.LoginCustomer>() });
+            STPSessionHelper.SessionHelper.SetObjectAsJson("t1_MultiSupplierRS", new List<SupplierSearchResult> { new SupplierSearchResult { Id = "SABRE", PricedItineraries = new List<global::TalviNex.SabreWebservices.Air.PricedItinerary> { new()
+            {
+                AirItinerary = new() { OriginDestinationOptions = new() { OriginDestinationOption = new() { new() } } },
+                AirItineraryPricingInfo = new() { ItinTotalFare = new(), TPPassengerType = new() { new() { Key = "1", Code = "ADT" } } },
+            } } } });
+
+            Task book = home.FlightBook();
+
+            Assert.Same(call, await Task.WhenAny(call, book));
+            Assert.Equal(agency, (int)Newtonsoft.Json.Linq.JObject.Parse((await call).Body)["Plan"]["AgencyId"]);
+        }
     }
 }
