@@ -35,7 +35,7 @@ namespace VALDEDOR.Visa
                     {
                         // Contains is a substring match on the stored text, so a row holding
                         // several country values matches any of them.
-                        FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.DestinationCountry.Contains(DestinationCountry) && x.IsActive == true).FirstOrDefault();
+                        FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && (x.DestinationCountry == null || x.DestinationCountry.Contains(DestinationCountry)) && x.IsActive == true).FirstOrDefault();
                     }
                     else
                     {
