@@ -94,7 +94,7 @@ namespace VALDEDOR.Visa
                 VisaDynamicFieldMasters = OBVATOStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
                 if (VisaDynamicFieldMasters.Count > 1)
                 {
-                    FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.DestinationCountry.Contains(DestinationCountry) && x.IsActive == true).FirstOrDefault();
+                    FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && (x.DestinationCountry == null || x.DestinationCountry.Contains(DestinationCountry)) && x.IsActive == true).FirstOrDefault();
                 }
                 else
                 {
@@ -145,7 +145,7 @@ namespace VALDEDOR.Visa
                     VisaDynamicFieldMasters = OBVATOStaticData.ST_VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.IsActive == true).ToList();
                     if (VisaDynamicFieldMasters.Count > 1)
                     {
-                        FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && x.DestinationCountry.Contains(DestinationCountry) && x.IsActive == true).FirstOrDefault();
+                        FieldMaster = VisaDynamicFieldMasters.Where(x => x.FieldName == FieldName && (x.DestinationCountry == null || x.DestinationCountry.Contains(DestinationCountry)) && x.IsActive == true).FirstOrDefault();
                     }
                     else
                     {
