@@ -75,8 +75,8 @@ namespace VALDEDOR.Visa
                     if (visa_Search_RQ.VisaSupplier != null)
                     {
                         // The supplier name is compared without regard to case. If nothing
-                        // matches, the rate is null, and reading Cost on it in the loop below
-                        // throws.
+                        // matches, the rate is null, and the visa type is priced as one without
+                        // auto-assign.
                         autoAssignVisaRate = visaSupplierCostList.Where(v => v.Supplier.ToLower() == visa_Search_RQ.VisaSupplier.ToLower()).FirstOrDefault();
                     }
                     else
@@ -84,6 +84,7 @@ namespace VALDEDOR.Visa
                         autoAssignVisaRate = visaSupplierCostList.FirstOrDefault();
                     }
                 }
+                if (autoAssignVisaRate == null) IsAutoassignVisRate = new { IsAutoAssign = false, Supplier = string.Empty };
             }
 
 
