@@ -276,8 +276,8 @@ namespace VALDEDOR.VCC
 
         /// <summary>
         /// Puts the newest matching stored customer card, decrypted, into the session as the
-        /// payment card. The method returns true whenever the supplier and identity checks pass,
-        /// whether or not a setup was found.
+        /// payment card. The method returns true only when such a setup was found and its card
+        /// placed.
         /// </summary>
         public static bool IsCustomerCardApplicableForCurrentUser(string supplier, string BookingType)
         {
@@ -356,9 +356,10 @@ namespace VALDEDOR.VCC
                     }
 
                     SessionHelper.SetObjectAsJson(En_Session.Payment_CreditCard_Details.ToString(), objCreditCard);
+                    return true;
                 }
             }
-            return true;
+            return false;
         }
 
         /// <summary>
