@@ -1,5 +1,6 @@
 using MELTAFEN.Models;
 using TalviNex;
+using TalviNex.Visa;
 using VALDEDOR.Visa;
 using Xunit;
 
@@ -46,6 +47,34 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             using var sql = new SqlServerListener().ForDataLayer();
 
             Assert.Null(VisaServiceBL.FetchAttachmentCaption("Passport"));
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Among_several_rows_of_a_field_one_without_a_destination_serves_any_other(bool cached)
+        {
+            EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            STPSessionHelper.SessionHelper.SetObjectAsJson(En_Session.Visa_Search_RQ.ToString(), new Visa_Search_RQ());
+            var rows = new[] { new VisaDynamicFieldMaster { VisaFieldId = 1, FieldName = "Passport", IsActive = true, DestinationCountry = "SA" }, new VisaDynamicFieldMaster { VisaFieldId = 2, FieldName = "Passport", IsActive = true } };
+            OBVATOStaticData.ST_VisaDynamicFieldMasters = rows.ToList();
+            using var sql = new SqlServerListener(rows).ForDataLayer();
+
+            Assert.Equal(2, (cached ? VisaServiceBL.FetchStaticVisaDynamicFieldMasterDatabyCountry("IN", "AE", "Passport") : VisaServiceBL.FetchVisaDynamicFieldMasterDatabyFieldName("IN", "AE", "Passport")).VisaFieldId);
+        }
+
+        [Fact]
+        public void An_auto_assigned_visa_type_without_a_supplier_rate_is_priced_at_its_own_cost()
+        {
+            EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config>();
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
+            using var sql = new SqlServerListener(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = true, AdultCost = 100m }).ForDataLayer();
+            var search = new Visa_Search_RQ { VisaTypeId = 3, VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADULT, PaxQty = 1 } } };
+
+            Assert.Equal(100m, VisaServiceBL.ApplyVisaServiceFee(search, "IN").VisaPriceInfos[0].Pax_BaseFare);
         }
 
         [Fact]
