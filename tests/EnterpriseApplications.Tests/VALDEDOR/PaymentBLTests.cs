@@ -1,6 +1,7 @@
 using System.Security.Claims;
 using System.Security.Principal;
 using EnterpriseApplications.Tests.ZentaVik;
+using Microsoft.AspNetCore.Http;
 using MELTAFEN.Models;
 using TalviNex;
 using VALDEDOR.Payment;
@@ -50,6 +51,15 @@ namespace EnterpriseApplications.Tests.VALDEDOR
             Settings(("Payfort_IsTest", "1"), ("Currency_DecimalDigit_Format", "0.00"), ("DefaultCurrency", "AED"));
 
             Assert.Equal(1m, PGPaymentCalculation.GetPGCalculatedAmt("PayFort", 12.5m));
+        }
+
+        [Fact]
+        public void A_customer_card_is_not_applicable_without_a_card_setup()
+        {
+            using var sql = new SqlServerListener(new Supplier { SupplierId = 4, SupplierName = "Sabre" }).ForDataLayer();
+            SessionContext.Start().Session.SetString(En_Session.CorporateID.ToString(), "9");
+
+            Assert.False(global::VALDEDOR.VCC.VCCServiceBL.IsCustomerCardApplicableForCurrentUser("Sabre", "Air"));
         }
     }
 }
