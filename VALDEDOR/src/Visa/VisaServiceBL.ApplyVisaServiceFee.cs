@@ -459,9 +459,9 @@ namespace VALDEDOR.Visa
                 }
 
                 {
-                // When rounding is on, the gap between the base fare and its rounded value is
-                // added to the markup, so the fare stays as it is while the fee absorbs the
-                // difference. The whole field set is then written again from the adjusted markup.
+                // When rounding is on, the signed gap between the base fare and its rounded value
+                // is added to the markup, so the fare stays as it is while the fee absorbs the
+                // difference, even when the fare rounds down. The whole field set is then written again from the adjusted markup.
                 // This recompute sets Pax_TotalAmount back to base + fee + deposit, and VAT is
                 // added again when it is active. Errors inside are swallowed, and the values from
                 // before remain.
@@ -471,7 +471,6 @@ namespace VALDEDOR.Visa
                         {
                             decimal diffamount = CommonBL.RoundOffTotalByDecimalPlace(visaPriceInfo.Pax_BaseFare) - visaPriceInfo.Pax_BaseFare;
                             
-                            diffamount = Math.Abs(diffamount);
                             MarkupFee += diffamount;
 
                             visaPriceInfo.Pax_ServiceFee = ServiceFee;
