@@ -78,6 +78,20 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_visa_fare_that_rounds_down_ends_at_the_rounded_total()
+        {
+            EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
+            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "Currency_RoundOffDecimalDigit_IsActive", Val = "1" }, new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0" } };
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
+            using var sql = new SqlServerListener(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = false, AdultCost = 100.3m }).ForDataLayer();
+            var search = new Visa_Search_RQ { VisaTypeId = 3, VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADULT, PaxQty = 1 } } };
+
+            // 100.3 rounds to 100: the markup gives up the 0.3.
+            Assert.Equal(100m, VisaServiceBL.ApplyVisaServiceFee(search, "IN").VisaPriceInfos[0].Pax_TotalAmount);
+        }
+
+        [Fact]
         public void Robot_grid_lists_a_robots_login_name_without_its_password()
         {
             using var sql = new SqlServerListener(new RobotMaster { RId = 1, RobotName = "Bot 1", UserID = "agent1", Password = "Secret9" }).ForDataLayer();
