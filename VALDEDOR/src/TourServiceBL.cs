@@ -23,6 +23,7 @@ using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Http;
 using ObbeMex;
 using TalviNex.QCAttributeModel;
+using Microsoft.EntityFrameworkCore;
 #endregion
 namespace VALDEDOR
 {
@@ -51,9 +52,8 @@ namespace VALDEDOR
                 {
 
                      
-                    // The header row and all pax/QC rows commit or roll back together. The
-                    // confirmation-number counter further down uses its own connection and is not
-                    // part of this transaction.
+                    // The header row, all pax/QC rows and the confirmation-number counter further
+                    // down commit or roll back together.
                     using (var transaction = objData.Database.BeginTransaction())
                     {
                         decimal paid = 0;
@@ -420,11 +420,12 @@ namespace VALDEDOR
                         {
                             int NewBookingId = objTourDetails.BookingId;
                             BookPaxDetails objPaxDetails = new BookPaxDetails();
-                            // The counter is re-read from config on each leg. Line 424 reloads
-                            // config after the database write, so each leg sees the value the
-                            // previous leg stored. For example, a start value of 1000 gives leg
-                            // one 1000 and stores 1001.
-                            decimal ConfrimNo = Convert.ToDecimal(string.IsNullOrEmpty(Shared.Value("B2C_Pacakge_NoStartFrom")) ? "0" : Shared.Value("B2C_Pacakge_NoStartFrom").ToString());
+                            // The counter is re-read on each leg from its Config row, locked in
+                            // this transaction until commit, so each leg sees the value the
+                            // previous leg stored and a concurrent booking waits for it. For
+                            // example, a start value of 1000 gives leg one 1000 and stores 1001.
+                            string NoStartFrom = objData.Config.FromSqlRaw("SELECT * FROM [Config] AS [c] WITH (UPDLOCK) WHERE [c].[KeyName] = 'B2C_Pacakge_NoStartFrom'").Select(c => c.Val).FirstOrDefault();
+                            decimal ConfrimNo = Convert.ToDecimal(string.IsNullOrEmpty(NoStartFrom) ? "0" : NoStartFrom);
                             objPaxDetails.IsMainPerson = true;
                             objPaxDetails.Type = passengerDetails.Type.ToString();
                             objPaxDetails.FirstName = passengerDetails.FirstName;
@@ -479,22 +480,9 @@ namespace VALDEDOR
                                 objPaxDetails.PackageOnRequest = TalviNex.Resources.GetResourceString("cms.tour.Confirm", true);
                             }
 
-                            // The counter update runs on a separate connection, outside the EF
-                            // transaction. It stays committed even if the booking later rolls
-                            // back, and two concurrent bookings can read the same starting value.
-                            using (SqlConnection con = new SqlConnection(ConnectionStringProtector.Decrypt(ConfigurationAccessor.Configurations.GetConnectionString("STPEntities"))))
-                            {
-
-                                using (SqlCommand cmd = new SqlCommand("update Config set Val=@Val where KeyName='B2C_Pacakge_NoStartFrom'"))
-                                {
-                                    cmd.Parameters.AddWithValue("@Val", ConfrimNo.ToString());
-                                    cmd.Connection = con;
-                                    con.Open();
-                                    cmd.ExecuteNonQuery();
-                                    con.Close();
-                                }
-                            }
-                            TalviNex.OBVATOStaticData.ObvatoConfig = CommonBL.LoadConfig();
+                            // The counter update runs in the booking's transaction, so a booking
+                            // that rolls back leaves the counter as it was.
+                            objData.Database.ExecuteSqlRaw("update Config set Val={0} where KeyName='B2C_Pacakge_NoStartFrom'", ConfrimNo.ToString());
                             objPaxDetails.BookingId = NewBookingId;
                             objPaxDetails.BaseFare = totalAmount;
                             objPaxDetails.Total = objPackageBooking.NetTotal;
@@ -532,6 +520,7 @@ namespace VALDEDOR
                         // Search status, quote status and session updates happen only after
                         // commit, so they never describe a booking that rolled back.
                         transaction.Commit();
+                        TalviNex.OBVATOStaticData.ObvatoConfig = CommonBL.LoadConfig();
                         CommonSearchDetailsBL.UpdateSearchDetail(objPackageBooking.SearchId, "", "", TalviNex.En_Search_TransectionStatus.TransectionSucessful.ToString(), (int)TalviNex.En_SearchStatus.Booking);
                         #region  Quotation Booked Status Update
                         if (objTourDetails.QuotationDetailId > 0)
