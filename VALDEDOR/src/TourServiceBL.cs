@@ -424,7 +424,7 @@ namespace VALDEDOR
                             // this transaction until commit, so each leg sees the value the
                             // previous leg stored and a concurrent booking waits for it. For
                             // example, a start value of 1000 gives leg one 1000 and stores 1001.
-                            string NoStartFrom = objData.Config.FromSqlRaw("SELECT * FROM [Config] AS [c] WITH (UPDLOCK) WHERE [c].[KeyName] = 'B2C_Pacakge_NoStartFrom'").Select(c => c.Val).FirstOrDefault();
+                            string NoStartFrom = objData.Config.FromSqlRaw("SELECT * FROM [Config] AS [c] WITH (UPDLOCK) WHERE [c].[KeyName] = {0}", "B2C_Pacakge_NoStartFrom").Select(c => c.Val).FirstOrDefault();
                             decimal ConfrimNo = Convert.ToDecimal(string.IsNullOrEmpty(NoStartFrom) ? "0" : NoStartFrom);
                             objPaxDetails.IsMainPerson = true;
                             objPaxDetails.Type = passengerDetails.Type.ToString();
