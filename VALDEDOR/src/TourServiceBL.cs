@@ -35,13 +35,14 @@ namespace VALDEDOR
     {
         /// <summary>
         /// Writes one BookMaster row and one BookPaxDetails row per package leg in a single EF
-        /// transaction, then updates search, quote and session state. Returns true from both the
-        /// normal path and the catch block, so callers cannot tell from the result whether the save
-        /// happened.
+        /// transaction, then updates search, quote and session state. Returns true once the booking
+        /// is committed, even when a later step throws and the catch block logs it; an exception
+        /// before the commit is logged and returns false.
         /// </summary>
         public static bool InsertTourBooking(bool PaymentSuccess)
         {
             PackageBooking objPackageBooking = SessionHelper.GetObjectFromJson<PackageBooking>(En_Session.objPackageBooking.ToString());
+            bool IsCommitted = false;
             try
 
             {
@@ -520,6 +521,7 @@ namespace VALDEDOR
                         // Search status, quote status and session updates happen only after
                         // commit, so they never describe a booking that rolled back.
                         transaction.Commit();
+                        IsCommitted = true;
                         TalviNex.OBVATOStaticData.ObvatoConfig = CommonBL.LoadConfig();
                         CommonSearchDetailsBL.UpdateSearchDetail(objPackageBooking.SearchId, "", "", TalviNex.En_Search_TransectionStatus.TransectionSucessful.ToString(), (int)TalviNex.En_SearchStatus.Booking);
                         #region  Quotation Booked Status Update
@@ -579,21 +581,20 @@ namespace VALDEDOR
                 string ErrorMessage = (ex.InnerException == null) ? ex.Message : ex.InnerException.Message.ToString();
                 ErrorMessage += " [" + string.Format(TalviNex.Resources.GetResourceString("Error.TicketIssueMessage"), "", "") + "]";
                 ErrorLogBL.LogError(En_STP_Module.B2CB2B, En_ErrorType.PaymentTravelportFailed, ErrorMessage, true, ex);
-                return true;
+                return IsCommitted;
             }
         }
 
 
         /// <summary>
-        /// Confirms a paid booking. InsertTourBooking handles its own exceptions and returns true,
-        /// so the false path only covers exceptions thrown before its try block.
+        /// Confirms a paid booking. It returns false when InsertTourBooking reports the booking not
+        /// saved, or when an exception is thrown before its try block.
         /// </summary>
         public static bool ConfirmOrdering()
         {
             try
             {
-                InsertTourBooking(true);
-                return true;
+                return InsertTourBooking(true);
             }
             catch (Exception)
             {
