@@ -5,6 +5,7 @@ using EnterpriseApplications.Tests.ZentaVik;
 using MELTAFEN.Models;
 using STPSessionHelper;
 using TalviNex;
+using TalviNex.PackageBooking;
 using VALDEDOR;
 using VALDEDOR.BackOffice;
 using VALDEDOR.CMS;
@@ -62,6 +63,23 @@ namespace EnterpriseApplications.Tests.VALDEDOR
 
             Assert.Equal("GL-B2C", (string)export["CorporateCode"]);
             Assert.Equal(3.67m, (decimal)export["ListOfMiscVoucherDetails"][0]["ExchangeRate"]);
+        }
+
+        [Fact]
+        public void A_tour_booking_takes_its_confirmation_number_from_the_counter_row_and_advances_it_in_its_own_transaction()
+        {
+            Settings(("BackOffice_Provider", ""));
+            using var sql = new SqlServerListener(new Config { KeyName = "B2C_Pacakge_NoStartFrom", Val = "1000" }, new Config { KeyName = "BackOffice_Provider", Val = "" }, new SearchDetails { SearchId = 3 }).ForDataLayer();
+            SessionContext.Start().User = new ClaimsPrincipal(new GenericIdentity("agent"));
+            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings() };
+            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-tour") + Path.DirectorySeparatorChar });
+            SessionHelper.SetObjectAsJson(En_Session.TourPassengerDetail.ToString(), new PassengerDetails { FirstName = "ANN" });
+            SessionHelper.SetObjectAsJson(En_Session.objPackageBooking.ToString(), new PackageBooking { SearchId = 3, NetTotal = 150m, PackageBookingFromTo = new() { new PackageBookingFromTo { FromDate = "2030-01-05", PaxQty = 2, PriceInfo = new[] { new PriceInfo { PaxQty = 2 } } } } });
+
+            Assert.True(TourServiceBL.InsertTourBooking(true));
+
+            Assert.Equal("1000", SessionHelper.GetObjectFromJson<PackageBooking>(En_Session.objPackageBooking.ToString()).PackageBookingFromTo[0].ConfirmationNo);
+            Assert.Contains(sql.Calls, c => c.Sql.Contains("update Config") && c.Values.ContainsValue("1001"));
         }
 
         [Fact]
