@@ -83,6 +83,15 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         }
 
         [Fact]
+        public void A_tour_booking_whose_session_has_expired_is_not_reported_as_ordered()
+        {
+            using var sql = new SqlServerListener().ForDataLayer();
+            NewSession();
+
+            Assert.False(TourServiceBL.ConfirmOrdering());
+        }
+
+        [Fact]
         public void Saving_a_package_with_every_category_and_amenity_cleared_removes_the_old_links()
         {
             using var sql = new SqlServerListener(new Cms_PackageCategory { PackageId = 4, CategoryId = 2 }, new Cms_PackageAmenities { PackageId = 4, PAMId = 6 }).ForDataLayer();
