@@ -67,28 +67,26 @@ namespace EnterpriseApplications.Tests.VALDEDOR
         [Fact]
         public void An_auto_assigned_visa_type_without_a_supplier_rate_is_priced_at_its_own_cost()
         {
-            EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
-            OBVATOStaticData.ObvatoConfig = new List<Config>();
-            OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
-            global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
-            using var sql = new SqlServerListener(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = true, AdultCost = 100m }).ForDataLayer();
-            var search = new Visa_Search_RQ { VisaTypeId = 3, VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADULT, PaxQty = 1 } } };
-
-            Assert.Equal(100m, VisaServiceBL.ApplyVisaServiceFee(search, "IN").VisaPriceInfos[0].Pax_BaseFare);
+            Assert.Equal(100m, PriceOneAdult(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = true, AdultCost = 100m }).Pax_BaseFare);
         }
 
         [Fact]
         public void A_visa_fare_that_rounds_down_ends_at_the_rounded_total()
         {
+            // 100.3 rounds to 100: the markup gives up the 0.3.
+            Assert.Equal(100m, PriceOneAdult(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = false, AdultCost = 100.3m },
+                new Config { KeyName = "Currency_RoundOffDecimalDigit_IsActive", Val = "1" }, new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0" }).Pax_TotalAmount);
+        }
+
+        static VisaPriceInfo PriceOneAdult(VisaTypeMaster visaType, params Config[] settings)
+        {
             EnterpriseApplications.Tests.ZentaVik.SessionContext.Start();
-            OBVATOStaticData.ObvatoConfig = new List<Config> { new Config { KeyName = "Currency_RoundOffDecimalDigit_IsActive", Val = "1" }, new Config { KeyName = "Currency_DecimalDigit_Format", Val = "0" } };
+            OBVATOStaticData.ObvatoConfig = settings.ToList();
             OBVATOStaticData.ST_PORTAL_SETTINGS = new List<vw_PortalSettings> { new vw_PortalSettings { LanguageId = 1, CityLangId = 1 } };
             global::ZentaVik.HostEnvironmentAccessor.Configure(new Microsoft.Extensions.Hosting.Internal.HostingEnvironment { ContentRootPath = Path.Combine(Path.GetTempPath(), "valdedor-visa") + Path.DirectorySeparatorChar });
-            using var sql = new SqlServerListener(new VisaTypeMaster { VisaTypeId = 3, IsAutoassignVisRate = false, AdultCost = 100.3m }).ForDataLayer();
-            var search = new Visa_Search_RQ { VisaTypeId = 3, VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADULT, PaxQty = 1 } } };
-
-            // 100.3 rounds to 100: the markup gives up the 0.3.
-            Assert.Equal(100m, VisaServiceBL.ApplyVisaServiceFee(search, "IN").VisaPriceInfos[0].Pax_TotalAmount);
+            using var sql = new SqlServerListener(visaType).ForDataLayer();
+            var search = new Visa_Search_RQ { VisaTypeId = visaType.VisaTypeId, VisaPriceInfos = new List<VisaPriceInfo> { new VisaPriceInfo { Type = En_PaxType.ADULT, PaxQty = 1 } } };
+            return VisaServiceBL.ApplyVisaServiceFee(search, "IN").VisaPriceInfos[0];
         }
 
         [Fact]
